@@ -1,0 +1,98 @@
+using MvvmCross.Platforms.Ios.Presenters.Attributes;
+using UIKit;
+using MvvmCross.ViewModels;
+using Ralmevik.iOS.Helpers;
+using System.Collections.Generic;
+using Foundation;
+using Ralmevik.Core.ViewModels.Account;
+using Ralmevik.iOS.Tools.Helpers;
+using Ralmevik.iOS.View.Base;
+using CoreGraphics;
+using Ralmevik.Core.Helpers;
+using static Ralmevik.iOS.Constants.ApplicationResources;
+using static Ralmevik.iOS.Constants.Platform;
+using Ralmevik.iOS.Tools.Controls;
+
+namespace Ralmevik.iOS.Account
+{
+    [MvxChildPresentation]
+    public class AddressSuggestionViewController : BaseListViewController<AddressSuggestionViewModel>, IUISearchBarDelegate
+    {
+        private readonly UISearchController _searchController;
+
+        public UISearchController SearchController => _searchController;
+
+        public override IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
+        {
+            new CellMapping<AddressSuggestionCell, AddressSuggestionCellModel>()
+        };
+
+        public AddressSuggestionViewController()
+        {
+            // A null results controller makes the search results show in this controller itself.
+            _searchController = new UISearchController((UIViewController)null);
+
+            // Content is kept from running under the bars.
+            EdgesForExtendedLayout = UIRectEdge.None;
+        }
+
+        public override void ViewDidLoad()
+        {
+            base.ViewDidLoad();
+
+            _searchController.SearchBar.SearchBarStyle = UISearchBarStyle.Default;
+        }
+
+        public override void ViewWillAppear(bool animated)
+        {
+            base.ViewWillAppear(animated);
+
+            // The window tint is global; it is set to white here and set back to Primary in
+            // ViewWillDisappear.
+            Platform.GetCurrentUIWindow().TintColor = Colors.White;
+            
+            // When this screen is wrapped, the container is switched to a form sheet while it is
+            // visible and back to a page sheet when it leaves.
+            if (ParentViewController != null)
+            {
+                ParentViewController.ModalPresentationStyle = UIModalPresentationStyle.FormSheet;
+                ParentViewController.AdditionalSafeAreaInsets = UIEdgeInsets.Zero;
+            }
+        }
+
+        public override void ViewWillDisappear(bool animated)
+        {
+            base.ViewWillDisappear(animated);
+
+            Platform.GetCurrentUIWindow().TintColor = Colors.Primary;
+            
+            if (ParentViewController != null)
+            {
+                ParentViewController.ModalPresentationStyle = UIModalPresentationStyle.PageSheet;
+            }
+        }
+
+        public override void ViewDidAppear(bool animated)
+        {
+            base.ViewDidAppear(animated);
+
+            // Set after the screen appears, so search presentations stay inside this controller.
+            DefinesPresentationContext = true;
+        }
+
+        /// <summary>
+        /// Exported under the Objective-C selector name so the search controller can call it; the
+        /// body is empty.
+        /// </summary>
+        [Export("updateSearchResultsForSearchController:")]
+        public virtual void UpdateSearchResultsForSearchController(UISearchController searchController)
+        {
+            
+        }
+
+        private async void HandleUpdateSearchResultsForSearchController()
+        {
+            UpdateSearchResultsForSearchController(_searchController);
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using CoreGraphics;
+using Ralmevik.Core.ViewModels.Account;
+using Ralmevik.iOS.Helpers;
+using Ralmevik.iOS.Tools.Helpers;
+using Ralmevik.iOS.View.Base;
+using MvvmCross.Platforms.Ios.Presenters.Attributes;
+using static Ralmevik.iOS.Constants.Character;
+
+namespace Ralmevik.iOS.Account;
+
+public class ForgotPasswordViewController : BaseListViewController<ForgotPasswordViewModel>
+{
+    public ForgotPasswordViewController() { }
+
+    /// <summary>
+    /// Each model type may appear only once; the four model types here each map to their own cell.
+    /// </summary>
+    public override IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
+    {
+        new CellMapping<HeaderCell, HeaderCellModel>(),
+        new CellMapping<FormCell, FormCellModel>(),
+        new CellMapping<ButtonCell, ButtonCellModel>(),
+        new CellMapping<MessageCell, MessageCellModel>(),
+    };
+
+    public override void ViewWillAppear(bool animated)
+    {
+        base.ViewWillAppear(animated);
+
+        // The tint is changed on the shared window and put back in ViewWillDisappear.
+        Platform.GetCurrentUIWindow().TintColor = Colors.White;
+    }
+
+    public override void ViewWillDisappear(bool animated)
+    {
+        base.ViewWillDisappear(animated);
+
+        Platform.GetCurrentUIWindow().TintColor = Colors.Primary;
+
+    }
+}

@@ -1,0 +1,14 @@
+using Ralmevik.Core.Resources;
+using MvvmCross.Converters;
+using UIKit;
+
+namespace Ralmevik.iOS.Converters
+{
+    /// <summary>
+    /// Value converter from a string to an attributed string for display.
+    /// </summary>
+    public class ABHCreditsExpiringConverter : MvxValueConverter<string, Foundation.NSAttributedString>
+    {
+        
+    }
+}

@@ -1,0 +1,13 @@
+using Foundation;
+using MvvmCross.Converters;
+
+namespace Ralmevik.iOS.Converters
+{
+    /// <summary>
+    /// Value converter from a string to an attributed string for display.
+    /// </summary>
+    public class OrderConfirmationCardEmailConverter : MvvmCross.Converters.MvxValueConverter<string, Foundation.NSAttributedString>
+    {
+        
+    }
+}

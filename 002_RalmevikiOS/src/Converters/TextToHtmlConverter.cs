@@ -1,0 +1,19 @@
+using Foundation;
+using Ralmevik.Core.Resources;
+using Ralmevik.Core.Tools;
+using MvvmCross.Converters;
+using UIKit;
+
+namespace Ralmevik.iOS.Converters
+{
+    /// <summary>
+    /// Value converter from a string to an attributed string for display.
+    /// </summary>
+    public class TextToHtmlConverter : MvxValueConverter<string, NSAttributedString>
+    {
+        
+    }
+
+
+
+}

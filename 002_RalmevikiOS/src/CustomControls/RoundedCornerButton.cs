@@ -1,0 +1,107 @@
+namespace Ralmevik.iOS.CustomControls
+{
+    using Foundation;
+    using Ralmevik.Core.Tools.Enums;
+    using UIKit;
+
+
+    [Register("RoundedCornerButton")]
+    public class RoundedCornerButton : UIButton
+    {
+        public ButtonStyle Style
+        {
+            set
+            {
+                StyleAs(value);
+            }
+        }
+
+        public RoundedCornerButton() : base() { SetupButton(); }
+        public RoundedCornerButton(UIButtonType type) : base(type) { SetupButton(); }
+        public RoundedCornerButton(NSCoder coder) : base(coder) { SetupButton(); }
+        public RoundedCornerButton(CoreGraphics.CGRect frame) : base(frame) { SetupButton(); }
+        public RoundedCornerButton(NSObjectFlag t) : base(t) { SetupButton(); }
+        public RoundedCornerButton(System.IntPtr handle) : base(handle) { SetupButton(); }
+
+        protected void SetupButton()
+        {
+
+        }
+
+        /// <summary>
+        /// Always reports Custom regardless of the type passed to the constructor.
+        /// </summary>
+        public override UIButtonType ButtonType { get { return UIButtonType.Custom; } }
+        protected virtual float FontSize { get { return 16f; } }
+        /// <summary>
+        /// Subclasses override CornerRadius and Height; StyleAs reads CornerRadius, so subclasses
+        /// change the rounding.
+        /// </summary>
+        protected virtual int CornerRadius { get { return 20; } }
+        protected virtual float Height { get { return 38f; } }
+
+        private ButtonStyle _style;
+        /// <summary>
+        /// Only the setter calls this; the style is applied once per assignment and not reapplied
+        /// on layout.
+        /// </summary>
+        private void StyleAs(ButtonStyle style)
+        {
+            _style = style;
+
+            switch (style)
+            {
+                case ButtonStyle.Gray:
+                    BackgroundColor = Tools.ColorFormatter.HexToColor(Ralmevik.Core.Tools.Constants.Constants.Color.LightGray);
+
+                    // MasksToBounds clips the background to the rounded corners, which also hides
+                    // any layer shadow, so shadow radius and opacity are zeroed too.
+                    Layer.MasksToBounds = true;
+                    Layer.CornerRadius = CornerRadius;
+                    Layer.ShadowRadius = 0;
+                    Layer.ShadowOpacity = 0;
+                    SetTitleColor(Tools.ColorFormatter.HexToColor(Ralmevik.Core.Tools.Constants.Constants.Color.Black), UIControlState.Normal);
+                    break;
+                case ButtonStyle.LightGray:
+                    BackgroundColor = Tools.ColorFormatter.HexToColor(Ralmevik.Core.Tools.Constants.Constants.Color.LighterGray);
+                    Layer.MasksToBounds = true;
+                    Layer.CornerRadius = CornerRadius;
+                    Layer.ShadowRadius = 0;
+                    Layer.ShadowOpacity = 0;
+                    SetTitleColor(Tools.ColorFormatter.HexToColor(Ralmevik.Core.Tools.Constants.Constants.Color.Black), UIControlState.Normal);
+                    break;
+                case ButtonStyle.Dark:
+                    BackgroundColor = Tools.ColorFormatter.HexToColor(Ralmevik.Core.Tools.Constants.Constants.Color.DarkBlack);
+                    Layer.MasksToBounds = true;
+                    Layer.CornerRadius = CornerRadius;
+                    Layer.ShadowRadius = 0;
+                    Layer.ShadowOpacity = 0;
+                    SetTitleColor(Tools.ColorFormatter.HexToColor(Ralmevik.Core.Tools.Constants.Constants.Color.White), UIControlState.Normal);
+                    break;
+                case ButtonStyle.White:
+                    BackgroundColor = Tools.ColorFormatter.HexToColor(Ralmevik.Core.Tools.Constants.Constants.Color.White);
+                    Layer.MasksToBounds = true;
+                    Layer.CornerRadius = CornerRadius;
+                    Layer.ShadowRadius = 0;
+                    Layer.ShadowOpacity = 0;
+                    SetTitleColor(Tools.ColorFormatter.HexToColor(Ralmevik.Core.Tools.Constants.Constants.Color.Black), UIControlState.Normal);
+                    break;
+                case ButtonStyle.Red:
+                    BackgroundColor = Tools.ColorFormatter.HexToColor(Ralmevik.Core.Tools.Constants.Constants.Color.Red);
+                    Layer.MasksToBounds = true;
+                    Layer.CornerRadius = CornerRadius;
+                    Layer.ShadowRadius = 0;
+                    Layer.ShadowOpacity = 0;
+
+
+                    SetTitleColor(Tools.ColorFormatter.HexToColor(Ralmevik.Core.Tools.Constants.Constants.Color.White), UIControlState.Normal);
+                    break;
+                // Unlisted styles only set the background; corner radius, masking and title colour
+                // keep whatever an earlier style left.
+                default:
+                    BackgroundColor = Tools.ColorFormatter.HexToColor(Ralmevik.Core.Tools.Constants.Constants.Color.LightGray);
+                    break;
+            }
+        }
+    }
+}

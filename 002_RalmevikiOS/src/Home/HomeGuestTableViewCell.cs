@@ -1,0 +1,60 @@
+using Foundation;
+using Ralmevik.Core;
+using Ralmevik.Core.ViewModels.Home;
+using Ralmevik.iOS.CustomControls;
+using Ralmevik.iOS.View.Base;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using UIKit;
+
+namespace Ralmevik.iOS.Home
+{
+    /// <summary>
+    /// Card shown to guests, who can create an account or sign in from it.
+    /// </summary>
+    [Register("HomeGuestTableViewCell")]
+    public class HomeGuestTableViewCell : BaseTableViewCell
+    {
+        static HomeGuestTableViewCell()
+        {
+        }
+
+        protected override void Setup()
+        {
+        }
+
+        protected override void ApplyBindings()
+        {
+            var set = this.CreateBindingSet<HomeGuestTableViewCell, HomeGuestTableViewCellViewModel>();
+            // The whole container is hidden when IsVisible is false, so the card shows nothing
+            // while it stays in the list.
+            set.Bind(ContainerView).For(v => v.BindVisible()).To(vm => vm.IsVisible);
+            // Each button's command is taken from the guest view model, so tapping only runs that
+            // command.
+            set.Bind(CreateAccountButton).For(x => x.KnockoutCommand).To(x => x.CreateAnAccountCommand);
+            set.Bind(DescriptionLabel).For(x => x.Text).To(x => x.Description);
+            set.Bind(SignInButton).For(x => x.KnockoutCommand).To(x => x.SignInCommand);
+            set.Bind(TitleLabel).For(x => x.Text).To(x => x.Title);
+            set.Apply();
+        }
+
+        #region Outlets
+#pragma warning disable 0169, 0414, 0649
+        [Outlet]
+        UIView ContainerView { get; set; }
+        [Outlet]
+        RoundedCornerButton CreateAccountButton { get; set; }
+        [Outlet]
+        UILabel DescriptionLabel { get; set; }
+        [Outlet]
+        RoundedCornerButton SignInButton { get; set; }
+        [Outlet]
+        UILabel TitleLabel { get; set; }
+#pragma warning restore 0169, 0414, 0649
+        #endregion
+
+        void ReleaseDesignerOutlets()
+        {
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using Foundation;
+using Ralmevik.Core.Interfaces;
+using Security;
+
+namespace Ralmevik.iOS.Services
+{
+    public partial class KeychainStoreService : ISecureStore
+    {
+        private readonly object keychainLock = new object();
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public KeychainStoreService()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task<bool> ClearAsync(string key)
+        {
+            // The lock serialises all keychain access across the background tasks.
+            return await Task<bool>.Factory.StartNew(delegate()
+            {
+                lock (this.keychainLock)
+                    return this.DeleteRecord(key);
+            });
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task<T> GetAsync<T>(string key) where T : new()
+        {
+            return await Task<T>.Factory.StartNew(() =>
+            {
+                lock (this.keychainLock)
+                {
+                    // Reads the primary record first and falls back to the _Bkup copy. Returns
+                    // default(T) when neither exists.
+                    SecRecord record1 = this.GetRecord(key);
+                    if (record1 != null)
+                        return KeychainStoreService.ForDataProtectionDescrambledRecordAccess<T>(record1);
+                    SecRecord record2 = this.GetRecord(key + "_Bkup");
+                    if (record2 == null)
+                        return default(T);
+                    return KeychainStoreService.ForDataProtectionDescrambledRecordAccess<T>(record2);
+                }
+            });
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public async Task<bool> SetAsync(string key, object record)
+        {
+            return await Task<bool>.Factory.StartNew(() =>
+            {
+                lock (this.keychainLock)
+                {
+                    // Both copies are deleted first, so an old backup never outlives a new
+                    // primary. If the backup write fails, the primary is deleted as well and the
+                    // method still returns true.
+                    this.DeleteRecord(key);
+                    this.DeleteRecord(key + "_Bkup");
+                    bool flag = this.UpsertRecord(key, KeychainStoreService.ForUserPresenceProtectedRecordAccess(record));
+                    if (flag && !this.UpsertRecord(key + "_Bkup", KeychainStoreService.ForDataProtectionScrambledRecordAccess(record)))
+                        this.DeleteRecord(key);
+                    return flag;
+                }
+            });
+        }
+    }
+}

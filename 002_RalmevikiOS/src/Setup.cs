@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Security;
+using Acr.UserDialogs;
+using Microsoft.Extensions.DependencyInjection;
+using Ralmevik.Core.Interfaces;
+using Ralmevik.iOS.Interfaces;
+using Ralmevik.iOS.Services;
+using MvvmCross.Binding.Bindings.Target.Construction;
+using MvvmCross.IoC;
+using MvvmCross.Platforms.Ios.Core;
+using Ralmevik.Core.Tools;
+using Humanizer;
+using MvvmCross.Plugin.Color;
+using Microsoft.Extensions.Logging;
+using Serilog.Extensions.Logging;
+using Shiny.BluetoothLE;
+
+namespace Ralmevik.iOS;
+
+public class Setup : MvxIosSetup<Ralmevik.Core.App>
+{
+    protected override void RegisterDefaultSetupDependencies(IMvxIoCProvider iocProvider)
+    {
+        iocProvider.RegisterSingleton<Ralmevik.Core.Interfaces.ILogger>(() => new Ralmevik.SAL.Logger.Logger());
+        iocProvider.RegisterSingleton<IUserDialogs>(() => new UserDialogsImpl());
+        iocProvider.RegisterSingleton<ISecureStore>(() => new SecureStore());
+        // Eliminate background scanning since Apple disallows it.
+        iocProvider.RegisterSingleton<AppleBleConfiguration>(() => new AppleBleConfiguration(ShowPowerAlert: true, RestoreIdentifier: null));
+        // SerilogLoggerFactory implements the MS ILoggerFactory interface
+        iocProvider.RegisterSingleton<Microsoft.Extensions.Logging.ILogger>(() => new SerilogLoggerFactory().CreateLogger("TestApp"));
+
+        var serviceCollection = new ServiceCollection();
+        // One shared HttpClient; the callback accepts a certificate only when the platform reports
+        // no SSL policy errors.
+        serviceCollection.AddSingleton(new HttpClient(new HttpClientHandler
+        {
+            ServerCertificateCustomValidationCallback = (message, cert, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None
+        }));
+        // Each resolve builds a provider from the same collection, so it shares that HttpClient
+        // instance.
+        iocProvider.RegisterSingleton<ServiceProvider>(() => serviceCollection.BuildServiceProvider());
+    }
+            
+
+    /// <summary>
+    /// Adds the MvvmCross colour plugin assembly so its RGB converters can be found by name.
+    /// </summary>
+    protected override IEnumerable<System.Reflection.Assembly> ValueConverterAssemblies => base.ValueConverterAssemblies.Concat(new[] { typeof(MvxRGBValueConverter).Assembly });
+
+    protected override void FillTargetFactories(IMvxTargetBindingFactoryRegistry registry)
+    {
+        base.FillTargetFactories(registry);
+    }
+
+    protected override void InitializeLastChance(IMvxIoCProvider iocProvider)
+    {
+        // The image cache is set up before the base last-chance step.
+        InitializeImageCache();
+        base.InitializeLastChance(iocProvider);
+    }
+    
+    private void InitializeImageCache()
+    {
+    }
+}

@@ -1,0 +1,64 @@
+using Ralmevik.iOS.CustomControls;
+using MvvmCross.Binding.Bindings.Target;
+using MvvmCross.Binding.Bindings.Target.Construction;
+using System;
+
+namespace Ralmevik.iOS.Tools.Bindings
+{
+    /// <summary>
+    /// Two-way binding for the "SelectedDate" property of DatePickerTextField.
+    /// </summary>
+    public class DatePickerTextFieldBinding :
+            BaseMvxTargetBinding<DatePickerTextField>
+    {
+        public DatePickerTextFieldBinding(DatePickerTextField target) : base(target)
+        {
+        }
+
+        public static void Register(IMvxTargetBindingFactoryRegistry registry)
+        {
+            registry.RegisterCustomBindingFactory<DatePickerTextField>(
+                "SelectedDate",
+               (datePicker) => new DatePickerTextFieldBinding(datePicker));
+        }
+
+        public override void SetValue(object value)
+        {
+            if (this.Target != null)
+            {
+                // The cast needs a non-null DateTime. A null value or any other type throws an
+                // exception here.
+                this.Target.SelectedDate = (DateTime)value;
+            }
+        }
+
+        public override void SubscribeToEvents()
+        {
+            var source = this.Target as DatePickerTextField;
+            if (source != null)
+            {
+                // Control changes go back to the source through FireValueChanged. Dispose removes
+                // this handler.
+                source.PropertyChanged += this.OnSelectedDatePropertyChangedPropertyChanged;
+            }
+        }
+
+        private void OnSelectedDatePropertyChangedPropertyChanged()
+        {
+            this.FireValueChanged(this.Target.SelectedDate);
+        }
+
+        protected override void Dispose(bool isDisposing)
+        {
+            if (isDisposing)
+            {
+                var source = this.Target as DatePickerTextField;
+                if (source != null)
+                {
+                    source.PropertyChanged -= this.OnSelectedDatePropertyChangedPropertyChanged;
+                }
+            }
+            base.Dispose(isDisposing);
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using Ralmevik.Core.ViewModels.Account;
+using Ralmevik.iOS.CustomControls;
+using Ralmevik.iOS.Tools.Helpers;
+using Ralmevik.iOS.Views.Reusable;
+using MvvmCross.ViewModels;
+using System;
+using CoreGraphics;
+using UIKit;
+using Ralmevik.Core.ViewModels.Dialog;
+using MvvmCross.Binding.BindingContext;
+
+using static Ralmevik.iOS.Constants.Fonts;
+using static Ralmevik.iOS.Constants.ApplicationResources;
+
+namespace Ralmevik.iOS.View.Base;
+
+public abstract class BasePageSheetListViewController<TViewModel> : BaseListViewController<TViewModel>
+    where TViewModel : BaseBottomSheetDialogViewModel
+{
+    /// <summary>
+    /// Null unless LoadView has installed a PageSheetModalView as the root view.
+    /// </summary>
+    protected PageSheetModalView PageSheetModalView => View as PageSheetModalView;
+    
+    private readonly UIBarButtonItem _rightButton;
+    
+    protected BasePageSheetListViewController() { }
+
+    protected BasePageSheetListViewController(nint handle) : base(handle) { }
+
+    protected BasePageSheetListViewController(string nibName) : base(nibName) { }
+
+
+    /// <summary>
+    /// The sheet view and its table are set before base.LoadView. The base then keeps this table
+    /// but still assigns it to View, which replaces the sheet view.
+    /// </summary>
+    public override void LoadView()
+    {
+        View = new PageSheetModalView();
+
+        TableView = PageSheetModalView.TableView;
+        
+        base.LoadView();
+    }
+
+    public override void ViewWillAppear(bool animated)
+    {
+        base.ViewWillAppear(animated);
+    }
+
+    protected override void ApplyBindings()
+    {
+        base.ApplyBindings();
+
+        var bindings = this.CreateBindingSet<BasePageSheetListViewController<TViewModel>, TViewModel>();
+        // Binds the title a second time, this time through the typed Title property of the sheet
+        // view model.
+        bindings.Bind(this).For(v => v.NavigationItemTitle).To(vm => vm.Title);
+
+        bindings.Apply();
+    }
+}

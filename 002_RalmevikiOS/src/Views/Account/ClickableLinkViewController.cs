@@ -1,0 +1,146 @@
+using System;
+using Foundation;
+using Ralmevik.Core.ViewModels.Account;
+using Ralmevik.iOS.CustomControls;
+using Ralmevik.iOS.Presenters.PresentationAttributes;
+using Ralmevik.iOS.Tools.Helpers;
+using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.Base;
+using MvvmCross.Platforms.Ios.Presenters.Attributes;
+using UIKit;
+
+namespace Ralmevik.iOS.Views.Account;
+
+/// <summary>
+/// Shown as a modal dialog holding a support e-mail link.
+/// </summary>
+[MvxModalDialogPresentation]
+[Register (nameof(ClickableLinkViewController))]
+public class ClickableLinkViewController : BaseViewController<ClickableLinkViewModel>
+{
+    // Hyperlink clickable label
+    private ClickableLabel? _label;
+    private UITapGestureRecognizer? tapRecognizer;
+    string Email;
+
+    [Outlet]
+    UIView AlertiDialogView { get; set; }
+
+    [Outlet]
+    UILabel AlertMsg { get; set; }
+
+    [Outlet]
+    RoundedCornerButton OkButton { get; set; }
+
+    [Outlet]
+    UILabel SorryMsgLabel { get; set; }
+
+    protected override void ApplyBindings()
+    {
+    }
+
+    public override void ViewDidLoad()
+    {
+        base.ViewDidLoad();
+        // Tag 101 marks the label so it can be found among its siblings.
+        _label.UserInteractionEnabled = true;
+        _label.Tag = 101;
+
+        // Add tap gesture recognizer
+        tapRecognizer = new UITapGestureRecognizer(HandleEmailTap);
+        _label.AddGestureRecognizer(tapRecognizer);
+    }
+
+    private void HandleEmailTap()
+    {
+        OpenEmail(Email);
+    }
+
+    private void OpenEmail(string emailAddress)
+    {
+        // If mailto cannot be opened, for instance with no mail app, EmailClient is used instead.
+        var emailUrl = new NSUrl($"mailto:{emailAddress}");
+        if (UIApplication.SharedApplication.CanOpenUrl(emailUrl))
+        {
+            OpenEmailClient(Email);
+        }
+        else
+        {
+            OnEmailTapped(Email);
+        }
+    }
+
+    void OpenEmailClient(string email)
+    {
+        // The address is joined in unescaped, so characters that are not allowed in a URL make the
+        // NSUrl invalid.
+        string mailto = "mailto:" + email;
+        try
+        {
+            if (UIApplication.SharedApplication.CanOpenUrl(new NSUrl(mailto)))
+            {
+                UIApplication.SharedApplication.OpenUrl(new NSUrl(mailto), new UIApplicationOpenUrlOptions(), (success) =>
+                {
+                    // Failure is only logged; the user is not told.
+                    if (!success)
+                    {
+                        // Handle failure to open the email app
+                        Console.WriteLine("Failed to open email app.");
+                    }
+                });
+            }
+        }
+        catch (Exception)
+        {
+
+            // Rethrowing leaves the exception and its stack trace unchanged.
+            throw;
+        }
+        
+    }
+
+    private void OnEmailTapped(string email)
+    {
+        var emailClient = new EmailClient();
+        emailClient.SendEmail(email);
+    }
+
+    /// <summary>
+    /// Empty on purpose: touches that end on this view are not passed to the base class.
+    /// </summary>
+    public override void TouchesEnded(NSSet touches, UIEvent evt)
+    {
+    }
+
+    public override void DidReceiveMemoryWarning()
+    {
+        base.DidReceiveMemoryWarning();
+    }
+
+    void ReleaseDesignerOutlets()
+    {
+        if (AlertiDialogView != null)
+        {
+            AlertiDialogView.Dispose();
+            AlertiDialogView = null;
+        }
+
+        if (AlertMsg != null)
+        {
+            AlertMsg.Dispose();
+            AlertMsg = null;
+        }
+
+        if (OkButton != null)
+        {
+            OkButton.Dispose();
+            OkButton = null;
+        }
+
+        if (SorryMsgLabel != null)
+        {
+            SorryMsgLabel.Dispose();
+            SorryMsgLabel = null;
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using MvvmCross.Platforms.Ios.Presenters.Attributes;
+using Ralmevik.Core.ViewModels.Account;
+using Ralmevik.iOS.View.Base;
+using System.Collections.Generic;
+using Ralmevik.iOS.Tools.Helpers;
+using Foundation;
+using UIKit;
+using Ralmevik.iOS.Tools.Extensions;
+using Ralmevik.Core.ViewModels.Cells.Account;
+
+namespace Ralmevik.iOS.Views.Account
+{
+
+    /// <summary>
+    /// Presented modally inside its own navigation controller.
+    /// </summary>
+    [MvxModalPresentation(WrapInNavigationController = true)]
+    public class PerksTransactionHistoryListViewController : BaseListViewController<PerksTransactionHistoryListViewModel>
+    {
+        public PerksTransactionHistoryListViewController()
+        {
+
+        }
+
+        /// <summary>
+        /// Only perk transaction rows can appear in this list.
+        /// </summary>
+        public override IEnumerable<ICellMapping> ViewModelMappings
+        {
+            get
+            {
+                yield return new CellMapping<PerkTransactionCellViewModel>(nameof(PerkTransactionCellViewModel), UINib.FromName(nameof(PerkTransactionTableViewCell), NSBundle.MainBundle));
+            }
+        }
+
+    }
+}

@@ -1,0 +1,40 @@
+using Foundation;
+using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.ViewModel.LoyalityPoints;
+using UIKit;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    /// <summary>
+    /// Table cell that shows the credit expiry text from ABHCreditCellViewModel.
+    /// </summary>
+    [Register("ABHGiftCardsTableViewCell")]
+    public class ABHGiftCardsTableViewCell : BaseTableViewCell
+    {
+        static ABHGiftCardsTableViewCell()
+        {
+        }
+
+        protected override void ApplyBindings()
+        {
+            base.ApplyBindings();
+
+            var set = CreateBindingSet<ABHGiftCardsTableViewCell, ABHCreditCellViewModel>();
+            // Plain Text binding, so ExpirationInfo is shown as it is, with no HTML conversion.
+            set.Bind(ABHCreditsExpriryLabel).For(v => v.Text).To(vm => vm.ExpirationInfo);
+            set.Apply();
+        }
+
+        [Outlet]
+        UILabel ABHCreditsExpriryLabel { get; set; }
+
+        void ReleaseDesignerOutlets()
+        {
+            if (ABHCreditsExpriryLabel != null)
+            {
+                ABHCreditsExpriryLabel.Dispose();
+                ABHCreditsExpriryLabel = null;
+            }
+        }
+    }
+}

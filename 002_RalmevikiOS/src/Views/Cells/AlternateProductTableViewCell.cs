@@ -1,0 +1,90 @@
+using Foundation;
+using Ralmevik.DTO.Product;
+using Ralmevik.iOS.Constants;
+using Ralmevik.iOS.Helpers;
+using Ralmevik.iOS.ViewModels.AlternatePrdoucts;
+using Ralmevik.iOS.View.Base;
+using Ralmevik.SAL.Constants;
+using ObjCRuntime;
+using UIKit;
+using Ralmevik.iOS.Views.Fragments;
+using CoreGraphics;
+using Ralmevik.iOS.Views.Fragments.Product;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    /// <summary>
+    /// Cell shown for an alternative to an out-of-stock item.
+    /// </summary>
+    [Register("AlternateProductTableViewCell")]
+    public class AlternateProductTableViewCell : BaseTableViewCell
+    {
+
+        protected override void Setup()
+        {
+            // The title is set once in Setup rather than through a binding, so it stays fixed when
+            // the cell is reused for another item.
+            TitleLabel.Text = StringFormat.Format(ValueConstant.ItemOutOfStock);
+        }
+
+        protected override void ApplyBindings()
+        {
+        }
+
+        /// <summary>
+        /// Custom button and image classes; the layout must declare the same types for these
+        /// outlets to load.
+        /// </summary>
+        [Outlet]
+        Ralmevik.iOS.CustomControls.RoundedCornerButton AddToCartButton { get; set; }
+
+        [Outlet]
+        Ralmevik.iOS.CustomControls.MvxLazyImageLoadingView ProductImage { get; set; }
+
+        [Outlet]
+        UILabel ProductNameLabel { get; set; }
+
+        [Outlet]
+        UILabel ProductPriceLabel { get; set; }
+
+        [Outlet]
+        UILabel TitleLabel { get; set; }
+
+        /// <summary>
+        /// Releases every outlet; each null check keeps an unconnected or already released outlet
+        /// from being touched.
+        /// </summary>
+        void ReleaseDesignerOutlets()
+        {
+            if (AddToCartButton != null)
+            {
+                AddToCartButton.Dispose();
+                AddToCartButton = null;
+            }
+
+            if (ProductImage != null)
+            {
+                ProductImage.Dispose();
+                ProductImage = null;
+            }
+
+            if (ProductNameLabel != null)
+            {
+                ProductNameLabel.Dispose();
+                ProductNameLabel = null;
+            }
+
+            if (ProductPriceLabel != null)
+            {
+                ProductPriceLabel.Dispose();
+                ProductPriceLabel = null;
+            }
+
+            if (TitleLabel != null)
+            {
+                TitleLabel.Dispose();
+                TitleLabel = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,94 @@
+using CoreGraphics;
+using Foundation;
+using Ralmevik.DTO.Marketing;
+using Ralmevik.iOS.Constants;
+using Ralmevik.iOS.Helpers;
+using Ralmevik.iOS.Views.Base;
+using MvvmCross.Commands;
+using UIKit;
+using MvvmCross.Binding.BindingContext;
+using Ralmevik.iOS.Extension;
+using MvvmCross.Navigation;
+using MvvmCross.ViewModels;
+using Ralmevik.iOS.ViewModels.ContentManagement;
+using Ralmevik.SAL.Constants;
+using MvvmCross.Platforms.Ios.Binding.Views.Gestures;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    /// <summary>
+    /// Derives from BaseCardTableViewCell rather than BaseTableViewCell, so any card behaviour
+    /// comes from that base class.
+    /// </summary>
+    [Register("BestSellerTableViewCell")]
+    public class BestSellerTableViewCell : BaseCardTableViewCell
+    {
+        protected override void ApplyBindings()
+        {
+
+        }
+
+        [Outlet]
+        UIView CardView { get; set; }
+
+        [Outlet]
+        UILabel DescriptionLabel { get; set; }
+
+        [Outlet]
+        UIImageView ProductsImage { get; set; }
+
+        /// <summary>
+        /// Custom rounded button type; the layout must use the same class.
+        /// </summary>
+        [Outlet]
+        Ralmevik.iOS.CustomControls.RoundedCornerButton ShopNowButton { get; set; }
+
+        [Outlet]
+        UIImageView TitleImage { get; set; }
+
+        [Outlet]
+        UILabel TitleLabel { get; set; }
+
+        /// <summary>
+        /// Releases all six outlets; each null check makes a repeat call harmless.
+        /// </summary>
+        void ReleaseDesignerOutlets()
+        {
+            if (CardView != null)
+            {
+                CardView.Dispose();
+                CardView = null;
+            }
+
+            if (DescriptionLabel != null)
+            {
+                DescriptionLabel.Dispose();
+                DescriptionLabel = null;
+            }
+
+            if (ProductsImage != null)
+            {
+                ProductsImage.Dispose();
+                ProductsImage = null;
+            }
+
+            if (ShopNowButton != null)
+            {
+                ShopNowButton.Dispose();
+                ShopNowButton = null;
+            }
+
+            if (TitleImage != null)
+            {
+                TitleImage.Dispose();
+                TitleImage = null;
+            }
+
+            if (TitleLabel != null)
+            {
+                TitleLabel.Dispose();
+                TitleLabel = null;
+            }
+        }
+    }
+}

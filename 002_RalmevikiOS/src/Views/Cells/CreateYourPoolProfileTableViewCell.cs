@@ -1,0 +1,60 @@
+using Ralmevik.iOS.CustomControls;
+using Ralmevik.iOS.Views.Base;
+
+namespace Ralmevik.iOS.Views.Cells;
+
+/// <summary>
+/// Card-styled prompt asking the user to add a pool or spa; its look comes from the base card cell.
+/// </summary>
+[Register(nameof(CreateYourPoolProfileTableViewCell))]
+public class CreateYourPoolProfileTableViewCell : BaseCardTableViewCell
+{
+    /// <summary>
+    /// Nothing is bound here, so the button has no command attached by this class.
+    /// </summary>
+    protected override void ApplyBindings()
+    {
+    }
+
+    [Outlet]
+    RoundedCornerButton AddPoolOrSpaButton { get; set; }
+
+    [Outlet]
+    UIView ContainerView { get; set; }
+
+    [Outlet]
+    UILabel SubtitleLabel { get; set; }
+
+    [Outlet]
+    UILabel TitleLabel { get; set; }
+
+    /// <summary>
+    /// Releases the button, container and both labels, setting each to null after disposing it.
+    /// </summary>
+    void ReleaseDesignerOutlets()
+    {
+        if (AddPoolOrSpaButton != null)
+        {
+            AddPoolOrSpaButton.Dispose();
+            AddPoolOrSpaButton = null;
+        }
+
+        if (ContainerView != null)
+        {
+            ContainerView.Dispose();
+            ContainerView = null;
+        }
+
+        if (SubtitleLabel != null)
+        {
+            SubtitleLabel.Dispose();
+            SubtitleLabel = null;
+        }
+
+        if (TitleLabel != null)
+        {
+            TitleLabel.Dispose();
+            TitleLabel = null;
+        }
+    }
+}

@@ -1,0 +1,185 @@
+using UIKit;
+using Foundation;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Platforms.Ios.Binding;
+using MvvmCross.Binding.BindingContext;
+using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.DataSource;
+using Ralmevik.SAL.Entities.Profile;
+using Ralmevik.SAL.Entities.Cart;
+using Ralmevik.Core.Services;
+using MvvmCross;
+using FFImageLoading;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    [Register("CreditCardExpandableTableViewCell")]
+    public partial class CreditCardExpandableTableViewCell : BaseTableViewCell
+    {
+
+        /// <summary>
+        /// One-time styling of the edit and delete buttons; the error label starts hidden until a
+        /// card error is bound.
+        /// </summary>
+        protected override void Setup()
+        {
+
+            EditButton.Layer.BorderWidth = 1;
+            // The extra true argument selects a variant of the Cart dark color that the chevron
+            // below does not use.
+            EditButton.Layer.BorderColor = Ralmevik.iOS.Helpers.AppColors.GetDarkColor(Ralmevik.iOS.Helpers.AppScreens.Cart,true).CGColor;
+
+            DeleteButton.Layer.BorderWidth = 1;
+            DeleteButton.Layer.BorderColor = Ralmevik.iOS.Helpers.AppColors.TermsTextColor().CGColor;
+
+            ErrorMessage.Hidden = true;
+
+        }
+
+        /// <summary>
+        /// Colors are set here rather than in Setup, so they are reapplied on every binding pass.
+        /// </summary>
+        protected override void ApplyBindings()
+        {
+            CreditView.BackgroundColor = Ralmevik.iOS.Helpers.AppColors.SecondaryBackgroundColor();
+            Title.TextColor = Ralmevik.iOS.Helpers.AppColors.PrimaryTextColor();
+            Chevron.TintColor = Ralmevik.iOS.Helpers.AppColors.GetDarkColor(Ralmevik.iOS.Helpers.AppScreens.Cart);
+
+            var set = this.CreateBindingSet<CreditCardExpandableTableViewCell, CartPaymentViewModel>();
+
+            // Each localized binding is made only when its key exists; a missing key leaves that
+            // view unbound rather than showing an empty fallback.
+            if (LocalizedText.TryGetValue("CityState", out var cityStateLocalized))
+                set.Bind(Title).For(v => v.Text).To(vm => vm.CityState).WithFallback(cityStateLocalized);
+
+            set.Bind(TotalAmount).For(v => v.Text).To(vm => vm.FormattedTotal);
+
+            if (LocalizedText.TryGetValue("Edit", out var editLocalized))
+                set.Bind(EditButton).To(vm => vm.EditCommand).WithFallback(editLocalized);
+
+            if (LocalizedText.TryGetValue("Delete", out var deleteLocalized))
+                set.Bind(DeleteButton).To(vm => vm.RemoveCommand).WithFallback(deleteLocalized);
+
+            // Expanded drives three views together: the credit view is shown when expanded, and
+            // the chevron and the message view use the inverse converters so they swap with it.
+            set.Bind(CreditView)
+                .For("Visibility")
+                .To(vm => vm.Expanded)
+                .WithConversion<CreditCardExpandableTableViewCell.BoolToGoneConverter>();
+
+            set.Bind(Chevron)
+                .For("Visibility")
+                .To(vm => vm.Expanded)
+                .WithConversion<CreditCardExpandableTableViewCell.BoolToInvertedGoneConverter>();
+
+            // The option table is hidden while IsAmazonSelected is true.
+            set.Bind(OptionTable)
+                .For("Visibility")
+                .To(vm => vm.IsAmazonSelected)
+                .WithConversion<CreditCardExpandableTableViewCell.BoolToInvertedGoneConverter>();
+
+            set.Bind(AppleMessageView)
+                .For("Visibility")
+                .To(vm => vm.Expanded)
+                .WithConversion<CreditCardExpandableTableViewCell.InverseBoolToGoneConverter>();
+
+            set.Bind(ExpiredDateLabel)
+                .For("Visibility")
+                .To(vm => vm.IsExpired)
+                .WithConversion<CreditCardExpandableTableViewCell.BoolToGoneConverter>();
+
+            set.Bind(EditStackView)
+                .For("Visibility")
+                .To(vm => vm.IsEditable)
+                .WithConversion<CreditCardExpandableTableViewCell.BoolToGoneConverter>();
+
+            set.Bind(ErrorMessage)
+                .For(v => v.Text)
+                .To(vm => vm.CardError);
+
+            // The same CardError value feeds both the text and the visibility, so the label only
+            // takes space when there is an error to show.
+            set.Bind(ErrorMessage)
+                .For("Visibility")
+                .To(vm => vm.CardError)
+                .WithConversion<CreditCardExpandableTableViewCell.BoolToGoneConverter>();
+
+            set.Bind(TotalAmount).For("Visibility").To(vm => vm.IsEditable).WithConversion<CreditCardExpandableTableViewCell.BoolToGoneConverter>();
+
+            set.Bind(CreditCardStackView)
+                .For("Visibility")
+                .To(vm => vm.IsEditable)
+                .WithConversion<CreditCardExpandableTableViewCell.BoolToGoneConverter>();
+
+            set.Bind(CVVInfoButton).To(vm => vm.ToggleCVV);
+
+            // This binds Hidden rather than Visibility, so it collapses nothing and only hides the
+            // CVV entry in place.
+            set.Bind(CvvStackView)
+                .For("Hidden")
+                .To(vm => vm.ShowCVV)
+                .WithConversion<CreditCardExpandableTableViewCell.BoolToInvertedVisibilityConverter>();
+
+            // Binding to the cell itself routes view-model changes into the Expanded and ShowCVV
+            // setters below.
+            set.Bind(this)
+                .For("Expanded")
+                .To(vm => vm.Expanded);
+
+            set.Bind(this)
+                .For("ShowCVV")
+                .To(vm => vm.ShowCVV);
+
+            set.Bind(CardTypeLabel).For(v => v.Text).To(vm => vm.CardType);
+            set.Bind(CardTypeLabel).For("Visibility").To(vm => vm.IsEditable).WithConversion<CreditCardExpandableTableViewCell.BoolToGoneConverter>();
+            set.Bind(CardNumber).For(v => v.Text).To(vm => vm.CardNumber);
+            set.Bind(CardNumber).For("Visibility").To(vm => vm.IsEditable).WithConversion<CreditCardExpandableTableViewCell.BoolToGoneConverter>();
+            // ExpiredCardLabel has two Visibility bindings, HasExpiration and then IsEditable,
+            // both targeting the same property.
+            set.Bind(ExpiredCardLabel).For("Visibility").To(vm => vm.HasExpiration).WithConversion<CreditCardExpandableTableViewCell.BoolToGoneConverter>();
+            set.Bind(ExpiredCardLabel).For(v => v.Text).To(vm => vm.ExpiredDate);
+            set.Bind(ExpiredCardLabel).For("Visibility").To(vm => vm.IsEditable).WithConversion<CreditCardExpandableTableViewCell.BoolToGoneConverter>();
+
+            set.Apply();
+
+            // The fixed height and the cell registration run after Apply, so the option table can
+            // dequeue header cells under their Key.
+            HeightConstraint.Constant = 100;
+            OptionTable.LayoutIfNeeded();
+            OptionTable.RegisterClassForCellReuse(typeof(CreditCardHeaderTableViewCell), CreditCardHeaderTableViewCell.Key);
+
+        }
+
+        /// <summary>
+        /// Write-only target for the Expanded binding; true calls ToggleExpanded, false calls
+        /// ToggleCollapsed.
+        /// </summary>
+        public bool Expanded
+        {
+            set
+            {
+                if (value)
+                {
+                    ToggleExpanded();
+                }
+                else
+                {
+                    ToggleCollapsed();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The value is stored on the header cell type, so it reaches every header cell, not only
+        /// the ones inside this cell.
+        /// </summary>
+        public bool ShowCVV
+        {
+            set
+            {
+                CreditCardHeaderTableViewCell.ShowCvvField = value;
+            }
+        }
+
+    }
+}

@@ -1,0 +1,101 @@
+using CoreGraphics;
+using MvvmCross.Platforms.Ios.Binding.Views;
+using FFImageLoading.Cirrious;
+using FFImageLoading.Helpers;
+using Foundation;
+using Ralmevik.Common;
+using Ralmevik.Core.Services;
+using Ralmevik.CustomerProfileLib.ViewModels;
+using Ralmevik.iOS.CustomControls;
+using Ralmevik.iOS.DataSource;
+using Ralmevik.iOS.Helpers;
+using Ralmevik.iOS.View.Base;
+using Ralmevik.SAL.Services;
+using MvvmCross.Platforms.Ios.Binding;
+using MvvmCross.Binding.BindingContext;
+using UIKit;
+using Ralmevik.iOS.Filters;
+using CartPaymentViewModel = Ralmevik.iOS.View.CartPaymentView.ViewModel;
+using static Ralmevik.SAL.Services.APIConnection;
+using Ralmevik.Core.ViewModels.Cells;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    [Foundation.Register("CustomHorizontalSeparatorTableViewCell")]
+    public partial class CustomHorizontalSeparatorTableViewCell : BaseTableViewCell
+    {
+        /// <summary>
+        /// Separator row whose color, transparency, side margins and rounded bottom come from the
+        /// cell model.
+        /// </summary>
+        protected override void ApplyBindings()
+        {
+            var set = this.CreateBindingSet<CustomHorizontalSeparatorTableViewCell, CustomHorizontalSeparatorCell>();
+
+            set.Bind(Background).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion(new BackgroundColorTypeConverter());
+
+            set.Bind(Background).For(v => v.Hidden).To(vm => vm.BackgroundTransparent).WithConversion(new BoolToHiddenConverter());
+
+            // Binds to the cell's default target property; the RoundBottom setter below only
+            // stores its value in isRoundBottom.
+            set.Bind(this).To(vm => vm.RoundBottom);
+
+            set.Bind(this)
+            .For("Margin")
+            .To(vm => vm.IsTableFooter);
+
+            // This checks isRoundBottom as it stands at this point. When it equals 1, the side
+            // insets go to 15 and only the two bottom corners get a 6-point radius.
+            if (isRoundBottom == 1)
+            {
+                MarginLeading.Constant = 15;
+                MarginTrailling.Constant = 15;
+
+                Background.Layer.CornerRadius = 6;
+                Background.ClipsToBounds = true;
+                Background.Layer.MaskedCorners = CoreAnimation.CACornerMask.MinXMaxY | CoreAnimation.CACornerMask.MaxXMaxY;
+            }
+            set.Apply();
+        }
+
+        /// <summary>
+        /// True sets both side insets to 15; false leaves them as they are, so a reused cell keeps
+        /// any earlier inset.
+        /// </summary>
+        public bool Margin
+        {
+            set
+            {
+                if (value)
+                {
+                    MarginLeading.Constant = 15;
+                    MarginTrailling.Constant = 15;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Same 15-point insets as Margin, but set from an int, and only for the value 1.
+        /// </summary>
+        public int NeedMargin
+        {
+            set
+            {
+                if (value == 1)
+                {
+                    MarginLeading.Constant = 15;
+                    MarginTrailling.Constant = 15;
+                }
+            }
+        }
+
+        int isRoundBottom = 0;
+        public int RoundBottom
+        {
+            set
+            {
+                isRoundBottom = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,206 @@
+using System;
+using CoreGraphics;
+using Foundation;
+using Humanizer;
+using Ralmevik.Core.Messages;
+using Ralmevik.Core.Settings;
+using Ralmevik.iOS.Settings;
+using Ralmevik.iOS.Utilities;
+using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.Base;
+using MvvmCross.Binding.BindingContext;
+using UIKit;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    /// <summary>
+    /// Dropdown field without an inline option table; opening only restyles the field.
+    /// </summary>
+    [Register(nameof(DropDownTableViewCell))]
+    public class DropDownTableViewCell : BaseEntryTableViewCell
+    {
+        public string PlaceHolderText { set; private get; }
+
+        protected override void Setup()
+        {
+            base.Setup();
+            ActionButton.Layer.BorderColor = AppStyle.LightGrayColor.CGColor;
+            ActionButton.Layer.CornerRadius = 5;
+            ActionButton.Layer.BorderWidth = 1;
+            ActionButton.Layer.MasksToBounds = true;
+
+            EntryTextField.Font = UIFont.SystemFontOfSize(16);
+            EntryTextField.TextColor = AppStyle.DarkGrayColor;
+            // Clear background so the title view's colour shows through behind the text.
+            EntryTextField.BackgroundColor = AppStyle.ClearColor;
+
+            ChevronView.Layer.MasksToBounds = true;
+        }
+
+        public virtual void SetPlaceHolderAttributedText()
+        {
+            NSAttributedString attributedPlaceHolder = new NSAttributedString(
+                                                                    PlaceHolderText,
+                                                                    foregroundColor: AppStyle.LightGrayColor,
+                                                                    strokeColor: AppStyle.LightGrayColor);
+            EntryTextField.AttributedPlaceholder = attributedPlaceHolder;
+            
+        }
+
+        /// <summary>
+        /// Unlike the image variant, the entry text and action command are not bound here.
+        /// </summary>
+        protected override void ApplyBindings()
+        {
+            base.ApplyBindings();
+
+            var set = this.CreateBindingSet<DropDownTableViewCell, DropDownViewModel>();
+            set.Bind(TitleLabel).For(v => v.Text).To(x => x.FieldModel.Title);
+            set.Bind(RequiredLabel).For(v => v.Hidden).To(x => x.FieldModel.RequiredText).WithConversion(typeof(StringToVisibilityConvertor));
+            set.Bind(ErrorMessageLabel).To(x => x.FieldModel.ErrorMessageText);
+            set.Bind(ErrorMessageLabel).For(v => v.Hidden).To(x => x.FieldModel.ErrorMessageText).WithConversion(typeof(StringToVisibilityConvertor));
+            set.Bind(DisclaimerLabel).To(x => x.FieldModel.DisclaimerText);
+            set.Bind(DisclaimerLabel).For(v => v.Hidden).To(x => x.FieldModel.DisclaimerText).WithConversion(typeof(StringToVisibilityConvertor));
+            set.Bind(this).For(v => v.PlaceHolderText).To(vm => vm.FieldModel.PlaceholderText);
+            set.Bind(this).For(v => v.ViewState).To(vm => vm.FormState);
+            set.Bind(this).For(v => v.Chevron).To(vm => vm.Chevron);
+            
+            set.Apply();
+        }
+
+        void DoneButtonAction()
+        {
+            // Runs only when the cell's frame begins at y 0.
+            if (this.Frame.GetMinY() == 0)
+            {
+                UIViewAnimationExtensions.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseIn, () =>
+                {
+                    ChevronView.Transform = CGAffineTransform.MakeRotation(0);
+                    TitleView.BackgroundColor = AppStyle.ClearColor;
+                    EntryTextField.Enabled = true;
+                    EntryTextField.BecomeFirstResponder();
+                    ActionButton.Layer.CornerRadius = 5;
+                }, () => {
+                    // Reset after the animation finishes so the layout change happens at the end.
+                    TitleViewTopContraint.Constant = 0;
+
+                    this.LayoutIfNeeded();
+
+                    this.SetStateStyle();
+                });
+
+            }
+        }
+
+        [Outlet]
+        UIButton ActionButton { get; set; }
+
+        [Outlet]
+        UIImageView ChevronView { get; set; }
+
+        [Outlet]
+        UILabel DisclaimerLabel { get; set; }
+
+        [Outlet]
+        FormatTextField EntryTextField { get; set; }
+
+        [Outlet]
+        UILabel ErrorMessageLabel { get; set; }
+
+        [Outlet]
+        UILabel RequiredLabel { get; set; }
+
+        [Outlet]
+        UILabel TitleLabel { get; set; }
+
+        [Outlet]
+        UIView TitleView { get; set; }
+
+        [Outlet]
+        NSLayoutConstraint TitleViewTopContraint { get; set; }
+
+        [Action("DropdownButtonTapped:forEvent:")]
+        void DropdownButtonTapped(UIButton sender, UIEvent @event)
+        {
+            // Does nothing unless the cell's top is at y 0.
+            if (this.Frame.GetMinY() == 0)
+            {
+                UIViewAnimationExtensions.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseOut, () =>
+                {
+                    EntryTextField.Enabled = false;
+
+                    // Moves the title view down by its own height while the dropdown is open.
+                    TitleViewTopContraint.Constant = TitleView.Frame.GetHeight();
+                    ActionButton.Layer.CornerRadius = 0;
+
+                    ChevronView.Transform = CGAffineTransform.MakeRotation((nfloat)(Math.PI));
+                    AppStyle.LightShadow(TitleView);
+                    TitleView.BackgroundColor = AppStyle.WhiteColor;
+                }, () => {
+                    this.LayoutIfNeeded();
+                    this.SetStateStyle();
+
+                    // Sent after layout to stop keyboard handling while the dropdown is open.
+                    stopKeyboardHandleBroadcast.Send();
+                });
+            }
+        }
+
+        void ReleaseDesignerOutlets()
+        {
+            if (ActionButton != null)
+            {
+                ActionButton.Dispose();
+                ActionButton = null;
+            }
+
+            if (ChevronView != null)
+            {
+                ChevronView.Dispose();
+                ChevronView = null;
+            }
+
+            if (DisclaimerLabel != null)
+            {
+                DisclaimerLabel.Dispose();
+                DisclaimerLabel = null;
+            }
+
+            if (EntryTextField != null)
+            {
+                EntryTextField.Dispose();
+                EntryTextField = null;
+            }
+
+            if (ErrorMessageLabel != null)
+            {
+                ErrorMessageLabel.Dispose();
+                ErrorMessageLabel = null;
+            }
+
+            if (RequiredLabel != null)
+            {
+                RequiredLabel.Dispose();
+                RequiredLabel = null;
+            }
+
+            if (TitleLabel != null)
+            {
+                TitleLabel.Dispose();
+                TitleLabel = null;
+            }
+
+            if (TitleView != null)
+            {
+                TitleView.Dispose();
+                TitleView = null;
+            }
+
+            if (TitleViewTopContraint != null)
+            {
+                TitleViewTopContraint.Dispose();
+                TitleViewTopContraint = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,144 @@
+using Foundation;
+using UIKit;
+using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.Base;
+using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.Resources;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.UIKit;
+using MvvmCross;
+using MvvmCross.Platforms.Ios;
+using MvvmCross.Commands;
+using Ralmevik.Core.Entities;
+using Ralmevik.iOS.CustomControls;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    /// <summary>
+    /// Date entry cell whose picker field's Value is bound two-way to the view model.
+    /// </summary>
+    [Register("EntryDatePickerTableViewCell")]
+    public class EntryDatePickerTableViewCell : BaseEntryTableViewCell
+    {
+        static readonly NSString CellIdentifier = new NSString("EntryDatePickerTableViewCell");
+        #region Constructors
+        public override void AwakeFromNib()
+        {
+            base.AwakeFromNib();
+            // Done in AwakeFromNib because outlets are only connected once the nib has loaded.
+            this.EntryDatePickerField.KeyboardType = UIKeyboardType.Default;
+        }
+
+        #endregion
+
+        #region Methods
+        protected override void ApplyBindings()
+        {
+            base.ApplyBindings();
+
+            // Applies NeedMargin equally to both sides, trailing negated.
+            this.LeadingConstraints.Constant = this.NeedMargin;
+            this.TrailingConstraints.Constant = -this.NeedMargin;
+
+            var set = this.CreateBindingSet<EntryDatePickerTableViewCell, EntryDatePickerTableViewCellModel>();
+            set.Bind(this.TitleLabel).To(vm => vm.Title);
+            set.Bind(this.EntryDatePickerField).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
+            // The default-property binding and the two-way Value binding both target vm.Value;
+            // dropping the TwoWay line stops picker changes from reaching the view model.
+            set.Bind(this.EntryDatePickerField).To(vm => vm.Value);
+            set.Bind(this.EntryDatePickerField).For(v => v.Value).To(vm => vm.Value).TwoWay();
+            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequired);
+
+            set.Apply();
+        }
+
+        /// <summary>
+        /// The getter reads the leading constraint; the setter writes value to leading and its
+        /// negative to trailing.
+        /// </summary>
+        public int NeedMargin
+        {
+            get { return (int)this.LeadingConstraints.Constant; }
+            set
+            {
+                this.LeadingConstraints.Constant = this.TrailingConstraints.Constant = value;
+                this.TrailingConstraints.Constant = -this.TrailingConstraints.Constant;
+            }
+        }
+        #endregion
+
+        #region Overrides
+
+        #endregion
+
+        #region Other methods
+
+        #endregion
+
+        [Outlet]
+        private UILabel DisclaimerLabel { get; set; }
+
+        [Outlet]
+        private DatePickerTextField EntryDatePickerField { get; set; }
+
+        [Outlet]
+        private UILabel ErrorMessageLabel { get; set; }
+
+        [Outlet]
+        private NSLayoutConstraint LeadingConstraints { get; set; }
+
+        [Outlet]
+        private UILabel RequiredLabel { get; set; }
+
+        [Outlet]
+        private UILabel TitleLabel { get; set; }
+
+        [Outlet]
+        private NSLayoutConstraint TrailingConstraints { get; set; }
+
+        void ReleaseDesignerOutlets()
+        {
+            if (this.DisclaimerLabel != null)
+            {
+                this.DisclaimerLabel.Dispose();
+                this.DisclaimerLabel = null;
+            }
+
+            if (this.EntryDatePickerField != null)
+            {
+                this.EntryDatePickerField.Dispose();
+                this.EntryDatePickerField = null;
+            }
+
+            if (this.ErrorMessageLabel != null)
+            {
+                this.ErrorMessageLabel.Dispose();
+                this.ErrorMessageLabel = null;
+            }
+
+            if (this.LeadingConstraints != null)
+            {
+                this.LeadingConstraints.Dispose();
+                this.LeadingConstraints = null;
+            }
+
+            if (this.RequiredLabel != null)
+            {
+                this.RequiredLabel.Dispose();
+                this.RequiredLabel = null;
+            }
+
+            if (this.TitleLabel != null)
+            {
+                this.TitleLabel.Dispose();
+                this.TitleLabel = null;
+            }
+
+            if (this.TrailingConstraints != null)
+            {
+                this.TrailingConstraints.Dispose();
+                this.TrailingConstraints = null;
+            }
+        }
+    }
+}

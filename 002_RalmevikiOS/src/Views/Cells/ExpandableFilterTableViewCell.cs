@@ -1,0 +1,100 @@
+using Foundation;
+using UIKit;
+using Ralmevik.iOS.CustomControls;
+using MvvmCross.Binding.BindingContext;
+using Ralmevik.iOS.View.Base;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    /// <summary>
+    /// Cell whose option table expands or collapses under a title, with a chevron showing the
+    /// current state.
+    /// </summary>
+    [Register(nameof(ExpandableFilterTableViewCell))]
+    public class ExpandableFilterTableViewCell : BaseTableViewCell
+    {
+        /// <summary>
+        /// Write-only property. Every assignment resets the chevron, the table's visibility and the
+        /// height together, so the three never get out of step.
+        /// </summary>
+        public bool Expanded 
+        { 
+            set
+            {
+                if(value)
+                {
+                    Chevron.Image = UIImage.FromBundle("forwardChevronS");
+                    OptionTable.Hidden = false;
+                    // The height follows the table's current content size, so the options must
+                    // already be loaded before this is set to true, or the cell opens at a stale
+                    // height.
+                    HeightConstraint.Constant = OptionTable.ContentSize.Height;
+                }
+                else 
+                {
+                    Chevron.Image = UIImage.FromBundle("downChevronS");
+                    OptionTable.Hidden = true;
+                    // A height of zero keeps the collapsed table from taking space even though it
+                    // is hidden.
+                    HeightConstraint.Constant = 0;
+                }
+            }
+        }
+
+        static ExpandableFilterTableViewCell()
+        { 
+        }
+
+        protected override void Setup()
+        {
+
+		}
+
+        protected override void ApplyBindings()
+        {
+            var set = this.CreateBindingSet<ExpandableFilterTableViewCell, string>();
+
+
+            set.Apply();
+        }
+
+        [Outlet]
+        UIImageView Chevron { get; set; }
+
+        [Outlet]
+        NSLayoutConstraint HeightConstraint { get; set; }
+
+        [Outlet]
+        UITableView OptionTable { get; set; }
+
+        [Outlet]
+        UILabel Title { get; set; }
+
+        void ReleaseDesignerOutlets()
+        {
+            if (Chevron != null)
+            {
+                Chevron.Dispose();
+                Chevron = null;
+            }
+
+            if (HeightConstraint != null)
+            {
+                HeightConstraint.Dispose();
+                HeightConstraint = null;
+            }
+
+            if (OptionTable != null)
+            {
+                OptionTable.Dispose();
+                OptionTable = null;
+            }
+
+            if (Title != null)
+            {
+                Title.Dispose();
+                Title = null;
+            }
+        }
+    }
+}

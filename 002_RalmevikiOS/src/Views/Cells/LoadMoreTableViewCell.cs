@@ -1,0 +1,54 @@
+using Foundation;
+using Ralmevik.iOS.CustomControls;
+using Ralmevik.iOS.View.Base;
+using UIKit;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    /// <summary>
+    /// Row holding the load-more button and an activity indicator.
+    /// </summary>
+    [Register("LoadMoreTableViewCell")]
+    public class LoadMoreTableViewCell : BaseTableViewCell
+    {
+        protected override void Setup()
+        {
+            LayoutMarginsGuide.BottomAnchor.ConstraintEqualTo(ContentView.BottomAnchor);
+        }
+
+        public override void LayoutSubviews()
+        {
+            // Insets the selection highlight 10 points from the left. Its width is the content
+            // width minus Constants.LeftContainerMargin on both sides.
+            SelectedBackgroundView.Frame = new CoreGraphics.CGRect(10, 0, ContentView.Bounds.Width - (Constants.LeftContainerMargin * 2), ContentView.Bounds.Height);
+            // The clear border keeps the highlight from drawing an outline when the row is
+            // selected.
+            SelectedBackgroundView.Layer.BorderColor = UIColor.Clear.CGColor;
+        }
+
+        protected override void ApplyBindings()
+        {
+        }
+
+        [Outlet]
+        private UIActivityIndicatorView ActivityIndicator { get; set; }
+
+        [Outlet]
+        private RoundedCornerButton ButtonRoundedLoadMore { get; set; }
+
+        private void ReleaseDesignerOutlets()
+        {
+            if (ActivityIndicator != null)
+            {
+                ActivityIndicator.Dispose();
+                ActivityIndicator = null;
+            }
+
+            if (ButtonRoundedLoadMore != null)
+            {
+                ButtonRoundedLoadMore.Dispose();
+                ButtonRoundedLoadMore = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Foundation;
+using Ralmevik.iOS.Base;
+using Ralmevik.iOS.Helpers;
+using Ralmevik.iOS.View.Base;
+using UIKit;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+	/// <summary>
+	/// Cell with no styling or bindings; everything it shows comes from the layout file.
+	/// </summary>
+	[Register("NotificationsDisabledTableViewCell")]
+	public class NotificationsDisabledTableViewCell : BaseTableViewCell
+	{
+		static NotificationsDisabledTableViewCell()
+		{
+		}
+
+		private void ReleaseDesignerOutlets()
+		{
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using Ralmevik.Core.ViewModels.Cell;
+using Ralmevik.iOS.View.Base;
+using Foundation;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Plugin.Color.Platforms.Ios;
+using UIKit;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    /// <summary>
+    /// This cell takes its data from PasswordRequirementTableViewCellModel. The base bindings run
+    /// before the set is created.
+    /// </summary>
+    [Register("PasswordRequirementTableViewCell")]
+    public class PasswordRequirementTableViewCell : BaseTableViewCell
+    {
+        static PasswordRequirementTableViewCell()
+        {
+        }
+
+        protected override void ApplyBindings()
+        {
+            base.ApplyBindings();
+            var bindingSet = this.CreateBindingSet<PasswordRequirementTableViewCell, PasswordRequirementTableViewCellModel>();
+        }
+
+        private void ReleaseDesignerOutlets()
+        {
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using Foundation;
+using UIKit;
+
+using Ralmevik.iOS.Views.Base;
+
+namespace Ralmevik.iOS.Views.Cells;
+
+
+/// <summary>
+/// Derives from the card cell base rather than the plain table cell base, so it takes the card
+/// styling from that base.
+/// </summary>
+[Register("PoolProfilesDropdownTableViewCell")]
+public class PoolProfilesDropdownTableViewCell : BaseCardTableViewCell
+{
+    static PoolProfilesDropdownTableViewCell()
+    {
+    }
+
+    protected override void ApplyBindings()
+    {
+    }
+
+    [Outlet]
+    UIView ContainerView { get; set; }
+
+    /// <summary>
+    /// An image view, not a UIButton, despite its name, so it gets no button tap handling of its
+    /// own.
+    /// </summary>
+    [Outlet]
+    UIImageView DropdownButton { get; set; }
+
+    [Outlet]
+    UILabel PrimaryProfileLabel { get; set; }
+
+    [Outlet]
+    UILabel SelectedProfileTitle { get; set; }
+
+    [Outlet]
+    UILabel TitleLabel { get; set; }
+
+    /// <summary>
+    /// Each of the five outlets is disposed only when set and then cleared, so the method can
+    /// safely run more than once.
+    /// </summary>
+    void ReleaseDesignerOutlets()
+    {
+        if (ContainerView != null)
+        {
+            ContainerView.Dispose();
+            ContainerView = null;
+        }
+
+        if (DropdownButton != null)
+        {
+            DropdownButton.Dispose();
+            DropdownButton = null;
+        }
+
+        if (PrimaryProfileLabel != null)
+        {
+            PrimaryProfileLabel.Dispose();
+            PrimaryProfileLabel = null;
+        }
+
+        if (SelectedProfileTitle != null)
+        {
+            SelectedProfileTitle.Dispose();
+            SelectedProfileTitle = null;
+        }
+
+        if (TitleLabel != null)
+        {
+            TitleLabel.Dispose();
+            TitleLabel = null;
+        }
+    }
+}

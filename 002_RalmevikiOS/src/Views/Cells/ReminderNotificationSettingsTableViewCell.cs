@@ -1,0 +1,159 @@
+using System;
+
+using Foundation;
+using UIKit;
+using CoreGraphics;
+
+using Ralmevik.iOS.View.Base;
+namespace Ralmevik.iOS.Views.Cells
+{
+    /// <summary>
+    /// Implements IUITextViewDelegate so the exported textViewDidChange: handler below receives
+    /// edits from the reminder text view.
+    /// </summary>
+    [Register("ReminderNotificationSettingsTableViewCell")]
+    public class ReminderNotificationSettingsTableViewCell : BaseTableViewCell, IUITextViewDelegate
+    {
+        static ReminderNotificationSettingsTableViewCell()
+        {
+        }
+
+        protected override void ApplyBindings()
+        {
+            base.ApplyBindings();
+
+        }
+
+        protected override void Setup()
+        {
+            base.Setup();
+        }
+
+        /// <summary>
+        /// Shows the time and frequency pickers and their labels only while reminders are switched
+        /// on; all four views always share one Hidden value.
+        /// </summary>
+        private void EnabledSwitch_ValueChanged(object sender, EventArgs e)
+        {
+            if(EnabledSwitch.On)
+            {
+                TimeSelectionView.Hidden = false;
+                FrequencySelectionView.Hidden = false;
+                SelectedFrequencyLabel.Hidden = false;
+                SelectedTimeLabel.Hidden = false;
+            }
+            else
+            {
+                TimeSelectionView.Hidden = true;
+                FrequencySelectionView.Hidden = true;
+                SelectedFrequencyLabel.Hidden = true;
+                SelectedTimeLabel.Hidden = true;
+            }
+
+        }
+
+        public override void WillMoveToSuperview(UIView newsuper)
+        {
+        }
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+        }
+
+
+        /// <summary>
+        /// Fills the view with grey hint text and caps input at 320 characters, the same limit the
+        /// counter in Changed counts down from.
+        /// </summary>
+        private static void SetPlaceholderText(UITextView textView)
+        {
+            textView.Text = "Type your personalized reminder here (Optional)";
+            textView.TextColor = UIColor.FromRGB(177, 177, 177);
+            textView.MaxLength(320);
+
+
+        }
+
+        /// <summary>
+        /// Runs on every edit. Remaining count is 320 minus the text length, e.g. 330 characters
+        /// gives -10, which shows the error label and a red border.
+        /// </summary>
+        [Export("textViewDidChange:")]
+        public void Changed(UITextView textView)
+        {
+            ViewModel.MessageCharacterCount = 320 - textView.Text.Length;
+            ViewModel.CustomReminderMessage = textView.Text;
+
+
+
+            // hasContent is computed from the outlet, not from the textView argument.
+            bool hasContent = !string.IsNullOrWhiteSpace(CustomReminderTextView.Text);
+            bool isOver = ViewModel.MessageCharacterCount < 0;
+
+            CustomMessageErrorLabel.Hidden = !isOver;
+            CustomMessageContainerView.BackgroundColor = UIColor.Clear; ;
+            // The border only shows when over the limit; otherwise it is made clear rather than
+            // removed.
+            CustomMessageContainerView.Layer.BorderColor = isOver ? UIColor.Red.CGColor : UIColor.Clear.CGColor;
+            CharacterCountLabel.Text = ViewModel.MessageCharacterCount.ToString();
+        }
+
+        [Outlet]
+        private UILabel CharacterCountLabel { get; set; }
+
+        [Outlet]
+        private UIStackView ContainerStackView { get; set; }
+
+        [Outlet]
+        private UIView ContainerView { get; set; }
+
+        [Outlet]
+        private UIView CustomMessageContainerView { get; set; }
+
+        [Outlet]
+        private UILabel CustomMessageErrorLabel { get; set; }
+
+        [Outlet]
+        private UITextView CustomReminderTextView { get; set; }
+
+        [Outlet]
+        private UISegmentedControl DaySegmentedControl { get; set; }
+
+        [Outlet]
+        private UIImageView EditIconImageView { get; set; }
+
+        [Outlet]
+        private UISwitch EnabledSwitch { get; set; }
+
+        [Outlet]
+        private UIView FrequencySelectionView { get; set; }
+
+        [Outlet]
+        private UIView NextReminderContainerView { get; set; }
+
+        [Outlet]
+        private UILabel NextReminderDateLabel { get; set; }
+
+        [Outlet]
+        private UIView ReminderSettingsContainerView { get; set; }
+
+        [Outlet]
+        private UILabel ReminderTitle { get; set; }
+
+        [Outlet]
+        private UILabel SelectedFrequencyLabel { get; set; }
+
+        [Outlet]
+        private UILabel SelectedTimeLabel { get; set; }
+
+        [Outlet]
+        private UILabel SubtitleText { get; set; }
+
+        [Outlet]
+        private UIView TimeSelectionView { get; set; }
+
+        private void ReleaseDesignerOutlets()
+        {
+        }
+    }
+}

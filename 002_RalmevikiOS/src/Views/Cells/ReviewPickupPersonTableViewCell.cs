@@ -1,0 +1,69 @@
+using Foundation;
+using UIKit;
+using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.Models;
+using Ralmevik.iOS.View.Base;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    /// <summary>
+    /// Cell showing the person who will collect a pickup order, bound to a ContactListModel.
+    /// </summary>
+    [Register("ReviewPickupPersonTableViewCell")]
+    public class ReviewPickupPersonTableViewCell : BaseTableViewCell
+    {
+
+        /// <summary>
+        /// Write-only; clipping is turned on only for a positive radius, so 0 or less leaves the
+        /// subviews unclipped.
+        /// </summary>
+        public int CornerRadius
+        {
+            set
+            {
+                Root.Layer.CornerRadius = value;
+                Root.Layer.MasksToBounds = value > 0;
+            }
+        }
+
+        static ReviewPickupPersonTableViewCell()
+        { }
+
+        /// <summary>
+        /// Each label reads the matching contact field directly, with no converters.
+        /// </summary>
+        protected override void ApplyBindings()
+        {
+            var b = this.CreateBindingSet<ReviewPickupPersonTableViewCell, ContactListModel>();
+            b.Bind(EmailLabel).To(x => x.Email);
+            b.Bind(NameLabel).To(x => x.Name);
+            b.Bind(PhoneLabel).To(x => x.Phone);
+            b.Bind(TitleLabel).To(x => x.Title);
+            b.Apply();
+        }
+        #region Designer Outlets
+
+        [Outlet]
+        UIButton EditButton { get; set; }
+
+        [Outlet]
+        UILabel EmailLabel { get; set; }
+
+        [Outlet]
+        UILabel NameLabel { get; set; }
+
+        [Outlet]
+        UILabel PhoneLabel { get; set; }
+
+        [Outlet]
+        UIView Root { get; set; }
+
+        [Outlet]
+        UILabel TitleLabel { get; set; }
+        #endregion
+
+        private void ReleaseDesignerOutlets()
+        {
+        }
+    }
+}

@@ -1,0 +1,62 @@
+using Foundation;
+using UIKit;
+using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.Models;
+using Ralmevik.iOS.View.Base;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    /// <summary>
+    /// Cell showing a primary and an alternative shipping choice, bound to a
+    /// ShippingCostRequestModel.
+    /// </summary>
+    [Register("ReviewShippingMethodTableViewCell")]
+    public class ReviewShippingMethodTableViewCell : BaseTableViewCell
+    {
+        static ReviewShippingMethodTableViewCell()
+        { }
+
+        protected override void ApplyBindings()
+        {
+            var bindingSetup = this.CreateBindingSet<ReviewShippingMethodTableViewCell, ShippingCostRequestModel>();
+
+            // Only element 0 of ShippingOptions2 and ShippingOptions1 is shown; any further
+            // options are not bound.
+            bindingSetup.Bind(AltShippingOptionLabel).To(vm => vm.ShippingCostResult.ShippingOptions2[0].ShippingOptionName);
+            // Prices go through the Currency converter, while names are shown as they arrive.
+            bindingSetup.Bind(AltShippingPriceLabel).To(vm => vm.ShippingCostResult.ShippingOptions2[0].ShippingOptionPrice).WithConversion("Currency");
+            bindingSetup.Bind(PrimaryShippingOptionLabel).To(vm => vm.ShippingCostResult.ShippingOptions1[0].ShippingOptionName);
+            bindingSetup.Bind(PrimaryShippingPriceLabel).To(vm => vm.ShippingCostResult.ShippingOptions1[0].ShippingOptionPrice).WithConversion("Currency");
+            // The provider name becomes the section title.
+            bindingSetup.Bind(ShippingMethodTitleLabel).To(vm => vm.ShippingCostResult.ShippingProviderName);
+
+            bindingSetup.Apply();
+        }
+        #region Designer Outlets
+
+        [Outlet]
+        UILabel AltShippingOptionLabel { get; set; }
+
+        [Outlet]
+        UILabel AltShippingPriceLabel { get; set; }
+
+        [Outlet]
+        UILabel PrimaryShippingOptionLabel { get; set; }
+
+        [Outlet]
+        UILabel PrimaryShippingPriceLabel { get; set; }
+
+        [Outlet]
+        UIImageView SelectedAltShippingOptionImage { get; set; }
+
+        [Outlet]
+        UIImageView SelectedPrimaryShippingOptionImage { get; set; }
+
+        [Outlet]
+        UILabel ShippingMethodTitleLabel { get; set; }
+        #endregion
+        private void ReleaseDesignerOutlets()
+        {
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using Foundation;
+using Ralmevik.iOS.Common.Extensions;
+using Ralmevik.iOS.Common.Utilities;
+using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.ViewModels;
+
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using UIKit;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    [Register("SelectionTableViewCell")]
+    public class SelectionTableViewCell : BaseTableViewCell
+    {
+        /// <summary>
+        /// Write-only left inset for the row content, in points, so callers can indent nested
+        /// levels.
+        /// </summary>
+        public int StartMargin 
+        {
+            set
+            {
+                this.LeadingConstraint.Constant = value;
+            }
+        }
+
+		static SelectionTableViewCell()
+        {
+        }
+
+        protected override void ApplyBindings()
+        {
+            var set = this.CreateBindingSet<SelectionTableViewCell, SelectedCategoryViewModel>();
+            set.Bind(this.Title).To(vm => vm.Title);
+            // Arrow image is shown or hidden by ShowArrow instead of being removed, so its space
+            // in the layout is kept.
+            set.Bind(this.Image).For(v => v.BindVisible()).To(vm => vm.ShowArrow);
+            set.Apply();
+        }
+
+        [Outlet]
+        private UIImageView Image { get; set; }
+
+        [Outlet]
+        private NSLayoutConstraint LeadingConstraint { get; set; }
+
+        [Outlet]
+        private UILabel Title { get; set; }
+
+        #region Dispose
+		private void ReleaseDesignerOutlets()
+		{
+        }
+		#endregion
+	}
+}

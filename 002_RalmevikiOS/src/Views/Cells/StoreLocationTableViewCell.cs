@@ -1,0 +1,173 @@
+#region
+
+using System;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using CoreLocation;
+using Foundation;
+using Ralmevik.Core.ViewModels.Cells.Base;
+using Ralmevik.Core.ViewModels.StoreLocator;
+using Ralmevik.DTO;
+using Ralmevik.iOS.Lang;
+using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.Base;
+using MapKit;
+using ObjCRuntime;
+using UIKit;
+
+#endregion
+
+namespace Ralmevik.iOS.Views.Cells;
+
+[Register(nameof(StoreLocationTableViewCell))]
+public class StoreLocationTableViewCell : BaseTableViewCell
+{
+    #region Fields
+
+    Coordinates _coordinates;
+    string _pin;
+
+    #endregion
+
+    #region Construction
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    static StoreLocationTableViewCell()
+    {
+        Nib = UINib.FromName(nameof(StoreLocationTableViewCell), NSBundle.MainBundle);
+    }
+
+    #endregion
+
+    #region Methods
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    protected override void Setup()
+    {
+        AddBottomBorder = false;
+        AddTopBorder = false;
+        // Setup draws the map before any coordinates are bound. With null coordinates the map is
+        // centred on 0,0.
+        UpdateMap();
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    protected override void ApplyBindings()
+    {
+        // The "unavailable for pickup" label is hidden when IsInStore is true. Tapping the
+        // directions image runs OpenGoogleMapsCommand.
+        this
+            .CreateInlineBinding(Address, label => label.Text, viewModel => viewModel.AddressLine1)
+            .CreateInlineBinding(CityStateZip, label => label.Text, viewModel => viewModel.CityStateZip)
+            .CreateInlineBinding(StoreNumber, label => label.Text, viewModel => viewModel.Number)
+            .CreateInlineBinding(MakeMyStore.TouchUpInside(), button => button.StoreChangeCommand, viewModel => viewModel.SelectMyStoreCommand)
+            .CreateInlineBinding(MakeMyStore, button => button.Text, viewModel => viewModel.MakeMyStoreTitle)
+            .CreateInlineBinding(DirectionsButton.GetTapGestureRecognizer(), ges => ges.Command, viewModel => viewModel.OpenGoogleMapsCommand)
+            .CreateInlineBinding(FavoriteStarWrapper, view => view.Hidden, vm => vm.FavoriteButtonHidden)
+            .CreateInlineBinding(FavoriteStarWrapper.GetTapGestureRecognizer(), ges => ges.Command, vm => vm.FavoriteButtonCommand)
+            .CreateInlineBinding(MakeMyStoreButton, view => view.Hidden, vm => vm.MakeMyStoreButtonVisibility)
+            .CreateInlineBinding(StorePickupUnAvailableLabel, label => label.Text, vm => vm.BopisNotAvailableText)
+            .CreateInlineBinding(StorePickupUnAvailableLabel, label => label.Hidden, vm => vm.IsInStore)
+            .Apply();
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    void UpdateMap()
+    {
+        // Earlier pins are removed so that a cell being reused never shows the previous store's
+        // pin.
+        Map.RemoveAnnotations(Map.Annotations);
+        // The region spans 700 by 700 metres around the store, and missing coordinates fall back
+        // to 0,0. Because the map is not interactive, the user cannot scroll it away from the
+        // store.
+        Map.SetRegion(MKCoordinateRegion.FromDistance(new CLLocationCoordinate2D(Coordinates?.Latitude ?? 0, Coordinates?.Longitude ?? 0), 700, 700), true);
+        Map.UserInteractionEnabled = false;
+        // A new delegate is created every time the map is updated, and it draws the pin from the
+        // image named by Pin.
+        Map.Delegate = new MKMapViewDelegateEx(Map, new UIImage(Pin));
+        Map.AddAnnotation(new StorePinAnnotation(
+            new CLLocationCoordinate2D(Coordinates?.Latitude ?? 0, Coordinates?.Longitude ?? 0),
+            string.Empty,
+            string.Empty
+        ));
+    }
+
+    #endregion
+
+    #region Properties
+
+    [Outlet]
+    UILabel Address { get; set; }
+
+    [Outlet]
+    UILabel CityStateZip { get; set; }
+
+    [Outlet]
+    UIImageView DirectionsButton { get; set; }
+
+    [Outlet]
+    UIView FavoriteStarWrapper { get; set; }
+
+    [Outlet]
+    UILabel MakeMyStore { get; set; }
+
+    [Outlet]
+    UIView MakeMyStoreButton { get; set; }
+
+    [Outlet]
+    UIView MakeMyStoreView { get; set; }
+
+    [Outlet]
+    MKMapView Map { get; set; }
+
+    [Outlet]
+    UILabel StoreNumber { get; set; }
+
+    [Outlet]
+    UILabel StorePickupUnAvailableLabel { get; set; }
+
+    #endregion
+
+    #region Other Properties
+
+    #region Public Properties
+
+    public Coordinates Coordinates
+    {
+        get => _coordinates;
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        set
+        {
+            _coordinates = value;
+            // The map is redrawn only for non-null coordinates that differ from the current
+            // centre. Setting a null value stores it but leaves the map as it was.
+            if (value != null && (Map.Region.Center.Latitude != value.Latitude || Map.Region.Center.Longitude != value.Longitude))
+                UpdateMap();
+        }
+    }
+
+    public string Pin
+    {
+        get => _pin;
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        set
+        {
+            // Any change of pin redraws the whole map, even when the coordinates are unchanged.
+            _pin = value;
+            UpdateMap();
+        }
+    }
+
+    #endregion
+
+    #endregion
+
+    #region Methods
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    void ReleaseDesignerOutlets()
+    {
+    }
+
+    #endregion
+}

@@ -1,0 +1,29 @@
+using Foundation;
+using UIKit;
+using MvvmCross.Platforms.Ios.Binding.Views;
+using Ralmevik.iOS.Views.Base;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+	/// <summary>
+	/// The registered string is what the designer resolves, independent of the C# class name.
+	/// </summary>
+	[Register ("TextHeaderCollectionViewCell")]
+	public class TextHeaderCollectionViewCell : BaseCollectionViewCell
+	{
+		#region ViewLifecycle
+
+		protected override void ApplyBindings ()
+		{
+                                   }
+
+		#endregion
+
+		[Outlet]
+		UIKit.UILabel TextHeaderLabel { get; set; }
+
+		void ReleaseDesignerOutlets ()
+		{
+		}
+	}
+}

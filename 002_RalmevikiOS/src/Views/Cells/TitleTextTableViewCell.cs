@@ -1,0 +1,47 @@
+using Foundation;
+using Ralmevik.iOS.Extensions;
+using Ralmevik.iOS.Utilities;
+using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.ViewModels;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Commands;
+using UIKit;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+	[Register ("TitleTextTableViewCell")]
+	public class TitleTextTableViewCell : BaseTableViewCell
+	{
+		/// <summary>
+		/// The data context must be a TitleTextTemplateViewModel; a tap anywhere on the row runs
+		/// its OnClick.
+		/// </summary>
+		protected override void ApplyBindings()
+		{
+			var set = this.CreateBindingSet<TitleTextTableViewCell, ViewModels.Templates.TitleTextTemplateViewModel>();
+			set.Bind(TitleLabel).To(vm => vm.TitleText);
+			set.Bind(DescriptionLabel).To(vm => vm.DescriptionText);
+			set.Bind(this).For(v => v.BindTap()).To(vm => vm.OnClick);
+			set.Apply();
+		}
+
+		[Outlet]
+		UIKit.UILabel DescriptionLabel { get; set; }
+
+		[Outlet]
+		UIKit.UILabel TitleLabel { get; set; }
+
+		void ReleaseDesignerOutlets ()
+		{
+			if (DescriptionLabel != null) {
+				DescriptionLabel.Dispose ();
+				DescriptionLabel = null;
+			}
+
+			if (TitleLabel != null) {
+				TitleLabel.Dispose ();
+				TitleLabel = null;
+			}
+		}
+	}
+}

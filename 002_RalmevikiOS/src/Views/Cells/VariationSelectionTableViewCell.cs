@@ -1,0 +1,69 @@
+using Foundation;
+using Ralmevik.Core.Models;
+using Ralmevik.iOS.CustomControls;
+using Ralmevik.iOS.Helpers;
+using Ralmevik.iOS.View.Base;
+using MvvmCross.Binding.BindingContext;
+using UIKit;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    /// <summary>
+    /// The runtime name comes from nameof, so the interface file must match any rename.
+    /// </summary>
+    [Register(nameof(VariationSelectionTableViewCell))]
+    public class VariationSelectionTableViewCell : BaseTableViewCell
+    {
+        static VariationSelectionTableViewCell()
+        {
+        }
+
+        protected override void Setup()
+        {
+        }
+
+        /// <summary>
+        /// Overriding Dispose(bool) hooks into the base disposal path; the base call decides when
+        /// native resources are released.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+        }
+
+        protected override void ApplyBindings()
+        {
+        }
+
+        /// <summary>
+        /// The two sets of collection view, layout, label and stack outlets are connected
+        /// separately by name, so each must keep its own matching connection.
+        /// </summary>
+        [Outlet]
+        UICollectionView FirstCollectionView { get; set; }
+
+        [Outlet]
+        UICollectionViewFlowLayout FirstFlowLayout { get; set; }
+
+        [Outlet]
+        UILabel FirstVariantLabel { get; set; }
+
+        [Outlet]
+        UIStackView FirstVariantView { get; set; }
+
+        [Outlet]
+        UICollectionView SecondCollectionView { get; set; }
+
+        [Outlet]
+        UICollectionViewFlowLayout SecondFlowLayout { get; set; }
+
+        [Outlet]
+        UILabel SecondVariantLabel { get; set; }
+
+        [Outlet]
+        UIStackView SecondVariantView { get; set; }
+
+        void ReleaseDesignerOutlets()
+        {
+        }
+    }
+}

@@ -1,0 +1,167 @@
+using CoreAnimation;
+using CoreGraphics;
+using Prisatix.MAUI.Abstractions;
+using Foundation;
+using Ralmevik.Core.Enum;
+using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Helpers;
+using Ralmevik.Core.Validation;
+using Ralmevik.Core.ViewModel.WaterTest;
+using Ralmevik.iOS.Extensions;
+using Ralmevik.iOS.Resources;
+using Ralmevik.iOS.ViewModels;
+using Ralmevik.iOS.Views.Base;
+using MvvmCross.ViewModels;
+using UIKit;
+using static UIKit.UIControl;
+
+namespace Ralmevik.iOS.Views.Cells
+{
+    /// <summary>
+    /// Table cell where the user enters one chemical reading, with its ideal range, a note and a
+    /// risk strip.
+    /// </summary>
+    [Register("WaterTestInputTableViewCell")]
+    public class WaterTestInputTableViewCell : BaseEntryTableViewCell
+    {
+        #region Static Methods
+
+        static WaterTestInputTableViewCell()
+        {
+            System.Diagnostics.Debug.WriteLine("WaterTestInputTableViewCell registered");
+        }
+
+        #endregion
+
+        #region Protected Methods
+
+        protected override void Setup()
+        {
+            base.Setup();
+
+            // Layer.BorderColor takes a CGColor, so the UIColor is converted to one.
+            BorderView.Layer.BorderColor = ColorUtil.HexToColor(ColorUtil.SilverChalice).CGColor;
+            BorderView.Layer.BorderWidth = 1;
+            BorderView.Layer.CornerRadius = 8;
+            // A 1.5-point radius rounds the corners of the thin coloured strip.
+            StripView.Layer.CornerRadius = 1.5f;
+            TestNote.TextColor = UIColor.FromHex(ColorDefaults.RolledStone);
+        }
+
+        protected override void ApplyBindings()
+        {
+            base.ApplyBindings();
+
+            var set = CreateBindingSet<WaterTestInputTableViewCell, WaterTestInputViewModel>();
+
+            // When RiskColor cannot be converted, the strip falls back to the Risk4 colour.
+            set.Bind(StripView).For(c => c.BackgroundColor).To(vm => vm.RiskColor).WithConversion(new BackgroundCodeRiskColorValueConverter(), UIColor.FromHex(ColorDefaults.Risk4));
+            set.Bind(TestAbbreviationLabel).For(l => l.Text).To(vm => vm.Abbreviation);
+            // The note's whole stack is hidden, not just the label, so a hidden note takes up no
+            // space in the layout.
+            set.Bind(TestNoteContainer).For(l => l.Hidden).To(vm => vm.HideTestNote);
+            set.Bind(TestNote).For(l => l.Text).To(vm => vm.TestNote);
+            // The binding path is GetIdealRange, and it is used as a property path.
+            set.Bind(TestRangeLabel).For(l => l.Text).To(vm => vm.GetIdealRange);
+            set.Bind(TestTitleLabel).For(l => l.Text).To(vm => vm.TestTitle);
+            set.Bind(PPMLabel).For(l => l.Hidden).To(vm => vm.IsPpmHidden);
+
+            // This binding carries the text the user types back to TestValue.
+            set.Bind(EntryTextField).For(l => l.Text).To(vm => vm.TestValue);
+            // VoiceOver reads the test title for the entry field, because the field has no visible
+            // label of its own.
+            set.Bind(EntryTextField).For(l => l.AccessibilityLabel).To(vm => vm.TestTitle);
+            set.Bind(EntryTextField).For(l => l.Placeholder).To(vm => vm.Placeholder);
+
+            set.Apply();
+        }
+        #endregion
+        #region Private Methods
+        /// <summary>
+        /// Disposes each outlet and clears it so a second call does nothing. ErrorLabel and
+        /// TestTitleContainer are released but never bound here.
+        /// </summary>
+        void ReleaseDesignerOutlets()
+        {
+            if(BorderView != null)
+            {
+                BorderView.Dispose();
+                BorderView = null;
+            }
+            if(EntryTextField != null)
+            {
+                EntryTextField.Dispose();
+                EntryTextField = null;
+            }
+            if(ErrorLabel != null)
+            {
+                ErrorLabel.Dispose();
+                ErrorLabel = null;
+            }
+            if(PPMLabel != null)
+            {
+                PPMLabel.Dispose();
+                PPMLabel = null;
+            }
+            if(StripView != null)
+            {
+                StripView.Dispose();
+                StripView = null;
+            }
+            if(TestAbbreviationLabel != null)
+            {
+                TestAbbreviationLabel.Dispose();
+                TestAbbreviationLabel = null;
+            }
+            if(TestNote != null)
+            {
+                TestNote.Dispose();
+                TestNote = null;
+            }
+            if(TestNoteContainer != null)
+            {
+                TestNoteContainer.Dispose();
+                TestNoteContainer = null;
+            }
+            if(TestRangeLabel != null)
+            {
+                TestRangeLabel.Dispose();
+                TestRangeLabel = null;
+            }
+            if(TestTitleContainer != null)
+            {
+                TestTitleContainer.Dispose();
+                TestTitleContainer = null;
+            }
+            if(TestTitleLabel != null)
+            {
+                TestTitleLabel.Dispose();
+                TestTitleLabel = null;
+            }
+        }
+        [Outlet]
+        UILabel TestTitleLabel {get;set;}
+        [Outlet]
+        UIView TestTitleContainer {get;set;}
+        [Outlet]
+        UILabel TestRangeLabel {get;set;}
+        [Outlet]
+        UIStackView TestNoteContainer {get;set;}
+        [Outlet]
+        UILabel TestNote {get;set;}
+        [Outlet]
+        UILabel TestAbbreviationLabel {get;set;}
+        [Outlet]
+        UIView StripView {get;set;}
+        [Outlet]
+        UILabel PPMLabel {get;set;}
+        [Outlet]
+        UILabel ErrorLabel {get;set;}
+        [Outlet]
+        FormatTextField EntryTextField {get;set;}
+        [Outlet]
+        UIView BorderView {get;set;}
+        #endregion
+    }
+
+}

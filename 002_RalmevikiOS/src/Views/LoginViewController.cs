@@ -1,0 +1,91 @@
+using Foundation;
+using Ralmevik.Core.ViewModels;
+using Ralmevik.iOS.Constants;
+using Ralmevik.iOS.CustomControls;
+using Ralmevik.iOS.Tools.Helpers;
+using Ralmevik.iOS.View.Base;
+using MvvmCross.Platforms.Ios.Presenters.Attributes;
+using System.Collections.Generic;
+using UIKit;
+
+namespace Ralmevik.iOS.Views
+{
+    /// <summary>
+    /// Modal sign-in screen inside its own navigation controller; its content is a table of form
+    /// cells.
+    /// </summary>
+    [MvvmCross.Platforms.Ios.Presenters.Attributes.MvxModalPresentation(WrapInNavigationController = true)]
+    [Register("LoginViewController")]
+    public class LoginViewController : BaseListViewController<LoginViewModel>
+    {
+        [Outlet]
+        RoundedCornerButton CreateAccountButton { get; set; }
+
+        [Outlet]
+        UIKit.UITableView LoginTableView { get; set; }
+
+        [Outlet]
+        UIKit.UILabel NewToRalmevikLabel { get; set; }
+
+        public override UITableView TableView => LoginTableView;
+
+        public override IEnumerable<ICellMapping> ViewModelMappings
+        {
+            get
+            {
+                yield return new CellMapping<AforeHeadingCellViewModel, AforeHeadingCell>();
+                yield return new CellMapping<AforeSubheadingCellViewModel, AforeSubheadingCell>();
+                yield return new CellMapping<AforeTextCellViewModel, AforeTextCell>();
+                yield return new CellMapping<AforeInputCellViewModel, AforeTextInputCell>();
+                yield return new CellMapping<FindYourLocationCellViewModel, FindYourLocationCell>();
+                yield return new CellMapping<AforeLiteralHTMLCellViewModel, AforeLiteralHTMLCell>();
+                yield return new CellMapping<MessageBoxCellViewModel, MessageBoxCell>();
+                yield return new CellMapping<LoginCaptionedCheckBoxViewModel, LoginCaptionedCheckBoxCell>();
+            }
+        }
+
+        protected override void ApplyBindings()
+        {
+            base.ApplyBindings();
+            // Both header nibs are registered after base bindings and before any header is
+            // dequeued by name.
+            LoginTableView.RegisterNibForHeaderFooterViewReuse(nameof(LoginHeadingAndSubheadingHeader));
+            LoginTableView.RegisterNibForHeaderFooterViewReuse(nameof(NewToRalmevikHeader));
+        }
+
+        public override void ViewWillAppear(bool animated)
+        {
+            base.ViewWillAppear(animated);
+            // The bar is hidden while this screen shows and restored in ViewWillDisappear; the two
+            // calls must stay paired.
+            NavigationController.SetNavigationBarViewHidden(true);
+        }
+
+        public override void ViewWillDisappear(bool animated)
+        {
+            base.ViewWillDisappear(animated);
+            NavigationController.SetNavigationBarViewHidden(false);
+        }
+
+        private void ReleaseDesignerOutlets()
+        {
+            if (CreateAccountButton != null)
+            {
+                CreateAccountButton.Dispose();
+                CreateAccountButton = null;
+            }
+
+            if (LoginTableView != null)
+            {
+                LoginTableView.Dispose();
+                LoginTableView = null;
+            }
+
+            if (NewToRalmevikLabel != null)
+            {
+                NewToRalmevikLabel.Dispose();
+                NewToRalmevikLabel = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,123 @@
+using System.Collections.Generic;
+using CoreGraphics;
+using Foundation;
+using Ralmevik.Core.ViewModels.Base;
+using Ralmevik.Core.ViewModels.MyPool;
+using Ralmevik.iOS.Cells;
+using Ralmevik.iOS.Cells.TreatmentOptions;
+using Ralmevik.iOS.CustomControls;
+using Ralmevik.iOS.View.Base;
+using MvvmCross.Platforms.Ios.Presenters.Attributes;
+using UIKit;
+
+namespace Ralmevik.iOS.Views.MyPool
+{
+	[MvxModalPresentation(WrapInNavigationController = true, ModalPresentationStyle = UIModalPresentationStyle.FullScreen)]
+	[Register("MaintenanceRemindersViewController")]
+	public class MaintenanceRemindersViewController : BaseListViewController<MaintenanceRemindersViewModel>
+	{
+		#region Iboutlets
+
+		[Outlet]
+		UIView ButtonContainer { get; set; }
+
+		[Outlet]
+		UIImageView ImageHeader { get; set; }
+
+		[Outlet]
+		UITableView RemindersTableView { get; set; }
+
+		[Outlet]
+		UIButton SetRemindersButton { get; set; }
+
+		#endregion
+
+		#region Properties
+
+		public override UITableView TableView => RemindersTableView;
+
+		#endregion
+
+		#region Methods
+
+		protected override void ApplyBindings()
+		{
+			base.ApplyBindings();
+
+			// Header image and button title come from _preferenceKit rather than from bindings, so
+			// they are set once and never refreshed.
+			ImageHeader.Image = _preferenceKit.GetUIImage("icon_remind_large");
+			ImageHeader.ContentMode = UIViewContentMode.ScaleAspectFill;
+
+			SetRemindersButton.SetTitle(_preferenceKit.GetValue("AddNewReminder"), UIControlState.Normal);
+
+			var set = this.CreateBindingSet();
+			set.Bind(SetRemindersButton).To(o => o.AddRemindersCommand);
+			set.Apply();
+		}
+
+		public override IEnumerable<Tools.Helpers.ICellMapping> ViewModelMappings
+		{
+			get
+			{
+				yield return new CellMapping<TipTableViewCell, StringViewModel>();
+				yield return new CellMapping<FrequencyTableViewCell, FrequencyCellViewModel>();
+			}
+		}
+
+		public override void ViewDidLoad()
+		{
+			base.ViewDidLoad();
+			Title = _preferenceKit.GetValue("CreatePoolMaintenanceReminders");
+
+			UIImageView logo = new UIImageView(UIImage.FromBundle("logo"))
+			{
+				Frame = new CoreGraphics.CGRect(0, 0, 60, 40),
+				ContentMode = UIViewContentMode.ScaleAspectFit
+			};
+
+			// Close dismisses through the presenting controller directly, bypassing the view
+			// model, so no view model command runs on close.
+			var closeButton = new UIBarButtonItem(UIBarButtonSystemItem.Close);
+			closeButton.EnableAppThemeColour();
+
+			closeButton.Clicked += (sender, e) =>
+			{
+				// Null-conditional: if nothing is presenting this controller, tapping Close does
+				// nothing.
+				this.PresentingViewController?.DismissViewController(true, null);
+			};
+
+			this.NavigationItem.SetLeftBarButtonItem(new UIBarButtonItem(logo), true);
+			this.NavigationItem.SetRightBarButtonItem(closeButton, false);
+		}
+
+		void ReleaseDesignerOutlets()
+		{
+			if (ButtonContainer != null)
+			{
+				ButtonContainer.Dispose();
+				ButtonContainer = null;
+			}
+
+			if (ImageHeader != null)
+			{
+				ImageHeader.Dispose();
+				ImageHeader = null;
+			}
+
+			if (RemindersTableView != null)
+			{
+				RemindersTableView.Dispose();
+				RemindersTableView = null;
+			}
+
+			if (SetRemindersButton != null)
+			{
+				SetRemindersButton.Dispose();
+				SetRemindersButton = null;
+			}
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,115 @@
+using Ralmevik.Core.ViewModels.Base;
+using Ralmevik.Core.ViewModels.WaterTesting;
+using Ralmevik.iOS.CustomControls;
+using Ralmevik.iOS.Tools;
+using Ralmevik.iOS.Tools.Constants;
+using Ralmevik.iOS.Tools.Extensions;
+using Ralmevik.iOS.Tools.Helpers;
+using Ralmevik.iOS.Tools.Views.Cells;
+using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.StoreLocator;
+using Ralmevik.SAL.ClientFramework.Data.WaterTesting;
+using MvvmCross.Platforms.Ios.Binding.Views;
+using MvvmCross.ViewModels;
+using System;
+using System.Collections.Generic;
+using UIKit;
+
+namespace Ralmevik.iOS.Views.WaterTesting.AccuBlue;
+
+/// <summary>
+/// A table-driven screen. Each item type in the view model's list is matched to a cell by the
+/// mappings below.
+/// </summary>
+public class VisibleProblemsWaterTestViewController : BaseListViewController<VisibleProblemsWaterTestViewModel>
+{
+    /// <summary>
+    /// Both the bleak-pool-glow and red-tide items use the radio button cell, so those two item
+    /// types must keep distinct keys.
+    /// </summary>
+    public override IEnumerable<ICellMapping> ViewModelMappings => new List<ICellMapping>
+        {
+            new CellMapping<StringKeyValueRadioButtonCell>(BleakPoolGlowWaterTestItemViewModel.ItemType),
+            new CellMapping<RecentWaterTestViewModel.State>(RecentWaterTestViewModel.ITEM_TYPE),
+            new CellMapping<StringKeyValueRadioButtonCell>(RedTideWaterTestItemViewModel.ITEM_TYPE),
+            new CellMapping<HeadingHeaderDetailCell>(HeaderDetailViewModel.ItemType),
+            new CustomCellMapping(CellConstants.GridMapiViewCellIdentifier, ItemType.GridMapi),
+
+        };
+    private RoundedCornerButton _anchorButton;
+
+    public override void ViewDidLoad()
+    {
+        base.ViewDidLoad();
+
+        SetupDefaultCloseBarButton();
+
+        if (Parent is BaseMvxNavigationViewController navigation)
+        {
+            navigation.NavigationItem.RightBarButtonItem = _cartButton;
+        }
+        else
+        {
+            NavigationItem.RightBarButtonItem = _cartButton;
+        }
+    }
+
+    public override void LoadView()
+    {
+        base.LoadView();
+
+        TableView.SeparatorStyle = UIKit.UITableViewCellSeparatorStyle.None;
+        TableView.BackgroundColor = UIColor.Clear;
+
+        // Button 1 Layout
+        _anchorButton = new RoundedCornerButton
+        {
+            TranslatesAutoresizingMaskIntoConstraints = false
+        };
+        // The button is anchored to the view before it is added as a subview. The constraints set
+        // after that refer to View, so they require the button to already be in the hierarchy.
+        _anchorButton.AnchorView(View, BoxesDirection.Horizontal);
+        View.AddSubview(_anchorButton);
+
+        _anchorButton.PinEdge(NSLayoutAttribute.Bottom, View, NSLayoutAttribute.Bottom, -HUD.PaddingMedium);
+        _anchorButton.CenterInSuperview(View, RelativeDirection.Horizontal);
+        // The width is half of View's width as measured in LoadView. A view that has not been laid
+        // out yet can still report a zero or placeholder size here.
+        _anchorButton.SetWidthEqualTo(NSLayoutRelation.Equal, View.Width() / 2, NSLayoutDimensionRatio.ValidMultiple);
+        _anchorButton.SetMinHeight(HUD.HeightXXXXLarge);
+
+        // TableView Layout
+        TableView.PinEdge(NSLayoutAttribute.Top, View, NSLayoutAttribute.Top, 0);
+        TableView.PinEdge(NSLayoutAttribute.Left, View, NSLayoutAttribute.Left, 0);
+        TableView.PinEdge(NSLayoutAttribute.Right, View, NSLayoutAttribute.Right, 0);
+        // The table bottom sits above the button by the medium padding, so the last rows are never
+        // hidden behind the button.
+        TableView.PinEdge(NSLayoutAttribute.Bottom, _anchorButton, NSLayoutAttribute.Top, -HUD.PaddingMedium);
+    }
+
+    protected override void ApplyBindings()
+    {
+        if (ViewModel is null) return;
+
+        var bindingSet = CreateBindingSet();
+
+        bindingSet.Bind(_anchorButton.CurrentTitleLabel).For(v => v.Text).To(vm => vm.ButtonText).OneWay();
+
+        // Both null arguments leave the source without a header or footer.
+        var tableViewSource = InitializeTableViewSource<IKeyObject, ICellMapping>(TableView, null, null);
+
+        bindingSet.Bind(tableViewSource).To(vm => vm.ItemsList);
+
+        // The command runs on tap. The TouchUpInside handler attached below is empty, so the
+        // command alone does the work.
+        bindingSet.Bind(_anchorButton).To(vm => vm.DisplayAlertCommand);
+
+        bindingSet.Apply();
+
+        _anchorButton.TouchUpInside += _anchorButton_TouchUpInside;
+    }
+
+    private void _anchorButton_TouchUpInside(object sender, EventArgs e)
+    {
+    }
+}

@@ -1,0 +1,88 @@
+using Foundation;
+using UIKit;
+using System.Collections.Generic;
+using Ralmevik.Core.ViewModels.WaterTesting;
+using Ralmevik.iOS.Entities;
+using Ralmevik.iOS.Tools.Helpers;
+using MvvmCross.Platforms.Ios.Presenters.Attributes;
+
+namespace Ralmevik.iOS.WaterTesting;
+
+/// <summary>
+/// Presented modally inside its own navigation controller, which is the one OnClick dismisses.
+/// </summary>
+[MvxModalPresentation(WrapInNavigationController = true)]
+public class TreatmentPlanViewController : Ralmevik.iOS.View.Base.BaseListViewController<TreatmentPlanViewModel>
+{
+    #region Constructors
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public TreatmentPlanViewController() : base()
+    {
+    }
+
+    #endregion
+
+    #region Overridden Properties
+
+    #region TableView
+
+    #endregion
+
+    #region ViewModelMappings
+
+    /// <summary>
+    /// Chemical rows and label rows. Any other item type has no cell.
+    /// </summary>
+    public override IEnumerable<ICellMapping> ViewModelMappings
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get
+        {
+            return new[]
+            {
+                ViewModelMapping.Create<ChemicalItemViewModel, ChemicalsCell>(),
+                ViewModelMapping.Create<LabelCTAViewModel, LabelCTACell>()
+            };
+        }
+    }
+
+    #endregion
+
+    #endregion
+
+    #region Life Cycles
+
+    #region ViewWillAppear
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public override void ViewWillAppear(bool animated)
+    {
+        base.ViewWillAppear(animated);
+    }
+
+    #endregion
+
+    #endregion
+
+    #region Events
+
+    #region OnClick
+
+    /// <summary>
+    /// Dismisses the modal through NavigationController, which relies on the
+    /// WrapInNavigationController presentation.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    private void OnClick(object sender, System.EventArgs e)
+    {
+        NavigationController.DismissViewController(true, () =>
+        {
+        });
+    }
+
+    #endregion
+
+    #endregion
+
+}

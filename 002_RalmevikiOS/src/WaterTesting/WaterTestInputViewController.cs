@@ -1,0 +1,148 @@
+using Foundation;
+using System.Collections.Generic;
+using Ralmevik.Core.ViewModels.WaterTesting;
+using Ralmevik.iOS.View;
+using Ralmevik.iOS.Reusable;
+using Ralmevik.iOS.Tools.Extensions;
+using Ralmevik.iOS.Tools.Helpers;
+using UIKit;
+using MvvmCross.Platforms.Ios.Presenters.Attributes;
+using MvvmCross.Base;
+using CoreGraphics;
+using Ralmevik.iOS.Extentions;
+
+namespace Ralmevik.iOS.WaterTesting;
+
+/// <summary>
+/// Presented modally inside its own navigation controller, and registered by name for the nib
+/// outlets.
+/// </summary>
+[MvxModalPresentation( WrapInNavigationController = true )]
+[Register( "WaterTestInputViewController" )]
+public class WaterTestInputViewController : Ralmevik.iOS.View.Base.BaseListViewController<WaterTestInputViewModel>
+{
+    #region Outlets
+
+    [Outlet]
+    UIKit.UIView ButtonContainer { get; set; }
+
+    [Outlet]
+    UIKit.UIButton SaveButton { get; set; }
+
+    [Outlet]
+    UIKit.UILabel ValidationErrorLabel { get; set; }
+
+    [Outlet]
+    UIKit.UITableView WaterInputTableView { get; set; }
+
+    #endregion
+
+    #region Properties
+
+    #region TableView
+
+    /// <summary>
+    /// The base list controller uses this outlet as its table, so the nib must connect it.
+    /// </summary>
+    public override UIKit.UITableView TableView
+    {
+        [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
+        get => WaterInputTableView;
+    }
+
+    #endregion
+
+    #region ViewModelMappings
+
+    /// <summary>
+    /// Ten cell kinds for the test form. Each view model type can map to only one cell, and an
+    /// unmapped type has no view.
+    /// </summary>
+    public override IEnumerable<ICellMapping> ViewModelMappings
+    {
+        [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
+        get
+        {
+            return new[]
+            {
+                ViewModelMapping.Create<LabelCTAViewModel, LabelCTACell>(),
+                ViewModelMapping.Create<WaterTestInputDateViewModel, Ralmevik.iOS.InputText.WaterTestInputDateCell>(),
+                ViewModelMapping.Create<TextEntryCTAViewModel, Ralmevik.iOS.InputText.TextEntryCTACell>(),
+                ViewModelMapping.Create<ExpandListViewModel, ExpandListCell>(),
+                ViewModelMapping.Create<CheckBoxViewModel, CheckBoxCell>(),
+                ViewModelMapping.Create<PickerCTAViewModel, PickerCTACell>(),
+                ViewModelMapping.Create<TextCTAViewModel, TextCTACell>(),
+                ViewModelMapping.Create<WaterTestResultNotesViewModel, WaterTestResultNotesCell>(),
+                ViewModelMapping.Create<TipViewModel, TipCell>(),
+                ViewModelMapping.Create<InfoCTAViewModel, InfoCTACell>()
+            };
+        }
+    }
+
+    #endregion
+
+    #endregion
+
+    #region Disposal
+
+    /// <summary>
+    /// Disposes all four outlets and clears them, so a second call does nothing.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
+    private void ReleaseDesignerOutlets()
+    {
+        if ( ButtonContainer != null )
+        {
+            ButtonContainer.Dispose();
+            ButtonContainer = null;
+        }
+
+        if ( SaveButton != null )
+        {
+            SaveButton.Dispose();
+            SaveButton = null;
+        }
+
+        if ( ValidationErrorLabel != null )
+        {
+            ValidationErrorLabel.Dispose();
+            ValidationErrorLabel = null;
+        }
+
+        if ( WaterInputTableView != null )
+        {
+            WaterInputTableView.Dispose();
+            WaterInputTableView = null;
+        }
+    }
+
+    #endregion
+
+    #region Life Cycles
+
+    #region ViewDidLoad
+
+    [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
+    public override void ViewDidLoad()
+    {
+        base.ViewDidLoad();
+    }
+
+    #endregion
+
+    #region ApplyBindings
+
+    /// <summary>
+    /// Forwards to the base so the shared list bindings are still applied.
+    /// </summary>
+    [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
+    protected override void ApplyBindings()
+    {
+        base.ApplyBindings();
+
+    }
+
+    #endregion
+
+    #endregion
+}

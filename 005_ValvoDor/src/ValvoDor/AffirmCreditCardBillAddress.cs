@@ -1,0 +1,11 @@
+using Foundation;
+using ObjCRuntime;
+
+namespace ValvoDor
+{
+	// @interface AffirmCreditCardBillAddress : NSObject
+	[BaseType (typeof(NSObject))]
+	interface AffirmCreditCardBillAddress
+	{
+	}
+}

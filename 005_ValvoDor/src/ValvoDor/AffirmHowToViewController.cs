@@ -1,0 +1,12 @@
+using Foundation;
+using ObjCRuntime;
+using UIKit;
+
+namespace ValvoDor
+{
+	// @interface AffirmHowToViewController : UIViewController
+	[BaseType (typeof(UIViewController))]
+	interface AffirmHowToViewController
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using Foundation;
+using ObjCRuntime;
+
+namespace ValvoDor
+{
+	// @protocol AffirmJSONifiable <NSObject, NSSecureCoding>
+	[BaseType (typeof(NSObject))]
+	[Protocol (Name="AffirmJSONifiable")]
+	interface AffirmJSONifiable
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using Foundation;
+using ObjCRuntime;
+using UIKit;
+
+namespace ValvoDor
+{
+	// @interface AffirmPopupViewController : AffirmBaseWebViewController
+	[BaseType (typeof(AffirmBaseWebViewController))]
+	interface AffirmPopupViewController
+	{
+	}
+}

@@ -1,0 +1,116 @@
+using Prisatix.Base.Util;
+using Prisatix.MAUI.Binding.iOS;
+using Prisatix.MAUI.Configuration;
+using Prisatix.MAUI.Native;
+using Prisatix.MAUI.Util;
+using System.Collections.Generic;
+
+
+namespace Prisatix.MAUI.iOS
+{
+    /// <summary>
+    /// Maps agent calls onto the shared native state. Some members only log or do nothing.
+    /// </summary>
+    class AgentBinding : IAgentBinding
+    {
+        private readonly ILogger logger;
+        private readonly IosExceptionHandler iosExceptionHandler;
+
+        internal AgentBinding(ILogger logger)
+        {
+            this.logger = logger;
+        }
+
+        public void EndVisit()
+        {
+            DTXState.SharedState().EndVisit();
+        }
+
+        public void FlushEvents()
+        {
+            DTX.FlushEvents();
+        }
+
+        public void ApplyUserPrivacyOptions(UserPrivacyOptions options)
+        {
+        }
+
+        public void IdentifyUser(string user)
+        {
+            DTXState.SharedState().IdentifyUser(user);
+        }
+
+
+        public void SetGPSLocation(double latitude, double longitude)
+        {
+            DTXState.SharedState().SetGpsLocationWithLatitude(latitude, longitude);
+        }
+
+
+        /// <summary>
+        /// Ends the visit before tearing the agent down, so the open visit is closed while the
+        /// agent is still set up.
+        /// </summary>
+        public void Shutdown()
+        {
+            DTXState.SharedState().EndVisit();
+            DTXState.SharedState().DesetupAgent();
+        }
+
+        /// <summary>
+        /// Only writes a debug line; nothing reaches the native library from here.
+        /// </summary>
+        public void ReportCrash(string crashName, string reason, string stacktrace, bool custom)
+        {
+            logger.Debug("StubAgent.ReportCrash(" + crashName + "," + reason + "," + stacktrace + ")");
+        }
+
+        public void ReportError(string errorName, string errorValue, string reason, string stacktrace)
+        {
+            logger.Debug("StubAgent.ReportError(" + errorName + "," + stacktrace + ")");
+        }
+
+        public void SendEvent(string name, Dictionary<string, object> attributes)
+        {
+            DTXState.SharedState().ReportEventWithName(name, attributes);
+        }
+
+        /// <summary>
+        /// A new sender is built per call. Attributes are attached only when the dictionary is
+        /// non-null and non-empty; the event is started either way.
+        /// </summary>
+        public void SendBizEvent(string type, Dictionary<string, object> attributes)
+        {
+            DTXMobileBoltSender mobBoltObj = new DTXMobileBoltSender();
+            if (attributes != null && attributes.Count > 0)
+            {
+                mobBoltObj.SetCustomAttributesForType(type, attributes);
+            }
+            mobBoltObj.Start();
+        }
+
+        public void TakeOverNativeConfiguration()
+        {
+
+        }
+
+        public void Startup(Configuration configuration)
+        {
+            logger.Debug("IOS StartUp called with configuration ===========>"+configuration.ToString());
+
+            // The native agent is set up only when crash reporting is enabled in the iOS settings.
+            // The third argument is always false here.
+            if (configuration.IOSConfiguration.CrashReportingEnabled)
+            {
+                DTXState.SharedState().SetupAgentWithAppID(configuration.AppId, configuration.BeaconUrl, false, configuration.UserOptIn);
+            }
+
+            // Null and empty names are both skipped, so no action is entered without a name.
+            if (configuration.IOSConfiguration.KeyUserActionName != null && configuration.IOSConfiguration.KeyUserActionName.Length > 0)
+            {
+                logger.Debug("StartUp--->"+ configuration.IOSConfiguration.KeyUserActionName);
+                DTXState.SharedState().EnterActionWithName(configuration.IOSConfiguration.KeyUserActionName);
+            }
+        }
+    }
+}

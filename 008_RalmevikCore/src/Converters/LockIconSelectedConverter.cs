@@ -1,0 +1,10 @@
+using MvvmCross.Converters;
+using static Ralmevik.Core.Tools.ViewModelLocator;
+
+namespace Ralmevik.Core.Converters {
+    /// <summary>
+    /// Maps a selected flag to the name of a lock icon.
+    /// </summary>
+    public class LockIconSelectedConverter : MvxValueConverter<bool, string> {
+    }
+}

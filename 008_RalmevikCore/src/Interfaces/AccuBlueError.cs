@@ -1,0 +1,11 @@
+namespace Ralmevik.Core.Interfaces
+{
+	/// <summary>
+	/// Failures while reading the device.
+	/// </summary>
+	public enum AccuBlueError
+	{
+        DataParsingFailed,
+        TestTimeout
+	}
+}

@@ -1,0 +1,65 @@
+namespace Ralmevik.Core.Interfaces
+{
+    using System.Collections.Generic;
+    using System.Threading.Tasks;
+
+    /// <summary>
+    /// AccuBlue service.
+    /// </summary>
+    public interface IAccuBlueService
+    {
+        /// <summary>
+        /// Gets a value indicating whether this instance is pending water test.
+        /// </summary>
+        /// <value><c>true</c> if this instance is pending water test; otherwise, <c>false</c>.</value>
+        bool IsPendingWaterTest { get; }
+
+        /// <summary>
+        /// Gets the unprocessed results.
+        /// </summary>
+        /// <value>The unprocessed results.</value>
+        Queue<AccuBlueResult> UnprocessedResults { get; }
+
+        /// <summary>
+        /// Prepares for water test.
+        /// </summary>
+        /// <returns>The for water test.</returns>
+        Task<bool> PrepareForWaterTestAsync();
+
+        /// <summary>
+        /// Starts the water test.
+        /// </summary>
+        /// <returns>The water test.</returns>
+        Task<bool> StartWaterTestAsync(
+             AccuBlueSanitizationType accuSanitizationType,
+            AccuBlueDiskType accuDiscType);
+
+        /// <summary>
+        /// Gets the status.
+        /// </summary>
+        /// <value>The status.</value>
+        AccuBlueServiceStatus Status { get;  }
+
+        /// <summary>
+        /// Registers the handler.
+        /// </summary>
+        /// <param name="handler">Handler.</param>
+        void RegisterHandler(IAccuBlueStatusHandler handler);
+
+        /// <summary>
+        /// Unregisters the handler.
+        /// </summary>
+        /// <param name="handler">Handler.</param>
+        void UnregisterHandler(IAccuBlueStatusHandler handler);
+
+        /// <summary>
+        /// Purge this instance.
+        /// </summary>
+        void Purge();
+
+        /// <summary>
+        /// Clears the connection.
+        /// </summary>
+        void ClearConnection();
+	}
+}

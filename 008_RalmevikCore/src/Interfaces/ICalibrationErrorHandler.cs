@@ -1,0 +1,7 @@
+namespace Ralmevik.Core.Interfaces
+{
+	public interface ICalibrationErrorHandler
+	{
+		bool IsCalibrationErrorLaunched();
+	}
+}

@@ -1,0 +1,11 @@
+namespace Ralmevik.Core.Interfaces
+{
+    public interface ISpeechToTextService
+    {
+        void StartSpeechToText();
+
+        void StopSpeechToText();
+
+        bool IsPermissionAuthorised();
+    }
+}

@@ -1,0 +1,58 @@
+using Ralmevik.DTO.Affirm.Checkout;
+using Ralmevik.DTO.Salesforce;
+using Newtonsoft.Json;
+
+namespace Ralmevik.Core.Models;
+
+/// <summary>
+/// A class that gets directly serialized to JSON string and posted to server
+/// When adding props, make sure it's unique to keep backward compatibility
+/// </summary>
+public class DevicePaymentData
+{
+    private PaymentData _paymentData;
+    private PaymentMethod _paymentMethod;
+    private string _transactionIdentifier;
+    private OrderAddress _billingAddress;
+    private OrderAddress _shippingAddress;
+    private string _shippingMethodId;
+
+    /// <summary>
+    /// Kept out of the posted JSON; held only for local use.
+    /// </summary>
+    [JsonIgnore]
+    public OrderAddress BillingAddress { set => _billingAddress = value; }
+
+    [JsonIgnore]
+    public OrderAddress ShippingAddress { set => _shippingAddress = value; }
+
+    [JsonIgnore]
+    public string ShippingMethodId { set => _shippingMethodId = value; }
+
+    #region Encrypted Optimized For Fast Processing Payments
+    /// <summary>
+    /// Renaming this breaks the JSON key the server reads.
+    /// </summary>
+    public PaymentData PaymentData
+    {
+        set
+        {
+            _paymentData = value;
+        }
+    }
+    public PaymentMethod PaymentMethod
+    {
+        set
+        {
+            _paymentMethod = value;
+        }
+    }
+    public string TransactionIdentifier
+    {
+        set
+        {
+            _transactionIdentifier = value;
+        }
+    }
+    #endregion
+}

@@ -1,0 +1,11 @@
+using MvvmCross.ViewModels;
+
+namespace Ralmevik.Droid.ViewModels
+{
+    public class ModalViewModel : MvxViewModel
+    {
+        public ModalViewModel()
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Ralmevik.Core.Tools.Enums
+{
+    /// <summary>
+    /// Visual weight of a button.
+    /// </summary>
+    public enum ButtonStyle
+    {
+        Primary,
+        Secondary,
+        Text,
+        Trinary
+    }
+}

@@ -1,0 +1,14 @@
+namespace Ralmevik.Core.Tools.Enums
+{
+    /// <summary>
+    /// Kind of entry suggested while searching.
+    /// </summary>
+    public enum SearchSuggestionEnum
+    {
+        Product,
+        Category,
+        Brand,
+        Text,
+        Filter
+    }
+}

@@ -1,0 +1,11 @@
+namespace Ralmevik.Core.Tools.Enums 
+{
+    public enum StateStyle
+    {
+        Unfocused,
+        Focused,
+        Filled,
+        Disabled,
+        Error
+    }
+}

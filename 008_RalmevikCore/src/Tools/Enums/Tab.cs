@@ -1,0 +1,14 @@
+namespace Ralmevik.Core.Tools.Enums
+{
+    /// <summary>
+    /// Bottom tabs in display order.
+    /// </summary>
+    public enum Tab
+    {
+        Home,
+        MyPool,
+        Shop,
+        Locations,
+        Perks
+    }
+}

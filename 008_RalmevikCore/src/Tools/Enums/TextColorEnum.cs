@@ -1,0 +1,8 @@
+namespace Ralmevik.Core.Tools.Enums
+{
+	public enum TextColorEnum
+    {
+        CoolGrey,
+        CheckoutRedeemedColor
+    }
+}

@@ -1,0 +1,39 @@
+using Ralmevik.DTO;
+using Ralmevik.DTO.Enums;
+using static Ralmevik.Core.Tools.Strings;
+namespace Ralmevik.Core.Tools.Extensions
+{
+	public static class PerkTransactionExtensions
+	{
+
+		/// <summary>
+		/// Unknown transaction types fall back to the sign of the value: negative reads as
+		/// redeemed, otherwise as earned.
+		/// </summary>
+		public static string GetDisplayTansactionType(this PerkTransaction perkTransaction)
+		{
+			switch (perkTransaction.TransactionType)
+			{
+				case PerkTransactionType.Earn:
+					return PerksPointsEarned;
+				case PerkTransactionType.Adjustment:
+					return PerksRewardsAdjustment;
+				case PerkTransactionType.Redeem:
+					return Redeemed;
+				case PerkTransactionType.SignUpBonus:
+					return SignupBonus;
+				case PerkTransactionType.Return:
+					return Return;
+				default:
+					if (perkTransaction.IsNegativeValueTransaction())
+					{
+						return Redeemed;
+					}
+					else
+					{
+						return PerksPointsEarned;
+					}
+			}
+		}
+	}
+}

@@ -1,0 +1,25 @@
+using Ralmevik.Core.Tools.Constants;
+using Ralmevik.DTO.Constants;
+using static Ralmevik.Core.Tools.Helpers.WaterTestUnits;
+
+namespace Ralmevik.Core.Tools.Helpers
+{
+	public static class WaterTestHelper
+	{
+		/// <summary>
+		/// pH has no unit (empty string) and mineral salts read in ppb; every other type falls
+		/// through to ppm, so a new ppb reading needs its own case.
+		/// </summary>
+		public static string GetWaterTestUnit(WaterTestType type)
+		{
+			switch (type)
+			{
+				case WaterTestType.PH:
+					return PHUnit;
+				case WaterTestType.MineralSalts:
+					return ppb;
+				default: return ppm;
+			}
+		}
+	}
+}

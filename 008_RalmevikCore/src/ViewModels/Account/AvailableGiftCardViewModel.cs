@@ -1,0 +1,59 @@
+using Ralmevik.Core.ImageProvider;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.DTO.Salesforce;
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Ralmevik.Core.Services.Localization;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.Tools.Enums;
+using Ralmevik.DTO.Salesforce;
+using Ralmevik.DTO.Salesforce.Response;
+using Ralmevik.SAL.Salesforce;
+
+namespace Ralmevik.Core.ViewModels.Account
+{
+    /// <summary>
+    /// Lists the customer's gift cards, or a message row when there are none.
+    /// </summary>
+    public class AvailableGiftCardViewModel : BaseListViewModel
+    {
+        private readonly ICustomerClient Customer;
+
+        private bool _buttonsVisible;
+        public bool ButtonsVisible
+        {
+            set => SetProperty(ref _buttonsVisible, value);
+        }
+
+        public override async void ViewAppearing()
+        {
+            base.ViewAppearing();
+            // The view can appear more than once, and each time the list is loaded again.
+            await UpdateList();
+        }
+
+        private async Task UpdateList()
+        {
+            var giftCards = await Customer.GetGiftCards();
+            // Cards are appended without clearing CellViewModels first, so earlier rows are kept.
+            foreach (var giftCard in giftCards)
+            {
+                CellViewModels.Add(new CustomerGiftCardCellViewModel(giftCard));
+            }
+            // The check runs on the whole collection, so rows from an earlier load also count as
+            // non-empty.
+            if (!CellViewModels.Any())
+            {
+                ButtonsVisible = false;
+                GeneralMessageViewModel generalMessage = new GeneralMessageViewModel("לא נמצאו כרטיסי מתנה זמינים עבורך", topMargin: 50);
+                CellViewModels.Add(generalMessage);
+            }
+            else
+            {
+                ButtonsVisible = true;
+            }
+        }
+    }
+}

@@ -1,0 +1,171 @@
+using Ralmevik.Core.ImageProvider;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Commands;
+using MvvmCross.Localization;
+using System;
+using System.Threading.Tasks;
+using Ralmevik.Core.Services.Localization;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.Tools.Enums;
+using MvvmCross.ViewModels;
+
+namespace Ralmevik.Core.ViewModels.Account
+{
+    /// <summary>
+    /// Base class for subscription confirm and cancel screens; subclasses fill in the text and the
+    /// two actions.
+    /// </summary>
+    public abstract class BaseSubscriptionActionViewModel : BaseListViewModel
+    {
+        private string _title;
+
+        public string Title
+        {
+            set => SetProperty(ref _title, value);
+        }
+
+        private string _description;
+
+        public string Description
+        {
+            set => SetProperty(ref _description, value);
+        }
+
+        private string _actionTitle;
+
+        public string ActionTitle
+        {
+            set => SetProperty(ref _actionTitle, value);
+        }
+
+        private string _cancelTitle;
+
+        public string CancelTitle
+        {
+            set => SetProperty(ref _cancelTitle, value);
+        }
+
+        private bool _reasonViewVisibility;
+
+        public bool ReasonViewVisibility
+        {
+            set => SetProperty(ref _reasonViewVisibility, value);
+        }
+
+        private bool _cancellationMsgVisibility;
+
+        public bool CancellationMsgVisibility
+        {
+            set => SetProperty(ref _cancellationMsgVisibility, value);
+        }
+
+        private bool _descriptionMsgVisibility;
+
+        public bool DescriptionMsgVisibility
+        {
+            set => SetProperty(ref _descriptionMsgVisibility, value);
+        }
+
+        private ButtonStyle _actionStyle;
+
+        public ButtonStyle ActionStyle
+        {
+            set => SetProperty(ref _actionStyle, value);
+        }
+
+        private ButtonStyle _cancelStyle;
+
+        public ButtonStyle CancelStyle
+        {
+            set => SetProperty(ref _cancelStyle, value);
+        }
+
+        private string _cancellationMsgTitle;
+
+        public string CancellationMsgTitle
+        {
+            set => SetProperty(ref _cancellationMsgTitle, value);
+        }
+
+
+        private IMvxAsyncCommand _cancelCommand;
+        public IMvxAsyncCommand CancelCommand
+        {
+            get;
+        }
+
+        private IMvxAsyncCommand _actionCommand;
+        public IMvxAsyncCommand ActionCommand
+        {
+            get;
+        }
+
+        /// <summary>
+        /// This is async void, so an exception thrown after the first await and before the try is
+        /// not observed by the caller.
+        /// </summary>
+        public override async void ViewAppearing()
+        {
+            // Setup waits 100 ms before the base appearing logic runs.
+            await Task.Delay(100);
+            base.ViewAppearing();
+
+            try
+            {
+                await InitViewAsync();
+            }
+            catch (Exception exception)
+            {
+                // If setup fails, busy state and screen content are cleared rather than the error
+                // being shown.
+                ClearAllBusy();
+                this.ClearAll();
+            }
+        }
+
+        /// <summary>
+        /// init view properties such as: title, description, buttons action style and cancel style etc.
+        /// </summary>
+        /// <returns></returns>
+        public abstract Task InitViewAsync();
+
+        /// <summary>
+        /// action command to operate logic when press on "action button"
+        /// </summary>
+        /// <returns></returns>
+        public abstract Task DoActionAsync();
+
+        /// <summary>
+        /// action command to operate logic when press on "cancel button"
+        /// </summary>
+        /// <returns></returns>
+        public abstract Task DoCancelAsync();
+    }
+
+    /// <summary>
+    /// Typed version that takes a navigation parameter and reports a result when the screen closes.
+    /// </summary>
+    public abstract class BaseSubscriptionActionViewModel<TParameter, TResult> : BaseSubscriptionActionViewModel, IMvxViewModel<TParameter, TResult>
+    {
+        public abstract void Prepare(TParameter parameter);
+
+        public override void ViewDestroy(bool viewFinishing = true)
+        {
+            base.ViewDestroy(viewFinishing);
+            // When a view is destroyed without finishing, the result is left pending.
+            if (viewFinishing == false)
+                return;
+
+            // TrySetResult lets a repeated destroy pass silently; the result is always null.
+            CloseCompletionSource?.TrySetResult(null);
+        }
+
+        private TaskCompletionSource<object> _closeCompletionSource;
+        public TaskCompletionSource<object> CloseCompletionSource
+        {
+            get => _closeCompletionSource;
+            set => _closeCompletionSource = value;
+        }
+    }
+}

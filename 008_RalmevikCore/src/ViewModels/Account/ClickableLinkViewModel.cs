@@ -1,0 +1,80 @@
+using System;
+using System.Threading.Tasks;
+using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Helpers;
+using Ralmevik.Core.Routing.Parameters;
+using Ralmevik.Core.Routing.Results;
+using MvvmCross.Commands;
+
+namespace Ralmevik.Core.ViewModels.Account
+{
+    /// <summary>
+    /// Prompt screen that takes a pair of flags and closes with a bool result; the first flag picks
+    /// between the hide-perks wording and the already-have-perks wording.
+    /// </summary>
+    public class ClickableLinkViewModel : BaseListViewModel<Tuple<bool, bool> , bool>
+    {
+        private string _title;
+        private bool _sorryMsgvisibility;
+        private IMvxAsyncCommand _actionCommand;
+        private bool result;
+        private string _actionTitle;
+        private string _sorryMsg;
+        
+        public string Title { set => SetProperty(ref _title, value); }
+
+        public bool SorryMsgVisibility { set => SetProperty(ref _sorryMsgvisibility, value); }
+        public IMvxAsyncCommand ActionCommand => _actionCommand ?? (_actionCommand = new MvxAsyncCommand(async () =>
+        {
+            IsLoading = true;
+            // A false result closes the instruction and the screen after writing true back as the
+            // result; a true result only opens the instruction and keeps the screen open.
+            if (!result)
+            {
+                await UpdateResultValue(true);
+                await CloseInstruction();
+                await NavigationService.ClosePresentation(this);
+            }
+            else
+            { 
+                await OpenInstruction();
+                // The half-second pause keeps the loading state up while the instruction opens.
+                await Task.Delay(500);
+                IsLoading = false;
+            }
+        }));
+
+        public string ActionTitle { set => SetProperty(ref _actionTitle, value); }
+
+        public string SorryMsg { set => SetProperty(ref _sorryMsg, value); }
+
+        public override async void Prepare(Tuple<bool, bool> parameter)
+        {
+            IsLoading = true;
+            // With a null parameter the texts stay unset and the loading state set above is never
+            // cleared.
+            if (parameter != null)
+            {
+                // The field and the Result property are set together so that ActionCommand
+                // branches on the same value the caller receives.
+                Result = result = parameter.Item1;
+                await UpdateResultValue(result);
+                if (result)
+                {
+                    Title = AppText.hideAutoshipPerksTitle;
+                    ActionTitle = AppText.yesPleaseHide;
+                    SorryMsg = AppText.noProblem;
+                    SorryMsgVisibility = true;
+                }
+                else
+                {
+                    Title = AppText.alreadyGotPerksTitle;
+                    ActionTitle = AppText.viewExistingPerksBtn;
+                    SorryMsgVisibility = false;
+                }
+                await Task.Delay(500);
+                IsLoading = false;
+            }
+        }
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Helpers;
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Routing.Parameters;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.Core.ViewModels.Dialog;
+using Ralmevik.DTO.Salesforce;
+using MvvmCross.Commands;
+using MvvmCross.Plugin.Messenger;
+using MvvmCross.ViewModels;
+
+namespace Ralmevik.Core.ViewModels.Account
+{
+    /// <summary>
+    /// Address list for the subscription: one selectable address between a header cell and a footer
+    /// cell.
+    /// </summary>
+    public class SubscriptionAddressListViewModel : AddressListViewModel, 
+        IMvxViewModel<CustomerAddress, CustomerAddress>
+    {
+        private CustomerAddress _currentAddress;
+        private TaskCompletionSource<object> closeCompletionSource;
+
+        protected override bool ShowSelection => true;
+
+        public void Prepare(CustomerAddress parameter)
+        {
+                var addresses = new List<BaseCellViewModel>()
+                {
+                    new SubscriptionAddressListHeaderCell
+                    {
+                        ListHeaderText = "",
+                        BackgroundColor = AppColors.BackgroundColor,
+                        Height = 20
+                    },
+                    new SubscriptionAddressListCellViewModel(_currentAddress = parameter)
+                    {
+                        OnAddress = async (l) =>
+                        {
+                            IsLoading = true;
+                            
+                            // A new completion source is made for each edit and also kept here, so
+                            // the screen's destruction finishes the editor's wait.
+                            TaskCompletionSource<object> closeCompletionSource = new TaskCompletionSource<object>();
+                            CloseCompletionSource = closeCompletionSource;
+                            
+                            // IsLoading is set to true before this call, and this handler never
+                            // sets it back.
+                            await NavigationService.NavigateV2<AddAddressViewModel, AddAddressParameter>(new AddAddressParameter()
+                            {
+                                Address = l.Address,
+                                CloseCompletionSource = closeCompletionSource
+                                
+                            });
+                        },
+                        OnPressed = async (address) =>
+                        {
+                            try
+                            {
+                                // The shipping address change goes to the stored subscription id,
+                                // and it is sent with an email.
+                                var items = await ApiManager
+                                    .UpdateSubscriptionShippingAddressWithEmail(address, AppSettings.SubscriptionId).WithBusyIndicator(this);
+                                
+                                await UpdateCurrentOrder(items);
+                                
+                                // Other screens learn of the change only after the current order
+                                // has been refreshed.
+                                Messenger.Publish(new ShippingAddressUpdateMessage(this));
+                                
+                                await EditShippingAddressViewModel.CloseAndOpenSubscriptionSettigs(NavigationService);
+                            }
+                            catch (Exception e)
+                            {
+                                await Utils.LogErrorAndReportToBugsnag(e);
+                            }
+                        }
+                    },
+                    new SubscriptionAddressListFooterCell
+                    {
+                        ListHeaderText = "",
+                        BackgroundColor = AppColors.BackgroundColor,
+                        Height = 20
+                    }
+                };
+                ListItems = addresses;
+                
+        }
+
+        public TaskCompletionSource<object> CloseCompletionSource
+        {
+            set => closeCompletionSource = value;
+        }
+
+        /// <summary>
+        /// FinalAddress is set before base teardown; the completion source is set afterwards, and
+        /// TrySetResult keeps a repeat call from throwing.
+        /// </summary>
+        public override void ViewDestroy(bool viewFinishing = true)
+        {
+            FinalAddress = _currentAddress;
+            base.ViewDestroy(viewFinishing);
+            closeCompletionSource?.TrySetResult(null);
+        }
+    }
+}

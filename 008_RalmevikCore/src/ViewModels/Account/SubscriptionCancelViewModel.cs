@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Acr.UserDialogs;
+using DotNetABHApi;
+using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Helpers;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.DTO;
+using Ralmevik.DTO.Salesforce;
+using MonkeyCache;
+
+namespace Ralmevik.Core.ViewModels.Account
+{
+    /// <summary>
+    /// Cancel flow for a subscription: it loads the subscription details, then cancels with the
+    /// reason text entered by the user.
+    /// </summary>
+    public class SubscriptionCancelViewModel : BaseSubscriptionActionViewModel<SorSubscription, bool>
+    {
+        private SorSubscription _sorSubscription;
+        private EntryCellViewModel entryCellViewModel;
+        private bool _isAbhSubscription;
+
+        /// <summary>
+        /// Write-only setter; CheckAbhActive sets it and CancelAbhSubscription reads the field.
+        /// </summary>
+        private bool isAbhSubscription
+        {
+            set => _isAbhSubscription = value;
+        }
+        
+        public override void Prepare(SorSubscription parameter)
+        {
+            _sorSubscription = parameter;
+        }
+
+        public override async Task<bool> Setup()
+        {
+            try
+            {
+                var subscription = await ApiManager.GetSubscriptionDetails(_sorSubscription).WithBusyIndicator(this);
+                var customer = await ApiManager.FindCustomerById(AppSettings.UserId).WithBusyIndicator(this);
+                // This must finish before cancellation, because CancelAbhSubscription depends on
+                // the flag it sets.
+                await CheckAbhActive();
+                var adh = await AdhApiClient.GetCurrentCustomerDeclinePerkPoints();
+                // The id is kept so the cancellation perk points can later be credited to the same
+                // user.
+                BeautyHubId = adh.ActiveDirectoryUserId;
+
+                var subsId = subscription.SubscriptionId;
+                var deliveryAddress = subscription.ShippingStreet;
+
+                var items = new List<BaseCellViewModel>()
+            {
+                new EmptyCellViewModel(" ", HeaderHeight: 74, BackGroundColor: AppColors.DashboardBackgroundViewColor) {
+                    Title = AppText.thinkingOf,
+                    Subtitle = AppText.wedLoveYouToStay,
+                    TitleFont = AppFonts.SofiaProBold(28),
+                    SubtitleColor = AppColors.subtitleColor,
+                    SubtitleLineBreakMode = LineBreakMode.WordWrap
+                },
+                new SubscriptionCancelViewCell(entryCellViewModel)
+                {
+                    SubscriptionId = subsId,
+                    DelieveryAddres = deliveryAddress
+                }
+            };
+
+                ListItems = items;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                await Utils.LogErrorAndReportToBugsnag(ex);
+                return false;
+            }
+        }
+
+        public override async Task<bool> UpdateAutoship()
+        {
+            try
+            {
+                var subscription = await ApiManager.GetSubscriptionDetails(_sorSubscription);
+                var customer = await ApiManager.FindCustomerById(AppSettings.UserId);
+                // The reason comes from entryCellViewModel, which is never assigned in this class;
+                // if it is still null, this line throws and the catch returns false.
+                var reason = entryCellViewModel.ItemText;
+                if (subscription is not null) {
+                    var subs = await ApiManager.CancelSubscription(subscription, reason);
+                    // The follow-up task, the perks credit and the push event run only after a
+                    // successful cancellation; if one of them fails, the result is false even
+                    // though the subscription was already cancelled.
+                    if (subs){
+                        await ApiManager.CreateTransferDestructionTaskForCancelSubscription(subscription,reason,customer);
+                        await CancelAbhSubscription(subs, subscription.SubscriptionId);
+                        MoengageSFMCPushHelper.PushCancelSubscriptionKindlyhelpEventToMoengage(subscription: subscription);
+                        return subs;
+                    }
+                }
+
+                return false;
+            }
+            catch (Exception ex)
+            {
+                await Utils.LogErrorAndReportToBugsnag(ex);
+                return false;
+            }
+        }
+
+        private async Task CancelAbhSubscription(bool isCancelled, string subId)
+        {
+            if (_isAbhSubscription)
+            {
+                if (isCancelled)
+                {
+                    // 100 points are credited, only for subscriptions flagged by CheckAbhActive.
+                    await AdhApiClient.UpdatePerksPoints(BeautyHubId, 0, 100, AppText.cancelledSubscriptionPerks, subId, "Business Registration", "Added");
+                }
+            }
+        }
+
+        private async Task CheckAbhActive() 
+        {
+            // The client is built with an unlimited cache time, so an earlier answer may be
+            // reused.
+            var instance = BarrelApiClient<IDotNetAbhApiClientItem>.Instance(CacheTime.UnlimitedRelative);
+
+            isAbhSubscription = await instance.IsAbhSubscription(AppSettings.AbhConsultantId, _sorSubscription.SubscriptionId);
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using System.Collections.Generic;
+using Ralmevik.Core.Models;
+using Ralmevik.Core.Routing.Parameters;
+using Ralmevik.Core.Routing.Results;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.Tools.Enums;
+using Ralmevik.Core.Tools.Extensions;
+using Ralmevik.Core.Tools.Helpers;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.DTO;
+using Ralmevik.DTO.Enums;
+using Ralmevik.DTO.Extensions;
+using Ralmevik.DTO.Salesforce;
+using MvvmCross.Commands;
+using MvvmCross.ViewModels;
+using Flurl.Util;
+using Ralmevik.Core.ViewModels.Routing;
+
+namespace Ralmevik.Core.ViewModels.Account
+{
+    public class SubscriptionDetailViewModel : BaseListViewModel<SorSubscription>
+    {
+        List<Product> _products;
+        /// <summary>
+        /// Always ends up holding a usable id after Prepare: the original id when one is supplied,
+        /// otherwise the subscription's own id.
+        /// </summary>
+        string _originalSubscriptionId = null;
+        /// <summary>
+        /// Holds the navigation parameter as received; Prepare sets it before the view appears.
+        /// </summary>
+        SorSubscription _sorSubscription;
+        private bool reload = false;
+
+        /// <summary>
+        /// Opts in to row selection handling from the base list view model.
+        /// </summary>
+        public override bool HandleSelection => true;
+
+        public ButtonStyle AnchorButtonStyle => ButtonStyle.Secondary;
+
+        public ButtonStyle ActionButtonStyle => ButtonStyle.Primary;
+
+        public string AnchorButtonTitle => Resources.AnchorButtonTitle;
+
+        string _actionButtonTitle;
+        /// <summary>
+        /// Write-only; the getter-less setter also refreshes CancelButtonVisible, so binding the
+        /// title drives the button's visibility.
+        /// </summary>
+        public string ActionButtonTitle
+        {
+            set
+            {
+                _actionButtonTitle = value;
+                RaisePropertyChanged(nameof(ActionButtonTitle));
+                RaisePropertyChanged(() => CancelButtonVisible);
+            }
+        }
+
+        MvxInteraction<ExpandCellArgs> _expandCellAnimation;
+        /// <summary>
+        /// Created lazily on first access so the view binds to one shared interaction instance.
+        /// </summary>
+        public IMvxInteraction<ExpandCellArgs> ExpandCellAnimation => _expandCellAnimation ?? (_expandCellAnimation = new MvxInteraction<ExpandCellArgs>());
+
+        IMvxAsyncCommand _actionButtonCommand;
+        public IMvxAsyncCommand ActionButtonCommand => _actionButtonCommand ?? (_actionButtonCommand = new MvxAsyncCommand(async () =>
+        {
+        }));
+
+        IMvxAsyncCommand _anchorButtonCommand;
+        public IMvxAsyncCommand AnchorButtonCommand => _anchorButtonCommand ?? (_anchorButtonCommand = new MvxAsyncCommand(async () =>
+        {
+        }));
+
+        /// <summary>
+        /// A null, empty or whitespace action title hides the cancel button.
+        /// </summary>
+        public bool CancelButtonVisible => !string.IsNullOrWhiteSpace(_actionButtonTitle);
+
+        /// <summary>
+        /// Runs before ViewAppearing, so parameter and its Subscription must be non-null here or
+        /// this throws.
+        /// </summary>
+        public override void Prepare(SorSubscription parameter)
+        {
+            _sorSubscription = parameter;
+
+            // Test flags to simulate scenario where original sub id is unknown - latter two flags simulate smart pack plans
+            _originalSubscriptionId = string.IsNullOrEmpty(parameter.Subscription.OriginalSubscriptionId) || ConfigLoader.IsTestingOriginalSubscriptionIdMissing || parameter.Subscription.SubscriptionId == "sub7010P000053EXQAY"
+                || parameter.Subscription.SubscriptionId == "sub7010P0000534FQAQ"
+                ? parameter.Subscription.SubscriptionId
+                : parameter.Subscription.OriginalSubscriptionId;
+        }
+
+        public override async void ViewAppearing()
+        {
+            base.ViewAppearing();
+        }
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Threading.Tasks;
+using Acr.UserDialogs;
+using Ralmevik.Core.Routing.NavResults;
+using Ralmevik.Core.ViewModels.Account;
+using Ralmevik.DTO.Salesforce;
+using MvvmCross.Commands;
+using MvvmCross.Navigation;
+using MvvmCross.ViewModels;
+
+namespace Ralmevik.Core.ViewModels.Account;
+
+/// <summary>
+/// Skips the next delivery of one subscription and returns the updated subscription when the page
+/// closes.
+/// </summary>
+public class SubscriptionSkipViewModel : BaseSubscriptionActionViewModel<SorSubscription, DTO.Salesforce.Subscription>
+{
+    private SorSubscription _sorSubscription;
+
+    #region Lifecycle
+
+    public override void Prepare(SorSubscription parameter)
+    {
+        _sorSubscription = parameter;
+    }
+    #endregion
+
+    private async Task CallApi()
+    {
+        try
+        {
+            var response = await _crmClient.SorSubscriptionSkip(_sorSubscription.Id);
+
+            // A null response leaves the page open and shows no error.
+            if (response != null)
+            {
+                await _navigationService.Close(this, new SubscriptionDetailResult(response));
+            }
+        }
+        catch (Exception e)
+        {
+            string title = RalmevikConstantStrings.SubscriptionsSkipCallApi;
+            string name = RalmevikConstantStrings.SkipSubscription;
+            // Unlike reactivate, the error handler gets the subscription itself as its context.
+            if (await ShowServiceErrorMessage(_sorSubscription, e, title, name))
+            {
+                await CallApi();
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Threading.Tasks;
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Navigations;
+using Ralmevik.Core.Tools.Enums;
+using Ralmevik.Core.ViewModels.Popup;
+using MvvmCross.Commands;
+using MvvmCross.Navigation;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// Payment list row whose button delegates to a caller-supplied async action.
+    /// </summary>
+    public class AddNewPaymentCellViewModel : BaseCellViewModel
+    {
+        private IMvxAsyncCommand _addNewCardButtonCommand;
+        private readonly Func<Task> _AddCommand;
+        private string _title;
+
+        /// <summary>
+        /// Invokes the delegate on each execution. A null delegate passed to the constructor throws
+        /// only when the button is tapped.
+        /// </summary>
+        public IMvxAsyncCommand AddNewCardButtonCommand => _addNewCardButtonCommand ?? (_addNewCardButtonCommand = new MvxAsyncCommand(() => _AddCommand()));
+
+        public string Title { set => RaiseAndSetIfChanged(ref _title, value); }
+
+        public AddNewPaymentCellViewModel(Func<Task> addNewCardAsyc) => _AddCommand = addNewCardAsyc;
+
+        
+    }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Threading.Tasks;
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Tools.Enums;
+using MvvmCross.Commands;
+using MvvmCross.Navigation;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// Checkout cell that first shows an add button, then a name form for an extra pickup person.
+    /// </summary>
+    public class AdditionPickupPersonCellViewModel : BaseCellViewModel
+    {
+        readonly IAggregatedServices _aggregatedServices;
+        readonly Func<AdditionPickupPersonCellViewModel, Task> _additionalpickupCallback;
+        public string FirstName = string.Empty;
+        public string LastName = string.Empty;
+        private IMvxAsyncCommand _additionalpickupCommand;
+        private string _additionalpickupFirstName;
+        private string _additionalpickupLastName;
+        private bool _additionalPickUpButtonVisibility;
+        private bool _additionalPickUpFormVisibility;
+        protected IMvxNavigationService NavigationService { get; }
+        public IMvxAsyncCommand AdditionalpickupCommand
+        {
+            get
+            {
+                if (_additionalpickupCommand == null)
+                {
+                    _additionalpickupCommand = new MvxAsyncCommand(async () =>
+                    {
+                        // When the form is showing, this acts as a submit: both names must be
+                        // non-blank before the callback runs, otherwise an alert is shown and the
+                        // form stays open.
+                        if (_additionalPickUpFormVisibility)
+                        {
+                            if (!string.IsNullOrWhiteSpace(_additionalpickupFirstName) && !string.IsNullOrWhiteSpace(_additionalpickupLastName))
+                            {
+                                // If no callback was given, the null-conditional yields a null
+                                // Task, and awaiting it throws a NullReferenceException.
+                                await _additionalpickupCallback?.Invoke(this);
+
+                                // The backing field is set directly, so the form's visibility
+                                // binding is not notified. Only the button visibility setter
+                                // raises a change.
+                                _additionalPickUpFormVisibility = false;
+
+                                AdditionalPickUpButtonVisibility = !_additionalPickUpFormVisibility;
+                            }
+                            else
+                            {
+                                await _aggregatedServices.UserDialog.AlertAsync(
+                                    GetLanguageForSelectedKey("text_ShopCheckout_MessagesModal_AddAdditionalPickupPersonNameMessage"),
+                                    GetLanguageForSelectedKey("text_ShopCheckout_MessagesModal_AddAdditionalPickupPersonNameTitle")
+                                );
+                            }
+
+                            return;
+                        }
+
+                        // The first tap switches from the button to the form. The backing field is
+                        // changed first so the setter below sees a different value and raises a
+                        // change.
+                        _additionalPickUpButtonVisibility = false;
+                        _additionalPickUpFormVisibility = true;
+
+                        AdditionalPickUpButtonVisibility = !_additionalPickUpButtonVisibility;
+                        AdditionalPickUpFormVisibility = _additionalPickUpFormVisibility;
+                    });
+                }
+
+                return _additionalpickupCommand;
+            }
+        }
+
+        /// <summary>
+        /// The form fields write into these fields, which the submit check reads.
+        /// </summary>
+        public string AdditionalpickupFirstName { set => SetProperty(ref _additionalpickupFirstName, value); }
+        public string AdditionalpickupLastName { set => SetProperty(ref _additionalpickupLastName, value); }
+        public bool AdditionalPickUpButtonVisibility { set => RaiseAndSetIfChanged(ref _additionalPickUpButtonVisibility, value); }
+        public bool AdditionalPickUpFormVisibility { set => RaiseAndSetIfChanged(ref _additionalPickUpFormVisibility, value); }
+
+        public string AdditionalPickupButtonTitle
+        {
+            get => GetLanguageForSelectedKey("text_ShopCheckout_AdditionalPickupPerson_Add_Button");
+        }
+
+        public TaskCompletionSource<object> CloseCompletionSource { set; private get; }
+
+        public AdditionPickupPersonCellViewModel(
+            IAggregatedServices services,
+            bool hasShippingItems,
+            bool showAdditionalPickupView,
+            Func<AdditionPickupPersonCellViewModel, Task> AdditionalpickupCallback
+        )
+        {
+            _aggregatedServices = services;
+            _additionalpickupCallback = AdditionalpickupCallback;
+            // The form flag is set directly, with no notification, so the view's initial state
+            // comes from the button visibility setter.
+            _additionalPickUpFormVisibility = showAdditionalPickupView;
+            AdditionalPickUpButtonVisibility = !showAdditionalPickupView;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// Address row that holds a single address string.
+    /// </summary>
+    public class AddressTextTableCellViewModel : BaseCellViewModel
+    {
+        private string homeAddress;
+
+        public string HomeAddress
+        {
+            set => RaiseAndSetIfChanged(ref homeAddress, value);
+        }
+
+        public string AddressHeader
+        {
+            // Looks up an empty key, so the header depends on how the language lookup treats an
+            // empty key.
+            get => GetLanguageForSelectedKey("");
+        }
+
+        public AddressTextTableCellViewModel(string homeAddress)
+        {
+            HomeAddress = homeAddress;
+        }
+    }
+}

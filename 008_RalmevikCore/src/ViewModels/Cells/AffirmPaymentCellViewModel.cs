@@ -1,0 +1,22 @@
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Navigations;
+using Ralmevik.Core.Tools.Enums;
+using Ralmevik.Core.ViewModels.Popup;
+using MvvmCross.Commands;
+using MvvmCross.Navigation;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// Payment method cell with one extra string for the financing row.
+    /// </summary>
+    public class AffirmPaymentCellViewModel : PaymentMethodCellViewModel
+    {
+        private string _affirmProp;
+
+        /// <summary>
+        /// Bound text specific to this row, raised like the other cell properties.
+        /// </summary>
+        public string AffirmProp { set => RaiseAndSetIfChanged(ref _affirmProp, value); }
+    }
+}

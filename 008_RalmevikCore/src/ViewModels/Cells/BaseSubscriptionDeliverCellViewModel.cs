@@ -1,0 +1,69 @@
+using System;
+
+using MvvmCross.Commands;
+
+using Ralmevik.DTO.Salesforce;
+using System.Runtime.CompilerServices;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// A selectable delivery option row; the row itself does not change selection, the owner
+    /// decides through the callback.
+    /// </summary>
+    public class BaseSubscriptionDeliverCellViewModel : BaseCellViewModel
+    {
+		#region Fields
+
+		/// <summary>
+		/// Gets this row back so the owner can update this row and its siblings together, for
+		/// example to keep a single choice.
+		/// </summary>
+		private readonly Action<BaseSubscriptionDeliverCellViewModel> _toggleCallback;
+        
+        private string _title;
+
+        private bool _isSelected;
+        #endregion
+
+        #region Lifecycle
+
+        [MethodImpl(MethodImplOptions.NoInlining)]public BaseSubscriptionDeliverCellViewModel(string title,
+            bool isSelected, Action<BaseSubscriptionDeliverCellViewModel> toggleCallback)
+        {
+            Title = title;
+            IsSelected = isSelected;
+            _toggleCallback = toggleCallback;
+        }
+
+        #endregion
+
+        #region Public methods
+
+        #endregion
+
+        #region Commands
+
+        private IMvxCommand _toggleCommand;
+        public IMvxCommand ToggleCommand { [MethodImpl(MethodImplOptions.NoInlining)] get; }
+
+        /// <summary>
+        /// A null callback makes the toggle do nothing.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]private void DoToggle() => _toggleCallback?.Invoke(this);
+
+        #endregion
+
+        #region Methods
+
+        #endregion
+
+        #region Properties
+
+        public string Title { [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _title, value); } }
+
+        public bool IsSelected { [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _isSelected, value); } }
+
+        #endregion
+    }
+}

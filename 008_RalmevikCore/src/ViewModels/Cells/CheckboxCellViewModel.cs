@@ -1,0 +1,170 @@
+using Ralmevik.Core.Constants;
+using Ralmevik.Core.Resources.AboutBrand;
+using Ralmevik.Core.Resources.AboutBrandAPIModels;
+using System;
+using System.Drawing;
+using System.Threading.Tasks;
+
+using MvvmCross.Commands;
+
+using Ralmevik.Core.Tools.Comparer;
+using Ralmevik.Core.Extensions;
+using System.Runtime.CompilerServices;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// Checkbox row; the image and alpha are derived from Selected every time it is set.
+    /// </summary>
+    public class CheckboxCellViewModel : BaseCellViewModel
+    {
+        #region Fields
+
+        private bool _selected;
+        private string _selectedImage;
+        private string _selectedImageName;
+        private string _unselectedImageName;
+        private string _labelText;
+        private Color _textColor;
+        private Func<Task> _onSearchBarTapped;
+        private IMvxCommand _itemSelectedCommand;
+        private float _chkBoxAlpha;
+        private bool hasMembershipProduct;
+        private readonly Func<Task> _itemSelectionChanged;
+
+        #endregion
+
+        #region Lifecycle
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CheckboxCellViewModel(string labelText, Func<Task> itemSelectionChanged)
+        {
+            LabelText = labelText;
+            _itemSelectionChanged = itemSelectionChanged;
+            // Both constructors default the text to blue; only the second one also sets the
+            // selection and images.
+            TextColor = AppColors.BlueTextColor.ToSystemDrawingColor();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public CheckboxCellViewModel(string labelText, Func<Task> itemSelectionChanged, bool selected, string selectedImageName, string unselectedImageName, bool hasSubscriptionProduct = false)
+        {
+            LabelText = labelText;
+            _itemSelectionChanged = itemSelectionChanged;
+            TextColor = AppColors.BlueTextColor.ToSystemDrawingColor();
+            // The image names are set after Selected, so the first SetSelected call sees null
+            // names.
+            Selected = selected;
+            SelectedImageName = selectedImageName;
+            UnselectedImageName = unselectedImageName;
+            hasMembershipProduct = hasSubscriptionProduct;
+        }
+
+        #endregion
+
+        #region Functions
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SetSelected()
+        {
+            // The names look swapped: the selected state shows UnselectedImageName, with an alpha
+            // of 1.
+            if (_selected)
+            {
+                ChkBoxAlpha = 1f;
+                SelectedImage = UnselectedImageName;
+            }
+            else
+            {
+                ChkBoxAlpha = 0f;
+                SelectedImage = SelectedImageName;
+            }
+        }
+
+        #endregion
+
+        #region Properties
+
+        public bool Selected
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+                // SetSelected runs even when the value is unchanged, so the image is re-derived
+                // each time.
+                SetProperty(ref _selected, value);
+
+                SetSelected();
+            }
+        }
+        public string SelectedImage
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _selectedImage; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { SetProperty(ref _selectedImage, value); }
+        }
+        public string SelectedImageName
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _selectedImageName; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { SetProperty(ref _selectedImageName, value); }
+        }
+        public string UnselectedImageName
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _unselectedImageName; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { SetProperty(ref _unselectedImageName, value); }
+        }
+        public string LabelText
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _labelText; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { SetProperty(ref _labelText, value); }
+        }
+        public Color TextColor
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return _textColor; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { SetProperty(ref _textColor, value); }
+        }
+
+        public Func<Task> OnSearchBarTapped {    [MethodImpl(MethodImplOptions.NoInlining)]set { _onSearchBarTapped = value; } }
+
+        #endregion
+
+        #region Commands
+
+        public IMvxCommand ItemSelectedCommand
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                // This is an async lambda inside a synchronous MvxCommand, so an exception from
+                // the callback is not seen by the caller.
+                return _itemSelectedCommand = new MvxCommand(async () =>
+                {
+                    // The state is flipped before the callback runs, so the callback sees the new
+                    // value.
+                    Selected = !_selected;
+
+                    // A null selection callback throws here.
+                    await _itemSelectionChanged();
+                });
+            }
+        }
+        public float ChkBoxAlpha
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get => _chkBoxAlpha;
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set => SetProperty(ref _chkBoxAlpha, value);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,784 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Threading.Tasks;
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Resources;
+using Ralmevik.Core.Resources.Utilities;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.Tools.Enums;
+using Ralmevik.Core.Tools.Extensions;
+using Ralmevik.Core.ViewModels.Views;
+using Ralmevik.DTO.Salesforce;
+using MvvmCross.Commands;
+using MvvmCross.Navigation;
+using Microsoft.Maui.ApplicationModel;
+using Acr.UserDialogs;
+using Ralmevik.Core.Services;
+using Humanizer;
+using Ralmevik.Core.ViewModels.Popup;
+using Newtonsoft.Json;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// Cell for one saved credit card. It holds a PaymentCard built from the instrument and the
+    /// stored customer settings, plus a child list with the card number, expiry, security code and
+    /// update/dismiss cells.
+    /// </summary>
+    public class CreditCardExpandableCellViewModel : BaseCellViewModel, ICustomerPaymentInstrumentProvider
+    {
+        readonly IAggregatedServices _aggregatedServices;
+        private string _cardNumber;
+        public string CardNumber
+        {
+            set
+            {
+                _cardNumber = value;
+                MutatePropertyChanged(() => CardNumber);
+            }
+        }
+
+        private string _cardImage;
+        public string CardImage
+        {
+            set
+            {
+                _cardImage = value;
+                MutatePropertyChanged(() => CardImage);
+            }
+        }
+
+        private string _cardType;
+        public string CardType
+        {
+            set
+            {
+                _cardType = value;
+                MutatePropertyChanged(() => CardType);
+            }
+        }
+
+        private string _expirationDate;
+        public string ExpirationDate
+        {
+            set
+            {
+                _expirationDate = value;
+                MutatePropertyChanged(() => ExpirationDate);
+            }
+        }
+
+        private string _securityCode;
+        public string SecurityCode
+        {
+            set
+            {
+                _securityCode = value;
+                MutatePropertyChanged(() => SecurityCode);
+            }
+        }
+
+
+        private int _securityCodeMaxLenght;
+        public int SecurityCodeMaxLenght
+        {
+            set
+            {
+                _securityCodeMaxLenght = value;
+                MutatePropertyChanged(() => SecurityCodeMaxLenght);
+            }
+        }
+
+        private IMvxAsyncCommand _cvvInfoButtonCommand;
+        public IMvxAsyncCommand CVVInfoButtonCommand => _cvvInfoButtonCommand = _cvvInfoButtonCommand ?? new MvxAsyncCommand(async () =>
+        {
+            // The CVV help page does not open while the security code view is showing.
+            if (_showCVVViewVisibilty)
+                return;
+
+            await Browser.OpenAsync(dtmMedia.CVV_INFO);
+
+        });
+
+        private string _errorText;
+
+        public string ErrorText
+        {
+            set
+            {
+                _errorText = value;
+                MutatePropertyChanged(() => ErrorText);
+            }
+        }
+
+        private readonly IUserDialogs _userDialogs;
+
+        private string _title;
+        public string Title
+        {
+            set
+            {
+                _title = value;
+                MutatePropertyChanged(() => Title);
+            }
+        }
+        private string _orderTotal;
+        public string OrderTotal
+        {
+            set
+            {
+                _orderTotal = value;
+                MutatePropertyChanged(() => OrderTotal);
+                // The total is also pushed to paymentCard. In the constructor this runs before
+                // paymentCard exists, and the null check covers that case.
+                if (paymentCard != null)
+                {
+                    paymentCard.OrderTotal = value;
+                }
+                
+            }
+        }
+        private bool _isExpanded;
+        public bool IsExpanded
+        {
+            set
+            {
+                _isExpanded = value;
+                MutatePropertyChanged(() => IsExpanded);
+            }
+        }
+
+        private string _chevronImage;
+        public string ChevronImage
+        {
+            set
+            {
+                _chevronImage = value;
+                MutatePropertyChanged(() => ChevronImage);
+            }
+        }
+
+        private ObservableCollection<BaseCellViewModel> _listItems;
+        public ObservableCollection<BaseCellViewModel> ListItems
+        {
+            set
+            {
+                _listItems = value;
+                MutatePropertyChanged(() => ListItems);
+            }
+        }
+
+        private int _itemCount;
+        public int ItemCount
+        {
+            set
+            {
+                _itemCount = value;
+                MutatePropertyChanged(() => ItemCount);
+            }
+        }
+
+
+        private bool _showCVVViewVisibilty;
+        public bool ShowCVVViewVisibilty
+        {
+            set
+            {
+                _showCVVViewVisibilty = value;
+                MutatePropertyChanged(() => ShowCVVViewVisibilty);
+            }
+        }
+
+        private bool _showEditViewVisibilty;
+        public bool ShowEditViewVisibilty
+        {
+            set
+            {
+                _showEditViewVisibilty = value;
+                MutatePropertyChanged(() => ShowEditViewVisibilty);
+            }
+        }
+
+        private bool _isSelectedPaymentMethodVisible;
+        public bool IsSelectedPaymentMethodVisible
+        {
+            set
+            {
+                _isSelectedPaymentMethodVisible = value;
+                MutatePropertyChanged(() => IsSelectedPaymentMethodVisible);
+            }
+
+        }
+
+        private bool _showExpiryDate;
+        public bool ShowExpiryDate
+        {
+            set
+            {
+                _showExpiryDate = value;
+                MutatePropertyChanged(() => ShowExpiryDate);
+            }
+        }
+
+        private bool _showExpiredDate;
+        public bool ShowExpiredDate
+        {
+            set
+            {
+                _showExpiredDate = value;
+                MutatePropertyChanged(() => ShowExpiredDate);
+            }
+        }
+        private bool _showCVVErrorMessage;
+        public bool ShowCVVErrorMessage
+        {
+            set
+            {
+                _showCVVErrorMessage = value;
+                MutatePropertyChanged(() => ShowCVVErrorMessage);
+            }
+        }
+        private string _selectedApplePaymentImage;
+        public string SelectedApplePaymentImage
+        {
+            set
+            {
+                _selectedApplePaymentImage = value;
+                MutatePropertyChanged(() => SelectedApplePaymentImage);
+            }
+        }
+
+        private string _selectedAffirmPaymentImage;
+        public string SelectedAffirmPaymentImage
+        {
+            set
+            {
+                _selectedAffirmPaymentImage = value;
+                MutatePropertyChanged(() => SelectedAffirmPaymentImage);
+            }
+        }
+
+        private bool _showCreditCardViewVisibility;
+        public bool ShowCreditCardViewVisibility
+        {
+            set
+            {
+                _showCreditCardViewVisibility = value;
+                MutatePropertyChanged(() => ShowCreditCardViewVisibility);
+            }
+        }
+
+        private bool _showApplePayViewVisibility;
+        public bool ShowApplePayViewVisibility
+        {
+            set
+            {
+                _showApplePayViewVisibility = value;
+                MutatePropertyChanged(() => ShowApplePayViewVisibility);
+            }
+        }
+
+        private bool _showAffirmViewVisibility;
+        public bool ShowAffirmViewVisibility
+        {
+            set
+            {
+                _showAffirmViewVisibility = value;
+                MutatePropertyChanged(() => ShowAffirmViewVisibility);
+            }
+        }
+
+        private bool _showAffirmMessageView;
+        public bool ShowAffirmMessageView
+        {
+            set
+            {
+                _showAffirmMessageView = value;
+                MutatePropertyChanged(() => ShowAffirmMessageView);
+            }
+        }
+
+        private bool _showAppleMessageView;
+        public bool ShowAppleMessageView
+        {
+            set
+            {
+                _showAppleMessageView = value;
+                MutatePropertyChanged(() => ShowAppleMessageView);
+            }
+        }
+
+
+        private string _selectedPayPalPaymentImage;
+        public string SelectedPayPalPaymentImage
+        {
+            set
+            {
+                _selectedPayPalPaymentImage = value;
+                MutatePropertyChanged(() => SelectedPayPalPaymentImage);
+            }
+        }
+
+        private bool _showPayPalMessageView;
+        public bool ShowPayPalMessageView
+        {
+            set
+            {
+                _showPayPalMessageView = value;
+                MutatePropertyChanged(() => ShowPayPalMessageView);
+            }
+        }
+
+        private bool _showPayPalViewVisibility;
+        public bool ShowPayPalViewVisibility
+        {
+            set
+            {
+                _showPayPalViewVisibility = value;
+                MutatePropertyChanged(() => ShowPayPalViewVisibility);
+            }
+        }
+
+        private IMvxAsyncCommand _CloseCommand;
+        public IMvxAsyncCommand CloseCommand => _CloseCommand = _CloseCommand ?? new MvxAsyncCommand(async () =>
+        {
+            await _closeShowinfo();
+        });
+
+
+        private MvxAsyncCommand _saveButtonCommand;
+        /// <summary>
+        /// Runs the owner's edit callback, then rebuilds the child cells. Each run appends another
+        /// set of entry cells to ListItems when a security code is present.
+        /// </summary>
+        public MvxAsyncCommand SaveButtonCommand => _saveButtonCommand = _saveButtonCommand ?? new MvxAsyncCommand(async () =>
+        {
+            await _editCardFunction(paymentInstrumentId);
+            SetPropertyValues();
+        });
+
+        private IMvxAsyncCommand _editButtonCommand;
+        public IMvxAsyncCommand EditButtonCommand => _editButtonCommand = _editButtonCommand ?? new MvxAsyncCommand(async () =>
+        {            
+            // EditCardValues runs on a background task and is not awaited, so the visibility
+            // changes below may happen before or after its toggle.
+            _ = Task.Factory.StartNew(() => { EditCardValues(); });
+            
+            
+            
+            ShowEditViewVisibilty = false;
+            ShowCVVViewVisibilty = true;
+        });
+
+        private IMvxAsyncCommand _deleteButtonCommand;
+        public IMvxAsyncCommand DeleteButtonCommand => _deleteButtonCommand = _deleteButtonCommand ?? new MvxAsyncCommand(async () =>
+        {
+            // Analytics is recorded before the card is deleted. The views are hidden before the
+            // owner's delete callback runs, and the info view is closed last.
+            _ = await _aggregatedServices.Analytics.TrackSearchPaymentRemoveCard(paymentCard as IBaseCellModel);
+            ShowEditViewVisibilty = false;
+            ShowCVVViewVisibilty = false;
+            await _deleteCardFunction(paymentInstrumentId);
+            await _closeShowinfo();
+        });
+
+        private EntryCardCellViewModel _cardNumberEntry;
+        private EntryDatePickerCellViewModel _expirationDateEntry;
+        public EntrySecureCodeCellViewModel _securityCodeEntry;
+        private UpdateDismissCellViewModel _buttonEntry;
+
+        private CustomerPaymentInstrument _paymentInstrument;
+        public readonly string paymentInstrumentId;
+        private readonly Func<string, Task> _editCardFunction;
+        private readonly Func<string, Task> _deleteCardFunction;
+        private readonly Func<Task> _closeShowinfo;
+        private bool _isSelected;
+        public PaymentCard paymentCard;
+        private bool _isExpired;
+
+        protected IMvxNavigationService NavigationService { get; }
+
+        public string EditButtonTitle => Common.Localizations.BUTTON_EDIT;
+
+        public string DeleteButtonTitle => Common.Localizations.BUTTON_DELETE;
+
+        public CustomerPaymentInstrument PaymentInstrument
+        {
+            set
+            {
+                _paymentInstrument = value;
+                MutatePropertyChanged(() => PaymentInstrument);
+            }
+        }
+
+        public bool Selected
+        {
+            get;
+            private set;
+        }
+
+        public CreditCardExpandableCellViewModel(
+                IAggregatedServices services,
+                CustomerPaymentInstrument paymentInstrument,
+                Func<string, Task> editCardFunction,
+                Func<string, Task> deleteCardFunction,
+                Func<PaymentCard, bool> isSelectedPaymentMethod,
+                bool selectedPaymentmethodVisible,
+                string orderTotal,
+                Func<Task> showSecureInfo)
+        {
+            _aggregatedServices = services;
+            _paymentInstrument = paymentInstrument;
+            // A null instrument id becomes an empty string, so the edit and delete callbacks never
+            // receive null.
+            paymentInstrumentId = paymentInstrument.PaymentInstrumentId ?? string.Empty;
+            _editCardFunction = editCardFunction;
+            _deleteCardFunction = deleteCardFunction;
+            _userDialogs = UserDialogs.Instance;
+            OrderTotal = orderTotal;
+            _closeShowinfo = showSecureInfo;
+
+            IsSelectedPaymentMethodVisible = selectedPaymentmethodVisible;
+
+            SelectedApplePaymentImage = dtmMedia.IMAGE_CHECKOUT_APPLE_PAY_UNCHECK;
+
+            SelectedAffirmPaymentImage = dtmMedia.IMAGE_CHECKOUT_AFFIRM;
+
+            SelectedPayPalPaymentImage = dtmMedia.IMAGE_CHECKOUT_PAYPAL_UNCHECK;
+
+            paymentCard = new PaymentCard(
+                            paymentInstrumentId,
+                            paymentInstrument.PrimaryFlag,
+                            _paymentInstrument.CardNumber,
+                            _paymentInstrument.CardType,
+                            _paymentInstrument.ExpirationYear,
+                            _paymentInstrument.ExpirationMonth,
+                            _paymentInstrument.SecurityCode,
+                            _aggregatedServices.Settings.CardFirstFour,
+                            _aggregatedServices.Settings.CardLastFour,
+                            !string.IsNullOrEmpty(_aggregatedServices.Settings.CardFirstFour),
+                            _aggregatedServices.Settings.EmailAddress,
+                            _aggregatedServices.Settings.FirstName,
+                            _aggregatedServices.Settings.LastName,
+                            _aggregatedServices.Settings.CustomerId,
+                            _aggregatedServices.Settings.CustomerAccountId);
+
+            // Selection is decided by the owner's predicate against the freshly built PaymentCard.
+            Selected = isSelectedPaymentMethod(paymentCard);
+
+            _isSelected = Selected;
+
+            // Any exception here is swallowed. Whatever fields were set before the failure stay as
+            // they are, and the child list may never be built.
+            try
+            {
+                string securityCodeLength = CardImageManager.CardTypeLookUp(_paymentInstrument.CardType);
+                _securityCodeMaxLenght = CardImageManager.GetCardMaxcvvLength(securityCodeLength);
+
+                CardInformation cardInformation = CardImageManager.GetCardInformation(_paymentInstrument.CardType);
+                _title = cardInformation?.CardDescription;
+
+                SetSelectionImage(Selected);
+                var LastDigits = _aggregatedServices.Settings.CardLastFour;
+                // Only the last four digits come from settings, shown after four masking stars.
+                // For example, 1234 becomes "⋆⋆⋆⋆1234".
+                var LastDigitsMasked = "⋆⋆⋆⋆" + LastDigits;
+                _cardNumber = $"{Common.Localizations.ACCOUNT_BILLING_CARD_REDACTED} {LastDigitsMasked}";
+
+                _cardImage = CardImageManager.GetCardImageUrl(_paymentInstrument.CardType);
+                string cardType = CardImageManager.GetCardDescription(_paymentInstrument.CardType); ;
+                _cardType = cardType;
+
+                string expirationMonth = _paymentInstrument.ExpirationMonth.ToString();
+                _expirationDate = $"{Common.Localizations.CHECKOUT_PAYMENT_EXP_DATE} {expirationMonth}/{_paymentInstrument.ExpirationYear}";
+
+                // ShowExpiredDate is false for an expired card and true otherwise. HandleExpand
+                // relies on this inverted meaning.
+                if (paymentCard.GetExpired())
+                {
+                    this.ShowExpiredDate = false;
+                    _title = "⚠ " + _title + Common.Localizations.BUTTON_EXPIRED;
+                }
+                else
+                {
+                    this.ShowExpiredDate = true;
+                    if (_isSelectedPaymentMethodVisible)
+                    {
+                        _title = _title + Common.Localizations.LABEL_SAVEDCARD;
+                    }
+
+                    // The year is shown in two digits only when it has four digits. For example,
+                    // month 3 of 2027 gives "Mar 27", and a stored year of 27 stays 27.
+                    if(paymentCard.CannotExpireInMonth()){
+                        System.Globalization.DateTimeFormatInfo mfi = new System.Globalization.DateTimeFormatInfo();
+                        var monthName = mfi.GetAbbreviatedMonthName(_paymentInstrument.ExpirationMonth);
+                        var useShortYear = _paymentInstrument.ExpirationYear.ToString().Length == 4;
+                        var shortYear = _paymentInstrument.ExpirationYear - 2000;
+                        var year = useShortYear ? shortYear : _paymentInstrument.ExpirationYear;
+
+                        ShowExpiryDate = true;
+                        ErrorText = string.Format(Common.Localizations.CHECKOUT_ORDERREVIEW_CC_EXPIRY, $"{monthName} {year}");
+                    }
+                }
+
+                SetPropertyValues();
+                UpdateScheduleType();
+            }
+            catch (Exception ex)
+            {
+
+            }
+        }
+
+        /// <summary>
+        /// The child list toggles only for a selected card whose ShowExpiredDate is true. Any other
+        /// state shows the expired alert, including a card that is simply unselected.
+        /// </summary>
+        public void HandleExpand()
+        {
+            if (!_isExpired && !_showExpiredDate && _isSelected)
+            {
+                if (_listItems != null)
+                {
+                    // The card number and expiry are refilled only if their text is non-null. The
+                    // security code is always reset to the stored value.
+                    if (_cardNumberEntry != null && _cardNumberEntry._text != null)
+                        _cardNumberEntry._text = _paymentInstrument.CardNumber;
+                    if (_expirationDateEntry != null && _expirationDateEntry._text != null)
+                        _expirationDateEntry._text = _expirationDate;
+                    if (_securityCodeEntry != null)
+                        _securityCodeEntry._text = _paymentInstrument.SecurityCode;
+
+                    IsExpanded = !_isExpanded;
+                    ChevronImage = _isExpanded ? "chevron_up" : "chevron_down";
+                }
+            }
+            else
+            {
+                _ = _userDialogs.AlertAsync("This payment method has expired.");
+            }
+        }
+
+        public void HandleSelection()
+        {
+            SetSelected(!_isSelected);
+            SetSelectionImage(_isSelected);
+        }
+
+        public bool IsExpired
+        {
+            set
+            {
+                _isExpired = value;
+                MutatePropertyChanged(() => IsExpired);
+            }
+        }
+
+        /// <summary>
+        /// The selection cell and divider are added only once. The entry cells are added only when
+        /// the instrument has a security code.
+        /// </summary>
+        private void SetPropertyValues()
+        {
+            try
+            {
+                if (_listItems == null)
+                {
+                    ListItems = new ObservableCollection<BaseCellViewModel>();
+                    var selectionCellViewModel = new SelectionCellViewModel(async _ =>
+                    {
+                        // Tapping toggles this card's selection and clears every header cell in
+                        // the list. The preferred payment method is then taken from a new,
+                        // unattached selection cell.
+                        var isSelected = !paymentCard.IsSelected;
+                        _listItems.ForEach(x =>
+                        {
+                            if (x is CreditCardHeaderCellViewModel p)
+                            {
+                                p.SetSelected(false);
+                            }
+                        });
+
+                        var selectionCell = new SelectionCellViewModel(x =>
+                           {
+                               x.IsSelected = false;
+                               x.SetSelected(false);
+                           });
+
+                        _aggregatedServices.Settings.PreferredPaymentMethod = selectionCell.HeaderCell.checkoutSelectionPaymentConsumer;
+                        paymentCard.IsSelected = isSelected;
+                        EditCardSelected(isSelected);
+                        await Task.CompletedTask;
+                    },
+                    paymentCard);
+                
+                    selectionCellViewModel.IsSelected = Selected;
+
+                    _listItems.Add(selectionCellViewModel);
+                
+                    _listItems.Add(new DividerCellViewModel());
+                }
+
+                if (_paymentInstrument.SecurityCode != null)
+                {
+
+                    EntryCardCellViewModel entryCardCellViewModel = new EntryCardCellViewModel(Common.Localizations.CHECKOUT_ORDERREVIEW_CREDITCARDNUMBER)
+                    {
+                        _text = _paymentInstrument.CardNumber != null ? _paymentInstrument.CardNumber : "",
+                        DisableEditText = true
+                    };
+                    _cardNumberEntry = entryCardCellViewModel;
+                    _listItems.Add(entryCardCellViewModel);
+
+                    EntryDatePickerCellViewModel entryDatePickerCellViewModel = new EntryDatePickerCellViewModel(Common.Localizations.CHECKOUT_ORDERREVIEW_EXPIRATIONDATE)
+                    {
+                        _text = _paymentInstrument.ExpirationMonth + "/" + _paymentInstrument.ExpirationYear,
+                        DisableEditText = true
+                    };
+                    _expirationDateEntry = entryDatePickerCellViewModel;
+                    _listItems.Add(entryDatePickerCellViewModel);
+
+                    EntrySecureCodeCellViewModel entryCvvCellViewModel = new EntrySecureCodeCellViewModel(Common.Localizations.CHECKOUT_ORDERREVIEW_SECURECODE)
+                    {
+                        _text = _paymentInstrument.SecurityCode != null ? _paymentInstrument.SecurityCode : "",
+                        MaxLength = _securityCodeMaxLenght,
+                        DisableEditText = false,
+                        OnSecureCodeTextChanged = async () =>
+                        {
+                            ShowCVVErrorMessage = false;
+                        }
+                    };
+                    _securityCodeEntry = entryCvvCellViewModel;
+                    _listItems.Add(entryCvvCellViewModel);
+
+                    UpdateDismissCellViewModel dismissCell = new UpdateDismissCellViewModel(
+                        Common.Localizations.UPDATE_SECURECODE,
+                        false,
+                        async () =>
+                        {
+                            await _aggregatedServices.Analytics.TrackSearchPaymentCVVInfo(paymentCard as IBaseCellModel);
+                        },
+                        async () =>
+                        {
+                            // Codes shorter than 3 or longer than 4 characters are rejected before
+                            // anything is saved. The MaxLength set above also limits input in the
+                            // view.
+                            if (entryCvvCellViewModel._text.Length < 3 || entryCvvCellViewModel._text.Length > 4)
+                            {
+                                ShowCVVErrorMessage = true;
+                                return;
+                            }
+
+                            ShowCVVErrorMessage = false;
+
+                            // The code is written to the instrument and the card, then to
+                            // settings, and then sent to the server with the next correlation
+                            // step.
+                            _paymentInstrument.SecurityCode = entryCvvCellViewModel._text;
+                            paymentCard.SecurityCode = entryCvvCellViewModel._text;
+                            await _aggregatedServices.Settings.SetPaymentDetails(paymentCard);
+                            await _aggregatedServices.CheckoutServices.UpdateCreditCard(paymentCard, _aggregatedServices.AnalyticsStateService.CorrelationStep + 1);
+
+                            _securityCodeEntry.SetText(entryCvvCellViewModel._text);
+                            ShowCVVViewVisibilty = false;
+                            HandleExpand();
+                        },
+                        async () =>
+                        {
+                            // Dismiss collapses the cell and returns to the edit/delete view
+                            // without saving.
+                            this.IsExpanded = false;
+                            this.ShowCVVViewVisibilty = false;
+                            this.ShowEditViewVisibilty = true;
+                            await Task.CompletedTask;
+                        },
+                        this);
+
+                    _buttonEntry = dismissCell;
+                    _listItems.Add(dismissCell);
+
+                    ItemCount = _listItems.Count;
+                }
+            }
+            catch (Exception ex)
+            {
+
+            }
+        }
+
+        private void EditCardValues()
+        {
+            ShowCVVViewVisibilty = !_showCVVViewVisibilty;
+
+            if(_listItems != null && _securityCodeEntry != null)
+            {
+                _securityCodeEntry._text = _paymentInstrument.SecurityCode;
+            }
+        }
+
+        public void SetSelected(bool isSelected)
+        {
+            _isSelected = isSelected;
+            ShowCreditCardViewVisibility = isSelected;
+            IsExpanded = false;
+        }
+
+        /// <summary>
+        /// All payment option views are hidden, and the code is cleared so it must be entered
+        /// again, before the new selection state is applied.
+        /// </summary>
+        public void EditCardSelected(bool isSelected)
+        {
+            
+            ShowApplePayViewVisibility = false;
+            ShowAffirmViewVisibility = false;
+            ShowPayPalViewVisibility = false;
+            ShowCreditCardViewVisibility = false;
+
+            // clear the text box of the securecode
+            // so that the new security code will be entered
+            if(_securityCodeEntry != null)
+                _securityCodeEntry.SetText("");
+            SetSelected(isSelected);
+        }
+
+        /// <summary>
+        /// This only changes the flag and the PayPal/Apple Pay images. It does not raise a change
+        /// for the credit card view.
+        /// </summary>
+        public void SetSelectionImage(bool isSelected)
+        {
+            _isSelected = isSelected;
+            SelectedPayPalPaymentImage = isSelected ? dtmMedia.IMAGE_CHECKOUT_PAYPAL_CHECK : dtmMedia.IMAGE_CHECKOUT_PAYPAL_UNCHECK;
+            SelectedApplePaymentImage = isSelected ? dtmMedia.IMAGE_CHECKOUT_APPLE_PAY_CHECK : dtmMedia.IMAGE_CHECKOUT_APPLE_PAY_UNCHECK;
+        }
+
+        public void SetApplePayDismiss(bool selected)
+        {
+            // The property changes are raised from a thread-pool thread and are not awaited.
+            _ = Task.Run(() =>
+            {
+                ShowApplePayViewVisibility = selected;
+                SelectedApplePaymentImage = selected ? dtmMedia.IMAGE_CHECKOUT_APPLE_PAY_CHECK : dtmMedia.IMAGE_CHECKOUT_APPLE_PAY_UNCHECK;
+            });                                    
+        }
+
+        public void SetAffirmDismiss(bool selected)
+        {
+            _ = Task.Run(() =>
+            {
+                ShowAffirmViewVisibility = selected;
+                SelectedAffirmPaymentImage = selected ? dtmMedia.IMAGE_CHECKOUT_AFFIRM_CHECK : dtmMedia.IMAGE_CHECKOUT_AFFIRM;
+            });
+        }
+
+        public void SetPayPalDismiss(bool selected)
+        {
+            _ = Task.Run(() =>
+            {
+                ShowPayPalViewVisibility = selected;
+                SelectedPayPalPaymentImage = selected ? dtmMedia.IMAGE_CHECKOUT_PAYPAL_CHECK : dtmMedia.IMAGE_CHECKOUT_PAYPAL_UNCHECK;
+            });
+        }
+    }
+}

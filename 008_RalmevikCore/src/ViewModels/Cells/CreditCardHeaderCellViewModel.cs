@@ -1,0 +1,71 @@
+using Ralmevik.Core.Resources;
+using Ralmevik.Core.Resources.Utilities;
+using Ralmevik.DTO.Salesforce;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// Header row for a payment option. The selected mark shows only when the row is selected.
+    /// </summary>
+    public class CreditCardHeaderCellViewModel : BaseCellViewModel
+    {
+        /// <summary>
+        /// This field is public so that SetSelected stays the single place that keeps it matched to
+        /// ShowSelectedImage.
+        /// </summary>
+        public bool _isSelected;
+
+        public ShippingMethod ShippingMethod { get; private set; }
+
+        private string _title;
+        public string Title
+        {
+            set
+            {
+                _title = value;
+                MutatePropertyChanged(() => Title);
+            }
+        }
+
+        private string _price;
+        public string Price
+        {
+            set
+            {
+                _price = value;
+                MutatePropertyChanged(() => Price);
+            }
+        }
+
+        private string _selectedImage;
+        public string SelectedImage
+        {
+            set
+            {
+                _selectedImage = value;
+                MutatePropertyChanged(() => SelectedImage);
+            }
+        }
+
+        private bool _showSelectedImage;
+        public bool ShowSelectedImage
+        {
+            set
+            {
+                _showSelectedImage = value;
+                MutatePropertyChanged(() => ShowSelectedImage);
+            }
+        }
+
+        public CreditCardHeaderCellViewModel(bool isSelected)
+        {
+            SetSelected(isSelected);
+        }
+
+        public void SetSelected(bool isSelected)
+        {
+            _isSelected = isSelected;
+            ShowSelectedImage = isSelected;
+        }
+    }
+}

@@ -1,0 +1,93 @@
+using FluentValidation;
+using Ralmevik.Core.Tools.Helpers;
+using Ralmevik.DTO.Enums;
+using MvvmCross.Commands;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// Entry cell for a card number that detects the card network as the user types and shows the
+    /// matching card image.
+    /// </summary>
+    public class EntryCardCellViewModel : EntryCellViewModel
+    {
+        private string _cardImage;
+        public string CardImage
+        {
+            get => _cardImage;
+            set => SetProperty(ref _cardImage, value);
+        }
+
+        public Tools.Enums.ButtonStyle ButtonStyle => Tools.Enums.ButtonStyle.Secondary;
+
+        public IMvxAsyncCommand ScanCommand { get; set; }
+
+        /// <summary>
+        /// An unrecognised network fails before the base regex and external checks run, so those
+        /// never overwrite the network error.
+        /// </summary>
+        public override void Validate()
+        {
+            IsInvalid = CardType == CreditCardType.UNKNOWN;
+            if (IsInvalid)
+            {
+                ErrorMessage = IsInvalid ? Tools.Strings.InvalidCCNetwork : string.Empty;
+                return;
+            }
+            
+            base.Validate();
+        }
+
+        /// <summary>
+        /// Only TextChanged updates this, so it still reads UNKNOWN until a value has been set.
+        /// </summary>
+        public CreditCardType CardType { get; set; } = CreditCardType.UNKNOWN;
+
+        public EntryCardCellViewModel(string title, string placeholderText,
+
+            string regex, IMvxAsyncCommand command, string errorMessage = null, bool required = true)
+            : base(title, placeholderText, regex, errorMessage, required)
+        {
+            ScanCommand = command;
+        }
+
+        /// <summary>
+        /// Networks are tested in order and the first match wins, so a number matching more than
+        /// one pattern takes the earlier network.
+        /// </summary>
+        public override void TextChanged()
+        {
+            base.TextChanged();
+
+            // Value may be null here (for example before any text is set); the regex call is not
+            // guarded.
+            if (CardTypeRegex.VisaRegex.IsMatch(Value))
+            {
+                CardImage = "ic_visa";
+                CardType = CreditCardType.VISA;
+            }
+            else if (CardTypeRegex.AmexRegex.IsMatch(Value))
+            {
+                CardImage = "ic_amex";
+                CardType = CreditCardType.AMEX;
+            }
+            else if (CardTypeRegex.DiscoverRegex.IsMatch(Value))
+            {
+                CardImage = "ic_discover";
+                CardType = CreditCardType.DISCOVER;
+            }
+            else if (CardTypeRegex.MasterCardRegex.IsMatch(Value))
+            {
+                CardImage = "ic_mastercard";
+                CardType = CreditCardType.MASTERCARD;
+
+            }
+            else
+            {
+                CardImage = "ic_placeholdercard";
+                CardType = CreditCardType.UNKNOWN;
+            }
+        }
+
+    }
+}

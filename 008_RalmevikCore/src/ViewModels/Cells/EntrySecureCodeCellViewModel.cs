@@ -1,0 +1,18 @@
+using FluentValidation;
+using Ralmevik.Core.Tools.Enums;
+using MvvmCross.Commands;
+using MvvmCross.Presenters.Attributes;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    public partial class EntrySecureCodeCellViewModel : EntryCheckoutCellViewModel
+    {
+        /// <summary>
+        /// Hides the base margin with a separate field; the base constructors still write the base
+        /// field of 16.
+        /// </summary>
+        private int _needMargin = 69;
+
+        public new int NeedMargin { set => RaiseAndSetIfChanged(ref _needMargin, value); }
+    }
+}

@@ -1,0 +1,91 @@
+using System;
+using System.Threading.Tasks;
+using MvvmCross.Commands;
+using Ralmevik.Core.Tools.Enums;
+using Ralmevik.Core.ResourceManger;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    public class ErrorMessageCellViewModel : BaseCellViewModel
+    {
+
+        IMvxAsyncCommand _onReloadCommand;
+        readonly Func<Task> _dismissCallback;
+        readonly Func<Task> _reloadCallback;
+        string _errorTitle = ResourceManagerShared.Error;
+        bool _errorMesgevisibility;
+        string _errorMsg;
+        string _reloadBtnMsg;
+        bool _reloadvisibility;
+       
+        public ButtonStyle ReloadButtonStyle => ButtonStyle.PrimaryRedSmallBtn;
+        public IMvxAsyncCommand ReloadCommand => _onReloadCommand;
+
+        public string ErrorTitle
+        {
+            set
+            {
+                _errorTitle = value;
+                RaisePropertyChanged(() => ErrorTitle);
+            }
+        }
+
+        public bool ErrorMesgVisibility
+        {
+            set
+            {
+                _errorMesgevisibility = value;
+                RaisePropertyChanged(() => ErrorMesgVisibility);
+            }
+        }
+
+        public string ErrorMsg
+        {
+            set
+            {
+                _errorMsg = value;
+                RaisePropertyChanged(() => ErrorMsg);
+            }
+        }
+
+        public string ReloadBtnMsg
+        {
+            set
+            {
+                _reloadBtnMsg = value;
+                RaisePropertyChanged(() => ReloadBtnMsg);
+            }
+        }
+
+        public bool ReloadVisibility
+        {
+            set
+            {
+                _reloadvisibility = value;
+                RaisePropertyChanged(() => ReloadVisibility);
+            }
+        }
+
+        public ErrorMessageCellViewModel(
+            Func<Task> reloadCallback, string errorTitle, string errorMsg, string reloadTitle, System.Drawing.Color _BackgroundColor,bool errorMesgVisibility = true , bool reloadVisiblity = true)
+        {
+            _errorTitle = errorTitle;
+            _errorMsg = errorMsg;
+            _reloadBtnMsg = reloadTitle;
+            _errorMesgevisibility = errorMesgVisibility;
+            _reloadvisibility = reloadVisiblity;
+            
+            _dismissCallback = () =>
+            {
+                return Task.CompletedTask;
+            };
+
+            _reloadCallback = reloadCallback;
+
+            _onReloadCommand = new MvxAsyncCommand(async () =>
+            {
+                await _reloadCallback.Invoke();
+            });
+        }
+    }
+}

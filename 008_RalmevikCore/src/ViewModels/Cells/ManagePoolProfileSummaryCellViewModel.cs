@@ -1,0 +1,93 @@
+using System;
+using System.Threading.Tasks;
+using MvvmCross;
+using MvvmCross.Commands;
+using Ralmevik.Core.ResourceManger;
+using Ralmevik.DTO;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    public class ManagePoolProfileSummaryCellViewModel : BaseCellViewModel
+    {
+        public readonly PoolProfile PoolProfile;
+
+        private IMvxAsyncCommand _waterTestCommand;
+
+        string _sizeInGallons, _poolName, _backgroundImageName;
+        string _waterTestDueText;
+        bool _waterTestDueTextVisibility;
+        Func<PoolProfile, Task> _onTestWaterClick;
+
+        bool _reminderIconVisibility;
+        public IMvxAsyncCommand WaterTestCommand => _waterTestCommand;
+
+        public bool ReminderIconVisibility
+        {
+            set
+            {
+                _reminderIconVisibility = value;
+                RaisePropertyChanged(() => ReminderIconVisibility);
+            }
+        }
+
+        public string SizeInGallons
+        {
+            set
+            {
+                _sizeInGallons = $"{value} {ResourceManagerShared.Gallons}";
+                RaisePropertyChanged(() => SizeInGallons);
+            }
+        }
+
+        public string PoolName
+        {
+            set
+            {
+                _poolName = value;
+                RaisePropertyChanged(() => PoolName);
+            }
+        }
+
+        public string BackgroundImageName
+        {
+            set
+            {
+                _backgroundImageName = value;
+                RaisePropertyChanged(() => BackgroundImageName);
+            }
+        }
+
+        public string WaterTestDueText
+        {
+            set
+            {
+                _waterTestDueText = value;
+
+                RaisePropertyChanged(() => WaterTestDueText);
+            }
+        }
+
+
+        public bool WaterTestDueTextVisibility
+        {
+            set
+            {
+                _waterTestDueTextVisibility = value;
+                RaisePropertyChanged(() => WaterTestDueTextVisibility);
+            }
+        }
+
+        public ManagePoolProfileSummaryCellViewModel(PoolProfile profile, Func<PoolProfile, Task> onTestWaterClick)
+        {
+
+            PoolProfile = profile;
+
+            _onTestWaterClick = onTestWaterClick;
+            _waterTestCommand = new MvxAsyncCommand(async () =>
+            {
+                await _onTestWaterClick(PoolProfile);
+            });
+
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Commands;
+
+namespace Ralmevik.Core.ViewModels.Cells;
+
+/// <summary>
+/// Cell for one suggested product. Its properties are write-only and each raises a change
+/// notification for the bound view.
+/// </summary>
+public class MyCartPopularCellViewModel : BaseCellViewModel
+{
+    string _productImage;
+    string _productName;
+    public string ProductImage
+    {
+        set { _productImage = value; RaisePropertyChanged(() => ProductImage); }
+    }
+
+    public string ProductName
+    {
+        set { _productName = value; RaisePropertyChanged(() => ProductName); }
+    }
+
+    public MyCartPopularCellViewModel(string name, string image)
+    {
+        ProductImage = image;
+        ProductName = name;
+    }
+}

@@ -1,0 +1,19 @@
+namespace Ralmevik.Core.ViewModels.Cells;
+
+/// <summary>
+/// Holds the title and subtitle of help cells. Both are set-only and raise change notifications.
+/// </summary>
+public class NeedHelpBaseCellViewModel : BaseCellViewModel
+{
+    string _titleLabelText;
+    string _subTitleLabelText;
+
+    public string TitleLabelText
+    {
+        set { _titleLabelText = value; RaisePropertyChanged(() => TitleLabelText); }
+    }
+    public string SubTitleLabelText
+    {
+        set { _subTitleLabelText = value; RaisePropertyChanged(() => SubTitleLabelText); }
+    }
+}

@@ -1,0 +1,33 @@
+using Ralmevik.Core.Constants;
+using MvvmCross.Commands;
+using Ralmevik.Core.Interfaces;
+
+namespace Ralmevik.Core.ViewModels.Cells;
+
+public class NeedHelpFooterCellViewModel : NeedHelpBaseCellViewModel
+{
+    IMvxAsyncCommand _moreContactCommand;
+    int _topMargin;
+    /// <summary>
+    /// Title and subtitle always come from resources. topMargin defaults to 0.
+    /// </summary>
+    public NeedHelpFooterCellViewModel(IMvxAsyncCommand ContactCommand, int topMargin = 0)
+    {
+        TitleLabelText = AppResource.NeedHelpHeader;
+        SubTitleLabelText = AppResource.NeedHelpText;
+        this.ContactCommand = ContactCommand;
+        TopMargin = topMargin;
+    }
+
+    public IMvxAsyncCommand ContactCommand
+    {
+        set { _moreContactCommand = value; RaisePropertyChanged(() => ContactCommand); }
+    }
+
+    public int TopMargin
+    {
+        get { return _topMargin; }
+        set { _topMargin = value; RaisePropertyChanged(() => TopMargin); }
+    }
+
+}

@@ -1,0 +1,23 @@
+using MvvmCross.Commands;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// Payment cell whose change button runs a command supplied by the owning screen.
+    /// </summary>
+    public class OrderSummaryAffirmPayCellViewModel : BaseCellViewModel
+    {
+        private IMvxAsyncCommand _changeButtonCommand;
+
+        public IMvxAsyncCommand ChangeButtonCommand
+        {
+            set => SetProperty(ref _changeButtonCommand, value);
+        }
+
+        public OrderSummaryAffirmPayCellViewModel(IMvxAsyncCommand changeButtonCommand)
+        {          
+            ChangeButtonCommand = changeButtonCommand;
+        }        
+       
+    }    
+}

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using Ralmevik.DTO.Salesforce;
+using MvvmCross.Commands;
+using MvvmCross.Navigation;
+
+namespace Ralmevik.Core.ViewModels.Cells;
+
+/// <summary>
+/// Product list cell built from search hits for a given store, shown as a grid or as a horizontal
+/// strip.
+/// </summary>
+public class ProductCollectionCellViewModel : BaseCellViewModel {
+    private readonly IMvxNavigationService _navigationService;
+
+    private IMvxAsyncCommand<BaseCellViewModel> _itemSelectedCommand;
+
+    public IMvxAsyncCommand<BaseCellViewModel> ItemSelectedCommand { get; }
+
+    /// <summary>
+    /// Horizontal scrolling is applied only on phones; on other devices a set is ignored and the
+    /// layout keeps its default.
+    /// </summary>
+    public bool IsHorizontalScroll {
+        private get { return _isHorizontalScroll; }
+        set { if (IsPhone) { _isHorizontalScroll = value; } }
+    }
+
+    private ObservableCollection<BaseCellViewModel> _listItemsStore;
+
+    private ObservableCollection<BaseCellViewModel> _listItems {
+        get { return _listItemsStore; }
+        set { _listItemsStore = value; }
+    }
+
+    public ObservableCollection<BaseCellViewModel> ListItems { private get; set; }
+
+    /// <summary>
+    /// Holds a separate list of the built item cells apart from the collection shown on screen.
+    /// </summary>
+    private List<BaseCellViewModel> savedListItems;
+
+    private bool _isHorizontalScroll;
+
+    public ProductCollectionCellViewModel(List<ProductSearchHit> listItems, IMvxNavigationService navigationService, Store store) {
+    }
+
+    /// <summary>
+    /// Appends further search hits, priced for the given store, to the list already shown.
+    /// </summary>
+    public void addItems(List<ProductSearchHit> productSearchHits, Store store) {
+    }
+
+    /// <summary>
+    /// Creates an empty cell with no items; addItems supplies them later.
+    /// </summary>
+    public ProductCollectionCellViewModel(IMvxNavigationService navigationService) {
+    }
+}

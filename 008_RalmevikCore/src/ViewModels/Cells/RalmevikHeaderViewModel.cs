@@ -1,0 +1,21 @@
+using System.Drawing;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    public class RalmevikHeaderViewModel : BaseCellViewModel
+    {
+        string _message;
+        public string Message
+        {
+            set
+            {
+                _message = value;
+                RaisePropertyChanged(() => Message);
+            }
+        }
+        public RalmevikHeaderViewModel(string message, Color bgColor = default(Color)) : base(bgColor)
+        {
+            _message = message ?? "Bayside's your return policy";
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System.Runtime.CompilerServices;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    using DTO.Salesforce;
+    using DTO.Yotpo;
+    using MvvmCross.Commands;
+
+    public class ReviewHeaderCellViewModel : BaseCellViewModel
+    {
+        /// <summary>
+        /// The product parameter is not read, and a null bottomline throws here.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public ReviewHeaderCellViewModel(Product product, Bottomline bottomline, IMvxAsyncCommand openReviewsCommand)
+        {
+            // IsEmpty sets the visibility of both the label and the stars, so they always show or
+            // hide together.
+            _isReviewsLabelVisible = !bottomline.IsEmpty;
+            _areReviewStarsVisible = !bottomline.IsEmpty;
+            _averageReviewScore = bottomline.AverageReviewScore;
+            // Example: a count of 1 gives "1 Review"; 0 and 2 give "0 Reviews" and "2 Reviews".
+            _numberOfStarsText = bottomline.Count > 1 ? $"{bottomline.Count} Reviews" : $"{bottomline.Count} Review";
+            OpenReviewsCommand = openReviewsCommand;
+        }
+
+        private bool _isReviewsLabelVisible = default(bool);
+
+        public bool IsReviewsLabelVisible
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set => this._isReviewsLabelVisible = value;
+        }
+
+        private bool _areReviewStarsVisible = default(bool);
+
+        public bool AreReviewStarsVisible
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set => this._areReviewStarsVisible = value;
+        }
+
+        private double _averageReviewScore = default(double);
+
+        public double AverageReviewScore
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set => this._averageReviewScore = value;
+        }
+
+        private string _numberOfStarsText = default(string);
+
+        public string NumberOfStarsText
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set => this._numberOfStarsText = value;
+        }
+
+        private bool _isSubscriptionEnabled = default(bool);
+        private IMvxAsyncCommand _openReviewsCommand = default(IMvxAsyncCommand);
+
+        public bool IsSubscriptionEnabled
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set => this._isSubscriptionEnabled = value;
+        }
+
+        public IMvxAsyncCommand OpenReviewsCommand
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set => this._openReviewsCommand = value;
+        }
+
+        public string SubscriptionText
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get;
+        }
+    }
+}

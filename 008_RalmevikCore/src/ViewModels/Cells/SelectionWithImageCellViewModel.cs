@@ -1,0 +1,40 @@
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// Selection row that also carries an image name.
+    /// </summary>
+    public class SelectionWithImageCellViewModel : SelectionCellViewModel
+    {
+        private string _itemImageName;
+
+        public string ItemImage
+        {
+            set => SetProperty(ref _itemImageName, value);
+        }
+    }
+
+    /// <summary>
+    /// Selection row bound to one discovered Bluetooth peripheral.
+    /// </summary>
+    public class BlePeripheralSelectionCellViewModel : SelectionCellViewModel
+    {
+        private Core.Models.DiscoveredBlePeripherals _discoveredBlePeripherals;
+
+        public Core.Models.DiscoveredBlePeripherals DiscoveredBlePeripherals
+        {
+            set => SetProperty(ref _discoveredBlePeripherals, value);
+        }
+    }
+    /// <summary>
+    /// Device-type selection row with an image, bound to one BleFramwork value.
+    /// </summary>
+    public class BleDeviceTypeSelectionCellViewModel : SelectionWithImageCellViewModel
+    {
+        private Core.Models.BleFramwork _bleFramwork;
+
+        public Core.Models.BleFramwork  BleFramwork
+        {
+            set => SetProperty(ref _bleFramwork, value);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// Line weight of a list separator.
+    /// </summary>
+    public enum SeparatorThickness
+    {
+        Thin,
+        Medium,
+        Thick
+    }
+}

@@ -1,0 +1,70 @@
+using Ralmevik.DTO.Yotpo;
+using MvvmCross.Commands;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// Review summary row: shows a no-reviews label or the stars with a review count.
+    /// </summary>
+    public class StarRatingCellViewModel : BaseCellViewModel
+    {
+        private bool _isReviewsLabelVisible;
+        private bool _areReviewStarsVisible;
+        private double _averageReviewScore;
+        private string _numberOfStarsText;
+        private IMvxAsyncCommand _openReviewsCommand;
+
+        public bool IsReviewsLabelVisible
+        {
+            set => SetProperty(ref _isReviewsLabelVisible, value);
+        }
+
+        public bool AreReviewStarsVisible
+        {
+            set => SetProperty(ref _areReviewStarsVisible, value);
+        }
+
+        public double AverageReviewScore
+        {
+            set => SetProperty(ref _averageReviewScore, value);
+        }
+
+        public string NumberOfStarsText
+        {
+            set => SetProperty(ref _numberOfStarsText, value);
+        }
+
+        public IMvxAsyncCommand OpenReviewsCommand
+        {
+            set => SetProperty(ref _openReviewsCommand, value);
+        }
+
+        public StarRatingCellViewModel(Bottomline bottomline, IMvxAsyncCommand openReviewsCommand)
+        {
+            OpenReviewsCommand = openReviewsCommand;
+
+            // The count is compared as a string, so only the exact text "0" counts as no reviews;
+            // "00" or an empty string would show stars.
+            if (bottomline.NumberOfReviews == "0")
+            {
+                IsReviewsLabelVisible = true;
+                AreReviewStarsVisible = false;
+            }
+            else
+            {
+                IsReviewsLabelVisible = false;
+                AreReviewStarsVisible = true;
+
+                AverageReviewScore = bottomline.AverageScore;
+                // Gives "1 review" for one review, and the s is added below for any other count.
+                NumberOfStarsText = bottomline.NumberOfReviews + " review";
+
+                // Example: "12" becomes "12 reviews", while "1" stays "1 review".
+                if (bottomline.NumberOfReviews != "1")
+                {
+                    NumberOfStarsText = _numberOfStarsText + "s";
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using System.Linq;
+using Ralmevik.Core.Utils;
+using Ralmevik.DTO.Salesforce;
+using MvvmCross.Commands;
+using MvvmCross.Navigation;
+using static Ralmevik.DTO.Constants.Constants;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// Row for picking a subscription delivery interval as a count plus either months or weeks.
+    /// </summary>
+    public class SubscriptionDeliverFrequencyCellViewModel : BaseSubscriptionDeliverCellViewModel
+    {
+        List<string> _timePeriods;
+        List<FrequencyInterval> _frequencies;
+        readonly List<FrequencyInterval> _months;
+        readonly List<FrequencyInterval> _weeks;
+        readonly SorPeriodicityEnum _period;
+        readonly int _selectedFrequency;
+
+        readonly IMvxNavigationService _navigationService;
+
+        int _initialFrequency;
+
+        string _initialTimePeriod;
+
+        int _frequency;
+
+        string _timePeriod;
+
+        bool _isIntervalEditable;
+
+        IMvxAsyncCommand _frequencySelectionCommand;
+
+        IMvxAsyncCommand _timePeriodSelectionCommand;
+
+        public int InitialFrequency
+        {
+            get => _initialFrequency;
+            private set => SetProperty(ref _initialFrequency, value);
+        }
+
+        public string InitialTimePeriod
+        {
+            get => _initialTimePeriod;
+            private set => SetProperty(ref _initialTimePeriod, value);
+        }
+
+        public string Detail { get; }
+
+        public int Frequency
+        {
+            set => SetProperty(ref _frequency, value);
+        }
+
+        public string TimePeriod
+        {
+            set => SetProperty(ref _timePeriod, value);
+        }
+
+        public bool IsIntervalEditable
+        {
+            set => SetProperty(ref _isIntervalEditable, value);
+        }
+
+        public IMvxAsyncCommand FrequencySelectionCommand => _frequencySelectionCommand;
+
+        public IMvxAsyncCommand TimePeriodSelectionCommand => _timePeriodSelectionCommand;
+
+        /// <summary>
+        /// Starts at every 3 months, then applies the saved frequency if it matches an entry in
+        /// either list.
+        /// </summary>
+        void DefaultSubscriptionIntervals()
+        {
+            // These lines write the fields directly, so no change notification fires while the
+            // defaults are set.
+            _frequencies = _months;
+            _timePeriod = "month(s)";
+            _frequency = 3;
+
+            // A match of 0 is taken as no match, so a zero interval keeps the default.
+            // SingleOrDefault throws if one list has two entries with the same value.
+            int frequency = _months.Where(freq => _selectedFrequency == freq.Value).Select(freq => (int)freq.Value).SingleOrDefault();
+            if (frequency > 0)
+            {
+                _frequency = frequency;
+                _initialFrequency = frequency;
+            }
+
+            // Weeks are checked after months, so a value found in both lists ends up as weeks.
+            // Example: with 2 in both, the result is every 2 week(s).
+            frequency = _weeks.Where(freq => _selectedFrequency == freq.Value).Select(freq => (int)freq.Value).SingleOrDefault();
+            if (frequency > 0)
+            {
+                _frequency = frequency;
+                _initialFrequency = frequency;
+                _timePeriod = "week(s)";
+                _frequencies = _weeks;
+            }
+        }
+
+    }
+}

@@ -1,0 +1,28 @@
+using Ralmevik.DTO.Salesforce;
+
+namespace Ralmevik.Core.ViewModels.Cells;
+
+/// <summary>
+/// Entry for one category; it can be selected only when the category has no subcategories.
+/// </summary>
+public class TextCollectionCellViewModel : BaseCellViewModel
+{
+    public readonly Category Category;
+
+    private string _title;
+    public string Title
+    {
+        set => SetProperty(ref _title, value);
+    }
+
+    /// <summary>
+    /// Category must be non-null or this getter throws.
+    /// </summary>
+    public bool HandleSelection => !Category.HasSubcategories;
+
+    public TextCollectionCellViewModel(string title, Category category)
+    {
+        Title = title;
+        Category = category;
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Drawing;
+using MvvmCross.Commands;
+
+namespace Ralmevik.Core.ViewModels.Cells
+{
+    /// <summary>
+    /// Tappable underlined text row with optional margins, rounded bottom corners and background
+    /// color.
+    /// </summary>
+    public class TextWithUnderlineCellViewModel : BaseCellViewModel
+    {
+        private readonly Func<TextWithUnderlineCellViewModel, System.Threading.Tasks.Task> _addAptCallback;
+        private IMvxAsyncCommand _addAptCommand;
+
+        public IMvxAsyncCommand AddAptCommand
+        {
+            set => SetProperty(ref _addAptCommand, value);
+        }
+
+        private string _underlineTitle;
+        private int _needMargin;
+        private int _roundBottom;
+        private int _TextLeftMargin;
+        private Color _viewBackgroundColor;
+
+
+        /// <summary>
+        /// Used for no label
+        /// </summary>
+        public TextWithUnderlineCellViewModel(IMvxAsyncCommand AddAptCallback)
+        {
+            // An empty title gives a row with no visible label.
+            UnderlineTitle = "";
+            AddAptCommand = AddAptCallback;
+        }
+
+        public TextWithUnderlineCellViewModel(string title, int margin, IMvxAsyncCommand AddAptCallback, int leftMargin = 0, Color? viewColor = null)
+        {
+            this.UnderlineTitle = title;
+            this.NeedMargin = margin;
+            this.AddAptCommand = AddAptCallback;
+            // Left margin and color are written straight to their fields, so no change
+            // notification is raised for them.
+            this._TextLeftMargin = leftMargin;
+            // With no color supplied, the background stays at the default Color value.
+            if (viewColor != null)
+            {
+                this._viewBackgroundColor = viewColor.Value;
+            }
+        }
+
+        public string UnderlineTitle
+        {
+            set => SetProperty(ref _underlineTitle, value);
+        }
+
+        public int NeedMargin
+        {
+            set => SetProperty(ref _needMargin, value);
+        }
+
+        public int RoundBottom
+        {
+            set => SetProperty(ref _roundBottom, value);
+        }
+
+        public int TextLeftMargin
+        {
+            set => SetProperty(ref _TextLeftMargin, value);
+        }
+
+        public Color ViewBackgroundColor
+        {
+            set => SetProperty(ref _viewBackgroundColor, value);
+        }
+
+        public void SetHasRoundBottom()
+        {
+            // The default corner radius is 10; a radius of 0 means square corners.
+            this.SetHasRoundBottom(10);
+        }
+
+        public void removeRoundBottom()
+        {
+            RoundBottom = 0;
+        }
+
+        public void SetHasRoundBottom(int radius)
+        {
+            RoundBottom = radius;
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Tools.Constants;
+using Ralmevik.Core.ViewModels.Account;
+using Ralmevik.DTO.Salesforce;
+using MvvmCross.Commands;
+using MvvmCross.Navigation;
+using MvvmCross.ViewModels;
+
+namespace Ralmevik.Core.ViewModels.Checkout
+{
+    public class SubscriptionLoginViewModel : BaseLoginViewModel,
+        IMvxViewModel<Basket>, ICheckoutViewModel
+    {
+        private Basket? _basket;
+
+        /// <summary>
+        /// Login defers to DoLogic with the same three arguments, so checkout sign-in follows the
+        /// shared login flow.
+        /// </summary>
+        protected override async Task Login(string username, string password, string accountGuid)
+        {
+            await DoLogic(username, password, accountGuid);
+        }
+
+
+        public IMvxAsyncCommand CreateAccountCommand { get; } = default!;
+
+        public void Prepare(Basket parameter)
+        {
+        }
+
+        // Explicit implementation of ICheckoutViewModel to avoid ambiguities.
+        IMvxNavigationService ICheckoutViewModel.NavigationService => NavigationService;
+        /// <summary>
+        /// These explicit members let ICheckoutViewModel reach the base-class services without
+        /// clashing with the inherited public members of the same names.
+        /// </summary>
+        IAuthenticationService ICheckoutViewModel.AuthenticationService => AuthenticationService;
+        IBasketService ICheckoutViewModel.BasketService => BasketService;
+        Acr.UserDialogs.IUserDialogs ICheckoutViewModel.UserDialogs => UserDialogs;
+        ILogger ICheckoutViewModel.Logger => Logger;
+        ICustomerService ICheckoutViewModel.CustomerService => CustomerService;
+       
+    }
+}

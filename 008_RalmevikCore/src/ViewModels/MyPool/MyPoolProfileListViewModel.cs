@@ -1,0 +1,37 @@
+using Acr.UserDialogs;
+using Humanizer;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.Tools.Constants;
+using Ralmevik.Core.Tools.Enums;
+using Ralmevik.Core.ViewModels.Artifacts;
+using Ralmevik.Core.ViewModels.Base;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.Core.ViewModels.Favourites;
+using Ralmevik.Core.ViewModels.FindDealer;
+using Ralmevik.DTO;
+
+namespace Ralmevik.Core.ViewModels.MyPool
+{
+    public partial class MyPoolProfileListViewModel : BaseListViewModel
+    {
+        public override bool HandleSelection => true;
+
+        /// <summary>
+        /// async void is required to override ViewAppearing, so exceptions from RefreshProfiles are
+        /// not returned to the caller.
+        /// </summary>
+        public override async void ViewAppearing()
+        {
+            // The base call runs first, so the refresh starts after the base appearing logic.
+            base.ViewAppearing();
+
+            // Ensure that Status is updated.
+            await RefreshProfiles();
+        }
+
+        public override void ViewAppeared()
+        {
+            base.ViewAppeared();
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Interfaces.Layout;
+using Ralmevik.Core.Models.ModelState;
+using Ralmevik.Core.ViewModels.Account;
+using MvvmCross.ViewModels;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Ralmevik.Core.ViewModels.Shop
+{
+    public class WarrantyCreateAccountViewModel : CreateAccountViewModel, IMvxViewModelResult<string>
+    {
+        TaskCompletionSource<object> _closeCompletionSource;
+        public TaskCompletionSource<object> CloseCompletionSource { set => _closeCompletionSource = value; }
+
+        /// <summary>
+        /// When the view closes and the close task is still pending, it completes with whether a
+        /// profile was created, so the waiting caller gets the result even if the user leaves.
+        /// </summary>
+        public override void ViewDestroy(bool viewFinishing = true)
+        {
+            if (viewFinishing && _closeCompletionSource?.Task.IsCompleted == false)
+                _closeCompletionSource.TrySetResult(_hasCreatedProfile);
+
+            base.ViewDestroy(viewFinishing);
+        }
+
+        /// <summary>
+        /// Saved water tests are uploaded only if at least one is cached; the returned value is
+        /// _hasCreatedProfile whatever the upload result.
+        /// </summary>
+        protected override async Task<bool> NavigateToNextPage()
+        {
+            var localProfilesUploaded = false;
+            var localWaterTestStatus = await _profileCacheStorage.Retrieve<List<WaterTestState>>();
+            if (localWaterTestStatus?.Count > 0)
+            {
+                localProfilesUploaded = await  _waterTestHelper.UploadLocalProfiles();
+            }
+          
+            return _hasCreatedProfile;
+        }
+    }
+}

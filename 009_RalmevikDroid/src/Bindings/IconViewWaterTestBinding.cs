@@ -1,0 +1,56 @@
+using Android.Graphics.Drawables;
+using Android.Views;
+using Ralmevik.Core.Models;
+using Ralmevik.Core.Tools.Constants;
+using MvvmCross.Binding.Bindings.Target.Construction;
+using MvvmCross.Platforms.Android.Binding.Target;
+using MvvmCross.Plugin.Color.Platforms.Android;
+
+namespace Ralmevik.Droid.Bindings
+{
+    /// <summary>
+    /// Home tests get a round green or red marker. Any other test is shown by rotating the view 45
+    /// degrees.
+    /// </summary>
+    public class IconViewWaterTestBinding : MvxAndroidTargetBinding<View, WaterTestValueModel>
+    {
+        public IconViewWaterTestBinding(View target) : base(target)
+        {
+
+        }
+
+        public static new void Register(IMvxTargetBindingFactoryRegistry registry)
+        {
+            registry.RegisterCustomBindingFactory<View>("WaterTest", arg => new IconViewWaterTestBinding(arg));
+        }
+
+        protected override void SetValueImpl(View target, WaterTestValueModel value)
+        {
+            if (value.IsHomeTest)
+            {
+                var shape = new GradientDrawable();
+                shape.SetColor(value.IsIdeal
+                    ? Colors.HomeTestIdealGreen.ToNativeColor()
+                    : Colors.HomeTestNotIdealRed.ToNativeColor());
+                // A corner radius of half the layout width makes a square view round. This needs a
+                // fixed width in pixels; the negative MATCH_PARENT or WRAP_CONTENT values do not
+                // give a circle.
+                shape.SetCornerRadius(target.LayoutParameters.Width / 2);
+                target.Background = shape;
+            }
+            else
+            {
+                // The rotation is never undone. A view that is reused for a home test keeps it.
+                target.Rotation = 45f;
+            }
+        }
+
+        /// <summary>
+        /// A null model is skipped, so the view keeps whatever it showed before.
+        /// </summary>
+        protected override bool ShouldSkipSetValueForViewSpecificReasons(View target, WaterTestValueModel value)
+        {
+            return value == null;
+        }
+    }
+}

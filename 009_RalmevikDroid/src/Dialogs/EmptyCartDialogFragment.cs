@@ -1,0 +1,13 @@
+using Ralmevik.Core.ViewModels.Dialog;
+using Ralmevik.Droid.Base;
+
+namespace Ralmevik.Droid.Dialogs
+{
+    public class EmptyCartDialogFragment : MvxDialogFragmentBase<EmptyCartDialogViewModel>
+    {
+        /// <summary>
+        /// Layout inflated by the base dialog for this view model.
+        /// </summary>
+        protected override int DialogResourceId => Resource.Layout.dialog_empty_cart;
+    }
+}

@@ -1,0 +1,22 @@
+using Android.Runtime;
+using Ralmevik.Droid.ViewModels;
+using Ralmevik.Core.ViewModels.Rewards;
+using Ralmevik.Droid.Views.Base;
+using MvvmCross.Platforms.Android.Presenters.Attributes;
+
+namespace Ralmevik.Droid.Rewards
+{
+    /// <summary>
+    /// Shown inside the ModalViewModel host's ModalContent container and added to the back stack,
+    /// so Back closes it.
+    /// </summary>
+    [Register(nameof(CheckBalanceFragment))]
+    [MvxFragmentPresentation(typeof(ModalViewModel),
+        Resource.Id.ModalContent,
+        addToBackStack: true
+    )]
+    public class CheckBalanceFragment : BaseRecyclerViewFragment<CheckBalanceViewModel>
+    {
+        protected override int FragmentId => Resource.Layout.fragment_checkbalance;
+    }
+}

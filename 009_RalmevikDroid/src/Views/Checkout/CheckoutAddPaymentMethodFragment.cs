@@ -1,0 +1,29 @@
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Io.Card.Payment;
+using Ralmevik.Core.ViewModels.Checkout;
+using Ralmevik.Core.Tools.Crosscutting;
+using Ralmevik.Droid.ViewModels;
+using Ralmevik.Droid.Views.Base;
+using MvvmCross.Platforms.Android.Presenters.Attributes;
+using AndroidX.RecyclerView.Widget;
+
+namespace Ralmevik.Droid.Views.Checkout
+{
+    [MvxFragmentPresentation(typeof(ModalViewModel), Resource.Id.content_frame, AddToBackStack = true)]
+    [Register(nameof(CheckoutAddPaymentMethodFragment))]
+    public class CheckoutAddPaymentMethodFragment: BaseAddPaymentMethodFragment<CheckoutAddPaymentMethodViewModel>
+    {
+        protected override int FragmentId => 2131493076;
+        /// <summary>
+        /// The request code the base class uses to recognise the card-scan result; it must differ
+        /// from other request codes handled by the same host.
+        /// </summary>
+        public const int CARD_SCAN_REQUEST = 1001;
+        public override int GetRequestCode() {
+            return CARD_SCAN_REQUEST;
+        }
+    }
+}

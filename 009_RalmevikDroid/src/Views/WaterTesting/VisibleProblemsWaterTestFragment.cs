@@ -1,0 +1,32 @@
+using Android.Runtime;
+using Ralmevik.Core.Tools.Constants;
+using Ralmevik.Core.ViewModels.WaterTesting;
+using Ralmevik.Droid.Adapters;
+using Ralmevik.Droid.Base;
+using Ralmevik.Droid.Views.Base;
+using MvvmCross.DroidX.RecyclerView;
+using MvvmCross.Platforms.Android.Presenters.Attributes;
+
+namespace Ralmevik.Droid.Views.WaterTesting
+{
+    /// <summary>
+    /// Visible-problems input step of a water test. It is pushed onto the back stack so Back
+    /// returns to the prior step.
+    /// </summary>
+    [Register("VisibleProblemsWaterTestFragment")]
+    [MvxFragmentPresentation(FragmentContentId = Resource.Id.mainFragmentFrameLayout, 
+                             ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel),
+                             AddToBackStack = true)]
+    public class VisibleProblemsWaterTestFragment : BaseRecyclerViewFragment<VisibleProblemsWaterTestViewModel>
+    {
+        /// <summary>
+        /// Uses the same layout resource number as the other shared list screens.
+        /// </summary>
+        protected override int FragmentId => 2131493076;
+
+        /// <summary>
+        /// A specialised adapter renders the water test input cells in place of the default one.
+        /// </summary>
+        protected override IMvxRecyclerAdapter GetRecyclerViewAdapter() => new WaterTestInputRecyclerViewAdapter(BindingContext);
+    }
+}

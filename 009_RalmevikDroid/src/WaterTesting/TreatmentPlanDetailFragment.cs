@@ -1,0 +1,30 @@
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Ralmevik.Core.ViewModels.WaterTesting;
+using Ralmevik.Droid.Views;
+using Ralmevik.Droid.Views.Base;
+using MvvmCross.Platforms.Android.Presenters.Attributes;
+using Ralmevik.Droid.ViewModels;
+
+namespace Ralmevik.Droid.WaterTesting
+{
+    /// <summary>
+    /// Shown inside the home tab when that is the host, otherwise in the modal activity; both
+    /// presentations add to the back stack.
+    /// </summary>
+    [Register(nameof(TreatmentPlanDetailFragment))]
+    [MvxFragmentPresentation(
+        FragmentHostViewType = typeof(HomeTabFragment),
+        FragmentContentId = Resource.Id.main_content,
+        AddToBackStack = true
+    )]
+    [MvxFragmentPresentation(
+        ActivityHostViewModelType = typeof(ModalViewModel),
+        FragmentContentId = Resource.Id.main_content,
+        AddToBackStack = true
+    )]
+    public class TreatmentPlanDetailFragment : BaseRecyclerViewFragment<TreatmentPlanDetailViewModel>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Ralmevik.DTO.Constants
+{
+    public enum ProductOptionType
+    {
+
+        WARRANTY
+    }
+}

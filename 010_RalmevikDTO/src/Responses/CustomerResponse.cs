@@ -1,0 +1,10 @@
+namespace Ralmevik.DTO.Responses
+{
+    /// <summary>
+    /// Wraps one customer.
+    /// </summary>
+    public class CustomerResponse
+    {
+        public Customer Customer { get; set; }
+    }
+}

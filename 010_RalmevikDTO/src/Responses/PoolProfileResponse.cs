@@ -1,0 +1,10 @@
+namespace Ralmevik.DTO.Responses
+{
+    /// <summary>
+    /// Wraps a single pool profile.
+    /// </summary>
+    public class PoolProfileResponse
+    {
+        public PoolProfile PoolProfile { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Ralmevik.DTO.Responses
+{
+    public class StoreResponse
+    {
+        /// <summary>
+        /// Wraps a single store location.
+        /// </summary>
+        public RalmeViktore StoreLocation { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace Ralmevik.DTO.Responses
+{
+    public class StoreSearchResponse
+    {
+        public string Location { get; set; }
+        /// <summary>
+        /// Radius is text, unlike the numeric coordinates.
+        /// </summary>
+        public string Radius { get; set; }
+        public float Latitude { get; set; }
+        public float Longitude { get; set; }
+        public List<RalmeViktore> StoreLocations { get; set; }
+    }
+}

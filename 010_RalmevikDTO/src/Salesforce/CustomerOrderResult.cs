@@ -1,0 +1,10 @@
+namespace Ralmevik.DTO.Salesforce
+{
+    /// <summary>
+    /// Result wrapper for a customer's orders.
+    /// </summary>
+    public class CustomerOrderResult : ResultBase<Order>
+    {
+
+    }
+}

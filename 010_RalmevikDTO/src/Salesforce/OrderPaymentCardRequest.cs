@@ -1,0 +1,33 @@
+using Ralmevik.DTO.Salesforce;
+using Newtonsoft.Json;
+
+namespace Ralmevik.DTO.Salesforce
+{
+    /// <summary>
+    /// Card payload for paying an order; it adds the security code to the shared fields.
+    /// </summary>
+    public class OrderPaymentCardRequest : PaymentCardBase
+    {
+        public string SecurityCode {get ; set; }
+
+        /// <summary>
+        /// Copies the card's fields into a new request with the given code; throws if card is null.
+        /// </summary>
+        public static OrderPaymentCardRequest FromPaymentCardAndSecurityCode(PaymentCard card, string securityCode)
+        {
+            return new OrderPaymentCardRequest
+            {
+                CardType = card.CardType,
+                CreditCardToken = card.CreditCardToken,
+                ExpirationMonth = card.ExpirationMonth,
+                ExpirationYear = card.ExpirationYear,
+                Holder = card.Holder,
+                IssueNumber = card.IssueNumber,
+                Number = card.Number,
+                ValidFromMonth = card.ValidFromMonth,
+                ValidFromYear = card.ValidFromYear,
+                SecurityCode = securityCode
+            };
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Ralmevik.DTO.Yotpo
+{
+    /// <summary>
+    /// Outer JSON wrapper.
+    /// </summary>
+    public class BottomLineResponse
+    {
+        public BottomLineResult Response { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Ralmevik.DTO.Yotpo
+{
+    /// <summary>
+    /// Outer JSON wrapper for reviews.
+    /// </summary>
+    public class ReviewResponse
+    {
+        public ProductReviews Response { get; set; }
+    }
+}

@@ -38,5 +38,7 @@ namespace Ralmevik.DTO.Salesforce
         /// Get-only with no setter, so deserialization never assigns it.
         /// </summary>
         public Nullable<System.DateTime> BalanceExpiryAsDateTime { get; }
+
+        public bool Equals(CustomerGiftCardItem other) => other != null && CardNumber == other.CardNumber;
     }
 }

@@ -35,6 +35,14 @@ namespace Ralmevik.DTO.Salesforce
 
 
     }
+    public class QuerySuggestion
+    {
+        [JsonProperty("query")]
+        public string Query { set; private get; }
+        [JsonProperty("displayText")]
+        public string DisplayText { set; private get; }
+
+    }
     public class AttributeSuggestion
     {
         [JsonProperty("name")]

@@ -26,6 +26,8 @@ namespace Ralmevik.SAL
         protected readonly IEnvironmentConfig Configuration;
         protected readonly ISecureStorageProvider SecureStorage;
 
+        protected TimeSpan DefaultTimeout => Configuration.DefaultTimeout;
+
         protected BaseClient(Uri baseUrl, IEnvironmentConfig configuration, ISecureStorageProvider secureStorage, IConnectionStatusProvider connectionStatusProvider) : base(baseUrl)
         {
             Configuration = configuration;
@@ -60,16 +62,16 @@ namespace Ralmevik.SAL
 
         /// <summary>
         /// Every verb goes through AssemblePathSegments, SetDefaultParameters and
-        /// SetAuthAndApiHeader. For GET, requestObject is ignored. Any other verb, such as HEAD,
+        /// SetAuthAndApiHeader. For GET, body is ignored. Any other verb, such as HEAD,
         /// throws synchronously before a Task exists.
         /// </summary>
-        protected virtual Task<T> RequestDataAsync<T>(EndpointDefinitions.EndpointDefinition endpoint, HttpMethod httpMethod, string[] pathSegments = null, Dictionary<string, string> queryParameters = null, object requestObject = null, CancellationToken cancellationToken = default)
+        protected virtual Task<T> RequestDataAsync<T>(EndpointDefinitions.EndpointDefinition endpoint, HttpMethod httpMethod, string[] segments = null, Dictionary<string, string> queryParams = null, object body = null, CancellationToken token = default)
         {
-            if (httpMethod == HttpMethod.Get) return GetApiRequestAsync<T>(AssemblePathSegments(endpoint, pathSegments), SetDefaultParameters(queryParameters), request => SetAuthAndApiHeader(request, endpoint), cancellationToken);
-            if (httpMethod == HttpMethod.Post) return PostApiRequestAsync<T>(requestObject, AssemblePathSegments(endpoint, pathSegments), SetDefaultParameters(queryParameters), request => SetAuthAndApiHeader(request, endpoint), cancellationToken);
-            if (httpMethod == HttpMethod.Put) return PutApiRequestAsync<T>(requestObject, AssemblePathSegments(endpoint, pathSegments), SetDefaultParameters(queryParameters), request => SetAuthAndApiHeader(request, endpoint), cancellationToken);
-            if (httpMethod == HttpMethod.Delete) return DeleteApiRequestAsync<T>(requestObject, AssemblePathSegments(endpoint, pathSegments), SetDefaultParameters(queryParameters), request => SetAuthAndApiHeader(request, endpoint), cancellationToken);
-            if (httpMethod == HttpMethod.Patch) return PatchApiRequestAsync<T>(requestObject, AssemblePathSegments(endpoint, pathSegments), SetDefaultParameters(queryParameters), request => SetAuthAndApiHeader(request, endpoint), cancellationToken);
+            if (httpMethod == HttpMethod.Get) return GetApiRequestAsync<T>(AssemblePathSegments(endpoint, segments), SetDefaultParameters(queryParams), request => SetAuthAndApiHeader(request, endpoint), token);
+            if (httpMethod == HttpMethod.Post) return PostApiRequestAsync<T>(body, AssemblePathSegments(endpoint, segments), SetDefaultParameters(queryParams), request => SetAuthAndApiHeader(request, endpoint), token);
+            if (httpMethod == HttpMethod.Put) return PutApiRequestAsync<T>(body, AssemblePathSegments(endpoint, segments), SetDefaultParameters(queryParams), request => SetAuthAndApiHeader(request, endpoint), token);
+            if (httpMethod == HttpMethod.Delete) return DeleteApiRequestAsync<T>(body, AssemblePathSegments(endpoint, segments), SetDefaultParameters(queryParams), request => SetAuthAndApiHeader(request, endpoint), token);
+            if (httpMethod == HttpMethod.Patch) return PatchApiRequestAsync<T>(body, AssemblePathSegments(endpoint, segments), SetDefaultParameters(queryParams), request => SetAuthAndApiHeader(request, endpoint), token);
 
             throw new ArgumentException($"Http Method {httpMethod.Method} not supported yet.");
         }
@@ -77,13 +79,13 @@ namespace Ralmevik.SAL
         /// <summary>
         /// No-result variant. It has no GET branch, so a GET here throws ArgumentException.
         /// </summary>
-        protected virtual Task RequestDataAsync(EndpointDefinitions.EndpointDefinition endpoint, HttpMethod httpMethod, string[] pathSegments = null, Dictionary<string, string> queryParameters = null, object requestObject = null,
-            CancellationToken cancellationToken = default)
+        protected virtual Task RequestDataAsync(EndpointDefinitions.EndpointDefinition endpoint, HttpMethod httpMethod, string[] segments = null, Dictionary<string, string> queryParams = null, object body = null,
+            CancellationToken token = default)
         {
-            if (httpMethod == HttpMethod.Post) return PostApiRequestAsync(requestObject, AssemblePathSegments(endpoint, pathSegments), SetDefaultParameters(queryParameters), request => SetAuthAndApiHeader(request, endpoint), cancellationToken);
-            if (httpMethod == HttpMethod.Put) return PutApiRequestAsync(requestObject, AssemblePathSegments(endpoint, pathSegments), SetDefaultParameters(queryParameters), request => SetAuthAndApiHeader(request, endpoint), cancellationToken);
-            if (httpMethod == HttpMethod.Delete) return DeleteApiRequestAsync(requestObject, AssemblePathSegments(endpoint, pathSegments), SetDefaultParameters(queryParameters), request => SetAuthAndApiHeader(request, endpoint), cancellationToken);
-            if (httpMethod == HttpMethod.Patch) return PatchApiRequestAsync(requestObject, AssemblePathSegments(endpoint, pathSegments), SetDefaultParameters(queryParameters), request => SetAuthAndApiHeader(request, endpoint), cancellationToken);
+            if (httpMethod == HttpMethod.Post) return PostApiRequestAsync(body, AssemblePathSegments(endpoint, segments), SetDefaultParameters(queryParams), request => SetAuthAndApiHeader(request, endpoint), token);
+            if (httpMethod == HttpMethod.Put) return PutApiRequestAsync(body, AssemblePathSegments(endpoint, segments), SetDefaultParameters(queryParams), request => SetAuthAndApiHeader(request, endpoint), token);
+            if (httpMethod == HttpMethod.Delete) return DeleteApiRequestAsync(body, AssemblePathSegments(endpoint, segments), SetDefaultParameters(queryParams), request => SetAuthAndApiHeader(request, endpoint), token);
+            if (httpMethod == HttpMethod.Patch) return PatchApiRequestAsync(body, AssemblePathSegments(endpoint, segments), SetDefaultParameters(queryParams), request => SetAuthAndApiHeader(request, endpoint), token);
 
             throw new ArgumentException($"Http Method {httpMethod.Method} not supported yet.");
         }
@@ -96,10 +98,10 @@ namespace Ralmevik.SAL
         /// Query parameters are appended as given, without SetDefaultParameters. FileMode.Create
         /// overwrites an existing file, but only after the response stream has arrived.
         /// </summary>
-        protected async Task DownloadFileAsync(EndpointDefinitions.EndpointDefinition endpoint, string filePathWithNameAndExtension, string[] pathSegments = null, Dictionary<string, string> queryParameters = null, CancellationToken cancellationToken = default)
+        protected async Task DownloadFileAsync(EndpointDefinitions.EndpointDefinition endpoint, string filePathWithNameAndExtension, string[] pathSegments = null, Dictionary<string, string> queryParams = null, CancellationToken cancellationToken = default)
         {
             var combined = AssemblePathSegments(endpoint, pathSegments);
-            var url = new Url(BaseUri).AppendPathAndQuery(combined, queryParameters);
+            var url = new Url(BaseUri).AppendPathAndQuery(combined, queryParams);
 
             using (var httpStream = await (await SetAuthAndApiHeader(url, endpoint)).GetAsync().ReceiveStream())
             using (var fileStream = new FileStream(filePathWithNameAndExtension, FileMode.Create))

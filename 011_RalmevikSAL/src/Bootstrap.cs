@@ -47,7 +47,7 @@ namespace Ralmevik.SAL
         protected override JsonProperty CreateProperty(System.Reflection.MemberInfo member, MemberSerialization memberSerialization)
         {
             var property = base.CreateProperty(member, memberSerialization);
-            if (property.DeclaringType == typeof(PoolProfile) && property.PropertyName == nameof(PoolProfile.Id))
+            if (property.DeclaringType == typeof(PoolProfile) && property.UnderlyingName == nameof(PoolProfile.Id))
             {
                 property.ShouldSerialize = instance => { return false; };
             }

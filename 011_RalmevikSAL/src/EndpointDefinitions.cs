@@ -42,6 +42,7 @@ namespace Ralmevik.SAL
         public static EndpointDefinition WaterTesting = new EndpointDefinition(BoomiBaseRoute, "waterTesting/v2",string.Empty);
 
         public static EndpointDefinition NotificationSettings = new EndpointDefinition(BoomiBaseRoute, "notifications/v1",string.Empty);
+        public static EndpointDefinition Devices = new EndpointDefinition(BoomiBaseRoute, "devices/v1", string.Empty);
 
         /// <summary>
         /// Unlike the history entry below it, this one uses the Omni route.
@@ -53,6 +54,7 @@ namespace Ralmevik.SAL
         /// the routes above.
         /// </summary>
         private static string SalesforceBaseRoute = "s/lpm_site/dw/shop";
+        private static string SalesforceDataRoute = "s/-/dw/data";
 
         public static EndpointDefinition Baskets = new EndpointDefinition(SalesforceBaseRoute, "baskets", "v20_4");
         public static EndpointDefinition Customers = new EndpointDefinition(SalesforceBaseRoute, "customers", "v20_4");
@@ -67,6 +69,12 @@ namespace Ralmevik.SAL
         public static EndpointDefinition SearchSuggestion = new EndpointDefinition(SalesforceBaseRoute, "search_suggestion", "v20_4");
         public static EndpointDefinition OrderSearch = new EndpointDefinition(SalesforceBaseRoute, "order_search", "v20_4");
         public static EndpointDefinition GiftCertificate = new EndpointDefinition(SalesforceBaseRoute, "gift_certificate", "v20_4");
+        public static EndpointDefinition ContentAssets = new EndpointDefinition(SalesforceBaseRoute, "content", "v20_4");
+        /// <summary>
+        /// Slot setups are read through the data API of the same site.
+        /// </summary>
+        public static EndpointDefinition SlotConfigurationSearch = new EndpointDefinition(SalesforceDataRoute, "sites/lpm_site/slot_configuration_search", "v20_4");
+        public static EndpointDefinition Slots = new EndpointDefinition(SalesforceDataRoute, "sites/lpm_site/slots", "v20_4");
 
         /// <summary>
         /// These three have no base route and use v1 as their version.

@@ -1,7 +1,7 @@
 using Flurl;
 using Flurl.Http;
-using Ralmevik.DTO.ErrorResponse;
-using Ralmevik.SAL.EndpointDefinitions;
+using Ralmevik.DTO.Responses;
+using static Ralmevik.SAL.EndpointDefinitions;
 using Ralmevik.SAL.Exceptions;
 using Ralmevik.SAL.Interfaces;
 using Ralmevik.SAL.Models;
@@ -90,11 +90,11 @@ namespace Ralmevik.SAL.Clients
                     case System.Net.HttpStatusCode.Gone:
                         // Find Wanted AuthType to pass on in exception
                         Session session = await SecureStorage.RetrieveAsync<Session>("Session").ConfigureAwait(false);
-                        // AuthType falls back to BUSINESS when there is no stored session or
+                        // AuthType falls back to Guest when there is no stored session or
                         // customer.
                         call.Exception = new UnauthorizedException(flure.Call.HttpRequestMessage, flure.Call.HttpResponseMessage, flure, errorContent)
                         {
-                            AuthType = session?.Customer?.AuthType ?? DTO.Salesforce.AuthTypeEnum.BUSINESS
+                            AuthType = session?.Customer?.AuthType ?? DTO.Salesforce.AuthTypeEnum.Guest
                         };
                         break;
                     case System.Net.HttpStatusCode.NotFound:

@@ -1,6 +1,6 @@
 using Flurl;
 using Flurl.Http;
-using Ralmevik.SAL.EndpointDefinitions;
+using static Ralmevik.SAL.EndpointDefinitions;
 using Ralmevik.SAL.Interfaces;
 using System.Collections.Generic;
 using System.Linq;

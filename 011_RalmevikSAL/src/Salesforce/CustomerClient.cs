@@ -88,7 +88,7 @@ namespace Ralmevik.SAL.Salesforce
             // type.
             var response = await new Url(BaseUri).AppendPathAndQuery(AssemblePathSegments(EndpointDefinitions.Customers, segments), query)
                                         .WithBasicAuth(email, passwod)
-                                        .PostJsonAsync(new AuthRequest { Type = AuthRequestTypeEnum.SESSIONBRIDGE }, token);
+                                        .PostJsonAsync(new AuthRequest { Type = AuthRequestTypeEnum.Credentials }, token);
 
             // The body is read as the customer, and the session token comes from the headers in
             // OnApplicationSessionStarted.
@@ -106,7 +106,7 @@ namespace Ralmevik.SAL.Salesforce
         {
             var queryParams = new Dictionary<string, string> { { ClientIdPair.Key, ClientIdPair.Value } };
             var segments = new string[] { AuthSegment };
-            var request = new AuthRequest { Type = AuthRequestTypeEnum.REFRESH };
+            var request = new AuthRequest { Type = AuthRequestTypeEnum.Refresh };
             // Uses the stored session's token, so a session must have been saved under "Session"
             // first; with none stored, session.Token throws.
             var session = await SecureStorage.RetrieveAsync<Session>("Session");
@@ -130,7 +130,7 @@ namespace Ralmevik.SAL.Salesforce
         {
             var queryParams = new Dictionary<string, string> { { ClientIdPair.Key, ClientIdPair.Value } };
             var segments = new string[] { AuthSegment };
-            var request = new AuthRequest { Type = AuthRequestTypeEnum.GUEST };
+            var request = new AuthRequest { Type = AuthRequestTypeEnum.Guest };
 
             // Guest sign-in sends no credentials; the server issues a token for an anonymous
             // shopper.
@@ -494,15 +494,15 @@ namespace Ralmevik.SAL.Salesforce
                     var token = (authorization.Substring($"Bearer".Length).Trim());
                     // Throws if the header value is not a well formed JWT.
                     var jwtSecurityToken = handler.ReadJwtToken(token);
-                    var timout = 30f; // get default time before token expiration - default is 30 minutes
+                    var timout = 30d; // get default time before token expiration - default is 30 minutes
                     var expTime = jwtSecurityToken.Claims?.FirstOrDefault(c => c.Type == "exp")?.Value;
                     var iat = jwtSecurityToken.Claims?.FirstOrDefault(c => c.Type == "iat")?.Value;
                     if (expTime != null && iat != null)
                     {
                         // Failed parses leave zero, which makes the span below zero or negative
                         // when both fail, so the 30 minute default is kept.
-                        float.TryParse(iat, out var startInSec);
-                        float.TryParse(expTime, out var endInSec);
+                        double.TryParse(iat, out var startInSec);
+                        double.TryParse(expTime, out var endInSec);
 
                         // custom time in minutes
                         var validTimeInSec = endInSec - startInSec;

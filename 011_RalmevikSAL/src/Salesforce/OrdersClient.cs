@@ -163,7 +163,7 @@ namespace Ralmevik.SAL.Salesforce
 
             // Gift certificates send just the method id and amount, leaving out the other request
             // fields.
-            if (body.PaymentMethodId == Ralmevik.DTO.Enums.PaymentMethodIdEnum.GIFT_CERTIFICATE)
+            if (body.PaymentMethodId == Ralmevik.DTO.Enums.PaymentMethodIdEnum.GiftCertificate)
             {
                 return RequestDataAsync<Order>(EndpointDefinitions.SalesforceOrders, HttpMethod.Patch, segments: segments, queryParams: query, body: new { paymentMethodId = "GIFT_CERTIFICATE", body.Amount }, token: token);
             }

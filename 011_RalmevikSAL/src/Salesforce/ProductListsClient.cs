@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using Cie.Common.Mobile.Environment.Configuration;
-using Cie.Common.Mobile.Environment.Security;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.SAL.Clients;
 using Ralmevik.SAL.Exceptions;
@@ -60,7 +58,7 @@ namespace Ralmevik.SAL.Salesforce
             // Without extra path segments, the request goes to the product list endpoint itself.
             // The search terms travel only as query parameters.
             return RequestDataAsync<PublicProductListResult>(EndpointDefinitions.ProductList, HttpMethod.Get,
-                queryParameters: query, token: token);
+                queryParams: query, token: token);
         }
 
         public Task<PublicProductList> GetProductListsByIdAsync(string id, List<string> expand = null, CancellationToken token = default)

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Cie.Common.Mobile.Environment.Configuration;
-using Cie.Common.Mobile.Environment.Security;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.SAL.Clients;
 using Ralmevik.SAL.Exceptions;
@@ -157,7 +155,7 @@ namespace Ralmevik.SAL.Salesforce
 
             // Unlike the other clients, the search methods accept no cancellation token, so these
             // requests cannot be cancelled by the caller.
-            return RequestDataAsync<ProductSearchResult> (EndpointDefinitions.ProductSearch, HttpMethod.Get, queryParameters: query);
+            return RequestDataAsync<ProductSearchResult> (EndpointDefinitions.ProductSearch, HttpMethod.Get, queryParams: query);
         }
 
         public Task<ProductSearchResult> GetProductSearchAvailabilityAsync(string? q = null, 

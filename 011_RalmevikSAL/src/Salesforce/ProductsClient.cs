@@ -3,8 +3,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using Cie.Common.Mobile.Environment.Configuration;
-using Cie.Common.Mobile.Environment.Security;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.SAL.Clients;
 using Ralmevik.SAL.Exceptions;

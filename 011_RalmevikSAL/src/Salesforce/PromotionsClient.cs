@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using Cie.Common.Mobile.Environment.Configuration;
-using Cie.Common.Mobile.Environment.Security;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.SAL.Clients;
 using Ralmevik.SAL.Exceptions;
@@ -61,7 +59,7 @@ namespace Ralmevik.SAL.Salesforce
             }
 
             return RequestDataAsync<PromotionResult>(EndpointDefinitions.Promotions, HttpMethod.Get,
-                queryParameters: query, token: token);
+                queryParams: query, token: token);
         }
 
         public Task<Promotion> GetPromotionsByIdAsync(string id, string? locale = null, CancellationToken token = default)

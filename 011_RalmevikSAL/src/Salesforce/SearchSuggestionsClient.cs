@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using Cie.Common.Mobile.Environment.Configuration;
-using Cie.Common.Mobile.Environment.Security;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.SAL.Clients;
 using Ralmevik.SAL.Exceptions;
@@ -47,7 +45,7 @@ namespace Ralmevik.SAL.Salesforce
                 {Count, count.ToString()}
             };
 
-            return RequestDataAsync<SuggestionResult> (EndpointDefinitions.SearchSuggestion, HttpMethod.Get,  queryParameters: query,
+            return RequestDataAsync<SuggestionResult> (EndpointDefinitions.SearchSuggestion, HttpMethod.Get,  queryParams: query,
                 token: token);
         }
     }

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using Cie.Common.Mobile.Environment.Configuration;
-using Cie.Common.Mobile.Environment.Security;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.SAL.Clients;
 using Ralmevik.SAL.Exceptions;
@@ -73,7 +71,7 @@ namespace Ralmevik.SAL.Salesforce
             // Salesforce likes using the term pid for the Product Id when it comes to the stores..
             query.Add(ProductId, productId);
             
-            return RequestDataAsync<StoreResult> (EndpointDefinitions.Stores, HttpMethod.Get,   queryParameters: query, token: token);
+            return RequestDataAsync<StoreResult> (EndpointDefinitions.Stores, HttpMethod.Get,   queryParams: query, token: token);
         }
 
         /// <summary>
@@ -97,7 +95,7 @@ namespace Ralmevik.SAL.Salesforce
             if (start != null) query.Add(Start, start.Value.ToString());
             if (count != null) query.Add(Count, count.Value.ToString());
 
-            return RequestDataAsync<StoreResult> (EndpointDefinitions.Stores, HttpMethod.Get,   queryParameters: query, token: token);
+            return RequestDataAsync<StoreResult> (EndpointDefinitions.Stores, HttpMethod.Get,   queryParams: query, token: token);
         }
 
         public Task<Store> GetStoreByIdAsync(string id, CancellationToken token = default)

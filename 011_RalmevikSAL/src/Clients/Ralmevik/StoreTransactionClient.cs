@@ -14,6 +14,9 @@ namespace Ralmevik.SAL.Clients.Ralmevik
 {
     public class StoreTransactionClient : RalmevikClient, IStoreTransactionClient
     {
+        public StoreTransactionClient(IEnvironmentConfig configuration, ISecureStorageProvider secureStorage, IConnectionStatusProvider connectionStatusProvider) :
+            base(configuration.BaseBoomiUrl, configuration, secureStorage, connectionStatusProvider) => LesAuthExtensions.Configuration = configuration;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<StoreTransactionsResponses> GetStoreTransactionsAsync(string relateId,
             CancellationToken token = default)

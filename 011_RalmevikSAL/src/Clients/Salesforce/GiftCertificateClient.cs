@@ -1,7 +1,7 @@
 using Flurl;
 using Flurl.Http;
 using Ralmevik.DTO.Salesforce;
-using Ralmevik.SAL.EndpointDefinitions;
+using static Ralmevik.SAL.EndpointDefinitions;
 using Ralmevik.SAL.Interfaces.Salesforce;
 using System.Threading;
 using System.Threading.Tasks;

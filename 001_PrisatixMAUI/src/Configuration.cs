@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 namespace Prisatix.MAUI
@@ -45,7 +46,13 @@ namespace Prisatix.MAUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Configuration(string ApplicationId, string BeaconUrl, bool UserOptIn, bool DebugLogging, bool CrashReporting, bool CertificateValidation)
         {
-
+            this.ApplicationId = ApplicationId;
+            this.BeaconUrl = BeaconUrl;
+            this.UserOptIn = UserOptIn;
+            this.DebugLogging = DebugLogging;
+            this.CrashReporting = CrashReporting;
+            this.CertificateValidation = CertificateValidation;
+            this.IOSConfiguration = new IOSConfiguration(CrashReporting, null);
         }
         /// <summary>
         /// DEPRECATED.
@@ -54,8 +61,34 @@ namespace Prisatix.MAUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         [Obsolete("Instant crash reporting is deprecated. Please use the Configuration that does not include the InstantCrashReporting parameter.")]
         public Configuration(string ApplicationId, string BeaconUrl, bool UserOptIn, bool DebugLogging, bool CrashReporting, bool InstantCrashReporting, bool CertificateValidation)
+            : this(ApplicationId, BeaconUrl, UserOptIn, DebugLogging, CrashReporting, CertificateValidation)
         {
 
+        }
+
+        /// <summary>
+        /// Reads the settings from the configuration keys (DTXApplicationId, DTXBeaconUrl, ...). A
+        /// key left out keeps the default ConfigurationBuilder names.
+        /// </summary>
+        public Configuration(Dictionary<string, object> properties)
+        {
+            this.ApplicationId = GetString(properties, "DTXApplicationId");
+            this.BeaconUrl = GetString(properties, "DTXBeaconUrl");
+            this.UserOptIn = GetBool(properties, "DTXUserOptIn", true);
+            this.DebugLogging = "debug".Equals(GetString(properties, "DTXLogLevel"), StringComparison.OrdinalIgnoreCase);
+            this.CrashReporting = GetBool(properties, "DTXCrashReportingEnabled", true);
+            this.CertificateValidation = !GetBool(properties, "DTXAllowAnyCert", false);
+            this.IOSConfiguration = new IOSConfiguration(CrashReporting, GetString(properties, "DTXKeyUserActionName"));
+        }
+
+        private static string GetString(Dictionary<string, object> properties, string key)
+        {
+            return properties.TryGetValue(key, out var value) && value != null ? value.ToString() : null;
+        }
+
+        private static bool GetBool(Dictionary<string, object> properties, string key, bool defaultValue)
+        {
+            return properties.TryGetValue(key, out var value) && value != null ? Convert.ToBoolean(value) : defaultValue;
         }
 
         public string BeaconUrl { [MethodImpl(MethodImplOptions.NoInlining)] get; }
@@ -67,5 +100,6 @@ namespace Prisatix.MAUI
         public bool InstantCrashReporting { [MethodImpl(MethodImplOptions.NoInlining)] get; }
         public bool UserOptIn { [MethodImpl(MethodImplOptions.NoInlining)] get; }
         public bool CertificateValidation { [MethodImpl(MethodImplOptions.NoInlining)] get; }
+        public IOSConfiguration IOSConfiguration { get; }
     }
 }

@@ -32,6 +32,12 @@ namespace Prisatix.MAUI
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         void SetLogLevel(LogLevel level);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void Warning(string message);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        void Error(string message);
     }
 
     /// <summary>
@@ -65,7 +71,7 @@ namespace Prisatix.MAUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetLogLevel(LogLevel level)
         {
-
+            this.level = level;
         }
 
         /// <summary>
@@ -74,13 +80,31 @@ namespace Prisatix.MAUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Debug(string message, LogMessageLevel logMessageLevel = LogMessageLevel.Info)
         {
-
+            if (level == LogLevel.Debug)
+            {
+                Release(message, logMessageLevel);
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Release(string message, LogMessageLevel logMessageLevel = LogMessageLevel.Info)
         {
+            LogLine(LOG_TAG + " " + logMessageLevel + ": " + message);
+        }
 
+        /// <summary>
+        /// Warnings and errors are written whatever the log level.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Warning(string message)
+        {
+            Release(message, LogMessageLevel.Warning);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Error(string message)
+        {
+            Release(message, LogMessageLevel.Error);
         }
     }
 }

@@ -35,10 +35,11 @@ namespace Prisatix.MAUI
         [MethodImpl(MethodImplOptions.NoInlining)]
         public UserPrivacyOptions(DataCollectionLevel DataCollectionLevel, bool CrashReportingOptedIn)
         {
-
+            this.dataCollectionLevel = DataCollectionLevel;
+            this.crashReportingOptedIn = CrashReportingOptedIn;
         }
 
-        public DataCollectionLevel DataCollectionLevel { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
-        public bool CrashReportingOptedIn { [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+        public DataCollectionLevel DataCollectionLevel { get { return dataCollectionLevel; } [MethodImpl(MethodImplOptions.NoInlining)] set { dataCollectionLevel = value; } }
+        public bool CrashReportingOptedIn { get { return crashReportingOptedIn; } [MethodImpl(MethodImplOptions.NoInlining)] set { crashReportingOptedIn = value; } }
     }
 }

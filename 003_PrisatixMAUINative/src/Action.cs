@@ -24,4 +24,57 @@ internal class Action(ILogger logger, IActionBinding actionBinding, string actio
         logger.Debug($"Canceling action '{actionName}'");
         actionBinding.Cancel();
     }
+
+    public IAction ReportValue(string valueName, int value)
+    {
+        logger.Debug($"Reporting value '{valueName}' = '{value}' on action '{actionName}'");
+        actionBinding.ReportValue(valueName, value);
+        return this;
+    }
+
+    public IAction ReportValue(string valueName, double value)
+    {
+        logger.Debug($"Reporting value '{valueName}' = '{value}' on action '{actionName}'");
+        actionBinding.ReportValue(valueName, value);
+        return this;
+    }
+
+    public IAction ReportValue(string valueName, string value)
+    {
+        logger.Debug($"Reporting value '{valueName}' = '{value}' on action '{actionName}'");
+        actionBinding.ReportValue(valueName, value);
+        return this;
+    }
+
+    public IAction ReportEvent(string eventName)
+    {
+        logger.Debug($"Reporting event '{eventName}' on action '{actionName}'");
+        actionBinding.ReportEvent(eventName);
+        return this;
+    }
+
+    public IAction ReportError(string errorName, int errorCode)
+    {
+        logger.Debug($"Reporting error '{errorName}' with code '{errorCode}' on action '{actionName}'");
+        actionBinding.ReportError(errorName, errorCode);
+        return this;
+    }
+
+    public string GetRequestTag(string url)
+    {
+        return actionBinding.GetRequestTag(url);
+    }
+
+    public string GetRequestTagHeader()
+    {
+        return actionBinding.GetRequestTagHeader();
+    }
+
+    /// <summary>
+    /// Asks the native action, which also counts an action closed with its parent or cancelled.
+    /// </summary>
+    internal bool IsActionOpen()
+    {
+        return actionBinding.IsActionOpen();
+    }
 }

@@ -16,19 +16,24 @@ namespace Prisatix.MAUI.Abstraction.Core
         [MethodImpl(MethodImplOptions.NoInlining)]
         static HttpClientOptions()
         {
-
+            defaultHeaders = new Dictionary<string, string[]>();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public HttpClientOptions()
         {
-
+            this.requestHeaders = new Dictionary<string, string[]>();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public HttpClientOptions(Dictionary<string, string[]> requestHeaders)
         {
-
+            this.requestHeaders = requestHeaders;
         }
+
+        /// <summary>
+        /// When set, requests sent while no action is open are tagged and timed too.
+        /// </summary>
+        public bool AutoTag { get; set; }
     }
 }

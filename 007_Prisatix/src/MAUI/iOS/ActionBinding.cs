@@ -20,6 +20,29 @@ namespace Prisatix.MAUI.iOS
             this.action = action;
         }
 
+        /// <summary>
+        /// A child action closes with this one on the native side.
+        /// </summary>
+        public IActionBinding EnterAction(string actionName)
+        {
+            return new ActionBinding(DTXAction.EnterActionWithName(actionName, this.action));
+        }
+
+        public bool IsActionOpen()
+        {
+            return this.action.IsOpen;
+        }
+
+        public string GetRequestTag(string url)
+        {
+            return this.action.GetRequestTag(url);
+        }
+
+        public string GetRequestTagHeader()
+        {
+            return DTXState.SharedState().RequestTagHeader();
+        }
+
         public void Cancel()
         {
             this.action.Cancel();

@@ -1,8 +1,7 @@
 using Prisatix.Base.Util;
+using Foundation;
 using Prisatix.MAUI.Binding.iOS;
-using Prisatix.MAUI.Configuration;
 using Prisatix.MAUI.Native;
-using Prisatix.MAUI.Util;
 using System.Collections.Generic;
 
 
@@ -19,6 +18,7 @@ namespace Prisatix.MAUI.iOS
         internal AgentBinding(ILogger logger)
         {
             this.logger = logger;
+            this.iosExceptionHandler = new IosExceptionHandler(logger);
         }
 
         public void EndVisit()
@@ -33,6 +33,50 @@ namespace Prisatix.MAUI.iOS
 
         public void ApplyUserPrivacyOptions(UserPrivacyOptions options)
         {
+            var userOptions = Binding.iOS.Prisatix.UserPrivacyOptions();
+            userOptions.DataCollectionLevel = (Enums.Prisatix.DTX_DataCollectionLevel)options.DataCollectionLevel;
+            userOptions.CrashReportingOptedIn = options.CrashReportingOptedIn;
+            Binding.iOS.Prisatix.ApplyUserPrivacyOptions(userOptions, null);
+        }
+
+        public UserPrivacyOptions GetUserPrivacyOptions()
+        {
+            var userOptions = Binding.iOS.Prisatix.UserPrivacyOptions();
+            return new UserPrivacyOptions((DataCollectionLevel)userOptions.DataCollectionLevel, userOptions.CrashReportingOptedIn);
+        }
+
+        public IActionBinding EnterAction(string actionName)
+        {
+            return new ActionBinding(DTXState.SharedState().EnterActionWithName(actionName));
+        }
+
+        public string GetRequestTag(string url)
+        {
+            return DTXState.SharedState().RequestTagForUrl(url);
+        }
+
+        public string GetRequestTagHeader()
+        {
+            return DTXState.SharedState().RequestTagHeader();
+        }
+
+        public IWebRequestTiming GetWebRequestTiming(string requestTag, string url)
+        {
+            return new WebRequestTiming(logger, new WebRequestTimingBinding(DTXWebRequestTiming.TimingWithRequestTag(requestTag, url)));
+        }
+
+        /// <summary>
+        /// A native configuration is one the app's Info.plist holds, named by its application ID.
+        /// </summary>
+        public bool IsNativeConfigurationAvailable()
+        {
+            return NSBundle.MainBundle.ObjectForInfoDictionary(PropertyConstants.APP_ID_PROP) != null;
+        }
+
+        public bool IsAutoStartConfigured()
+        {
+            var autoStart = NSBundle.MainBundle.ObjectForInfoDictionary(PropertyConstants.AUTO_START) as NSNumber;
+            return autoStart != null && autoStart.BoolValue;
         }
 
         public void IdentifyUser(string user)
@@ -102,7 +146,8 @@ namespace Prisatix.MAUI.iOS
             // The third argument is always false here.
             if (configuration.IOSConfiguration.CrashReportingEnabled)
             {
-                DTXState.SharedState().SetupAgentWithAppID(configuration.AppId, configuration.BeaconUrl, false, configuration.UserOptIn);
+                DTXState.SharedState().SetupAgentWithAppID(configuration.ApplicationId, configuration.BeaconUrl, false, configuration.UserOptIn);
+                iosExceptionHandler.RegisterCrashListener();
             }
 
             // Null and empty names are both skipped, so no action is entered without a name.

@@ -19,6 +19,22 @@ namespace Prisatix.MAUI.Binding.iOS {
 		[global::Foundation.Export ("applyUserPrivacyOptions:completion:")]
 		public static void ApplyUserPrivacyOptions (DTXUserPrivacyOptions userOptions, global::System.Action<bool> completion)
 		{
+			global::PrisatixNative.NativeAgent.Shared.DataCollectionLevel = (int) userOptions.DataCollectionLevel;
+			global::PrisatixNative.NativeAgent.Shared.CrashReportingOptedIn = userOptions.CrashReportingOptedIn;
+			global::PrisatixNative.NativeAgent.Shared.CrashReplayOptedIn = userOptions.CrashReplayOptedIn;
+			completion?.Invoke (true);
+		}
+
+		/// <summary>The privacy options in force.</summary>
+		[global::ObjCRuntime.BindingImpl ((global::ObjCRuntime.BindingImplOptions)3)]
+		[global::Foundation.Export ("userPrivacyOptions")]
+		public static DTXUserPrivacyOptions UserPrivacyOptions ()
+		{
+			return new DTXUserPrivacyOptions {
+				DataCollectionLevel = (Enums.Prisatix.DTX_DataCollectionLevel) global::PrisatixNative.NativeAgent.Shared.DataCollectionLevel,
+				CrashReportingOptedIn = global::PrisatixNative.NativeAgent.Shared.CrashReportingOptedIn,
+				CrashReplayOptedIn = global::PrisatixNative.NativeAgent.Shared.CrashReplayOptedIn,
+			};
 		}
 
 		/// <summary>Send event with specific type and custom payload</summary>
@@ -33,6 +49,7 @@ namespace Prisatix.MAUI.Binding.iOS {
 		[global::ObjCRuntime.BindingImpl ((global::ObjCRuntime.BindingImplOptions)3)]
 		public static void SendBizEventWithType (string type, global::Foundation.NSMutableDictionary<global::Foundation.NSString, global::Foundation.NSObject> attributes)
 		{
+			global::PrisatixNative.NativeAgent.Shared.SendBizEvent (type, ToDictionary (attributes));
 		}
 
 		/// <summary>Sends a custom event with a single parameter associated.</summary>
@@ -44,6 +61,16 @@ namespace Prisatix.MAUI.Binding.iOS {
 		[global::ObjCRuntime.BindingImpl ((global::ObjCRuntime.BindingImplOptions)3)]
 		public static void SendEventWithName (string name, global::Foundation.NSMutableDictionary<global::Foundation.NSString, global::Foundation.NSObject> attributes)
 		{
+			global::PrisatixNative.NativeAgent.Shared.ReportEvent (name, ToDictionary (attributes));
+		}
+
+		static global::System.Collections.Generic.Dictionary<string, object> ToDictionary (global::Foundation.NSDictionary attributes)
+		{
+			var result = new global::System.Collections.Generic.Dictionary<string, object> ();
+			if (attributes != null)
+				foreach (var entry in attributes)
+					result [entry.Key.ToString ()] = entry.Value?.ToString ();
+			return result;
 		}
 
 		/// <summary>Applies the data collection level to the SDK.</summary>
@@ -55,6 +82,8 @@ namespace Prisatix.MAUI.Binding.iOS {
 		[global::ObjCRuntime.BindingImpl ((global::ObjCRuntime.BindingImplOptions)3)]
 		public static void SetDataCollectionLevel (Enums.Prisatix.DTX_DataCollectionLevel dataCollectionLevel, global::System.Action<bool> completion)
 		{
+			global::PrisatixNative.NativeAgent.Shared.DataCollectionLevel = (int) dataCollectionLevel;
+			completion?.Invoke (true);
 		}
 
 		/// <summary>
@@ -69,6 +98,7 @@ namespace Prisatix.MAUI.Binding.iOS {
 		[global::Foundation.Export ("setMonitorCookie:")]
 		public static void SetMonitorCookie (string cookieString)
 		{
+			global::PrisatixNative.NativeAgent.Shared.MonitorCookie = cookieString;
 		}
 
 		/// <summary>
@@ -84,6 +114,7 @@ namespace Prisatix.MAUI.Binding.iOS {
 			[global::System.Runtime.CompilerServices.MethodImpl (global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			[global::Foundation.Export ("setCrashReportingOptedIn:")]
 			set {
+				global::PrisatixNative.NativeAgent.Shared.CrashReportingOptedIn = value;
 			}
 		}
 

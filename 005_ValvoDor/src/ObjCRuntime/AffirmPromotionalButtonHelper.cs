@@ -27,7 +27,7 @@ namespace ObjCRuntime {
 	}
 
 	[BindingImpl (BindingImplOptions.Optimizable | BindingImplOptions.GeneratedCode)]
-	internal static class Trampolines
+	internal static partial class Trampolines
 	{
 		/// <summary>
 		/// Trampolines run on native threads called from Objective-C blocks and convert raw handles
@@ -593,7 +593,7 @@ namespace ValvoDor {
 	}
 
 	[Register ("AffirmBaseWebViewController", true)]
-	public class AffirmBaseWebViewController : UIViewController, IWKNavigationDelegate, INativeObject, IDisposable, IWKUIDelegate {
+	public partial class AffirmBaseWebViewController : UIViewController, IWKNavigationDelegate, INativeObject, IDisposable, IWKUIDelegate {
 		[MethodImpl (MethodImplOptions.NoInlining)]
 		static AffirmBaseWebViewController () {}
 

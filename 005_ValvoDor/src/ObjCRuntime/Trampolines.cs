@@ -13,7 +13,7 @@ namespace ObjCRuntime {
 	/// one block signature.
 	/// </summary>
 	[BindingImpl (BindingImplOptions.GeneratedCode | BindingImplOptions.Optimizable)]
-	static internal class Trampolines {
+	static internal partial class Trampolines {
 		/// <summary>
 		/// Matches a completion block that gets a response and an error.
 		/// </summary>

@@ -106,7 +106,8 @@ namespace Foundation
 					Action next = null;
 					bool idle = false;
 					lock (gate) {
-						if (stopRequested)
+						// Stopping lets the work already queued finish first.
+						if (stopRequested && queue.Count == 0)
 							break;
 						var now = DateTime.UtcNow;
 						if (queue.Count > 0) {

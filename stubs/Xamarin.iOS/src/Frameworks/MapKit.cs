@@ -93,17 +93,17 @@ namespace MapKit
 		protected MKAnnotation (NSObjectFlag t) : base (t) { }
 		protected internal MKAnnotation (NativeHandle handle) : base (handle) { }
 
-		public abstract CLLocationCoordinate2D Coordinate { get; }
+		// The coordinate the annotation was given (subclasses may answer their own).
+		CLLocationCoordinate2D coordinate;
+
+		public virtual CLLocationCoordinate2D Coordinate => coordinate;
 		public virtual string Title => null;
 		public virtual string Subtitle => null;
-		public virtual void SetCoordinate (CLLocationCoordinate2D value) { }
+		public virtual void SetCoordinate (CLLocationCoordinate2D value) => coordinate = value;
 	}
 
 	public class MKPointAnnotation : MKAnnotation
 	{
-		CLLocationCoordinate2D coordinate;
-		public override CLLocationCoordinate2D Coordinate => coordinate;
-		public override void SetCoordinate (CLLocationCoordinate2D value) => coordinate = value;
 		public new string Title { get; set; }
 		public new string Subtitle { get; set; }
 	}

@@ -274,7 +274,7 @@ namespace WebKit
 					return;
 				Url = url;
 				readyState = "loading";
-				NavigationDelegate?.DidStartProvisionalNavigation (this, navigation);
+				Protocol.Send (WeakNavigationDelegate, "webView:didStartProvisionalNavigation:", this, navigation);
 				Task<string> task;
 				try {
 					task = load (url);
@@ -287,24 +287,25 @@ namespace WebKit
 					if (t.IsFaulted) {
 						readyState = "complete";
 						var error = new NSError (new NSString ("NSURLErrorDomain"), -1004, NSDictionary.FromObjectAndKey (new NSString (t.Exception?.GetBaseException ().Message ?? "load failed"), NSError.LocalizedDescriptionKey));
-						NavigationDelegate?.DidFailProvisionalNavigation (this, navigation, error);
+						Protocol.Send (WeakNavigationDelegate, "webView:didFailProvisionalNavigation:withError:", this, navigation, error);
 						return;
 					}
-					NavigationDelegate?.DidCommitNavigation (this, navigation);
+					Protocol.Send (WeakNavigationDelegate, "webView:didCommitNavigation:", this, navigation);
 					Show (t.Result ?? "");
 					readyState = "complete";
-					NavigationDelegate?.DidFinishNavigation (this, navigation);
+					Protocol.Send (WeakNavigationDelegate, "webView:didFinishNavigation:", this, navigation);
 				}));
 			}
 			var action = new WKNavigationAction (url is null ? null : new NSUrlRequest (url), type);
-			var d = NavigationDelegate;
-			if (d is null)
+			var d = WeakNavigationDelegate;
+			Action<WKNavigationActionPolicy> decide = policy => {
+				if (policy == WKNavigationActionPolicy.Allow)
+					start ();
+			};
+			if (d is null || Runtime.ExportedMethod (d.GetType (), "webView:decidePolicyForNavigationAction:decisionHandler:") is null)
 				MainLoop.Post (start);
 			else
-				MainLoop.Post (() => d.DecidePolicy (this, action, policy => {
-					if (policy == WKNavigationActionPolicy.Allow)
-						start ();
-				}));
+				MainLoop.Post (() => Protocol.Send (d, "webView:decidePolicyForNavigationAction:decisionHandler:", this, action, decide));
 			return navigation;
 		}
 

@@ -11,7 +11,8 @@ namespace ObjCRuntime
 		Optimizable = 2,
 	}
 
-	[AttributeUsage (AttributeTargets.All, AllowMultiple = false)]
+	// A class generated in parts carries it once per part.
+	[AttributeUsage (AttributeTargets.All, AllowMultiple = true)]
 	public sealed class BindingImplAttribute : Attribute
 	{
 		public BindingImplAttribute (BindingImplOptions options)
@@ -42,6 +43,18 @@ namespace ObjCRuntime
 		}
 
 		public Type UserDelegateType { get; }
+	}
+
+	// Names the proxy type a generated method uses for a block parameter.
+	[AttributeUsage (AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
+	public sealed class BlockProxyAttribute : Attribute
+	{
+		public BlockProxyAttribute (Type type)
+		{
+			Type = type;
+		}
+
+		public Type Type { get; }
 	}
 
 	public enum PlatformName

@@ -74,6 +74,21 @@ namespace ObjCRuntime
 			throw new InvalidOperationException ("-[" + target.GetType ().Name + " " + sel + "]: unrecognized selector sent to instance " + receiver);
 		}
 
+		// objc_msgSendSuper: the message goes to the bound (native) class's implementation, not
+		// to managed overrides.
+		public static object SendSuperMessage (IntPtr receiver, IntPtr selector, params object [] arguments)
+		{
+			var sel = Selector.FromHandle (selector)?.Name ?? throw new ArgumentException ("unknown selector " + selector);
+			var target = GetNSObject (receiver);
+			if (target is null)
+				return null;
+			if (TrySendNative (target, sel, out var result, arguments))
+				return result;
+			if (sel == "init")
+				return (IntPtr) target.Handle;
+			return null;
+		}
+
 		static readonly ConcurrentDictionary<(Type, string), MethodInfo> exported = new ConcurrentDictionary<(Type, string), MethodInfo> ();
 
 		// The managed method exported under the selector, on the class or on a protocol
@@ -114,5 +129,27 @@ namespace ObjCRuntime
 			}
 			return result;
 		}
+	}
+}
+
+namespace ObjCRuntime
+{
+	// Calls a delegate as the runtime does: by selector, to the method the object exports under
+	// it (declared with [Export], or implementing a protocol interface member); an object
+	// without it is not asked, and the caller's default stands.
+	static class Protocol
+	{
+		public static T Send<T> (NSObject target, string selector, T whenAbsent, params object [] arguments)
+		{
+			if (target is null)
+				return whenAbsent;
+			var method = Runtime.ExportedMethod (target.GetType (), selector);
+			if (method is null)
+				return whenAbsent;
+			var result = method.Invoke (target, arguments);
+			return result is T t ? t : whenAbsent;
+		}
+
+		public static void Send (NSObject target, string selector, params object [] arguments) => Send<object> (target, selector, null, arguments);
 	}
 }

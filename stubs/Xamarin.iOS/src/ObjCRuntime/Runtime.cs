@@ -21,10 +21,17 @@ namespace ObjCRuntime
 				return new NativeHandle (new IntPtr (lastHandle += 16));
 		}
 
+		static int registrations;
+
 		internal static void Register (NSObject obj)
 		{
-			lock (gate)
+			lock (gate) {
 				objects [obj.Handle] = new WeakReference<NSObject> (obj);
+				// Now and then the entries of collected objects are dropped.
+				if (++registrations % 20000 == 0)
+					foreach (var key in objects.Where (kv => !kv.Value.TryGetTarget (out _)).Select (kv => kv.Key).ToList ())
+						objects.Remove (key);
+			}
 		}
 
 		internal static void Unregister (NativeHandle handle)
@@ -148,8 +155,9 @@ namespace ObjCRuntime
 		}
 	}
 
+	// A block: the function to call (the trampoline) and the managed delegate it wraps.
 	[StructLayout (LayoutKind.Sequential)]
-	public struct BlockLiteral
+	public struct BlockLiteral : IDisposable
 	{
 		IntPtr isa;
 		int flags;
@@ -158,6 +166,20 @@ namespace ObjCRuntime
 		IntPtr block_descriptor;
 		IntPtr local_handle;
 		IntPtr global_handle;
+
+		public unsafe BlockLiteral (void* trampoline, object context, Type trampolineType, string trampolineMethod)
+		{
+			isa = IntPtr.Zero;
+			flags = 0;
+			reserved = 0;
+			invoke = (IntPtr) trampoline;
+			block_descriptor = IntPtr.Zero;
+			local_handle = GCHandle.ToIntPtr (GCHandle.Alloc (context));
+			global_handle = IntPtr.Zero;
+		}
+
+		// The trampoline a native caller invokes with the block's address.
+		public IntPtr Invoke => invoke;
 
 		// The managed delegate the block wraps.
 		public object Target {
@@ -169,6 +191,7 @@ namespace ObjCRuntime
 
 		public void SetupBlock (Delegate trampoline, Delegate target)
 		{
+			invoke = trampoline is null ? IntPtr.Zero : Marshal.GetFunctionPointerForDelegate (trampoline);
 			local_handle = GCHandle.ToIntPtr (GCHandle.Alloc (target));
 		}
 
@@ -178,6 +201,8 @@ namespace ObjCRuntime
 				GCHandle.FromIntPtr (local_handle).Free ();
 			local_handle = IntPtr.Zero;
 		}
+
+		public void Dispose () => CleanupBlock ();
 	}
 
 	public abstract class TrampolineBlockBase

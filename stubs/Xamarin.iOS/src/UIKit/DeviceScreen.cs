@@ -206,12 +206,15 @@ namespace UIKit
 			var line = new StringBuilder ("[tabs]");
 			for (int i = 0; i < vcs.Length; i++) {
 				int index = i;
-				var title = vcs [i].TabBarItem?.Title ?? vcs [i].Title ?? vcs [i].GetType ().Name;
+				var title = TabTitle (vcs [i]);
 				var n = Add (title, () => tabs.TapTab (index), null);
 				line.Append (i == tabs.SelectedIndex ? $"  <{n}> *{title}*" : $"  <{n}> {title}");
 			}
 			sb.AppendLine (line.ToString ());
 		}
+
+		static string TabTitle (UIViewController vc) =>
+			vc.TabBarItem?.Title ?? vc.Title ?? (vc as UINavigationController)?.ViewControllers.FirstOrDefault ()?.Title ?? vc.GetType ().Name;
 
 		static void AlertController (StringBuilder sb, UIAlertController alert)
 		{
@@ -246,18 +249,20 @@ namespace UIKit
 
 		static string Indent (int depth) => new string (' ', depth * 2);
 
-		static void Tree (StringBuilder sb, UIView view, int depth, UIView skip = null)
+		static void Tree (StringBuilder sb, UIView view, int depth, UIView skip = null) => Tree (sb, view, depth, skip, view);
+
+		static void Tree (StringBuilder sb, UIView view, int depth, UIView skip, UIView start)
 		{
 			if (view is null || view == skip || view.Hidden || view.Alpha <= 0.01f)
 				return;
 			view.DisplayIfNeeded ();
 			// A child controller's navigation or tab bar shows where its view is.
 			var owner = view.ViewController;
-			if (owner is UINavigationController nav && depth > 0) {
+			if (owner is UINavigationController nav && view != start) {
 				Controller (sb, nav, depth);
 				return;
 			}
-			if (owner is UITabBarController tabs && depth > 0) {
+			if (owner is UITabBarController tabs && view != start) {
 				Controller (sb, tabs, depth);
 				return;
 			}
@@ -289,7 +294,7 @@ namespace UIKit
 			if (view is UILabel || view is UIButton || view is UITextField || view is UISearchBar || view is UISwitch || view is UISegmentedControl)
 				return;
 			foreach (var child in view.SubviewList.ToArray ())
-				Tree (sb, child, childDepth, skip);
+				Tree (sb, child, childDepth, skip, start);
 		}
 
 		static void Picker (StringBuilder sb, UIPickerView picker, int depth)
@@ -518,7 +523,9 @@ namespace UIKit
 					break;
 				}
 			} finally {
+				// The screen after each command, as the user sees the result of a touch.
 				Invalidate ();
+				Refresh ();
 			}
 		}
 
@@ -650,7 +657,7 @@ namespace UIKit
 				return;
 			}
 			for (int i = 0; i < vcs.Length; i++)
-				if ((vcs [i].TabBarItem?.Title ?? vcs [i].Title ?? "").IndexOf (arg, StringComparison.OrdinalIgnoreCase) >= 0) {
+				if (TabTitle (vcs [i]).IndexOf (arg, StringComparison.OrdinalIgnoreCase) >= 0) {
 					tabs.TapTab (i);
 					return;
 				}

@@ -89,6 +89,13 @@ namespace UIKit
 			var empty = type.GetConstructor (all, null, Type.EmptyTypes, null);
 			if (empty is not null)
 				return Invoke (empty);
+			// A view made in a nib is decoded from it (initWithCoder:); a frame will do too.
+			var coder = type.GetConstructor (all, null, new [] { typeof (NSCoder) }, null);
+			if (coder is not null)
+				return Invoke (coder, new NSCoder ());
+			var frame = type.GetConstructor (all, null, new [] { typeof (CoreGraphics.CGRect) }, null);
+			if (frame is not null)
+				return Invoke (frame, CoreGraphics.CGRect.Empty);
 			throw new MissingMethodException ("No handle or default constructor on " + type.FullName);
 		}
 

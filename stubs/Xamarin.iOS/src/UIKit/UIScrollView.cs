@@ -77,7 +77,7 @@ namespace UIKit
 			get => contentOffset;
 			set {
 				contentOffset = value;
-				Delegate?.Scrolled (this);
+				Protocol.Send (WeakDelegate, "scrollViewDidScroll:", this);
 				Scrolled?.Invoke (this, EventArgs.Empty);
 			}
 		}
@@ -97,7 +97,7 @@ namespace UIKit
 			ContentOffset = contentOffset;
 			if (animated)
 				MainLoop.Post (() => {
-					Delegate?.ScrollAnimationEnded (this);
+					Protocol.Send (WeakDelegate, "scrollViewDidEndScrollingAnimation:", this);
 					ScrollAnimationEnded?.Invoke (this, EventArgs.Empty);
 				});
 		}
@@ -124,12 +124,12 @@ namespace UIKit
 		// A scroll from the device ends as a drag does.
 		internal void ScrollBy (NFloat dy)
 		{
-			Delegate?.DraggingStarted (this);
+			Protocol.Send (WeakDelegate, "scrollViewWillBeginDragging:", this);
 			DraggingStarted?.Invoke (this, EventArgs.Empty);
 			ContentOffset = new CGPoint (contentOffset.X, NFloat.Max (0, contentOffset.Y + dy));
-			Delegate?.DraggingEnded (this, false);
+			Protocol.Send (WeakDelegate, "scrollViewDidEndDragging:willDecelerate:", this, false);
 			DraggingEnded?.Invoke (this, new DraggingEventArgs (false));
-			Delegate?.DecelerationEnded (this);
+			Protocol.Send (WeakDelegate, "scrollViewDidEndDecelerating:", this);
 			DecelerationEnded?.Invoke (this, EventArgs.Empty);
 		}
 	}

@@ -145,7 +145,7 @@ namespace UIKit
 		{
 			if (IsFirstResponder)
 				return true;
-			if (!(ShouldBeginEditing?.Invoke (this) ?? Delegate?.ShouldBeginEditing (this) ?? true))
+			if (!(ShouldBeginEditing?.Invoke (this) ?? Protocol.Send (WeakDelegate, "textFieldShouldBeginEditing:", true, this)))
 				return false;
 			return base.BecomeFirstResponder ();
 		}
@@ -154,7 +154,7 @@ namespace UIKit
 		{
 			if (!IsFirstResponder)
 				return true;
-			if (!(ShouldEndEditing?.Invoke (this) ?? Delegate?.ShouldEndEditing (this) ?? true))
+			if (!(ShouldEndEditing?.Invoke (this) ?? Protocol.Send (WeakDelegate, "textFieldShouldEndEditing:", true, this)))
 				return false;
 			return base.ResignFirstResponder ();
 		}
@@ -163,14 +163,14 @@ namespace UIKit
 		{
 			if (ClearsOnBeginEditing)
 				text = "";
-			Delegate?.EditingStarted (this);
+			Protocol.Send (WeakDelegate, "textFieldDidBeginEditing:", this);
 			Started?.Invoke (this, EventArgs.Empty);
 			SendActionForControlEvents (UIControlEvent.EditingDidBegin);
 		}
 
 		internal override void DidResignFirstResponder ()
 		{
-			Delegate?.EditingEnded (this);
+			Protocol.Send (WeakDelegate, "textFieldDidEndEditing:", this);
 			Ended?.Invoke (this, EventArgs.Empty);
 			SendActionForControlEvents (UIControlEvent.EditingDidEnd);
 		}
@@ -193,7 +193,7 @@ namespace UIKit
 			foreach (var ch in input) {
 				var range = new NSRange (text.Length, 0);
 				var s = ch.ToString ();
-				if (!(ShouldChangeCharacters?.Invoke (this, range, s) ?? Delegate?.ShouldChangeCharacters (this, range, s) ?? true))
+				if (!(ShouldChangeCharacters?.Invoke (this, range, s) ?? Protocol.Send (WeakDelegate, "textField:shouldChangeCharactersInRange:replacementString:", true, this, range, s)))
 					continue;
 				text += s;
 				attributedText = null;
@@ -204,10 +204,10 @@ namespace UIKit
 
 		internal void Clear ()
 		{
-			if (!(ShouldClear?.Invoke (this) ?? Delegate?.ShouldClear (this) ?? true))
+			if (!(ShouldClear?.Invoke (this) ?? Protocol.Send (WeakDelegate, "textFieldShouldClear:", true, this)))
 				return;
 			var range = new NSRange (0, text.Length);
-			if (!(ShouldChangeCharacters?.Invoke (this, range, "") ?? Delegate?.ShouldChangeCharacters (this, range, "") ?? true))
+			if (!(ShouldChangeCharacters?.Invoke (this, range, "") ?? Protocol.Send (WeakDelegate, "textField:shouldChangeCharactersInRange:replacementString:", true, this, range, "")))
 				return;
 			text = "";
 			SendActionForControlEvents (UIControlEvent.EditingChanged);
@@ -215,9 +215,10 @@ namespace UIKit
 
 		internal void Return ()
 		{
-			var resign = ShouldReturn?.Invoke (this) ?? Delegate?.ShouldReturn (this) ?? true;
+			var asked = ShouldReturn is not null || Runtime.ExportedMethod (WeakDelegate?.GetType () ?? typeof (object), "textFieldShouldReturn:") is not null;
+			var resign = ShouldReturn?.Invoke (this) ?? Protocol.Send (WeakDelegate, "textFieldShouldReturn:", true, this);
 			SendActionForControlEvents (UIControlEvent.EditingDidEndOnExit | UIControlEvent.PrimaryActionTriggered);
-			if (resign && ShouldReturn is null && Delegate is null)
+			if (resign && !asked)
 				ResignFirstResponder ();
 		}
 
@@ -360,13 +361,13 @@ namespace UIKit
 
 		internal override void DidBecomeFirstResponder ()
 		{
-			Delegate?.EditingStarted (this);
+			Protocol.Send (WeakDelegate, "textViewDidBeginEditing:", this);
 			Started?.Invoke (this, EventArgs.Empty);
 		}
 
 		internal override void DidResignFirstResponder ()
 		{
-			Delegate?.EditingEnded (this);
+			Protocol.Send (WeakDelegate, "textViewDidEndEditing:", this);
 			Ended?.Invoke (this, EventArgs.Empty);
 		}
 
@@ -375,16 +376,16 @@ namespace UIKit
 			if (!Editable)
 				return;
 			if (!IsFirstResponder) {
-				if (!(ShouldBeginEditing?.Invoke (this) ?? Delegate?.ShouldBeginEditing (this) ?? true))
+				if (!(ShouldBeginEditing?.Invoke (this) ?? Protocol.Send (WeakDelegate, "textViewShouldBeginEditing:", true, this)))
 					return;
 				BecomeFirstResponder ();
 			}
 			var range = new NSRange (text.Length, 0);
-			if (!(ShouldChangeText?.Invoke (this, range, input) ?? Delegate?.ShouldChangeText (this, range, input) ?? true))
+			if (!(ShouldChangeText?.Invoke (this, range, input) ?? Protocol.Send (WeakDelegate, "textView:shouldChangeTextInRange:replacementText:", true, this, range, input)))
 				return;
 			text += input;
 			attributedText = null;
-			Delegate?.Changed (this);
+			Protocol.Send (WeakDelegate, "textViewDidChange:", this);
 			Changed?.Invoke (this, EventArgs.Empty);
 			DeviceScreen.Invalidate ();
 		}
@@ -451,19 +452,19 @@ namespace UIKit
 		{
 			AddSubview (searchField);
 			searchField.EditingDidBegin += (s, e) => {
-				Delegate?.OnEditingStarted (this);
+				Protocol.Send (WeakDelegate, "searchBarTextDidBeginEditing:", this);
 				OnEditingStarted?.Invoke (this, EventArgs.Empty);
 			};
 			searchField.EditingDidEnd += (s, e) => {
-				Delegate?.OnEditingStopped (this);
+				Protocol.Send (WeakDelegate, "searchBarTextDidEndEditing:", this);
 				OnEditingStopped?.Invoke (this, EventArgs.Empty);
 			};
 			searchField.EditingChanged += (s, e) => {
-				Delegate?.TextChanged (this, searchField.Text);
+				Protocol.Send (WeakDelegate, "searchBar:textDidChange:", this, searchField.Text);
 				TextChanged?.Invoke (this, new UISearchBarTextChangedEventArgs (searchField.Text));
 			};
 			searchField.ShouldReturn = tf => {
-				Delegate?.SearchButtonClicked (this);
+				Protocol.Send (WeakDelegate, "searchBarSearchButtonClicked:", this);
 				SearchButtonClicked?.Invoke (this, EventArgs.Empty);
 				return true;
 			};
@@ -515,7 +516,7 @@ namespace UIKit
 		// The cancel button, tapped from the device.
 		internal void Cancel ()
 		{
-			Delegate?.CancelButtonClicked (this);
+			Protocol.Send (WeakDelegate, "searchBarCancelButtonClicked:", this);
 			CancelButtonClicked?.Invoke (this, EventArgs.Empty);
 		}
 	}
@@ -542,7 +543,7 @@ namespace UIKit
 		public UISearchController (UIViewController searchResultsController)
 		{
 			SearchResultsController = searchResultsController;
-			SearchBar.TextChanged += (s, e) => SearchResultsUpdater?.UpdateSearchResultsForSearchController (this);
+			SearchBar.TextChanged += (s, e) => Protocol.Send (SearchResultsUpdater as NSObject, "updateSearchResultsForSearchController:", this);
 		}
 
 		public UIViewController SearchResultsController { get; }

@@ -23,13 +23,14 @@ namespace Ralmevik.Core
         public static ILogger Instance => _instance.Value;
 
         /// <summary>
-        /// Must be set before any error is reported outside development, since SendAirbrakeError
-        /// uses it without a null check.
+        /// Created with the logger; SendAirbrakeError uses it without a null check, so a replacement
+        /// must not be null.
         /// </summary>
         public AirbrakeNotifier AirbrakeNotifier { get => _airbrakeNotifier; set => _airbrakeNotifier = value; }
 
         private Logger()
         {
+            _airbrakeNotifier = new AirbrakeNotifier();
         }
 
         public void Debug(string tag, string message)
@@ -66,7 +67,7 @@ namespace Ralmevik.Core
         {
             // Development builds only write to debug output; other builds send the exception to
             // Airbrake.
-            if (SALInstance.Current.EnvironmentConfig.IsDev)
+            if (AppConfig.Environment is DevEnvironment)
             {
                 System.Diagnostics.Debug.WriteLine($"[ERROR] Exception: {e}");
             }
@@ -87,6 +88,31 @@ namespace Ralmevik.Core
         public void Error(Exception e, string methodName)
         {
             Error(ExceptionTag.None, e, methodName);
+        }
+
+        public void Error(string tag, Exception e)
+        {
+            Error(ExceptionTag.None, e, new Dictionary<string, string> { ["Tag"] = tag });
+        }
+
+        public void Error(string message)
+        {
+            Log(message, LogPriority.Error);
+        }
+
+        public void ErrorFormat(Exception e, string format, params object[] args)
+        {
+            Error(ExceptionTag.None, e, new Dictionary<string, string> { ["Message"] = string.Format(format, args) });
+        }
+
+        public void LogError(string tag, string message)
+        {
+            Log($"[{tag}]::{message}", LogPriority.Error);
+        }
+
+        public void Log(string message, LogPriority priority)
+        {
+            System.Diagnostics.Debug.WriteLine($"[{priority}]::{message}");
         }
 
         public void SetCurrentUser(Guid uuid,
@@ -116,7 +142,7 @@ namespace Ralmevik.Core
             // The exception message is used as the notice message.
             var notice = _airbrakeNotifier.BuildNotice(Severity.Error, e, e.Message);
 
-            var ep = SALInstance.Current.EnvironmentConfig;
+            var ep = AppConfig.Environment;
             var env = ep.EnvironmentName;
 
             notice.Context.Environment = env;
@@ -129,8 +155,8 @@ namespace Ralmevik.Core
             ExtractHttpRequestHeaders(e, parameters);
 
             notice.Params = parameters.ToDictionary(p => p.Key, p => (object)p.Value);
-            // Exceptions not derived from BaseException are labelled "External".
-            notice.Params["Code"] = e is BaseException be ? be.Code : "External";
+            // Exceptions not derived from SALException are labelled "External".
+            notice.Params["Code"] = e is SALException se ? se.StatusCode.ToString() : "External";
             notice.Params["Tags"] = tags;
 
             // The returned task is not awaited, so sending does not block the caller and send

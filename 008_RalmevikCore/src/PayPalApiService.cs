@@ -8,6 +8,7 @@ using Newtonsoft.Json;
 using System.Collections.Generic;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models.ModelState;
+using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.DTO.Salesforce;
 
 /// <summary>

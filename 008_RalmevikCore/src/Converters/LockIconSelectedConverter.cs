@@ -1,5 +1,4 @@
 using MvvmCross.Converters;
-using static Ralmevik.Core.Tools.ViewModelLocator;
 
 namespace Ralmevik.Core.Converters {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Dynamic;
 using System.Runtime.CompilerServices;
 using Ralmevik.Core.Tools;
 using Ralmevik.DTO.Constants;
-using Shiny;
 
 namespace Ralmevik.Core.Interfaces
 {
@@ -78,15 +77,15 @@ namespace Ralmevik.Core.Interfaces
                     case 1:
                         return WaterTestType.FreeAvailableChlorine;
                     case 2:
-                        return WaterTestType.TotalAvailableChlorine;
+                        return WaterTestType.AvailableChlorine;
                     case 3:
                         return WaterTestType.Bromine;
                     case 4:
                         return WaterTestType.Salt;
                     case 6:
-                        return WaterTestType.Ph;
+                        return WaterTestType.pH;
                     case 7:
-                        return WaterTestType.TotalAlkalinity;
+                        return WaterTestType.Alkalinity;
                     case 15:
                         return WaterTestType.CalciumHardness;
                     case 10:

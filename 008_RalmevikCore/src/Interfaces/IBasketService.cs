@@ -87,7 +87,7 @@ namespace Ralmevik.Core.Interfaces
         Task<Basket> RemovePerksAsync(CancellationToken token = default);
         Task<Basket> UpdatePickupPersonAsync(string firstName, string lastName, string phone, string email, CancellationToken token = default);
         Task<Basket> ClearPickupPersonAsync(CancellationToken token = default);
-        Task<ClutchGiftCertificate> GetGiftCertificateDetails(string gcCode, string gcPin, CancellationToken token);
+        Task<ClutchGiftCertificate> GetGiftCertificateDetails(string gcCode, string gcPin, CancellationToken token = default);
         /// <summary>
         /// Deletes the basket at the backend, then clears the stored basket info.
         /// </summary>

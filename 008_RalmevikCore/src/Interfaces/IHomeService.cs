@@ -17,7 +17,7 @@ namespace Ralmevik.Core.Interfaces
         /// <returns>The home page data async.</returns>
         /// <param name="forceRefresh">If set to <c>true</c> force refresh.</param>
         Task<HomeResponse> GetHomePageDataAsync(
-            bool forceRefresh,
+            bool forceRefresh = false,
             CancellationToken token = default(CancellationToken));
 
         /// <summary>

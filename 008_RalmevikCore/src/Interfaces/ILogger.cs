@@ -67,5 +67,15 @@ namespace Ralmevik.Core.Interfaces
         /// <param name="e">Exception.</param>
         /// <param name="data">Data.</param>
         void Error(ExceptionTag tag, Exception e, Dictionary<string, string> data);
+
+        void Error(string tag, Exception e);
+
+        void Error(string message);
+
+        void ErrorFormat(Exception e, string format, params object[] args);
+
+        void LogError(string tag, string message);
+
+        void Log(string message, LogPriority priority);
     }
 }

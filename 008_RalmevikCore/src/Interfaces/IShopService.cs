@@ -7,6 +7,7 @@ namespace Ralmevik.Core.Interfaces
     using Ralmevik.Core.Tools.Helpers;
     using Ralmevik.DTO.Salesforce;
     using Ralmevik.DTO.Yotpo;
+    using Product = Ralmevik.DTO.Salesforce.Product;
 
     /// <summary>
     /// Shop service.

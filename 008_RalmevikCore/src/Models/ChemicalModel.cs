@@ -74,28 +74,28 @@ namespace Ralmevik.Core.Models
                     break;
                 // Only pH, Alk, FAC and CYA get their own gradient colours. Every other type
                 // shares the in-store gradient.
-                case WaterTestType.Alk:
+                case WaterTestType.Alkalinity:
                     model = new ChemicalModel(type.ToTitle(),
                         type.ToAbbreviation(), range.Start, range.End,
                         idealRange.Start, idealRange.End,
                         type.ToMvxColor(),
                         Colors.ALKradientBeginColor, Colors.ALKradientEndColor);
                     break;
-                case WaterTestType.FAC:
+                case WaterTestType.FreeAvailableChlorine:
                     model = new ChemicalModel(type.ToTitle(),
                         type.ToAbbreviation(), range.Start, range.End,
                         idealRange.Start, idealRange.End,
                         type.ToMvxColor(),
                         Colors.FACGradientBeginColor, Colors.FACGradientEndColor);
                     break;
-                case WaterTestType.CYA:
+                case WaterTestType.CyanuricAcid:
                     model = new ChemicalModel(type.ToTitle(),
                         type.ToAbbreviation(), range.Start, range.End,
                         idealRange.Start, idealRange.End,
                         type.ToMvxColor(),
                         Colors.CYAGradientBeginColor, Colors.CYAGradientEndColor);
                     break;
-                case WaterTestType.TDS:
+                case WaterTestType.DissolvedSolids:
                     model = new ChemicalModel(type.ToTitle(),
                         type.ToAbbreviation(), range.Start, range.End,
                         idealRange.Start, idealRange.End,
@@ -109,15 +109,15 @@ namespace Ralmevik.Core.Models
                         type.ToMvxColor(),
                         Colors.InStoreGradientBeginColor, Colors.InStoreGradientEndColor);
                     break;
-                case WaterTestType.CHLORINE:
-                case WaterTestType.PHOS:
+                case WaterTestType.AvailableChlorine:
+                case WaterTestType.Phosphates:
                     model = new ChemicalModel(type.ToTitle(),
                         type.ToAbbreviation(), range.Start, range.End,
                         idealRange.Start, idealRange.End,
                         type.ToMvxColor(),
                         Colors.InStoreGradientBeginColor, Colors.InStoreGradientEndColor);
                     break;
-                case WaterTestType.IRON:
+                case WaterTestType.Iron:
                     model = new ChemicalModel(type.ToTitle(),
                         type.ToAbbreviation(), range.Start, range.End,
                         idealRange.Start, idealRange.End,

@@ -1,4 +1,3 @@
-using Ralmevik.DTO.Affirm.Checkout;
 using Ralmevik.DTO.Salesforce;
 using Newtonsoft.Json;
 

@@ -5,6 +5,7 @@ using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.DTO;
 using Ralmevik.DTO.Constants;
+using Constants = Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.Models
 {
@@ -84,7 +85,7 @@ namespace Ralmevik.Core.Models
 
             switch (type)
             {
-                case WaterTestType.Ph:
+                case WaterTestType.pH:
                     model = new WaterTestSummaryChemicalModel(
                         name: WaterTestExtensions.ToTitle(type),
                         abbreviation: WaterTestExtensions.ToAbbreviation(type),
@@ -98,7 +99,7 @@ namespace Ralmevik.Core.Models
                         endColor: Constants.Colors.PHGradientEndColor,
                         fAQs: faqs);
                     break;
-                case WaterTestType.TotalAlkalinity:
+                case WaterTestType.Alkalinity:
                     model = new WaterTestSummaryChemicalModel(
                         name: WaterTestExtensions.ToTitle(type),
                         abbreviation: WaterTestExtensions.ToAbbreviation(type),
@@ -140,7 +141,7 @@ namespace Ralmevik.Core.Models
                         endColor: Constants.Colors.CYAGradientEndColor,
                         fAQs: faqs);
                     break;
-                case WaterTestType.TotalAvailableChlorine:
+                case WaterTestType.AvailableChlorine:
                     model = new WaterTestSummaryChemicalModel(
                         name: WaterTestExtensions.ToTitle(type),
                         abbreviation: WaterTestExtensions.ToAbbreviation(type),
@@ -154,7 +155,7 @@ namespace Ralmevik.Core.Models
                         endColor: Constants.Colors.TACGradientEndColor,
                         fAQs: faqs);
                     break;
-                case WaterTestType.TotalDissolvedSolids:
+                case WaterTestType.DissolvedSolids:
                     model = new WaterTestSummaryChemicalModel(
                         name: WaterTestExtensions.ToTitle(type),
                         abbreviation: WaterTestExtensions.ToAbbreviation(type),

@@ -1,7 +1,6 @@
 using System;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.SAL;
-using Ralmevik.SAL.Environments;
 
 
 namespace Ralmevik
@@ -26,12 +25,11 @@ namespace Ralmevik
         }
 
         /// <summary>
-        /// Always ends up with ProdEnvironment; the override from GetEnvironmentOverride is not
-        /// applied here.
+        /// Takes the override from GetEnvironmentOverride, else ProdEnvironment.
         /// </summary>
         private static void ApplyConfigurations()
         {
-            Environment = new ProdEnvironment();
+            Environment = GetEnvironmentOverride();
             if (Environment is null)
             {
                 Environment = new ProdEnvironment();

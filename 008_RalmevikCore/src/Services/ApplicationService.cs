@@ -14,7 +14,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Plugin.Fingerprint;
 using Plugin.Fingerprint.Abstractions;
 using Xamarin.Essentials;
-using Log = Ralmevik.Core.Tools.Log;
 
 namespace Ralmevik.Core.Services
 {

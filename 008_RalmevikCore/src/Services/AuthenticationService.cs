@@ -86,7 +86,7 @@ namespace Ralmevik.Core.Services
             var session = _sessionProvider.Session;
             var refreshToken = session.RefreshToken;
 
-            var newSession = await _salesforceApi.CustomerClient.RefreshTokenAsync(refreshToken, token);
+            var newSession = await _salesforceApi.CustomerClient.RefreshTokenAsync(token);
             await OnLoginAsync(newSession);
         }
 
@@ -120,7 +120,7 @@ namespace Ralmevik.Core.Services
                     Email = registrationRequest.Email,
                     PhoneHome = registrationRequest.PhoneNumber,
                     Enabled = true,
-                    AuthType = AuthTypeEnum.Customeriam,
+                    AuthType = AuthTypeEnum.Registered,
                     Login = registrationRequest.Email,
                     CDefaultPickupStore = registrationRequest.MyStoreId
                 },

@@ -37,7 +37,7 @@ namespace Ralmevik.Core.Services
         public Task<Basket> CreateBasketPaymentMethodAsync(string basketId, BasketPaymentInstrumentRequest body, CancellationToken token = default)
         {
             // Gift certificates are paid by code, so any card details are dropped before posting.
-            if (body.PaymentMethodId == PaymentMethodIdEnum.CLUTCH_GIFT_CERTIFICATE)
+            if (body.PaymentMethodId == PaymentMethodIdEnum.GiftCertificate)
             {
                 body.PaymentCard = null;
             }
@@ -83,7 +83,7 @@ namespace Ralmevik.Core.Services
                 await StoreSessionBasketInfo(basket);
             }
 
-            basket = await _salesforceApi.BasketsClient.PostBasketsByIdItemsAsync(basket.BasketId, item, DeliveryMethod.DirectShipping).ConfigureAwait(false);
+            basket = await _salesforceApi.BasketsClient.PostBasketsByIdItemsAsync(basket.BasketId, item, DeliveryMethod.ShipToAddress).ConfigureAwait(false);
             await StoreSessionBasketInfo(basket);
 
             return basket;
@@ -105,7 +105,7 @@ namespace Ralmevik.Core.Services
                 await StoreSessionBasketInfo(basket);
             }
 
-            basket = await _salesforceApi.BasketsClient.PostBasketsByIdItemsAsync(basket.BasketId, item, DeliveryMethod.BopisStorePickup, storeId).ConfigureAwait(false);
+            basket = await _salesforceApi.BasketsClient.PostBasketsByIdItemsAsync(basket.BasketId, item, DeliveryMethod.PickUpAtStore, storeId).ConfigureAwait(false);
             await StoreSessionBasketInfo(basket);
 
             return basket;
@@ -258,7 +258,7 @@ namespace Ralmevik.Core.Services
                     // These fields are reset on the merged basket before it is posted as a new
                     // basket.
                     mergedBasket.Flash = null;
-                    mergedBasket.ChannelType = ChannelTypeEnum.WEB;
+                    mergedBasket.ChannelType = ChannelTypeEnum.Storefront;
                     currentBasketAccount = await CreateBasketAsync(mergedBasket);
                     await StoreSessionBasketInfo(currentBasketAccount);
                 }
@@ -423,7 +423,7 @@ namespace Ralmevik.Core.Services
                 // A shipment without an address gets a new US address so the contact fields have
                 // somewhere to go.
                 shipment.ShippingAddress = new OrderAddress {
-                    CountryCode = CountryCodeEnum.UnitedStates
+                    CountryCode = CountryCodeEnum.US
                 };
             }
 

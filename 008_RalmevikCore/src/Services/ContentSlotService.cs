@@ -1,5 +1,3 @@
-using Ralmevik.Core.Exceptions;
-using Ralmevik.Core.Helpers;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.DTO;

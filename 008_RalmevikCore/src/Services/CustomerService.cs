@@ -10,7 +10,6 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using Ralmevik.Core.Tools.Messengers;
 using Ralmevik.SAL.Models;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Tools.Extensions;
@@ -20,6 +19,8 @@ using Ralmevik.DTO;
 using Ralmevik.DTO.Enums;
 using Ralmevik.DTO.Responses;
 using Ralmevik.Core.Models;
+using Customer = Ralmevik.DTO.Salesforce.Customer;
+using Order = Ralmevik.DTO.Salesforce.Order;
 
 namespace Ralmevik.Core.Services
 {
@@ -217,7 +218,7 @@ namespace Ralmevik.Core.Services
 			// or BOHD). An order with null Shipments would throw here.
 			var orders = response?.Data?.Any() == true
 				? response.Data?.OrderByDescending(x => x.CreationDate)
-					.FirstOrDefault(x => x.Shipments.Any(a => a.DeliveryMethod == DeliveryMethod.BOPIS || a.DeliveryMethod == DeliveryMethod.BOHD))
+					.FirstOrDefault(x => x.Shipments.Any(a => a.DeliveryMethod == DeliveryMethod.PickUpAtStore || a.DeliveryMethod == DeliveryMethod.ShipToStore))
 				: null;
 
 			return orders;

@@ -6,7 +6,6 @@ using Ralmevik.Core.Models;
 using Ralmevik.Core.Models.ModelState;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Tools.Helpers;
-using Ralmevik.Core.Tools.Utils;
 using Ralmevik.DTO;
 using Ralmevik.DTO.Responses;
 using Ralmevik.DTO.Salesforce;

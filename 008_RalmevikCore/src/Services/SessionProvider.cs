@@ -19,7 +19,7 @@ namespace Ralmevik.Core.Services
 
         public bool HasSession => Session != null;
 
-        public bool IsUserLoggedIn => HasSession && Session.Customer.AuthType == AuthTypeEnum.SFCC;
+        public bool IsUserLoggedIn => HasSession && Session.Customer.AuthType == AuthTypeEnum.Registered;
 
         public bool IsGuestLoggedIn => HasSession && Session.Customer.AuthType == AuthTypeEnum.Guest;
 

@@ -14,6 +14,7 @@ using Ralmevik.SAL;
 using Ralmevik.SAL.Salesforce;
 using Ralmevik.SAL.Yotpo;
 using Microsoft.Extensions.Caching.Memory;
+using Product = Ralmevik.DTO.Salesforce.Product;
 
 namespace Ralmevik.Core.Services
 {
@@ -110,7 +111,7 @@ namespace Ralmevik.Core.Services
             // negative start.
             var start = (pageNumber - 1) * pageSize;
 
-            return _salesforceApi.ProductSearchClient.GetProductSearchAsync(query: query,
+            return _salesforceApi.ProductSearchClient.GetProductSearchAsync(q: query,
                                                                             refine: refine,
                                                                             sort: sort,
                                                                             start: start,
@@ -135,7 +136,7 @@ namespace Ralmevik.Core.Services
 
             var start = (pageNumber - 1) * pageSize;
 
-            return _salesforceApi.ProductSearchClient.GetProductSearchAsync(query: null,
+            return _salesforceApi.ProductSearchClient.GetProductSearchAsync(q: null,
                                                                             refine: refine,
                                                                             sort: null,
                                                                             start: start,
@@ -290,7 +291,7 @@ namespace Ralmevik.Core.Services
         {
             // Asks for one hit with no expansions; only the totals and refinement data of the
             // response are of use here.
-            return _salesforceApi.ProductSearchClient.GetProductSearchAsync(query: query,
+            return _salesforceApi.ProductSearchClient.GetProductSearchAsync(q: query,
                                                                             refine: refine,
                                                                             sort: sort,
                                                                             start: 0,

@@ -189,7 +189,7 @@ namespace Ralmevik.Core.Services
             {
                 new WaterTest
                 {
-                    WaterTestType = WaterTestType.Ph
+                    WaterTestType = WaterTestType.pH
                 },
                 new WaterTest
                 {
@@ -201,7 +201,7 @@ namespace Ralmevik.Core.Services
                 },
                 new WaterTest
                 {
-                    WaterTestType = WaterTestType.TotalAlkalinity
+                    WaterTestType = WaterTestType.Alkalinity
                 },
                 new WaterTest
                 {
@@ -217,11 +217,11 @@ namespace Ralmevik.Core.Services
                 },
                 new WaterTest
                 {
-                    WaterTestType = WaterTestType.Phosphate
+                    WaterTestType = WaterTestType.Phosphates
                 },
                 new WaterTest
                 {
-                    WaterTestType = WaterTestType.TotalHardness
+                    WaterTestType = WaterTestType.CalciumHardness
                 }
             };
         }

@@ -5124,5 +5124,341 @@ namespace Ralmevik.Core.Tools {
                 return ResourceManager.GetString("Water Test Quality Score", resourceCulture);
             }
         }
+        
+        public static string Accessibility_Settings {
+            get {
+                return ResourceManager.GetString("Accessibility_Settings", resourceCulture);
+            }
+        }
+        
+        public static string AddressLine1 {
+            get {
+                return ResourceManager.GetString("AddressLine1", resourceCulture);
+            }
+        }
+        
+        public static string ApartmentNumber {
+            get {
+                return ResourceManager.GetString("ApartmentNumber", resourceCulture);
+            }
+        }
+        
+        public static string AppSettings {
+            get {
+                return ResourceManager.GetString("AppSettings", resourceCulture);
+            }
+        }
+        
+        public static string AssistantSettings_UpperCase {
+            get {
+                return ResourceManager.GetString("AssistantSettings_UpperCase", resourceCulture);
+            }
+        }
+        
+        public static string CardName {
+            get {
+                return ResourceManager.GetString("CardName", resourceCulture);
+            }
+        }
+        
+        public static string CheckoutAddressDetailAddress1 {
+            get {
+                return ResourceManager.GetString("CheckoutAddressDetailAddress1", resourceCulture);
+            }
+        }
+        
+        public static string CheckoutAddressDetailAddress2 {
+            get {
+                return ResourceManager.GetString("CheckoutAddressDetailAddress2", resourceCulture);
+            }
+        }
+        
+        public static string CheckoutAddressDetailCity {
+            get {
+                return ResourceManager.GetString("CheckoutAddressDetailCity", resourceCulture);
+            }
+        }
+        
+        public static string CheckoutAddressDetailEmail {
+            get {
+                return ResourceManager.GetString("CheckoutAddressDetailEmail", resourceCulture);
+            }
+        }
+        
+        public static string CheckoutAddressDetailFirstName {
+            get {
+                return ResourceManager.GetString("CheckoutAddressDetailFirstName", resourceCulture);
+            }
+        }
+        
+        public static string CheckoutAddressDetailLastName {
+            get {
+                return ResourceManager.GetString("CheckoutAddressDetailLastName", resourceCulture);
+            }
+        }
+        
+        public static string CheckoutAddressDetailPhoneNumber {
+            get {
+                return ResourceManager.GetString("CheckoutAddressDetailPhoneNumber", resourceCulture);
+            }
+        }
+        
+        public static string CheckoutAddressDetailState {
+            get {
+                return ResourceManager.GetString("CheckoutAddressDetailState", resourceCulture);
+            }
+        }
+        
+        public static string CheckoutAddressDetailpostal {
+            get {
+                return ResourceManager.GetString("CheckoutAddressDetailpostal", resourceCulture);
+            }
+        }
+        
+        public static string Confirmation {
+            get {
+                return ResourceManager.GetString("Confirmation", resourceCulture);
+            }
+        }
+        
+        public static string CustomerInfoDialogTitleLabelText {
+            get {
+                return ResourceManager.GetString("CustomerInfoDialogTitleLabelText", resourceCulture);
+            }
+        }
+        
+        public static string CustomerInfoEmailLabelText {
+            get {
+                return ResourceManager.GetString("CustomerInfoEmailLabelText", resourceCulture);
+            }
+        }
+        
+        public static string CustomerInfoFirstNameLabelText {
+            get {
+                return ResourceManager.GetString("CustomerInfoFirstNameLabelText", resourceCulture);
+            }
+        }
+        
+        public static string CustomerInfoLastNameLabelText {
+            get {
+                return ResourceManager.GetString("CustomerInfoLastNameLabelText", resourceCulture);
+            }
+        }
+        
+        public static string CustomerInfoPhoneNumberLabelText {
+            get {
+                return ResourceManager.GetString("CustomerInfoPhoneNumberLabelText", resourceCulture);
+            }
+        }
+        
+        public static string DESCRIPTION_EXPAND {
+            get {
+                return ResourceManager.GetString("DESCRIPTION_EXPAND", resourceCulture);
+            }
+        }
+        
+        public static string DESCRIPTION_EXPANDED {
+            get {
+                return ResourceManager.GetString("DESCRIPTION_EXPANDED", resourceCulture);
+            }
+        }
+        
+        public static string Edit_My_Store {
+            get {
+                return ResourceManager.GetString("Edit_My_Store", resourceCulture);
+            }
+        }
+        
+        public static string Edit_Profile {
+            get {
+                return ResourceManager.GetString("Edit_Profile", resourceCulture);
+            }
+        }
+        
+        public static string FindAStore {
+            get {
+                return ResourceManager.GetString("FindAStore", resourceCulture);
+            }
+        }
+        
+        public static string FindYourStoreSubtext {
+            get {
+                return ResourceManager.GetString("FindYourStoreSubtext", resourceCulture);
+            }
+        }
+        
+        public static string GuestUserSignUpSuccessViewModel {
+            get {
+                return ResourceManager.GetString("GuestUserSignUpSuccessViewModel", resourceCulture);
+            }
+        }
+        
+        public static string GuestUserSignUpSuccessViewModelConfirmText {
+            get {
+                return ResourceManager.GetString("GuestUserSignUpSuccessViewModelConfirmText", resourceCulture);
+            }
+        }
+        
+        public static string GuestUserSignUpSuccessViewModelDescriptionText {
+            get {
+                return ResourceManager.GetString("GuestUserSignUpSuccessViewModelDescriptionText", resourceCulture);
+            }
+        }
+        
+        public static string GuestUserSignUpSuccessViewModelTitleText {
+            get {
+                return ResourceManager.GetString("GuestUserSignUpSuccessViewModelTitleText", resourceCulture);
+            }
+        }
+        
+        public static string Language {
+            get {
+                return ResourceManager.GetString("Language", resourceCulture);
+            }
+        }
+        
+        public static string Leslie {
+            get {
+                return ResourceManager.GetString("Leslie", resourceCulture);
+            }
+        }
+        
+        public static string Logout {
+            get {
+                return ResourceManager.GetString("Logout", resourceCulture);
+            }
+        }
+        
+        public static string LogoutUpperCase {
+            get {
+                return ResourceManager.GetString("LogoutUpperCase", resourceCulture);
+            }
+        }
+        
+        public static string Manage_Address_Book {
+            get {
+                return ResourceManager.GetString("Manage_Address_Book", resourceCulture);
+            }
+        }
+        
+        public static string MoreFromRalmevikSupport {
+            get {
+                return ResourceManager.GetString("MoreFromRalmevikSupport", resourceCulture);
+            }
+        }
+        
+        public static string MyPersonalStore {
+            get {
+                return ResourceManager.GetString("MyPersonalStore", resourceCulture);
+            }
+        }
+        
+        public static string No_serching_store {
+            get {
+                return ResourceManager.GetString("No_serching_store", resourceCulture);
+            }
+        }
+        
+        public static string NotificationSettings {
+            get {
+                return ResourceManager.GetString("NotificationSettings", resourceCulture);
+            }
+        }
+        
+        public static string OfferDetailHeaderLabel {
+            get {
+                return ResourceManager.GetString("OfferDetailHeaderLabel", resourceCulture);
+            }
+        }
+        
+        public static string OfflineBannerHeader {
+            get {
+                return ResourceManager.GetString("OfflineBannerHeader", resourceCulture);
+            }
+        }
+        
+        public static string Oops_Slash_Sign_Client {
+            get {
+                return ResourceManager.GetString("Oops_Slash_Sign_Client", resourceCulture);
+            }
+        }
+        
+        public static string Perks_Transaction_History {
+            get {
+                return ResourceManager.GetString("Perks_Transaction_History", resourceCulture);
+            }
+        }
+        
+        public static string PersonalSettings {
+            get {
+                return ResourceManager.GetString("PersonalSettings", resourceCulture);
+            }
+        }
+        
+        public static string RalvefenStaffText {
+            get {
+                return ResourceManager.GetString("RalvefenStaffText", resourceCulture);
+            }
+        }
+        
+        public static string Remove_My_Store {
+            get {
+                return ResourceManager.GetString("Remove_My_Store", resourceCulture);
+            }
+        }
+        
+        public static string SaveAndContinue {
+            get {
+                return ResourceManager.GetString("SaveAndContinue", resourceCulture);
+            }
+        }
+        
+        public static string SignUpSuccessOfferAutoAppliedLabel {
+            get {
+                return ResourceManager.GetString("SignUpSuccessOfferAutoAppliedLabel", resourceCulture);
+            }
+        }
+        
+        public static string SignupSuccessOfferCode {
+            get {
+                return ResourceManager.GetString("SignupSuccessOfferCode", resourceCulture);
+            }
+        }
+        
+        public static string StateOrProvince {
+            get {
+                return ResourceManager.GetString("StateOrProvince", resourceCulture);
+            }
+        }
+        
+        public static string StoreLocatorTitle {
+            get {
+                return ResourceManager.GetString("StoreLocatorTitle", resourceCulture);
+            }
+        }
+        
+        public static string Successful {
+            get {
+                return ResourceManager.GetString("Successful", resourceCulture);
+            }
+        }
+        
+        public static string View_Store_Details {
+            get {
+                return ResourceManager.GetString("View_Store_Details", resourceCulture);
+            }
+        }
+        
+        public static string View_product_title {
+            get {
+                return ResourceManager.GetString("View_product_title", resourceCulture);
+            }
+        }
+        
+        public static string ZipCode {
+            get {
+                return ResourceManager.GetString("Zipcode", resourceCulture);
+            }
+        }
     }
 }

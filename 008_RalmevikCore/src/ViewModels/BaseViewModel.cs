@@ -5,6 +5,7 @@ using Flurl.Http;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Services;
 using Ralmevik.Core.Tools;
+using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Tools.Messages;
 using Ralmevik.Core.ViewModels.Checkout;
@@ -141,9 +142,9 @@ namespace Ralmevik.Core.ViewModels
                 var okToRetry = onApiError == null || await onApiError(apiException);
                 if (apiException is UnauthorizedException unauthorizedException)
                 {
-                    switch (unauthorizedException.Resource?.AuthType)
+                    switch (unauthorizedException.AuthType)
                     {
-                        case AuthTypeEnum.Customer:
+                        case AuthTypeEnum.Registered:
                             okToRetry = onUnauthorized == null || await onUnauthorized(unauthorizedException);
                             break;
                         case AuthTypeEnum.Guest:

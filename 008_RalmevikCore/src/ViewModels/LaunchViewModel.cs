@@ -6,6 +6,7 @@ using Ralmevik.Core.Models;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Helpers;
 using MvvmCross.ViewModels;
+using Ralmevik.Core.Tools.Extensions;
 
 namespace Ralmevik.Core.ViewModels
 {

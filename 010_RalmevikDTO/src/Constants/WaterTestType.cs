@@ -64,6 +64,14 @@ namespace Ralmevik.DTO.Constants
         BlackAlgae,
         [EnumMember(Value = "Green Yellow Brown Algae")]
         GreenYellowBrownAlgae,
+        [EnumMember(Value = "Combined Chlorine")]
+        CombinedChlorine,
+        [EnumMember(Value = "Borates")]
+        Borates,
+        [EnumMember(Value = "Temperature")]
+        TEMP,
+        [EnumMember(Value = "General")]
+        General,
 
         /// <summary>
         /// This member has no EnumMember, so its JSON text is the member name "ReportedProblems".

@@ -9,6 +9,8 @@ namespace Ralmevik.Core.Tools.Enums
         Authorization,
         App,
         Unknown,
-        WebEps
+        WebEps,
+        None,
+        Fragmentation
     }
 }

@@ -74,7 +74,7 @@ namespace Ralmevik.Core.Tools.Extensions
         {
             if (basket.HasShipItemsOnly())
             {
-                var shippingAddress = basket.Shipments?.FirstOrDefault(x => x.DeliveryMethod == null || x.DeliveryMethod == DeliveryMethod.Ship);
+                var shippingAddress = basket.Shipments?.FirstOrDefault(x => x.DeliveryMethod == null || x.DeliveryMethod == DeliveryMethod.ShipToAddress);
                 return shippingAddress != null;
             }
 
@@ -87,7 +87,7 @@ namespace Ralmevik.Core.Tools.Extensions
             {
                 // Both spellings of the store-pickup delivery method are accepted here, as in
                 // every store-pickup check in this class.
-                var contact = basket.Shipments?.FirstOrDefault(x => x.DeliveryMethod == DeliveryMethod.ShipToStorePreferred || x.DeliveryMethod == DeliveryMethod.ShipToStorePrefered);
+                var contact = basket.Shipments?.FirstOrDefault(x => x.DeliveryMethod == DeliveryMethod.PickUpAtStore || x.DeliveryMethod == DeliveryMethod.ShipToStore);
                 return contact != null;
             }
 
@@ -128,7 +128,7 @@ namespace Ralmevik.Core.Tools.Extensions
             // several are complete, the last one supplies the contact. Shipments must be non-null.
             foreach (var item in basket.Shipments)
             {
-                if (item.DeliveryMethod != DeliveryMethod.ShipToStorePrefered && item.DeliveryMethod != DeliveryMethod.ShipToStorePreferred)
+                if (item.DeliveryMethod != DeliveryMethod.ShipToStore && item.DeliveryMethod != DeliveryMethod.PickUpAtStore)
                 {
                     continue;
                 }
@@ -268,14 +268,14 @@ namespace Ralmevik.Core.Tools.Extensions
 
         public static double SumGiftCardAmounts(this Basket basket)
         {
-            var paymentInstruments = basket.PaymentInstruments?.Where(x => x.PaymentMethodId == PaymentMethodIdEnum.GiftCard);
+            var paymentInstruments = basket.PaymentInstruments?.Where(x => x.PaymentMethodId == PaymentMethodIdEnum.GiftCertificate);
             var giftCardBlance = paymentInstruments?.Sum(x => x?.Amount);
             return Math.Abs(giftCardBlance ?? 0);
         }
 
         public static List<OrderPaymentInstrument> GiftCardPayments(this Basket basket)
         {
-            var giftCards = basket.PaymentInstruments?.Where(x => x.PaymentMethodId == PaymentMethodIdEnum.GiftCard)?.ToList();
+            var giftCards = basket.PaymentInstruments?.Where(x => x.PaymentMethodId == PaymentMethodIdEnum.GiftCertificate)?.ToList();
             return giftCards ?? new List<OrderPaymentInstrument>();
         }
 
@@ -335,7 +335,7 @@ namespace Ralmevik.Core.Tools.Extensions
             // When ProductItems is null the count falls back to -1 while the total is null, so the
             // result is false. An empty list gives 0 == 0, so an empty basket counts as both
             // store-pickup-only and ship-only.
-            var storePickupItemsCount = basket?.ProductItems?.Where(x => x?.DeliveryMethod == DeliveryMethod.ShipToStorePreferred || x?.DeliveryMethod == DeliveryMethod.ShipToStorePrefered)?.Count() ?? -1;
+            var storePickupItemsCount = basket?.ProductItems?.Where(x => x?.DeliveryMethod == DeliveryMethod.PickUpAtStore || x?.DeliveryMethod == DeliveryMethod.ShipToStore)?.Count() ?? -1;
             var totalItemsCount = basket?.ProductItems?.Count;
             return storePickupItemsCount == totalItemsCount;
         }
@@ -344,20 +344,20 @@ namespace Ralmevik.Core.Tools.Extensions
         {
             // A null DeliveryMethod counts as ship-to-home, matching HasValidShipToAddress and
             // HasShipItems.
-            var shipItemsCount = basket?.ProductItems?.Where(x => x.DeliveryMethod == null || x.DeliveryMethod == DeliveryMethod.Ship)?.Count() ?? -1;
+            var shipItemsCount = basket?.ProductItems?.Where(x => x.DeliveryMethod == null || x.DeliveryMethod == DeliveryMethod.ShipToAddress)?.Count() ?? -1;
             var totalItemsCount = basket?.ProductItems?.Count;
             return shipItemsCount == totalItemsCount;
         }
 
         public static bool HasShipItems(this Basket basket)
         {
-            return basket?.ProductItems?.Where(x => x?.DeliveryMethod == DeliveryMethod.Ship || x?.DeliveryMethod == null)?
+            return basket?.ProductItems?.Where(x => x?.DeliveryMethod == DeliveryMethod.ShipToAddress || x?.DeliveryMethod == null)?
                 .Any() ?? false;
         }
 
         public static bool HasStorePickupItems(this Basket basket)
         {
-            return basket?.ProductItems?.Where(x => x?.DeliveryMethod == DeliveryMethod.ShipToStorePreferred || x?.DeliveryMethod == DeliveryMethod.ShipToStorePrefered)?
+            return basket?.ProductItems?.Where(x => x?.DeliveryMethod == DeliveryMethod.PickUpAtStore || x?.DeliveryMethod == DeliveryMethod.ShipToStore)?
                 .Any() ?? false;
         }
 

@@ -33,7 +33,7 @@ namespace Ralmevik.Core.Tools.Extensions
             if (checkoutStep == CheckoutStep.ShippingAddress)
             {
                 // If no shipment matches, this is null and reading ShipmentId below throws.
-                var shipment = checkoutState.State.Basket.Shipments.FirstOrDefault(x => x.DeliveryMethod == null || x.DeliveryMethod == DeliveryMethod.Ship);
+                var shipment = checkoutState.State.Basket.Shipments.FirstOrDefault(x => x.DeliveryMethod == null || x.DeliveryMethod == DeliveryMethod.ShipToAddress);
 
                 checkoutState.State.Basket =
                     await viewModel.BasketService.UpdateBasketShippingAddressAsync(checkoutState.State.Basket.BasketId,

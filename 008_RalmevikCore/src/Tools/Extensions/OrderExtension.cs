@@ -39,7 +39,7 @@ namespace Ralmevik.Core.Tools.Extensions
 		/// positive.
 		/// </summary>
 		public static double SumGiftCardAmounts(this Order order) => Math.Abs(order.PaymentInstruments?
-			.Where(x => x.PaymentMethodId == PaymentMethodIdEnum.SVS)
+			.Where(x => x.PaymentMethodId == PaymentMethodIdEnum.GiftCertificate)
 			.Sum(x => x?.Amount)
 			?? 0);
 
@@ -53,7 +53,7 @@ namespace Ralmevik.Core.Tools.Extensions
 
 			foreach (var shipment in basket.Shipments)
 			{
-				if (shipment.DeliveryMethod != DeliveryMethod.Store && shipment.DeliveryMethod != DeliveryMethod.StoreBopis)
+				if (shipment.DeliveryMethod != DeliveryMethod.PickUpAtStore && shipment.DeliveryMethod != DeliveryMethod.ShipToStore)
 				{
 					continue;
 				}
@@ -98,7 +98,7 @@ namespace Ralmevik.Core.Tools.Extensions
 			// Items with no delivery method count as shipped. A null item list compares null with
 			// null and so returns true.
 			return order.ProductItems
-				?.Where(x => x.DeliveryMethod == DeliveryMethod.Ship || x.DeliveryMethod == null)
+				?.Where(x => x.DeliveryMethod == DeliveryMethod.ShipToAddress || x.DeliveryMethod == null)
 				.Count() == order.ProductItems?.Count;
 		}
 
@@ -107,7 +107,7 @@ namespace Ralmevik.Core.Tools.Extensions
 			// Only the first store shipment is checked, and readiness depends solely on its pickup
 			// message containing "Item Available" as whole words, ignoring case.
 			var storeShipment = order.Shipments.FirstOrDefault(x =>
-				x.DeliveryMethod == DeliveryMethod.Store || x.DeliveryMethod == DeliveryMethod.StoreBopis);
+				x.DeliveryMethod == DeliveryMethod.PickUpAtStore || x.DeliveryMethod == DeliveryMethod.ShipToStore);
 
 			if (string.IsNullOrEmpty(storeShipment?.StorePickupMessage))
 			{

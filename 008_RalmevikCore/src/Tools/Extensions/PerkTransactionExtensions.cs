@@ -14,11 +14,11 @@ namespace Ralmevik.Core.Tools.Extensions
 		{
 			switch (perkTransaction.TransactionType)
 			{
-				case PerkTransactionType.Earn:
+				case PerkTransactionType.Purchase:
 					return PerksPointsEarned;
-				case PerkTransactionType.Adjustment:
+				case PerkTransactionType.PointAdjustment:
 					return PerksRewardsAdjustment;
-				case PerkTransactionType.Redeem:
+				case PerkTransactionType.Redemption:
 					return Redeemed;
 				case PerkTransactionType.SignUpBonus:
 					return SignupBonus;

@@ -14,11 +14,11 @@ namespace Ralmevik.Core.Tools.Extensions
 		{
 			switch (poolProfile.PoolType)
 			{
-				case PoolType.Pool:
+				case PoolType.PoolOnly:
 					return "ic_poolprofile";
-				case PoolType.Spa:
+				case PoolType.SpaOnly:
 					return "ic_spaonly";
-				case PoolType.PoolSpaCombo:
+				case PoolType.PoolAndSpa:
 					return "ic_poolspa";
 				default:
 					return "ic_poolprofile";
@@ -32,11 +32,11 @@ namespace Ralmevik.Core.Tools.Extensions
 		{
 			switch (poolProfile.PoolType)
 			{
-				case PoolType.Pool:
+				case PoolType.PoolOnly:
 					return "img_poolprofileheader";
-				case PoolType.Spa:
+				case PoolType.SpaOnly:
 					return "img_spaprofileheader";
-				case PoolType.PoolSpaCombo:
+				case PoolType.PoolAndSpa:
 					return "img_comboprofileheader";
 				default:
 					return "img_poolprofileheader";
@@ -50,11 +50,11 @@ namespace Ralmevik.Core.Tools.Extensions
 		{
 			switch (poolType)
 			{
-				case PoolType.Pool:
+				case PoolType.PoolOnly:
 					return Strings.Pool_Only;
-				case PoolType.Spa:
+				case PoolType.SpaOnly:
 					return Strings.Spa_Only;
-				case PoolType.PoolSpaCombo:
+				case PoolType.PoolAndSpa:
 					return Strings.Pool_and_Spa;
 				default:
 					return Strings.Pool_Only;

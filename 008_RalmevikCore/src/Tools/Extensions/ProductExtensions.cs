@@ -45,7 +45,7 @@ namespace Ralmevik.Core.Tools.Extensions
 		/// </summary>
 		public static bool IsOutOfStock(this Product product, DeliveryMethod? deliveryMethod = null, Store store = null)
 		{
-			if (deliveryMethod == null || deliveryMethod == DeliveryMethod.Ship)
+			if (deliveryMethod == null || deliveryMethod == DeliveryMethod.ShipToAddress)
 			{
 				if (product.Inventory == null)
 				{
@@ -111,7 +111,7 @@ namespace Ralmevik.Core.Tools.Extensions
 
 		public static bool IsAvailableToday(this Product product, Store store = null)
 		{
-			if (product.IsOutOfStock(DeliveryMethod.Store, store))
+			if (product.IsOutOfStock(DeliveryMethod.PickUpAtStore, store))
 			{
 				return false;
 			}

@@ -1,6 +1,4 @@
 using Ralmevik.Core.Models;
-using Ralmevik.DTO.Bazaarvoice;
-using Ralmevik.SAL.Bazaarvoice.DTO;
 
 namespace Ralmevik.Core.Tools.Extensions;
 

@@ -1,5 +1,4 @@
 using Cie.Common.Mobile.Extensions;
-using Cie.Common.Mobile.Helpers;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.Models.ModelState;
@@ -27,7 +26,7 @@ namespace Ralmevik.Core.Tools.Extensions
             List<FrequentlyAskedQuestion> faqList = null;
             switch (type)
             {
-                case WaterTestType.PH:
+                case WaterTestType.pH:
                     faqList = faq.PH;
                     break;
 
@@ -35,19 +34,19 @@ namespace Ralmevik.Core.Tools.Extensions
                     faqList = faq.Ta;
                     break;
 
-                case WaterTestType.Fac:
+                case WaterTestType.FreeAvailableChlorine:
                     faqList = faq.Fac;
                     break;
 
-                case WaterTestType.CYA:
+                case WaterTestType.CyanuricAcid:
                     faqList = faq.Cya;
                     break;
 
-                case WaterTestType.Tc:
+                case WaterTestType.AvailableChlorine:
                     faqList = faq.Tc;
                     break;
 
-                case WaterTestType.TotalDissolvedSolids:
+                case WaterTestType.DissolvedSolids:
                     faqList = faq.Tds;
                     break;
 
@@ -89,15 +88,15 @@ namespace Ralmevik.Core.Tools.Extensions
         {
             switch (waterTestType)
             {
-                case WaterTestType.PH:
+                case WaterTestType.pH:
                     return Colors.PHOrange;
-                case WaterTestType.Fac:
+                case WaterTestType.FreeAvailableChlorine:
                     return Colors.FACPurple;
-                case WaterTestType.Tc:
+                case WaterTestType.AvailableChlorine:
                     return Colors.TACGreen;
-                case WaterTestType.CYA:
+                case WaterTestType.CyanuricAcid:
                     return Colors.CYAOrange;
-                case WaterTestType.TotalDissolvedSolids:
+                case WaterTestType.DissolvedSolids:
                     return Colors.TDSBlue;
                 case WaterTestType.Alkalinity:
                     return Colors.ALKGreen;
@@ -139,7 +138,7 @@ namespace Ralmevik.Core.Tools.Extensions
         {
             switch (waterTestType)
             {
-                case WaterTestType.PH:
+                case WaterTestType.pH:
                     return String.Empty;
                 case WaterTestType.Phosphates:
                     return Strings.Ppb.ToUpper();
@@ -157,21 +156,21 @@ namespace Ralmevik.Core.Tools.Extensions
         {
             switch (waterTestType)
             {
-                case WaterTestType.Fac:
-                    return profile.PoolType != PoolType.Spa
+                case WaterTestType.FreeAvailableChlorine:
+                    return profile.PoolType != PoolType.SpaOnly
                         ? WaterTestIdealRanges.FACRange
                         : WaterTestIdealRanges.FACSpaOnlyRange;
-                case WaterTestType.Tc:
-                    return profile.PoolType != PoolType.Spa
+                case WaterTestType.AvailableChlorine:
+                    return profile.PoolType != PoolType.SpaOnly
                         ?  WaterTestIdealRanges.TACRange
                         : WaterTestIdealRanges.TACSpaOnlyRange;
-                case WaterTestType.PH:
+                case WaterTestType.pH:
                     return WaterTestIdealRanges.PHRange;
                 case WaterTestType.CalciumHardness:
-                    return profile.PoolType != PoolType.Spa
+                    return profile.PoolType != PoolType.SpaOnly
                         ? WaterTestIdealRanges.CARange
                         : WaterTestIdealRanges.CARangeSpaOnly;
-                case WaterTestType.CYA:
+                case WaterTestType.CyanuricAcid:
                     // CYA has an ideal range only for the sanitization codes listed here. Any
                     // other code gives NotApplicable instead of throwing, so callers need to
                     // handle that value.
@@ -193,7 +192,7 @@ namespace Ralmevik.Core.Tools.Extensions
                     return WaterTestIdealRanges.CURange;
                 case WaterTestType.Phosphates:
                     return WaterTestIdealRanges.PORange;
-                case WaterTestType.TotalDissolvedSolids:
+                case WaterTestType.DissolvedSolids:
                     return WaterTestIdealRanges.TDSRange;
                 case WaterTestType.Salt:
                     // The salt range depends on the sanitization code, and the constant names
@@ -213,7 +212,7 @@ namespace Ralmevik.Core.Tools.Extensions
                             return WaterTestIdealRanges.NotApplicable;
                     }
                 case WaterTestType.Bromine:
-                    return profile.PoolType != PoolType.Spa
+                    return profile.PoolType != PoolType.SpaOnly
                         ? WaterTestIdealRanges.BromineRange
                         : WaterTestIdealRanges.BromineRangeSpaOnly;
                 case WaterTestType.Biguanides:
@@ -233,17 +232,17 @@ namespace Ralmevik.Core.Tools.Extensions
         {
             switch (waterTestType)
             {
-                case WaterTestType.PH:
+                case WaterTestType.pH:
                     return Strings.pH;
-                case WaterTestType.Fac:
+                case WaterTestType.FreeAvailableChlorine:
                     return Strings.Free_Available_Chlorine;
                 case WaterTestType.Alkalinity:
                     return Strings.Total_Alkalinity;
-                case WaterTestType.CYA:
+                case WaterTestType.CyanuricAcid:
                     return Strings.Cyanuric_Acid;
-                case WaterTestType.Tc:
+                case WaterTestType.AvailableChlorine:
                     return Strings.Total_Available_Chlorine;
-                case WaterTestType.TotalDissolvedSolids:
+                case WaterTestType.DissolvedSolids:
                     return Strings.Total_Dissolved_Solids;
                 case WaterTestType.Copper:
                     return Strings.CopperTest;
@@ -290,17 +289,17 @@ namespace Ralmevik.Core.Tools.Extensions
         {
             switch (waterTestType)
             {
-                case WaterTestType.PH:
+                case WaterTestType.pH:
                     return Strings.pH;
-                case WaterTestType.Fac:
+                case WaterTestType.FreeAvailableChlorine:
                     return Strings.FAC;
                 case WaterTestType.Alkalinity:
                     return Strings.Alk;
-                case WaterTestType.CYA:
+                case WaterTestType.CyanuricAcid:
                     return  Strings.CyA;
-                case WaterTestType.Tc:
+                case WaterTestType.AvailableChlorine:
                     return Strings.TAC;
-                case WaterTestType.TotalDissolvedSolids:
+                case WaterTestType.DissolvedSolids:
                     return Strings.TDS;
                 case WaterTestType.Copper:
                     return Strings.CU;
@@ -332,19 +331,19 @@ namespace Ralmevik.Core.Tools.Extensions
         {
             switch (waterTestType)
             {
-                case WaterTestType.PH:
+                case WaterTestType.pH:
                     return $"{Strings.Range}: {WaterTestRanges.PHRange.Start} - {WaterTestRanges.PHRange.End}";
-                case WaterTestType.Fac:
+                case WaterTestType.FreeAvailableChlorine:
                     return $"{Strings.Range}: {WaterTestRanges.FACRange.Start} - {WaterTestRanges.FACRange.End}";
                 case WaterTestType.Alkalinity:
                     return $"{Strings.Range}: {WaterTestRanges.ALKRange.Start} - {WaterTestRanges.ALKRange.End}";
-                case WaterTestType.CYA:
+                case WaterTestType.CyanuricAcid:
                     return $"{Strings.Range}: {WaterTestRanges.CYARange.Start} - {WaterTestRanges.CYARange.End}";
-                case WaterTestType.Tc:
+                case WaterTestType.AvailableChlorine:
                     return $"{Strings.Range}: {WaterTestRanges.TACRange.Start} - {WaterTestRanges.TACRange.End}";
                 case WaterTestType.CalciumHardness:
                     return $"{Strings.Range}: {WaterTestRanges.CARange.Start} - {WaterTestRanges.CARange.End}";
-                case WaterTestType.TotalDissolvedSolids:
+                case WaterTestType.DissolvedSolids:
                     return $"{Strings.Range}: {WaterTestRanges.TDSRange.Start} - {WaterTestRanges.TDSRange.End}"; ;
                 case WaterTestType.Phosphates:
                     return $"{Strings.Range}: {WaterTestRanges.PORange.Start} - {WaterTestRanges.PORange.End}"; ;
@@ -371,19 +370,19 @@ namespace Ralmevik.Core.Tools.Extensions
         {
             switch (waterTestType)
             {
-                case WaterTestType.PH:
+                case WaterTestType.pH:
                     return $"{Strings.Please_enter_a_value_between} {WaterTestRanges.PHRange.Start} - {WaterTestRanges.PHRange.End}";
-                case WaterTestType.Fac:
+                case WaterTestType.FreeAvailableChlorine:
                     return $"{Strings.Please_enter_a_value_between} {WaterTestRanges.FACRange.Start} - {WaterTestRanges.FACRange.End}";
                 case WaterTestType.Alkalinity:
                     return $"{Strings.Please_enter_a_value_between} {WaterTestRanges.ALKRange.Start} - {WaterTestRanges.ALKRange.End}";
-                case WaterTestType.CYA:
+                case WaterTestType.CyanuricAcid:
                     return $"{Strings.Please_enter_a_value_between} {WaterTestRanges.CYARange.Start} - {WaterTestRanges.CYARange.End}";
-                case WaterTestType.Tc:
+                case WaterTestType.AvailableChlorine:
                     return $"{Strings.Please_enter_a_value_between} {WaterTestRanges.TACRange.Start} - {WaterTestRanges.TACRange.End}";
                 case WaterTestType.CalciumHardness:
                     return $"{Strings.Please_enter_a_value_between} {WaterTestRanges.CARange.Start} - {WaterTestRanges.CARange.End}";
-                case WaterTestType.TotalDissolvedSolids:
+                case WaterTestType.DissolvedSolids:
                     return $"{Strings.Please_enter_a_value_between} {WaterTestRanges.TDSRange.Start} - {WaterTestRanges.TDSRange.End}"; ;
                 case WaterTestType.Phosphates:
                     return $"{Strings.Please_enter_a_value_between} {WaterTestRanges.PORange.Start} - {WaterTestRanges.PORange.End}"; ;
@@ -410,17 +409,17 @@ namespace Ralmevik.Core.Tools.Extensions
         {
             switch (waterTestType)
             {
-                case WaterTestType.PH:
+                case WaterTestType.pH:
                     return WaterTestRanges.PHRange;
-                case WaterTestType.Fac:
+                case WaterTestType.FreeAvailableChlorine:
                     return WaterTestRanges.FACRange;
                 case WaterTestType.Alkalinity:
                     return WaterTestRanges.ALKRange;
-                case WaterTestType.CYA:
+                case WaterTestType.CyanuricAcid:
                     return WaterTestRanges.CYARange;
-                case WaterTestType.TotalDissolvedSolids:
+                case WaterTestType.DissolvedSolids:
                     return WaterTestRanges.TDSRange;
-                case WaterTestType.Tc:
+                case WaterTestType.AvailableChlorine:
                     return WaterTestRanges.TACRange;
                 case WaterTestType.Copper:
                     return WaterTestRanges.CURange;
@@ -641,13 +640,13 @@ namespace Ralmevik.Core.Tools.Extensions
         {
             var dateCached = state.DateLastCached;
             List<WaterTest>  waterTests = new List<WaterTest>();
-            waterTests.Add(new WaterTest { WaterTestType = WaterTestType.PH, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.Ph != null ? (float?)state.Ph : null, Timestamp = dateCached  } }});
-            waterTests.Add(new WaterTest { WaterTestType = WaterTestType.Fac, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.FreeAvailableChlorine != null ? (float?)state.FreeAvailableChlorine : null, Timestamp = dateCached } } });
+            waterTests.Add(new WaterTest { WaterTestType = WaterTestType.pH, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.Ph != null ? (float?)state.Ph : null, Timestamp = dateCached  } }});
+            waterTests.Add(new WaterTest { WaterTestType = WaterTestType.FreeAvailableChlorine, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.FreeAvailableChlorine != null ? (float?)state.FreeAvailableChlorine : null, Timestamp = dateCached } } });
             waterTests.Add(new WaterTest { WaterTestType = WaterTestType.Alkalinity, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.TotalAlkalinity != null ? (float?)state.TotalAlkalinity : null, Timestamp = dateCached } } });
-            waterTests.Add(new WaterTest { WaterTestType = WaterTestType.CYA, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.CyanuricAcid != null ? (float?)state.CyanuricAcid : null, Timestamp = dateCached } } });
-            waterTests.Add(new WaterTest { WaterTestType = WaterTestType.Tc, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.TotalAvailableChlorine != null ? (float?)state.TotalAvailableChlorine : null, Timestamp = dateCached } } });
+            waterTests.Add(new WaterTest { WaterTestType = WaterTestType.CyanuricAcid, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.CyanuricAcid != null ? (float?)state.CyanuricAcid : null, Timestamp = dateCached } } });
+            waterTests.Add(new WaterTest { WaterTestType = WaterTestType.AvailableChlorine, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.TotalAvailableChlorine != null ? (float?)state.TotalAvailableChlorine : null, Timestamp = dateCached } } });
             waterTests.Add(new WaterTest { WaterTestType = WaterTestType.CalciumHardness, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.CalciumHardness != null ? (float?)state.CalciumHardness : null, Timestamp = dateCached } } });
-            waterTests.Add(new WaterTest { WaterTestType = WaterTestType.TotalDissolvedSolids, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.TotalDissolvedSolids != null ? (float?)state.TotalDissolvedSolids : null, Timestamp = dateCached } } });
+            waterTests.Add(new WaterTest { WaterTestType = WaterTestType.DissolvedSolids, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.TotalDissolvedSolids != null ? (float?)state.TotalDissolvedSolids : null, Timestamp = dateCached } } });
             waterTests.Add(new WaterTest { WaterTestType = WaterTestType.Phosphates, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.Phosphates != null ? (float?)state.Phosphates : null, Timestamp = dateCached } } });
             waterTests.Add(new WaterTest { WaterTestType = WaterTestType.Copper, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.Copper != null ? (float?)state.Copper : null, Timestamp = dateCached } } });
             waterTests.Add(new WaterTest { WaterTestType = WaterTestType.Iron, WaterTestValues = new List<WaterTestValue>() { new WaterTestValue() { IsStoreTest = false, Value = state.Iron != null ? (float?)state.Iron : null, Timestamp = dateCached } } });

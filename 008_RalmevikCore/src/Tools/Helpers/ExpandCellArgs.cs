@@ -1,5 +1,4 @@
 using System;
-using Ralmevik.Core.ViewModels.Base;
 
 namespace Ralmevik.Core.Tools.Helpers
 {

@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using Ralmevik.Core.Exceptions;
 using Ralmevik.Core.Interfaces;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Devices.Sensors;

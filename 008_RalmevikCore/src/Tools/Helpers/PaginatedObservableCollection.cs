@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Ralmevik.Core.ViewModels.Base;
 using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross.ViewModels;
 
@@ -137,6 +136,16 @@ namespace Ralmevik.Core.Tools.Helpers
                     Add(_pageFetchErrorCellViewModel);
                 }
             }
+        }
+
+        /// <summary>
+        /// MvxObservableCollection.RemoveItems, which the MvvmCross stand-in does not have: takes
+        /// each of the given cells out of the list.
+        /// </summary>
+        private void RemoveItems(IEnumerable<BaseCellViewModel> items)
+        {
+            foreach (var item in items)
+                Remove(item);
         }
         #endregion
     }

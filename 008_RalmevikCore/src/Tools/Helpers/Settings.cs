@@ -171,5 +171,53 @@ namespace Ralmevik.Core.Tools.Helpers
                 Preferences.Set(nameof(HasPromptedVoiceShortcut), value);
             }
         }
+
+        public static bool HasCompletedTour
+        {
+            get => Preferences.Get(nameof(HasCompletedTour), false);
+            set
+            {
+                Preferences.Set(nameof(HasCompletedTour), value);
+            }
+        }
+
+        /// <summary>
+        /// The coupon code that applies the full rewards balance; empty until one is stored.
+        /// </summary>
+        public static string ApplyFullRewardsPoints
+        {
+            get => Preferences.Get(nameof(ApplyFullRewardsPoints), string.Empty);
+            set
+            {
+                Preferences.Set(nameof(ApplyFullRewardsPoints), value);
+            }
+        }
+
+        public static bool ApplePayEnabled
+        {
+            get => Preferences.Get(nameof(ApplePayEnabled), false);
+            set
+            {
+                Preferences.Set(nameof(ApplePayEnabled), value);
+            }
+        }
+
+        public static bool GooglePayEnabled
+        {
+            get => Preferences.Get(nameof(GooglePayEnabled), false);
+            set
+            {
+                Preferences.Set(nameof(GooglePayEnabled), value);
+            }
+        }
+
+        public static bool IsABHLoyaltyEnabled
+        {
+            get => Preferences.Get(nameof(IsABHLoyaltyEnabled), false);
+            set
+            {
+                Preferences.Set(nameof(IsABHLoyaltyEnabled), value);
+            }
+        }
     }
 }

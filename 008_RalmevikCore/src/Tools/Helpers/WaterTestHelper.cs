@@ -14,9 +14,9 @@ namespace Ralmevik.Core.Tools.Helpers
 		{
 			switch (type)
 			{
-				case WaterTestType.PH:
+				case WaterTestType.pH:
 					return PHUnit;
-				case WaterTestType.MineralSalts:
+				case WaterTestType.Salt:
 					return ppb;
 				default: return ppm;
 			}

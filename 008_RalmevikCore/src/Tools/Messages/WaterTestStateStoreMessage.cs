@@ -1,5 +1,4 @@
 using Ralmevik.Core.Stores;
-using Ralmevik.Core.Models.ModelState.Interfaces;
 using Ralmevik.Core.Models.ModelState;
 
 namespace Ralmevik.Core.Tools.Messages {

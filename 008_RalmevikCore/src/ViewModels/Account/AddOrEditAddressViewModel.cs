@@ -9,6 +9,7 @@ using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
+using Enums = Ralmevik.Core.Tools.Enums;
 
 namespace Ralmevik.Core.ViewModels.Account
 {

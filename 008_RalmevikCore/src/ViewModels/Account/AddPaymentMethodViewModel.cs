@@ -1,10 +1,6 @@
-using Ralmevik.Core.Controllers;
-using Ralmevik.Core.EventArgs;
-using Ralmevik.Core.EventArgs.EventArgs.Payment;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.Routing.Presentation;
-using Ralmevik.Core.Tools.BuildingBlocks;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels.Cells;

@@ -1,8 +1,3 @@
-using Ralmevik.Core.Controllers;
-using Ralmevik.Core.EventArgs;
-using Ralmevik.Core.EventArgs.EventArgs.Account;
-using Ralmevik.Core.EventArgs.EventArgs.Auth;
-using Ralmevik.Core.EventArgs.EventArgs.Auth.Login;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.Tools.Helpers;
@@ -101,7 +96,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
             return GetFromApi(async () =>
             {
-                var items = new PaginatedObservableCollection<CustomerAddress>(this);
+                var items = new PaginatedObservableCollection<CustomerAddress>(this, 10);
                 await items.LoadMoreAsync();
 
                 ListItems = items;

@@ -1,15 +1,12 @@
-using Ralmevik.Core.ImageProvider;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO.Salesforce;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Ralmevik.Core.Services.Localization;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.DTO.Salesforce;
-using Ralmevik.DTO.Salesforce.Response;
 using Ralmevik.SAL.Salesforce;
 
 namespace Ralmevik.Core.ViewModels.Account
@@ -24,6 +21,7 @@ namespace Ralmevik.Core.ViewModels.Account
         private bool _buttonsVisible;
         public bool ButtonsVisible
         {
+            get => _buttonsVisible;
             set => SetProperty(ref _buttonsVisible, value);
         }
 

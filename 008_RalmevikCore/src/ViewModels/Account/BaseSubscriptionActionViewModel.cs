@@ -1,11 +1,9 @@
-using Ralmevik.Core.ImageProvider;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross.Commands;
 using MvvmCross.Localization;
 using System;
 using System.Threading.Tasks;
-using Ralmevik.Core.Services.Localization;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using MvvmCross.ViewModels;
@@ -22,6 +20,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         public string Title
         {
+            get => _title;
             set => SetProperty(ref _title, value);
         }
 
@@ -29,6 +28,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         public string Description
         {
+            get => _description;
             set => SetProperty(ref _description, value);
         }
 
@@ -36,6 +36,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         public string ActionTitle
         {
+            get => _actionTitle;
             set => SetProperty(ref _actionTitle, value);
         }
 
@@ -43,6 +44,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         public string CancelTitle
         {
+            get => _cancelTitle;
             set => SetProperty(ref _cancelTitle, value);
         }
 
@@ -50,6 +52,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         public bool ReasonViewVisibility
         {
+            get => _reasonViewVisibility;
             set => SetProperty(ref _reasonViewVisibility, value);
         }
 
@@ -57,6 +60,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         public bool CancellationMsgVisibility
         {
+            get => _cancellationMsgVisibility;
             set => SetProperty(ref _cancellationMsgVisibility, value);
         }
 
@@ -64,6 +68,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         public bool DescriptionMsgVisibility
         {
+            get => _descriptionMsgVisibility;
             set => SetProperty(ref _descriptionMsgVisibility, value);
         }
 
@@ -71,6 +76,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         public ButtonStyle ActionStyle
         {
+            get => _actionStyle;
             set => SetProperty(ref _actionStyle, value);
         }
 
@@ -78,6 +84,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         public ButtonStyle CancelStyle
         {
+            get => _cancelStyle;
             set => SetProperty(ref _cancelStyle, value);
         }
 
@@ -85,6 +92,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         public string CancellationMsgTitle
         {
+            get => _cancellationMsgTitle;
             set => SetProperty(ref _cancellationMsgTitle, value);
         }
 

@@ -1,9 +1,8 @@
 using System;
 using System.Threading.Tasks;
-using Ralmevik.Core.Extensions;
-using Ralmevik.Core.Helpers;
+using Ralmevik.Core.Tools.Extensions;
+using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Routing.Parameters;
-using Ralmevik.Core.Routing.Results;
 using MvvmCross.Commands;
 
 namespace Ralmevik.Core.ViewModels.Account
@@ -21,9 +20,9 @@ namespace Ralmevik.Core.ViewModels.Account
         private string _actionTitle;
         private string _sorryMsg;
         
-        public string Title { set => SetProperty(ref _title, value); }
+        public string Title { get => _title; set => SetProperty(ref _title, value); }
 
-        public bool SorryMsgVisibility { set => SetProperty(ref _sorryMsgvisibility, value); }
+        public bool SorryMsgVisibility { get => _sorryMsgvisibility; set => SetProperty(ref _sorryMsgvisibility, value); }
         public IMvxAsyncCommand ActionCommand => _actionCommand ?? (_actionCommand = new MvxAsyncCommand(async () =>
         {
             IsLoading = true;
@@ -44,9 +43,9 @@ namespace Ralmevik.Core.ViewModels.Account
             }
         }));
 
-        public string ActionTitle { set => SetProperty(ref _actionTitle, value); }
+        public string ActionTitle { get => _actionTitle; set => SetProperty(ref _actionTitle, value); }
 
-        public string SorryMsg { set => SetProperty(ref _sorryMsg, value); }
+        public string SorryMsg { get => _sorryMsg; set => SetProperty(ref _sorryMsg, value); }
 
         public override async void Prepare(Tuple<bool, bool> parameter)
         {

@@ -101,7 +101,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
             // Optional. Accepts "555-123-4567", "(555) 123 4567" or "+1 555.123.4567"; an empty
             // value is not checked.
-            PhoneNumberEntry = new EntryCellViewModel(Strings.Phone_Number, Strings.Phone_Number, "^(\\+\\d{1,2}\\s)?\\(?\\d{3}\\)?[\\s.-]?\\d{3}[\\s.-]?\\d{4}$", Strings.Invalid_Phone_Number, optional: true);
+            PhoneNumberEntry = new EntryCellViewModel(Strings.Phone_Number, Strings.Phone_Number, "^(\\+\\d{1,2}\\s)?\\(?\\d{3}\\)?[\\s.-]?\\d{3}[\\s.-]?\\d{4}$", Strings.Invalid_Phone_Number, isRequired: false);
             PhoneNumberEntry.InputType = TextInputType.Phone;
             PhoneNumberEntry.KeyboardAction = KeyboardAction.Done;
             PhoneNumberEntry.ContentType = TextContentType.Phone;
@@ -254,15 +254,15 @@ namespace Ralmevik.Core.ViewModels.Account
                 new OperationTask(() => Task.WhenAll(RootStore.TreatmentPlanStore.ClearCacheAsync(), 
                                                      RootStore.TreatmentStepStore.ClearCacheAsync(),
                                                      RootStore.DefaultPoolProfileStore.ClearCacheAsync(),
-                                                     RootStore.WaterTestStateStore.ClearCacheAsync())));
+                                                     RootStore.WaterTestStateStore.ClearCacheAsync()), null));
             // Reassigns pProfile so the next step sends the id returned by the server, not the
             // guest one.
             operations.Enqueue(
                 new OperationTask(
-                    createTask: async () => pProfile = await PoolProfileService.CreatePoolProfileAsync(pProfile),
+                    action: async () => pProfile = await PoolProfileService.CreatePoolProfileAsync(pProfile),
                     errorMessage: backfillTestErrorMessage));
             operations.Enqueue(new OperationTask(
-                createTask: () =>
+                action: () =>
                     WaterTestService.SubmitWaterTestAsync(
                         waterTestState.Ph,
                         waterTestState.FreeAvailableChlorine,

@@ -12,6 +12,7 @@ using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.SAL;
 using Ralmevik.Core.Tools.Constants;
+using NotFoundException = Ralmevik.SAL.NotFoundException;
 
 namespace Ralmevik.Core.ViewModels.Account
 {

@@ -1,8 +1,7 @@
-using Ralmevik.Core.Extensions;
-using Ralmevik.Core.Helpers;
+using Ralmevik.Core.Tools.Extensions;
+using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Routing.Parameters;
-using Ralmevik.Core.Routing.Results;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Dialog;
 using MvvmCross.Commands;

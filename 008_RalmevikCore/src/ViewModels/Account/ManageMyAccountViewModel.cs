@@ -15,6 +15,7 @@ using MvvmCross.ViewModels;
 using System.Collections.Generic;
 using MvvmCross.Logging;
 using Ralmevik.Core.ViewModels.StoreLocator;
+using Constants = Ralmevik.Core.Tools.Constants;
 
 
 namespace Ralmevik.Core.ViewModels.Account
@@ -72,8 +73,6 @@ namespace Ralmevik.Core.ViewModels.Account
                     new TextRightArrowCellViewModel(Strings.Perks_Transaction_History, DoGoToPerksTransactionHistory),
                     new TextHeaderCellViewModel(Strings.AppSettings.ToUpper()),
                     new TextRightArrowCellViewModel(Strings.NotificationSettings, GoToViewModel<NotificationSettingsViewModel>),
-                    new TextRightArrowCellViewModel(Strings.Language, GoToViewModel<MoreLanguagesViewModel>),
-                    new TextRightArrowCellViewModel(Strings.Accessibility_Settings, GoToViewModel<AccessibilitySettingsViewModel>),
                 };
 
                 // Three shapes: store with a customer id shows its details, store without one
@@ -83,7 +82,7 @@ namespace Ralmevik.Core.ViewModels.Account
                 {
                     items.Add(new TextHeaderCellViewModel(Strings.MyPersonalStore));
 
-                    if (!string.IsNullOrEmpty(_myStore.AccountCustomerIdC))
+                    if (!string.IsNullOrEmpty(_myStore.Id))
                     {
                         items.Add(new StoreDetailHeaderCellViewModel(_myStore, false, false, 0, string.Empty, string.Empty, true, false, true));
                         items.Add(new TextRightArrowCellViewModel(Strings.View_Store_Details, DoGoToMyStoreDeatils));
@@ -94,7 +93,7 @@ namespace Ralmevik.Core.ViewModels.Account
                     }
 
                     if (isManageMyStoreEnabled)
-                        items.Add(new TextRightArrowCellViewModel(Strings.Edit_My_Store, GoToViewModel<EditMyStoreViewModel>));
+                        items.Add(new TextRightArrowCellViewModel(Strings.Edit_My_Store, GoToViewModel<SelectMyStoreLocatorViewModel>));
 
                     items.Add(new TextRightArrowCellViewModel(Strings.Remove_My_Store, RemoveMyStore));
                 }
@@ -111,7 +110,9 @@ namespace Ralmevik.Core.ViewModels.Account
             }, true, null, null, null);
         }
 
-        private Task NavigateToStoreLocatorCommand() => GoToViewModel<StoreLocatorViewModel>();
+        private Task NavigateToStoreLocatorCommand() => GoToViewModel<StoreLocatorTabViewModel>();
+
+        private Task GoToViewModel<TViewModel>() where TViewModel : IMvxViewModel => NavigationService.Navigate<TViewModel>();
 
         private Task DoGoToAssistantSettings() => NavigationService.Navigate<AssistantSettingsViewModel>();
         private Task DoGoToEditProfile() => NavigationService.Navigate<EditProfileViewModel>();
@@ -188,15 +189,13 @@ namespace Ralmevik.Core.ViewModels.Account
             {
                 try
                 {
-                    var salesforceToken = await AuthenticationService.GetSalesforceTokenAsync();
+                    // The customer's store is their default pickup store when signed in, else the
+                    // one kept on the device.
+                    var storeId = SessionProvider.IsUserLoggedIn
+                        ? SessionProvider.Session.Customer.CDefaultPickupStore
+                        : Settings.MyStoreId;
 
-                    // A default CancellationToken never cancels, so the store check is not cut
-                    // short from here.
-                    var ct = new System.Threading.CancellationToken();                    
-
-                        var storeStatusResponse = await CustomerService.CheckCustomerStoreAsync(ct);
-
-                        var store = CustomerService.GetStoreFromCustomerStoreResponse(storeStatusResponse);
+                        var store = string.IsNullOrEmpty(storeId) ? null : await StoreLocatorService.GetStoreAsync(storeId);
 
                         if (store != null)
                         {
@@ -237,15 +236,25 @@ namespace Ralmevik.Core.ViewModels.Account
                 //acknowledged the message was 'ok' and there is a store in cache
                 if (okConfirmation && _myStore != null)
                 {
-                    await AuthenticationService.RemovePrimaryStorePreference();
-                    await DisplayAlert(Strings.Successful, message, Strings.Return);
+                    if (SessionProvider.IsUserLoggedIn)
+                    {
+                        var customer = SessionProvider.Session.Customer;
+                        customer.CDefaultPickupStore = null;
+                        customer = await CustomerService.UpdateCustomerAsync(customer);
+                        await SessionProvider.UpdateSessionCustomer(customer);
+                    }
+                    else
+                    {
+                        Settings.MyStoreId = null;
+                    }
+                    await UserDialogs.AlertAsync(message, Strings.Successful, Strings.Return);
                     _myStore = null;
                     await ReloadDataAsync();
 
                     //set Firebase event
-                    TrackEvent("RemoveMyStore", AnalyticsHelper.RemoveMyStore);
+                    TrackEvent("RemoveMyStore", AnalyticsHelper.RemoveMyStoreEvent);
                 }
-            }, true, Constants.NetworkConstants.DefaultTimeoutInMilliseconds, Strings.Oops_Slash_Sign_Client, Strings.Something_Went_Wrong);
+            }, true);
         }
     }
 }

@@ -10,7 +10,6 @@ using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO.Enums;
 using Ralmevik.DTO.Salesforce;
-using Ralmevik.Core.Services.Email;
 using Ralmevik.Core.Tools;
 
 namespace Ralmevik.Core.ViewModels.Account
@@ -83,7 +82,7 @@ namespace Ralmevik.Core.ViewModels.Account
         {
             // The list is built from a fresh fetch and replaces ListItems as a whole. Null or
             // empty Data just leaves out the card rows.
-            var response = await CustomerService.GetPaymentCardsAsync(cancellationToken: default, false);
+            var response = await CustomerService.GetPaymentCardsAsync(token: default, false);
             var canMakeApplePayments = PlatformService.CanMakeDevicePayments();
 
             var items = new List<BaseCellViewModel>();
@@ -133,7 +132,7 @@ namespace Ralmevik.Core.ViewModels.Account
                 // the reload is skipped.
                 await GetFromApi(async () =>
                 {
-                    await CustomerService.DeletePaymentCardAsync(paymentInstrumentId, cancellationToken: default);
+                    await CustomerService.DeletePaymentCardAsync(paymentInstrumentId, token: default);
                     await GetCustomerPaymentMethods();
                 }, true);
             }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using Ralmevik.Core.Extensions;
-using Ralmevik.Core.Helpers;
+using Ralmevik.Core.Tools.Extensions;
+using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.ViewModels.Cells;
@@ -19,6 +19,10 @@ namespace Ralmevik.Core.ViewModels.Account
         private List<BaseCellViewModel> _perksBalanceTitleHeaderCell;
         private ExpandableBarCodeViewModel _expandableBarCodeViewModel;
         private IMvxAsyncCommand<BaseCellViewModel> _setBarCodeView;
+
+        public PerkRewardsListViewModel(IAggregatedServices aggregatedServices) : base(aggregatedServices)
+        {
+        }
         
         /// <summary>
         /// Executing this command does nothing at present.
@@ -30,7 +34,7 @@ namespace Ralmevik.Core.ViewModels.Account
         public void Prepare(LoyaltyResponseParameter parameter)
         {
             // The parameter must not be null; its loyalty response is stored without any check.
-            _loyaltyResponse = parameter.loyaltyResponse;
+            _loyaltyResponse = parameter.LoyaltyResponse;
         }
     }
 }

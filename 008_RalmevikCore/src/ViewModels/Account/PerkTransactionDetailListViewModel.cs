@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Ralmevik.Core.Enums;
+using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Helpers;
@@ -13,7 +13,6 @@ using System;
 using Ralmevik.SAL;
 using Acr.UserDialogs;
 using System.Collections.ObjectModel;
-using Ralmevik.SAL.PostModels;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.Tools.Constants;
 using Ralmevik.Core.Routing.Presentation;
@@ -109,7 +108,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
                 // The event is tracked whichever path was taken, including when only the mail app
                 // was opened.
-                TrackEvent(EventCategory.Click, AnalyticsHelper.SendPerksMessageEvent);
+                TrackEvent("Click", AnalyticsHelper.SendPerksMessageEvent);
             }
 
             return Task.CompletedTask;

@@ -8,8 +8,6 @@ using Ralmevik.Core.Routing;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Routing.Presentation;
 using Ralmevik.Core.Services;
-using Ralmevik.Core.Services.Navigation;
-using Ralmevik.Core.Services.Session;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Constants;
 using Ralmevik.Core.Tools.Enums;
@@ -161,14 +159,14 @@ namespace Ralmevik.Core.ViewModels.Account
         /// </summary>
         protected List<BaseCellViewModel> CreatAccountItems() => new List<BaseCellViewModel>()
         {
-           new TextHeaderCellViewModel(Strings.MyRalmevik, 18, Color.Black, textStyle: TextStyleEnum.Semibold),
+           new TextHeaderCellViewModel(Strings.MyRalmevik, 18, Color.Black, textStyleEnum: TextStyleEnum.Semibold),
            new IconCardCellViewModel(Strings.Member_Deals, "ic_rewards_account", "ic_chevronright", DoGoToMemberDeals),
            new IconCardCellViewModel(Strings.ManageMyAccount, "ic_account_profile", "ic_chevronright", DoManageAccount)
         };
 
         protected List<BaseCellViewModel> CreatGiftMerchandiseCardItems() => new List<BaseCellViewModel>()
         {
-          new TextHeaderCellViewModel(Strings.GiftMerchandiseCards, 18, Color.Black, textStyle: TextStyleEnum.Semibold),
+          new TextHeaderCellViewModel(Strings.GiftMerchandiseCards, 18, Color.Black, textStyleEnum: TextStyleEnum.Semibold),
           new IconCardCellViewModel(Strings.CheckBalance, "ic_payment_method", "ic_chevronright", DoGoToCheckBalance)
         };
 
@@ -202,25 +200,25 @@ namespace Ralmevik.Core.ViewModels.Account
 
         private Task DoGoToMemberDeals()
         {
-            TrackEvent(clickEvent: "Click", AnalyticsHelper.PerksMemberDeals);
+            TrackEvent("Click", AnalyticsHelper.PerksMemberDeals);
             return NavigationService.Navigate(typeof(MemberDealListViewModel));
         }
 
         private Task DoManageAccount()
         {
-            TrackEvent(clickEvent: "Click", AnalyticsHelper.ManageAccount);
+            TrackEvent("Click", AnalyticsHelper.ManageAccount);
             return NavigationService.Navigate(typeof(ManageMyAccountViewModel));
         }
 
         private Task DoGoToCheckBalance()
         {
-            TrackEvent(clickEvent: "Click", AnalyticsHelper.CheckBalance);
+            TrackEvent("Click", AnalyticsHelper.CheckBalance);
             return NavigationService.Navigate(typeof(CheckBalanceViewModel));
         }
 
         private Task DoCallCustomerService()
         {
-            TrackEvent(clickEvent: "Click", AnalyticsHelper.CallCustomerServiceEvent);
+            TrackEvent("Click", AnalyticsHelper.CallCustomerServiceEvent);
             return PhoneCallHelper.MakePhoneCall(Strings.Customer_Care_Phone_Number);
         }
 
@@ -244,27 +242,27 @@ namespace Ralmevik.Core.ViewModels.Account
             }
 
             // The event is tracked on both paths.
-            TrackEvent(clickEvent: "Click", AnalyticsHelper.SendMessageEvent);
+            TrackEvent("Click", AnalyticsHelper.SendMessageEvent);
 
             return Task.CompletedTask;
         }
 
         private Task DoGoToLegalAndTerms()
         {
-            TrackEvent(clickEvent: "Click", AnalyticsHelper.LegalAndTermsEvent);
+            TrackEvent("Click", AnalyticsHelper.LegalAndTermsEvent);
             return NavigationService.Navigate(typeof(LegalAndTermsViewModel));
         }
 
         private Task DoOpenServices()
         {
-            TrackEvent(clickEvent: "Click", AnalyticsHelper.ServiceAndRepair);
+            TrackEvent("Click", AnalyticsHelper.ServiceAndRepair);
             return OpenUrlHelper.OpenUrlInAppAsync(
                 AnalyticsServiceBase.AppendUTMParameterToUrl("https://www.poolsupplyshop.example/service.htm", "Contact_Service_and_repair", string.Empty, "Service_and_repair"));
         }
 
         private Task DoAddCardToWallet()
         {
-            TrackEvent(clickEvent: "Click", AnalyticsHelper.AddToWallet);
+            TrackEvent("Click", AnalyticsHelper.AddToWallet);
             return UserDialogs.AlertAsync("Not implemented");
         }
 

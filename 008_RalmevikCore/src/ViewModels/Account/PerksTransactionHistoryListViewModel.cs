@@ -1,7 +1,6 @@
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Tools.Helpers;
-using Ralmevik.Core.Exceptions;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.StoreLocator;
@@ -70,7 +69,7 @@ namespace Ralmevik.Core.ViewModels.Account
             {
                 // A new collection each time, and its first page is loaded before it is assigned.
                 // The list is therefore never shown empty while loading.
-                var paginatedItems = new PaginatedObservableCollection<PerkTransaction>(this, useLinkPagination: true);
+                var paginatedItems = new PaginatedObservableCollection<PerkTransaction>(this, 10);
 
                 await paginatedItems.LoadMoreAsync();
 
@@ -79,7 +78,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         private Task HandleTransaction(PerkTransaction item)
         {
-            TrackEvent(clickEvent: "Click", AnalyticsHelper.PerkTransactionsDetailEvent);
+            TrackEvent("Click", AnalyticsHelper.PerkTransactionsDetailEvent);
             return NavigationService.Navigate(typeof(PerkTransactionDetailListViewModel), item);
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using Ralmevik.Core.Enums;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.Tools;

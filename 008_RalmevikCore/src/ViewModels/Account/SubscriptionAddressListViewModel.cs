@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Ralmevik.Core.Extensions;
-using Ralmevik.Core.Helpers;
+using Ralmevik.Core.Tools.Extensions;
+using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.ViewModels.Cells;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.Routing.Parameters;
-using Ralmevik.Core.Routing.Results;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.Tools.Extensions;
@@ -9,12 +8,11 @@ using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO;
 using Ralmevik.DTO.Enums;
-using Ralmevik.DTO.Extensions;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Flurl.Util;
-using Ralmevik.Core.ViewModels.Routing;
+using Product = Ralmevik.DTO.Salesforce.Product;
 
 namespace Ralmevik.Core.ViewModels.Account
 {

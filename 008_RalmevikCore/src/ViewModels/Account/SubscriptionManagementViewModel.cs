@@ -1,21 +1,14 @@
 using Ralmevik.Core.Routing.Parameters;
-using Ralmevik.Core.Routing.Results;
-using Ralmevik.Core.Routing.Views;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO;
-using Ralmevik.DTO.Extensions;
 using MvvmCross.Commands;
 using Newtonsoft.Json;
 using Flurl.Http;
-using Ralmevik.Core.Models.Requests;
 using Ralmevik.DTO.Salesforce;
 using Acr.UserDialogs;
 using Ralmevik.Core.Tools.Enums;
-using Ralmevik.Core.SubscriptionFlow.Controllers;
-using Ralmevik.Core.Managers;
-using Ralmevik.Core.Tools.Utilities;
 
 namespace Ralmevik.Core.ViewModels.Account
 {
@@ -30,6 +23,10 @@ namespace Ralmevik.Core.ViewModels.Account
         bool IsDeviceChargebackOn = false;
 
         public override bool HandleSelection => true;
+
+        public SubscriptionManagementViewModel(IAggregatedServices services) : base(services)
+        {
+        }
 
         /// <summary>
         /// async void: exceptions from awaited work here would not reach the caller.

@@ -1,5 +1,4 @@
 using Acr.UserDialogs;
-using Ralmevik.Core.Routing.NavResults;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
-using Ralmevik.Core.Routing.NavResults;
 using Ralmevik.Core.ViewModels.Account;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;

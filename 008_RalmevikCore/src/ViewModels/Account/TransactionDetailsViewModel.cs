@@ -3,7 +3,7 @@ using System.Net.NetworkInformation;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using Flurl;
-using Ralmevik.Core.Enums;
+using Ralmevik.Core.Tools.Enums;
 using System;
 using System.Linq;
 using Ralmevik.DTO;
@@ -22,6 +22,7 @@ using Ralmevik.Core.ViewModels.Dialog;
 using Plugin.Messaging;
 using Ralmevik.DTO.Enums;
 using Ralmevik.DTO.Salesforce;
+using Constants = Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.Account
 {
@@ -98,7 +99,7 @@ namespace Ralmevik.Core.ViewModels.Account
                     // Store-pickup and ship-to-store lines are displayed with details fetched for
                     // that item's location, one request per such line; the lookup above still has
                     // to succeed for them.
-                    if (item.DeliveryMethod == DeliveryMethod.BOPIS || item.DeliveryMethod == DeliveryMethod.BOSS)
+                    if (item.DeliveryMethod == DeliveryMethod.PickUpAtStore || item.DeliveryMethod == DeliveryMethod.ShipToStore)
                     {
                         var onlineOnlyProduct = await ShopService.GetProductDetailsByIdAsync(item.ProductId, item.ShipToLocationId);
                         items.Add(new OrderDetailsCartProductCellViewModel(item, onlineOnlyProduct, false, null, true, AddToCartAsync, NavigationService));
@@ -155,7 +156,7 @@ namespace Ralmevik.Core.ViewModels.Account
                 // code, no payment cell exists and the Last call below throws.
                 foreach (var orderPaymentInstrument in _order.PaymentInstruments)
                 {
-                    if (orderPaymentInstrument.PaymentMethodId != PaymentMethodIdEnum.RalmevikRewardsCode)
+                    if (orderPaymentInstrument.PaymentMethodId != PaymentMethodIdEnum.Zero)
                     {
                         items.Add(new OrderConfirmationPaymentDetailCellViewModel(orderPaymentInstrument));
                     }
@@ -173,7 +174,7 @@ namespace Ralmevik.Core.ViewModels.Account
                 foreach (var shipment in _order.Shipments)
                 {
                     items.Add(new OrderConfirmationAddressDetailCellViewModel(shipment.ShippingAddress,
-                        shipment.DeliveryMethod ?? DeliveryMethod.ShipToHome));
+                        shipment.DeliveryMethod ?? DeliveryMethod.ShipToAddress));
                 }
 
                 // Like the other sections, an order with no shipments makes Last throw.
@@ -188,7 +189,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
                 // The totals cell closes the section itself with a fixed corner radius instead of
                 // SetHasRoundBottom.
-                items.Add(new OrderSummaryTotalCellViewModel(_order, SessionProvider.IsUserLoggedIn)
+                items.Add(new OrderSummaryTotalCellViewModel(_order, SessionProvider.IsUserLoggedIn, null)
                 {
                     RoundBottom = 10
                 });
@@ -214,7 +215,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         private Task DoCallCustomerService()
         {
-            TrackEvent(EventCategory.Click, AnalyticsHelper.CallCustomerServiceEvent);
+            TrackEvent("Click", AnalyticsHelper.CallCustomerServiceEvent);
             return PhoneCallHelper.MakePhoneCall(Strings.Customer_Care_Phone_Number);
         }
 
@@ -237,7 +238,7 @@ namespace Ralmevik.Core.ViewModels.Account
                 PlatformService.OpenMailApp();
             }
 
-            TrackEvent(EventCategory.Click, AnalyticsHelper.SendMessageEvent);
+            TrackEvent("Click", AnalyticsHelper.SendMessageEvent);
             return Task.CompletedTask;
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Ralmevik.Core.Exceptions;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Constants;
@@ -11,8 +10,6 @@ using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Home;
 using Ralmevik.Core.ViewModels.StoreLocator;
-using Ralmevik.DTO.RequestModels;
-using Ralmevik.DTO.ResponseModels;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.SAL.Interfaces;
 using MvvmCross.ViewModels;
@@ -55,8 +52,8 @@ namespace Ralmevik.Core.ViewModels.Account
         /// Only orders in these six statuses are requested; any other status is left out of the
         /// history.
         /// </summary>
-        List<OrderStatusEnum> _orderStatus = new List<OrderStatusEnum>{OrderStatusEnum.Active, OrderStatusEnum.Closed,
-            OrderStatusEnum.Completed, OrderStatusEnum.Ended, OrderStatusEnum.Rolling, OrderStatusEnum.Cancel};
+        List<OrderStatusEnum> _orderStatus = new List<OrderStatusEnum>{OrderStatusEnum.New, OrderStatusEnum.Open,
+            OrderStatusEnum.Completed, OrderStatusEnum.Replaced, OrderStatusEnum.Failed, OrderStatusEnum.Cancelled};
 
         public BaseCellViewModel LoadMoreCellViewModel { get; private set; } = new LoadMoreCellViewModel();
 

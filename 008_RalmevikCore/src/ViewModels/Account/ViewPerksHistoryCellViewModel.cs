@@ -1,7 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using Ralmevik.Core.Helpers.Fakes;
-using Ralmevik.Core.Routing.NestedNavigation;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
@@ -27,14 +25,17 @@ public class ViewPerksHistoryCellViewModel : BaseCellViewModel
     /// </summary>
     public ObservableCollection<BaseCellViewModel> ListItems
     {
+        get => _listItems;
         set => SetProperty(ref _listItems, value);
     }
     public bool IsTextVisible
     {
+        get => _isTextVisible;
         set => SetProperty(ref _isTextVisible, value);
     }
     public int ListItemsCount
     {
+        get => _listItemsCount;
         set => SetProperty(ref _listItemsCount, value);
     }
 

@@ -1,7 +1,6 @@
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Navigations;
 using Ralmevik.Core.Tools.Enums;
-using Ralmevik.Core.ViewModels.Popup;
+using Ralmevik.Core.ViewModels.Dialog;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using Ralmevik.Core.Tools;
@@ -14,7 +13,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     public class ABHGiftCardsCellViewModel : BaseCellViewModel
     {
         private string _ABHTitleText;
-        public string ABHTitleText { set => RaiseAndSetIfChanged(ref _ABHTitleText, value); }
+        public string ABHTitleText { get => _ABHTitleText; set => RaiseAndSetIfChanged(ref _ABHTitleText, value); }
 
         public ABHGiftCardsCellViewModel(string titleText)
         {

@@ -1,15 +1,13 @@
 using System;
 using System.Drawing;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Navigations;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.ViewModels.Dialog;
-using Ralmevik.Core.ViewModels.Popup;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
-using static Ralmevik.Core.Tools.Constants;
+using Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -47,21 +45,21 @@ namespace Ralmevik.Core.ViewModels.Cells
         private DTO.LoyaltyResponse _perksInfo;
         public ButtonStyle viewMyPerkButtonStyle { get; }
         public bool viewMyPerkEnable { get; }
-        public string AvailableRewards { set => RaiseAndSetIfChanged(ref _availableRewards, value); }
-        public string ExpirationInformation { set => RaiseAndSetIfChanged(ref _expirationInformation, value); }
-        public string CurrentNextInfo { set => RaiseAndSetIfChanged(ref _currentNextInfo, value); }
-        public Color GradientColorStart { set => RaiseAndSetIfChanged(ref _gradientColorStart, value); }
-        public Color GradientColorEnd { set => RaiseAndSetIfChanged(ref _gradientColorEnd, value); }
-        public float ProgressValue { set => RaiseAndSetIfChanged(ref _progressValue, value); }
-        public string ProgressText { set => RaiseAndSetIfChanged(ref _progressText, value); }
-        public string Name { set => RaiseAndSetIfChanged(ref _name, value); }
-        public string RewardsBalance { set => RaiseAndSetIfChanged(ref _rewardsBalance, value); }
-        public string ViewPerkAccount { set => RaiseAndSetIfChanged(ref _viewPerkAccount, value); }
-        public string UseMyPerk { set => RaiseAndSetIfChanged(ref _UseMyPerk, value); }
-        public bool ExpirationInformationVisibility { set => RaiseAndSetIfChanged(ref _expirationInfoVisibility, value); }
-        public bool RewardVisibility { set => RaiseAndSetIfChanged(ref _rewardVisibility, value); }
-        public bool CTAVisibility { set => RaiseAndSetIfChanged(ref _cTAVisibility, value); }
-        public bool CurrentNextInfoVisibility { set => RaiseAndSetIfChanged(ref _currentNextInfoVisibility, value); }
+        public string AvailableRewards { get => _availableRewards; set => RaiseAndSetIfChanged(ref _availableRewards, value); }
+        public string ExpirationInformation { get => _expirationInformation; set => RaiseAndSetIfChanged(ref _expirationInformation, value); }
+        public string CurrentNextInfo { get => _currentNextInfo; set => RaiseAndSetIfChanged(ref _currentNextInfo, value); }
+        public Color GradientColorStart { get => _gradientColorStart; set => RaiseAndSetIfChanged(ref _gradientColorStart, value); }
+        public Color GradientColorEnd { get => _gradientColorEnd; set => RaiseAndSetIfChanged(ref _gradientColorEnd, value); }
+        public float ProgressValue { get => _progressValue; set => RaiseAndSetIfChanged(ref _progressValue, value); }
+        public string ProgressText { get => _progressText; set => RaiseAndSetIfChanged(ref _progressText, value); }
+        public string Name { get => _name; set => RaiseAndSetIfChanged(ref _name, value); }
+        public string RewardsBalance { get => _rewardsBalance; set => RaiseAndSetIfChanged(ref _rewardsBalance, value); }
+        public string ViewPerkAccount { get => _viewPerkAccount; set => RaiseAndSetIfChanged(ref _viewPerkAccount, value); }
+        public string UseMyPerk { get => _UseMyPerk; set => RaiseAndSetIfChanged(ref _UseMyPerk, value); }
+        public bool ExpirationInformationVisibility { get => _expirationInfoVisibility; set => RaiseAndSetIfChanged(ref _expirationInfoVisibility, value); }
+        public bool RewardVisibility { get => _rewardVisibility; set => RaiseAndSetIfChanged(ref _rewardVisibility, value); }
+        public bool CTAVisibility { get => _cTAVisibility; set => RaiseAndSetIfChanged(ref _cTAVisibility, value); }
+        public bool CurrentNextInfoVisibility { get => _currentNextInfoVisibility; set => RaiseAndSetIfChanged(ref _currentNextInfoVisibility, value); }
         /// <summary>
         /// Created lazily and cached. It can execute only while the localized history text is
         /// non-empty, so a missing translation disables the button.

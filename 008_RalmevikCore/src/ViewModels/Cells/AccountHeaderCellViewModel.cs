@@ -12,6 +12,7 @@ using Ralmevik.Core.Routing.Presentation;
 using Ralmevik.Core.ViewModels.Account;
 using Ralmevik.DTO;
 using Ralmevik.DTO.Salesforce;
+using Customer = Ralmevik.DTO.Salesforce.Customer;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {

@@ -1,9 +1,8 @@
 using System;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Navigations;
 using Ralmevik.Core.Tools.Enums;
-using Ralmevik.Core.ViewModels.Popup;
+using Ralmevik.Core.ViewModels.Dialog;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 
@@ -24,7 +23,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// </summary>
         public IMvxAsyncCommand AddNewCardButtonCommand => _addNewCardButtonCommand ?? (_addNewCardButtonCommand = new MvxAsyncCommand(() => _AddCommand()));
 
-        public string Title { set => RaiseAndSetIfChanged(ref _title, value); }
+        public string Title { get => _title; set => RaiseAndSetIfChanged(ref _title, value); }
 
         public AddNewPaymentCellViewModel(Func<Task> addNewCardAsyc) => _AddCommand = addNewCardAsyc;
 

@@ -77,17 +77,17 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// <summary>
         /// The form fields write into these fields, which the submit check reads.
         /// </summary>
-        public string AdditionalpickupFirstName { set => SetProperty(ref _additionalpickupFirstName, value); }
-        public string AdditionalpickupLastName { set => SetProperty(ref _additionalpickupLastName, value); }
-        public bool AdditionalPickUpButtonVisibility { set => RaiseAndSetIfChanged(ref _additionalPickUpButtonVisibility, value); }
-        public bool AdditionalPickUpFormVisibility { set => RaiseAndSetIfChanged(ref _additionalPickUpFormVisibility, value); }
+        public string AdditionalpickupFirstName { get => _additionalpickupFirstName; set => SetProperty(ref _additionalpickupFirstName, value); }
+        public string AdditionalpickupLastName { get => _additionalpickupLastName; set => SetProperty(ref _additionalpickupLastName, value); }
+        public bool AdditionalPickUpButtonVisibility { get => _additionalPickUpButtonVisibility; set => RaiseAndSetIfChanged(ref _additionalPickUpButtonVisibility, value); }
+        public bool AdditionalPickUpFormVisibility { get => _additionalPickUpFormVisibility; set => RaiseAndSetIfChanged(ref _additionalPickUpFormVisibility, value); }
 
         public string AdditionalPickupButtonTitle
         {
             get => GetLanguageForSelectedKey("text_ShopCheckout_AdditionalPickupPerson_Add_Button");
         }
 
-        public TaskCompletionSource<object> CloseCompletionSource { set; private get; }
+        public TaskCompletionSource<object> CloseCompletionSource { get; set; }
 
         public AdditionPickupPersonCellViewModel(
             IAggregatedServices services,

@@ -9,6 +9,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string HomeAddress
         {
+            get => homeAddress;
             set => RaiseAndSetIfChanged(ref homeAddress, value);
         }
 

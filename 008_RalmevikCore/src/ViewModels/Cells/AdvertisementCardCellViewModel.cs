@@ -1,8 +1,7 @@
 using System;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Navigations;
 using Ralmevik.Core.Tools.Enums;
-using Ralmevik.Core.ViewModels.Popup;
+using Ralmevik.Core.ViewModels.Dialog;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 
@@ -26,13 +25,13 @@ namespace Ralmevik.Core.ViewModels.Cells
         private IMvxAsyncCommand _cardClickCommand;
         private string _assertID;
 
-        public string ProductDescription { set => RaiseAndSetIfChanged(ref _productDescription, value); }
-        public string Details { set => RaiseAndSetIfChanged(ref _details, value); }
-        public string TitleLabel { set => RaiseAndSetIfChanged(ref _titleLabel, value); }
-        public string DescriptiveLabel { set => RaiseAndSetIfChanged(ref _descriptiveLabel, value); }
-        public string ImageUrl { set => RaiseAndSetIfChanged(ref _ImageUrl, value); }
-        public bool CardVisiblilty { set => RaiseAndSetIfChanged(ref _cardVisibliltyVisibility, value); }
-        public bool WebViewVisiblilty { set => RaiseAndSetIfChanged(ref _WebViewVisiblilty, value); }
+        public string ProductDescription { get => _productDescription; set => RaiseAndSetIfChanged(ref _productDescription, value); }
+        public string Details { get => _details; set => RaiseAndSetIfChanged(ref _details, value); }
+        public string TitleLabel { get => _titleLabel; set => RaiseAndSetIfChanged(ref _titleLabel, value); }
+        public string DescriptiveLabel { get => _descriptiveLabel; set => RaiseAndSetIfChanged(ref _descriptiveLabel, value); }
+        public string ImageUrl { get => _ImageUrl; set => RaiseAndSetIfChanged(ref _ImageUrl, value); }
+        public bool CardVisiblilty { get => _cardVisibliltyVisibility; set => RaiseAndSetIfChanged(ref _cardVisibliltyVisibility, value); }
+        public bool WebViewVisiblilty { get => _WebViewVisiblilty; set => RaiseAndSetIfChanged(ref _WebViewVisiblilty, value); }
         /// <summary>
         /// Resolved on every access rather than cached.
         /// </summary>

@@ -1,7 +1,6 @@
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Navigations;
 using Ralmevik.Core.Tools.Enums;
-using Ralmevik.Core.ViewModels.Popup;
+using Ralmevik.Core.ViewModels.Dialog;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 
@@ -17,6 +16,6 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// <summary>
         /// Bound text specific to this row, raised like the other cell properties.
         /// </summary>
-        public string AffirmProp { set => RaiseAndSetIfChanged(ref _affirmProp, value); }
+        public string AffirmProp { get => _affirmProp; set => RaiseAndSetIfChanged(ref _affirmProp, value); }
     }
 }

@@ -27,7 +27,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             set => Description = value;
         }
 
-        public double AffirmPrice { set => RaiseAndSetIfChanged(ref _affirmPrice, value); }
+        public double AffirmPrice { get => _affirmPrice; set => RaiseAndSetIfChanged(ref _affirmPrice, value); }
 
         public string LearnMoreText
         {

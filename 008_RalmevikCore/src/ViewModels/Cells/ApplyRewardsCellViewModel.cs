@@ -78,7 +78,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// maxCardLength is stored without being used for validation here. maxAmount caps the
         /// amount that can be redeemed.
         /// </summary>
-        public ApplyRewardsCellViewModel(Func<int, Task> applyRewards, int maxAmount, int maxCardLength)
+        public ApplyRewardsCellViewModel(Func<int, Task> applyRewards, int maxAmount, int maxCardLength = 0)
         {
             AddTitle = Strings.Redeem;
             PlaceHolder = "$0.00";

@@ -22,16 +22,19 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public ObservableCollection<BaseCellViewModel> ListItems
         {
+            get => _listItems;
             set => RaiseAndSetIfChanged(ref _listItems, value);
         }
 
         public int RoundCorner
         {
+            get => _roundCorner;
             set => RaiseAndSetIfChanged(ref _roundCorner, value);
         }
 
         public bool IsDeviceConnected
         {
+            get => _isDeviceConnected;
             set => RaiseAndSetIfChanged(ref _isDeviceConnected, value);
         }
         public IMvxAsyncCommand<BaseCellViewModel> ItemSelectedCommand

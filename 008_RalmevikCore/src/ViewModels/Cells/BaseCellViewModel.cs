@@ -1,4 +1,7 @@
+using System;
 using System.Drawing;
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
 using Ralmevik.Core.Tools.Constants;
 using MvvmCross.ViewModels;
 
@@ -20,5 +23,22 @@ namespace Ralmevik.Core.ViewModels.Cells
         protected BaseCellViewModel()
         {
         }
+
+        protected BaseCellViewModel(Color backgroundColor)
+        {
+            _backgroundColor = backgroundColor;
+        }
+
+        /// <summary>A cell with no content, for a slot that holds none yet.</summary>
+        public static BaseCellViewModel Dummy => new EmptyCellViewModel();
+
+        /// <summary>Position of the cell where its owner sorts its cells.</summary>
+        public int Index { get; set; }
+
+        protected bool RaiseAndSetIfChanged<T>(ref T storage, T value, [CallerMemberName] string propertyName = null)
+            => SetProperty(ref storage, value, propertyName);
+
+        protected void MutatePropertyChanged<T>(Expression<Func<T>> property)
+            => RaisePropertyChanged(property);
     }
 }

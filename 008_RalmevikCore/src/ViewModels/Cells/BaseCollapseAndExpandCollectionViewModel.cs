@@ -45,35 +45,35 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
 
         // Bindable Properties
-        public bool IsExpanded { set => SetProperty(ref _expanded, value); }
+        public bool IsExpanded { get => _expanded; set => SetProperty(ref _expanded, value); }
 
-        public string ChevronImage { set => SetProperty(ref _chevronImage, value); }
+        public string ChevronImage { get => _chevronImage; set => SetProperty(ref _chevronImage, value); }
 
-        public string LeftIconImage { set => SetProperty(ref _leftIconImage, value); }
+        public string LeftIconImage { get => _leftIconImage; set => SetProperty(ref _leftIconImage, value); }
 
-        public bool LeftIconVisible { set => SetProperty(ref _leftIconVisible, value); }
+        public bool LeftIconVisible { get => _leftIconVisible; set => SetProperty(ref _leftIconVisible, value); }
 
-        public string SelectedItemFavoriteIcon { set => SetProperty(ref _selectedItemFavoriteIcon, value); }
+        public string SelectedItemFavoriteIcon { get => _selectedItemFavoriteIcon; set => SetProperty(ref _selectedItemFavoriteIcon, value); }
 
-        public bool SelectedItemFavoriteIconVisible { set => SetProperty(ref _selectedItemFavoriteIconVisible, value); }
+        public bool SelectedItemFavoriteIconVisible { get => _selectedItemFavoriteIconVisible; set => SetProperty(ref _selectedItemFavoriteIconVisible, value); }
 
-        public ObservableCollection<T> Items { set => SetProperty(ref _items, value); }
+        public ObservableCollection<T> Items { get => _items; set => SetProperty(ref _items, value); }
 
-        public T SelectedItem { set => SetProperty(ref _selectedItem, value); }
+        public T SelectedItem { get => _selectedItem; set => SetProperty(ref _selectedItem, value); }
 
-        public string SelectedItemHeaderText { set => SetProperty(ref _selectedItemHeaderText, value); }
+        public string SelectedItemHeaderText { get => _selectedItemHeaderText; set => SetProperty(ref _selectedItemHeaderText, value); }
 
-        public bool SelectedItemHeaderTextVisble { set => SetProperty(ref _selectedItemHeaderTextVisible, value); }
+        public bool SelectedItemHeaderTextVisble { get => _selectedItemHeaderTextVisible; set => SetProperty(ref _selectedItemHeaderTextVisible, value); }
 
-        public string SelectedItemTitleText { set => SetProperty(ref _selectedItemTitleText, value); }
+        public string SelectedItemTitleText { get => _selectedItemTitleText; set => SetProperty(ref _selectedItemTitleText, value); }
 
-        public string FooterText { set => SetProperty(ref _footerText, value); }
+        public string FooterText { get => _footerText; set => SetProperty(ref _footerText, value); }
 
-        public bool FooterTextVisible { set => SetProperty(ref _footerTextVisible, value); }
+        public bool FooterTextVisible { get => _footerTextVisible; set => SetProperty(ref _footerTextVisible, value); }
 
-        public string FooterIcon { set => SetProperty(ref _footerIcon, value); }
+        public string FooterIcon { get => _footerIcon; set => SetProperty(ref _footerIcon, value); }
 
-        public bool FooterIconVisible { set => SetProperty(ref _footerIconVisible, value); }
+        public bool FooterIconVisible { get => _footerIconVisible; set => SetProperty(ref _footerIconVisible, value); }
 
 
         public BaseCollapseAndExpandCollectionViewModel(bool expanded, IMvxAsyncCommand<BaseCellViewModel> setViewStateTask, System.Drawing.Color backgroundColor)

@@ -19,11 +19,13 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public ObservableCollection<BaseCellViewModel> Options
         {
+            get => _options;
             set => RaiseAndSetIfChanged(ref _options, value);
         }
 
         public Color OptionsBackgroundColor
         {
+            get => _optionsBackgroundColor;
             set => RaiseAndSetIfChanged(ref _optionsBackgroundColor, value);
         }
 
@@ -65,6 +67,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public int CurrentIndex
         {
+            get => _currentIndex;
             set => RaiseAndSetIfChanged(ref _currentIndex, value);
         }
 

@@ -13,11 +13,13 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public Color TextColor
         {
+            get => _textColor;
             set => RaiseAndSetIfChanged(ref _textColor, value);
         }
 
         public string Title
         {
+            get => _title;
             set => RaiseAndSetIfChanged(ref _title, value);
         }
     }

@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Drawing;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Tools.Enums;
-using static Ralmevik.Core.Tools.Constants;
+using Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -20,11 +20,11 @@ namespace Ralmevik.Core.ViewModels.Cells
         private TextStyleEnum _textStyleEnum;
         private int _listItemsCount;
 
-        public string Title { set => RaiseAndSetIfChanged(ref _title, value); }
+        public string Title { get => _title; set => RaiseAndSetIfChanged(ref _title, value); }
 
-        public bool IsTextVisible { set => RaiseAndSetIfChanged(ref _isTextVisible, value); }
+        public bool IsTextVisible { get => _isTextVisible; set => RaiseAndSetIfChanged(ref _isTextVisible, value); }
 
-        public ObservableCollection<BaseCellViewModel> ListItems { set => RaiseAndSetIfChanged(ref _listItems, value); }
+        public ObservableCollection<BaseCellViewModel> ListItems { get => _listItems; set => RaiseAndSetIfChanged(ref _listItems, value); }
         public Color TitleColor
         {
             get => GetColorForSelectedKey(ColorNames.Color_Content_Secondary);
@@ -40,14 +40,14 @@ namespace Ralmevik.Core.ViewModels.Cells
             get => TextAlignment.Left;
         }
 
-        public TextStyleEnum TextStyleEnum { set => RaiseAndSetIfChanged(ref _textStyleEnum, value); }
+        public TextStyleEnum TextStyleEnum { get => _textStyleEnum; set => RaiseAndSetIfChanged(ref _textStyleEnum, value); }
         /// <summary>
         /// Computed from the current style on each read. It raises no notification of its own when
         /// TextStyleEnum changes.
         /// </summary>
         public int TextSize { get => Convert.ToInt32(_textStyleEnum.ToTextSize()); }
 
-        public int ListItemsCount { set => RaiseAndSetIfChanged(ref _listItemsCount, value); }
+        public int ListItemsCount { get => _listItemsCount; set => RaiseAndSetIfChanged(ref _listItemsCount, value); }
 
         protected IAggregatedServices _aggregatesServices;
 

@@ -8,6 +8,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _descriptionText;
         public string DescriptionText
         {
+            get => _descriptionText;
             set => RaiseAndSetIfChanged(ref _descriptionText, value);
         }
 

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 
 using MvvmCross.Commands;
 
-using Ralmevik.Core.Tools.Comparer;
 using System.Runtime.CompilerServices;
 
 namespace Ralmevik.Core.ViewModels.Cells
@@ -55,19 +54,19 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         #region Properties
 
-        public bool IsEmpty { [MethodImpl(MethodImplOptions.NoInlining)] set { SetProperty(ref _isEmpty, value); } }
+        public bool IsEmpty { get => _isEmpty; [MethodImpl(MethodImplOptions.NoInlining)] set { SetProperty(ref _isEmpty, value); } }
         /// <summary>
         /// Goes through SetProperty so replacing the whole collection raises a change notice for
         /// bound views.
         /// </summary>
-        protected ObservableCollection<BaseCellViewModel> _listItems { [MethodImpl(MethodImplOptions.NoInlining)] set { SetProperty(ref listItems, value); } }
+        protected ObservableCollection<BaseCellViewModel> _listItems { get => listItems; [MethodImpl(MethodImplOptions.NoInlining)] set { SetProperty(ref listItems, value); } }
         /// <summary>
         /// Forwards to the protected setter, so overrides still get the change notification.
         /// </summary>
-        public virtual ObservableCollection<BaseCellViewModel> ListItems { [MethodImpl(MethodImplOptions.NoInlining)] set { _listItems = value; } }
+        public virtual ObservableCollection<BaseCellViewModel> ListItems { get => _listItems; [MethodImpl(MethodImplOptions.NoInlining)] set { _listItems = value; } }
         public virtual IMvxCommand<BaseCellViewModel> ItemSelectedCommand { [MethodImpl(MethodImplOptions.NoInlining)]  get; }
-        public string CornerIconImage { [MethodImpl(MethodImplOptions.NoInlining)] set { SetProperty(ref _cornerIconImage, value); } }
-        public string BackgroundImage { [MethodImpl(MethodImplOptions.NoInlining)] set { SetProperty(ref _backgroundImage, value); } }
+        public string CornerIconImage { get => _cornerIconImage; [MethodImpl(MethodImplOptions.NoInlining)] set { SetProperty(ref _cornerIconImage, value); } }
+        public string BackgroundImage { get => _backgroundImage; [MethodImpl(MethodImplOptions.NoInlining)] set { SetProperty(ref _backgroundImage, value); } }
 
         #endregion
     }

@@ -60,9 +60,9 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         #region Properties
 
-        public string Title { [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _title, value); } }
+        public string Title { get => _title; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _title, value); } }
 
-        public bool IsSelected { [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _isSelected, value); } }
+        public bool IsSelected { get => _isSelected; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _isSelected, value); } }
 
         #endregion
     }

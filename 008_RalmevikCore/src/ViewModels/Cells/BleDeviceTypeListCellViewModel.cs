@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 
 using MvvmCross.Commands;
 
-using Ralmevik.Core.Tools.Comparer;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using System.Runtime.CompilerServices;

@@ -3,7 +3,6 @@ using MvvmCross.Commands;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.Interfaces;
 using MvvmCross.Navigation;
-using Ralmevik.Core.ViewModels.Mobile;
 using Ralmevik.Core.Tools;
 using System.Runtime.CompilerServices;
 

@@ -1,6 +1,3 @@
-using Ralmevik.Core.DTO.Salesforce;
-using Ralmevik.Core.Resources;
-using Ralmevik.Core.ResourceStrings;
 using Ralmevik.Core.Tools;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;

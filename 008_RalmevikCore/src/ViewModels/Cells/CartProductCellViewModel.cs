@@ -226,7 +226,7 @@ namespace Ralmevik.Core.ViewModels.Cells
                 ShipToAddress = false;
                 StorePickupTitle = Strings.StorePickup;
 
-                if (item.DeliveryMethod == DeliveryMethod.BOPISOnly || item.DeliveryMethod == DeliveryMethod.PickupInStore)
+                if (item.DeliveryMethod == DeliveryMethod.PickUpAtStore || item.DeliveryMethod == DeliveryMethod.PickUpAtStore)
                 {
                     // Falls back to "LATER" when there is no pickup date. The store name may be
                     // null and then formats as empty.

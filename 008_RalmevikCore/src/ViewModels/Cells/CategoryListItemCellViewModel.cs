@@ -1,14 +1,11 @@
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Resources.AboutBrand;
 using Ralmevik.Core.Tools;
-using Ralmevik.Core.Tools.Comparer;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.ViewModels.Shop;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 using System.Runtime.CompilerServices;
 
-using ProductCategory= Ralmevik.Core.Resources.AboutBrand.Product;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {

@@ -1,8 +1,5 @@
-using Ralmevik.Core.Resources.AboutBrand;
-using Ralmevik.Core.ViewModels.SubscriptionServices;
 using MvvmCross.Commands;
 
-using Ralmevik.Core.Tools.Comparer;
 using Ralmevik.Core.Tools.Enums;
 using System.Runtime.CompilerServices;
 
@@ -36,11 +33,11 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         #region Properties
 
-        public IMvxAsyncCommand ActionCommand { [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _actionCommand, value); } }
-        public string Title { [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _title, value); } }
-        public bool IsEnabled { [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref isEnabled, value); } }
-        public ButtonStyle ButtonStyle { [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _buttonStyle, value); } }
-        public bool ShowContentWrapButton { [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _showContentWrapButton, value); } }
+        public IMvxAsyncCommand ActionCommand { get => _actionCommand; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _actionCommand, value); } }
+        public string Title { get => _title; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _title, value); } }
+        public bool IsEnabled { get => isEnabled; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref isEnabled, value); } }
+        public ButtonStyle ButtonStyle { get => _buttonStyle; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _buttonStyle, value); } }
+        public bool ShowContentWrapButton { get => _showContentWrapButton; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _showContentWrapButton, value); } }
         #endregion
     }
 }

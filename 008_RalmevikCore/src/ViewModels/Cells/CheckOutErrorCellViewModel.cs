@@ -54,9 +54,9 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         #region Properties
 
-        public string HeaderText { [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _headerText, value); } }
-        public Color TextColor { [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _textColor, value); } }
-        public int TextSize { [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _textSize, value); } }
+        public string HeaderText { get => _headerText; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _headerText, value); } }
+        public Color TextColor { get => _textColor; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _textColor, value); } }
+        public int TextSize { get => _textSize; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _textSize, value); } }
         public TextAlignment TextAlignment { [MethodImpl(MethodImplOptions.NoInlining)]get => _textAlignemnt; }
 
         #endregion

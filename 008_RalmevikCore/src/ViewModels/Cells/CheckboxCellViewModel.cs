@@ -1,14 +1,11 @@
-using Ralmevik.Core.Constants;
-using Ralmevik.Core.Resources.AboutBrand;
-using Ralmevik.Core.Resources.AboutBrandAPIModels;
+using Ralmevik.Core.Tools.Constants;
 using System;
 using System.Drawing;
 using System.Threading.Tasks;
 
 using MvvmCross.Commands;
 
-using Ralmevik.Core.Tools.Comparer;
-using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Tools.Extensions;
 using System.Runtime.CompilerServices;
 
 namespace Ralmevik.Core.ViewModels.Cells
@@ -43,7 +40,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             _itemSelectionChanged = itemSelectionChanged;
             // Both constructors default the text to blue; only the second one also sets the
             // selection and images.
-            TextColor = AppColors.BlueTextColor.ToSystemDrawingColor();
+            TextColor = Colors.PeacockBlue;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -51,7 +48,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             LabelText = labelText;
             _itemSelectionChanged = itemSelectionChanged;
-            TextColor = AppColors.BlueTextColor.ToSystemDrawingColor();
+            TextColor = Colors.PeacockBlue;
             // The image names are set after Selected, so the first SetSelected call sees null
             // names.
             Selected = selected;
@@ -87,6 +84,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool Selected
         {
+            get => _selected;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -133,7 +131,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             set { SetProperty(ref _textColor, value); }
         }
 
-        public Func<Task> OnSearchBarTapped {    [MethodImpl(MethodImplOptions.NoInlining)]set { _onSearchBarTapped = value; } }
+        public Func<Task> OnSearchBarTapped { get => _onSearchBarTapped;    [MethodImpl(MethodImplOptions.NoInlining)]set { _onSearchBarTapped = value; } }
 
         #endregion
 

@@ -1,5 +1,3 @@
-using Ralmevik.Core.ViewModels.DoorPage;
-using Ralmevik.Core.ViewModels.SubscriptionServices;
 using Ralmevik.DTO.Salesforce;
 
 using System.Runtime.CompilerServices;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
-using Ralmevik.Core.Resources;
-using Ralmevik.Core.Resources.Utilities;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.DTO.Salesforce;
@@ -72,6 +70,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool IsHorizontalScroll
         {
+            get => _isHorizontalScroll;
             set
             {
                 _isHorizontalScroll = value;
@@ -82,6 +81,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _FirstRowVisibility;
         public bool FirstRowVisibility
         {
+            get => _FirstRowVisibility;
             set
             {
                 _FirstRowVisibility = value;
@@ -92,6 +92,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private ButtonStyle _applyButtonStyle;
         public ButtonStyle ApplyButtonStyle
         {
+            get => _applyButtonStyle;
             set
             {
                 _applyButtonStyle = value;
@@ -104,6 +105,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         public int ListItemsCount
         {
 
+            get => _listItemsCount;
+
             set
             {
                 _listItemsCount = value;
@@ -114,6 +117,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         private ObservableCollection<BaseCellViewModel> _listItems { get; set; }
         public ObservableCollection<BaseCellViewModel> ListItems
         {
+
+            get => _listItems;
 
             set
             {
@@ -126,6 +131,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         public ObservableCollection<BaseCellViewModel> ListItems2
         {
 
+            get => _listItems2;
+
             set
             {
                 _listItems2 = value;
@@ -136,6 +143,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _secondRowVisibility;
         public bool SecondRowVisibility
         {
+            get => _secondRowVisibility;
             set
             {
                 _secondRowVisibility = value;
@@ -146,6 +154,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _IsEnabled;
         public bool IsEnabled
         {
+            get => _IsEnabled;
             set
             {
                 _IsEnabled = value;
@@ -161,6 +170,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool ViewOrderButtonVisibility
         {
+            get => _ViewOrderButtonVisibility;
             set
             {
                 _ViewOrderButtonVisibility = value;
@@ -172,6 +182,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string Message
         {
+            get => _Message;
             set
             {
                 _Message = value;

@@ -1,4 +1,3 @@
-using Ralmevik.Core.Resources;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -11,6 +10,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string StoreAddress
         {
+            get => _StoreAddress;
             set
             {
                 _StoreAddress = value;
@@ -22,6 +22,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string StoreItemsTitle
         {
+            get => _StoreItemsTitle;
             set
             {
                 _StoreItemsTitle = value;

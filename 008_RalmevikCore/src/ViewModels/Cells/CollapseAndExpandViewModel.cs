@@ -21,6 +21,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _expanded;
         public bool IsExpanded
         {
+            get => _expanded;
             set
             {
                 _expanded = value;
@@ -31,6 +32,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _chevronImage;
         public string ChevronImage
         {
+            get => _chevronImage;
             set
             {
                 _chevronImage = value;

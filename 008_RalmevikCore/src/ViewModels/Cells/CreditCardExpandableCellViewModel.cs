@@ -2,12 +2,9 @@ using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Resources;
-using Ralmevik.Core.Resources.Utilities;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.Tools.Extensions;
-using Ralmevik.Core.ViewModels.Views;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
@@ -15,7 +12,7 @@ using Microsoft.Maui.ApplicationModel;
 using Acr.UserDialogs;
 using Ralmevik.Core.Services;
 using Humanizer;
-using Ralmevik.Core.ViewModels.Popup;
+using Ralmevik.Core.ViewModels.Dialog;
 using Newtonsoft.Json;
 
 namespace Ralmevik.Core.ViewModels.Cells
@@ -31,6 +28,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _cardNumber;
         public string CardNumber
         {
+            get => _cardNumber;
             set
             {
                 _cardNumber = value;
@@ -41,6 +39,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _cardImage;
         public string CardImage
         {
+            get => _cardImage;
             set
             {
                 _cardImage = value;
@@ -51,6 +50,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _cardType;
         public string CardType
         {
+            get => _cardType;
             set
             {
                 _cardType = value;
@@ -61,6 +61,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _expirationDate;
         public string ExpirationDate
         {
+            get => _expirationDate;
             set
             {
                 _expirationDate = value;
@@ -71,6 +72,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _securityCode;
         public string SecurityCode
         {
+            get => _securityCode;
             set
             {
                 _securityCode = value;
@@ -82,6 +84,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private int _securityCodeMaxLenght;
         public int SecurityCodeMaxLenght
         {
+            get => _securityCodeMaxLenght;
             set
             {
                 _securityCodeMaxLenght = value;
@@ -104,6 +107,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ErrorText
         {
+            get => _errorText;
             set
             {
                 _errorText = value;
@@ -116,6 +120,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _title;
         public string Title
         {
+            get => _title;
             set
             {
                 _title = value;
@@ -125,6 +130,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _orderTotal;
         public string OrderTotal
         {
+            get => _orderTotal;
             set
             {
                 _orderTotal = value;
@@ -141,6 +147,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _isExpanded;
         public bool IsExpanded
         {
+            get => _isExpanded;
             set
             {
                 _isExpanded = value;
@@ -151,6 +158,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _chevronImage;
         public string ChevronImage
         {
+            get => _chevronImage;
             set
             {
                 _chevronImage = value;
@@ -161,6 +169,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private ObservableCollection<BaseCellViewModel> _listItems;
         public ObservableCollection<BaseCellViewModel> ListItems
         {
+            get => _listItems;
             set
             {
                 _listItems = value;
@@ -171,6 +180,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private int _itemCount;
         public int ItemCount
         {
+            get => _itemCount;
             set
             {
                 _itemCount = value;
@@ -182,6 +192,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _showCVVViewVisibilty;
         public bool ShowCVVViewVisibilty
         {
+            get => _showCVVViewVisibilty;
             set
             {
                 _showCVVViewVisibilty = value;
@@ -192,6 +203,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _showEditViewVisibilty;
         public bool ShowEditViewVisibilty
         {
+            get => _showEditViewVisibilty;
             set
             {
                 _showEditViewVisibilty = value;
@@ -202,6 +214,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _isSelectedPaymentMethodVisible;
         public bool IsSelectedPaymentMethodVisible
         {
+            get => _isSelectedPaymentMethodVisible;
             set
             {
                 _isSelectedPaymentMethodVisible = value;
@@ -213,6 +226,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _showExpiryDate;
         public bool ShowExpiryDate
         {
+            get => _showExpiryDate;
             set
             {
                 _showExpiryDate = value;
@@ -223,6 +237,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _showExpiredDate;
         public bool ShowExpiredDate
         {
+            get => _showExpiredDate;
             set
             {
                 _showExpiredDate = value;
@@ -232,6 +247,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _showCVVErrorMessage;
         public bool ShowCVVErrorMessage
         {
+            get => _showCVVErrorMessage;
             set
             {
                 _showCVVErrorMessage = value;
@@ -241,6 +257,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _selectedApplePaymentImage;
         public string SelectedApplePaymentImage
         {
+            get => _selectedApplePaymentImage;
             set
             {
                 _selectedApplePaymentImage = value;
@@ -251,6 +268,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _selectedAffirmPaymentImage;
         public string SelectedAffirmPaymentImage
         {
+            get => _selectedAffirmPaymentImage;
             set
             {
                 _selectedAffirmPaymentImage = value;
@@ -261,6 +279,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _showCreditCardViewVisibility;
         public bool ShowCreditCardViewVisibility
         {
+            get => _showCreditCardViewVisibility;
             set
             {
                 _showCreditCardViewVisibility = value;
@@ -271,6 +290,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _showApplePayViewVisibility;
         public bool ShowApplePayViewVisibility
         {
+            get => _showApplePayViewVisibility;
             set
             {
                 _showApplePayViewVisibility = value;
@@ -281,6 +301,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _showAffirmViewVisibility;
         public bool ShowAffirmViewVisibility
         {
+            get => _showAffirmViewVisibility;
             set
             {
                 _showAffirmViewVisibility = value;
@@ -291,6 +312,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _showAffirmMessageView;
         public bool ShowAffirmMessageView
         {
+            get => _showAffirmMessageView;
             set
             {
                 _showAffirmMessageView = value;
@@ -301,6 +323,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _showAppleMessageView;
         public bool ShowAppleMessageView
         {
+            get => _showAppleMessageView;
             set
             {
                 _showAppleMessageView = value;
@@ -312,6 +335,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _selectedPayPalPaymentImage;
         public string SelectedPayPalPaymentImage
         {
+            get => _selectedPayPalPaymentImage;
             set
             {
                 _selectedPayPalPaymentImage = value;
@@ -322,6 +346,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _showPayPalMessageView;
         public bool ShowPayPalMessageView
         {
+            get => _showPayPalMessageView;
             set
             {
                 _showPayPalMessageView = value;
@@ -332,6 +357,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _showPayPalViewVisibility;
         public bool ShowPayPalViewVisibility
         {
+            get => _showPayPalViewVisibility;
             set
             {
                 _showPayPalViewVisibility = value;
@@ -404,6 +430,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public CustomerPaymentInstrument PaymentInstrument
         {
+            get => _paymentInstrument;
             set
             {
                 _paymentInstrument = value;
@@ -567,6 +594,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool IsExpired
         {
+            get => _isExpired;
             set
             {
                 _isExpired = value;

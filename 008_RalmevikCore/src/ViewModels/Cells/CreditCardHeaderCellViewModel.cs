@@ -1,5 +1,3 @@
-using Ralmevik.Core.Resources;
-using Ralmevik.Core.Resources.Utilities;
 using Ralmevik.DTO.Salesforce;
 
 namespace Ralmevik.Core.ViewModels.Cells
@@ -20,6 +18,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _title;
         public string Title
         {
+            get => _title;
             set
             {
                 _title = value;
@@ -30,6 +29,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _price;
         public string Price
         {
+            get => _price;
             set
             {
                 _price = value;
@@ -40,6 +40,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _selectedImage;
         public string SelectedImage
         {
+            get => _selectedImage;
             set
             {
                 _selectedImage = value;
@@ -50,6 +51,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _showSelectedImage;
         public bool ShowSelectedImage
         {
+            get => _showSelectedImage;
             set
             {
                 _showSelectedImage = value;

@@ -1,4 +1,3 @@
-using Ralmevik.Core.Resources;
 using Ralmevik.Core.Tools.Enums;
 using MvvmCross.Commands;
 
@@ -28,6 +27,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string RewardDollars
         {
+            get => _rewardDollars;
             set
             {
                 _rewardDollars = value;
@@ -36,6 +36,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
         public string CreditTitle
         {
+            get => _creditTitle;
             set
             {
                 _creditTitle = value;
@@ -44,6 +45,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
         public string ExpireDate
         {
+            get => _expireDate;
             set
             {
                 _expireDate = value;
@@ -52,6 +54,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
         public IMvxAsyncCommand ActionCommand
         {
+            get => _actionCommand;
             set
             {
                 _actionCommand = value;
@@ -61,6 +64,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
         public string ABHDetailsTitle
         {
+            get => _ABHDetailsTitle;
             set
             {
                 _ABHDetailsTitle = value;
@@ -69,6 +73,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
         public IMvxAsyncCommand ABHDetailsCommand
         {
+            get => _ABHDetailsCommand;
             set
             {
                 _ABHDetailsCommand = value;
@@ -79,6 +84,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ButtonTitle
         {
+            get => _title;
             set
             {
                 _title = value;
@@ -88,6 +94,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool IsABHCreditCell
         {
+            get => _isABHCreditCell;
             set
             {
                 _isABHCreditCell = value;
@@ -96,6 +103,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
         public bool IsEnabled
         {
+            get => isEnabled;
             set
             {
                 isEnabled = value;
@@ -105,6 +113,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public ButtonStyle ButtonStyle
         {
+            get => _buttonStyle;
             set
             {
                 _buttonStyle = value;

@@ -12,7 +12,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// <summary>
         /// Heights are 1, 7 and 15. An unlisted value leaves the height at 0.
         /// </summary>
-        public CustomHorizontalSeparatorViewModel(SeparatorThickness separatorThickness)
+        public CustomHorizontalSeparatorViewModel(SeparatorThickness separatorThickness = SeparatorThickness.Thin)
         {
             switch (separatorThickness)
             {

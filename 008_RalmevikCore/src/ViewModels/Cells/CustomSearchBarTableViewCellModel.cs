@@ -26,21 +26,21 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _badgeCount;
         private IMvxAsyncCommand _micSearchCommand;
 
-        public string Title { set => RaiseAndSetIfChanged(ref _title, value); }
-        public bool BackArrowVisible { set => RaiseAndSetIfChanged(ref _backArrowVisible, value); }
-        public bool SearchImageVisible { set => RaiseAndSetIfChanged(ref _searchImageVisible, value); }
-        public string ImageSource { set => RaiseAndSetIfChanged(ref _imageSource, value); }
-        public bool CartIconVisible { set => RaiseAndSetIfChanged(ref _cartIconVisible, value); }
-        public bool SearchbarVisible { set => RaiseAndSetIfChanged(ref _searchbarVisible, value); }
-        public bool NotificationIconVisible { set => RaiseAndSetIfChanged(ref _notificationIconVisible, value); }
+        public string Title { get => _title; set => RaiseAndSetIfChanged(ref _title, value); }
+        public bool BackArrowVisible { get => _backArrowVisible; set => RaiseAndSetIfChanged(ref _backArrowVisible, value); }
+        public bool SearchImageVisible { get => _searchImageVisible; set => RaiseAndSetIfChanged(ref _searchImageVisible, value); }
+        public string ImageSource { get => _imageSource; set => RaiseAndSetIfChanged(ref _imageSource, value); }
+        public bool CartIconVisible { get => _cartIconVisible; set => RaiseAndSetIfChanged(ref _cartIconVisible, value); }
+        public bool SearchbarVisible { get => _searchbarVisible; set => RaiseAndSetIfChanged(ref _searchbarVisible, value); }
+        public bool NotificationIconVisible { get => _notificationIconVisible; set => RaiseAndSetIfChanged(ref _notificationIconVisible, value); }
         public IMvxCommand SearchBarCommand => _searchBarCommand;
         public IMvxAsyncCommand ViewCartCommand => _viewCartCommand;
         public MvxAsyncCommand OnBackButtonClickCommand => _onBackButtonClickCommand;
         private Func<Task> OnBackButtonClicked { set => _onBackButtonClicked = value; }
         public Func<Task> OnSearchBarTapped { set => _onSearhBarTapped = value; }
-        public int CartItemCount { set => RaiseAndSetIfChanged(ref _cartItemCount, value); }
-        public bool CartBadgeVisible { set => RaiseAndSetIfChanged(ref _cartBadgeVisible, value); }
-        public string BadgeCount { set => RaiseAndSetIfChanged(ref _badgeCount, value); }
+        public int CartItemCount { get => _cartItemCount; set => RaiseAndSetIfChanged(ref _cartItemCount, value); }
+        public bool CartBadgeVisible { get => _cartBadgeVisible; set => RaiseAndSetIfChanged(ref _cartBadgeVisible, value); }
+        public string BadgeCount { get => _badgeCount; set => RaiseAndSetIfChanged(ref _badgeCount, value); }
         public IMvxAsyncCommand MicSearchCommand { get => _micSearchCommand; }
 
 

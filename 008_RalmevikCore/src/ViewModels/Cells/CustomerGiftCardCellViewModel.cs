@@ -77,53 +77,63 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string CardNumber
         {
+            get => _cardNumber;
             set => SetProperty(ref _cardNumber, value);
         }
 
         public string CardDetails
         {
+            get => _cardDetails;
             set => SetProperty(ref _cardDetails, value);
         }
 
         public string CardType
         {
+            get => _cardType;
             set => SetProperty(ref _cardType, value);
         }
 
         public string Pin
         {
+            get => _pin;
             set => SetProperty(ref _pin, value);
         }
 
         public string Expiration
         {
+            get => _expiration;
             set => SetProperty(ref _expiration, value);
         }
         public string Balance
         {
+            get => _balance;
             set => SetProperty(ref _balance, value);
         }
 
         public bool IsSelected
         {
+            get => _isSelected;
             set => SetProperty(ref _isSelected, value);
         }
 
         private string _selectedCardImage;
         public string SelectedCardImage
         {
+            get => _selectedCardImage;
             set => SetProperty(ref _selectedCardImage, value);
         }
 
         private int _bottomMargin;
         public int BottomMargin
         {
+            get => _bottomMargin;
             set => SetProperty(ref _bottomMargin, value);
         }
 
         private bool _editMode;
         public bool EditMode
         {
+            get => _editMode;
             set => SetProperty(ref _editMode, value);
         }
 

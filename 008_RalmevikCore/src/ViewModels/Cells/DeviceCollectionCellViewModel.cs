@@ -7,9 +7,7 @@ using MvvmCross;
 using MvvmCross.Commands;
 using Ralmevik.DTO;
 using Plugin.Fingerprint;
-using Ralmevik.Core.Tools.Exceptions;
 using Ralmevik.Core.Tools.Extensions;
-using Ralmevik.Core.ViewModels.Interfaces;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -36,20 +34,20 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _connectionStatusTextVisibility = true;
         private bool _isOnlyDevice = false;
 
-        public Device Device { set => RaiseAndSetIfChanged(ref _device, value); }
+        public Device Device { get => _device; set => RaiseAndSetIfChanged(ref _device, value); }
         public IMvxAsyncCommand WaterTestCommand { get => _waterTestCommand; }
-        public string WaterTestButtonText { set => RaiseAndSetIfChanged(ref _waterTestButtonText, value); }
-        public bool WaterTestButtonVisibility { set => RaiseAndSetIfChanged(ref _waterTestButtonVisibilty, value); }
-        public string ImageSource { set => RaiseAndSetIfChanged(ref _imageSource, value); }
-        public string DeviceName { set => RaiseAndSetIfChanged(ref deviceName, value); }
-        public string DeviceTypeName { set => RaiseAndSetIfChanged(ref _deviceTypeName, value); }
-        public bool IsDeviceTypeNameVisible { set => RaiseAndSetIfChanged(ref _isDeviceTypeNameVisible, value); }
-        public string ConnectionStatus { set => RaiseAndSetIfChanged(ref _connectionStatus, value); }
-        public bool IsNewTestAvailable { set => RaiseAndSetIfChanged(ref _isNewTestAvailable, value); }
-        public string NewTestText { set => RaiseAndSetIfChanged(ref _newTestText, value); }
-        public Color ConnectionStatusTextColor { set => RaiseAndSetIfChanged(ref _connectionStatusTextColor, value); }
-        public bool ConnectionStatusTextVisibility { set => RaiseAndSetIfChanged(ref _connectionStatusTextVisibility, value); }
-        public bool IsOnlyDevice { set => RaiseAndSetIfChanged(ref _isOnlyDevice, value); }
+        public string WaterTestButtonText { get => _waterTestButtonText; set => RaiseAndSetIfChanged(ref _waterTestButtonText, value); }
+        public bool WaterTestButtonVisibility { get => _waterTestButtonVisibilty; set => RaiseAndSetIfChanged(ref _waterTestButtonVisibilty, value); }
+        public string ImageSource { get => _imageSource; set => RaiseAndSetIfChanged(ref _imageSource, value); }
+        public string DeviceName { get => deviceName; set => RaiseAndSetIfChanged(ref deviceName, value); }
+        public string DeviceTypeName { get => _deviceTypeName; set => RaiseAndSetIfChanged(ref _deviceTypeName, value); }
+        public bool IsDeviceTypeNameVisible { get => _isDeviceTypeNameVisible; set => RaiseAndSetIfChanged(ref _isDeviceTypeNameVisible, value); }
+        public string ConnectionStatus { get => _connectionStatus; set => RaiseAndSetIfChanged(ref _connectionStatus, value); }
+        public bool IsNewTestAvailable { get => _isNewTestAvailable; set => RaiseAndSetIfChanged(ref _isNewTestAvailable, value); }
+        public string NewTestText { get => _newTestText; set => RaiseAndSetIfChanged(ref _newTestText, value); }
+        public Color ConnectionStatusTextColor { get => _connectionStatusTextColor; set => RaiseAndSetIfChanged(ref _connectionStatusTextColor, value); }
+        public bool ConnectionStatusTextVisibility { get => _connectionStatusTextVisibility; set => RaiseAndSetIfChanged(ref _connectionStatusTextVisibility, value); }
+        public bool IsOnlyDevice { get => _isOnlyDevice; set => RaiseAndSetIfChanged(ref _isOnlyDevice, value); }
 
 
         /// <summary>

@@ -1,4 +1,3 @@
-using Ralmevik.Core.Tools.Exceptions;
 using MvvmCross.Navigation;
 using System.Collections.ObjectModel;
 using System.Drawing;
@@ -28,17 +27,17 @@ namespace Ralmevik.Core.ViewModels.Cells
         private readonly MvvmCross.Navigation.IMvxNavigationService _navigationService;
         private int _listItemsCount;
 
-        public Device Device { set => RaiseAndSetIfChanged(ref _device, value); }
-        public string DeviceStatusText { set => RaiseAndSetIfChanged(ref _deviceStatusText, value); }
-        public string RegistrationDateText { set => RaiseAndSetIfChanged(ref _registrationDateText, value); }
-        public string LastResultsReceivedText { set => RaiseAndSetIfChanged(ref _lastResultsReceivedText, value); }
-        public string HardwareVersionText { set => RaiseAndSetIfChanged(ref _hardwareVersionText, value); }
-        public string FirmwareVersionText { set => RaiseAndSetIfChanged(ref _firmwareVersionText, value); }
-        public string LastErrorMessageText { set => RaiseAndSetIfChanged(ref _lastErrorMessageText, value); }
-        public string LastConnectedText { set => RaiseAndSetIfChanged(ref _lastConnectedText, value); }
-        public string Title { set => RaiseAndSetIfChanged(ref _title, value); }
-        public ObservableCollection<BaseCellViewModel> ListItems { set => RaiseAndSetIfChanged(ref _listItems, value); }
-        public int ListItemsCount { set => RaiseAndSetIfChanged(ref _listItemsCount, value); }
+        public Device Device { get => _device; set => RaiseAndSetIfChanged(ref _device, value); }
+        public string DeviceStatusText { get => _deviceStatusText; set => RaiseAndSetIfChanged(ref _deviceStatusText, value); }
+        public string RegistrationDateText { get => _registrationDateText; set => RaiseAndSetIfChanged(ref _registrationDateText, value); }
+        public string LastResultsReceivedText { get => _lastResultsReceivedText; set => RaiseAndSetIfChanged(ref _lastResultsReceivedText, value); }
+        public string HardwareVersionText { get => _hardwareVersionText; set => RaiseAndSetIfChanged(ref _hardwareVersionText, value); }
+        public string FirmwareVersionText { get => _firmwareVersionText; set => RaiseAndSetIfChanged(ref _firmwareVersionText, value); }
+        public string LastErrorMessageText { get => _lastErrorMessageText; set => RaiseAndSetIfChanged(ref _lastErrorMessageText, value); }
+        public string LastConnectedText { get => _lastConnectedText; set => RaiseAndSetIfChanged(ref _lastConnectedText, value); }
+        public string Title { get => _title; set => RaiseAndSetIfChanged(ref _title, value); }
+        public ObservableCollection<BaseCellViewModel> ListItems { get => _listItems; set => RaiseAndSetIfChanged(ref _listItems, value); }
+        public int ListItemsCount { get => _listItemsCount; set => RaiseAndSetIfChanged(ref _listItemsCount, value); }
 
         public DeviceSpecificationsCellViewModel(Device device)
         {

@@ -1,4 +1,3 @@
-using Ralmevik.Core.ViewModels.Views;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using System;
@@ -24,9 +23,9 @@ namespace Ralmevik.Core.ViewModels.Cells
         private IMvxCommand<BaseCellViewModel> _itemSelectedCommand;
         private IMvxCommand<BaseCellViewModel> _handleSelectedCommand;
 
-        public bool IsChevronVisible { set { RaiseAndSetIfChanged(ref _isChevronVisible, value); } }
-        public string IconImageSource { set { RaiseAndSetIfChanged(ref _iconImageSource, value); } }
-        public MvxObservableCollection<string> Options { set { RaiseAndSetIfChanged(ref _options, value); } }
+        public bool IsChevronVisible { get => _isChevronVisible; set { RaiseAndSetIfChanged(ref _isChevronVisible, value); } }
+        public string IconImageSource { get => _iconImageSource; set { RaiseAndSetIfChanged(ref _iconImageSource, value); } }
+        public MvxObservableCollection<string> Options { get => _options; set { RaiseAndSetIfChanged(ref _options, value); } }
         public int SelectedIndex
         {
             set
@@ -66,9 +65,9 @@ namespace Ralmevik.Core.ViewModels.Cells
             }
 
         }
-        public bool IsExpanded { set { RaiseAndSetIfChanged(ref _isExpanded, value); } }
-        public ObservableCollection<BaseCellViewModel> ListItems { set { RaiseAndSetIfChanged(ref _listItems, value); } }
-        public int ItemCount { set { RaiseAndSetIfChanged(ref _itemCount, value); } }
+        public bool IsExpanded { get => _isExpanded; set { RaiseAndSetIfChanged(ref _isExpanded, value); } }
+        public ObservableCollection<BaseCellViewModel> ListItems { get => _listItems; set { RaiseAndSetIfChanged(ref _listItems, value); } }
+        public int ItemCount { get => _itemCount; set { RaiseAndSetIfChanged(ref _itemCount, value); } }
         public IMvxCommand<BaseCellViewModel> ItemSelectedCommand { get => _itemSelectedCommand; }
         public IMvxCommand<BaseCellViewModel> HandleSelectedCommand { get => _handleSelectedCommand; }
 

@@ -13,10 +13,10 @@ namespace Ralmevik.Core.ViewModels.Cells
         public readonly string Value;
         private bool _isSelected;
 
-        public Color TextColor { set => RaiseAndSetIfChanged(ref _textColor, value); }
-        public string Title { set => RaiseAndSetIfChanged(ref _title, value); }
-        public string OptionName { set => RaiseAndSetIfChanged(ref _optionName, value); }
-        public bool IsSelected { set => RaiseAndSetIfChanged(ref _isSelected, value); }
+        public Color TextColor { get => _textColor; set => RaiseAndSetIfChanged(ref _textColor, value); }
+        public string Title { get => _title; set => RaiseAndSetIfChanged(ref _title, value); }
+        public string OptionName { get => _optionName; set => RaiseAndSetIfChanged(ref _optionName, value); }
+        public bool IsSelected { get => _isSelected; set => RaiseAndSetIfChanged(ref _isSelected, value); }
 
         
         public DropDownOptionImageCellViewModel(string optionName, string value, bool selected)

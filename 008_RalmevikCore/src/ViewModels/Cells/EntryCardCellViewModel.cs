@@ -28,7 +28,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// </summary>
         public override void Validate()
         {
-            IsInvalid = CardType == CreditCardType.UNKNOWN;
+            IsInvalid = CardType == CreditCardType.Unknown;
             if (IsInvalid)
             {
                 ErrorMessage = IsInvalid ? Tools.Strings.InvalidCCNetwork : string.Empty;
@@ -41,7 +41,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// <summary>
         /// Only TextChanged updates this, so it still reads UNKNOWN until a value has been set.
         /// </summary>
-        public CreditCardType CardType { get; set; } = CreditCardType.UNKNOWN;
+        public CreditCardType CardType { get; set; } = CreditCardType.Unknown;
 
         public EntryCardCellViewModel(string title, string placeholderText,
 
@@ -64,28 +64,28 @@ namespace Ralmevik.Core.ViewModels.Cells
             if (CardTypeRegex.VisaRegex.IsMatch(Value))
             {
                 CardImage = "ic_visa";
-                CardType = CreditCardType.VISA;
+                CardType = CreditCardType.Visa;
             }
             else if (CardTypeRegex.AmexRegex.IsMatch(Value))
             {
                 CardImage = "ic_amex";
-                CardType = CreditCardType.AMEX;
+                CardType = CreditCardType.Amex;
             }
             else if (CardTypeRegex.DiscoverRegex.IsMatch(Value))
             {
                 CardImage = "ic_discover";
-                CardType = CreditCardType.DISCOVER;
+                CardType = CreditCardType.Discover;
             }
             else if (CardTypeRegex.MasterCardRegex.IsMatch(Value))
             {
                 CardImage = "ic_mastercard";
-                CardType = CreditCardType.MASTERCARD;
+                CardType = CreditCardType.MasterCard;
 
             }
             else
             {
                 CardImage = "ic_placeholdercard";
-                CardType = CreditCardType.UNKNOWN;
+                CardType = CreditCardType.Unknown;
             }
         }
 

@@ -43,33 +43,33 @@ namespace Ralmevik.Core.ViewModels.Cells
         protected ExternalValidator _externalValidator;
         private int _needMargin = 16;
 
-        public bool IsEnabled { set => RaiseAndSetIfChanged(ref _isEnabled, value); }
+        public bool IsEnabled { get => _isEnabled; set => RaiseAndSetIfChanged(ref _isEnabled, value); }
         /// <summary>
         /// Despite the name, the backing field means valid: true here means no error.
         /// </summary>
-        public bool IsInvalid { set => RaiseAndSetIfChanged(ref _isValid, value); }
-        public string Title { set => RaiseAndSetIfChanged(ref _title, value); }
-        public string RequiredText { set => RaiseAndSetIfChanged(ref _requiredText, value); }
-        public bool IsRequiredVisibile { set => RaiseAndSetIfChanged(ref _isRequiredVisible, value); }
-        public bool HideRoundedBackground { set => RaiseAndSetIfChanged(ref _hideRoundedBackground, value); }
-        public bool DisclaimerVisibility { set => RaiseAndSetIfChanged(ref _disclaimerVisible, value); }
-        public string ErrorMessage { set => RaiseAndSetIfChanged(ref _errorMessage, value); }
-        public string DisclaimerText { set => RaiseAndSetIfChanged(ref _disclaimerText, value); }
+        public bool IsInvalid { get => _isValid; set => RaiseAndSetIfChanged(ref _isValid, value); }
+        public string Title { get => _title; set => RaiseAndSetIfChanged(ref _title, value); }
+        public string RequiredText { get => _requiredText; set => RaiseAndSetIfChanged(ref _requiredText, value); }
+        public bool IsRequiredVisibile { get => _isRequiredVisible; set => RaiseAndSetIfChanged(ref _isRequiredVisible, value); }
+        public bool HideRoundedBackground { get => _hideRoundedBackground; set => RaiseAndSetIfChanged(ref _hideRoundedBackground, value); }
+        public bool DisclaimerVisibility { get => _disclaimerVisible; set => RaiseAndSetIfChanged(ref _disclaimerVisible, value); }
+        public string ErrorMessage { get => _errorMessage; set => RaiseAndSetIfChanged(ref _errorMessage, value); }
+        public string DisclaimerText { get => _disclaimerText; set => RaiseAndSetIfChanged(ref _disclaimerText, value); }
 
-        public string Value { set => RaiseAndSetIfChanged(ref _value, value); }
-        public int MaxLength { set => RaiseAndSetIfChanged(ref _maxLength, value); }
-        public string HintText { set => RaiseAndSetIfChanged(ref _hintText, value); }
-        public TextInputType InputType { set => RaiseAndSetIfChanged(ref _inputType, value); }
-        public TextContentType ContentType { set => RaiseAndSetIfChanged(ref _contentType, value); }
-        public bool IsFilled { set => RaiseAndSetIfChanged(ref _isFilled, value); }
-        public bool IsFocused { set => RaiseAndSetIfChanged(ref _isFocused, value); }
-        public StateStyle StateStyle { set => RaiseAndSetIfChanged(ref _stateStyle, value); }
-        public IMvxCommand OnReceivedFocus { set => RaiseAndSetIfChanged(ref _onReceivedFocus, value); }
+        public string Value { get => _value; set => RaiseAndSetIfChanged(ref _value, value); }
+        public int MaxLength { get => _maxLength; set => RaiseAndSetIfChanged(ref _maxLength, value); }
+        public string HintText { get => _hintText; set => RaiseAndSetIfChanged(ref _hintText, value); }
+        public TextInputType InputType { get => _inputType; set => RaiseAndSetIfChanged(ref _inputType, value); }
+        public TextContentType ContentType { get => _contentType; set => RaiseAndSetIfChanged(ref _contentType, value); }
+        public bool IsFilled { get => _isFilled; set => RaiseAndSetIfChanged(ref _isFilled, value); }
+        public bool IsFocused { get => _isFocused; set => RaiseAndSetIfChanged(ref _isFocused, value); }
+        public StateStyle StateStyle { get => _stateStyle; set => RaiseAndSetIfChanged(ref _stateStyle, value); }
+        public IMvxCommand OnReceivedFocus { get => _onReceivedFocus; set => RaiseAndSetIfChanged(ref _onReceivedFocus, value); }
         public IMvxCommand onTitleViewClickCommand { get => _titleViewClickCommand; }
-        public KeyboardAction KeyboardAction { set => RaiseAndSetIfChanged(ref _keyboardAction, value); }
-        public bool IsRequiredField { set => RaiseAndSetIfChanged(ref _isRequiredField, value); }
-        private bool ShouldTrim { set => RaiseAndSetIfChanged(ref _shouldTrim, value); }
-        public int NeedMargin { set => RaiseAndSetIfChanged(ref _needMargin, value); }
+        public KeyboardAction KeyboardAction { get => _keyboardAction; set => RaiseAndSetIfChanged(ref _keyboardAction, value); }
+        public bool IsRequiredField { get => _isRequiredField; set => RaiseAndSetIfChanged(ref _isRequiredField, value); }
+        private bool ShouldTrim { get => _shouldTrim; set => RaiseAndSetIfChanged(ref _shouldTrim, value); }
+        public int NeedMargin { get => _needMargin; set => RaiseAndSetIfChanged(ref _needMargin, value); }
 
         /// <summary>
         /// Appends "*" to the title when required; no validator is created, so Validate only runs
@@ -102,15 +102,15 @@ namespace Ralmevik.Core.ViewModels.Cells
             NeedMargin = margin;
             HintText = placeholderText;
             IsRequiredField = isRequired;
-            if (regex == RegexConstants.NumbersOnly)
+            if (regex == Regex.NumbersOnly)
             {
-                InputType = TextInputType.PhoneNumber;
+                InputType = TextInputType.Phone;
             }
-            else if (regex == RegexConstants.Email)
+            else if (regex == Regex.Email)
             {
                 InputType = TextInputType.Email;
             }
-            if (regex == RegexConstants.Email)
+            if (regex == Regex.Email)
             {
                 _validator = new EntryCellViewModelValidator("[a-zA-Z0-9!#$%&’*+=?^`\\{\\|}~._%+-]+@[a-zA-Z0-9.-]+\\.[a-zA-Z]{2,64}");
             }
@@ -208,10 +208,10 @@ namespace Ralmevik.Core.ViewModels.Cells
             else
             {
                 IsInvalid = true;
-                StateStyle = StateStyle.Blank;
+                StateStyle = StateStyle.Unfocused;
 
-                // The external validator returns true to signal an error.
-                if (_externalValidator != null && _externalValidator(_value))
+                // The external validator signals an error when OnValidate returns false.
+                if (_externalValidator != null && !_externalValidator.OnValidate())
                 {
                     IsInvalid = false;
                     StateStyle = StateStyle.Error;

@@ -13,6 +13,6 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// </summary>
         private int _needMargin = 69;
 
-        public new int NeedMargin { set => RaiseAndSetIfChanged(ref _needMargin, value); }
+        public new int NeedMargin { get => _needMargin; set => RaiseAndSetIfChanged(ref _needMargin, value); }
     }
 }

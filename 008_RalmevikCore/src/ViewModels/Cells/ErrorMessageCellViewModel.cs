@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
 using Ralmevik.Core.Tools.Enums;
-using Ralmevik.Core.ResourceManger;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -23,6 +22,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ErrorTitle
         {
+            get => _errorTitle;
             set
             {
                 _errorTitle = value;
@@ -32,6 +32,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool ErrorMesgVisibility
         {
+            get => _errorMesgevisibility;
             set
             {
                 _errorMesgevisibility = value;
@@ -41,6 +42,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ErrorMsg
         {
+            get => _errorMsg;
             set
             {
                 _errorMsg = value;
@@ -50,6 +52,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ReloadBtnMsg
         {
+            get => _reloadBtnMsg;
             set
             {
                 _reloadBtnMsg = value;
@@ -59,6 +62,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool ReloadVisibility
         {
+            get => _reloadvisibility;
             set
             {
                 _reloadvisibility = value;

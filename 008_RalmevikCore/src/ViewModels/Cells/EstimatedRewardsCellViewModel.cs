@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using System.Drawing;
-using Ralmevik.Core.Exceptions;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models.ModelState;
-using Ralmevik.Core.ResourceManger;
 using Ralmevik.DTO;
-using Ralmevik.Utilities;
 using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
@@ -23,6 +20,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string EstimatedRewardsValue
         {
+            get => _estimatedRewardsValue;
             set
             {
                 _estimatedRewardsValue = value;
@@ -32,6 +30,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public IMvxAsyncCommand RewardInfoCommand
         {
+            get => _rewardInfoCommand;
             set
             {
                 _rewardInfoCommand = value;
@@ -42,6 +41,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string FREEShippingApplied
         {
+            get => _freeShippingAppliedText;
             set
             {
                 _freeShippingAppliedText = value;

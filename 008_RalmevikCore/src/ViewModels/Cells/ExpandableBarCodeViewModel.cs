@@ -6,9 +6,6 @@ using MvvmCross.Navigation;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.ViewModels.Dialog;
-using Ralmevik.DTO.Analytics;
-using Ralmevik.Utilities;
-using Ralmevik.Core.ResourceManger;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -35,6 +32,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string RedeemBarcodeInfoText
         {
+            get => _redeemBarcodeInfoText;
             set
             {
                 _redeemBarcodeInfoText = value;
@@ -45,8 +43,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         public int TextSizePrimary => DeviceUtilities.IsTablet() ? 20 : 16;
         public int TextSizeSecoundry => DeviceUtilities.IsTablet() ? 16 : 12;
 
-        public TextStyleEnum TextStyleEnumPrimary => DeviceUtilities.IsTablet() ? TextStyleEnum.Bold : TextStyleEnum.Medium;
-        public TextStyleEnum TextStyleEnumSecoundary => DeviceUtilities.IsTablet() ? TextStyleEnum.Regular : TextStyleEnum.RegularSmall;
+        public TextStyleEnum TextStyleEnumPrimary => DeviceUtilities.IsTablet() ? TextStyleEnum.Bold : TextStyleEnum.Semibold;
+        public TextStyleEnum TextStyleEnumSecoundary => DeviceUtilities.IsTablet() ? TextStyleEnum.Regular : TextStyleEnum.Regular;
 
         public Color TitleColorPrimary => Color.FromArgb(44, 44, 44);
         public Color TitleColorSecoundry => Color.FromArgb(100, 100, 100);
@@ -57,6 +55,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ExpirationInformation
         {
+            get => _expirationInformation;
             set
             {
                 _expirationInformation = value;

@@ -1,4 +1,3 @@
-using Ralmevik.Core.Rest.Exceptions;
 using Ralmevik.Core.Tools.Constants;
 using Ralmevik.Core.Tools.Extensions;
 using MvvmCross;

@@ -1,7 +1,7 @@
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Constants;
 using Ralmevik.DTO.Constants;
-using Ralmevik.DTO.Extensions;
+using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 

@@ -3,17 +3,12 @@ using Ralmevik.Core.Tools.Enums;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Ralmevik.Core.ViewModels.Checkout;
-using Ralmevik.Core.ViewModels.Signup;
 using Ralmevik.DTO.Salesforce;
-using Ralmevik.Core.ViewModels.UserProfile;
-using Ralmevik.Core.Exceptions;
 using HtmlAgilityPack;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models.ModelState;
-using Ralmevik.Core.ResourceManger;
 using Ralmevik.DTO.Responses;
 using MvvmCross;
-using Ralmevik.Core.ViewModels.PoolProfile;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -37,6 +32,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string DontMissoutLabel
         {
+            get => _dontMissoutLabel;
             set
             {
                 _dontMissoutLabel = value;
@@ -46,6 +42,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string RewardPointsLabel
         {
+            get => _rewardPointsLabel;
             set
             {
                 _rewardPointsLabel = value;
@@ -55,6 +52,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string InRewardsLabel
         {
+            get => _inRewardsLabel;
             set
             {
                 _inRewardsLabel = value;
@@ -64,6 +62,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string DescriptionLabel
         {
+            get => _descriptionLabel;
             set
             {
                 _descriptionLabel = value;
@@ -73,6 +72,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string EnterPasswordLabel
         {
+            get => _enterPasswordLabel;
             set
             {
                 _enterPasswordLabel = value;
@@ -82,6 +82,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string PasswordText
         {
+            get => _passwordText;
             set
             {
                 _passwordText = value;
@@ -91,6 +92,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string PoolPerksPasswordMessage
         {
+            get => _poolPerksPasswordMessage;
             set
             {
                 _poolPerksPasswordMessage = value;
@@ -100,6 +102,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string JoinFreeButtonTitle
         {
+            get => _joinFreeButtonTitle;
             set
             {
                 _joinFreeButtonTitle = value;
@@ -109,6 +112,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string EstimateRewardsLabel
         {
+            get => _estimateRewardsLabel;
             set
             {
                 _estimateRewardsLabel = value;
@@ -118,6 +122,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public ButtonStyle ApplyButtonStyle
         {
+            get => _applyButtonStyle;
             set
             {
                 _applyButtonStyle = value;
@@ -127,6 +132,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool IsEnabledJoinFreeButton
         {
+            get => _isEnabledJoinFreeButton;
             set
             {
                 _isEnabledJoinFreeButton = value;
@@ -136,6 +142,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool IsEnabled
         {
+            get => isEnabled;
             set
             {
                 isEnabled = value;

@@ -17,6 +17,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         int _needMargin = 0;
         public string TitleText
         {
+            get => _titleText;
             set
             {
                 _titleText = value;
@@ -26,6 +27,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string SubTitleText
         {
+            get => _subtitleText;
             set
             {
                 _subtitleText = value;
@@ -35,6 +37,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public Color TextColor
         {
+            get => _textColor;
             set
             {
                 _textColor = value;
@@ -45,6 +48,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool TitleVisibility
         {
+            get => _titleVisibility;
             set
             {
                 _titleVisibility = value;
@@ -55,6 +59,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         public bool SubTitleVisibility
 
         {
+            get => _subtitleVisibility;
             set
             {
                 _subtitleVisibility = value;
@@ -64,6 +69,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public TextStyleEnum TitleHeaderTextStyle
         {
+            get => _titleHeaderTextStyle;
             set
             {
                 _titleHeaderTextStyle = value;
@@ -72,6 +78,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
         public TextStyle SubTextStyle
         {
+            get => _subTextStyle;
             set
             {
                 _subTextStyle = value;
@@ -81,6 +88,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public TextStyle TitleStyle
         {
+            get => _titleStyle;
             set
             {
                 _titleStyle = value;
@@ -90,6 +98,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public int NeedMargin
         {
+            get => _needMargin;
             set
             {
                 _needMargin = value;

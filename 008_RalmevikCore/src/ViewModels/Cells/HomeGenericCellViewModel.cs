@@ -123,13 +123,13 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             switch (type)
             {
-                case CardType.Event:
+                case CardType.Info:
                     return "ic_pooltips";
-                case CardType.News:
+                case CardType.General:
                     return "ic_pooltips";
-                case CardType.Rewards:
+                case CardType.Reward:
                     return "ic_rewards";
-                case CardType.Promo:
+                case CardType.Offer:
                     return "ic_offers";
                 default:
                     return "ic_pooltips";

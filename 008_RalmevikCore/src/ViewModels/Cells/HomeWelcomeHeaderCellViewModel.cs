@@ -9,7 +9,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     public class HomeWelcomeHeaderCellViewModel : TextHeaderCellViewModel
     {
         public HomeWelcomeHeaderCellViewModel(string headerText) : base(headerText, 18,
-            textAlignment: Tools.Enums.TextAlignment.Left, textStyle: TextStyleEnum.Regular)
+            textAlignment: Tools.Enums.TextAlignment.Left, textStyleEnum: TextStyleEnum.Regular)
         {
         }
     }

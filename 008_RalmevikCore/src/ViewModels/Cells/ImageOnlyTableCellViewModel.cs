@@ -17,6 +17,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         Func<Task> _onSettingsClicked;
         public string ImageSource
         {
+            get => _imageSource;
             set
             {
                 _imageSource = value;
@@ -25,6 +26,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
         public string SettingsImage
         {
+            get => settingsImage;
             set
             {
                 settingsImage = value;
@@ -34,6 +36,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string PoolName
         {
+            get => _poolName;
             set
             {
                 _poolName = value;
@@ -43,6 +46,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string PoolSettingsLabel
         {
+            get => poolSettingsLabel;
             set
             {
                 poolSettingsLabel = value;
@@ -53,6 +57,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         public IMvxCommand ImageClickCommand => _imageClickCommand;
         public Func<Task> OnImageClicked
         {
+            get => _onImageClicked;
             set
             {
                 _onImageClicked = value;
@@ -63,6 +68,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         public IMvxCommand SettingClickCommand => settingClickCommand;
         public Func<Task> OnSettingsClicked
         {
+            get => _onSettingsClicked;
             set
             {
                 _onSettingsClicked = value;

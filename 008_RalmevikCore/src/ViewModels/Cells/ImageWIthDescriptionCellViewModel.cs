@@ -1,24 +1,17 @@
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
-using Ralmevik.Core.Exceptions;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models.ModelState;
 using Ralmevik.Core.Tools.Enums;
-using Ralmevik.Core.ViewModels.Categories;
 using Ralmevik.Core.ViewModels.Checkout;
-using Ralmevik.Core.ViewModels.ProductList;
-using Ralmevik.Core.ViewModels.Scanner.Implementations;
-using Ralmevik.Core.ViewModels.Scanner.Interfaces;
-using Ralmevik.Core.ViewModels.Scanner.Models;
 using Ralmevik.DTO;
 using Ralmevik.DTO.Requests;
-using Ralmevik.DTO.ResponseModels;
 using Ralmevik.DTO.Responses;
 using Ralmevik.DTO.Salesforce;
-using Ralmevik.Utilities;
 using MvvmCross;
 using System;
 using System.Threading.Tasks;
+using Product = Ralmevik.DTO.Salesforce.Product;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -34,6 +27,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private IMvxAsyncCommand _viewProductDetail;
         public string ImageUrl
         {
+            get => _imageUrl;
             set
             {
                 _imageUrl = value;
@@ -43,6 +37,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string Name
         {
+            get => _name;
             set
             {
                 _name = value;
@@ -52,6 +47,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ABHDetails 
         {
+            get => _ABHDetails;
             set
             {
                 _ABHDetails = value;
@@ -62,6 +58,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         public string PriceLabel
 
         {
+            get => _priceLabel;
             set
             {
                 _priceLabel = value;

@@ -6,6 +6,7 @@ namespace Ralmevik.Core.ViewModels.Cells
      
         public string ImageUrl
         {
+            get => _imageUrl;
             set
             {
                 _imageUrl = value;

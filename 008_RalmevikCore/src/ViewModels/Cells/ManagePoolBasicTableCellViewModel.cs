@@ -15,6 +15,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ItemText
         {
+            get => _itemText;
             set
             {
                 _itemText = value;
@@ -24,6 +25,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string PrimaryIconSource
         {
+            get => _primaryIconSource;
             set
             {
                 _primaryIconSource = value;
@@ -32,6 +34,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
         public string SecondaryIconSource
         {
+            get => _secondaryIconSource;
             set
             {
                 _secondaryIconSource = value;

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using MvvmCross;
 using MvvmCross.Commands;
-using Ralmevik.Core.ResourceManger;
 using Ralmevik.DTO;
 
 namespace Ralmevik.Core.ViewModels.Cells
@@ -23,6 +22,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool ReminderIconVisibility
         {
+            get => _reminderIconVisibility;
             set
             {
                 _reminderIconVisibility = value;
@@ -41,6 +41,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string PoolName
         {
+            get => _poolName;
             set
             {
                 _poolName = value;
@@ -50,6 +51,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string BackgroundImageName
         {
+            get => _backgroundImageName;
             set
             {
                 _backgroundImageName = value;
@@ -59,6 +61,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string WaterTestDueText
         {
+            get => _waterTestDueText;
             set
             {
                 _waterTestDueText = value;
@@ -70,6 +73,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool WaterTestDueTextVisibility
         {
+            get => _waterTestDueTextVisibility;
             set
             {
                 _waterTestDueTextVisibility = value;

@@ -4,11 +4,7 @@ using System.Threading.Tasks;
 using MvvmCross;
 using MvvmCross.Commands;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.ResourceManger;
 using Ralmevik.DTO.Responses;
-using Ralmevik.DTO.ABH;
-using Ralmevik.Core.ViewModels.PoolProfile;
-using Ralmevik.Core.Exceptions;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -39,6 +35,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string PoolNameText
         {
+            get => _poolNameText;
             set
             {
                 _poolNameText = value;
@@ -49,6 +46,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool IsWaterScoreVisible
         {
+            get => _isWaterScoreVisible;
             set
             {
                 _isWaterScoreVisible = value;
@@ -58,6 +56,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool IsProgressView1Visible
         {
+            get => _isProgressView1Visible;
             set
             {
                 _isProgressView1Visible = value;
@@ -69,6 +68,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         public bool IsProgressView2Visible
 
         {
+            get => _isProgressView2Visible;
             set
             {
                 _isProgressView2Visible = value;
@@ -78,6 +78,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string WaterScorePercentage
         {
+            get => _waterScorePercentage;
             set
             {
                 _waterScorePercentage = value;
@@ -87,6 +88,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string DateLabel1
         {
+            get => _dateLabel1;
             set
             {
                 _dateLabel1 = value;
@@ -97,6 +99,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         public string PercentLabel1
         {
 
+            get => _percentLabel1;
+
             set
             {
                 _percentLabel1 = value;
@@ -105,6 +109,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
 
         public double Percent1 {
+
+            get => _percent1;
 
             set
             {
@@ -116,6 +122,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         public string DateLabel2
         {
 
+            get => _dateLabel2;
+
             set
             {
                 _dateLabel2 = value;
@@ -125,6 +133,8 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string PercentLabel2
         {
+
+            get => _percentLabel2;
 
             set
             {
@@ -136,6 +146,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         public double Percent2
         {
 
+            get => _percent2;
+
             set
             {
                 _percent2 = value;
@@ -146,6 +158,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ImageSource
         {
+            get => _imageSource;
             set
             {
                 _imageSource = value;

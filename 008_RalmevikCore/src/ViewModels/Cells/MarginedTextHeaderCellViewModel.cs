@@ -20,7 +20,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
 
         public MarginedTextHeaderCellViewModel(string headerText, System.Drawing.Color? color = null) :
-            base(headerText, DefaultTextSize, color, textAlignment: Tools.Enums.TextAlignment.Left, textStyle: TextStyleEnum.Regular)
+            base(headerText, DefaultTextSize, color, textAlignment: Tools.Enums.TextAlignment.Left, textStyleEnum: TextStyleEnum.Regular)
         {
             HeaderText = headerText;
             TextAlignment = Tools.Enums.TextAlignment.Left;

@@ -13,11 +13,13 @@ public class MyCartPopularCellViewModel : BaseCellViewModel
     string _productName;
     public string ProductImage
     {
+        get => _productImage;
         set { _productImage = value; RaisePropertyChanged(() => ProductImage); }
     }
 
     public string ProductName
     {
+        get => _productName;
         set { _productName = value; RaisePropertyChanged(() => ProductName); }
     }
 

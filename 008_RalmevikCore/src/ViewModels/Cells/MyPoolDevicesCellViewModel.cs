@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
-using Ralmevik.Core.Constants;
+using Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -29,6 +29,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// </summary>
         public bool ShowAddNewDeviceLink
         {
+            get => _showAddNewDeviceLink;
             set
             {
                 _showAddNewDeviceLink = value;

@@ -29,6 +29,7 @@ public partial class MyPoolProfileViewCellViewModel : BaseCellViewModel
     }
     public string BackgroundImageName
     {
+        get => _backgroundImageName;
         set
         {
             _backgroundImageName = value;
@@ -48,6 +49,7 @@ public partial class MyPoolProfileViewCellViewModel : BaseCellViewModel
     }
     public string PoolName
     {
+        get => _poolName;
         set
         {
             _poolName = value;

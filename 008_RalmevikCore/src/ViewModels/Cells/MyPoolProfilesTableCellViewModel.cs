@@ -1,4 +1,4 @@
-using Ralmevik.Core.Constants;
+using Ralmevik.Core.Tools.Constants;
 using Ralmevik.DTO;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;

@@ -10,10 +10,12 @@ public class NeedHelpBaseCellViewModel : BaseCellViewModel
 
     public string TitleLabelText
     {
+        get => _titleLabelText;
         set { _titleLabelText = value; RaisePropertyChanged(() => TitleLabelText); }
     }
     public string SubTitleLabelText
     {
+        get => _subTitleLabelText;
         set { _subTitleLabelText = value; RaisePropertyChanged(() => SubTitleLabelText); }
     }
 }

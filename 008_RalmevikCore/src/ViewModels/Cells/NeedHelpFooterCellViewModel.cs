@@ -1,4 +1,4 @@
-using Ralmevik.Core.Constants;
+using Ralmevik.Core.Tools.Constants;
 using MvvmCross.Commands;
 using Ralmevik.Core.Interfaces;
 
@@ -21,6 +21,7 @@ public class NeedHelpFooterCellViewModel : NeedHelpBaseCellViewModel
 
     public IMvxAsyncCommand ContactCommand
     {
+        get => _moreContactCommand;
         set { _moreContactCommand = value; RaisePropertyChanged(() => ContactCommand); }
     }
 

@@ -1,5 +1,5 @@
-using Ralmevik.Core.Constants;
-using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Tools.Constants;
+using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models;
 using MvvmCross.Commands;

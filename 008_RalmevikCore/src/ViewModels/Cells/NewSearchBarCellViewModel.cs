@@ -1,7 +1,7 @@
 using MvvmCross.Commands;
 using System;
 using System.Threading.Tasks;
-using Ralmevik.Core.Constants;
+using Ralmevik.Core.Tools.Constants;
 using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.Core.ViewModels.Cells;
@@ -23,21 +23,25 @@ public partial class NewSearchBarCellViewModel : BaseCellViewModel
 
     public string Title
     {
+        get => _title;
         set { _title = value; RaisePropertyChanged(() => Title); }
     }
 
     public bool BackArrowVisible
     {
+        get => _backArrowVisible;
         set { _backArrowVisible = value; RaisePropertyChanged(() => BackArrowVisible); }
     }
 
     public bool SearchImageVisible
     {
+        get => _searchImageVisible;
         set { _searchImageVisible = value; RaisePropertyChanged(() => SearchImageVisible); }
     }
 
     public string ImageSource
     {
+        get => _imageSource;
         set { _imageSource = value; RaisePropertyChanged(() => ImageSource); }
     }
 

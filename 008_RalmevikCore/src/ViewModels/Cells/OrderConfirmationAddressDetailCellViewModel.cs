@@ -12,7 +12,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         public OrderConfirmationAddressDetailCellViewModel(OrderAddress orderAddress, DeliveryMethod deliveryMethod) : base(false)
         {
             // Any delivery method other than Ship is titled as store pickup.
-            Title = deliveryMethod == DeliveryMethod.Ship ? Strings.ShippedTo : Strings.StorePickup;
+            Title = deliveryMethod == DeliveryMethod.ShipToAddress ? Strings.ShippedTo : Strings.StorePickup;
             Line1 = orderAddress.FullName;
             Line2 = orderAddress.FullAddress;
             Line3 = orderAddress.CityStateZipString;

@@ -11,26 +11,31 @@ public class OrderConfirmationCardCellViewModel : BaseCellViewModel
     string _willNotifyText;
     public string OrderConfirmationName
     {
+        get => _orderConfirmationName;
         set { _orderConfirmationName = value; RaisePropertyChanged(() => OrderConfirmationName); }
     }
 
     public string OrderConfirmationEmail
     {
+        get => _orderConfirmationEmail;
         set { _orderConfirmationEmail = value; RaisePropertyChanged(() => OrderConfirmationEmail); }
     }
 
     public string OrderDate
     {
+        get => _orderDate;
         set { _orderDate = value; RaisePropertyChanged(() => OrderDate); }
     }
 
     public string OrderName
     {
+        get => _orderName;
         set { _orderName = value; RaisePropertyChanged(() => OrderName); }
     }
 
     public string WillNotifyText
     {
+        get => _willNotifyText;
         set { _willNotifyText = value; RaisePropertyChanged(() => WillNotifyText); }
     }
 

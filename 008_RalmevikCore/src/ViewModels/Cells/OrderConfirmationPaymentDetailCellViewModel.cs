@@ -14,12 +14,12 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             Title = Strings.PaymentMethod;
 
-            if (orderPaymentInstrument.PaymentMethodId == PaymentMethodIdEnum.Applepay)
+            if (orderPaymentInstrument.PaymentMethodId == PaymentMethodIdEnum.ApplePay)
             {
                 Line1 = Strings.ApplePay;
-                Image = CreditCardType.Applepay.GetCardImage();
+                Image = CreditCardType.ApplePay.GetCardImage();
             }
-            else if (orderPaymentInstrument.PaymentMethodId == PaymentMethodIdEnum.GIFT_CARD)
+            else if (orderPaymentInstrument.PaymentMethodId == PaymentMethodIdEnum.GiftCertificate)
             {
                 // A missing gift card number shows as blank instead of null.
                 Line1 = orderPaymentInstrument.GiftCardNumber ?? "";

@@ -12,26 +12,31 @@ public class OrderConfirmationPoolPerksSectionCellViewModel : BaseCellViewModel
     string _rewardsEarnedPointsLabel;
     public string ThankYouLabel
     {
+        get => _thankYouLabel;
         set { _thankYouLabel = value; RaisePropertyChanged(() => ThankYouLabel); }
     }
 
     public string EstimatedRewardsEarnedLabel
     {
+        get => _estimatedRewardsEarnedLabel;
         set { _estimatedRewardsEarnedLabel = value; RaisePropertyChanged(() => EstimatedRewardsEarnedLabel); }
     }
 
     public string WillApplyThemLabel
     {
+        get => _willApplyThemLabel;
         set { _willApplyThemLabel = value; RaisePropertyChanged(() => WillApplyThemLabel); }
     }
 
     public string EstimatedRewardsMayNotLabel
     {
+        get => _estimatedRewardsMayNotLabel;
         set { _estimatedRewardsMayNotLabel = value; RaisePropertyChanged(() => EstimatedRewardsMayNotLabel); }
     }
 
     public string RewardsEarnedPointsLabel
     {
+        get => _rewardsEarnedPointsLabel;
         set { _rewardsEarnedPointsLabel = value; RaisePropertyChanged(() => RewardsEarnedPointsLabel); }
     }
 

@@ -133,11 +133,11 @@ namespace Ralmevik.Core.ViewModels.Cells
             ProductItem = item;
             CanShowProductDetail = false;
             // The detail label shows only for the two store pickup methods.
-            ShowDetailLabel = ProductItem.DeliveryMethod == DeliveryMethod.Store || ProductItem.DeliveryMethod == DeliveryMethod.StoreCustomer;
+            ShowDetailLabel = ProductItem.DeliveryMethod == DeliveryMethod.PickUpAtStore || ProductItem.DeliveryMethod == DeliveryMethod.PickUpAtStore;
             if (showAddToCart)
             {
                 // A null delivery method is treated as shipping.
-                if (ProductItem.DeliveryMethod == null || ProductItem.DeliveryMethod == DeliveryMethod.Ship)
+                if (ProductItem.DeliveryMethod == null || ProductItem.DeliveryMethod == DeliveryMethod.ShipToAddress)
                 {
                     StorePickupTitle = Strings.ShippedToAddress;
                     StorePickupDetail = string.Empty;
@@ -165,7 +165,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             else
             {
                 
-                if (ProductItem.DeliveryMethod == null || ProductItem.DeliveryMethod == DeliveryMethod.Ship)
+                if (ProductItem.DeliveryMethod == null || ProductItem.DeliveryMethod == DeliveryMethod.ShipToAddress)
                 {
                     StorePickupTitle = Strings.ShipToAddress;
                     StorePickupDetail = string.Empty;

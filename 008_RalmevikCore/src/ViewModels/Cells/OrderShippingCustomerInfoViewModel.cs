@@ -1,9 +1,9 @@
 using System;
 using System.Threading.Tasks;
-using Ralmevik.Core.Constants;
+using Ralmevik.Core.Tools.Constants;
 using Ralmevik.Core.Interfaces;
 using MvvmCross.Commands;
-using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Tools.Extensions;
 using MvvmCross.Navigation;
 using Ralmevik.Core.ViewModels.Cells;
 
@@ -173,6 +173,7 @@ namespace Ralmevik.Core.ViewModels.Cells;
 
     public string PickupText
     {
+        get => _PickupText;
         set { _PickupText = value; RaisePropertyChanged(() => PickupText); }
     }
 }

@@ -46,30 +46,37 @@ namespace Ralmevik.Core.ViewModels.Cells
         public string AddAddressTitle { get; }
         public string Address
         {
+            get => _address;
             set => SetProperty(ref _address, value);
         }
         public string SelectedAddressImage
         {
+            get => _selectedAddressImage;
             set => SetProperty(ref _selectedAddressImage, value);
         }
         public string AddressTitle
         {
+            get => _addressTitle;
             set => SetProperty(ref _addressTitle, value);
         }
         public bool AdditionButtonVisibility
         {
+            get => _additionButtonVisibility;
             set => SetProperty(ref _additionButtonVisibility, value);
         }
         public bool CheckboxViewVisibility
         {
+            get => _checkboxViewVisibility;
             set => SetProperty(ref _checkboxViewVisibility, value);
         }
         public bool BillingAddressViewVisibility
         {
+            get => _billingAddressViewVisibility;
             set => SetProperty(ref _billingAddressViewVisibility, value);
         }
         public int RoundBottom
         {
+            get => _roundBottom;
             set => SetProperty(ref _roundBottom, value);
         }
         /// <summary>
@@ -120,7 +127,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             }
         }
 
-        public TaskCompletionSource<object> CloseCompletionSource { set; private get; }
+        public TaskCompletionSource<object> CloseCompletionSource { get; set; }
 
         public OrderShippingInfoCellViewModel(
             IAggregatedServices services,

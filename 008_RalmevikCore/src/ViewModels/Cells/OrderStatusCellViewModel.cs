@@ -1,6 +1,5 @@
-using Ralmevik.Core.Constants;
-using Ralmevik.Core.Factories;
-using Ralmevik.Core.Helpers;
+using Ralmevik.Core.Tools.Constants;
+using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Routing;
 using Ralmevik.Core.Routing.Parameters;
@@ -39,31 +38,37 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public ObservableCollection<BaseCellViewModel> ListItems
         {
+            get => _listItems;
             set => SetProperty(ref _listItems, value);
         }
 
         public bool CallStoreVisibility
         {
+            get => _callStoreVisibility;
             set => SetProperty(ref _callStoreVisibility, value);
         }
 
         public bool GetDirectionVisibility
         {
+            get => _getDirectionVisibility;
             set => SetProperty(ref _getDirectionVisibility, value);
         }
 
         public string FirstLineLabel
         {
+            get => _firstLineLabel;
             set => SetProperty(ref _firstLineLabel, value);
         }
 
         public string SecondLineLabel
         {
+            get => _secondLineLabel;
             set => SetProperty(ref _secondLineLabel, value);
         }
 
         public string ThirdLineLabel
         {
+            get => _thirdLineLabel;
             set => SetProperty(ref _thirdLineLabel, value);
         }
 
@@ -93,10 +98,12 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool StoreViewVisibility
         {
+            get => _storeViewVisibility;
             set => SetProperty(ref _storeViewVisibility, value);
         }
         public bool FirstLineLabelVisibility
         {
+            get => _firstLineLabelVisibility;
             set => SetProperty(ref _firstLineLabelVisibility, value);
         }
         private Order _lastOrder;

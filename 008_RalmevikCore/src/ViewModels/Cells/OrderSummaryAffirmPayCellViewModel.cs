@@ -11,6 +11,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public IMvxAsyncCommand ChangeButtonCommand
         {
+            get => _changeButtonCommand;
             set => SetProperty(ref _changeButtonCommand, value);
         }
 

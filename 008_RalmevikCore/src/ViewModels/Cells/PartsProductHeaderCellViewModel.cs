@@ -1,5 +1,5 @@
-using Ralmevik.Core.Constants;
-using Ralmevik.Core.Helpers;
+using Ralmevik.Core.Tools.Constants;
+using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
@@ -29,21 +29,25 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ProductImage
         {
+            get => _productImage;
             set => SetProperty(ref _productImage, value);
         }
 
         public string ProductName
         {
+            get => _productName;
             set => SetProperty(ref _productName, value);
         }
 
         public string Sku
         {
+            get => _sku;
             set => SetProperty(ref _sku, value);
         }
 
         public string LargeViewButtonTitle
         {
+            get => _largeViewButtonTitle;
             set => SetProperty(ref _largeViewButtonTitle, value);
         }
 
@@ -51,6 +55,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool IsEnabled
         {
+            get => _IsEnabled;
             set => SetProperty(ref _IsEnabled, value);
         }
 

@@ -11,6 +11,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public IMvxAsyncCommand PaypalCheckoutCommand
         {
+            get => _paypalCheckoutCommand;
             set => SetProperty(ref _paypalCheckoutCommand, value);
         }
 

@@ -111,7 +111,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             // changes later, so the owner must rebuild it.
             var isSelectedPayment = isSelectedPaymentMethod(paymentCard);
             // The card in use cannot be deleted, and PayPal rows never offer delete.
-            IsDeleteButtonVisible = !isSelectedPayment && paymentCard.CardType != DTO.Enums.CreditCardType.PayPal;
+            IsDeleteButtonVisible = !isSelectedPayment && paymentInstrument.PaymentMethodId != DTO.Enums.PaymentMethodIdEnum.Paypal;
             IsSelectedPaymentMethodVisible = selectedPaymentmethodVisible;
             // The radio image reflects selection even when IsSelectedPaymentMethodVisible hides
             // it.

@@ -16,22 +16,27 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string Icon
         {
+            get => _icon;
             set => SetProperty(ref _icon, value);
         }
         public string Title
         {
+            get => _title;
             set => SetProperty(ref _title, value);
         }
         public string Details
         {
+            get => _details;
             set => SetProperty(ref _details, value);
         }
         public Color InnerBackroundColor
         {
+            get => _innerBackroundColor;
             set => SetProperty(ref _innerBackroundColor, value);
         }
         public IMvxAsyncCommand OnTapCommand
         {
+            get => _tapCommand;
             set => SetProperty(ref _tapCommand, value);
         }
         public PerkPromoCellViewModel(string title, string details, string icon, Color? backgroundColor = null, Color? outerBackgroundColor = null, IMvxAsyncCommand tapCommand = null)
@@ -44,7 +49,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             InnerBackroundColor = backgroundColor ?? Color.FromArgb(28, 50, 93, 85);
             // The outer color is written to the base cell's background property and defaults to
             // white.
-            BackroundColor = outerBackgroundColor ?? Color.White;
+            BackgroundColor = outerBackgroundColor ?? Color.White;
             OnTapCommand = tapCommand;
         }
     }

@@ -90,7 +90,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             ShowRewardInfoCommand = showAlertCommand;
 
             // Only points conversions read as redeemed. Every other type is labelled as earned.
-            if (transaction.TransactionType == Ralmevik.DTO.Enums.PerkTransactionType.PointsConversion)
+            if (transaction.TransactionType == Ralmevik.DTO.Enums.PerkTransactionType.Redemption)
             {
                 DateTitle = $"{ Strings.RedeemedDate }:";
                 PoolPerksTitle = $"{ Strings.PerksRewardsRedeemed }:";

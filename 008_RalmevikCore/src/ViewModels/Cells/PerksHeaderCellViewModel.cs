@@ -1,6 +1,5 @@
-using Ralmevik.Core.Constants;
-using Ralmevik.Core.Helpers;
-using Ralmevik.Core.Helpers.Cache;
+using Ralmevik.Core.Tools.Constants;
+using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Routing;
 using Ralmevik.Core.ViewModels.Dialog;
@@ -11,6 +10,7 @@ using MvvmCross.Navigation;
 using Plugin.Fingerprint;
 using System;
 using System.Threading.Tasks;
+using Customer = Ralmevik.DTO.Salesforce.Customer;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -36,10 +36,12 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string Name
         {
+            get => _name;
             set => SetProperty(ref _name, value);
         }
         public string Email
         {
+            get => _email;
             set => SetProperty(ref _email, value);
         }
         public IMvxAsyncCommand LogoutCommand { get; }
@@ -49,20 +51,24 @@ namespace Ralmevik.Core.ViewModels.Cells
         public string Logout { get; }
         public string AvailableRewards
         {
+            get => _availableRewards;
             set => SetProperty(ref _availableRewards, value);
         }
         public string PointsToNextPerk
         {
+            get => _pointsToNextPerk;
             set => SetProperty(ref _pointsToNextPerk, value);
         }
 
         public string PointsToNextPerkTitle
         {
+            get => _pointsToNextPerkTitle;
             set => SetProperty(ref _pointsToNextPerkTitle, value);
         }
 
         public string CurrentNextInfo
         {
+            get => _currentNextInfo;
             set => SetProperty(ref _currentNextInfo, value);
         }
         public IMvxAsyncCommand GoToPerksPageCommand { get; }

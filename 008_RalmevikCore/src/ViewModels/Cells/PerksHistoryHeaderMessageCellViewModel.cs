@@ -1,4 +1,4 @@
-using Ralmevik.Core.Constants;
+using Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {

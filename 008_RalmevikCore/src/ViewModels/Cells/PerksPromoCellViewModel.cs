@@ -11,10 +11,10 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _description;
         private string _dateExpiration;
         private string _imageUrl;
-        public string HeaderTitle { set => SetProperty(ref _headerTitle, value); }
-        public string Description { set => SetProperty(ref _description, value); }
-        public string DateExpiration { set => SetProperty(ref _dateExpiration, value); }
-        public string ImageUrl { set => SetProperty(ref _imageUrl, value); }
+        public string HeaderTitle { get => _headerTitle; set => SetProperty(ref _headerTitle, value); }
+        public string Description { get => _description; set => SetProperty(ref _description, value); }
+        public string DateExpiration { get => _dateExpiration; set => SetProperty(ref _dateExpiration, value); }
+        public string ImageUrl { get => _imageUrl; set => SetProperty(ref _imageUrl, value); }
 
         public PerksPromoCellViewModel(LoyaltyCampaignItem campaigns)
         {

@@ -101,21 +101,21 @@ namespace Ralmevik.Core.ViewModels.Cells
 
             // Points conversions hide the points figure, since the row is about the redemption
             // itself.
-            ShowPoints = transaction.TransactionType != PerkTransactionType.PointsConversion;
+            ShowPoints = transaction.TransactionType != PerkTransactionType.Redemption;
 
             switch (transaction.TransactionType)
             {
-                case PerkTransactionType.PointsConversion:
+                case PerkTransactionType.Redemption:
                     {
                         Title = Strings.PerksRewardsRedeemed;
                         break;
                     }
-                case PerkTransactionType.OrderCompletion:
+                case PerkTransactionType.Purchase:
                     {
                         Title = Strings.PerksRewardsEarned;
                         break;
                     }
-                case PerkTransactionType.OrderReturn:
+                case PerkTransactionType.Return:
                     {
                         Title = Strings.PerksRewardsReturned;
                         break;

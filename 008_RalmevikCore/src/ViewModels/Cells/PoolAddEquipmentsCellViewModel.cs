@@ -1,5 +1,5 @@
 using System.Collections.ObjectModel;
-using Ralmevik.Core.Constants;
+using Ralmevik.Core.Tools.Constants;
 using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross.Navigation;
 

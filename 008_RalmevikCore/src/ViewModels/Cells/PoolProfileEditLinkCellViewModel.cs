@@ -1,4 +1,4 @@
-using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Services;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO;

@@ -26,21 +26,21 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         protected override void HandleSelectionOne()
         {
-            SetFromSelectedType(Constants.PoolType.Pool);
+            SetFromSelectedType(Constants.PoolType.PoolOnly);
             // The visual state is updated before the callback runs.
-            OnValueSelected.Invoke(Constants.PoolType.Pool);
+            OnValueSelected.Invoke(Constants.PoolType.PoolOnly);
         }
 
         protected override void HandleSelectionTwo()
         {
-            SetFromSelectedType(Constants.PoolType.Both);
-            OnValueSelected.Invoke(Constants.PoolType.Both);
+            SetFromSelectedType(Constants.PoolType.PoolAndSpa);
+            OnValueSelected.Invoke(Constants.PoolType.PoolAndSpa);
         }
 
         protected override void HandleSelectionThree()
         {
-            SetFromSelectedType(Constants.PoolType.Spa);
-            OnValueSelected.Invoke(Constants.PoolType.Spa);
+            SetFromSelectedType(Constants.PoolType.SpaOnly);
+            OnValueSelected.Invoke(Constants.PoolType.SpaOnly);
         }
 
         /// <summary>

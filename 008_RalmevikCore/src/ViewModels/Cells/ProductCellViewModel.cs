@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Navigation;
 using Ralmevik.Core.ViewModels.Shop;
-using Ralmevik.Core.ViewModels.Base;
+using Ralmevik.Core.ViewModels;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Tools.Constants;
 using Ralmevik.Core.Tools.Extensions;

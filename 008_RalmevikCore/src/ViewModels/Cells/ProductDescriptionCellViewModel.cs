@@ -1,5 +1,5 @@
 using MvvmCross.Commands;
-using Ralmevik.Core.ViewModels.Base;
+using Ralmevik.Core.ViewModels;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.DTO.Salesforce;

@@ -4,6 +4,7 @@ using MvvmCross.Commands;
 using Ralmevik.Core.Tools;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.DTO.Yotpo;
+using Product = Ralmevik.DTO.Salesforce.Product;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {

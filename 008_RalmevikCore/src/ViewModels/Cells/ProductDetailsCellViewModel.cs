@@ -1,4 +1,4 @@
-using Ralmevik.Core.Constants;
+using Ralmevik.Core.Tools.Constants;
 using Ralmevik.Core.Services;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;

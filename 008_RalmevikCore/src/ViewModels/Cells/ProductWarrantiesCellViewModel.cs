@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 
@@ -14,6 +14,7 @@ public class ProductWarrantiesCellViewModel : BaseCollectionCellViewModel<Produc
     public IMvxAsyncCommand LoginCommand { get; }
 
     public bool ShowLoginPrompt {
+        get => _showLoginPrompt;
         set { _showLoginPrompt = value; }
     }
 

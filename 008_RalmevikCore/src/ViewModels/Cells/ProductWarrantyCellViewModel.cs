@@ -1,6 +1,6 @@
 using System;
-using Ralmevik.Core.Constants;
-using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Tools.Constants;
+using Ralmevik.Core.Tools.Extensions;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using DTO_Salesforce = Ralmevik.DTO.Salesforce;
@@ -27,22 +27,27 @@ public class ProductWarrantyCellViewModel : BaseCellViewModel {
     public string JoinButtonText { get; }
     public IMvxAsyncCommand LoginCommand { get; }
     public bool ShowLoginPrompt {
+        get => _showLoginPrompt;
         set { _showLoginPrompt = value; }
     }
 
     public bool IsSelected {
+        get => _isSelected;
         set { _isSelected = value; }
     }
 
     public bool IsSecondaryTextVisible {
+        get => _isSecondaryTextVisible;
         set { _isSecondaryTextVisible = value; }
     }
 
     public bool ShowFreePerkShows {
+        get => _showFreePerkShows;
         set { _showFreePerkShows = value; }
     }
 
     public Tuple<string, string> PriceText {
+        get => _priceText;
         set { _priceText = value; }
     }
 

@@ -3,6 +3,7 @@ using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.DTO;
 using Ralmevik.DTO.Salesforce;
+using Product = Ralmevik.DTO.Salesforce.Product;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {

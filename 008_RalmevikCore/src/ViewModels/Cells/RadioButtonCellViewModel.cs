@@ -48,6 +48,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool? Selected
         {
+            get => _selected;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
@@ -64,6 +65,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string Title
         {
+            get => _title;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._title = value;
         }
@@ -72,6 +74,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string RadioImage
         {
+            get => _radioImage;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._radioImage = value;
         }
@@ -80,6 +83,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool RoundCorner
         {
+            get => _roundCorner;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._roundCorner = value;
         }
@@ -88,6 +92,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool RoundBottom
         {
+            get => _roundBottom;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._roundBottom = value;
         }
@@ -96,6 +101,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool RoundTop
         {
+            get => _roundTop;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._roundTop = value;
         }
@@ -104,6 +110,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool NoRoundCorner
         {
+            get => _noRoundCorner;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._noRoundCorner = value;
         }

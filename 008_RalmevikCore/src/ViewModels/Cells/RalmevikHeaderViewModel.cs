@@ -7,6 +7,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         string _message;
         public string Message
         {
+            get => _message;
             set
             {
                 _message = value;

@@ -12,6 +12,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     {
         public SorReactivateType SorReactivateType
         {
+            get => this._sorReactivateType;
             [MethodImpl(MethodImplOptions.NoInlining)]
             private set => this._sorReactivateType = value;
         }

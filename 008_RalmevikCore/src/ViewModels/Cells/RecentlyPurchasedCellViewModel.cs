@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Ralmevik.Core.Tools;
-using Ralmevik.Core.ViewModels.Base;
+using Ralmevik.Core.ViewModels;
 using Ralmevik.DTO.Salesforce;
 
 namespace Ralmevik.Core.ViewModels.Cells

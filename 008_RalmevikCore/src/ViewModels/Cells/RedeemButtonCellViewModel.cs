@@ -9,6 +9,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     {
         public int TextSize
         {
+            get => _textSize;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._textSize = value;
         }
@@ -27,6 +28,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string HeaderText
         {
+            get => _headerText;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._headerText = value;
         }
@@ -35,6 +37,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public Color TextColor
         {
+            get => _textColor;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._textColor = value;
         }

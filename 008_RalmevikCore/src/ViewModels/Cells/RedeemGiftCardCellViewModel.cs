@@ -30,6 +30,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public ButtonStyle ButtonStyle
         {
+            get => _buttonStyle;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._buttonStyle = value;
         }
@@ -56,6 +57,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool IsEnabled
         {
+            get => isEnabled;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this.isEnabled = value;
         }
@@ -64,6 +66,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool ApplyButtonEnabled
         {
+            get => _applyButtonEnabled;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._applyButtonEnabled = value;
         }
@@ -72,6 +75,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string CardNumber
         {
+            get => _cardNumber;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._cardNumber = value;
         }
@@ -80,6 +84,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string CardPin
         {
+            get => _cardPin;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._cardPin = value;
         }
@@ -88,6 +93,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string CardAmount
         {
+            get => _cardAmount;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._cardAmount = value;
         }
@@ -96,6 +102,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string Balance
         {
+            get => _balance;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._balance = value;
         }
@@ -104,6 +111,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool BalanceVisibility
         {
+            get => _balanceVisibility;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._balanceVisibility = value;
         }
@@ -112,6 +120,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ErrorCardMessage
         {
+            get => _errorCardMessage;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._errorCardMessage = value;
         }
@@ -120,6 +129,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool ErrorCardMessageVisibility
         {
+            get => _errorCardMessageVisibility;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._errorCardMessageVisibility = value;
         }
@@ -128,6 +138,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ErrorRedeemMessage
         {
+            get => _errorRedeemMessage;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._errorRedeemMessage = value;
         }
@@ -136,6 +147,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool ErrorRedeemMessageVisibility
         {
+            get => _errorRedeemMessageVisibility;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._errorRedeemMessageVisibility = value;
         }
@@ -144,6 +156,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string FinalLabel
         {
+            get => _finalLabel;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._finalLabel = value;
         }
@@ -152,6 +165,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool FinalLabelVisibility
         {
+            get => _finalLabelVisibility;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._finalLabelVisibility = value;
         }
@@ -160,6 +174,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public TextInputType InputType
         {
+            get => _inputType;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._inputType = value;
         }
@@ -228,7 +243,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             // While a redeem error is showing, edits to the amount are ignored until the message
             // is cleared elsewhere.
-            if (_inputType == TextInputType.GiftCardAmount && !string.IsNullOrEmpty(_errorRedeemMessage))
+            if (_inputType == TextInputType.Decimal && !string.IsNullOrEmpty(_errorRedeemMessage))
             {
                 return;
             }
@@ -245,7 +260,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
             // Card checks run only at exactly 19 characters; the first character must be 6 and
             // every character a digit.
-            if (_inputType == TextInputType.CardNumber && _cardNumber.Length == 19)
+            if (_inputType == TextInputType.Numeric && _cardNumber.Length == 19)
             {
                 if (_cardNumber.Substring(0, 1) != "6")
                 {
@@ -263,7 +278,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
             // Amount checks run only after a balance has been shown, since the remaining total
             // starts at zero.
-            if (_inputType == TextInputType.GiftCardAmount && _remainingOrderTotal != 0.0d)
+            if (_inputType == TextInputType.Decimal && _remainingOrderTotal != 0.0d)
             {
                 if (System.Convert.ToDouble(_cardAmount) > _remainingOrderTotal && System.Convert.ToDouble(_cardAmount) < _giftCardBalance)
                 {

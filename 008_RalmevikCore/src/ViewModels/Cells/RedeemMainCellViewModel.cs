@@ -2,7 +2,7 @@ using MvvmCross.Commands;
 using System;
 using System.Drawing;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.ViewModels.Base;
+using Ralmevik.Core.ViewModels;
 using System.Threading.Tasks;
 
 

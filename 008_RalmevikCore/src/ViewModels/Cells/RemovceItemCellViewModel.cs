@@ -22,6 +22,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string Title
         {
+            get => _title;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._title = value;
         }
@@ -36,6 +37,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public Func<Task> OnClicked
         {
+            get => _onClicked;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._onClicked = value;
         }

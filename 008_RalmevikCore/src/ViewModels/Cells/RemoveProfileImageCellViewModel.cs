@@ -22,6 +22,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ImageSource
         {
+            get => _imageSource;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._imageSource = value;
         }
@@ -36,6 +37,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public Func<Task> OnImageClicked
         {
+            get => _onImageClicked;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._onImageClicked = value;
         }

@@ -5,6 +5,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     using DTO.Salesforce;
     using DTO.Yotpo;
     using MvvmCross.Commands;
+    using Product = Ralmevik.DTO.Salesforce.Product;
 
     public class ReviewHeaderCellViewModel : BaseCellViewModel
     {
@@ -14,13 +15,13 @@ namespace Ralmevik.Core.ViewModels.Cells
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ReviewHeaderCellViewModel(Product product, Bottomline bottomline, IMvxAsyncCommand openReviewsCommand)
         {
-            // IsEmpty sets the visibility of both the label and the stars, so they always show or
+            // The review count sets the visibility of both the label and the stars, so they always show or
             // hide together.
-            _isReviewsLabelVisible = !bottomline.IsEmpty;
-            _areReviewStarsVisible = !bottomline.IsEmpty;
-            _averageReviewScore = bottomline.AverageReviewScore;
+            _isReviewsLabelVisible = bottomline.TotalReview > 0;
+            _areReviewStarsVisible = bottomline.TotalReview > 0;
+            _averageReviewScore = bottomline.AverageScore;
             // Example: a count of 1 gives "1 Review"; 0 and 2 give "0 Reviews" and "2 Reviews".
-            _numberOfStarsText = bottomline.Count > 1 ? $"{bottomline.Count} Reviews" : $"{bottomline.Count} Review";
+            _numberOfStarsText = bottomline.TotalReview == 1 ? $"{bottomline.TotalReview} Review" : $"{bottomline.TotalReview} Reviews";
             OpenReviewsCommand = openReviewsCommand;
         }
 
@@ -28,6 +29,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool IsReviewsLabelVisible
         {
+            get => _isReviewsLabelVisible;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._isReviewsLabelVisible = value;
         }
@@ -36,6 +38,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool AreReviewStarsVisible
         {
+            get => _areReviewStarsVisible;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._areReviewStarsVisible = value;
         }
@@ -44,6 +47,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public double AverageReviewScore
         {
+            get => _averageReviewScore;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._averageReviewScore = value;
         }
@@ -52,6 +56,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string NumberOfStarsText
         {
+            get => _numberOfStarsText;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._numberOfStarsText = value;
         }
@@ -61,12 +66,14 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool IsSubscriptionEnabled
         {
+            get => _isSubscriptionEnabled;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._isSubscriptionEnabled = value;
         }
 
         public IMvxAsyncCommand OpenReviewsCommand
         {
+            get => _openReviewsCommand;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._openReviewsCommand = value;
         }

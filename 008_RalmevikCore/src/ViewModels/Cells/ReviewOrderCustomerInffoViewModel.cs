@@ -100,12 +100,14 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public Shipment Shipment
         {
+            get => this._shipment;
             [MethodImpl(MethodImplOptions.NoInlining)]
             private set => this._shipment = value;
         }
 
         public CheckoutStep AddressType
         {
+            get => this._addressType;
             [MethodImpl(MethodImplOptions.NoInlining)]
             private set => this._addressType = value;
         }
@@ -187,7 +189,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             // Shows "Edit Store Info" for pickup and "Edit Shipping Info" for every other address
             // type.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get => "Edit " + (_addressType == CheckoutStep.Pickup ? "Store" : "Shipping") + " Info";
+            get => "Edit " + (_addressType == CheckoutStep.ContactAndPickupPerson ? "Store" : "Shipping") + " Info";
         }
 
         public string AdditionalPickupButtonTitle
@@ -210,6 +212,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public Contact PickupPerson
         {
+            get => this._pickupPerson;
             [MethodImpl(MethodImplOptions.NoInlining)]
             private set => this._pickupPerson = value;
         }
@@ -236,11 +239,11 @@ namespace Ralmevik.Core.ViewModels.Cells
             // they stay set even when there is no address.
             if (shipment.IsPickupMode)
             {
-                AddressType = CheckoutStep.Pickup;
+                AddressType = CheckoutStep.ContactAndPickupPerson;
             }
             else
             {
-                AddressType = CheckoutStep.Shipping;
+                AddressType = CheckoutStep.ShippingAddress;
             }
 
             PickupViewVisibility = shipment.IsPickupMode;

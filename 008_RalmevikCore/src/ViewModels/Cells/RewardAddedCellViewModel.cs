@@ -22,6 +22,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string HeaderTitle
         {
+            get => _headerTitle;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._headerTitle = value;
         }
@@ -30,6 +31,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string Description
         {
+            get => _description;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._description = value;
         }
@@ -38,6 +40,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string DateExpiration
         {
+            get => _dateExpiration;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set => this._dateExpiration = value;
         }

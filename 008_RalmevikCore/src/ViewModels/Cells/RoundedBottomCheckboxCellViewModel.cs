@@ -21,8 +21,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
         }
 
-        public Tuple<TextStyleEnum, int> TextStyleEnumWithSize { [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _textStyleEnumWithSize, value); } }
-        public int TextSize { [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _textSize, value); } }
+        public Tuple<TextStyleEnum, int> TextStyleEnumWithSize { get => _textStyleEnumWithSize; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _textStyleEnumWithSize, value); } }
+        public int TextSize { get => _textSize; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _textSize, value); } }
 
     }
 }

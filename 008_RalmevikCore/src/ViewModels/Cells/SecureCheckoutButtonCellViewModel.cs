@@ -1,7 +1,6 @@
 using MvvmCross.Commands;
 using Newtonsoft.Json;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Utils;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -23,46 +22,55 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public IMvxAsyncCommand SecureCheckoutCommand
         {
+            get => _secureCheckoutCommand;
             set => SetProperty(ref _secureCheckoutCommand, value);
         }
 
         public System.Drawing.Color TextColor
         {
+            get => _textColor;
             set => SetProperty(ref _textColor, value);
         }
 
         public bool CanCheckOut
         {
+            get => _canCheckOut;
             set => SetProperty(ref _canCheckOut, value);
         }
 
         public bool DoDisplayABHMessage
         {
+            get => _doDisplayABHMessage;
             set => SetProperty(ref _doDisplayABHMessage, value);
         }
 
         public string SigninTitle
         {
+            get => _signinTitle;
             set => SetProperty(ref _signinTitle, value);
         }
 
         public string JoinInTitle
         {
+            get => _joinInTitle;
             set => SetProperty(ref _joinInTitle, value);
         }
 
         public string ButtonTitle
         {
+            get => _buttonTitle;
             set => SetProperty(ref _buttonTitle, value);
         }
 
         public IMvxAsyncCommand SignInCommand
         {
+            get => _signInCommand;
             set => SetProperty(ref _signInCommand, value);
         }
 
         public IMvxAsyncCommand JoinFreeCommand
         {
+            get => _joinFreeCommand;
             set => SetProperty(ref _joinFreeCommand, value);
         }
 

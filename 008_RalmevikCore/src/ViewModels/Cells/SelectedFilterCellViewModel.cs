@@ -20,10 +20,10 @@ namespace Ralmevik.Core.ViewModels.Cells
         public Func<SelectedFilterModel, Task> UpdateFilterAsync;
 
         private ObservableCollection<BaseCellViewModel> _listItems
-        { set => SetProperty(ref _items, value); }
+        { get => _items; set => SetProperty(ref _items, value); }
 
         public ObservableCollection<BaseCellViewModel> ListItems
-        { set => SetProperty(ref _items, value); }
+        { get => _items; set => SetProperty(ref _items, value); }
 
         public IMvxInteraction UpdateView => _updateView;
 

@@ -9,6 +9,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ItemImage
         {
+            get => _itemImageName;
             set => SetProperty(ref _itemImageName, value);
         }
     }
@@ -22,6 +23,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public Core.Models.DiscoveredBlePeripherals DiscoveredBlePeripherals
         {
+            get => _discoveredBlePeripherals;
             set => SetProperty(ref _discoveredBlePeripherals, value);
         }
     }
@@ -34,6 +36,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public Core.Models.BleFramwork  BleFramwork
         {
+            get => _bleFramwork;
             set => SetProperty(ref _bleFramwork, value);
         }
     }

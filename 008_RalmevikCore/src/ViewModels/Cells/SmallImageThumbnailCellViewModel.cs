@@ -9,6 +9,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string ImageName
         {
+            get => _imageName;
             set { SetProperty(ref _imageName, value); }
         }
 

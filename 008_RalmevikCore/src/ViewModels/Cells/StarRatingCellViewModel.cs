@@ -16,26 +16,31 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public bool IsReviewsLabelVisible
         {
+            get => _isReviewsLabelVisible;
             set => SetProperty(ref _isReviewsLabelVisible, value);
         }
 
         public bool AreReviewStarsVisible
         {
+            get => _areReviewStarsVisible;
             set => SetProperty(ref _areReviewStarsVisible, value);
         }
 
         public double AverageReviewScore
         {
+            get => _averageReviewScore;
             set => SetProperty(ref _averageReviewScore, value);
         }
 
         public string NumberOfStarsText
         {
+            get => _numberOfStarsText;
             set => SetProperty(ref _numberOfStarsText, value);
         }
 
         public IMvxAsyncCommand OpenReviewsCommand
         {
+            get => _openReviewsCommand;
             set => SetProperty(ref _openReviewsCommand, value);
         }
 

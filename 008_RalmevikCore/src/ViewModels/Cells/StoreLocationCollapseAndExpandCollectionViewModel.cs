@@ -2,10 +2,8 @@ using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.ViewModels.Shop;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
-using Ralmevik.Core.Tools.Utilities;
 using Ralmevik.Core.Tools.Enums;
 using MonkeyCache.FileStore;
-using Ralmevik.Core.Utils;
 using Ralmevik.SAL;
 using Microsoft.Maui.Devices.Sensors;
 
@@ -22,6 +20,6 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// <summary>
         /// Set by the owner after creation so this group can reach the search screen.
         /// </summary>
-        public BaseProductSearchViewModel Parent { set => SetProperty(ref _parent, value); }
+        public BaseProductSearchViewModel Parent { get => _parent; set => SetProperty(ref _parent, value); }
     }
 }

@@ -25,11 +25,13 @@ namespace Ralmevik.Core.ViewModels.Cells
         public string ButtonTitle { get; }
         public string AddressTypeTitle
         {
+            get => _addressTypeTitle;
             set => SetProperty(ref _addressTypeTitle, value);
         }
 
         public string AddressName
         {
+            get => _addressName;
             set => SetProperty(ref _addressName, value);
         }
 

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
-using Ralmevik.Core.Utils;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
-using static Ralmevik.DTO.Constants.Constants;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -52,16 +50,19 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public int Frequency
         {
+            get => _frequency;
             set => SetProperty(ref _frequency, value);
         }
 
         public string TimePeriod
         {
+            get => _timePeriod;
             set => SetProperty(ref _timePeriod, value);
         }
 
         public bool IsIntervalEditable
         {
+            get => _isIntervalEditable;
             set => SetProperty(ref _isIntervalEditable, value);
         }
 

@@ -1,7 +1,6 @@
 using MvvmCross.Commands;
 using System;
 using System.Threading.Tasks;
-using Ralmevik.Core.Tools.Utilities;
 using Ralmevik.DTO.Salesforce;
 
 namespace Ralmevik.Core.ViewModels.Cells
@@ -42,46 +41,55 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string StartDate
         {
+            get => _startDate;
             set => SetProperty(ref _startDate, value);
         }
 
         public string ExpireDate
         {
+            get => _expireDate;
             set => SetProperty(ref _expireDate, value);
         }
 
         public string ActionTitle
         {
+            get => _actionTitle;
             set => SetProperty(ref _actionTitle, value);
         }
 
         public string NextRefillDate
         {
+            get => _nextRefillDate;
             set => SetProperty(ref _nextRefillDate, value);
         }
 
         public string MembershipPausedDate
         {
+            get => _membershipPausedDate;
             set => SetProperty(ref _membershipPausedDate, value);
         }
 
         public string CCExpirationDate
         {
+            get => _CCExpirationDate;
             set => SetProperty(ref _CCExpirationDate, value);
         }
 
         public string CCExpirationTitle
         {
+            get => _CCExpirationTitle;
             set => SetProperty(ref _CCExpirationTitle, value);
         }
 
         public string MembershipPausedTitle
         {
+            get => _membershipPausedTitle;
             set => SetProperty(ref _membershipPausedTitle, value);
         }
 
         public bool Paused
         {
+            get => _paused;
             set => SetProperty(ref _paused, value);
         }
 
@@ -98,21 +106,25 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string SkipTitle
         {
+            get => _SkipTitle;
             set => SetProperty(ref _SkipTitle, value);
         }
 
         public string SkipDateTitle
         {
+            get => _SkipDateTitle;
             set => SetProperty(ref _SkipDateTitle, value);
         }
 
         public bool IsSkipEnabled
         {
+            get => _isSkipEnabled;
             set => SetProperty(ref _isSkipEnabled, value);
         }
 
         public bool IsSkipped
         {
+            get => _isSkipped;
             set => SetProperty(ref _isSkipped, value);
         }
 

@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 
@@ -25,26 +25,31 @@ public class SubscriptionPaymentMethodCellViewModel : BaseCellViewModel
 
     public string Title
     {
+        get => _title;
         set => SetProperty(ref _title, value);
     }
 
     public string CardNumberText
     {
+        get => _cardNumberText;
         set => SetProperty(ref _cardNumberText, value);
     }
 
     public string CardTypeText
     {
+        get => _cardTypeText;
         set => SetProperty(ref _cardTypeText, value);
     }
 
     public string ExpirationMonthText
     {
+        get => _expirationMonthText;
         set => SetProperty(ref _expirationMonthText, value);
     }
 
     public string ExpirationYearText
     {
+        get => _expirationYearText;
         set => SetProperty(ref _expirationYearText, value);
     }
 

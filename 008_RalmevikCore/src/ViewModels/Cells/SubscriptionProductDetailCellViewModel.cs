@@ -1,4 +1,4 @@
-using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.ViewModels;
 using System;
@@ -18,16 +18,19 @@ public class SubscriptionProductDetailCellViewModel : BaseCellViewModel
 
     public string ProductDetail
     {
+        get => _productDetail;
         set => SetProperty(ref _productDetail, value);
     }
 
     public string ProductImage
     {
+        get => _productImage;
         set => SetProperty(ref _productImage, value);
     }
 
     public string FrequencyText
     {
+        get => _frequencyText;
         set => SetProperty(ref _frequencyText, value);
     }
 

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Boringtools.UnitTool.CustomTime;
-using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO.Salesforce;
-using Ralmevik.SAL.Service;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 
@@ -38,46 +37,55 @@ public class SubscriptionProductScheduleCellViewModel : BaseCellViewModel
 
     public decimal Quantity
     {
+        get => _quantity;
         set => SetProperty(ref _quantity, value);
     }
 
     public int Frequency
     {
+        get => _frequency;
         set => SetProperty(ref _frequency, value);
     }
 
     public string TimePeriod
     {
+        get => _timePeriod;
         set => SetProperty(ref _timePeriod, value);
     }
     
     public string ProductImage
     {
+        get => _productImage;
         set => SetProperty(ref _productImage, value);
     }
 
     public string ProductName
     {
+        get => _productName;
         set => SetProperty(ref _productName, value);
     }
     public string NextDeliveryDate
     {
+        get => _nextDeliveryDate;
         set => SetProperty(ref _nextDeliveryDate, value);
     }
 
     public bool IsIntervalEditable
     {
+        get => _isIntervalEditable;
         set => SetProperty(ref _isIntervalEditable, value);
     }
 
 
     public bool RefillViewVisibilty
     {
+        get => _refillViewVisibilty;
         set => SetProperty(ref _refillViewVisibilty, value);
     }
 
     public bool QuantityViewVisibilty
     {
+        get => _quantityViewVisibilty;
         set => SetProperty(ref _quantityViewVisibilty, value);
     }
 

@@ -1,4 +1,4 @@
-using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Tools.Extensions;
 
 namespace Ralmevik.Core.ViewModels.Cells;
 
@@ -13,11 +13,13 @@ public class SubscriptionTransactionHistoryCellViewModel : BaseCellViewModel
 
     public string Title
     {
+        get => _title;
         set => SetProperty(ref _title, value);
     }
 
     public bool ChevronEnabled
     {
+        get => _chevronEnabled;
         set => SetProperty(ref _chevronEnabled, value);
     }
     

@@ -1,4 +1,4 @@
-using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 using System;
@@ -22,21 +22,25 @@ public class SubscriptionUpcomingOrderCellViewModel : BaseCellViewModel
 
     public string Title
     {
+        get => _title;
         set => SetProperty(ref _title, value);
     }
 
     public bool IsExpanded
     {
+        get => _isExpanded;
         set => SetProperty(ref _isExpanded, value);
     }
 
     public string ChevronImage
     {
+        get => _chevronImage;
         set => SetProperty(ref _chevronImage, value);
     }
 
     public ObservableCollection<BaseCellViewModel> ListItems
     {
+        get => _listItems;
         set => SetProperty(ref _listItems, value);
     }
 

@@ -1,4 +1,4 @@
-using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 using System;
@@ -49,16 +49,19 @@ public class SubscriptionUpcomingOrderDetailCellViewModel : BaseCellViewModel
 
     public string ButtonTitle
     {
+        get => _buttonTitle;
         set => SetProperty(ref _buttonTitle, value);
     }
 
     public string OrderDate
     {
+        get => _orderDate;
         set => SetProperty(ref _orderDate, value);
     }
 
     public bool IsSkipEnabled
     {
+        get => _isSkipEnabled;
         set => SetProperty(ref _isSkipEnabled, value);
     }
 

@@ -13,6 +13,7 @@ public class TestResultBannerCellViewModel : BaseCellViewModel
     private readonly Func<Task> _clsoeWarningBanner;
     public string WarningTitle
     {
+        get => _warningtitle;
         set => SetProperty(ref _warningtitle, value);
     }
     private IMvxAsyncCommand _closeWarningBannerView;

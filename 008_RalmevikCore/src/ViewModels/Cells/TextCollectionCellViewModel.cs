@@ -12,13 +12,14 @@ public class TextCollectionCellViewModel : BaseCellViewModel
     private string _title;
     public string Title
     {
+        get => _title;
         set => SetProperty(ref _title, value);
     }
 
     /// <summary>
     /// Category must be non-null or this getter throws.
     /// </summary>
-    public bool HandleSelection => !Category.HasSubcategories;
+    public bool HandleSelection => !(Category.Categories?.Count > 0);
 
     public TextCollectionCellViewModel(string title, Category category)
     {

@@ -22,31 +22,37 @@ public class TextCollectionTableCellViewModel : BaseCellViewModel
 
     public string Title
     {
+        get => _title;
         set => SetProperty(ref _title, value);
     }
 
     public string SubTitle
     {
+        get => _subTitle;
         set => SetProperty(ref _subTitle, value);
     }
 
     public bool IsCategorySelected
     {
+        get => _isCategorySelected;
         set => SetProperty(ref _isCategorySelected, value);
     }
 
     public bool IsSubCategorySelected
     {
+        get => _isSubCategorySelected;
         set => SetProperty(ref _isSubCategorySelected, value);
     }
 
     public List<BaseCellViewModel> Categories
     {
+        get => categories;
         set => SetProperty(ref categories, value);
     }
 
     public bool IsTitleEmpty
     {
+        get => _isTitleEmpty;
         set => SetProperty(ref _isTitleEmpty, value);
     }
 

@@ -15,6 +15,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public IMvxAsyncCommand AddAptCommand
         {
+            get => _addAptCommand;
             set => SetProperty(ref _addAptCommand, value);
         }
 
@@ -52,26 +53,31 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string UnderlineTitle
         {
+            get => _underlineTitle;
             set => SetProperty(ref _underlineTitle, value);
         }
 
         public int NeedMargin
         {
+            get => _needMargin;
             set => SetProperty(ref _needMargin, value);
         }
 
         public int RoundBottom
         {
+            get => _roundBottom;
             set => SetProperty(ref _roundBottom, value);
         }
 
         public int TextLeftMargin
         {
+            get => _TextLeftMargin;
             set => SetProperty(ref _TextLeftMargin, value);
         }
 
         public Color ViewBackgroundColor
         {
+            get => _viewBackgroundColor;
             set => SetProperty(ref _viewBackgroundColor, value);
         }
 

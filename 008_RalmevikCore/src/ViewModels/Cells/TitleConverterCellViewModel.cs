@@ -8,6 +8,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _title;
         public string Title
         {
+            get => _title;
             set => SetProperty(ref _title, value);
         }
 

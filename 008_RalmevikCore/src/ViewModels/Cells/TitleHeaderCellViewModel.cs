@@ -21,21 +21,25 @@ public class TitleHeaderCellViewModel : TextHeaderCellViewModel
 
     public bool IsIconVisible
     {
+        get => _isIconVisible;
         set => SetProperty(ref _isIconVisible, value);
     }
 
     public bool IsB2
     {
+        get => _isB2;
         set => SetProperty(ref _isB2, value);
     }
 
     public bool IsH2
     {
+        get => _isH2;
         set => SetProperty(ref _isH2, value);
     }
 
     public TextStyle TextStyle
     {
+        get => _textStyle;
         set => SetProperty(ref _textStyle, value);
     }
 
@@ -52,6 +56,7 @@ public class TitleHeaderCellViewModel : TextHeaderCellViewModel
     }
     public Color ContainerViewColor
     {
+        get => _containerViewColor;
         set => SetProperty(ref _containerViewColor, value);
     }
 

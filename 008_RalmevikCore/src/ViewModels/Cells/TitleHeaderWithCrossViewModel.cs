@@ -5,7 +5,6 @@ using System;
 using System.Drawing;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
-using Ralmevik.Core.Services.Localization;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 
@@ -19,32 +18,37 @@ namespace Ralmevik.Core.ViewModels.Cells
     {
         private const int DefaultTextSize = 28;
         private string _TitleText;
-        public string TitleText { set => SetProperty(ref _TitleText, value); }
+        public string TitleText { get => _TitleText; set => SetProperty(ref _TitleText, value); }
         private Color _textColor;
-        public Color TextColor { set => SetProperty(ref _textColor, value); }
+        public Color TextColor { get => _textColor; set => SetProperty(ref _textColor, value); }
         private TextAlignment _textAlignment;
         public TextAlignment TextAlignment
         {
+            get => _textAlignment;
             set => SetProperty(ref _textAlignment, value);
         }
         private TextStyle _textStyle;
         public TextStyle TextStyle
         {
+            get => _textStyle;
             set => SetProperty(ref _textStyle, value);
         }
         private Tuple<TextStyleEnum, int> _textStyleEnumWithSize;
         public Tuple<TextStyleEnum, int> TextStyleEnumWithSize
         {
+            get => _textStyleEnumWithSize;
             set => SetProperty(ref _textStyleEnumWithSize, value);
         }
         private TextStyleEnum _titleTextStyle;
         public TextStyleEnum TitleTextStyle
         {
+            get => _titleTextStyle;
             set => SetProperty(ref _titleTextStyle, value);
         }
         private TextStyleEnum _textStyleEnum;
         public TextStyleEnum TextStyleEnum
         {
+            get => _textStyleEnum;
             set => SetProperty(ref _textStyleEnum, value);
         }
         private int _textSize;
@@ -82,6 +86,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         private IMvxAsyncCommand _onClosedCommand;
         public IMvxAsyncCommand OnClosedCommand
         {
+            get => _onClosedCommand;
             set => SetProperty(ref _onClosedCommand, value);
         }
 

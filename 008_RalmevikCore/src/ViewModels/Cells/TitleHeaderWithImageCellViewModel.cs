@@ -1,7 +1,6 @@
 using MvvmCross.Commands;
 using System;
 using System.Threading.Tasks;
-using Ralmevik.Core.Services.Localization;
 using Ralmevik.Core.Tools;
 
 namespace Ralmevik.Core.ViewModels.Cells
@@ -14,11 +13,13 @@ namespace Ralmevik.Core.ViewModels.Cells
         private bool _ShowTitle;
         public bool ShowTitle
         {
+            get => _ShowTitle;
             set => SetProperty(ref _ShowTitle, value);
         }
         private bool _ReturnToCartHidden;
         public bool ReturnToCartHidden
         {
+            get => _ReturnToCartHidden;
             set => SetProperty(ref _ReturnToCartHidden, value);
         }
         private readonly Func<Task> GoToCart;
@@ -34,7 +35,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         public TitleHeaderWithImageCellViewModel(Func<Task> goToCart, bool returnToCartVisibility = false,
             string title = "")
         {
-            closeCommand = new MvxAsyncCommand(goToCart);
+            ReturnToCartCommand = new MvxAsyncCommand(goToCart);
             GoToCart = goToCart;
             // The title shows only when it holds non-whitespace text.
             ShowTitle = !string.IsNullOrWhiteSpace(title);

@@ -48,11 +48,9 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             SurfaceStains = new ToggleButtonCellViewModel(Strings.SurfaceStains, WaterTestType.SurfaceStains);
             ScaleFormation = new ToggleButtonCellViewModel(Strings.ScaleFormation, WaterTestType.ScaleFormation);
-            // Fresh fill reports as PoolStatus and cloudy water as WaterClarity, so consumers
-            // should key on WaterTestType, not on the field name.
-            FreshFill = new ToggleButtonCellViewModel(Strings.FreshFill, WaterTestType.PoolStatus);
-            CloudyHazyWater = new ToggleButtonCellViewModel(Strings.CloudyHazyWater, WaterTestType.WaterClarity);
-            DarkOilyWaterRing = new ToggleButtonCellViewModel(Strings.DarkOilyWaterRing, WaterTestType.WaterlineRing);
+            FreshFill = new ToggleButtonCellViewModel(Strings.FreshFill, WaterTestType.FreshFill);
+            CloudyHazyWater = new ToggleButtonCellViewModel(Strings.CloudyHazyWater, WaterTestType.CloudyHazyWater);
+            DarkOilyWaterRing = new ToggleButtonCellViewModel(Strings.DarkOilyWaterRing, WaterTestType.DarkOilyWaterRing);
             WaterFoaming = new ToggleButtonCellViewModel(Strings.WaterFoaming, WaterTestType.WaterFoaming);
             DirtyWaterFilter = new ToggleButtonCellViewModel(Strings.DirtyWaterFilter, WaterTestType.DirtyFilter);
 

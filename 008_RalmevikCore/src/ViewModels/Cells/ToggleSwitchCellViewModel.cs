@@ -47,6 +47,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string Description
         {
+            get => _description;
             set => SetProperty(ref _description, value);
         }
 

@@ -5,7 +5,6 @@ using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Tools.Helpers;
-using Ralmevik.Core.Tools.Sections;
 using Ralmevik.DTO;
 using Ralmevik.DTO.Constants;
 using MvvmCross.Commands;

@@ -1,4 +1,3 @@
-using Ralmevik.Core.Services.Localization;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using MvvmCross.Commands;
@@ -19,7 +18,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             UpdateButtonTitle = updateTitle;
             DismissButtonTitle = dismissTitle;
             DismissButtonStyle = ButtonStyle.Secondary;
-            UpdateButtonStyle = ButtonStyle.Main;
+            UpdateButtonStyle = ButtonStyle.Primary;
             // The async commands are stored through IMvxCommand properties, so only the base
             // command interface is kept.
             DismissCommand = dismissCommand;
@@ -35,36 +34,42 @@ namespace Ralmevik.Core.ViewModels.Cells
         private IMvxCommand _dismissCommand;
         public IMvxCommand DismissCommand
         {
+            get => _dismissCommand;
             set => SetProperty(ref _dismissCommand, value);
         }
 
         private IMvxCommand _updateCommand;
         public IMvxCommand UpdateCommand
         {
+            get => _updateCommand;
             set => SetProperty(ref _updateCommand, value);
         }
 
         private int _needMargin;
         public int NeedMargin
         {
+            get => _needMargin;
             set => SetProperty(ref _needMargin, value);
         }
 
         private bool _IsEnabled;
         public bool IsEnabled
         {
+            get => _IsEnabled;
             set => SetProperty(ref _IsEnabled, value);
         }
 
         private string _dismissButtonTitle;
         public string DismissButtonTitle
         {
+            get => _dismissButtonTitle;
             set => SetProperty(ref _dismissButtonTitle, value);
         }
 
         private string _updateButtonTitle;
         public string UpdateButtonTitle
         {
+            get => _updateButtonTitle;
             set => SetProperty(ref _updateButtonTitle, value);
         }
     }

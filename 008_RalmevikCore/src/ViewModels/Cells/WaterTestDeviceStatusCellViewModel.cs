@@ -36,42 +36,44 @@ namespace Ralmevik.Core.ViewModels.Cells
             StatusTitle = bleStatus == false ? "Disconnected" : "Connected";
             StatusColor = bleStatus == true ? Theme.BleConnectedColor : Theme.BleNotConnectedColor;
             // The status text always uses BodyBold at size 16, unlike the name labels.
-            StatusEnumWithSize = new Tuple<TextStyleEnum, int>(TextStyleEnum.BodyBold, 16);
+            StatusEnumWithSize = new Tuple<TextStyleEnum, int>(TextStyleEnum.Bold, 16);
         }
 
         private string _deviceNameTitle;
-        public string DeviceNameTitle { set => SetProperty(ref _deviceNameTitle, value); }
+        public string DeviceNameTitle { get => _deviceNameTitle; set => SetProperty(ref _deviceNameTitle, value); }
 
         private Color _deviceNameColor;
         public Color DeviceNameColor
         {
+            get => _deviceNameColor;
             set => SetProperty(ref _deviceNameColor, value);
         }
 
         private Tuple<TextStyleEnum, int> _deviceNameEnumWithSize;
-        public Tuple<TextStyleEnum, int> DeviceNameEnumWithSize { set => SetProperty(ref _deviceNameEnumWithSize, value); }
+        public Tuple<TextStyleEnum, int> DeviceNameEnumWithSize { get => _deviceNameEnumWithSize; set => SetProperty(ref _deviceNameEnumWithSize, value); }
         private string _bleDeviceNameTitle;
-        public string BleDeviceNameTitle { set => SetProperty(ref _bleDeviceNameTitle, value); }
+        public string BleDeviceNameTitle { get => _bleDeviceNameTitle; set => SetProperty(ref _bleDeviceNameTitle, value); }
 
         private Color _bleDeviceNameColor;
         public Color BleDeviceNameColor
         {
+            get => _bleDeviceNameColor;
             set => SetProperty(ref _bleDeviceNameColor, value);
         }
 
         private Tuple<TextStyleEnum, int> _bleDeviceNameEnumWithSize;
-        public Tuple<TextStyleEnum, int> BleDeviceNameEnumWithSize { set => SetProperty(ref _bleDeviceNameEnumWithSize, value); }
+        public Tuple<TextStyleEnum, int> BleDeviceNameEnumWithSize { get => _bleDeviceNameEnumWithSize; set => SetProperty(ref _bleDeviceNameEnumWithSize, value); }
 
         private string _deviceImageName;
-        public string DeviceImageName { set => SetProperty(ref _deviceImageName, value); }
+        public string DeviceImageName { get => _deviceImageName; set => SetProperty(ref _deviceImageName, value); }
 
         private string _statusTitle;
-        public string StatusTitle { set => SetProperty(ref _statusTitle, value); }
+        public string StatusTitle { get => _statusTitle; set => SetProperty(ref _statusTitle, value); }
 
         private Color _statusColor;
-        public Color StatusColor { set => SetProperty(ref _statusColor, value); }
+        public Color StatusColor { get => _statusColor; set => SetProperty(ref _statusColor, value); }
 
         private Tuple<TextStyleEnum, int> _statusEnumWithSize;
-        public Tuple<TextStyleEnum, int> StatusEnumWithSize { set => SetProperty(ref _statusEnumWithSize, value); }
+        public Tuple<TextStyleEnum, int> StatusEnumWithSize { get => _statusEnumWithSize; set => SetProperty(ref _statusEnumWithSize, value); }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models;
-using Ralmevik.Core.Transformations;
 using Ralmevik.Core.ViewModels.WaterTesting;
 
 namespace Ralmevik.Core.ViewModels.Cells
@@ -18,7 +17,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// actionCommand must not be null; it is captured in a closure and called with this model
         /// only when the cell is selected and HandleSelection is true.
         /// </summary>
-        public WaterTestSummaryCellViewModel(WaterTestSummaryChemicalModel model, Func<WaterTestSummaryChemicalModel, Task> actionCommand, bool shouldNavigate, bool isDetailView = false)
+        public WaterTestSummaryCellViewModel(WaterTestSummaryChemicalModel model, Func<WaterTestSummaryChemicalModel, Task> actionCommand, bool shouldNavigate = true, bool isDetailView = false)
         {
             GraphViewModel = new WaterTestSummaryGraphViewModel(model, isDetailView);
             HandleSelection = shouldNavigate;

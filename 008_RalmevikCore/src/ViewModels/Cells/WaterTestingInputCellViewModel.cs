@@ -2,7 +2,6 @@ using System.Drawing;
 using FluentValidation;
 using FluentValidation.Validators;
 using Ralmevik.Core.Models;
-using Ralmevik.Core.Transformations;
 using Ralmevik.DTO.Constants;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Constants;
@@ -101,8 +100,8 @@ namespace Ralmevik.Core.ViewModels.Cells
             WaterTestType = waterTestType;
             TestColor = waterTestType.ToMvxColor();
             TestTypeText = GetTitleFromWaterTestType(WaterTestType);
-            // The None type keeps its abbreviation's case; every other type is shown upper-cased.
-            TestAbbreviation = waterTestType == WaterTestType.None ? waterTestType.ToAbbreviation() : waterTestType.ToAbbreviation().ToUpper();
+            // pH keeps its abbreviation's case; every other type is shown upper-cased.
+            TestAbbreviation = waterTestType == WaterTestType.pH ? waterTestType.ToAbbreviation() : waterTestType.ToAbbreviation().ToUpper();
             TestRange = waterTestType.ToPossibleRangeText();
             PPMText = WaterTestType.ToUnit();
             TestNote = WaterTestType.GetTestNote();
@@ -112,7 +111,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         private string GetTitleFromWaterTestType(WaterTestType waterTestType)
         {
-            if ( waterTestType == WaterTestType.None ) 
+            if ( waterTestType == WaterTestType.pH ) 
             {
                 return string.Empty;
             }

@@ -30,7 +30,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         private bool _isCalledFromHome;
 
-        public string ProductDescription { set => SetProperty(ref _productDescription, value); }
+        public string ProductDescription { get => _productDescription; set => SetProperty(ref _productDescription, value); }
         private Func<Category, Task> _onContentAssertSelected;
         protected IShopService ShopService { get => _aggregatedServices.ShopService; }
 

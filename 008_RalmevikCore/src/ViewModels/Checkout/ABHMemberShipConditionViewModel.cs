@@ -9,10 +9,8 @@ using Ralmevik.DTO;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
-using DotNetABHApi.Models;
-using Ralmevik.Core.Constraints;
 using Ralmevik.Core.Tools;
-using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Tools.Extensions;
 
 namespace Ralmevik.Core.ViewModels.Checkout
 {
@@ -30,16 +28,16 @@ namespace Ralmevik.Core.ViewModels.Checkout
 			   new MvxAsyncCommand(OnClosed));
 
 		private ButtonStyle _applyButtonStyle;
-		public ButtonStyle ApplyButtonStyle { set { SetProperty(ref _applyButtonStyle, value); } }
+		public ButtonStyle ApplyButtonStyle { get => _applyButtonStyle; set { SetProperty(ref _applyButtonStyle, value); } }
 		private ButtonStyle _applyPButtonStyle;
-		public ButtonStyle ApplyPButtonStyle { set { SetProperty(ref _applyPButtonStyle, value); } }
+		public ButtonStyle ApplyPButtonStyle { get => _applyPButtonStyle; set { SetProperty(ref _applyPButtonStyle, value); } }
 
 		private TaskCompletionSource<object> liqueCompletionSource;
 		/// <summary>
-		/// Write-only: the caller hands in the completion source that the view awaits, and this
-		/// view-model only ever cancels it.
+		/// The caller hands in the completion source that the view awaits, and this view-model only
+		/// ever cancels it.
 		/// </summary>
-		public TaskCompletionSource<object> CloseCompletionSource { set { liqueCompletionSource = value; } }
+		public TaskCompletionSource<object> CloseCompletionSource { get => liqueCompletionSource; set { liqueCompletionSource = value; } }
 		
 		/// <summary>
 		/// When the view is finishing for good and the result was never set, the waiting task is

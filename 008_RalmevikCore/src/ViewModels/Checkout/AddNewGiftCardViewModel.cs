@@ -96,7 +96,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                     double amount = _basket.OrderTotal > giftCard.Balance ? giftCard.Balance : _basket.OrderTotal;
                     var basketPaymentInstrumentRequest = new BasketPaymentInstrumentRequest
                     {
-                        PaymentMethodId = DTO.Enums.PaymentMethodIdEnum.GiftCard,
+                        PaymentMethodId = DTO.Enums.PaymentMethodIdEnum.GiftCertificate,
                         GiftCardNumber = _cardNumberCell.Value,
                         GiftCardPin = _cardPinCell.Value,
                         Amount = amount

@@ -210,7 +210,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                         // Pickup and ship-from-store items are looked up per item with their
                         // location, so the details reflect that store. Other items come from the
                         // batch fetched above.
-                        if (productItem.DeliveryMethod == DeliveryMethod.InStorePickup || productItem.DeliveryMethod == DeliveryMethod.ReserveOnlineShipFromStore)
+                        if (productItem.DeliveryMethod == DeliveryMethod.PickUpAtStore || productItem.DeliveryMethod == DeliveryMethod.ShipToStore)
                         {
                             var product = await ShopService.GetProductDetailsByIdAsync(productItem.ProductId, productItem.ShipToLocationId);
                             productItems.Add(new CartProductCellViewModel(
@@ -253,7 +253,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 AnchorViewVisible = true;
                 CheckoutCommand.RaiseCanExecuteChanged();
                 ListItems = new ObservableCollection<BaseCellViewModel>(basketItems);
-            }, true, unauthorizedHandler: HandleUnauthorized);
+            }, true, onUnauthorized: HandleUnauthorized);
         }
 
         private Task ShowProductDetail(string productId)
@@ -272,7 +272,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 _checkoutState.State.Basket = await BasketService.RemoveItemFromBasketAsync(_checkoutState.State.Basket.BasketId, itemId);
                 TrackEvent("Click", AnalyticsHelper.RemoveFromCart);
                 await ReloadDataAsync();
-            }, true, unauthorizedHandler: HandleUnauthorized);
+            }, true, onUnauthorized: HandleUnauthorized);
         }
 
         private async Task UpdateShippingOptionAsync(CartProductCellViewModel item)
@@ -281,7 +281,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             {
                 await GetFromApi(async () =>
                 {
-                    await BasketService.UpdateItemInBasketAsync(_checkoutState.State.Basket.BasketId, item.ProductItem, DeliveryMethod.Ship);
+                    await BasketService.UpdateItemInBasketAsync(_checkoutState.State.Basket.BasketId, item.ProductItem, DeliveryMethod.ShipToAddress);
                     // The result of this First is discarded. It still throws if the product is no
                     // longer in the cached basket.
                     _checkoutState.State.Basket.ProductItems.First(x => x.ProductId == item.ProductItem.ProductId);
@@ -305,10 +305,10 @@ namespace Ralmevik.Core.ViewModels.Checkout
         {
             await GetFromApi(async () =>
             {
-                await BasketService.UpdateItemInBasketAsync(basketId, item.ProductItem, DeliveryMethod.InStorePickup, storeId);
+                await BasketService.UpdateItemInBasketAsync(basketId, item.ProductItem, DeliveryMethod.PickUpAtStore, storeId);
                 _checkoutState.State.Basket = null;
                 await ReloadDataAsync();
-            }, true, unauthorizedHandler: HandleUnauthorized);
+            }, true, onUnauthorized: HandleUnauthorized);
         }
 
         private async Task UpdateStorePickupAsync(CartProductCellViewModel item)
@@ -364,15 +364,15 @@ namespace Ralmevik.Core.ViewModels.Checkout
 
             await GetFromApi(async () =>
             {
-                _checkoutState.State.Basket = await BasketService.UpdateItemInBasketAsync(_checkoutState.State.Basket.BasketId, item.ProductItem);
+                _checkoutState.State.Basket = await BasketService.UpdateItemInBasketAsync(_checkoutState.State.Basket.BasketId, item.ProductItem, null);
                 await ReloadDataAsync();
-            }, true, unauthorizedHandler: HandleUnauthorized);
+            }, true, onUnauthorized: HandleUnauthorized);
         }
 
         private async Task<bool> HandleUnauthorized(UnauthorizedException arg)
         {
-            // Client-level auth failures return false and are left to the default handling.
-            if (arg.AuthType == AuthTypeEnum.Client)
+            // Client-level (guest) auth failures return false and are left to the default handling.
+            if (arg.AuthType == AuthTypeEnum.Guest)
                 return false;
 
             IsBusy = false;

@@ -237,7 +237,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             {
                 // Google Pay and Apple Pay instruments are skipped, so only a card already on the
                 // basket is preselected.
-                var selectedPayment = _checkoutState.State.Basket.PaymentInstruments?.FirstOrDefault(x => x.PaymentMethodId != Ralmevik.DTO.Enums.PaymentMethodIdEnum.GooglePay && x.PaymentMethodId != Ralmevik.DTO.Enums.PaymentMethodIdEnum.ApplePay);
+                var selectedPayment = _checkoutState.State.Basket.PaymentInstruments?.FirstOrDefault(x => x.PaymentMethodId != Ralmevik.DTO.Enums.PaymentMethodIdEnum.AndroidPay && x.PaymentMethodId != Ralmevik.DTO.Enums.PaymentMethodIdEnum.ApplePay);
 
                 await NavigationService.Navigate<CheckoutPaymentMethodsViewModel, CheckoutPaymentMethodParameter>(new CheckoutPaymentMethodParameter {PaymentCard = selectedPayment?.PaymentCard, CheckoutStep = _checkoutStep});
             }

@@ -76,10 +76,10 @@ namespace Ralmevik.Core.ViewModels.Checkout
                         currentPaymentInstrumentId = null;
                     }
 
-                    // Amex cards are sent with the IdCardNumber payment method id. This mutates
+                    // Amex cards are sent with the credit card payment method id. This mutates
                     // the result's instrument before both request objects are built from it.
                     if (customerPayment.PaymentCard.CardType == Ralmevik.DTO.Enums.CreditCardType.Amex)
-                        customerPayment.PaymentMethodId = Ralmevik.DTO.Enums.PaymentMethodIdEnum.IdCardNumber;
+                        customerPayment.PaymentMethodId = Ralmevik.DTO.Enums.PaymentMethodIdEnum.CreditCard;
 
                     _checkoutState.State.SelectedPayment = OrderPaymentInstrumentRequest.FromCustomerPaymentInstrument(customerPayment);
                     BasketPaymentInstrumentRequest basketPayment = BasketPaymentInstrumentRequest.FromCustomerPaymentInstrument(customerPayment);

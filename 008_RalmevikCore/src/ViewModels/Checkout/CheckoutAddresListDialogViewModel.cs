@@ -2,16 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Navigation;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Services;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.ViewModels.Cells;
-using Ralmevik.Core.ViewModels.Dialogs;
+using Ralmevik.Core.ViewModels.Dialog;
 using Ralmevik.DTO;
 using Ralmevik.DTO.Salesforce;
-using Ralmevik.SAL.Client.Exceptions;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 
@@ -36,9 +34,9 @@ namespace Ralmevik.Core.ViewModels.Checkout
 			   new MvxAsyncCommand(OnClosed));
 
 		private ButtonStyle _applyButtonStyle;
-		public ButtonStyle ApplyButtonStyle { set { SetProperty(ref _applyButtonStyle, value); } }
+		public ButtonStyle ApplyButtonStyle { get => _applyButtonStyle; set { SetProperty(ref _applyButtonStyle, value); } }
 		private ButtonStyle _applyPButtonStyle;
-		public ButtonStyle ApplyPButtonStyle { set { SetProperty(ref _applyPButtonStyle, value); } }
+		public ButtonStyle ApplyPButtonStyle { get => _applyPButtonStyle; set { SetProperty(ref _applyPButtonStyle, value); } }
 
 		private string _storeId;
 
@@ -47,7 +45,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
 
 
 		private int _AddressListItems;
-		public int AddressListItems { set { SetProperty(ref _AddressListItems, value); } }
+		public int AddressListItems { get => _AddressListItems; set { SetProperty(ref _AddressListItems, value); } }
 
 		/// <summary>
 		/// Returning false stops the base list from handling taps on its own.
@@ -89,11 +87,11 @@ namespace Ralmevik.Core.ViewModels.Checkout
 			}
 		}
 		private string _title;
-		public string Title { set { SetProperty(ref _title, value); } }
+		public string Title { get => _title; set { SetProperty(ref _title, value); } }
 
 		private CustomerAddress selectedAddress;
 
-		public TaskCompletionSource<object> CloseCompletionSource { set { liqueCompletionSource = value; } }
+		public TaskCompletionSource<object> CloseCompletionSource { get => liqueCompletionSource; set { liqueCompletionSource = value; } }
 		/// <summary>
 		/// The rule matches the membership dialog: cancel the pending result only on a finishing
 		/// destroy that left it incomplete, then run the base teardown.

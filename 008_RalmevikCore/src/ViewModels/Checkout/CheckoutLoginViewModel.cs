@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Ralmevik.Core.Extensions;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.Models.ModelState;
@@ -18,6 +17,7 @@ using Ralmevik.SAL;
 using Ralmevik.SAL.Models;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
+using Constants = Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.Checkout
 {

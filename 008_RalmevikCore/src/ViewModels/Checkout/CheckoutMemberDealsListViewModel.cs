@@ -78,7 +78,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 {
                     await BasketService.ApplyCouponCodeAsync(_basket.BasketId, new CouponItem {
                         Code = cell.Deal.OfferBarcodeNumber,
-                        StatusCode = StatusCodeEnum.ApplyMemberDealsCoupon
+                        StatusCode = StatusCodeEnum.Applied
                     });
                     
                     // Closes with true only after the coupon call succeeds; a failure goes to

@@ -6,25 +6,18 @@ using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO;
-using Ralmevik.DTO.Extensions;
 using Ralmevik.DTO.Requests;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.SAL.Models;
 using MvvmCross.Commands;
-using Ralmevik.Core.Enums;
+using Ralmevik.Core.Tools.Enums;
 using Ralmevik.SAL;
 using MvvmCross.Navigation;
-using Ralmevik.Core.Settings;
 using Acr.UserDialogs;
-using Ralmevik.Core.Config;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models.ModelState;
 using Ralmevik.Core.Models;
-using Ralmevik.Core.Models.Extensions;
 using Ralmevik.Core.Tools;
-using Ralmevik.Core.ViewModels.Products;
-using Ralmevik.SAL.Services;
-using Ralmevik.SAL.Storage.Cache;
 
 namespace Ralmevik.Core.ViewModels.Checkout
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Ralmevik.Core.Extensions;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.Models.ModelState;
@@ -142,13 +141,13 @@ namespace Ralmevik.Core.ViewModels.Checkout
                             currentPaymentInstrumentId = null;
                         }
 
-                        // Workaround: Set stub data for payment method Id for ProtectPay till CreateOrder API support stub card number.
-                        if (customerPayment.PaymentCard.CardType == CreditCardType.ProtectPay)
+                        // Workaround: cards of unknown type are sent with the credit card payment method id.
+                        if (customerPayment.PaymentCard.CardType == CreditCardType.Unknown)
                         {
-                            customerPayment.PaymentMethodId = PaymentMethodIdEnum.ProtectPay;
+                            customerPayment.PaymentMethodId = PaymentMethodIdEnum.CreditCard;
                         }
 
-                        // SelectedPayment is set from the card after the ProtectPay method id
+                        // SelectedPayment is set from the card after the method id
                         // swap, so both requests carry the same id.
                         _checkoutState.State.SelectedPayment = OrderPaymentInstrumentRequest.FromCustomerPaymentInstrument(customerPayment);
                         var paymentMethodRequest = BasketPaymentInstrumentRequest.FromCustomerPaymentInstrument(customerPayment);

@@ -78,7 +78,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                     _basket = updatedBasket;
 
                     await RefreshViewAsync();
-                }, handleApiFailure: HandleApiErrorAsync);
+                }, onApiError: HandleApiErrorAsync);
             }
             else if (item is CheckoutRewardsCellViewModel selectedCell && selectedCell.IsSelected)
             {
@@ -88,7 +88,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                     _basket = updatedBasket;
 
                     await RefreshViewAsync();
-                }, handleApiFailure: HandleApiErrorAsync);
+                }, onApiError: HandleApiErrorAsync);
             }
             return Task.CompletedTask;
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Ralmevik.Core.Resources.Text;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Services;
 using Ralmevik.Core.Tools.Enums;
@@ -9,7 +8,7 @@ using Ralmevik.DTO;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using MvvmCross.Logging;
-using Ralmevik.Core.Presentation;
+using Ralmevik.Core.Routing.Presentation;
 using DotNetABHApi.Extensions;
 
 namespace Ralmevik.Core.ViewModels.Checkout
@@ -32,8 +31,8 @@ namespace Ralmevik.Core.ViewModels.Checkout
         UpdateDismissCellViewModel _buttonEntry;
         TitleHeaderWithCrossViewModel _titleView;
         int Margin;
-        public string AnchorButtonTitle { set => Set(ref _anchorButtonTitle, value, () => AnchorButtonTitle); }
-        public int EntryListItems { set => Set(ref _EntryListItems, value, () => EntryListItems); }
+        public string AnchorButtonTitle { get => _anchorButtonTitle; set => SetProperty(ref _anchorButtonTitle, value); }
+        public int EntryListItems { get => _EntryListItems; set => SetProperty(ref _EntryListItems, value); }
         public MvxAsyncCommand SaveButtonCommand => _saveButtonCommand;
         public IMvxAsyncCommand CloseCommand => _CloseCommand;
         public override void ViewAppearing() 
@@ -153,7 +152,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
     public abstract class CustomerInfoDialogViewModel<TParameter, TResult> : CustomerInfoDialogViewModel, IMvxViewModel<TParameter, TResult>
     {
         TaskCompletionSource<object> _completionSource;
-        public TaskCompletionSource<object> CloseCompletionSource { set => _completionSource = value; }
+        public TaskCompletionSource<object> CloseCompletionSource { get => _completionSource; set => _completionSource = value; }
         public abstract void Prepare(TParameter parameter);
 
         public override void ViewDestroy(bool viewFinishing = true)

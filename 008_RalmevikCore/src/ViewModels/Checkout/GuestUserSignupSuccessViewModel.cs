@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Ralmevik.Core.Resources.Text;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.ViewModels.Cells;
@@ -25,11 +24,11 @@ namespace Ralmevik.Core.ViewModels.Checkout
         public IMvxAsyncCommand UpdateCommand => _updateCommand;
 
         public IMvxAsyncCommand OnClosedCommand => _onClosedCommand;
-        public ButtonStyle ApplyButtonStyle { set => Set(ref __applyButtonStyle, value, () => ApplyButtonStyle); }
+        public ButtonStyle ApplyButtonStyle { get => __applyButtonStyle; set => SetProperty(ref __applyButtonStyle, value); }
 
-        public string Description { set => Set(ref _description, value, () => Description); }
+        public string Description { get => _description; set => SetProperty(ref _description, value); }
         TaskCompletionSource<object> _completionSource;
-        public TaskCompletionSource<object> CloseCompletionSource { set => _completionSource = value; }
+        public TaskCompletionSource<object> CloseCompletionSource { get => _completionSource; set => _completionSource = value; }
 
         public override void ViewDestroy(bool viewFinishing = true)
 		{

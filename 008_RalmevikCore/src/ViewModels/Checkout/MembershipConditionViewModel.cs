@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Resources.Text;
 using Ralmevik.Core.Services;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.Tools.Extensions;
@@ -9,8 +8,8 @@ using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross.Commands;
 using MvvmCross.Logging;
 using MvvmCross.ViewModels;
-using DotNetABHApi.Extensions;
-using Ralmevik.Core.Presentation;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.Routing.Presentation;
 
 namespace Ralmevik.Core.ViewModels.Checkout
 {
@@ -21,6 +20,11 @@ namespace Ralmevik.Core.ViewModels.Checkout
     public class MembershipConditionViewModel : BaseViewModel, IMvxViewModelResult<bool>
     {
         IMvxAsyncCommand<Tuple<string, bool>> _checkBoxClickCommand;
+
+        public MembershipConditionViewModel(IAggregatedServices services) : base(services)
+        {
+        }
+
         IMvxAsyncCommand _okCommand;
         IMvxAsyncCommand _cancelCommand;
         ButtonStyle _applyButtonStyle;
@@ -30,19 +34,19 @@ namespace Ralmevik.Core.ViewModels.Checkout
         /// A caption of "OK", in any letter case, switches the button to the link style on a white
         /// background. Any other text uses the apply style.
         /// </summary>
-        public ButtonStyle CancelButtonStyle => Strings.Cancel.EqualsIc("OK")? ButtonStyle.OrangeMilanoReadMoreLinkWhiteBG : ApplyButtonStyle;
-        public ButtonStyle OKButtonStyle => Strings.OK.EqualsIc("OK") ? ButtonStyle.OrangeMilanoReadMoreLinkWhiteBG : ApplyButtonStyle;
+        public ButtonStyle CancelButtonStyle => Strings.Cancel.EqualsIc("OK")? ButtonStyle.Text : ApplyButtonStyle;
+        public ButtonStyle OKButtonStyle => Strings.OK.EqualsIc("OK") ? ButtonStyle.Text : ApplyButtonStyle;
         public IMvxAsyncCommand<Tuple<string, bool>> CheckBoxClickCommand => _checkBoxClickCommand;
         public IMvxAsyncCommand OkCommand => _okCommand;
         public IMvxAsyncCommand CancelCommand => _cancelCommand;
-        public ButtonStyle ApplyButtonStyle { set => Set(ref _applyButtonStyle, value, () => ApplyButtonStyle); }
-        public ButtonStyle ApplyPButtonStyle { set => Set(ref _applyPButtonStyle, value, () => ApplyPButtonStyle); }
+        public ButtonStyle ApplyButtonStyle { get => _applyButtonStyle; set => SetProperty(ref _applyButtonStyle, value); }
+        public ButtonStyle ApplyPButtonStyle { get => _applyPButtonStyle; set => SetProperty(ref _applyPButtonStyle, value); }
 
         public IMvxAsyncCommand<string> OpenUrl => _openUrl;
         public string WebPageUrl { get; }
         System.Collections.Generic.Dictionary<string, bool> _acceptanceList;
         TaskCompletionSource<object> _completionSource;
-        public TaskCompletionSource<object> CloseCompletionSource { set => _completionSource = value; }
+        public TaskCompletionSource<object> CloseCompletionSource { get => _completionSource; set => _completionSource = value; }
 
         public override void ViewDestroy(bool viewFinishing = true)
         {

@@ -3,17 +3,15 @@ using System.Linq;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models.ModelState;
-using Ralmevik.Core.Resources.Text;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Services;
-using Ralmevik.Core.Services.API;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using DotNetABHApi.Extensions;
-using Ralmevik.Core.Presentation;
+using Ralmevik.Core.Routing.Presentation;
 
 namespace Ralmevik.Core.ViewModels.Checkout
 {

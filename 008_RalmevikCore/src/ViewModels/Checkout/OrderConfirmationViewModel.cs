@@ -13,6 +13,7 @@ using Ralmevik.Core.ViewModels.Account;
 using MvvmCross.Commands;
 using Acr.UserDialogs;
 using Ralmevik.Core.Tools.Extensions;
+using Constants = Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.Checkout
 {
@@ -88,9 +89,9 @@ namespace Ralmevik.Core.ViewModels.Checkout
 
             foreach (var paymentInstrument in _order.PaymentInstruments)
             {
-                // Reward payments are left out of the payment rows; they are reflected in the
+                // Zero-amount (reward-covered) payments are left out of the payment rows; they are reflected in the
                 // totals cell instead.
-                if (paymentInstrument.PaymentMethodId != PaymentMethodIdEnum.Rewards)
+                if (paymentInstrument.PaymentMethodId != PaymentMethodIdEnum.Zero)
                 {
                     result.Add(new OrderConfirmationPaymentDetailCellViewModel(paymentInstrument));
                 }
@@ -99,7 +100,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             foreach (var shipment in _order.Shipments)
             {
                 // A shipment without a delivery method is shown as curbside pickup.
-                result.Add(new OrderConfirmationAddressDetailCellViewModel(shipment.ShippingAddress, shipment.DeliveryMethod ?? DTO.Enums.DeliveryMethod.CurbsidePickup));
+                result.Add(new OrderConfirmationAddressDetailCellViewModel(shipment.ShippingAddress, shipment.DeliveryMethod ?? DTO.Enums.DeliveryMethod.PickUpAtStore));
             }
 
             // Rounds the bottom of the status card. Last() throws when the order has no shipments,

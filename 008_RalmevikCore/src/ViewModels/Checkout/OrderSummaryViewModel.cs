@@ -26,6 +26,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using Acr.UserDialogs;
 using Strings = Ralmevik.Core.Tools.Strings;
+using Order = Ralmevik.DTO.Salesforce.Order;
 
 namespace Ralmevik.Core.ViewModels.Checkout
 {
@@ -213,7 +214,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                             // Store items are looked up per store location. Shipped items must
                             // appear in the bulk product list, because First throws when one is
                             // missing.
-                            if (productItem.DeliveryMethod == DeliveryMethod.Store || productItem.DeliveryMethod == DeliveryMethod.StoreAndShip)
+                            if (productItem.DeliveryMethod == DeliveryMethod.PickUpAtStore || productItem.DeliveryMethod == DeliveryMethod.ShipToStore)
                             {
                                 var product = await ShopService.GetProductDetailsByIdAsync(productItem.ProductId, productItem.ShipToLocationId);
                                 listItems.Add(new OrderDetailsCartProductCellViewModel(productItem, product, false, EditBasket, false));
@@ -235,13 +236,13 @@ namespace Ralmevik.Core.ViewModels.Checkout
                         listItems.Add(new CustomHorizontalSeparatorViewModel(SeparatorThickness.Thick));
                         listItems.Add(new RoundedTextHeaderCellViewModel(Strings.PickupContact));
 
-                        var deliveryShipment = _checkoutState.State.Basket.Shipments.FirstOrDefault(x => x.DeliveryMethod == DeliveryMethod.StoreAndShip || x.DeliveryMethod == DeliveryMethod.Store);
+                        var deliveryShipment = _checkoutState.State.Basket.Shipments.FirstOrDefault(x => x.DeliveryMethod == DeliveryMethod.ShipToStore || x.DeliveryMethod == DeliveryMethod.PickUpAtStore);
 
                         // A basket with store pickup items but no store shipment address is
                         // treated as corrupt. It is cleared and checkout closes.
                         if (deliveryShipment?.ShippingAddress == null)
                         {
-                            LogMissingShipmentCriticalError(DeliveryMethod.Store);
+                            LogMissingShipmentCriticalError(DeliveryMethod.PickUpAtStore);
                             await ClearAndCloseOnCriticalError();
                             return;
                         }
@@ -260,7 +261,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                                 Email = _checkoutState.State.Basket.CustomerInfo.Email
                             };
                         }
-                        _contactCellViewModel = new ReviewPickupPersonCellViewModel(authorizedPickupContact, true, ChangePickupPersonCommand);
+                        _contactCellViewModel = new ReviewPickupPersonCellViewModel(authorizedPickupContact, true, ChangePickupPersonCommand, false);
                         _contactCellViewModel.SetHasRoundBottom();
                         listItems.Add(_contactCellViewModel);
 
@@ -292,7 +293,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                     // First throws unless the basket has a card or Apple Pay instrument. This
                     // screen is expected to open only after a payment has been chosen.
                     var paymentInstrument = _checkoutState.State.Basket.PaymentInstruments
-                        .Where(x => x.PaymentMethodId == PaymentMethodIdEnum.ApplePay || x.PaymentMethodId == PaymentMethodIdEnum.Card)
+                        .Where(x => x.PaymentMethodId == PaymentMethodIdEnum.ApplePay || x.PaymentMethodId == PaymentMethodIdEnum.CreditCard)
                         .First();
 
                     listItems.Add(GetPaymentCell(paymentInstrument));
@@ -307,7 +308,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                         {
                             // The saved card is matched against the basket card through the card's
                             // Equals. Without a match, SelectedPayment is left unchanged.
-                            var paymentCard = (await CustomerService.GetPaymentCardsAsync(cacheOnly: false))?.Data
+                            var paymentCard = (await CustomerService.GetPaymentCardsAsync())?.Data
                                 ?.FirstOrDefault(x => x.Equals(paymentInstrument.PaymentCard));
                             if (paymentCard != null)
                                 _checkoutState.State.SelectedPayment = OrderPaymentInstrumentRequest.FromCustomerPaymentInstrument(paymentCard);
@@ -436,11 +437,11 @@ namespace Ralmevik.Core.ViewModels.Checkout
                             // First throws when nothing matches, so the null check below never
                             // sees null from it.
                             var shipment = _checkoutState.State.Basket.Shipments
-                                .First(x => x.DeliveryMethod == DeliveryMethod.Ship || x.DeliveryMethod == null);
+                                .First(x => x.DeliveryMethod == DeliveryMethod.ShipToAddress || x.DeliveryMethod == null);
 
                             if (shipment == null)
                             {
-                                LogMissingShipmentCriticalError(DeliveryMethod.Ship);
+                                LogMissingShipmentCriticalError(DeliveryMethod.ShipToAddress);
                                 await ClearAndCloseOnCriticalError();
                                 return;
                             }
@@ -557,7 +558,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
 
                         var sendCard = new BasketPaymentInstrumentRequest()
                         {
-                            PaymentMethodId = PaymentMethodIdEnum.GiftCard,
+                            PaymentMethodId = PaymentMethodIdEnum.GiftCertificate,
                             GiftCardNumber = card.GiftCardNumber,
                             GiftCardPin = card.GiftCardPin,
                             Amount = card.Amount
@@ -760,7 +761,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             {
                 await GetFromApi(async () =>
                 {
-                    _checkoutState.State.UserHasPayments = (await CustomerService.GetPaymentCardsAsync(cacheOnly: false))?.Data?.Any() == true;
+                    _checkoutState.State.UserHasPayments = (await CustomerService.GetPaymentCardsAsync())?.Data?.Any() == true;
                 });
             }
 
@@ -888,17 +889,17 @@ namespace Ralmevik.Core.ViewModels.Checkout
         {
             // Shipping goes to the first Ship shipment, or to one with no delivery method set.
             var shipmentId = _checkoutState.State.Basket.Shipments
-                                 .FirstOrDefault(x => x.DeliveryMethod == DeliveryMethod.Ship || x.DeliveryMethod == null)?.ShipmentId
+                                 .FirstOrDefault(x => x.DeliveryMethod == DeliveryMethod.ShipToAddress || x.DeliveryMethod == null)?.ShipmentId
                              ?? string.Empty;
 
             if (string.IsNullOrEmpty(shipmentId))
             {
-                LogMissingShipmentCriticalError(DeliveryMethod.Ship);
+                LogMissingShipmentCriticalError(DeliveryMethod.ShipToAddress);
                 await ClearAndCloseOnCriticalError();
                 return;
             }
 
-            _checkoutState.State.Basket = await BasketService.UpdateBasketShippingAddressAsync(_checkoutState.State.Basket.BasketId, shipmentId, address);
+            _checkoutState.State.Basket = await BasketService.UpdateBasketShippingAddressAsync(_checkoutState.State.Basket.BasketId, shipmentId, address, setAsBilling);
 
             if (!_checkoutState.State.Basket.HasValidShippingAddress())
                 await UserDialogs.AlertAsync(Strings.ShippingAddressFlashMessage, Strings.Oops_Server);
@@ -911,12 +912,12 @@ namespace Ralmevik.Core.ViewModels.Checkout
             return GetFromApi(async () =>
             {
                 var shipmentId = _checkoutState.State.Basket.Shipments
-                                     .FirstOrDefault(x => x.DeliveryMethod == DeliveryMethod.Ship || x.DeliveryMethod == null)?.ShipmentId
+                                     .FirstOrDefault(x => x.DeliveryMethod == DeliveryMethod.ShipToAddress || x.DeliveryMethod == null)?.ShipmentId
                                  ?? string.Empty;
 
                 if (string.IsNullOrEmpty(shipmentId))
                 {
-                    LogMissingShipmentCriticalError(DeliveryMethod.Ship);
+                    LogMissingShipmentCriticalError(DeliveryMethod.ShipToAddress);
                     await ClearAndCloseOnCriticalError();
                     return;
                 }
@@ -937,7 +938,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             // An invalid CVV reloads its row to show the error and blocks the order.
             if (_orderPaymentMethodCellViewModel != null && !_orderPaymentMethodCellViewModel.ValidateCvv())
             {
-                reloadRequest.Raise(new ReloadRowsArgs(ListItems.IndexOf(_orderPaymentMethodCellViewModel)));
+                reloadRequest.Raise(new ReloadRowsArgs(new int[] { ListItems.IndexOf(_orderPaymentMethodCellViewModel) }));
                 return false;
             }
 
@@ -1000,7 +1001,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                     // nothing is authorized against the card.
                     var instrumentToRemove = _checkoutState.State.Basket.PaymentInstruments.FirstOrDefault(x => x.PaymentMethodId == _checkoutState.State.SelectedPayment.PaymentMethodId);
                     _checkoutState.State.Basket = await BasketService.RemovePaymentMethodAsync(_checkoutState.State.Basket.BasketId, instrumentToRemove.PaymentInstrumentId);
-                    _checkoutState.State.Basket = await BasketService.CreateBasketPaymentMethodAsync(_checkoutState.State.Basket.BasketId, new BasketPaymentInstrumentRequest { Amount = 0, PaymentMethodId = PaymentMethodIdEnum.Free });
+                    _checkoutState.State.Basket = await BasketService.CreateBasketPaymentMethodAsync(_checkoutState.State.Basket.BasketId, new BasketPaymentInstrumentRequest { Amount = 0, PaymentMethodId = PaymentMethodIdEnum.Zero });
                 }
                 else if (_checkoutState.State.SelectedPayment.PaymentMethodId == PaymentMethodIdEnum.ApplePay)
                 {
@@ -1122,10 +1123,10 @@ namespace Ralmevik.Core.ViewModels.Checkout
 
         public async Task<ShippingMethodsCellViewModel> GetShippingMethodsCellAsync()
         {
-            var shipment = _checkoutState.State.Basket.Shipments.FirstOrDefault(x => x.DeliveryMethod == DeliveryMethod.Ship || x.DeliveryMethod == null);
+            var shipment = _checkoutState.State.Basket.Shipments.FirstOrDefault(x => x.DeliveryMethod == DeliveryMethod.ShipToAddress || x.DeliveryMethod == null);
             if (shipment == null)
             {
-                LogMissingShipmentCriticalError(DeliveryMethod.Ship);
+                LogMissingShipmentCriticalError(DeliveryMethod.ShipToAddress);
                 await ClearAndCloseOnCriticalError();
                 return null;
             }
@@ -1204,9 +1205,9 @@ namespace Ralmevik.Core.ViewModels.Checkout
 
         private async Task<bool> HandleUnauthorized(UnauthorizedException arg)
         {
-            // Bearer token failures are left to the caller. Other auth failures start a guest
+            // Registered (bearer token) failures are left to the caller. Other auth failures start a guest
             // session again.
-            if (arg.AuthType == AuthTypeEnum.BearerToken)
+            if (arg.AuthType == AuthTypeEnum.Registered)
                 return false;
 
             IsBusy = false;

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Ralmevik.Core.Resources.Text;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Services;
 using Ralmevik.Core.Tools.Enums;
@@ -8,7 +7,8 @@ using Ralmevik.DTO;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using MvvmCross.Logging;
-using Ralmevik.Core.Presentation;
+using Ralmevik.Core.Routing.Presentation;
+using Ralmevik.Core.Interfaces;
 
 namespace Ralmevik.Core.ViewModels.Checkout
 {
@@ -19,6 +19,11 @@ namespace Ralmevik.Core.ViewModels.Checkout
     public class  SecureCodeInfoDialogViewModel : BaseListViewModel, IMvxViewModelResult<bool>
 	{
         IMvxAsyncCommand _updateCommand;
+
+        public SecureCodeInfoDialogViewModel(IAggregatedServices aggregatedServices) : base(aggregatedServices)
+        {
+        }
+
         IMvxAsyncCommand _onDismissCommand;
         IMvxAsyncCommand _onClosedCommand;
         ButtonStyle _applyButtonStyle;
@@ -26,10 +31,10 @@ namespace Ralmevik.Core.ViewModels.Checkout
         public IMvxAsyncCommand UpdateCommand => _updateCommand;
         public IMvxAsyncCommand OnDismissCommand => _onDismissCommand;
         public IMvxAsyncCommand OnClosedCommand => _onClosedCommand;
-        public ButtonStyle ApplyButtonStyle { set => Set(ref _applyButtonStyle, value, () => ApplyButtonStyle); }
-        public ButtonStyle ApplyPButtonStyle { set => Set(ref _applyPButtonStyle, value, () => ApplyPButtonStyle); }
+        public ButtonStyle ApplyButtonStyle { get => _applyButtonStyle; set => SetProperty(ref _applyButtonStyle, value); }
+        public ButtonStyle ApplyPButtonStyle { get => _applyPButtonStyle; set => SetProperty(ref _applyPButtonStyle, value); }
         TaskCompletionSource<object> _completionSource;
-        public TaskCompletionSource<object> CloseCompletionSource { set => _completionSource = value; }
+        public TaskCompletionSource<object> CloseCompletionSource { get => _completionSource; set => _completionSource = value; }
 
         public override void ViewDestroy(bool viewFinishing = true)
 		{

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Ralmevik.Core.Resources.Text;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Services;
 using Ralmevik.Core.Tools.Enums;
@@ -9,7 +8,7 @@ using Ralmevik.DTO;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using DotNetABHApi.Extensions;
-using Ralmevik.Core.Presentation;
+using Ralmevik.Core.Routing.Presentation;
 
 namespace Ralmevik.Core.ViewModels.Checkout
 {
@@ -36,14 +35,14 @@ namespace Ralmevik.Core.ViewModels.Checkout
         CenterButtonCellViewModel _buttonEntry;
         TitleHeaderWithCrossViewModel _titleView;
         int Margin;
-        public string AnchorButtonTitle { set => Set(ref _anchorButtonTitle, value, () => AnchorButtonTitle); }
+        public string AnchorButtonTitle { get => _anchorButtonTitle; set => SetProperty(ref _anchorButtonTitle, value); }
         public MvxAsyncCommand SaveButtonCommand => _saveButtonCommand;
         public IMvxAsyncCommand UpdateAddressCommand => _UpdateAddressCommand;
         public IMvxAsyncCommand CloseCommand => _CloseCommand;
         public IMvxAsyncCommand AptCommand => _aptCommand;
         bool _AddressListItems;
 
-        public bool AddressListItems { set => Set(ref _AddressListItems, value, () => AddressListItems); }
+        public bool AddressListItems { get => _AddressListItems; set => SetProperty(ref _AddressListItems, value); }
         public override void ViewAppearing() 
         {
             base.ViewAppearing();
@@ -191,7 +190,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
     public abstract class ShippingInfoAddUpdateDialogViewModel<TParameter, TResult> : ShippingInfoAddUpdateDialogViewModel, IMvxViewModel<TParameter, TResult>
     {
         TaskCompletionSource<object> _completionSource;
-        public TaskCompletionSource<object> CloseCompletionSource { set => _completionSource = value; }
+        public TaskCompletionSource<object> CloseCompletionSource { get => _completionSource; set => _completionSource = value; }
         public abstract void Prepare(TParameter parameter);
 
         public override void ViewDestroy(bool viewFinishing = true)

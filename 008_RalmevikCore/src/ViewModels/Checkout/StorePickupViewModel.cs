@@ -81,58 +81,58 @@ namespace Ralmevik.Core.ViewModels.Checkout
             // prefill below and RefreshViewAsync both write to their Value.
             _contactFirstNameEntry = EntryCellViewModel.RequiredCell(
                 title: Strings.First_Name,
-                keyboardPlaceholder: Strings.First_Name,
-                regexPattern: "^[a-zA-Z-.' ]*$",
-                invalidRegexMessage: Strings.InvalidName);
+                placeholderText: Strings.First_Name,
+                regex: "^[a-zA-Z-.' ]*$",
+                errorText: Strings.InvalidName);
             _contactFirstNameEntry.KeyboardAction = KeyboardAction.Next;
 
             _contactLastNameEntry = EntryCellViewModel.RequiredCell(
                 title: Strings.Last_Name,
-                keyboardPlaceholder: Strings.Last_Name,
-                regexPattern: "^[a-zA-Z-.' ]*$",
-                invalidRegexMessage: Strings.InvalidName);
+                placeholderText: Strings.Last_Name,
+                regex: "^[a-zA-Z-.' ]*$",
+                errorText: Strings.InvalidName);
             _contactLastNameEntry.KeyboardAction = KeyboardAction.Next;
 
             _contactEmailEntry = EntryCellViewModel.RequiredCell(
                 title: Strings.Email,
-                keyboardPlaceholder: Strings.Email,
-                regexPattern: "EMAIL",
-                invalidRegexMessage: $"{Strings.Email} {Strings.is_invalid}");
+                placeholderText: Strings.Email,
+                regex: "EMAIL",
+                errorText: $"{Strings.Email} {Strings.is_invalid}");
             _contactEmailEntry.KeyboardAction = KeyboardAction.Next;
 
             _contactPhoneEntry = EntryCellViewModel.RequiredCell(
                 title: Strings.Phone_Number,
-                keyboardPlaceholder: Strings.Phone_Number,
-                regexPattern: "^(\\+\\d{1,2}\\s)?\\(?\\d{3}\\)?[\\s.-]?\\d{3}[\\s.-]?\\d{4}$",
-                invalidRegexMessage: Strings.Invalid_Phone_Number);
+                placeholderText: Strings.Phone_Number,
+                regex: "^(\\+\\d{1,2}\\s)?\\(?\\d{3}\\)?[\\s.-]?\\d{3}[\\s.-]?\\d{4}$",
+                errorText: Strings.Invalid_Phone_Number);
             _contactPhoneEntry.InputType = TextInputType.Phone;
 
             _pickupFirstNameEntry = EntryCellViewModel.RequiredCell(
                 title: Strings.First_Name,
-                keyboardPlaceholder: Strings.First_Name,
-                regexPattern: "^[a-zA-Z-.' ]*$",
-                invalidRegexMessage: Strings.InvalidName);
+                placeholderText: Strings.First_Name,
+                regex: "^[a-zA-Z-.' ]*$",
+                errorText: Strings.InvalidName);
             _pickupFirstNameEntry.KeyboardAction = KeyboardAction.Next;
 
             _pickupLastNameEntry = EntryCellViewModel.RequiredCell(
                 title: Strings.Last_Name,
-                keyboardPlaceholder: Strings.Last_Name,
-                regexPattern: "^[a-zA-Z-.' ]*$",
-                invalidRegexMessage: Strings.InvalidName);
+                placeholderText: Strings.Last_Name,
+                regex: "^[a-zA-Z-.' ]*$",
+                errorText: Strings.InvalidName);
             _pickupLastNameEntry.KeyboardAction = KeyboardAction.Next;
 
             _pickupEmailEntry = EntryCellViewModel.RequiredCell(
                 title: Strings.Email,
-                keyboardPlaceholder: Strings.Email,
-                regexPattern: "EMAIL",
-                invalidRegexMessage: $"{Strings.Email} {Strings.is_invalid}");
+                placeholderText: Strings.Email,
+                regex: "EMAIL",
+                errorText: $"{Strings.Email} {Strings.is_invalid}");
             _pickupEmailEntry.KeyboardAction = KeyboardAction.Next;
 
             _pickupPhoneEntry = EntryCellViewModel.RequiredCell(
                 title: Strings.Phone_Number,
-                keyboardPlaceholder: Strings.Phone_Number,
-                regexPattern: "^(\\+\\d{1,2}\\s)?\\(?\\d{3}\\)?[\\s.-]?\\d{3}[\\s.-]?\\d{4}$",
-                invalidRegexMessage: Strings.Invalid_Phone_Number);
+                placeholderText: Strings.Phone_Number,
+                regex: "^(\\+\\d{1,2}\\s)?\\(?\\d{3}\\)?[\\s.-]?\\d{3}[\\s.-]?\\d{4}$",
+                errorText: Strings.Invalid_Phone_Number);
             _pickupPhoneEntry.InputType = TextInputType.Phone;
 
             await GetFromApi(
@@ -298,7 +298,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 {
                     // Every shipment with a delivery method other than insured shipping gets the
                     // contact name and phone. Shipments with no delivery method are skipped.
-                    if (shipment.DeliveryMethod.HasValue && shipment.DeliveryMethod != DeliveryMethod.InsuredShipping)
+                    if (shipment.DeliveryMethod.HasValue && shipment.DeliveryMethod != DeliveryMethod.ShipToAddress)
                     {
                         // A shipping address with a country other than US is forced to US before
                         // the shipment is sent.
@@ -308,7 +308,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                         }
 
                         _checkoutState.State.Basket = await BasketService.UpdateShipmentContactAsync(_checkoutState.State.Basket.BasketId,
-                            _contactFirstNameEntry.Value, _contactLastNameEntry.Value, _contactPhoneEntry.Value, shipment);
+                            _contactFirstNameEntry.Value, _contactLastNameEntry.Value, _contactPhoneEntry.Value, shipment, default);
 
                     }
                 }

@@ -8,7 +8,6 @@ using MvvmCross.ViewModels;
 using MvvmCross.Commands;
 using Flurl.Http;
 using Ralmevik.DTO.Salesforce;
-using Ralmevik.SAL.Services;
 
 namespace Ralmevik.Core.ViewModels.Checkout
 {
@@ -19,8 +18,13 @@ namespace Ralmevik.Core.ViewModels.Checkout
         private Func<PayPalApiService.Order, Task>? _completionCallback;
         private readonly PayPalApiService _payPaldotService;
 
-        public string ApprovalUrl { set => _approvalUrl = value; }
-        public string OrderId { set => _orderId = value; }
+        public WebViewViewModel(IAggregatedServices services, PayPalApiService payPalApiService) : base(services)
+        {
+            _payPaldotService = payPalApiService;
+        }
+
+        public string ApprovalUrl { get => _approvalUrl; set => _approvalUrl = value; }
+        public string OrderId { get => _orderId; set => _orderId = value; }
         public IMvxAsyncCommand CaptureOrderCommand { get; }
 
         public override void Prepare(WebViewNavigationParams parameters)
@@ -36,7 +40,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
         {
             // The order is looked up by _orderId, which is set only through the OrderId setter,
             // never in Prepare.
-            var order = await _payPaldotService.GetOrderAsync(_orderId);
+            var order = await _payPaldotService.CaptureOrder(_orderId);
             // With no callback the fetched order is simply dropped.
             if (_completionCallback is not null)
             {

@@ -35,21 +35,25 @@ namespace Ralmevik.Core.ViewModels.Dialog
 
         public string ErrorDescription
         {
+            get => _errorDescription;
             set => SetProperty(ref _errorDescription, value);
         }
 
         public string ErrorTitle
         {
+            get => _errorTitle;
             set => SetProperty(ref _errorTitle, value);
         }
 
         public string ResolveButtonText
         {
+            get => _resolveButtonText;
             set => SetProperty(ref _resolveButtonText, value);
         }
 
         public string CancelButtonText
         {
+            get => _cancelButtonText;
             set => SetProperty(ref _cancelButtonText, value);
         }
 

@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Navigation.Parameters;
+using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels.Checkout;

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Ralmevik.Core.Routing.Presentation;
 using Ralmevik.Core.Tools;
+using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
@@ -17,6 +18,25 @@ namespace Ralmevik.Core.ViewModels.Dialog
         public BaseDialogViewModel(IMvxNavigationService navigationService)
         {
             NavigationService = navigationService;
+        }
+
+        /// <summary>For dialogs that take no services of their own: the navigation service comes from the container.</summary>
+        protected BaseDialogViewModel() : this(Mvx.IoCProvider.Resolve<IMvxNavigationService>())
+        {
+        }
+
+        /// <summary>Closes the dialog without a result.</summary>
+        protected Task<bool> CloseAsync(IMvxViewModel viewModel)
+        {
+            return NavigationService.Close(viewModel);
+        }
+
+        /// <summary>Closes the dialog, handing the result to a caller that awaits one.</summary>
+        protected Task<bool> CloseAsync<TResult>(IMvxViewModel viewModel, TResult result)
+        {
+            return viewModel is IMvxViewModelResult<TResult> resultViewModel
+                ? NavigationService.Close(resultViewModel, result)
+                : NavigationService.Close(viewModel);
         }
 
 

@@ -1,7 +1,6 @@
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.ViewModels.Cells;
-using Ralmevik.SAL.Services.Analytics;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using System;
@@ -27,9 +26,9 @@ namespace Ralmevik.Core.ViewModels.Dialog
         protected abstract Task DoSelectItemAsync(BaseCellViewModel item);
 
         public IMvxAsyncCommand CancelCommand => _cancelCommand ?? (_cancelCommand = new MvxAsyncCommand(DoCancel));
-        public Color TableBackgroundColor { set => SetProperty(ref _tableBackgroundColor, value); }
-        public ObservableCollection<BaseCellViewModel> ListItems { set => SetProperty(ref _listItems, value); }
-        public float DialogHeight { set => SetProperty(ref _dialogHeight, value); }
+        public Color TableBackgroundColor { get => _tableBackgroundColor; set => SetProperty(ref _tableBackgroundColor, value); }
+        public ObservableCollection<BaseCellViewModel> ListItems { get => _listItems; set => SetProperty(ref _listItems, value); }
+        public float DialogHeight { get => _dialogHeight; set => SetProperty(ref _dialogHeight, value); }
         /// <summary>
         /// Shows 55 per row plus 10, capped at 653, plus 100 of chrome. For example, 4 rows give
         /// 4*55+10 = 230, then 330; 20 rows reach the cap, giving 753. Throws if the list was never

@@ -1,12 +1,10 @@
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO.Salesforce;
-using Ralmevik.SAL.Services;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using System;
 using System.Threading.Tasks;
-using EventHandler = Ralmevik.Core.Events.EventHandler;
 
 namespace Ralmevik.Core.ViewModels.Dialog
 {

@@ -1,11 +1,9 @@
 using Ralmevik.Core.Interfaces;
-using Ralmevik.SAL.Services.Analytics;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using System;
 using System.Threading.Tasks;
 using Ralmevik.Core.Tools.Enums;
-using EventHandler = Ralmevik.Core.Events.EventHandler;
 
 namespace Ralmevik.Core.ViewModels.Dialog
 {
@@ -81,40 +79,48 @@ namespace Ralmevik.Core.ViewModels.Dialog
 
         public string ErrorTitle
         {
+            get => _errorTitle;
             set => SetProperty(ref _errorTitle, value);
         }
 
         public bool ErrorTitleVisibility
         {
+            get => _errorTitlevisibility;
             set => SetProperty(ref _errorTitlevisibility, value);
         }
 
         public string ErrorMsg
         {
+            get => _errorMsg;
             set => SetProperty(ref _errorMsg, value);
         }
 
         public string DismissBtnMsg
         {
+            get => _dismissBtnMsg;
             set => SetProperty(ref _dismissBtnMsg, value);
         }
 
         public bool DismissTitleVisibility
         {
+            get => _dismissTitlevisibility;
             set => SetProperty(ref _dismissTitlevisibility, value);
         }
         public bool CancelVisibility
         {
+            get => _cancelvisibility;
             set => SetProperty(ref _cancelvisibility, value);
         }
 
         public string ReloadBtnMsg
         {
+            get => _reloadBtnMsg;
             set => SetProperty(ref _reloadBtnMsg, value);
         }
 
         public bool ReloadVisibility
         {
+            get => _reloadvisibility;
             set => SetProperty(ref _reloadvisibility, value);
         }
     }

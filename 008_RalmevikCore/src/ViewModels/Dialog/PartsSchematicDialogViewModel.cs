@@ -1,35 +1,36 @@
-using Ralmevik.Core.Messenger;
-using Ralmevik.Core.Messenger.Event;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO.Salesforce;
-using Ralmevik.SAL.Services.Analytics;
 using MvvmCross.Commands;
 using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
 using System;
 using System.Threading.Tasks;
-using EventHandler = Ralmevik.Core.Events.EventHandler;
+using Ralmevik.Core.Interfaces;
 
 namespace Ralmevik.Core.ViewModels.Dialog
 {
     /// <summary>
     /// Dialog showing a product's parts diagram; it receives the product as a one-item tuple.
     /// </summary>
-    public class PartsSchematicDialogViewModel : BaseListViewModel<Tuple<Product>>
+    public class PartsSchematicDialogViewModel : BaseListViewModel<Tuple<Product>>, IMvxViewModelResult<bool>
     {
+        public PartsSchematicDialogViewModel(IAggregatedServices aggregatedServices) : base(aggregatedServices)
+        {
+        }
+
         private IMvxAsyncCommand _updateCommand;
         public IMvxAsyncCommand UpdateCommand => _updateCommand ?? (_updateCommand = new MvxAsyncCommand(async () =>
         {
             // Update and dismiss both close without a result; only OnClosedCommand closes with
             // true.
-            await CloseAsync();
+            await NavigationService.Close(this);
         }));
 
         private IMvxAsyncCommand _onDismissCommand;
         public IMvxAsyncCommand OnDismissCommand => _onDismissCommand ?? (_onDismissCommand = new MvxAsyncCommand(async () =>
         {
-            await CloseAsync();
+            await NavigationService.Close(this);
         }));
 
 
@@ -37,12 +38,13 @@ namespace Ralmevik.Core.ViewModels.Dialog
         public IMvxAsyncCommand OnClosedCommand => _onClosedCommand ?? (_onClosedCommand = new MvxAsyncCommand(async () =>
         {
             // The true result marks that the dialog was closed explicitly.
-            await CloseAsync(true);
+            await NavigationService.Close(this, true);
         }));
 
         private ButtonStyle _applyButtonStyle;
         public ButtonStyle ApplyButtonStyle
         {
+            get => _applyButtonStyle;
             set => SetProperty(ref _applyButtonStyle, value);
         }
 
@@ -50,6 +52,7 @@ namespace Ralmevik.Core.ViewModels.Dialog
         private ButtonStyle _applyPButtonStyle;
         public ButtonStyle ApplyPButtonStyle
         {
+            get => _applyPButtonStyle;
             set => SetProperty(ref _applyPButtonStyle, value);
         }
         
@@ -62,6 +65,7 @@ namespace Ralmevik.Core.ViewModels.Dialog
         private string _productImage;
         public string ProductImage
         {
+            get => _productImage;
             set => SetProperty(ref _productImage, value);
         }
 

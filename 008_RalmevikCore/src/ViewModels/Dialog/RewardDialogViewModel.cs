@@ -1,24 +1,28 @@
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO.Salesforce;
-using Ralmevik.SAL.Services.Analytics;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using System.Threading.Tasks;
-using EventHandler = Ralmevik.Core.Events.EventHandler;
+using Ralmevik.Core.Interfaces;
 
 namespace Ralmevik.Core.ViewModels.Dialog
 {
     /// <summary>
     /// Dialog telling the user about rewards, with one action button.
     /// </summary>
-    public class RewardDialogViewModel : BaseListViewModel
+    public class RewardDialogViewModel : BaseListViewModel, IMvxViewModelResult<bool>
     {
         private int _rewards;
+
+        public RewardDialogViewModel(IAggregatedServices aggregatedServices) : base(aggregatedServices)
+        {
+        }
+
         private IMvxAsyncCommand _updateCommand;
         public IMvxAsyncCommand UpdateCommand => _updateCommand ?? (_updateCommand = new MvxAsyncCommand(async () =>
         {
-            await CloseAsync();
+            await NavigationService.Close(this);
         }));
 
 
@@ -26,24 +30,27 @@ namespace Ralmevik.Core.ViewModels.Dialog
         public IMvxAsyncCommand OnClosedCommand => _onClosedCommand ?? (_onClosedCommand = new MvxAsyncCommand(async () =>
         {
             // Closes with true, while UpdateCommand closes without a result.
-            await CloseAsync(true);
+            await NavigationService.Close(this, true);
         }));
 
         private ButtonStyle __applyButtonStyle;
         public ButtonStyle ApplyButtonStyle
         {
+            get => __applyButtonStyle;
             set => SetProperty(ref __applyButtonStyle, value);
         }
 
         private string _description;
         public string Description
         {
+            get => _description;
             set => SetProperty(ref _description, value);
         }
 
         private string _buttonTitle;
         public string ButtonTitle
         {
+            get => _buttonTitle;
             set => SetProperty(ref _buttonTitle, value);
         }
 

@@ -3,16 +3,14 @@ using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.Services;
-using Ralmevik.Core.Navigation;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.DTO;
 using MvvmCross.Commands;
-using Ralmevik.Core.Extensions;
+using Ralmevik.Core.Tools.Extensions;
 using MvvmCross;
 using MvvmCross.ViewModels;
-using Ralmevik.Core.Tools.Interfaces;
 
 namespace Ralmevik.Core.ViewModels.Dialog
 {
@@ -48,26 +46,25 @@ _closeDialogonTouchCommand ?? (_closeDialogonTouchCommand =
 
 		private ButtonStyle _applyButtonStyle;
 		/// <summary>
-		/// The setter raises a change notification through SetProperty; there is no public getter,
-		/// so only the view-model reads the stored style.
+		/// The setter raises a change notification through SetProperty.
 		/// </summary>
-		public ButtonStyle ApplyButtonStyle { set { SetProperty(ref _applyButtonStyle, value); } }
+		public ButtonStyle ApplyButtonStyle { get => _applyButtonStyle; set { SetProperty(ref _applyButtonStyle, value); } }
 
 		private string _Title;
-		public string UseMyPerksAccoutTitle { set { SetProperty(ref _Title, value); } }
+		public string UseMyPerksAccoutTitle { get => _Title; set { SetProperty(ref _Title, value); } }
 
 		private string _titleContext;
-		public string UseMyPerksAccoutContext { set { SetProperty(ref _titleContext, value); } }
+		public string UseMyPerksAccoutContext { get => _titleContext; set { SetProperty(ref _titleContext, value); } }
 
 		private string _barcodeValue;
-		public string BarcodeValue { set { SetProperty(ref _barcodeValue, value); } }
+		public string BarcodeValue { get => _barcodeValue; set { SetProperty(ref _barcodeValue, value); } }
 
 		private bool _isAPIWorking;
 		/// <summary>
 		/// Setting this raises a change notification only when the value differs from the stored
 		/// one.
 		/// </summary>
-		public bool isAPIWorking { set { SetProperty(ref _isAPIWorking, value); } }
+		public bool isAPIWorking { get => _isAPIWorking; set { SetProperty(ref _isAPIWorking, value); } }
 
 		private bool HandleOutsideTap;
 	}

@@ -4,7 +4,6 @@ using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Services;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Dialog;
-using Ralmevik.Core.ViewModels.Dialogs;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using System;
@@ -34,7 +33,7 @@ namespace Ralmevik.Core.ViewModels.Dialog
 		private readonly Func<string, Task> _updateZipCodeCallback;
 
 		private string _errorMessage;
-		public string ErrorMessage { set { SetProperty(ref _errorMessage, value); } }
+		public string ErrorMessage { get => _errorMessage; set { SetProperty(ref _errorMessage, value); } }
 
 		public TextChangedHandler textChangedHandler;
 		public EventArgs e;
@@ -52,7 +51,7 @@ namespace Ralmevik.Core.ViewModels.Dialog
 		/// <summary>
 		/// SetProperty skips the notification when the same ZIP text is assigned again.
 		/// </summary>
-		public string Value { set { SetProperty(ref _value, value); } }
+		public string Value { get => _value; set { SetProperty(ref _value, value); } }
 		Regex ZipRegex;
 	}
 }

@@ -1,10 +1,9 @@
-using Ralmevik.Core.ViewModels.Artifacts;
 using Ralmevik.Core.Interfaces;
 using MvvmCross.Commands;
 using Ralmevik.Core.Tools.Constants;
 using Ralmevik.DTO;
 using Ralmevik.Core.Tools.Enums;
-using Ralmevik.Core.Messages;
+using Ralmevik.Core.Tools.Messages;
 
 namespace Ralmevik.Core.ViewModels.FindDealer
 {

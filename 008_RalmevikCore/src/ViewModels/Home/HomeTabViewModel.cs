@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using Acr.UserDialogs;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models;
-using Ralmevik.Core.Navigation.Parameters;
+using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Constants;
 using Ralmevik.Core.Tools.Extensions;
@@ -13,9 +13,7 @@ using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Tools.Messages;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Checkout;
-using Ralmevik.Core.ViewModels.ManagePoolProfiles;
 using Ralmevik.Core.ViewModels.Rewards;
-using Ralmevik.Core.ViewModels.Settings;
 using Ralmevik.Core.ViewModels.WaterTesting.AccuBlue;
 using Ralmevik.DTO;
 using Ralmevik.DTO.Constants;
@@ -26,6 +24,7 @@ using Ralmevik.SAL.Salesforce;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Xamarin.Essentials;
+using Product = Ralmevik.DTO.Salesforce.Product;
 namespace Ralmevik.Core.ViewModels.Home
 {
     /// <summary>
@@ -45,12 +44,8 @@ namespace Ralmevik.Core.ViewModels.Home
         /// row.
         /// </summary>
         private readonly List<OrderStatusEnum> _orderProgressStatus = new List<OrderStatusEnum>(){
-            OrderStatusEnum.Ready_for_pickup,
-            OrderStatusEnum.Backordered,
-            OrderStatusEnum.Confirmed,
-            OrderStatusEnum.Ready_to_ship,
-            OrderStatusEnum.Partially_shipped,
-            OrderStatusEnum.Shipped};
+            OrderStatusEnum.New,
+            OrderStatusEnum.Open};
 
         private MvxInteraction<ToggleAnimation> _warningBannerAnimation = new MvxInteraction<ToggleAnimation>();
 
@@ -227,7 +222,7 @@ namespace Ralmevik.Core.ViewModels.Home
                          // stays as it was.
                          _warningDisplayed = warningNeedsDisplay;
                      }
-                }, true, HandleUnauthorized, source: "InitViewAsync");
+                }, true, HandleUnauthorized, memberName: "InitViewAsync");
         }
 
         /// <summary>
@@ -356,7 +351,7 @@ namespace Ralmevik.Core.ViewModels.Home
                 // The badge shows the sum of item quantities, not the number of lines; with no
                 // items it is 0.
                 CartItemCount = basket.ProductItems?.Sum(x => (int)x.Quantity) ?? 0;
-            }, exceptionHandler: HandleAddToBasketErrorsAsync, source: "DoAddToCart");
+            }, onApiError: HandleAddToBasketErrorsAsync, memberName: "DoAddToCart");
         }
 
         /// <summary>

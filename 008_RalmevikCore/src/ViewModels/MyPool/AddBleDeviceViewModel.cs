@@ -2,19 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Ralmevik.SAL.Framework;
 using Ralmevik.DTO;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.ViewModels.Cells;
 
 // Multilanguage
-using Ralmevik.Core.Language;
 using MvvmCross;
 using Ralmevik.Core.Interfaces;
 using MvvmCross.Commands;
 using ShinyCoreBluetooth.Core.Models;
 using Ralmevik.Core.Models;
-using Ralmevik.Core.Navigation;
 
 namespace Ralmevik.Core.ViewModels.MyPool
 {

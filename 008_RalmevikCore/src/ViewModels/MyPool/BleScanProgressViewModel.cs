@@ -1,9 +1,6 @@
 using System;
-using Ralmevik.Core.FileManager;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Language;
 using Ralmevik.Core.Models;
-using Ralmevik.Core.Navigation;
 using Ralmevik.Core.Services;
 using MvvmCross;
 using MvvmCross.Commands;

@@ -1,7 +1,6 @@
 using System;
 using Acr.UserDialogs;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Resource;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.SAL;
@@ -39,6 +38,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 		private double _calibrationProgress;
 		public double CalibrationProgress
 		{
+			get => _calibrationProgress;
 			set => SetProperty(ref _calibrationProgress, value);
 		}
 

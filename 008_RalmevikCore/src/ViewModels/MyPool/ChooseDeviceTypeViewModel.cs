@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Acr.UserDialogs;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models;
-using Ralmevik.Core.Resource;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.ViewModels.Cells;
@@ -49,11 +48,13 @@ namespace Ralmevik.Core.ViewModels.MyPool
 
 		public BleDeviceTypeListCellViewModel DeviceTypes
 		{
+			get => _deviceTypes;
 			set => SetProperty(ref _deviceTypes, value);
 		}
 
 		public bool ScanButtonEnabled
 		{
+			get => _scanButtonEnabled;
 			set => SetProperty(ref _scanButtonEnabled, value);
 		}
 

@@ -2,7 +2,6 @@ using System.Linq;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Ralmevik.DTO;
-using Ralmevik.Core.Resource;
 using Ralmevik.Core.ViewModels.Cells;
 using System;
 using Acr.UserDialogs;
@@ -37,6 +36,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 
 		public Device Device
 		{
+			get => _device;
 			set => SetProperty(ref _device, value);
 		}
 

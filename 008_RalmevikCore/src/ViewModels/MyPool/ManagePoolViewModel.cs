@@ -1,7 +1,6 @@
 using Acr.UserDialogs;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.ViewModels.WaterTesting.AccuBlue;
-using Ralmevik.Core.ViewModels.WaterTesting.SpinLite;
 
 namespace Ralmevik.Core.ViewModels.MyPool;
 

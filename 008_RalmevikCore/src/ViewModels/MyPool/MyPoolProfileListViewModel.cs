@@ -3,10 +3,8 @@ using Humanizer;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Constants;
 using Ralmevik.Core.Tools.Enums;
-using Ralmevik.Core.ViewModels.Artifacts;
-using Ralmevik.Core.ViewModels.Base;
+using Ralmevik.Core.ViewModels;
 using Ralmevik.Core.ViewModels.Cells;
-using Ralmevik.Core.ViewModels.Favourites;
 using Ralmevik.Core.ViewModels.FindDealer;
 using Ralmevik.DTO;
 

@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
+using Constants = Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.MyPool
 {
@@ -106,7 +107,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
                     _poolProfile.PoolName = $"Default - {_poolProfile.Id}";
                 }
 
-                var response = await HomeService.GetHomePageDataAsync();
+                var response = await HomeService.GetHomePageDataAsync(false);
                 // A null pool list from the service becomes an empty list, so the Any check below
                 // never meets null and the no-pool branch is taken instead.
                 response.PoolProfile = response.PoolProfile?.SanitizeAndLogPoolProfileErrors(Logger, SessionProvider.Session.Customer.Email, SessionProvider.Session.Customer.CRelateCustomerID) ?? new List<PoolProfile>();
@@ -247,7 +248,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
         {
             return GetFromApi(async () =>
             {
-                var response = await HomeService.GetHomePageDataAsync();
+                var response = await HomeService.GetHomePageDataAsync(false);
                 // A null chemical list means there is no test to show for this pool, and the water
                 // test cell is then left out.
                 var chemicalList = response.GetChemicalList(_poolProfile);

@@ -9,13 +9,11 @@ using System.Threading.Tasks;
 using Ralmevik.DTO;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Models;
-using Ralmevik.Core.Tools.Models;
 using Ralmevik.DTO.Responses;
-using Ralmevik.Core.ViewModels.Cells.WaterTreatments;
 using MvvmCross.Commands;
 using System;
-using Ralmevik.Core.Interfaces.Managers;
 using Cie.Common.Mobile;
+using Constants = Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.MyPool
 {

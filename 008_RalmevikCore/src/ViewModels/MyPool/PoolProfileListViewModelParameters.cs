@@ -8,8 +8,8 @@ public class PoolProfileListViewModelParameters
     Device _device;
     bool _deviceHasResults;
 
-    public Device Device { set => _device = value; }
-    public bool DeviceHasResults { set => _deviceHasResults = value; }
+    public Device Device { get => _device; set => _device = value; }
+    public bool DeviceHasResults { get => _deviceHasResults; set => _deviceHasResults = value; }
     public PoolProfileListViewModelParameters()
     {
 

@@ -14,6 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
+using Ralmevik.Core.Tools.Extensions;
 
 namespace Ralmevik.Core.ViewModels.MyPool
 {
@@ -121,7 +122,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
             cells.Add(_selectionCell);
 
             // Prepare must run before the view appears, since a null profile would throw here.
-            if (_poolProfile.PoolType == PoolType.Saltwater)
+            if (_poolProfile.IsSaltPool())
             {
                 cells.Add(_messageCell);
             }

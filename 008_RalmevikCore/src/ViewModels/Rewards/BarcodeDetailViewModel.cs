@@ -10,6 +10,7 @@ using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO;
+using Constants = Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.Rewards
 {
@@ -96,7 +97,7 @@ namespace Ralmevik.Core.ViewModels.Rewards
 
             // Opens on the tapped item without animation; this also triggers OnIndexChanged for
             // the starting batch.
-            GoToIndex(parameter.ItemIndex, swipeToItem: false);
+            GoToIndex(parameter.ItemIndex, animated: false);
         }
 
         void UpdateLabel(int index)

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using LESService;
 using MvvmCross.Commands;
 using MvvmCross.Converters;
 using System;
@@ -10,7 +9,6 @@ using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Models;
 using MvvmCross.ViewModels;
 using Ralmevik.Core.Services;
-using Ralmevik.DTO.Static;
 using Ralmevik.Core.ViewModels.StoreLocator;
 using Ralmevik.DTO.Salesforce;
 
@@ -136,7 +134,7 @@ namespace Ralmevik.Core.ViewModels.Shop
                     this.SelectedStore = null;
                 }
 
-            }, showLoading: false);
+            }, showLoadingIndicator: false);
         }
     }
 }

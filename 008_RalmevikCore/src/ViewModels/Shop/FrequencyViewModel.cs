@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Ralmevik.Core.Services.Requests;
 using Ralmevik.DTO;
 using MvvmCross.Commands;
 using Ralmevik.Core.Interfaces;
@@ -9,7 +8,6 @@ using Ralmevik.DTO.Salesforce;
 using Ralmevik.Core.ViewModels.Dialog;
 using Ralmevik.Core.Stores;
 using MvvmCross.Navigation;
-using Ralmevik.Core.ViewModels.Locations;
 
 namespace Ralmevik.Core.ViewModels.Shop
 {

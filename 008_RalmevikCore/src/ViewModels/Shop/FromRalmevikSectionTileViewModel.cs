@@ -8,8 +8,6 @@ using MvvmCross.Commands;
 using Humanizer;
 using MvvmCross.Navigation;
 using Ralmevik.Core.Tools.Enums;
-using Ralmevik.Core.Tools.Strings;
-using Ralmevik.Core.Tools.Extensions.MvxNavigationExtensions;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Models.Analytics;
 using Ralmevik.Core.Interfaces;
@@ -35,11 +33,11 @@ namespace Ralmevik.Core.ViewModels.Shop
         private readonly Func<Task> _onCellSelected;
         private IMvxAsyncCommand _cellSelectedCommand;
 
-        public FromRalmevikSectionViewModel Parent { set => _parent = value; }
-        public string Key { set => _key = value; }
-        public string Image { set => _image = value; }
-        public string HeadingText { set => _headingText = value; }
-        public string CaptionText { set => _captionText = value; }
+        public FromRalmevikSectionViewModel Parent { get => _parent; set => _parent = value; }
+        public string Key { get => _key; set => _key = value; }
+        public string Image { get => _image; set => _image = value; }
+        public string HeadingText { get => _headingText; set => _headingText = value; }
+        public string CaptionText { get => _captionText; set => _captionText = value; }
 
         /// <summary>
         /// False while OnCellSelected is null, so the view should not invoke CellSelectedCommand in

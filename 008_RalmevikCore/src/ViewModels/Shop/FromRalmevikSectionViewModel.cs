@@ -3,11 +3,9 @@ using System.Drawing;
 using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross.Commands;
 using Ralmevik.Core.Tools.Enums;
-using Ralmevik.Core.Tools.Strings;
 using Ralmevik.Core.Tools.Constants;
 using Ralmevik.Core.Models.Analytics;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Services.Requests;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.Core.Models.ModelState;
 
@@ -25,15 +23,15 @@ namespace Ralmevik.Core.ViewModels.Shop
         private int _listItemsCount;
         private readonly IAggregatedServices _aggregatedServices;
 
-        public string Title { set => _title = value; }
-        public bool IsTextVisible { set => _isTextVisible = value; }
-        public ObservableCollection<BaseCellViewModel> ListItems { set => _listItems = value; }
+        public string Title { get => _title; set => _title = value; }
+        public bool IsTextVisible { get => _isTextVisible; set => _isTextVisible = value; }
+        public ObservableCollection<BaseCellViewModel> ListItems { get => _listItems; set => _listItems = value; }
         public Color TitleColor => Color.White;
         public TextStyleEnum TitleTextStyleEnum => TextStyleEnum.Bold;
         public TextAlignment TextAlignment => TextAlignment.Center;
-        public TextStyleEnum TextStyleEnum { set => _textStyleEnum = value; }
+        public TextStyleEnum TextStyleEnum { get => _textStyleEnum; set => _textStyleEnum = value; }
         public int TextSize => 18;
-        public int ListItemsCount { set => _listItemsCount = value; }
+        public int ListItemsCount { get => _listItemsCount; set => _listItemsCount = value; }
 
         /// <summary>
         /// The data source is filled during construction, so the services must be given before that

@@ -6,7 +6,6 @@ using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross.Commands;
 using System.Threading.Tasks;
 using Ralmevik.Core.Tools.Enums;
-using Ralmevik.Core.Tools.Strings;
 using Ralmevik.Core.Tools.Constants;
 using Humanizer;
 using Ralmevik.Core.Models.Analytics;

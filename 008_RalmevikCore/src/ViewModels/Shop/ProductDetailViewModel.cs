@@ -26,6 +26,7 @@ namespace Ralmevik.Core.ViewModels.Shop
     using MvvmCross.ViewModels;
     using Xamarin.Essentials;
     using static Tools.Helpers.AnalyticsHelper;
+    using Product = Ralmevik.DTO.Salesforce.Product;
 
     public class ProductDetailViewModel : BaseListViewModel<ProductDetailParameter>
     {
@@ -188,8 +189,8 @@ namespace Ralmevik.Core.ViewModels.Shop
                 // is judged for shipping. On a reload the shopper's current ship or pickup choice
                 // is kept.
                 var mode = _fulfilmentOptionsCellViewModel?.IsShipToHome ?? true
-                    ? DeliveryMethod.Ship
-                    : DeliveryMethod.Pickup;
+                    ? DeliveryMethod.ShipToAddress
+                    : DeliveryMethod.PickUpAtStore;
 
                 // The order of these checks sets which label wins: online-only first, then out of
                 // stock, then in-store only, and only then is the button enabled. Online-only also
@@ -311,8 +312,8 @@ namespace Ralmevik.Core.ViewModels.Shop
             // Shipping is chosen whenever the fulfilment cell reports ship-to-home. The store
             // argument is used only for the stock check.
             var mode = _fulfilmentOptionsCellViewModel.IsShipToHome
-                ? DeliveryMethod.Ship
-                : DeliveryMethod.Pickup;
+                ? DeliveryMethod.ShipToAddress
+                : DeliveryMethod.PickUpAtStore;
 
             if (_currentProduct.IsOutOfStock(mode, store))
             {
@@ -327,12 +328,12 @@ namespace Ralmevik.Core.ViewModels.Shop
         private async Task<SelectedStoreAvailability> DoChangeMyStore()
         {
             var mode = _fulfilmentOptionsCellViewModel?.IsShipToHome ?? true
-                ? DeliveryMethod.Ship
-                : DeliveryMethod.Pickup;
+                ? DeliveryMethod.ShipToAddress
+                : DeliveryMethod.PickUpAtStore;
 
             var analyticsBundle = AnalyticsHelper.Create(AnalyticsService, ShopStoreSelectorCta);
-            SetParameter(analyticsBundle, "referer", GetHumanReadableName(this));
-            SetParameter(analyticsBundle, "oos", _currentProduct.IsOutOfStock(mode));
+            analyticsBundle.SetParameter("referer", this.GetHumanReadableName());
+            analyticsBundle.SetParameter("oos", _currentProduct.IsOutOfStock(mode));
 
             var parameters = new ItemPickupParameter
             {
@@ -359,7 +360,7 @@ namespace Ralmevik.Core.ViewModels.Shop
                     _store = storeAvailability.Store;
                     OnDeliveryOptionChange(_store);
                 },
-                appendEvent: nameof(DoChangeMyStore));
+                memberName: nameof(DoChangeMyStore));
             }
 
             // This runs whether or not the store changed, so an in-store-only product gets its
@@ -369,9 +370,9 @@ namespace Ralmevik.Core.ViewModels.Shop
                 OnDeliveryOptionChange(_store);
             }
 
-            SetParameter(analyticsBundle, "changed", storedWasChanged);
-            SetParameter(analyticsBundle, "store_id", ((BaseStore)_store)?.Id);
-            Send(analyticsBundle);
+            analyticsBundle.SetParameter("changed", storedWasChanged);
+            analyticsBundle.SetParameter("store_id", ((BaseStore)_store)?.Id);
+            analyticsBundle.Send();
             // Only the fulfilment row is redrawn, to show the new store. Its index is taken from
             // the current list.
             reloadRequest.Raise(new ReloadRowsArgs(new int[] { ListItems.IndexOf(_fulfilmentOptionsCellViewModel) }));
@@ -524,8 +525,8 @@ namespace Ralmevik.Core.ViewModels.Shop
                 await NavigationService.ChangePresentation(
                     new ShowDialogPresentationHint(_addToCartDialogViewModelLazy.Value));
             },
-            appendEvent: nameof(DoAddToCart),
-            exceptionHandler: HandleAddToBasketErrorsAsync);
+            memberName: nameof(DoAddToCart),
+            onApiError: HandleAddToBasketErrorsAsync);
         }
 
         /// <summary>

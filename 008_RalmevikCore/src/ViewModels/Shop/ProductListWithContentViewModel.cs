@@ -1,17 +1,12 @@
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Managers.Base;
-using Ralmevik.Core.Managers.Interfaces;
-using Ralmevik.Core.Messages;
+using Ralmevik.Core.Tools.Messages;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.Routing.Parameters;
-using Ralmevik.Core.ServiceAggregator.Interfaces;
-using Ralmevik.Core.Services.Interfaces;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Tools.Helpers;
-using Ralmevik.Core.ViewModels.Base;
+using Ralmevik.Core.ViewModels;
 using Ralmevik.Core.ViewModels.Cells;
-using Ralmevik.Core.ViewModels.ErrorViews;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
@@ -73,31 +68,36 @@ public class ProductListWithContentViewModel : BaseProductSearchViewModel, IMvxV
     private string _filterTitle = LocalizedTextSource.Instance.GetText(LocalizationKeys.Programs);
     public string FilterTitle
     {
+        get => _filterTitle;
         set => SetProperty(ref _filterTitle, value);
     }
 
     private List<BaseCellViewModel>? cellViewModels;
     public List<BaseCellViewModel>? CellViewModels
     {
+        get => cellViewModels;
         set => SetProperty(ref cellViewModels, value);
     }
 
     private Category _selectedCategory;
     public Category SelectedCategory
     {
+        get => _selectedCategory;
         set => SetProperty(ref _selectedCategory, value);
     }
 
     private int _spacerMargin;
     public int SpacerMargin
     {
+        get => _spacerMargin;
         set => SetProperty(ref _spacerMargin, value);
     }
 
     private bool _loadDone;
     public bool LoadDone
     {
-        set => SetProperty(ref this._loadDone, value);
+        get => _loadDone;
+        set => SetProperty(ref _loadDone, value);
     }
 
 

@@ -13,6 +13,8 @@ using Ralmevik.Core.Models;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross.Plugin.Messenger;
+using MvvmCross.ViewModels;
+using Constants = Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.Shop
 {
@@ -20,7 +22,7 @@ namespace Ralmevik.Core.ViewModels.Shop
     /// Paged product list for a category, brand, text or filter search. The stack keeps parent
     /// category ids so Back can climb out of category drill-down before closing the screen.
     /// </summary>
-    public class ProductsListViewModel : BaseProductSearchViewModel, IPaginatedListViewModel<ProductSearchHit>
+    public class ProductsListViewModel : BaseProductSearchViewModel, IPaginatedListViewModel<ProductSearchHit>, IMvxViewModel<ProductSearchParamter>
     {
         public ProductsListViewModel(IAggregatedServices aggregatesServices) : base(aggregatesServices)
         {
@@ -124,7 +126,7 @@ namespace Ralmevik.Core.ViewModels.Shop
             return GetFromApi(async () =>
             {
                 var items = new PaginatedObservableCollection<ProductSearchHit>(this, 15,
-                                                                                1, loadInitially: true);
+                                                                                1, true);
                 //show collection 
                 if(_productSearch?.SearchType == SearchSuggestionEnum.Category)
                 {

@@ -15,17 +15,19 @@ public class RecentSearchListViewModel : BaseCellViewModel
     private ObservableCollection<BaseCellViewModel> _listItems;
     public ObservableCollection<BaseCellViewModel> ListItems
     {
-        set => SetProperty(ref this._listItems, value);
+        get => _listItems;
+        set => SetProperty(ref _listItems, value);
     }
 
     public Color TitleColor => Color.FromArgb(0xD5, 0xD7, 0xD7);
-    public TextStyleEnum TitleTextStyleEnum => TextStyleEnum.Header;
+    public TextStyleEnum TitleTextStyleEnum => TextStyleEnum.Bold;
     public TextAlignment TextAlignment => TextAlignment.Left;
 
-    private TextStyleEnum _textStyleEnum = TextStyleEnum.Title;
+    private TextStyleEnum _textStyleEnum = TextStyleEnum.Semibold;
     public TextStyleEnum TextStyleEnum
     {
-        set => SetProperty(ref this._textStyleEnum, value);
+        get => _textStyleEnum;
+        set => SetProperty(ref _textStyleEnum, value);
     }
     /// <summary>
     /// Evaluates to 20 when ListItemsCount is 2 and 16 otherwise. Max never raises either value.
@@ -35,6 +37,7 @@ public class RecentSearchListViewModel : BaseCellViewModel
     private int _listItemsCount;
     public int ListItemsCount
     {
+        get => _listItemsCount;
         set => SetProperty(ref _listItemsCount, value);
     }
     #endregion

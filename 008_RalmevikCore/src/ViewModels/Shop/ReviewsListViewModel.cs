@@ -1,6 +1,5 @@
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Tools;
-using Ralmevik.Core.Tools.Factories;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO.Enums;
@@ -11,6 +10,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
+using Constants = Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.Shop
 {

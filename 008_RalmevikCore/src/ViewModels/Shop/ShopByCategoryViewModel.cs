@@ -1,6 +1,6 @@
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Tools.Helpers;
-using Ralmevik.Core.ViewModels.Base;
+using Ralmevik.Core.ViewModels;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO.Salesforce;
 using System.Collections.ObjectModel;

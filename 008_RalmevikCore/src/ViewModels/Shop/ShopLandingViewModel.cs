@@ -1,19 +1,13 @@
 using System;
-using Ralmevik.Core.Helpers.Extentions;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-using Ralmevik.Core.Helpers;
+using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Interfaces.Layout;
-using Ralmevik.Core.Model.Formatter;
 using Ralmevik.Core.Models;
-using Ralmevik.Core.Resources;
 using Ralmevik.Core.Routing.Parameters;
-using Ralmevik.Core.Routing.Parameters.Wrapper;
-using Ralmevik.Core.ViewModels.Builder;
 using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross.Commands;
 using MvvmCross.Plugin.Messenger;
@@ -50,11 +44,12 @@ namespace Ralmevik.Core.ViewModels.Shop
         public IMvxAsyncCommand SelectMyStoreCommand => _selectMyStoreCommand;
         public IMvxAsyncCommand ReloadpageCommand => _reloadpageCommand;
         private int _spacerMargin;
-        public int SpacerMargin { set => _ = SetProperty(ref _spacerMargin, value); }
+        public int SpacerMargin { get => _spacerMargin; set => _ = SetProperty(ref _spacerMargin, value); }
         private bool _loadDone = false;
         public bool LoadDone
         {
-            set => _ = SetProperty(ref _loadDone, value);
+            get => _loadDone;
+            set => SetProperty(ref _loadDone, value);
         }
 
         Store _store;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.NavigationServices;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;

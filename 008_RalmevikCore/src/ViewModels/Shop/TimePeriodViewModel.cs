@@ -1,6 +1,4 @@
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Interfaces.Layout;
-using Ralmevik.Core.Resources;
 using Ralmevik.Core.ViewModels.Dialog;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Interfaces.Layout;
 using Ralmevik.Core.Models.ModelState;
 using Ralmevik.Core.ViewModels.Account;
 using MvvmCross.ViewModels;
@@ -11,7 +10,7 @@ namespace Ralmevik.Core.ViewModels.Shop
     public class WarrantyCreateAccountViewModel : CreateAccountViewModel, IMvxViewModelResult<string>
     {
         TaskCompletionSource<object> _closeCompletionSource;
-        public TaskCompletionSource<object> CloseCompletionSource { set => _closeCompletionSource = value; }
+        public TaskCompletionSource<object> CloseCompletionSource { get => _closeCompletionSource; set => _closeCompletionSource = value; }
 
         /// <summary>
         /// When the view closes and the close task is still pending, it completes with whether a

@@ -7,14 +7,11 @@ using Ralmevik.Core.Tools.Messages;
 using Ralmevik.SAL;
 using Ralmevik.Core.Interfaces;
 using Acr.UserDialogs;
-using Ralmevik.Core.Navigation;
 using Ralmevik.Core.Routing.Presentation;
 using Ralmevik.Core.ViewModels.Account;
 using Ralmevik.DTO.Constants;
 using System;
-using Ralmevik.Core.Tools.Messages.ShopParameters;
 using Ralmevik.DTO;
-using Ralmevik.SAL.Exceptions;
 
 namespace Ralmevik.Core.ViewModels.Shop
 {

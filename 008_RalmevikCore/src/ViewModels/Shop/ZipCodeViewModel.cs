@@ -4,16 +4,17 @@ using Microsoft.Maui.Devices.Sensors;
 using MvvmCross;
 using MvvmCross.ViewModels;
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Interfaces.Layout;
-using Ralmevik.Core.Resources;
 using Ralmevik.Core.ViewModels.Cells;
-using Ralmevik.SAL.Interface.Services;
 
 namespace Ralmevik.Core.ViewModels.Shop
 {
     public class ZipCodeViewModel : BaseListViewModel, IMvxViewModelResult<bool>
     {
         EntryCellViewModel _zipCodeCell;
+
+        public ZipCodeViewModel(IAggregatedServices aggregatedServices) : base(aggregatedServices)
+        {
+        }
      
         MvxAsyncCommand _anchorButtonCommand;
         public MvxAsyncCommand AnchorButtonCommand => _anchorButtonCommand;
@@ -23,9 +24,9 @@ namespace Ralmevik.Core.ViewModels.Shop
         /// Always false, so this prompt offers no cancel button.
         /// </summary>
         public bool CancelButtonVisible => false;
-        public string AnchorButtonTitle { set => _ = SetProperty(ref _anchorButtonTitle, value); }
+        public string AnchorButtonTitle { get => _anchorButtonTitle; set => _ = SetProperty(ref _anchorButtonTitle, value); }
         TaskCompletionSource<object> _closeCompletionSource;
-        public TaskCompletionSource<object> CloseCompletionSource { set => _closeCompletionSource = value; }
+        public TaskCompletionSource<object> CloseCompletionSource { get => _closeCompletionSource; set => _closeCompletionSource = value; }
 
         /// <summary>
         /// When the view closes and the close task is still pending, it completes with false, so a

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Tools.Helpers;
-using Ralmevik.Core.Tools.NetworkClient.Service;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;

@@ -153,7 +153,7 @@ namespace Ralmevik.Core.ViewModels.StoreLocator
                         AnalyticsHelper.Create(AnalyticsService, AnalyticsHelper.StoreLocatorSearchEvent)
                                        .SetParameter("is_shop_tab", (this is SelectMyStoreLocatorViewModel))
                                        .SetParameter("input", searchQuery));
-                }, errorMessage: null, title: null, activityIdentifier: nameof(DoFindStoresAsync));
+                }, memberName: nameof(DoFindStoresAsync));
             }
 
             return Task.CompletedTask;
@@ -161,7 +161,7 @@ namespace Ralmevik.Core.ViewModels.StoreLocator
 
         protected virtual Task<StoreResult> DownloadStoreResultAsync(Location position, double? maxDistance)
         {
-            return StoreLocatorService.GetStoresAsync(position.Latitude, position.Longitude, unit: "mi", maxDistance: maxDistance);
+            return StoreLocatorService.GetStoresAsync(position.Latitude, position.Longitude, distanceUnit: "mi", maxDistance: maxDistance);
         }
 
         protected virtual Task<Store> DownloadStoreResultAsync(string storeId)
@@ -245,7 +245,7 @@ namespace Ralmevik.Core.ViewModels.StoreLocator
                     InsertStores(storeViewModels, insertCells.ToArray()), position);
 
                 SearchButtonVisible = false;
-            }, title: null, errorMessage: null, activityIdentifier: nameof(GetStoresAsync));
+            }, memberName: nameof(GetStoresAsync));
         }
 
         protected virtual List<BaseStoreCellViewModel> InsertCells()

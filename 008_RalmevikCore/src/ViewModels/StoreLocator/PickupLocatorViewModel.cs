@@ -8,8 +8,6 @@ using Ralmevik.Core.Tools.Helpers;
 using MvvmCross.ViewModels;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Services;
-using LESService;
-using Ralmevik.DTO.Static;
 using Ralmevik.Core.Interfaces;
 using Xamarin.Essentials;
 using Ralmevik.DTO.Salesforce;
@@ -124,7 +122,7 @@ namespace Ralmevik.Core.ViewModels.StoreLocator
 
             if (indexItemRefresh >= 0)
             {
-                this.reloadRequest.Raise(new ReloadRowsArgs(indexItemRefresh));
+                this.reloadRequest.Raise(new ReloadRowsArgs(new int[] { indexItemRefresh }));
             }
 
             return NavigationService.Close(this, storeAvailability);

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Ralmevik.Core.Models;
 using Xamarin.Essentials;
 using Ralmevik.Core.Tools;
-using Ralmevik.DTO.Response.Store;
 using Ralmevik.DTO.Salesforce;
 
 namespace Ralmevik.Core.ViewModels.StoreLocator

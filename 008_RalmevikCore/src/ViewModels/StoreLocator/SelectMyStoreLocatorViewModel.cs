@@ -6,10 +6,9 @@ using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Helpers;
 using MvvmCross.ViewModels;
 using Ralmevik.Core.Services;
-using LESService;
-using Ralmevik.DTO.Static;
 using System.Linq;
 using Ralmevik.DTO.Salesforce;
+using Ralmevik.Core.Tools.Extensions;
 
 namespace Ralmevik.Core.ViewModels.StoreLocator
 {
@@ -78,7 +77,7 @@ namespace Ralmevik.Core.ViewModels.StoreLocator
             // Index 0 is never reloaded here, since the check is > 0 rather than >= 0.
             if (currentStoreSelected > 0)
             {
-                reloadRequest.Raise(new ReloadRowsArgs(currentStoreSelected));
+                reloadRequest.Raise(new ReloadRowsArgs(new int[] { currentStoreSelected }));
             }
 
             await HandleMyStore(store.Id);
@@ -87,7 +86,7 @@ namespace Ralmevik.Core.ViewModels.StoreLocator
 
             if (previousStoreSelectedIndex > 0)
             {
-                reloadRequest.Raise(new ReloadRowsArgs(previousStoreSelectedIndex));
+                reloadRequest.Raise(new ReloadRowsArgs(new int[] { previousStoreSelectedIndex }));
             }
 
             await NavigationService.Close(this, store);

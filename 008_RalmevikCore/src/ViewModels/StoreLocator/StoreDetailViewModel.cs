@@ -5,15 +5,10 @@ using MvvmCross.Commands;
 using Ralmevik.Core.ViewModels.Cells;
 using System.Collections.ObjectModel;
 using Ralmevik.Core.Services;
-using LESService;
-using Ralmevik.DTO.Static;
 using System;
-using Ralmevik.DTO.Static.Forter;
-using Ralmevik.Core.Tools.Forter.Helpers;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.DTO.Salesforce;
 using Xamarin.Essentials;
-using Ralmevik.Core.Services.Platform;
 
 namespace Ralmevik.Core.ViewModels.StoreLocator
 {

@@ -1,11 +1,7 @@
-using Ralmevik.Core.ViewModels.Results;
 using Ralmevik.DTO;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.Core.Tools.Constants;
-using Ralmevik.Core.Stores.Requests;
 using Ralmevik.Core.Tools.Enums;
-using Ralmevik.Core.Tools.Strings;
-using Ralmevik.Core.ViewModels.Chat;
 using MvvmCross.Commands;
 using System.Threading.Tasks;
 using Ralmevik.Core.ViewModels.Cells;

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Cie.Common.Mobile.Models;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models.ModelState;
 using Ralmevik.Core.Routing.Presentation;
@@ -75,7 +74,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
                 {
                     await NavigationService.ChangePresentation(new RemoveViewModelFromBackStackHint(this));
                 }
-            }, true, errorMessage: "SavePoolProfileAsync");
+            }, true, memberName: "SavePoolProfileAsync");
         }
 
         /// <summary>

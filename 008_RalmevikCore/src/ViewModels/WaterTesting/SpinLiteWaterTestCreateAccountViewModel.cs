@@ -10,6 +10,7 @@ using Ralmevik.DTO;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.ViewModels;
 using Strings = Ralmevik.Core.Tools.Strings;
+using Customer = Ralmevik.DTO.Salesforce.Customer;
 
 namespace Ralmevik.Core.ViewModels.WaterTesting
 {
@@ -45,7 +46,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
                 {
                     profiles = await PoolProfileService.GetPoolProfileListAsync();
 
-                }, true, errorMessage: "OnAccountCreatedAsync");
+                }, true, memberName: "OnAccountCreatedAsync");
             }
 
             // If the user didn't have a pool profile, going straight to the water test would result in a crash.

@@ -81,7 +81,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
 
                 await NavigationService.ChangePresentation(new RemoveViewModelFromBackStackHint(this));
 
-            }, true, errorMessage: "GoToNextSetp");
+            }, true, memberName: "GoToNextSetp");
         }
     }
 }

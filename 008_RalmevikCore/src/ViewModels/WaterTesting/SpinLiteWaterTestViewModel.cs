@@ -73,7 +73,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
 
                 var diskTypeNames = diskTypes.Select(d => d.Humanize());
 
-                var home = await HomeService.GetHomePageDataAsync();
+                var home = await HomeService.GetHomePageDataAsync(false);
                 // A missing pool list becomes an empty list, giving an empty dropdown instead of a
                 // null reference.
                 home.PoolProfile = home.PoolProfile?.SanitizeAndLogPoolProfileErrors(Logger, SessionProvider.Session.Customer.Email, SessionProvider.Session.Customer.CRelateCustomerID) ?? new List<PoolProfile>();

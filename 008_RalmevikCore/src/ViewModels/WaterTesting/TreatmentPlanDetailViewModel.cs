@@ -8,7 +8,6 @@ using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Dialog;
-using Ralmevik.Core.ViewModels.Images;
 using Ralmevik.Core.ViewModels.StoreLocator;
 using Ralmevik.DTO;
 using Ralmevik.DTO.Salesforce;
@@ -23,6 +22,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
+using Product = Ralmevik.DTO.Salesforce.Product;
+using Constants = Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.WaterTesting
 {
@@ -213,7 +214,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
 
                 await NavigationService.ChangePresentation(new ShowDialogPresentationHint(_addToCartDialogViewModelLazy.Value));
             },
-            errorHandler: HandleAddToBasketErrorsAsync);
+            onApiError: HandleAddToBasketErrorsAsync);
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross.Commands;
 using MvvmCross.Logging;
 using MvvmCross.Navigation;
+using Constants = Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.WaterTesting
 {

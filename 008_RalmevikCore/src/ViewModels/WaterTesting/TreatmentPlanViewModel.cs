@@ -25,6 +25,7 @@ using Ralmevik.DTO.Salesforce;
 using Ralmevik.DTO;
 using Xamarin.Essentials;
 using Strings = Ralmevik.Core.Tools.Strings;
+using Product = Ralmevik.DTO.Salesforce.Product;
 
 namespace Ralmevik.Core.ViewModels.WaterTesting
 {
@@ -297,7 +298,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
                 await NavigationService.ChangePresentation(new ShowDialogPresentationHint(_addToCartDialogViewModelLazy.Value));
             }
 
-            TrackEvent(nameof(AnalyticsEventNames.Click), AnalyticsHelper.AddToCartTp);
+            TrackEvent("Click", AnalyticsHelper.AddToCartTp);
             return GetFromApi(Work);
         }
 
@@ -355,7 +356,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
                 return Task.CompletedTask;
             }
 
-            TrackEvent(nameof(AnalyticsEventNames.Click), AnalyticsHelper.DownloadTpPdf);
+            TrackEvent("Click", AnalyticsHelper.DownloadTpPdf);
             async Task Work()
             {
                 var pdf = await WaterTestService.GetTreatmentPlanPdfAsync(_currentPool.Id, _parameter.TreatmentPlan.ResultsId);
@@ -443,13 +444,13 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
 
         Task StartWaterTest()
         {
-            TrackEvent(nameof(AnalyticsEventNames.Click), AnalyticsHelper.StartWaterTestEvent);
+            TrackEvent("Click", AnalyticsHelper.StartWaterTestEvent);
             return NavigationService.Navigate<WaterTestInputViewModel>();
         }
 
         Task GoToDetails(Prescription prescription)
         {
-            TrackEvent(nameof(AnalyticsEventNames.Click), AnalyticsHelper.TreatmentPlanDetailEvent);
+            TrackEvent("Click", AnalyticsHelper.TreatmentPlanDetailEvent);
             var param = new TreatmentDetailParameter
             {
                 Prescription = prescription,

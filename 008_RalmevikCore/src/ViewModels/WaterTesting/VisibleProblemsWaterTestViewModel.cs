@@ -1,5 +1,4 @@
 using Ralmevik.Core.Interfaces;
-using Ralmevik.Core.Interfaces.ViewModels;
 using Ralmevik.Core.Models.ModelState;
 using Ralmevik.Core.Routing;
 using Ralmevik.Core.Routing.Parameters;
@@ -15,7 +14,6 @@ using MvvmCross.Commands;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using MvvmCross;
-using Ralmevik.Core.Services.Shared;
 
 namespace Ralmevik.Core.ViewModels.WaterTesting
 {

@@ -107,7 +107,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
                 // problems screen; the stub WaterTest only supplies the analytics type. The
                 // sequence is lazy and is evaluated again against _waterTests when enumerated
                 // later.
-                items.Add(new WaterTestCardCellViewModel(nonNumericGraphViewModel, _defaultProfile, _lastSelectedDate, () => DoNavigateToHistoryDetailAsync(new WaterTest { WaterTestType = WaterTestType.VisibleProblems }, _defaultProfile, _lastSelectedDate, nonNumericWaterTests)));
+                items.Add(new WaterTestCardCellViewModel(nonNumericGraphViewModel, _defaultProfile, _lastSelectedDate, () => DoNavigateToHistoryDetailAsync(new WaterTest { WaterTestType = WaterTestType.ReportedProblems }, _defaultProfile, _lastSelectedDate, nonNumericWaterTests)));
                 ListItems = new(items);
             });
 

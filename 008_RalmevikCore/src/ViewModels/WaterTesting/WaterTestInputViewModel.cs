@@ -67,7 +67,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
             get => _showErrorMessage;
             set
             {
-                SetProperty(ref _showErrorMessage, value, () => ShowErrorMessage);
+                SetProperty(ref _showErrorMessage, value);
             }
         }
 
@@ -76,7 +76,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
             get => _validationErrorMessage;
             set
             {
-                SetProperty(ref _validationErrorMessage, value, () => ValidationErrorMessage);
+                SetProperty(ref _validationErrorMessage, value);
             }
         }
         private readonly string _blankErrorMessage = " ";
@@ -104,37 +104,37 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
 ;
             // The cells are built once here and added again to a new list on every appearance, so
             // values typed before leaving the screen stay in place.
-            _phInputCell = new WaterTestingInputCellViewModel(WaterTestType.Ph)
+            _phInputCell = new WaterTestingInputCellViewModel(WaterTestType.pH)
             {
                 InputType = TextInputType.Decimal,
                 KeyboardAction = KeyboardAction.Next,
             };
-            _facInputCell = new WaterTestingInputCellViewModel(WaterTestType.Fac)
+            _facInputCell = new WaterTestingInputCellViewModel(WaterTestType.FreeAvailableChlorine)
             {
                 InputType = TextInputType.Decimal,
                 KeyboardAction = KeyboardAction.Next,
             };
-            _alkInputCell = new WaterTestingInputCellViewModel(WaterTestType.Alk) 
+            _alkInputCell = new WaterTestingInputCellViewModel(WaterTestType.Alkalinity) 
             {
                 InputType = TextInputType.Decimal,
                 KeyboardAction = KeyboardAction.Next,
             };
-            _cyaInputCell = new WaterTestingInputCellViewModel(WaterTestType.Cya) 
+            _cyaInputCell = new WaterTestingInputCellViewModel(WaterTestType.CyanuricAcid) 
             {
                 InputType = TextInputType.Decimal,
                 KeyboardAction = KeyboardAction.Next,
             };
-            _tacInputCell = new WaterTestingInputCellViewModel(WaterTestType.Tac) 
+            _tacInputCell = new WaterTestingInputCellViewModel(WaterTestType.AvailableChlorine) 
             {
                 InputType = TextInputType.Decimal,
                 KeyboardAction = KeyboardAction.Next,
             };
-            _chInputCell = new WaterTestingInputCellViewModel(WaterTestType.Ch) 
+            _chInputCell = new WaterTestingInputCellViewModel(WaterTestType.CalciumHardness) 
             {
                 InputType = TextInputType.Decimal,
                 KeyboardAction = KeyboardAction.Next,
             };
-            _poInputCell = new WaterTestingInputCellViewModel(WaterTestType.Po) 
+            _poInputCell = new WaterTestingInputCellViewModel(WaterTestType.Phosphates) 
             {
                 InputType = TextInputType.Decimal,
                 KeyboardAction = KeyboardAction.Next,
@@ -149,7 +149,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
                 InputType = TextInputType.Decimal,
                 KeyboardAction = KeyboardAction.Next,
             };
-            _tdsInputCell = new WaterTestingInputCellViewModel(WaterTestType.Tds) 
+            _tdsInputCell = new WaterTestingInputCellViewModel(WaterTestType.DissolvedSolids) 
             {
                 InputType = TextInputType.Decimal,
                 KeyboardAction = KeyboardAction.Next,

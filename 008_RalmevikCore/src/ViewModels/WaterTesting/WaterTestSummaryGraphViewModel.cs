@@ -4,6 +4,7 @@ using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.DTO.Constants;
 using MvvmCross.ViewModels;
+using Constants = Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.Core.ViewModels.WaterTesting
 {

@@ -16,6 +16,8 @@ using Ralmevik.DTO;
 using Ralmevik.DTO.Constants;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
+using Constants = Ralmevik.Core.Tools.Constants;
+using Enums = Ralmevik.Core.Tools.Enums;
 
 namespace Ralmevik.Core.ViewModels.WaterTesting
 {
@@ -174,14 +176,14 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
             out WaterTestSummaryChemicalModel ironModel, 
             out WaterTestSummaryChemicalModel copperModel)
         {
-            phModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.Ph, pool, state.Ph);
-            facModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.Fac, pool, state.FreeAvailableChlorine);
-            alkModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.Alk, pool, state.TotalAlkalinity);
-            cyaModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.Cya, pool, state.CyanuricAcid);
-            tacModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.Tac, pool, state.TotalAvailableChlorine);
-            chModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.Ch, pool, state.CalciumHardness);
-            tdsModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.Tds, pool, state.TotalDissolvedSolids);
-            poModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.Po4, pool, state.Phosphates);
+            phModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.pH, pool, state.Ph);
+            facModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.FreeAvailableChlorine, pool, state.FreeAvailableChlorine);
+            alkModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.Alkalinity, pool, state.TotalAlkalinity);
+            cyaModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.CyanuricAcid, pool, state.CyanuricAcid);
+            tacModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.AvailableChlorine, pool, state.TotalAvailableChlorine);
+            chModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.CalciumHardness, pool, state.CalciumHardness);
+            tdsModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.DissolvedSolids, pool, state.TotalDissolvedSolids);
+            poModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.Phosphates, pool, state.Phosphates);
             ironModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.Iron, pool, state.Iron);
             copperModel = WaterTestSummaryChemicalModel.FromTypeAndValue(WaterTestType.Copper, pool, state.Copper);
         }

@@ -29,7 +29,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
             _defaultProfile = parameter.PoolProfile;
             // Default type means no single chemical is selected, since this view lists problems
             // rather than one reading.
-            _waterTestType = WaterTestType.Default;
+            _waterTestType = WaterTestType.ReportedProblems;
             ViewTitle = Strings.ReportedProblems;
 
             // The list is built in Prepare from the passed tests, before the view appears.

@@ -60,7 +60,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting.AccuBlue
                 {
                     await GetFromApi(async () =>
                         {
-                            var poolProfiles = (await HomeService.GetHomePageDataAsync()).PoolProfile;
+                            var poolProfiles = (await HomeService.GetHomePageDataAsync(false)).PoolProfile;
                             // A null list and an empty list are both treated as having no pool
                             // profile.
                             if (poolProfiles == null || !poolProfiles.Any())
@@ -108,8 +108,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting.AccuBlue
                                     }
                                 }
                             }
-                        },
-                        showDialogueOnFailure: true);
+                        });
                 }
                 else
                 {
@@ -194,7 +193,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting.AccuBlue
                     case WaterTestType.FreeAvailableChlorine:
                         waterTest.FreeAvailableChlorine = testValue;
                         break;
-                    case WaterTestType.TotalAvailableChlorine:
+                    case WaterTestType.AvailableChlorine:
                         waterTest.TotalAvailableChlorine = testValue;
                         break;
                     case WaterTestType.Bromine:
@@ -203,10 +202,10 @@ namespace Ralmevik.Core.ViewModels.WaterTesting.AccuBlue
                     case WaterTestType.Biguanides:
                         waterTest.Biguanides = testValue;
                         break;
-                    case WaterTestType.Ph:
+                    case WaterTestType.pH:
                         waterTest.Ph = testValue;
                         break;
-                    case WaterTestType.TotalAlkalinity:
+                    case WaterTestType.Alkalinity:
                         waterTest.TotalAlkalinity = testValue;
                         break;
                     case WaterTestType.CyanuricAcid:

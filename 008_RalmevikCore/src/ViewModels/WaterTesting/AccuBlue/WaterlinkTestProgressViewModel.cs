@@ -152,8 +152,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting.AccuBlue
                     defaultProfile.PoolName = "Default-" + defaultProfile.Id;
                 }
                 _waterTestState.State.PoolProfile = defaultProfile;
-            },
-            showDialogueOnFailure: true);
+            });
             
             try
             {
@@ -176,7 +175,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting.AccuBlue
         /// </summary>
         public async void OnStatusChanged(AccuBlueServiceStatus status)
         {
-            if (status == AccuBlueServiceStatus.None)
+            if (status == AccuBlueServiceStatus.Disconnected)
             {
                 await HandleErrorAndNavigateAsync();
             }

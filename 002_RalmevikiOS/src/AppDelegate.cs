@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
-using Airship.Kit;
+using Airship.Net;
 using Foundation;
 using MvvmCross.Converters;
 using UIKit;
@@ -13,6 +13,9 @@ namespace Ralmevik.iOS;
 [Register("AppDelegate")]
 public class AppDelegate : MvvmCross.Platforms.Ios.Core.MvxApplicationDelegate<Setup, Core.App>, IUNUserNotificationCenterDelegate
 {
+    /// <summary>The notification posted when the app is opened through a URL (a deep link).</summary>
+    public static readonly NSString NotificationOnOpenURL = new NSString(nameof(NotificationOnOpenURL));
+
     /// <summary>
     /// Runs only after the system has issued an APNs token; the hex string handed to Airship is
     /// what push delivery targets.

@@ -2,7 +2,7 @@ using System;
 using Foundation;
 using UIKit;
 
-public class ClickableLabel : UILabel
+public partial class ClickableLabel : UILabel
 {
     private string email;
     private Action<string> emailTapped;
@@ -51,6 +51,9 @@ public class ClickableLabel : UILabel
                 emailTapped?.Invoke(email);
             }
         }
+
+        // Trigger the Clicked event
+        Clicked?.Invoke(this, EventArgs.Empty);
     }
     public override void Draw(CoreGraphics.CGRect rect)
     {

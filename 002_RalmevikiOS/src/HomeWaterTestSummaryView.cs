@@ -6,6 +6,7 @@ using Ralmevik.Core.Constants;
 using Ralmevik.Core.Models;
 using Ralmevik.iOS.Tools.Extensions;
 using UIKit;
+using MvvmCross.Plugin.Color.Platforms.Ios;
 
 namespace Ralmevik.iOS
 {

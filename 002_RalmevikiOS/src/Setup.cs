@@ -23,9 +23,13 @@ public class Setup : MvxIosSetup<Ralmevik.Core.App>
 {
     protected override void RegisterDefaultSetupDependencies(IMvxIoCProvider iocProvider)
     {
-        iocProvider.RegisterSingleton<Ralmevik.Core.Interfaces.ILogger>(() => new Ralmevik.SAL.Logger.Logger());
+        iocProvider.RegisterSingleton<Ralmevik.Core.Interfaces.ILogger>(() => Ralmevik.Core.Logger.Instance);
         iocProvider.RegisterSingleton<IUserDialogs>(() => new UserDialogsImpl());
-        iocProvider.RegisterSingleton<ISecureStore>(() => new SecureStore());
+        iocProvider.RegisterSingleton<ISecureStore>(() => new KeychainStoreService());
+        // The platform's services Core's view models take (nothing else registers them).
+        iocProvider.RegisterSingleton<IPlatformService>(() => new PlatformService());
+        iocProvider.RegisterSingleton<INotificationService>(() => new NotificationService());
+        iocProvider.LazyConstructAndRegisterSingleton<IAnalyticsService, AnalyticsService>();
         // Eliminate background scanning since Apple disallows it.
         iocProvider.RegisterSingleton<AppleBleConfiguration>(() => new AppleBleConfiguration(ShowPowerAlert: true, RestoreIdentifier: null));
         // SerilogLoggerFactory implements the MS ILoggerFactory interface

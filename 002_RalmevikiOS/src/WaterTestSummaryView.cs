@@ -8,6 +8,7 @@ using Ralmevik.Core.Models;
 using MvvmCross.Platforms.Ios.Binding.Views;
 using UIKit;
 using Ralmevik.iOS.Tools.Extensions;
+using MvvmCross.Plugin.Color.Platforms.Ios;
 
 namespace Ralmevik.iOS
 {

@@ -10,6 +10,7 @@ using MvvmCross.Platforms.Ios.Binding;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
 
 using static Ralmevik.iOS.Constants.Character;
+using Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.iOS.Account;
 

@@ -6,6 +6,7 @@ using Ralmevik.iOS.Helpers;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
+using Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.iOS.Account;
 

@@ -54,8 +54,9 @@ public class PushNotificationPrimerViewController : BaseViewController<PushNotif
         var bindings = this.CreateBindingSet<PushNotificationPrimerViewController, PushNotificationPrimerViewModel>();
 
         bindings.Bind(TitleLabel).For(v => v.Text).To(vm => vm.Title);
-        bindings.Bind(SubtitleLabel).For(v => v.Text).To(vm => vm.Subtitle);
-        bindings.Bind(SubscribeButton).For(v => v.BindTitle()).To(vm => vm.SubscribeText);
+        bindings.Bind(SubtitleLabel).For(v => v.Text).To("Subtitle");
+        bindings.Bind(SubscribeButton).For(v => v.BindTitle()).To("SubscribeText");
+        bindings.Bind(SubscribeButton).For(v => v.BindTouchUpInside()).To(vm => vm.OptInCommand);
 
         bindings.Apply();
 	}

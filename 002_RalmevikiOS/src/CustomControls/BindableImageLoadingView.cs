@@ -2,6 +2,7 @@ using CoreGraphics;
 using Foundation;
 using System;
 using System.Runtime.CompilerServices;
+using FFImageLoading.Cross;
 
 namespace Ralmevik.iOS.CustomControls
 {

@@ -17,6 +17,14 @@ namespace Ralmevik.iOS.CustomControls
 
 		private bool _badgeSet;
 		private int _badgeCount;
+
+		/// <summary>The number of items in the cart, as the views bind it.</summary>
+		public int Count
+		{
+			get => _badgeCount;
+			set => BadgeCount = value;
+		}
+
 		public int BadgeCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]

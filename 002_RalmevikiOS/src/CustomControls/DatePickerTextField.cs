@@ -2,6 +2,7 @@ using System;
 using CoreGraphics;
 using Foundation;
 using UIKit;
+using Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.iOS.CustomControls
 {

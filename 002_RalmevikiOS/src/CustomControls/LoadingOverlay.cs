@@ -43,16 +43,16 @@ namespace Ralmevik.iOS.CustomControls
             AddSubview(activitySpinner);
             activitySpinner.StartAnimating();
 
-            var frame = CGRect.Empty;
-            frame.X = 10f;
+            var labelFrame = CGRect.Empty;
+            labelFrame.X = 10f;
             // The label sits 5 points below the spinner, inset 10 points on each side and 18
             // points high; a 320-wide overlay gives a 300-wide label.
-            frame.Y = activitySpinner.Frame.Bottom + 5f;
-            frame.Width = Frame.Width - (frame.X * 2f);
-            frame.Height = 18f;
+            labelFrame.Y = activitySpinner.Frame.Bottom + 5f;
+            labelFrame.Width = Frame.Width - (labelFrame.X * 2f);
+            labelFrame.Height = 18f;
 
             // create and configure the "Loading Data" label
-            loadingLabel = new UILabel(frame) {
+            loadingLabel = new UILabel(labelFrame) {
                 BackgroundColor = UIColor.Clear,
                 TextColor = UIColor.White,
                 ShadowColor = UIColor.White

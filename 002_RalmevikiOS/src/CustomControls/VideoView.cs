@@ -12,7 +12,7 @@ using CoreMedia;
 
 namespace Ralmevik.iOS.CustomControls
 {
-    public class VideoView : UIView
+    public partial class VideoView : UIView
     {
         AVPlayerLayer _avPlayerLayer;
         AVQueuePlayer _avQueuePlayer;
@@ -88,12 +88,14 @@ namespace Ralmevik.iOS.CustomControls
         }
 
         /// <summary>
-        /// Runs before Configure would hit a null layer; layout must come after Configure.
+        /// The player layer exists only once Configure has given the view a video; until then
+        /// there is nothing to size.
         /// </summary>
         public override void LayoutSubviews()
         {
             base.LayoutSubviews();
-            _avPlayerLayer.Frame = new CGRect(0, 0, Bounds.Width, Bounds.Height);
+            if (_avPlayerLayer != null)
+                _avPlayerLayer.Frame = new CGRect(0, 0, Bounds.Width, Bounds.Height);
         }
 
         public void Play() { _avQueuePlayer.Play(); }

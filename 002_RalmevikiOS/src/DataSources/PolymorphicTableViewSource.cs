@@ -13,6 +13,49 @@ namespace Ralmevik.iOS.DataSources
 	public class PolymorphicTableViewSource : MvxTableViewSource
 	{
 		private IMvxInteraction<ReloadRowsArgs> _reloadRequest;
+		private readonly Ralmevik.iOS.Tools.Helpers.IListViewDelegate _listView;
+		private readonly System.Collections.Generic.HashSet<string> _registeredNibs = new System.Collections.Generic.HashSet<string>();
+
+		public PolymorphicTableViewSource(UITableView tableView, Ralmevik.iOS.Tools.Helpers.IListViewDelegate listView) : base(tableView)
+		{
+			_listView = listView;
+		}
+
+		/// <summary>
+		/// The cell of the first mapping whose cell view model type the item is, made from the
+		/// mapping's nib and reused under the cell type's full name.
+		/// </summary>
+		protected override UITableViewCell GetOrCreateCellFor(UITableView tableView, NSIndexPath indexPath, object item)
+		{
+			Ralmevik.iOS.Tools.Helpers.ICellMapping mapping = null;
+			foreach (var candidate in _listView?.ViewModelMappings ?? System.Linq.Enumerable.Empty<Ralmevik.iOS.Tools.Helpers.ICellMapping>())
+			{
+				if (item != null && candidate.ModelType.IsInstanceOfType(item))
+				{
+					mapping = candidate;
+					break;
+				}
+			}
+			if (mapping != null)
+			{
+				var identifier = mapping.CellType.ToString();
+				if (mapping.Nib != null && _registeredNibs.Add(identifier))
+					tableView.RegisterNibForCellReuse(mapping.Nib, identifier);
+				return tableView.DequeueReusableCell(identifier, indexPath);
+			}
+
+			// A cell view model no mapping names is shown by the table cell named after it
+			// (XCellViewModel by XTableViewCell), made from the nib of that name.
+			var cellName = item == null ? null : item.GetType().Name.Replace("CellViewModel", "TableViewCell");
+			if (cellName != null && NibLoader.FindClass(cellName) != null)
+			{
+				if (_registeredNibs.Add(cellName))
+					tableView.RegisterNibForCellReuse(UINib.FromName(cellName, NSBundle.MainBundle), cellName);
+				return tableView.DequeueReusableCell(cellName, indexPath);
+			}
+
+			return new UITableViewCell(UITableViewCellStyle.Default, nameof(UITableViewCell));
+		}
 
 		/// <summary>
 		/// Swaps the handler when the interaction changes, so an old interaction can no longer

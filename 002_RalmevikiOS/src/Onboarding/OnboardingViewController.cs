@@ -39,7 +39,7 @@ public class OnboardingViewController : BaseSwipeListViewController<OnboardingVi
         var set = this.CreateBindingSet<OnboardingViewController, OnboardingViewModel>();
 
         // The page control follows the view model's PageNumber, and NextButton runs NextCommand.
-        set.Bind(MyPageControl).To(v => v.PageNumber);
+        set.Bind(MyPageControl).To(v => v.CurrentIndex);
         set.Bind(NextButton).To(v => v.NextCommand);
 
         set.Apply();

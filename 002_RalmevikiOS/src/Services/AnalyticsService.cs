@@ -12,6 +12,11 @@ namespace Ralmevik.iOS.Services
     /// </summary>
     public class AnalyticsService: AnalyticsServiceBase
     {
+        public AnalyticsService(Ralmevik.Core.Interfaces.ISessionProvider sessionProvider, Ralmevik.Core.Interfaces.INotificationService notificationService)
+            : base(sessionProvider, notificationService)
+        {
+        }
+
         
         protected override void SetUserId(string id)
         {

@@ -5,7 +5,7 @@ using MvvmCross;
 
 namespace Ralmevik.iOS.Services
 {
-    public class NotificationService : INotificationService
+    public partial class NotificationService : INotificationService
     {
         public void SetLocationTrackingEnabled(bool enabled)
         {

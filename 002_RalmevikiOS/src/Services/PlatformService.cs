@@ -15,7 +15,7 @@ using CloudKit;
 
 namespace Ralmevik.iOS.Services
 {
-    public class PlatformService : NSObject, IPlatformService
+    public partial class PlatformService : NSObject, IPlatformService
     {
         NFloat _originalBrightness;
 
@@ -58,7 +58,7 @@ namespace Ralmevik.iOS.Services
 
             // For notifications this URL replaces either choice above and is opened without a
             // CanOpenUrl check.
-            if (settingSection == PlatformSettingSection.Notification)
+            if (settingSection == PlatformSettingSection.ApplicationSettings)
             {
                 url = new NSUrl("app-settings:root=NOTIFICATIONS_ID");
             }

@@ -26,7 +26,7 @@ namespace Ralmevik.iOS.Views
     [MvvmCross.Platforms.Ios.Presenters.Attributes.MvxTabPresentation(TabName = "Home",
                                    TabIconName = "ic_home_off",
                                    TabSelectedIconName = "ic_home_on")]
-    public class HomeTabViewController : BaseExpansionListViewController<HomeTabViewModel>
+    public partial class HomeTabViewController : BaseExpansionListViewController<HomeTabViewModel>
     {
         private VideoView _videoView;
         [Outlet]
@@ -153,12 +153,12 @@ namespace Ralmevik.iOS.Views
             base.ApplyBindings();
             // Set after base bindings, when ViewModel is available; the setter subscribes to
             // banner requests.
-            WarningBannerAnimation = ViewModel.WarningBaseAnimation;
+            WarningBannerAnimation = ViewModel.WarningBannerAnimation;
         }
 
         private void ToggleWarningBanner(object sender, MvvmCross.Base.MvxValueEventArgs<Core.Tools.Helpers.ToggleAnimation> args)
         {
-            var show = args.Value == Core.Tools.Helpers.ToggleAnimation.Show;
+            var show = args.Value.Toggled;
 
             // Delay is treated as milliseconds and converted to seconds, e.g. 300 becomes 0.3.
             var delay = args.Value.Delay * 0.001f;
@@ -174,9 +174,9 @@ namespace Ralmevik.iOS.Views
 
             // The completion callback runs only when showing. It gets the delay in seconds after
             // the outer 0.4 s animation ends.
-            if (show && args.Value.Completed is not null)
+            if (show && args.Value.Callback is not null)
             {
-                var callback = new System.Action(() => args.Value.Completed(delay));
+                var callback = new System.Action(() => args.Value.Callback());
                 UIView.AnimateNotify(0.4, 0.0, UIViewAnimationOptions.TransitionNone, animations, _ => callback?.Invoke());
             }
             else

@@ -23,7 +23,7 @@ namespace Ralmevik.iOS.Views
     /// </summary>
     [Register("MainViewController")]
     [MvxChildPresentation(Animated=false)]
-    public class MainViewController : MvxTabBarViewController<MainViewModel>
+    public partial class MainViewController : MvxTabBarViewController<MainViewModel>
     {
         private bool _isPresentedFirstTime;
         private IDisposable _gotDeepLinkUrlNotification;
@@ -41,6 +41,7 @@ namespace Ralmevik.iOS.Views
                 return;
             }
 
+            ShowTabs();
             InitializeTabs();
 
             // The observer token is kept in a field so the subscription stays referenced.
@@ -156,7 +157,7 @@ namespace Ralmevik.iOS.Views
             // reflects those changes.
             var more = tabs[2];
 
-            if (ViewModel is not null && ViewModel.IsLoggedIn)
+            if (ViewModel is not null && ViewModel.IsUserLoggedIn)
             {                
                 // When signed in, this tab uses the profile icons; SetTitleAndTabBarItem handles
                 // those names in a special way.
@@ -167,17 +168,20 @@ namespace Ralmevik.iOS.Views
 
             _isPresentedFirstTime = false;
 
-            // Assumes ViewControllers has at least 8 entries, since indices 3, 5 and 7 are also
-            // used.
             for (int index = 0; index < tabs.Length; index++)
             {
                 var vc = ViewControllers[index];
                 SetTitleAndTabBarItem(vc, tabs[index]);
             }
 
-            SetTitleAndTabBarItem(ViewControllers[3], more);
-            SetTitleAndTabBarItem(ViewControllers[5], more);
-            SetTitleAndTabBarItem(ViewControllers[7], more);
+            // Indices 3, 5 and 7 exist only in a tab bar of 8 tabs (another layout); this app's
+            // bar has the five ShowTabs adds.
+            if (ViewControllers.Length > 7)
+            {
+                SetTitleAndTabBarItem(ViewControllers[3], more);
+                SetTitleAndTabBarItem(ViewControllers[5], more);
+                SetTitleAndTabBarItem(ViewControllers[7], more);
+            }
         }
 
         /// <summary>

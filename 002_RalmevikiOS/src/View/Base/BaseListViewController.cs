@@ -114,7 +114,14 @@ namespace Ralmevik.iOS.View.Base
             // When refresh is not supported, _refreshControl stays null and these bindings have no
             // target.
             bindings.Bind(_refreshControl).For(v => v.IsRefreshing).To(vm => vm.IsBusy);
-            bindings.Bind(_refreshControl).For(v => v.RefreshCommand).To(vm => vm.RefreshCommand);
+            bindings.Bind(_refreshControl).For(v => v.RefreshCommand).To(vm => vm.ReloadCommand);
+
+            // The rows: the view model's cells, each shown by the cell its mapping names.
+            var source = new Ralmevik.iOS.DataSources.PolymorphicTableViewSource(TableView, this);
+            TableView.Source = source;
+            bindings.Bind(source).For(v => v.ItemsSource).To(vm => vm.ListItems);
+            bindings.Bind(source).For(v => v.SelectionChangedCommand).To(vm => vm.ItemSelectedCommand);
+            bindings.Bind(source).For(nameof(source.ReloadRequest)).To(vm => vm.ReloadRequest);
 
             bindings.Apply();
 

@@ -8,7 +8,7 @@ using MvvmCross.Platforms.Ios.Views;
 
 namespace Ralmevik.iOS.View.Base
 {
-    public class BaseViewController<TViewModel> : MvxBaseViewController<TViewModel> where TViewModel : class, IMvxViewModel
+    public partial class BaseViewController<TViewModel> : MvxBaseViewController<TViewModel> where TViewModel : class, IMvxViewModel
     {
         private LoadingOverlay _loadingOverlay;
         private bool _isBusy;
@@ -19,13 +19,14 @@ namespace Ralmevik.iOS.View.Base
         /// </summary>
         public bool IsBusy
         {
+            get => _isBusy;
             set
             {
                 InvokeOnMainThread(() => ToggleLoadingIndicator(value));
             }
         }
 
-        public string NavigationItemTitle { set => Title = value; }
+        public string NavigationItemTitle { get => Title; set => Title = value; }
 
         protected virtual bool ShowsRalmevikLogoOnNavigationBar { get; }
 

@@ -10,6 +10,24 @@ namespace Ralmevik.iOS.Views.Base
     /// </summary>
     public abstract class BaseCollectionViewCell : MvxCollectionViewCell
     {
+        protected BaseCollectionViewCell()
+        {
+        }
+
+        protected BaseCollectionViewCell(IntPtr handle) : base(handle)
+        {
+        }
+
+        /// <summary>Gives the cell a soft shadow below it (the card look).</summary>
+        protected void AddDropShadow()
+        {
+            Layer.ShadowColor = UIKit.UIColor.Black.CGColor;
+            Layer.ShadowOpacity = 0.15f;
+            Layer.ShadowRadius = 4;
+            Layer.ShadowOffset = new CoreGraphics.CGSize(0, 2);
+            Layer.MasksToBounds = false;
+        }
+
         #region Public Methods
 
         public override void AwakeFromNib()

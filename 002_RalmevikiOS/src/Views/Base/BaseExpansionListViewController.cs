@@ -14,6 +14,8 @@ namespace Ralmevik.iOS.Views.Base
 
         private MvvmCross.ViewModels.IMvxInteraction<Ralmevik.Core.Tools.Helpers.ExpandCellArgs> _expandCellAnimation;
 
+        protected BaseExpansionListViewController() { }
+
         protected BaseExpansionListViewController(String nibName) : base(nibName) { }
 
         public override void ViewDidLoad()

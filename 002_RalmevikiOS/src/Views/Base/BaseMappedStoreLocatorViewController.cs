@@ -18,7 +18,7 @@ namespace Ralmevik.iOS.Views.Base;
 /// Base for store locators that show results both on a map and in a list, switched by a segmented
 /// control.
 /// </summary>
-public abstract class BaseMappedStoreLocatorViewController<TViewModel> : BaseStoreLocatorViewController<TViewModel>
+public abstract partial class BaseMappedStoreLocatorViewController<TViewModel> : BaseStoreLocatorViewController<TViewModel>
     where TViewModel : BaseStoreLocatorViewModel
 {
     /// <summary>
@@ -69,35 +69,35 @@ public abstract class BaseMappedStoreLocatorViewController<TViewModel> : BaseSto
 
         set.Bind(RedoSearchBarButton)
            .For(v => v.BindTouch())
-           .To(vm => vm.SearchForResultsInAreaAsync());
+           .To(vm => vm.FindStoresInRegionCommand);
 
         // SearchView and SearchBarView are bound to the same flag with one inverted, so exactly
         // one of them shows at a time.
-        set.Bind(SearchView).For(v => v.Visible()).To(vm => vm.IsSearching);
-        set.Bind(SearchBarView).For(v => v.Visible()).To(vm => vm.IsSearching).WithConversion("Inverted");
+        set.Bind(SearchView).For(v => v.Visible()).To("IsSearching");
+        set.Bind(SearchBarView).For(v => v.Visible()).To("IsSearching").WithConversion("Inverted");
 
         // The bottom constraint is toggled with ShowRedoSearch, so the centre button sits
         // differently while the redo-search button shows.
         set.Bind(CenterOnLocationBottomLayoutConstraint)
            .For(v => v.ConstraintVisible())
-           .To(vm => vm.ShowRedoSearch);
+           .To(vm => vm.SearchButtonVisible);
 
         set.Bind(CenterOnLocation)
            .For(v => v.BindTouch())
-           .To(vm => vm.ZoomToCurrentLocation());
+           .To(vm => vm.CenterToMyLocationCommand);
 
         set.Bind(StoreSegmentedControl)
            .For(v => v.SelectedItem())
-           .To(vm => vm.ListSelected)
+           .To("ListSelected")
            .WithConversion("Store");
 
         set.Bind(StoreSegmentedView)
            .For(v => v.Visible())
-           .To(vm => vm.ShowList);
+           .To("ShowList");
 
         set.Bind(EmptyStateSegmentedView)
            .For(v => v.Visible())
-           .To(vm => vm.ShowList)
+           .To("ShowList")
            .WithConversion("Inverted");
     }
 

@@ -2,6 +2,7 @@ using Foundation;
 using Ralmevik.Core.Extensions;
 using Ralmevik.Core.Services.Localization;
 using Ralmevik.Core.ViewModels.StoreLocator;
+using Ralmevik.Core.Tools;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Tools.Constraints;
 using Ralmevik.iOS.Tools.Style;
@@ -18,7 +19,7 @@ namespace Ralmevik.iOS.Views.Base;
 /// Base for store locators: it handles the search bar delegate calls and binds location, search
 /// text and back-button state.
 /// </summary>
-public abstract class BaseStoreLocatorViewController<TViewModel> : BaseListViewController<TViewModel> , IUISearchBarDelegate, IUIBarPositioningDelegate, IUISearchControllerDelegate where TViewModel : BaseStoreLocatorListViewModel
+public abstract partial class BaseStoreLocatorViewController<TViewModel> : BaseListViewController<TViewModel> , IUISearchBarDelegate, IUIBarPositioningDelegate, IUISearchControllerDelegate where TViewModel : BaseStoreLocatorListViewModel
 {
     UISearchBar _searchBar;
     Location _currentLocation;
@@ -175,6 +176,6 @@ public abstract class BaseStoreLocatorViewController<TViewModel> : BaseListViewC
     {
         set.Bind(this)
            .For(v => v.ViewModelTitle)
-           .To(vm => vm.Title);
+           .To(vm => vm.ViewTitle);
     }
 }

@@ -23,7 +23,7 @@ namespace Ralmevik.iOS.Views.Base;
 /// <summary>
 /// Base for horizontally paged collection views whose pages come from the view model's ViewModels.
 /// </summary>
-public abstract class BaseSwipeListViewController<TViewModel> : BaseViewController<TViewModel>
+public abstract partial class BaseSwipeListViewController<TViewModel> : BaseViewController<TViewModel>
     where TViewModel : BaseSwipeListViewModel
 {
     private IMvxInteraction<PagingInteraction> _switchIndexAnimatedInteraction;
@@ -63,7 +63,7 @@ public abstract class BaseSwipeListViewController<TViewModel> : BaseViewControll
             return;
         }
 
-        GotoIndex(e.Value.Index, e.Value.Animated);
+        GotoIndex(e.Value.DestinationIndex, e.Value.Animated);
     }
 
     public abstract UICollectionView CollectionView { get; }
@@ -94,9 +94,9 @@ public abstract class BaseSwipeListViewController<TViewModel> : BaseViewControll
     {
         var set = this.CreateBindingSet<BaseSwipeListViewController<TViewModel>, TViewModel>();
 
-        set.Bind(CollectionView).To(vm => vm.ViewModels);
+        set.Bind(CollectionView).To(vm => vm.ListItems);
 
-        set.Bind(this).For(nameof(SwitchIndexAnimatedInteraction)).To(vm => vm.SwitchIndexAnimatedInteraction);
+        set.Bind(this).For(nameof(SwitchIndexAnimatedInteraction)).To(vm => vm.SwitchIndexInteraction);
 
         set.Apply();
     }

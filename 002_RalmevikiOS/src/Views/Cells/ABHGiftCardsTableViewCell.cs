@@ -2,6 +2,7 @@ using Foundation;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.ViewModel.LoyalityPoints;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {

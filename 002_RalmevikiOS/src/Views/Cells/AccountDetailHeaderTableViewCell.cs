@@ -8,6 +8,7 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.ViewModel.Account;
 using Ralmevik.iOS.Utilities;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {

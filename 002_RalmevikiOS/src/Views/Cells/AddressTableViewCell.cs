@@ -5,6 +5,7 @@ using Ralmevik.iOS.Utilities;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.ViewModel.Address;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {

@@ -11,7 +11,7 @@ using Ralmevik.iOS.Extension;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using Ralmevik.iOS.ViewModels.ContentManagement;
-using Ralmevik.SAL.Constants;
+using static Ralmevik.SAL.Constants;
 using MvvmCross.Platforms.Ios.Binding.Views.Gestures;
 
 namespace Ralmevik.iOS.Views.Cells

@@ -7,6 +7,7 @@ using Ralmevik.iOS.Configuration;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.Utils;
 using UIKit;
+using Ralmevik.Core.Tools;
 
 namespace Ralmevik.iOS.Views.Cells;
 

@@ -1,3 +1,5 @@
+using Foundation;
+using UIKit;
 namespace Ralmevik.iOS.Views.Cells;
 
 /// <summary>

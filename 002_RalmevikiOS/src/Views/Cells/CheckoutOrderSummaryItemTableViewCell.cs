@@ -1,5 +1,7 @@
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Views.Base;
+using Foundation;
+using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells;
 

@@ -2,6 +2,8 @@ using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Extensions;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.ViewModels.Cells;
+using Foundation;
+using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells;
 

@@ -6,6 +6,8 @@ using Ralmevik.iOS.Utils;
 using Ralmevik.iOS.View.Base;
 using ObjCRuntime;
 using System.Drawing;
+using Foundation;
+using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells;
 

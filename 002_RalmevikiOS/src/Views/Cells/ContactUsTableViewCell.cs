@@ -1,4 +1,6 @@
 using Ralmevik.iOS.View.Base;
+using Foundation;
+using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells;
 

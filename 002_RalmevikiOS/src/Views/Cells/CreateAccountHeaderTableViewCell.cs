@@ -1,5 +1,6 @@
 using Ralmevik.iOS.View.Base;
 using ObjCRuntime;
+using Foundation;
 
 namespace Ralmevik.iOS.Views.Cells;
 

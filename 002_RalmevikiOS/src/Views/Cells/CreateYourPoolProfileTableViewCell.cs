@@ -1,3 +1,5 @@
+using Foundation;
+using UIKit;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Views.Base;
 

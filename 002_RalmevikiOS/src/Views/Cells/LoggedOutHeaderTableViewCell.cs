@@ -1,4 +1,7 @@
 using Foundation;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.View.Base;
 using UIKit;
@@ -18,8 +21,14 @@ namespace Ralmevik.iOS.Views.Cells
         }
         protected override void ApplyBindings()
 		{
-            
-
+            var set = this.CreateBindingSet<LoggedOutHeaderTableViewCell, LoggedOutHeaderCellViewModel>();
+            set.Bind(HeaderLabel).To(vm => vm.HeaderText);
+            set.Bind(Subheader).To(vm => vm.SubheaderText);
+            set.Bind(SignInButton).For(v => v.BindTitle()).To(vm => vm.LoginButtonText);
+            set.Bind(SignInButton).For(v => v.BindTouchUpInside()).To(vm => vm.SignInCommand);
+            set.Bind(CreateAccountButton).For(v => v.BindTitle()).To(vm => vm.CreateAccountButtonText);
+            set.Bind(CreateAccountButton).For(v => v.BindTouchUpInside()).To(vm => vm.CreateAccountCommand);
+            set.Apply();
         }
 
 		[Outlet]

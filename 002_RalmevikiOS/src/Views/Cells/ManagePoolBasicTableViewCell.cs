@@ -1,6 +1,7 @@
 using Foundation;
 using Ralmevik.iOS.View.Base;
 using UIKit;
+using Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.iOS.Views.Cells
 {

@@ -6,6 +6,7 @@ using Ralmevik.iOS.View.Base;
 using MvvmCross;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.iOS.Views.Cells
 {

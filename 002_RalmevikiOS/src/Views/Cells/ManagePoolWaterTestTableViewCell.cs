@@ -4,6 +4,7 @@ using UIKit;
 using MvvmCross;
 using Ralmevik.Core.Intefaces.ViewModel.Services;
 using Ralmevik.iOS.Util;
+using Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.iOS.Views.Cells
 {

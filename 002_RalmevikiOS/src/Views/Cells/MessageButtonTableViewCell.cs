@@ -2,6 +2,7 @@ using System;
 using Foundation;
 using Ralmevik.iOS.View.Base;
 using UIKit;
+using Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.iOS.Views.Cells
 {

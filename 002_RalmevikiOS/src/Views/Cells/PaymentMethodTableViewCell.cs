@@ -6,6 +6,7 @@ using MvvmCross.ViewModels;
 using UIKit;
 using MvvmCross.Plugin.Color.Platforms.Ios;
 using Ralmevik.iOS.CustomControls;
+using Ralmevik.Core.Tools;
 
 namespace Ralmevik.iOS.Views.Cells
 {

@@ -5,6 +5,7 @@ using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
 using MvvmCross.Plugin.Color.Platforms.Ios;
 using UIKit;
+using Ralmevik.Core.Tools;
 
 namespace Ralmevik.iOS.Views.Cells
 {

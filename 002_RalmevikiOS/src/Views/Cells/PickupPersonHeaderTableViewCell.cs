@@ -6,6 +6,7 @@ using Ralmevik.Core.ViewModels.Shopping;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.Resources.iOS.Managers;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {

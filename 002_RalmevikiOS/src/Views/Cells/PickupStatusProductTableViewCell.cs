@@ -6,6 +6,7 @@ using Ralmevik.Core.Managers.Converter;
 using Ralmevik.Core.Managers.Style;
 using Ralmevik.Core.ViewModels.Shopping;
 using Ralmevik.iOS.View.Base;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {

@@ -8,6 +8,7 @@ using Ralmevik.iOS.Resources;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {

@@ -5,6 +5,7 @@ using Ralmevik.iOS.ViewModels.Cells;
 using Ralmevik.iOS.Views.Base;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using Ralmevik.Core.Tools;
 
 namespace Ralmevik.iOS.Views.Cells
 {

@@ -5,6 +5,7 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.ViewModels.Templates;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using Ralmevik.Core.Tools.Constants;
 
 namespace Ralmevik.iOS.Views.Cells
 {

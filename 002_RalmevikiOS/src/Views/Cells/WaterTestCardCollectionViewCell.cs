@@ -12,6 +12,7 @@ using Ralmevik.iOS.ViewModels;
 using Ralmevik.iOS.Views.Base;
 using MvvmCross.Commands;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {

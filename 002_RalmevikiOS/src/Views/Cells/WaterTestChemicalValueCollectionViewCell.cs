@@ -7,6 +7,7 @@ using Ralmevik.iOS.Resources;
 using Ralmevik.iOS.Reusable;
 using Ralmevik.iOS.Views.Base;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {

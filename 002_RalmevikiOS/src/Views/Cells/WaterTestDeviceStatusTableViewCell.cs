@@ -6,6 +6,7 @@ using Ralmevik.iOS.Extensions;
 using Ralmevik.iOS.Resources;
 using Ralmevik.iOS.Views.Base;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {

@@ -13,6 +13,7 @@ using Ralmevik.iOS.Views.Base;
 using MvvmCross.Commands;
 using UIKit;
 using Prisatix.MAUI.Abstractions;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {

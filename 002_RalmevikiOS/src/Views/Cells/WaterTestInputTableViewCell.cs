@@ -14,6 +14,7 @@ using Ralmevik.iOS.Views.Base;
 using MvvmCross.ViewModels;
 using UIKit;
 using static UIKit.UIControl;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {

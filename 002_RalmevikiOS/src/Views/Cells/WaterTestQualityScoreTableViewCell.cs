@@ -6,6 +6,7 @@ using Ralmevik.iOS.Views.Base;
 using UIKit;
 using Prisatix.MAUI.Abstractions;
 using Ralmevik.Core.Strings;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {

@@ -6,6 +6,7 @@ using Prisatix.MAUI.Abstractions;
 using ObjCRuntime;
 using Ralmevik.Core.ViewModel;
 using Ralmevik.Core.ViewModel.WaterTest;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {

@@ -16,7 +16,7 @@ namespace Ralmevik.iOS.Views.Checkout
 {
     [MvxModalPresentation (WrapInNavigationController = true)]
     [Register("CartViewController")]
-    public class CartViewController : BaseListViewController<CartViewModel>
+    public partial class CartViewController : BaseListViewController<CartViewModel>
     {
         private bool _ABHViewVisible;
 

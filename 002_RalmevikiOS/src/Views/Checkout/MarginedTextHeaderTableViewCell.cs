@@ -4,6 +4,7 @@ using Ralmevik.DTO.MetaResponses;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.ViewModel.Checkout;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Checkout
 {

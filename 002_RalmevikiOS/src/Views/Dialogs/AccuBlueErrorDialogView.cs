@@ -3,6 +3,7 @@ using Foundation;
 using Ralmevik.Core.ViewModels.Dialog;
 using Ralmevik.iOS.CustomControls;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Dialogs
 {

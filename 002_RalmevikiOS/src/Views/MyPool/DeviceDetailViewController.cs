@@ -1,3 +1,4 @@
+using Ralmevik.Core.ViewModels.MyPool;
 using System;
 using System.Collections.Generic;
 using Foundation;

@@ -6,6 +6,7 @@ using Ralmevik.iOS.ViewModel.Reusable;
 using Ralmevik.SAL.Utilities;
 using ObjCRuntime;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Reusable
 {

@@ -19,6 +19,7 @@ using Ralmevik.iOS.Views.Cells.Shop.ProductsListView;
 using MvvmCross;
 using Newtonsoft.Json;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Shop;
 

@@ -6,6 +6,8 @@ using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.Tools.Helpers.Interface;
 using Ralmevik.iOS.Tools.Helpers.Mapping;
 using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.Base;
+using MvvmCross.Binding.BindingContext;
 using Ralmevik.iOS.Views.Cells.Shop.ProductsListView;
 using UIKit;
 
@@ -68,11 +70,11 @@ public class ShopTabViewController : BaseViewController<ShopTabViewModel>
     {
         var set = this.CreateBindingSet<ShopTabViewController, ShopTabViewModel>();
 
-        set.Bind(CategoriesCollectionView).To(vm => vm.CategoriesLists);
+        set.Bind(CategoriesCollectionView).To(vm => vm.ListItems);
 
-        set.Bind(YourStoreLabel).To(vm => vm.OnlineShopLabel);
+        set.Bind(YourStoreLabel).To(vm => vm.SelectedStoreName);
 
-        set.Bind(SearchBar).For(v => v.Text).To(vm => vm.SearchText).TwoWay();
+        set.Bind(SearchBar).For(nameof(SearchBar.OnEditingStarted)).To(vm => vm.OnEditingStartedCommand);
         set.Apply();
     }
 

@@ -17,6 +17,7 @@ using Layout = UIKit.UICollectionViewLayout;
 using Ralmevik.iOS.Tools.Interfaces;
 using Foundation;
 using Ralmevik.iOS.Tools.Enums;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.WaterTesting;
 

@@ -33,6 +33,7 @@ using LocationHints = NebulaSDKiOS.LocationHints;
 using Ralmevik.SAL.ClientFramework.Data.Waterlink;
 using Shiny.BluetoothLE;
 using Humanizer;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.WaterTesting.AccuBlue;
 

@@ -14,6 +14,7 @@ using MvvmCross.ViewModels;
 using System;
 using System.Collections.Generic;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.WaterTesting.AccuBlue;
 

@@ -53,9 +53,21 @@ public class Setup : MvxIosSetup<Ralmevik.Core.App>
     /// </summary>
     protected override IEnumerable<System.Reflection.Assembly> ValueConverterAssemblies => base.ValueConverterAssemblies.Concat(new[] { typeof(MvxRGBValueConverter).Assembly });
 
+    /// <summary>The presenter that also handles the app's own presentation hints.</summary>
+    protected override MvvmCross.Platforms.Ios.Presenters.IMvxIosViewPresenter CreateViewPresenter(UIKit.IUIApplicationDelegate applicationDelegate, UIKit.UIWindow window)
+        => new Presenters.AppViewPresenter(applicationDelegate, window);
+
+    /// <summary>A collection view bound without a target name binds its source's items.</summary>
+    protected override void FillBindingNames(MvvmCross.Binding.Binders.IMvxBindingNameRegistry registry)
+    {
+        base.FillBindingNames(registry);
+        registry.AddOrOverwrite(typeof(UIKit.UICollectionView), Tools.Bindings.CollectionViewItemsSourceTargetBinding.Name);
+    }
+
     protected override void FillTargetFactories(IMvxTargetBindingFactoryRegistry registry)
     {
         base.FillTargetFactories(registry);
+        registry.RegisterCustomBindingFactory<UIKit.UICollectionView>(Tools.Bindings.CollectionViewItemsSourceTargetBinding.Name, view => new Tools.Bindings.CollectionViewItemsSourceTargetBinding(view));
     }
 
     protected override void InitializeLastChance(IMvxIoCProvider iocProvider)

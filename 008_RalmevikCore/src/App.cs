@@ -125,6 +125,7 @@ namespace Ralmevik.Core
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<IYotpoApi, YotpoApi>();
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<IGoogleApi, GoogleApi>();
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<IAccuBlueService, AccuBlueService>();
+            Mvx.IoCProvider.LazyConstructAndRegisterSingleton<PayPalApiService, PayPalApiService>();
 
             // RegisterType gives a new instance on every resolve, unlike the singletons above.
             Mvx.IoCProvider.RegisterType<IAggregatedServices, AggregatedServices>();

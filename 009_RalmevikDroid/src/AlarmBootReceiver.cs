@@ -5,7 +5,6 @@ using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Droid.Services;
 using Ralmevik.Droid.Views;
-using Ralmevik.SAL.Implementations;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Plugin.Messenger;
 using static Android.Manifest;

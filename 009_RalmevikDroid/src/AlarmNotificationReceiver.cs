@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
+using Android.Runtime;
 using AndroidX.Core.App;
 using AndroidX.Core.Content;
 using Ralmevik.Core.Interfaces;

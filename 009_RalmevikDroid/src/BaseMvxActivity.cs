@@ -9,7 +9,6 @@ using MvvmCross.Platforms.Android.Views;
 using MvvmCross.ViewModels;
 using Shiny;
 using Ralmevik.Droid.Base;
-using Ralmevik.Utils;
 using Xamarin.Essentials;
 using AndroidX.AppCompat.Widget;
 using AndroidX.Core.Content;

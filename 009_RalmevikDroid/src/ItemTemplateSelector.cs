@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralmevik.Core.ViewModels.Cells;
-using Ralmevik.Core.ViewModels.ShoppingCart;
 using Ralmevik.Core.ViewModels.StoreLocator;
 using MvvmCross.DroidX.RecyclerView.ItemTemplates;
 

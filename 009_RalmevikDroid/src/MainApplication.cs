@@ -28,6 +28,8 @@ using Plugin.CurrentActivity;
 using Shiny;
 using Xamarin.Essentials;
 using UrbanAirship;
+using Activity = Android.App.Activity;
+using Logger = Ralmevik.Shared.Logger;
 
 namespace Ralmevik.Droid
 {

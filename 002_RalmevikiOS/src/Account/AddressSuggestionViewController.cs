@@ -9,8 +9,7 @@ using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
 using CoreGraphics;
 using Ralmevik.Core.Helpers;
-using static Ralmevik.iOS.Constants.ApplicationResources;
-using static Ralmevik.iOS.Constants.Platform;
+using Ralmevik.Core.Tools.Constants;
 using Ralmevik.iOS.Tools.Controls;
 
 namespace Ralmevik.iOS.Account
@@ -49,7 +48,7 @@ namespace Ralmevik.iOS.Account
 
             // The window tint is global; it is set to white here and set back to Primary in
             // ViewWillDisappear.
-            Platform.GetCurrentUIWindow().TintColor = Colors.White;
+            Platform.GetCurrentUIWindow().TintColor = MvvmCross.Plugin.Color.Platforms.Ios.MvxColorExtensions.ToNativeColor(Colors.White);
             
             // When this screen is wrapped, the container is switched to a form sheet while it is
             // visible and back to a page sheet when it leaves.
@@ -64,7 +63,7 @@ namespace Ralmevik.iOS.Account
         {
             base.ViewWillDisappear(animated);
 
-            Platform.GetCurrentUIWindow().TintColor = Colors.Primary;
+            Platform.GetCurrentUIWindow().TintColor = Constant.RalmevikGeorgianOne;
             
             if (ParentViewController != null)
             {

@@ -45,7 +45,7 @@ public class CreateAccountViewController : BaseListViewController<CreateAccountV
         var set = this.CreateBindingSet<CreateAccountViewController, CreateAccountViewModel>();
 
         // The converter parameter is "Next", which differs from the check-balance screen.
-        set.Bind(_anchorButton).For(v => v.BindVisible()).To(vm => vm.FormFields).WithConversion<KeyboardVisibilityConverter>("Next");
+        set.Bind(_anchorButton).For(v => v.BindVisible()).To(vm => vm.ListItems).WithConversion<KeyboardVisibilityConverter>("Next");
 
         set.Apply();
     }
@@ -54,14 +54,14 @@ public class CreateAccountViewController : BaseListViewController<CreateAccountV
     {
         base.ViewWillAppear(animated);
 
-        // The white tint is reset to Primary in ViewWillDisappear.
-        Platform.GetCurrentUIWindow().TintColor = Colors.White;
+        // The white tint is reset to the primary tint in ViewWillDisappear.
+        Platform.GetCurrentUIWindow().TintColor = MvvmCross.Plugin.Color.Platforms.Ios.MvxColorExtensions.ToNativeColor(Colors.White);
     }
 
     public override void ViewWillDisappear(bool animated)
     {
         base.ViewWillDisappear(animated);
 
-        Platform.GetCurrentUIWindow().TintColor = Colors.Primary;
+        Platform.GetCurrentUIWindow().TintColor = Constant.RalmevikGeorgianOne;
     }
 }

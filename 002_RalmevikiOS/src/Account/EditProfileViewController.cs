@@ -31,7 +31,7 @@ public class EditProfileViewController : BaseListViewController<EditProfileViewM
 	    
 	    // This class never sets the tint back, so the white tint stays on the window after the
 	    // screen closes.
-	    Platform.GetCurrentUIWindow().TintColor = Colors.White;
+	    Platform.GetCurrentUIWindow().TintColor = MvvmCross.Plugin.Color.Platforms.Ios.MvxColorExtensions.ToNativeColor(Colors.White);
     }
 
     [Outlet]

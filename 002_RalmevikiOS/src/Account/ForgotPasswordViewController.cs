@@ -30,14 +30,14 @@ public class ForgotPasswordViewController : BaseListViewController<ForgotPasswor
         base.ViewWillAppear(animated);
 
         // The tint is changed on the shared window and put back in ViewWillDisappear.
-        Platform.GetCurrentUIWindow().TintColor = Colors.White;
+        Platform.GetCurrentUIWindow().TintColor = MvvmCross.Plugin.Color.Platforms.Ios.MvxColorExtensions.ToNativeColor(Colors.White);
     }
 
     public override void ViewWillDisappear(bool animated)
     {
         base.ViewWillDisappear(animated);
 
-        Platform.GetCurrentUIWindow().TintColor = Colors.Primary;
+        Platform.GetCurrentUIWindow().TintColor = Constant.RalmevikGeorgianOne;
 
     }
 }

@@ -31,6 +31,34 @@ namespace Ralmevik.iOS.DataSources
             set => CollectionView = value;
         }
 
+        /// <summary>The cell mappings the cells are picked by (those of the screen that shows it).</summary>
+        public System.Collections.Generic.IEnumerable<Ralmevik.iOS.Tools.Helpers.ICellMapping> Mappings { get; set; }
+
+        private readonly System.Collections.Generic.HashSet<string> _registeredNibs = new System.Collections.Generic.HashSet<string>();
+
+        /// <summary>
+        /// The cell of the first mapping whose cell view model type the item is, made from the
+        /// mapping's nib; else the cell named after the item's type (XCellViewModel or XCellModel
+        /// by XCollectionViewCell or XCell).
+        /// </summary>
+        protected override UICollectionViewCell GetOrCreateCellFor(UICollectionView collectionView, NSIndexPath indexPath, object item)
+        {
+            var mapping = Mappings?.FirstOrDefault(m => item != null && m.ModelType.IsInstanceOfType(item));
+            var nibName = mapping?.IBNibName;
+            if (nibName == null && item != null)
+            {
+                var name = item.GetType().Name;
+                var stem = name.EndsWith("CellViewModel") ? name.Substring(0, name.Length - "CellViewModel".Length)
+                         : name.EndsWith("CellModel") ? name.Substring(0, name.Length - "CellModel".Length) : name;
+                nibName = new[] { stem + "CollectionViewCell", stem + "Cell" }.FirstOrDefault(n => NibLoader.FindClass(n) != null);
+            }
+            if (nibName == null)
+                return base.GetOrCreateCellFor(collectionView, indexPath, item);
+            if (_registeredNibs.Add(nibName))
+                collectionView.RegisterNibForCell(mapping?.Nib ?? UINib.FromName(nibName, NSBundle.MainBundle), nibName);
+            return (UICollectionViewCell)collectionView.DequeueReusableCell(nibName, indexPath);
+        }
+
         /// <summary>The index path of an item (pages are laid out along x, one section).</summary>
         public NSIndexPath ReverseXIndexPathLookup(int section, int item) => NSIndexPath.FromItemSection(item, section);
     }

@@ -25,16 +25,14 @@ namespace Ralmevik.iOS.Home
 
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<HomeGuestTableViewCell, HomeGuestTableViewCellViewModel>();
-            // The whole container is hidden when IsVisible is false, so the card shows nothing
-            // while it stays in the list.
-            set.Bind(ContainerView).For(v => v.BindVisible()).To(vm => vm.IsVisible);
+            var set = this.CreateBindingSet<HomeGuestTableViewCell, Ralmevik.Core.ViewModels.Cells.HomeGuestCellViewModel>();
+            // Core lists this card only for guests, so its container is always shown.
             // Each button's command is taken from the guest view model, so tapping only runs that
             // command.
-            set.Bind(CreateAccountButton).For(x => x.KnockoutCommand).To(x => x.CreateAnAccountCommand);
-            set.Bind(DescriptionLabel).For(x => x.Text).To(x => x.Description);
-            set.Bind(SignInButton).For(x => x.KnockoutCommand).To(x => x.SignInCommand);
-            set.Bind(TitleLabel).For(x => x.Text).To(x => x.Title);
+            set.Bind(CreateAccountButton).For(x => x.BindTouchUpInside()).To(x => x.CreateAccountCommand);
+            set.Bind(DescriptionLabel).For(x => x.Text).To(x => x.CardDescription);
+            set.Bind(SignInButton).For(x => x.BindTouchUpInside()).To(x => x.SignInCommand);
+            set.Bind(TitleLabel).For(x => x.Text).To(x => x.CardTitle);
             set.Apply();
         }
 

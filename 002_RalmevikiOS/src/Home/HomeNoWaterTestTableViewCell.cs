@@ -21,13 +21,14 @@ namespace Ralmevik.iOS.Home
 
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<HomeNoWaterTestTableViewCell, HomeNoWaterTestTableCellViewModel>();
+            var set = this.CreateBindingSet<HomeNoWaterTestTableViewCell, Ralmevik.Core.ViewModels.Cells.HomeNoWaterTestHistoryCellViewModel>();
 
-            // The container follows IsVisible, so the card can stay in the list while showing
-            // nothing.
-            set.Bind(ContainerView).For(x => x.BindVisible()).To(x => x.IsVisible);
-            set.Bind(CardTitle).For(x => x.Text).To(x => x.Title);
-            set.Bind(CardDescription).For(x => x.Text).To(x => x.Description);
+            // Core lists this card only while there is no water test, so its container is always
+            // shown.
+            set.Bind(CardTitle).For(x => x.Text).To(x => x.CardTitle);
+            set.Bind(CardDescription).For(x => x.Text).To(x => x.CardDescription);
+            set.Bind(GetStartedButton).For(x => x.BindTitle()).To(x => x.ButtonTitle);
+            set.Bind(GetStartedButton).For(x => x.BindTouchUpInside()).To(x => x.GetStartedButtonCommand);
             set.Apply();
         }
 
@@ -40,7 +41,7 @@ namespace Ralmevik.iOS.Home
         [Outlet]
         UIView ContainerView { get; set; }
         /// <summary>
-        /// GetStartedButton is connected as an outlet but is not bound in this class.
+        /// Starts the first water test (Core's GetStartedButtonCommand).
         /// </summary>
         [Outlet]
         RoundedCornerButton GetStartedButton { get; set; }

@@ -83,7 +83,8 @@ public class MyPoolTabViewController : Ralmevik.iOS.Views.Base.BaseExpansionList
     #region ViewModelMappings
 
     /// <summary>
-    /// Only MyPoolItemViewModel has a cell, so other item types in the list have no view.
+    /// MyPoolItemViewModel and the no-water-test card have cells mapped; other item types are shown
+    /// by the cell named after them.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings
     {
@@ -92,7 +93,9 @@ public class MyPoolTabViewController : Ralmevik.iOS.Views.Base.BaseExpansionList
         {
             return new[]
             {
-                ViewModelMapping.Create<MyPoolItemViewModel, MyPoolCell>()
+                ViewModelMapping.Create<MyPoolItemViewModel, MyPoolCell>(),
+                // The card Core lists while there is no water test yet.
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.HomeNoWaterTestHistoryCellViewModel, Ralmevik.iOS.Home.HomeNoWaterTestTableViewCell>()
             };
         }
     }

@@ -38,9 +38,9 @@ public class OnboardingViewController : BaseSwipeListViewController<OnboardingVi
 
         var set = this.CreateBindingSet<OnboardingViewController, OnboardingViewModel>();
 
-        // The page control follows the view model's PageNumber, and NextButton runs NextCommand.
+        // The page control follows the view model's PageNumber, and NextButton runs NextButtonCommand (which closes the modal on the last page).
         set.Bind(MyPageControl).To(v => v.CurrentIndex);
-        set.Bind(NextButton).To(v => v.NextCommand);
+        set.Bind(NextButton).To(v => v.NextButtonCommand);
 
         set.Apply();
     }

@@ -9,6 +9,7 @@ using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using static Ralmevik.iOS.Constants.Character;
+using Ralmevik.iOS.Account;
 
 namespace Ralmevik.iOS.Rewards;
 
@@ -50,7 +51,7 @@ public class CheckBalanceViewController : BaseListViewController<CheckBalanceVie
 
         // Visibility follows FormFields through KeyboardVisibilityConverter, which is given
         // "Submit" as its parameter.
-        set.Bind(_anchorButton).For(v => v.BindVisible()).To(vm => vm.FormFields).WithConversion<KeyboardVisibilityConverter>("Submit");
+        set.Bind(_anchorButton).For(v => v.BindVisible()).To(vm => vm.ListItems).WithConversion<KeyboardVisibilityConverter>("Submit");
 
         set.Apply();
     }

@@ -12,6 +12,23 @@ namespace Ralmevik.Core.Interfaces
         WasConnected = 4
     }
 
+    /// <summary>
+    /// Outcome of a request to the tester.
+    /// </summary>
+    public enum AccuBlueStatusCode
+    {
+        Success = 0,
+        Failure = 1
+    }
+
+    /// <summary>
+    /// Answer of the tester to a leak-find test.
+    /// </summary>
+    public class AccuBlueTestStatus
+    {
+        public AccuBlueStatusCode Status { get; set; }
+    }
+
     public enum DialogType
     {
         Alert = 0,

@@ -61,5 +61,10 @@ namespace Ralmevik.Core.Interfaces
         /// Clears the connection.
         /// </summary>
         void ClearConnection();
+
+        /// <summary>
+        /// Runs the tester's leak-find test again.
+        /// </summary>
+        Task<AccuBlueTestStatus> TryLeakFindTestAsync();
 	}
 }

@@ -18,5 +18,10 @@ namespace Ralmevik.Core.Interfaces
         Task<Subscription> SorSubscriptionReactivate(string subscriptionId, ReactivateSubscription reactivateSubscription);
 
         Task<bool> CancelSubscription(SorSubscription subscription, string reason);
+
+        /// <summary>
+        /// Ships the subscription's next orders to the address; the customer's email goes with it.
+        /// </summary>
+        Task<Subscription> UpdateSubscriptionShippingAddressWithEmail(CustomerAddress address, string subscriptionId);
     }
 }

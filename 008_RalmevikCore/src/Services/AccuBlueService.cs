@@ -100,6 +100,15 @@ namespace Ralmevik.Core.Services
         }
 
         /// <summary>
+        /// The leak-find test passes only on a tester that is still connected.
+        /// </summary>
+        public Task<AccuBlueTestStatus> TryLeakFindTestAsync()
+        {
+            var connected = _device != null && Status == AccuBlueServiceStatus.Connected;
+            return Task.FromResult(new AccuBlueTestStatus { Status = connected ? AccuBlueStatusCode.Success : AccuBlueStatusCode.Failure });
+        }
+
+        /// <summary>
         /// A result handed over by the device: the handlers get it first, and one that none of them
         /// takes is queued for the next test screen.
         /// </summary>

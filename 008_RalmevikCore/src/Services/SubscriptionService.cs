@@ -46,6 +46,11 @@ namespace Ralmevik.Core.Services
         /// <summary>
         /// True once the customer's subscriptions the shop sends back list this one as cancelled.
         /// </summary>
+        public Task<Subscription> UpdateSubscriptionShippingAddressWithEmail(CustomerAddress address, string subscriptionId)
+        {
+            return _subscriptionsClient.UpdateShippingAddressAsync(CustomerId, subscriptionId, address, _sessionProvider.Session.Customer?.Email);
+        }
+
         public async Task<bool> CancelSubscription(SorSubscription subscription, string reason)
         {
             var customer = await _subscriptionsClient.CancelSubscriptionAsync(CustomerId, subscription.SubscriptionId, reason);

@@ -5460,5 +5460,125 @@ namespace Ralmevik.Core.Tools {
                 return ResourceManager.GetString("Zipcode", resourceCulture);
             }
         }
+        
+        public static string hideAutoshipPerksTitle {
+            get {
+                return ResourceManager.GetString("hideAutoshipPerksTitle", resourceCulture);
+            }
+        }
+        
+        public static string yesPleaseHide {
+            get {
+                return ResourceManager.GetString("yesPleaseHide", resourceCulture);
+            }
+        }
+        
+        public static string noProblem {
+            get {
+                return ResourceManager.GetString("noProblem", resourceCulture);
+            }
+        }
+        
+        public static string alreadyGotPerksTitle {
+            get {
+                return ResourceManager.GetString("alreadyGotPerksTitle", resourceCulture);
+            }
+        }
+        
+        public static string viewExistingPerksBtn {
+            get {
+                return ResourceManager.GetString("viewExistingPerksBtn", resourceCulture);
+            }
+        }
+        
+        public static string refill_title {
+            get {
+                return ResourceManager.GetString("refill_title", resourceCulture);
+            }
+        }
+        
+        public static string order_deliverydate {
+            get {
+                return ResourceManager.GetString("order_deliverydate", resourceCulture);
+            }
+        }
+        
+        public static string order_lastdeliverydate {
+            get {
+                return ResourceManager.GetString("order_lastdeliverydate", resourceCulture);
+            }
+        }
+        
+        public static string all_recurring_payment_transactions {
+            get {
+                return ResourceManager.GetString("all_recurring_payment_transactions", resourceCulture);
+            }
+        }
+        
+        public static string edit {
+            get {
+                return ResourceManager.GetString("edit", resourceCulture);
+            }
+        }
+        
+        public static string give_me_a_refill_every {
+            get {
+                return ResourceManager.GetString("give_me_a_refill_every", resourceCulture);
+            }
+        }
+        
+        public static string i_can_change_the_delivery_date {
+            get {
+                return ResourceManager.GetString("i_can_change_the_delivery_date", resourceCulture);
+            }
+        }
+        
+        public static string next_delivery_ {
+            get {
+                return ResourceManager.GetString("next_delivery_", resourceCulture);
+            }
+        }
+        
+        public static string payment_method {
+            get {
+                return ResourceManager.GetString("payment_method", resourceCulture);
+            }
+        }
+        
+        public static string quantity {
+            get {
+                return ResourceManager.GetString("quantity", resourceCulture);
+            }
+        }
+        
+        public static string ABH_Buy_Options_SignedIn_String {
+            get {
+                return ResourceManager.GetString("ABH_Buy_Options_SignedIn_String", resourceCulture);
+            }
+        }
+        
+        public static string ABH_Buy_Options_Not_Signed_String {
+            get {
+                return ResourceManager.GetString("ABH_Buy_Options_Not_Signed_String", resourceCulture);
+            }
+        }
+        
+        public static string SetupComplete {
+            get {
+                return ResourceManager.GetString("SetupComplete", resourceCulture);
+            }
+        }
+        
+        public static string RedeemInStoreBarCode {
+            get {
+                return ResourceManager.GetString("RedeemInStoreBarCode", resourceCulture);
+            }
+        }
+        
+        public static string ViewBarcodeDisclosureText {
+            get {
+                return ResourceManager.GetString("ViewBarcodeDisclosureText", resourceCulture);
+            }
+        }
     }
 }

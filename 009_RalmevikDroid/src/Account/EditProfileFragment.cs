@@ -7,7 +7,6 @@ using Ralmevik.Droid.Views.Base;
 using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Platforms.Android.Presenters.Attributes;
 using Ralmevik.Droid.ViewModels;
-using Ralmevik.Core.Services.SPI.Logger;
 using MvvmCross;
 
 namespace Ralmevik.Droid.Account

@@ -1,7 +1,6 @@
 using Android.Runtime;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Ralmevik.Core.Tools.Extensions;
-using Ralmevik.Droid.Helpers;
 using Android.Views;
 using Android.OS;
 using Android.Widget;

@@ -3,7 +3,6 @@ using Android.Runtime;
 using Android.Text.Style;
 using Android.Text;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
-using Ralmevik.Core.Services.SPI.Analytics;
 using MvvmCross;
 using MvvmCross.Plugin.Color.Platforms.Android;
 

@@ -39,7 +39,7 @@ namespace Ralmevik.Droid.Bindings
 
         /// <summary>
         /// Gravity also sets vertical placement. Left, Right and the default align to the top,
-        /// Center centres on both axes, and Justified centres vertically but stays left-aligned.
+        /// Center centres on both axes, and LeftAndCenterVertical centres vertically but stays left-aligned.
         /// </summary>
         protected override void SetValueImpl(object target, object value)
         {
@@ -62,7 +62,7 @@ namespace Ralmevik.Droid.Bindings
                 case TextAlignment.Right:
                     textAlignment.Gravity = GravityFlags.Right;
                     break;
-                case TextAlignment.Justified:
+                case TextAlignment.LeftAndCenterVertical:
                     textAlignment.Gravity = GravityFlags.Left | GravityFlags.CenterVertical;
                     break;
                 default:

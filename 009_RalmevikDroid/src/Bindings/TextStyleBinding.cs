@@ -54,16 +54,16 @@ namespace Ralmevik.Droid.Bindings
                 return;
             }
 
-            // A null value throws on this unboxing. Values not listed here fall back to Normal.
+            // A null value throws on this unboxing. Values not listed here fall back to Regular.
             switch ((TextStyleEnum)value)
             {
-                case TextStyleEnum.Normal:
+                case TextStyleEnum.Regular:
                     textStyle.SetTypeface(Typeface.Default, TypefaceStyle.Normal);
                     break;
                 case TextStyleEnum.Bold:
                     textStyle.SetTypeface(Typeface.Default, TypefaceStyle.Bold);
                     break;
-                case TextStyleEnum.Italic:
+                case TextStyleEnum.Semibold:
                     textStyle.SetTypeface(Typeface.Default, TypefaceStyle.Bold);
                     break;
                 default:

@@ -1,4 +1,3 @@
-using Ralmevik.Core.Tools.CustomViews;
 using System;
 using Android.Content;
 using Android.Util;

@@ -7,6 +7,7 @@ using Java.Lang;
 using Ralmevik.Droid.Base;
 using MvvmCross;
 using MvvmCross.Platforms.Android.Views;
+using MvvmCross.Platforms.Android.Views.Fragments;
 using MvvmCross.ViewModels;
 
 namespace Ralmevik.Droid.Presenter

@@ -54,16 +54,16 @@ namespace Ralmevik.Droid.Services
             {
                 switch (settingSection)
                 {
-                    case PlatformSettingSection.Location:
+                    case PlatformSettingSection.LocationServices:
                         var intent = new Intent();
                         intent.SetAction(Android.Provider.Settings.ActionLocationSourceSettings);
                         CrossCurrentActivity.Current.Activity.StartActivity(intent);
                         break;
-                    case PlatformSettingSection.AppSettings:
+                    case PlatformSettingSection.ApplicationSettings:
 
                         AppInfo.ShowSettingsUI();
                         break;
-                    case PlatformSettingSection.General:
+                    case PlatformSettingSection.OperatingSystem:
                         var generalIntent = new Intent();
                         generalIntent.SetAction(Android.Provider.Settings.ActionSettings);
                         CrossCurrentActivity.Current.Activity.StartActivity(generalIntent);
@@ -108,7 +108,7 @@ namespace Ralmevik.Droid.Services
         }
         public async Task<NavigationResult> NavigateToLocationAsync(double latitude, double longitude, string locationName, System.Action noMapsInstalled= null)
         {
-            var result = NavigationResult.NoAction;
+            var result = NavigationResult.Failure;
             // The q parameter repeats the coordinates so map apps drop a pin there; locationName
             // is not used.
             var uri = $"geo:{latitude},{longitude}?q={latitude},{longitude}";
@@ -129,11 +129,11 @@ namespace Ralmevik.Droid.Services
             }
             catch (Exception)
             {
-                result = NavigationResult.NoAction;
+                result = NavigationResult.Failure;
             }
 
             // This fallback runs when no app can handle the geo URI or starting one threw.
-            if (result == NavigationResult.NoAction)
+            if (result == NavigationResult.Failure)
             {
                 try
                 {
@@ -145,7 +145,7 @@ namespace Ralmevik.Droid.Services
                         if (CanResolveIntent(topActivity, settingsIntent) && !await UserDialogs.Instance.ConfirmAsync("Looks like there are no navigation apps installed", Ralmevik.Core.Tools.Strings.Error))
                         {
                             topActivity.StartActivity(settingsIntent);
-                            result = NavigationResult.LocationPermissionSettings;
+                            result = NavigationResult.EnablingMapsApp;
                         }
                     }
                     else
@@ -153,7 +153,7 @@ namespace Ralmevik.Droid.Services
                         if (await UserDialogs.Instance.ConfirmAsync("Google Maps not installed", Ralmevik.Core.Tools.Strings.Error))
                         {
                             OpenAppStoreDetail(GoogleMapsPackageName);
-                            result = NavigationResult.NoMapAppInstalled;
+                            result = NavigationResult.DownloadingMapsApp;
                         }
                     }
                 }

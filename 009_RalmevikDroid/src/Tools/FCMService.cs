@@ -1,4 +1,5 @@
 using Android.App;
+using Android.Content;
 using Android.Util;
 using AndroidX.Core.App;
 using Firebase.Messaging;

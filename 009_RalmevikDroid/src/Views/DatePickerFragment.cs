@@ -4,7 +4,6 @@ using Android.Content;
 using Android.OS;
 using Android.Views;
 using AndroidX.Fragment.App;
-using Ralmevik.Core.Extensions;
 using Ralmevik.Droid.Converters;
 
 namespace Ralmevik.Droid.Views

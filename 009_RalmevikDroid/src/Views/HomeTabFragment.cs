@@ -14,6 +14,7 @@ using Ralmevik.Droid.Adapters;
 using Ralmevik.Droid.Base;
 using Ralmevik.Droid.CustomViews;
 using Ralmevik.Droid.Interfaces;
+using Ralmevik.Droid.Presenter;
 using Ralmevik.Droid.Tools;
 using Ralmevik.Droid.Views.Base;
 using MvvmCross;
@@ -99,7 +100,7 @@ namespace Ralmevik.Droid.Views
             }
         }
 
-        private SrollStateRecyclerView? RecyclerView => lm as SrollStateRecyclerView;
+        private SrollStateRecyclerView? RecyclerView => recyclerView as SrollStateRecyclerView;
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {

@@ -5,7 +5,6 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using AndroidX.Core.View;
-using Ralmevik.Core.Models.ApiData;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels;
 using Ralmevik.Droid.Base;

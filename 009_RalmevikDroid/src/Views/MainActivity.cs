@@ -47,7 +47,7 @@ namespace Ralmevik.Droid.Views
         public TabManager TabManager { get; private set; }
         
         public TabRootContainerFragment VisibleChildContainerFragment => 
-            SupportFragmentManager.FindFragmentById(Resource.Id.tabFragmentContainer) as TabRootContainerFragment;
+            SupportFragmentManager.FindFragmentById(Resource.Id.content_frame) as TabRootContainerFragment;
 
         protected override void OnCreate(Bundle bundle)
         {

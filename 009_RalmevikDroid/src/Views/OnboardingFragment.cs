@@ -31,7 +31,7 @@ namespace Ralmevik.Droid.Views
             // indicator strip.
             indicatorContainer = view.FindViewById<LinearLayout>(Resource.Id.snapPagerIndicators);
 
-            ((SnapRecyclerViewWithIndicators)lm).IndicatorContainer = indicatorContainer;
+            ((SnapRecyclerViewWithIndicators)recyclerView).IndicatorContainer = indicatorContainer;
 
             return view;
         }

@@ -1,8 +1,4 @@
 using Android.Runtime;
-using Ralmevik.Core.Models.ApiData;
-using Ralmevik.Core.Models.ApiData.Control_Tools;
-using Ralmevik.Core.Models.ApiData.Perks;
-using Ralmevik.Core.Models.ApiData.Settings;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels.MyPool;
@@ -11,7 +7,6 @@ using Ralmevik.Droid.Base;
 using Ralmevik.Droid.Tools;
 using Ralmevik.Droid.ViewModels;
 using Ralmevik.Droid.Views.Base;
-using Ralmevik.Droid.Views.Perks;
 using Ralmevik.Droid.Views.StoreLocator;
 using MvvmCross;
 using MvvmCross.Commands;

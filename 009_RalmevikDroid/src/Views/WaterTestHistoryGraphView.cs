@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Tools;
+using Constants = Ralmevik.Core.Tools.Constants;
 using Ralmevik.Droid.Tools;
 using MvvmCross.Plugin.Color.Platforms.Android;
 
@@ -191,7 +192,7 @@ namespace Ralmevik.Droid.Views
                                         new float[]{0f, 1f}, true);
 
             float gridLineThickness = 1.ConvertToPx(Context, ComplexUnitType.Dip);
-            Color gridlineColor = new Color(GraphLineColor.R, GraphLineColor.G, GraphLineColor.B, (int)(0.2f * 255));
+            Color gridlineColor = new Color(GraphLineColor.R, GraphLineColor.G, GraphLineColor.B, (byte)(0.2f * 255));
             float yPos = _titleHeight;
 
             // vertical grid line

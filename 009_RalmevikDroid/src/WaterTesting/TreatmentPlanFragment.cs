@@ -60,7 +60,7 @@ namespace Ralmevik.Droid.WaterTesting
 
             // The binding is created after the base view is built, so the first value arrives once
             // the fragment has a view.
-            var fluentBinding = this.CreateBinding()
+            this.CreateBinding()
                 .For(s => s.ShouldShowBackButton)
                 .To<TreatmentPlanViewModel>(vm => vm.ShouldShowBackButton)
                 .Apply();

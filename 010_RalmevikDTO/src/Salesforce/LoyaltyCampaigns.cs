@@ -8,6 +8,8 @@ namespace Ralmevik.DTO.Salesforce
   /// </summary>
   public class LoyaltyCampaignItem
     {
+        [JsonProperty("title")]
+        public string Title { get; set; }
         [JsonProperty("description")]
         public string Description { get; set; }
         [JsonProperty("endDate")]

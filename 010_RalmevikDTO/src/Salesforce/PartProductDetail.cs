@@ -16,6 +16,7 @@ namespace Ralmevik.DTO.Salesforce
         public PartImages Images { get; set; }
         public PartPrice Price { get; set; }
         public PartAvailability Availability { get; set; }
+        public string IsTopFrequencyProduct { get; set; }
     }
     public class PartImages
     {

@@ -13,6 +13,9 @@ namespace Ralmevik.DTO.Salesforce
         [JsonProperty("subscriptionID")]
         public string SubscriptionId { get; set; }
 
+        [JsonProperty("originalSubscriptionID")]
+        public string OriginalSubscriptionId { get; set; }
+
         [JsonProperty("originalOrder")]
         public string OriginalOrder { get; set; }
 

@@ -86,9 +86,19 @@ namespace Ralmevik.SAL.Salesforce
 
             // Email and password go as basic auth credentials, while the body only names the auth
             // type.
-            var response = await new Url(BaseUri).AppendPathAndQuery(AssemblePathSegments(EndpointDefinitions.Customers, segments), query)
+            // Flurl rethrows its own exception; the one the error listener mapped (a wrong password
+            // is Unauthorized) rides on the call, and that is what the sign-in screens handle.
+            IFlurlResponse response;
+            try
+            {
+                response = await new Url(BaseUri).AppendPathAndQuery(AssemblePathSegments(EndpointDefinitions.Customers, segments), query)
                                         .WithBasicAuth(email, passwod)
                                         .PostJsonAsync(new AuthRequest { Type = AuthRequestTypeEnum.Credentials }, token);
+            }
+            catch (FlurlHttpException ex) when (ex.Call?.Exception is SALException mapped)
+            {
+                throw mapped;
+            }
 
             // The body is read as the customer, and the session token comes from the headers in
             // OnApplicationSessionStarted.

@@ -23,6 +23,8 @@ namespace Ralmevik.SAL.Salesforce
         Task<Subscription> ReactivateSubscriptionAsync(string customerId, string subscriptionId, ReactivateSubscription body, CancellationToken token = default(CancellationToken));
 
         Task<Subscription> CancelSubscriptionAsync(string customerId, string subscriptionId, string reason, CancellationToken token = default(CancellationToken));
+
+        Task<Subscription> UpdateShippingAddressAsync(string customerId, string subscriptionId, CustomerAddress address, string email, CancellationToken token = default(CancellationToken));
     }
 
     public class SubscriptionsClient : SalesforceClient, ISubscriptionsClient
@@ -50,6 +52,9 @@ namespace Ralmevik.SAL.Salesforce
 
         public Task<Subscription> CancelSubscriptionAsync(string customerId, string subscriptionId, string reason, CancellationToken token = default(CancellationToken))
             => PostActionAsync(customerId, subscriptionId, "cancel", new { reason }, token);
+
+        public Task<Subscription> UpdateShippingAddressAsync(string customerId, string subscriptionId, CustomerAddress address, string email, CancellationToken token = default(CancellationToken))
+            => PostActionAsync(customerId, subscriptionId, "shipping_address", new { address, email }, token);
 
         private Task<Subscription> PostActionAsync(string customerId, string subscriptionId, string action, object body, CancellationToken token)
         {

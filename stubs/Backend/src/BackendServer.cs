@@ -140,6 +140,10 @@ namespace Ralmevik.Backend
             app.MapDelete(Shop + "/customers/{id}/payment_instruments/{pi}", (HttpContext c, string id, string pi) => customers.DeletePaymentInstrument(c, id, pi));
             app.MapGet(Shop + "/customers/{id}/baskets", (HttpContext c, string id) => customers.Baskets(c, id, baskets));
             app.MapGet(Shop + "/customers/{id}/orders", (HttpContext c, string id) => customers.Orders(c, id));
+            var subscriptions = new ShopSubscriptions(state, customers);
+            app.MapGet(Shop + "/customers/{id}/subscriptions", (HttpContext c, string id) => subscriptions.List(c, id));
+            app.MapGet(Shop + "/customers/{id}/subscriptions/{sid}", (HttpContext c, string id, string sid) => subscriptions.Get(c, id, sid));
+            app.MapPost(Shop + "/customers/{id}/subscriptions/{sid}/{action}", (HttpContext c, string id, string sid, string action) => subscriptions.Act(c, id, sid, action));
 
             // baskets
             app.MapPost(Shop + "/baskets", H(c => baskets.Create(c)));

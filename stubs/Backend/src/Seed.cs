@@ -159,6 +159,16 @@ namespace Ralmevik.Backend
         public List<Ralmevik.DTO.Salesforce.CustomerAddress> Addresses { get; set; } = new List<Ralmevik.DTO.Salesforce.CustomerAddress>();
         public List<SeedProductList> ProductLists { get; set; } = new List<SeedProductList>();
         public int Points { get; set; }
+        public List<SeedSubscription> Subscriptions { get; set; } = new List<SeedSubscription>();
+    }
+
+    /// <summary>A smart-order-refill subscription of a seeded customer: one product every few weeks or months.</summary>
+    public sealed class SeedSubscription
+    {
+        public string ProductId { get; set; }
+        public int Quantity { get; set; } = 1;
+        public int Interval { get; set; } = 1;
+        public string IntervalUnit { get; set; } = "month";
     }
 
     public sealed class SeedProductList

@@ -507,6 +507,9 @@ namespace Ralmevik.Backend
                     Id = _state.Next().ToString("D8", CultureInfo.InvariantCulture),
                     OrderToken = BackendState.NewId(32),
                     ChannelType = ChannelTypeEnum.Storefront,
+                    // A new order stays created and unpaid until the app authorizes its payments.
+                    Status = OrderStatusEnum.Created,
+                    PaymentStatus = PaymentStatusEnum.Notpaid,
                     ConfirmationStatus = ConfirmationStatusEnum.Notconfirmed,
                     ExportStatus = ExportStatusEnum.Notexported,
                     ShippingStatus = ShippingStatusEnum.Notshipped,
@@ -541,7 +544,6 @@ namespace Ralmevik.Backend
                     AuthorizedPickupPersonLastName = basket.AuthorizedPickupPersonLastName,
                     AuthorizedPickupPersonPhone = basket.AuthorizedPickupPersonPhone
                 };
-                SetPaymentStatus(order);
                 var record = new OrderRecord { Order = order, OwnerId = caller.Customer.CustomerId };
                 record.Order.Notes = new SimpleLink { Link = "orders/" + order.Id + "/notes" };
                 _state.Orders[order.Id] = record;
@@ -1121,7 +1123,7 @@ namespace Ralmevik.Backend
                     instrument.MaskedGiftCertificateCode = Payments.Mask(gift.Code);
                     break;
             }
-            instrument.AuthorizationStatus = new Status { Code = "OK", IntStatus = 1, Message = "Authorized" };
+            instrument.AuthorizationStatus = new Status { Code = "OK", IntStatus = 0, Message = "Authorized" };
             return instrument;
         }
 

@@ -52,7 +52,7 @@ namespace Ralmevik.Backend
 
         public CustomerRecord Caller(HttpContext context) => Caller(context, out _);
 
-        private CustomerRecord Self(HttpContext context, string customerId)
+        public CustomerRecord Self(HttpContext context, string customerId)
         {
             var caller = Caller(context);
             if (!string.Equals(caller.Customer.CustomerId, customerId, StringComparison.Ordinal))

@@ -159,6 +159,16 @@ namespace Ralmevik.iOS.Helpers
         /// Gives the first view the points the second gives up: the second view's height changes
         /// by the amount (negative shrinks it) and the first view grows by the opposite.
         /// </summary>
+        /// <summary>Gives a lone view the whole amount as its height.</summary>
+        public static void ExpandTable(this int amount, UIKit.UIView view)
+        {
+            if (view == null)
+                return;
+            var frame = view.Frame;
+            frame.Height = Math.Max(0, amount);
+            view.Frame = frame;
+        }
+
         public static void ExpandTable(this int amount, UIKit.UIView first, UIKit.UIView second)
         {
             if (first == null || second == null)

@@ -41,7 +41,9 @@ namespace Ralmevik.iOS.View.Base
 
         protected virtual float EstimatedRowHeight => 140f;
 
-        public abstract IEnumerable<ICellMapping> ViewModelMappings { get; }
+        // A screen without mappings of its own shows each row by the cell named after its view
+        // model (see PolymorphicTableViewSource).
+        public virtual IEnumerable<ICellMapping> ViewModelMappings => System.Linq.Enumerable.Empty<ICellMapping>();
 
         protected BaseListViewController() { }
         protected BaseListViewController(nint handle) : base(handle) { }

@@ -9,8 +9,6 @@ using UIKit;
 using Ralmevik.Core.ViewModels.Dialog;
 using MvvmCross.Binding.BindingContext;
 
-using static Ralmevik.iOS.Constants.Fonts;
-using static Ralmevik.iOS.Constants.ApplicationResources;
 
 namespace Ralmevik.iOS.View.Base;
 
@@ -39,7 +37,7 @@ public abstract class BasePageSheetListViewController<TViewModel> : BaseListView
     {
         View = new PageSheetModalView();
 
-        TableView = PageSheetModalView.TableView;
+        TableView = PageSheetModalView.UITableView;
         
         base.LoadView();
     }
@@ -56,7 +54,7 @@ public abstract class BasePageSheetListViewController<TViewModel> : BaseListView
         var bindings = this.CreateBindingSet<BasePageSheetListViewController<TViewModel>, TViewModel>();
         // Binds the title a second time, this time through the typed Title property of the sheet
         // view model.
-        bindings.Bind(this).For(v => v.NavigationItemTitle).To(vm => vm.Title);
+        bindings.Bind(this).For(v => v.NavigationItemTitle).To(vm => vm.ViewTitle);
 
         bindings.Apply();
     }

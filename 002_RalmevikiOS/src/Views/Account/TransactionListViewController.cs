@@ -1,3 +1,4 @@
+using Ralmevik.Core.ViewModels.Cells;
 using Foundation;
 using Ralmevik.Core.Constants;
 using Ralmevik.Core.Interfaces;

@@ -13,19 +13,19 @@ namespace Ralmevik.iOS.Views.Base
     /// Base for entry cells. It maps a StateStyle to a style key and lets subclasses apply that key
     /// through SetStateStyle.
     /// </summary>
-    public abstract class BaseEntryTableViewCell : BaseTableViewCell
+    public abstract partial class BaseEntryTableViewCell : BaseTableViewCell
     {
         public Core.Tools.Enums.StateStyle StateStyle
         {
             set
             {
-                // Pressed, Selected and Default each map to their own entry style key. Any other
+                // Focused (pressed), Filled (selected) and Unfocused (default) each map to their own entry style key. Any other
                 // value sets an empty StyleString.
                 this.StyleString = value switch
                 {
-                    Core.Tools.Enums.StateStyle.Pressed => ElementStyleKeys.EntryPressed,
-                    Core.Tools.Enums.StateStyle.Selected or Core.Tools.Enums.StateStyle.Default =>
-                                value == Core.Tools.Enums.StateStyle.Selected ? ElementStyleKeys.EntrySelected : ElementStyleKeys.EntryNormal,
+                    Core.Tools.Enums.StateStyle.Focused => ElementStyleKeys.EntryPressed,
+                    Core.Tools.Enums.StateStyle.Filled or Core.Tools.Enums.StateStyle.Unfocused =>
+                                value == Core.Tools.Enums.StateStyle.Filled ? ElementStyleKeys.EntrySelected : ElementStyleKeys.EntryNormal,
                     _ => string.Empty,
                 };
                 // StyleString must be assigned before this call so the override sees the new key.

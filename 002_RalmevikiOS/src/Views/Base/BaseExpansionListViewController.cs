@@ -25,6 +25,9 @@ namespace Ralmevik.iOS.Views.Base
 
         protected override void ApplyBindings()
         {
+            // The list's own bindings (rows, refresh) first.
+            base.ApplyBindings();
+
             // One-way binding that sets ExpandCellAnimation from the view model's property of the
             // same name.
             var bindingSet = this.CreateBindingSet<BaseExpansionListViewController<TViewModel>, TViewModel>();

@@ -94,6 +94,8 @@ public abstract partial class BaseSwipeListViewController<TViewModel> : BaseView
     {
         var set = this.CreateBindingSet<BaseSwipeListViewController<TViewModel>, TViewModel>();
 
+        var source = new CollectionViewSource { TableView = CollectionView, Mappings = ViewModelMappings };
+        Source = source;
         set.Bind(CollectionView).To(vm => vm.ListItems);
 
         set.Bind(this).For(nameof(SwitchIndexAnimatedInteraction)).To(vm => vm.SwitchIndexInteraction);

@@ -3,6 +3,7 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.ViewModel.LoyalityPoints;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -20,9 +21,9 @@ namespace Ralmevik.iOS.Views.Cells
         {
             base.ApplyBindings();
 
-            var set = CreateBindingSet<ABHGiftCardsTableViewCell, ABHCreditCellViewModel>();
+            var set = this.CreateBindingSet<ABHGiftCardsTableViewCell, ABHGiftCardsCellViewModel>();
             // Plain Text binding, so ExpirationInfo is shown as it is, with no HTML conversion.
-            set.Bind(ABHCreditsExpriryLabel).For(v => v.Text).To(vm => vm.ExpirationInfo);
+            set.Bind(ABHCreditsExpriryLabel).For(v => v.Text).To(vm => vm.ABHTitleText);
             set.Apply();
         }
 

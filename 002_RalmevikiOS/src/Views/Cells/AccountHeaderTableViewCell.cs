@@ -3,6 +3,7 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.ViewModel.Account;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -21,15 +22,14 @@ namespace Ralmevik.iOS.Views.Cells
         {
             base.ApplyBindings();
 
-            var set = CreateBindingSet<AccountHeaderTableViewCell, AccountSummaryHeaderViewModel>();
+            var set = this.CreateBindingSet<AccountHeaderTableViewCell, AccountHeaderCellViewModel>();
 
-            // The customer id is used as the button's normal-state title.
-            set.Bind(ViewMyPerkButton).TitleForStateNormal(vm => vm.CustomerId);
-            set.Bind(AvailablePerks).For(v => v.Text).To(vm => vm.RewardsAvailable);
+            set.Bind(ViewMyPerkButton).TitleForStateNormal(vm => vm.ViewPerksRewardsHistoryText);
+            set.Bind(AvailablePerks).For(v => v.Text).To(vm => vm.AvailableRewards);
             // Expiry text goes to CurrentInfoLabel; the ExpirationInfo and RewardsBalance outlets
             // get no bindings in this cell.
-            set.Bind(CurrentInfoLabel).For(v => v.Text).To(vm => vm.ExpirationInfo);
-            set.Bind(Name).For(v => v.Text).To(vm => vm.FirstName);
+            set.Bind(CurrentInfoLabel).For(v => v.Text).To(vm => vm.ExpirationInformation);
+            set.Bind(Name).For(v => v.Text).To(vm => vm.Name);
 
             set.Apply();
         }

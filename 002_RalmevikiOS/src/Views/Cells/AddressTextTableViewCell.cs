@@ -2,7 +2,7 @@ using Foundation;
 using UIKit;
 using MvvmCross;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.SAL.Constants;
+using static Ralmevik.SAL.Constants;
 using MvvmCross.ViewModels;
 using Ralmevik.iOS.Helpers;
 

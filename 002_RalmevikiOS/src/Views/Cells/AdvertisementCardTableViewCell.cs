@@ -3,7 +3,7 @@ using Ralmevik.iOS;
 using Ralmevik.iOS.Helpers;
 using Ralmevik.iOS.ViewModels;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.SAL.Constants;
+using static Ralmevik.SAL.Constants;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
 using Ralmevik.DTO.Content;

@@ -2,7 +2,7 @@ using Foundation;
 using System.Runtime.CompilerServices;
 using UIKit;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.SAL.Constants;
+using static Ralmevik.SAL.Constants;
 using CoreGraphics;
 
 namespace Ralmevik.iOS.Views.Cells

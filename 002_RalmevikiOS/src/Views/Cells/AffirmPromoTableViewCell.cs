@@ -1,7 +1,7 @@
 using Foundation;
 using System;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.SAL.Constants;
+using static Ralmevik.SAL.Constants;
 using UIKit;
 using ValvoDor;
 using MvvmCross.Binding.BindingContext;

@@ -1,15 +1,16 @@
 using Foundation;
-using Ralmevik.DTO.Product;
+using static Ralmevik.DTO.Product;
 using Ralmevik.iOS.Constants;
 using Ralmevik.iOS.Helpers;
 using Ralmevik.iOS.ViewModels.AlternatePrdoucts;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.SAL.Constants;
+using static Ralmevik.SAL.Constants;
 using ObjCRuntime;
 using UIKit;
 using Ralmevik.iOS.Views.Fragments;
 using CoreGraphics;
 using Ralmevik.iOS.Views.Fragments.Product;
+using Ralmevik.Core.Tools;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -24,7 +25,7 @@ namespace Ralmevik.iOS.Views.Cells
         {
             // The title is set once in Setup rather than through a binding, so it stays fixed when
             // the cell is reused for another item.
-            TitleLabel.Text = StringFormat.Format(ValueConstant.ItemOutOfStock);
+            TitleLabel.Text = Strings.ItemOutOfStock;
         }
 
         protected override void ApplyBindings()

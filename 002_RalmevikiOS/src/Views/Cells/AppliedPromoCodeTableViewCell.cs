@@ -3,7 +3,7 @@ using Ralmevik.iOS.ViewModels.Cart;
 using Ralmevik.iOS.Helpers;
 using Ralmevik.iOS.Extension;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.SAL.Constants;
+using static Ralmevik.SAL.Constants;
 using MvvmCross.Commands;
 using UIKit;
 

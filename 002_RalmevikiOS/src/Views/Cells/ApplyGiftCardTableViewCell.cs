@@ -2,7 +2,7 @@ using Foundation;
 using Ralmevik.iOS.Helpers;
 using Ralmevik.iOS.Constants;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.SAL.Constants;
+using static Ralmevik.SAL.Constants;
 using UIKit;
 using Ralmevik.iOS;
 using MvvmCross;

@@ -3,7 +3,7 @@ using  Ralmevik.iOS.Constants;
 using Ralmevik.iOS.Helpers;
 using Ralmevik.iOS.View.Base;
 using UIKit;
-using Ralmevik.SAL.Constants;
+using static Ralmevik.SAL.Constants;
 
 using Ralmevik.iOS;
 using CoreGraphics;

@@ -5,9 +5,9 @@ using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS;
 using UIKit;
 using CoreGraphics;
-using Ralmevik.SAL.Constants;
+using static Ralmevik.SAL.Constants;
 using Ralmevik.iOS.Constants;
-using Ralmevik.DTO.Product;
+using static Ralmevik.DTO.Product;
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.iOS.ViewModels;
 

@@ -24,14 +24,19 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<CreditCardHeaderTableViewCell, CreditCardExpandableCellDataModel.CreditCardExpandableCellDataModelHeaderCell>();
+            var set = this.CreateBindingSet<CreditCardHeaderTableViewCell, Core.ViewModels.Cells.CreditCardHeaderCellViewModel>();
 
 
             set.Bind(RadioButtonImage)
                 .For("Visibility")
-                .To(vm => vm.IsSelected)
+                .To(vm => vm.ShowSelectedImage)
                 .WithConversion<CreditCardHeaderTableViewCell.BoolToGoneConverter>();
             set.Apply();
+        }
+
+        /// <summary>Shows the view while the value is true; takes it out of the layout while false.</summary>
+        public class BoolToGoneConverter : MvvmCross.Plugin.Visibility.MvxVisibilityValueConverter
+        {
         }
 
     }

@@ -14,7 +14,6 @@ using MvvmCross.Platforms.Ios.Binding;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
 
-using static Ralmevik.SAL.Services.APIConnection;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -23,25 +22,23 @@ namespace Ralmevik.iOS.Views.Cells
     {
 
         /// <summary>
-        /// Header for one account setup step; all text comes from AccountSetupPosition.
+        /// Header for one account setup step; all text comes from the customer care view model.
         /// </summary>
         protected override void ApplyBindings()
         {
 
-            var set = this.CreateBindingSet<CustomerCareHeaderTableViewCell, CustomerCareAccountSetupDataModel.CustomerCareAccountSetupDataModelHeaderCell>();
+            var set = this.CreateBindingSet<CustomerCareHeaderTableViewCell, Core.ViewModels.Cells.CustomerCareHeaderCellViewModel>();
 
-            set.Bind(HeaderLabel).To(vm => vm.AccountSetupPosition.headerText);
+            set.Bind(HeaderLabel).To(vm => vm.Title);
 
-            set.Bind(HelpMessageLabel).To(vm => vm.AccountSetupPosition.helpText);
+            set.Bind(HelpMessageLabel).To(vm => vm.HelpMessage);
             // The help label and the status label collapse when their string is empty, so a step
             // with no help text or position takes no space.
-            set.Bind(HelpMessageLabel).For("Visibility").To(vm => vm.AccountSetupPosition.helpText).WithConversion(new StringNotEmptyToVisibilityConverter());
+            set.Bind(HelpMessageLabel).For("Visibility").To(vm => vm.HelpMessage).WithConversion(new StringNotEmptyToVisibilityConverter());
 
-            // position is bound as label text and checked with a string converter, so it is
-            // expected to be a string.
-            set.Bind(StatusLabel).To(vm => vm.AccountSetupPosition.position);
+            set.Bind(StatusLabel).To(vm => vm.Status);
 
-            set.Bind(StatusLabel).For("Visibility").To(vm => vm.AccountSetupPosition.position).WithConversion(new StringNotEmptyToVisibilityConverter());
+            set.Bind(StatusLabel).For("Visibility").To(vm => vm.Status).WithConversion(new StringNotEmptyToVisibilityConverter());
 
             set.Apply();
 

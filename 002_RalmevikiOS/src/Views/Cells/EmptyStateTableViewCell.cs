@@ -3,7 +3,6 @@ using Foundation;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.UIKit;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Interfaces;

@@ -2,7 +2,6 @@ using Foundation;
 using UIKit;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Interfaces;
-using Ralmevik.UIKit;
 
 namespace Ralmevik.iOS.Views.Cells
 {

@@ -5,7 +5,6 @@ using Ralmevik.iOS.Views.Base;
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.Core.Resources;
 using Ralmevik.Core.ViewModels.Cells;
-using Ralmevik.UIKit;
 
 namespace Ralmevik.iOS.Views.Cells
 {

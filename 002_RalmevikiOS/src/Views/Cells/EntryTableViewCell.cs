@@ -5,7 +5,6 @@ using MvvmCross.Binding.BindingContext;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base;
 using Ralmevik.Resources;
-using Ralmevik.UIKit;
 using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross.Binding.Extensions;
 using MvvmCross.Binding;

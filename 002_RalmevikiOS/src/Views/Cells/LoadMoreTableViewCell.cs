@@ -11,6 +11,9 @@ namespace Ralmevik.iOS.Views.Cells
     [Register("LoadMoreTableViewCell")]
     public class LoadMoreTableViewCell : BaseTableViewCell
     {
+        /// <summary>The highlight's 10-point inset on each side.</summary>
+        static class Constants { public const float LeftContainerMargin = 10; }
+
         protected override void Setup()
         {
             LayoutMarginsGuide.BottomAnchor.ConstraintEqualTo(ContentView.BottomAnchor);

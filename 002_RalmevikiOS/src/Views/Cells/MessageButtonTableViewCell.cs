@@ -16,7 +16,7 @@ namespace Ralmevik.iOS.Views.Cells
         {
             // The colour goes on the layer with no border. The 15-point radius rounds the button,
             // and the white tint applies to the button's tint-driven content.
-            CreateAccountButton.Layer.BackgroundColor = Colors.RalmevikBlue.CGColor;
+            CreateAccountButton.Layer.BackgroundColor = Colors.PeacockBlue.CGColor;
             CreateAccountButton.Layer.BorderWidth = 0.0f;
             CreateAccountButton.TintColor = UIColor.White;
 

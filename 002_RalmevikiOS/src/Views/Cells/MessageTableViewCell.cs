@@ -6,6 +6,7 @@ using UIKit;
 using Ralmevik.iOS.Helpers;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.Core.ViewModels.Items;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -41,8 +42,8 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<MessageTableViewCell, MessageItemViewModel>();
-			set.Bind(MessageLabel).To(vm => vm.MessageText);
+			var set = this.CreateBindingSet<MessageTableViewCell, MessageCellViewModel>();
+			set.Bind(MessageLabel).To(vm => vm.Message);
 			set.Apply();
 		}
 

@@ -5,6 +5,7 @@ using MvvmCross.Binding.BindingContext;
 using UIKit;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Views.Base;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -37,11 +38,11 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<MyCartPopularCollectionViewCell, ProductViewModel>();
-			set.Bind(ProductNameLabel).To(vm => vm.Title);
-			// The image view loads lazily from PromotionImageUrl, so a cell being reused can
+			var set = this.CreateBindingSet<MyCartPopularCollectionViewCell, MyCartPopularCellViewModel>();
+			set.Bind(ProductNameLabel).To(vm => vm.ProductName);
+			// The image view loads lazily from ProductImage, so a cell being reused can
 			// briefly show its old image.
-			set.Bind(ProductImageView).To(vm => vm.PromotionImageUrl);
+			set.Bind(ProductImageView).To(vm => vm.ProductImage);
 			set.Apply();
 		}
 

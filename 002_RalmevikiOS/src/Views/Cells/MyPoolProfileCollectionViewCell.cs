@@ -4,7 +4,6 @@ using Ralmevik.Core.Extensions;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
 using Ralmevik.iOS.Base.ViewModels;
-using Ralmevik.iOS.Core.Models.Noticeable;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Helpers;
 using Ralmevik.iOS.Views.Base;

@@ -8,6 +8,7 @@ using Ralmevik.iOS.View.Base;
 
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -25,7 +26,7 @@ namespace Ralmevik.iOS.Views.Cells
 		{
 			base.Setup();
 
-			TitleLabel.Font = FormHelpers.FontHeadings4Semibold;
+			TitleLabel.Font = FormHelpers.FontHeadings;
 			TitleLabel.TextColor = FormHelpers.FormTitleColor;
 
 			SubtextLabel.TextColor = FormHelpers.GreyColor;
@@ -43,9 +44,9 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<NeedHelpTableViewCell, NeedHelpSectionItemViewModel>();
-			set.Bind(TitleLabel).To(vm => vm.Title);
-			set.Bind(SubtextLabel).To(vm => vm.Subtext);
+			var set = this.CreateBindingSet<NeedHelpTableViewCell, NeedHelpCellViewModel>();
+			set.Bind(TitleLabel).To(vm => vm.TitleLabelText);
+			set.Bind(SubtextLabel).To(vm => vm.SubTitleLabelText);
 			// The button is enabled only while StoreLocatorCommand can execute.
 			set.Bind(StoreLocatorButton).To(vm => vm.StoreLocatorCommand);
 

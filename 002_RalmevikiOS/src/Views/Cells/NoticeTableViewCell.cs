@@ -7,6 +7,7 @@ using Ralmevik.iOS.Helpers;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -46,7 +47,7 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<NoticeTableViewCell, SettingsItemViewModel>();
+			var set = this.CreateBindingSet<NoticeTableViewCell, NoticeCellViewModel>();
 			set.Bind(TitleLabel).To(vm => vm.Title);
 			set.Bind(OnlyAvailableAtTextView).To(vm => vm.OnlyAvailableAt);
 			set.Apply();

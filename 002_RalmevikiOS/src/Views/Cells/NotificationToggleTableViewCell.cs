@@ -5,6 +5,7 @@ using Ralmevik.iOS.Helpers;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -43,12 +44,12 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<NotificationToggleTableViewCell, SettingsItemViewModel>();
+			var set = this.CreateBindingSet<NotificationToggleTableViewCell, NotificationToggleCellViewModel>();
 			set.Bind(TitleLabel).To(vm => vm.Title);
 			set.Bind(DescriptionLabel).To(vm => vm.Description);
 			// The switch and IsOpen update each other, so flipping the switch writes straight to
 			// the view model.
-			set.Bind(ToggleSwitch).For(v => v.On).To(vm => vm.IsOpen);
+			set.Bind(ToggleSwitch).For(v => v.On).To(vm => vm.Enabled);
 
 			set.Apply();
 		}

@@ -19,11 +19,11 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             ChangeButton.Bind(nameof(ChangeButton.TouchUpInside),
-                nameof(AffirmPayViewModel.AddAffirmCommand));
+                nameof(Core.ViewModels.Cells.OrderSummaryAffirmPayCellViewModel.ChangeButtonCommand));
             // "AttributedTitle" is a string literal, so renaming the target gives no compile
             // error.
             ChangeButton.Bind("AttributedTitle",
-                nameof(AffirmPayViewModel.AddAffrimTextLabel));
+                nameof(Core.ViewModels.Cells.OrderSummaryAffirmPayCellViewModel.AddAffrimTextLabel));
         }
 
         private void ReleaseDesignerOutlets()

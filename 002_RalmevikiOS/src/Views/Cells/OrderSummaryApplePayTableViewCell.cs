@@ -21,11 +21,11 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             ChangeButton.Bind(nameof(ChangeButton.TouchUpInside),
-                nameof(ApplePayViewModel.AddAppleCommand));
+                nameof(Core.ViewModels.Cells.OrderSummaryApplePayCellViewModel.ChangeButtonCommand));
 
             // Bound by string literal, like the pay-later cell.
             ChangeButton.Bind("AttributedTitle",
-                nameof(ApplePayViewModel.AddApplePayTextLabel));
+                nameof(Core.ViewModels.Cells.OrderSummaryApplePayCellViewModel.AddApplePayTextLabel));
         }
 
         private void ReleaseDesignerOutlets()

@@ -2,6 +2,7 @@ using Foundation;
 using Ralmevik.Core.ViewModels.Order;
 using Ralmevik.iOS.View.Base;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -22,8 +23,8 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            TitleLabel.Bind(nameof(TitleLabel.Text), nameof(ContactHeaderViewModel.TitleText));
-            DescriptionLabel.Bind(nameof(DescriptionLabel.Text), nameof(ContactHeaderViewModel.DescriptionText));
+            TitleLabel.Bind(nameof(TitleLabel.Text), nameof(OrderSummaryContactHeaderCellViewModel.Title));
+            DescriptionLabel.Bind(nameof(DescriptionLabel.Text), nameof(OrderSummaryContactHeaderCellViewModel.Text));
         }
 
         private void ReleaseDesignerOutlets()

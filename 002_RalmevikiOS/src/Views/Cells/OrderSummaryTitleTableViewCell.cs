@@ -11,10 +11,8 @@ public partial class OrderSummaryTitleTableViewCell : BaseTableViewCell
     protected override void ApplyBindings()
     {
         base.ApplyBindings();
-        // The title is passed through the Identity converter, so the label shows vm.Title as it
-        // is.
-        var set = this.CreateBindingSet<OrderSummaryTitleTableViewCell, OrderTitleCellViewModel>();
-        set.BindTextTraditional(Title, Converters.Identity, x => x.Title);
+        var set = this.CreateBindingSet<OrderSummaryTitleTableViewCell, Core.ViewModels.Cells.OrderSummaryTitleCellViewModel>();
+        set.Bind(Title).To(x => x.Title);
         set.Apply();
     }
 }

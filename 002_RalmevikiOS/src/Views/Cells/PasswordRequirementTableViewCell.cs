@@ -4,6 +4,7 @@ using Foundation;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Plugin.Color.Platforms.Ios;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -21,7 +22,7 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
-            var bindingSet = this.CreateBindingSet<PasswordRequirementTableViewCell, PasswordRequirementTableViewCellModel>();
+            var bindingSet = this.CreateBindingSet<PasswordRequirementTableViewCell, PasswordRequirementCellViewModel>();
         }
 
         private void ReleaseDesignerOutlets()

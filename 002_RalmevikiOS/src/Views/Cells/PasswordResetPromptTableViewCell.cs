@@ -3,6 +3,8 @@ using Ralmevik.Core.ViewModels.Cell;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -20,10 +22,10 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
-            var bindingSet = this.CreateBindingSet<PasswordResetPromptTableViewCell, PasswordResetPromptViewModel>();
+            var bindingSet = this.CreateBindingSet<PasswordResetPromptTableViewCell, PasswordResetPromptCellViewModel>();
 
 
-            bindingSet.Bind(CloseImage).For(x => x.Image).To(x => x.CloseButtonImage);
+            bindingSet.Bind(CloseImage).For(x => x.BindTap()).To(x => x.DismissCommand);
             bindingSet.Apply();
         }
 

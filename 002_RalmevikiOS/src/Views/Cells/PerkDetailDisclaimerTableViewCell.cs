@@ -3,6 +3,7 @@ using Ralmevik.iOS.View.Base;
 using Foundation;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -34,10 +35,10 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         protected override void ApplyBindings()
         {
-            var bindingSet = this.CreateBindingSet<PerkDetailDisclaimerTableViewCell, PerkDetailDisclaimerViewModel>();
-            bindingSet.Bind(DisclaimerSubtitle).For(x => x.Text).To(x => x.Subtitle);
-            bindingSet.Bind(Disclaimer).For(x => x.Text).To(x => x.Disclaimer);
-            bindingSet.Bind(DisclaimerTitle).For(x => x.Text).To(x => x.Title);
+            var bindingSet = this.CreateBindingSet<PerkDetailDisclaimerTableViewCell, PerkDetailDisclaimerCellViewModel>();
+            bindingSet.Bind(DisclaimerSubtitle).For(x => x.Text).To(x => x.Questions);
+            bindingSet.Bind(Disclaimer).For(x => x.Text).To(x => x.PoolPerksDisclaimer);
+            bindingSet.Bind(DisclaimerTitle).For(x => x.Text).To(x => x.Disclaimer);
             bindingSet.Apply();
         }
 

@@ -4,6 +4,7 @@ using Foundation;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
 using MvvmCross.Plugin.Color.Platforms.Ios;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -28,13 +29,13 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
-            var bindingSet = this.CreateBindingSet<PerkPromoTableViewCell, PromoViewModel>();
+            var bindingSet = this.CreateBindingSet<PerkPromoTableViewCell, PerkPromoCellViewModel>();
             // The background converter receives the whole view model, so the colour can depend on
             // any of the promo's fields.
             bindingSet.Bind(ContainerView).For(v => v.BackgroundColor).To(vm => vm).WithConversion("BackgroundColor");
             bindingSet.Bind(DetailsLabel).For(x => x.Text).To(x => x.Details);
             // This binds the icon image view's default property to PromoImage.
-            bindingSet.Bind(IconImage).To(x => x.PromoImage);
+            bindingSet.Bind(IconImage).To(x => x.Icon);
             // This sets a background colour behind the icon, chosen by a converter from the whole
             // view model.
             bindingSet.Bind(IconImage).For(v => v.BackgroundColor).To(x => x).WithConversion("DefaultPromoImageBackgroundColor");

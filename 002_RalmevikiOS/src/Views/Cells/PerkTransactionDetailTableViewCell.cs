@@ -4,9 +4,11 @@ using Foundation;
 using Humanizer;
 using Ralmevik.Core.Extensions;
 using Ralmevik.Core.ViewModels.Rewards;
-using Ralmevik.DTO.Order;
+using static Ralmevik.DTO.Order;
 using Ralmevik.iOS.View.Base;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -26,21 +28,19 @@ namespace Ralmevik.iOS.Views.Cells
             this.ClearBindings();
             var bindingSet = this.CreateBindingSet<PerkTransactionDetailTableViewCell, PerkTransactionDetailCellViewModel>();
 
-            // Each title label takes the Key of its pair and each value label takes the Value.
-            bindingSet.Bind(DateTitle).To(vm => vm.DateKeyValue.Key);
-            bindingSet.Bind(DateValue).To(vm => vm.DateKeyValue.Value);
-            bindingSet.Bind(OrderTitle).To(vm => vm.OrderKeyValue.Key);
-            bindingSet.Bind(OrderValue).To(vm => vm.OrderKeyValue.Value);
-            bindingSet.Bind(OrderTotalTitle).To(vm => vm.OrderTotalKeyValue.Key);
-            bindingSet.Bind(OrderTotalValue).To(vm => vm.OrderTotalKeyValue.Value);
-            bindingSet.Bind(PerksTitle).To(vm => vm.PerksKeyValue.Key);
-            bindingSet.Bind(PerksValue).To(vm => vm.PerksKeyValue.Value);
-            bindingSet.Bind(PointsTitle).To(vm => vm.PointsKeyValue.Key);
-            bindingSet.Bind(PointsValue).To(vm => vm.PointsKeyValue.Value);
-            bindingSet.Bind(TypeTitle).To(vm => vm.TypeKeyValue.Key);
-            // Unlike the other values, the type text comes from TransactionType, split at
-            // camel-case humps, and not from TypeKeyValue.Value.
-            bindingSet.Bind(TypeValue).To(vm => vm.TransactionType.SplitCamelCase());
+            // Each title label takes its title and each value label its value.
+            bindingSet.Bind(DateTitle).To(vm => vm.DateTitle);
+            bindingSet.Bind(DateValue).To(vm => vm.DateValue);
+            bindingSet.Bind(OrderTitle).To(vm => vm.OrderNumber);
+            bindingSet.Bind(OrderValue).To(vm => vm.OrderNumberValue);
+            bindingSet.Bind(OrderTotalTitle).To(vm => vm.OrderTotal);
+            bindingSet.Bind(OrderTotalValue).To(vm => vm.OrderTotalValue);
+            bindingSet.Bind(PerksTitle).To(vm => vm.PoolPerksTitle);
+            bindingSet.Bind(PerksValue).To(vm => vm.PerksValue);
+            bindingSet.Bind(PointsTitle).To(vm => vm.PointsTitle);
+            bindingSet.Bind(PointsValue).To(vm => vm.PointsValue);
+            bindingSet.Bind(TypeTitle).To(vm => vm.Type);
+            bindingSet.Bind(TypeValue).To(vm => vm.TypeValue);
 
             bindingSet.Apply();
         }

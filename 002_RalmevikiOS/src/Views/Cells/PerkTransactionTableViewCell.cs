@@ -5,7 +5,7 @@ using Humanizer;
 using Ralmevik.Core.Extensions;
 using Ralmevik.Core.Managers.Config;
 using Ralmevik.Core.ViewModels.Rewards;
-using Ralmevik.DTO.Order;
+using static Ralmevik.DTO.Order;
 using Ralmevik.iOS.View.Base;
 
 using UIKit;

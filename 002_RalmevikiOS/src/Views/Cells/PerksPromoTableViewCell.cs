@@ -5,6 +5,7 @@ using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Plugin.Color.Platforms.Ios;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -30,16 +31,16 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
-            var bindingSet = this.CreateBindingSet<PerksPromoTableViewCell, PromoViewModel>();
-            bindingSet.Bind(HeaderLabel).For(x => x.Text).To(x => x.Title);
+            var bindingSet = this.CreateBindingSet<PerksPromoTableViewCell, PerksPromoCellViewModel>();
+            bindingSet.Bind(HeaderLabel).For(x => x.Text).To(x => x.HeaderTitle);
             // The header colour comes from the MvxColor converter applied to the whole view model,
             // not from one colour property.
             bindingSet.Bind(HeaderLabel).For(x => x.TextColor).To(x => x).WithConversion("MvxColor");
-            bindingSet.Bind(DescriptionLabel).For(x => x.Text).To(x => x.Details);
-            bindingSet.Bind(ExpiryDateLabel).For(x => x.Text).To(x => x.ExpiryDate);
+            bindingSet.Bind(DescriptionLabel).For(x => x.Text).To(x => x.Description);
+            bindingSet.Bind(ExpiryDateLabel).For(x => x.Text).To(x => x.DateExpiration);
             // ImageWithMaxSize loads the URL from DisplayableUrlFor275, the variant of the image
             // that this cell requests.
-            bindingSet.Bind(PromoImage).For(x => x.ImageWithMaxSize).To(x => x.DisplayableUrlFor275);
+            bindingSet.Bind(PromoImage).For(x => x.ImageUrl).To(x => x.ImageUrl);
             // This background colour is set behind the promo image by a converter from the whole
             // view model.
             bindingSet.Bind(PromoImage).For(v => v.BackgroundColor).To(x => x).WithConversion("DefaultPromoImageBackgroundColor");

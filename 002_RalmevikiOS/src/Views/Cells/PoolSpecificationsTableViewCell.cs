@@ -6,6 +6,8 @@ using Ralmevik.iOS.ViewModels.Cells;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Plugin.Color.Platforms.Ios;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -60,16 +62,16 @@ namespace Ralmevik.iOS.Views.Cells
 
             // All bindings are collected on one set and take effect only when Apply is called at
             // the end.
-            var set = this.CreateBindingSet<PoolSpecificationsTableViewCell, PoolSpecificationsTableViewCellModel>();
+            var set = this.CreateBindingSet<PoolSpecificationsTableViewCell, PoolSpecificationsCellViewModel>();
 
             set.Bind(SizeTextLabel).To(m => m.SizeText).OneWay();
             set.Bind(SanitizerTextLabel).To(m => m.SanitizerText).OneWay();
-            set.Bind(TypeTextLabel).To(m => m.TypeText).OneWay();
-            set.Bind(TitleTextLabel).To(m => m.TitleText).OneWay();
+            set.Bind(TypeTextLabel).To(m => m.PoolSpaType).OneWay();
+            set.Bind(TitleTextLabel).To(m => m.HeaderText).OneWay();
             set.Bind(SurfaceTextLabel).To(m => m.SurfaceText).OneWay();
-            // The view model supplies the color as a string; the converter turns it into the color
-            // value the cell takes.
-            set.Bind(this).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion<StringToCGColorValueConverter>();
+            // The view model supplies the colour; the converter turns it into the UIColor the cell
+            // takes.
+            set.Bind(this).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion<MvxNativeColorValueConverter>();
 
             set.Apply();
         }

@@ -15,10 +15,10 @@ namespace Ralmevik.iOS.Views.Cells
 	{
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<QuantityOptionTableViewCell, QuantityOptionViewModel>();
+			var set = this.CreateBindingSet<QuantityOptionTableViewCell, QuantityOptionCellViewModel>();
 			set.Bind(Title).To(vm => vm.Quantity);
 			// The "BackgroundColor" converter turns IsSelected into the row's background color.
-			set.Bind(CellRoot).To(vm => vm.IsSelected).WithConversion("BackgroundColor");
+			set.Bind(CellRoot).To(vm => vm.BackgroundColor).WithConversion("BackgroundColor");
 
 			set.Apply();
 		}

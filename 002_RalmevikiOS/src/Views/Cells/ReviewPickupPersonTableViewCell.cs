@@ -3,6 +3,7 @@ using UIKit;
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.Core.Models;
 using Ralmevik.iOS.View.Base;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -34,11 +35,11 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         protected override void ApplyBindings()
         {
-            var b = this.CreateBindingSet<ReviewPickupPersonTableViewCell, ContactListModel>();
-            b.Bind(EmailLabel).To(x => x.Email);
-            b.Bind(NameLabel).To(x => x.Name);
-            b.Bind(PhoneLabel).To(x => x.Phone);
-            b.Bind(TitleLabel).To(x => x.Title);
+            var b = this.CreateBindingSet<ReviewPickupPersonTableViewCell, ReviewPickupPersonCellViewModel>();
+            b.Bind(EmailLabel).To(x => x.PickupPersonEmailLabel);
+            b.Bind(NameLabel).To(x => x.PickupPersonNameLabel);
+            b.Bind(PhoneLabel).To(x => x.PickupPersonPhoneLabel);
+            b.Bind(TitleLabel).To(x => x.PickupPersonTitle);
             b.Apply();
         }
         #region Designer Outlets

@@ -3,6 +3,7 @@ using UIKit;
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.Core.Models;
 using Ralmevik.iOS.View.Base;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -18,17 +19,17 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            var bindingSetup = this.CreateBindingSet<ReviewShippingMethodTableViewCell, ShippingCostRequestModel>();
+            var bindingSetup = this.CreateBindingSet<ReviewShippingMethodTableViewCell, ReviewShippingMethodCellViewModel>();
 
             // Only element 0 of ShippingOptions2 and ShippingOptions1 is shown; any further
             // options are not bound.
-            bindingSetup.Bind(AltShippingOptionLabel).To(vm => vm.ShippingCostResult.ShippingOptions2[0].ShippingOptionName);
+            bindingSetup.Bind(AltShippingOptionLabel).To(vm => vm.AltShippingOptionLabel);
             // Prices go through the Currency converter, while names are shown as they arrive.
-            bindingSetup.Bind(AltShippingPriceLabel).To(vm => vm.ShippingCostResult.ShippingOptions2[0].ShippingOptionPrice).WithConversion("Currency");
-            bindingSetup.Bind(PrimaryShippingOptionLabel).To(vm => vm.ShippingCostResult.ShippingOptions1[0].ShippingOptionName);
-            bindingSetup.Bind(PrimaryShippingPriceLabel).To(vm => vm.ShippingCostResult.ShippingOptions1[0].ShippingOptionPrice).WithConversion("Currency");
+            bindingSetup.Bind(AltShippingPriceLabel).To(vm => vm.AltShippingOptionPrice).WithConversion("Currency");
+            bindingSetup.Bind(PrimaryShippingOptionLabel).To(vm => vm.PrimaryShippingOptionLabel);
+            bindingSetup.Bind(PrimaryShippingPriceLabel).To(vm => vm.PrimaryShippingOptionPrice).WithConversion("Currency");
             // The provider name becomes the section title.
-            bindingSetup.Bind(ShippingMethodTitleLabel).To(vm => vm.ShippingCostResult.ShippingProviderName);
+            bindingSetup.Bind(ShippingMethodTitleLabel).To(vm => vm.ShippingMethodTitle);
 
             bindingSetup.Apply();
         }

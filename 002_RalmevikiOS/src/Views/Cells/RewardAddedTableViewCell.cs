@@ -3,6 +3,7 @@ using UIKit;
 using Ralmevik.Core.ViewModels;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -21,13 +22,13 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            var bindingSetup = this.CreateBindingSet<RewardAddedTableViewCell, RewardsViewModel>();
+            var bindingSetup = this.CreateBindingSet<RewardAddedTableViewCell, RewardAddedCellViewModel>();
 
             // All three labels are bound straight to the reward fields, with no converters.
-            bindingSetup.Bind(DescriptionLabel).To(vm => vm.RewardDescription);
+            bindingSetup.Bind(DescriptionLabel).To(vm => vm.Description);
             // The expiry value is shown as it is provided, with no date formatting here.
-            bindingSetup.Bind(ExpiryDateLabel).To(vm => vm.RewardExpiryDate);
-            bindingSetup.Bind(HeaderLabel).To(vm => vm.RewardTitle);
+            bindingSetup.Bind(ExpiryDateLabel).To(vm => vm.DateExpiration);
+            bindingSetup.Bind(HeaderLabel).To(vm => vm.HeaderTitle);
 
             bindingSetup.Apply();
         }

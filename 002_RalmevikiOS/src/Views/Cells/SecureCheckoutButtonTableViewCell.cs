@@ -51,6 +51,9 @@ namespace Ralmevik.iOS.Views.Cells
         {
         }
 
+        /// <summary>Signs in through the row's view model.</summary>
+        void OnSignInTapGesture() => (DataContext as Ralmevik.Core.ViewModels.Cells.SecureCheckoutButtonCellViewModel)?.SignInCommand?.Execute(null);
+
         [Outlet]
         private UIStackView ABHStackView { get; set; }
 

@@ -6,6 +6,7 @@ using Ralmevik.iOS.Views.ViewModels;
 
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -21,8 +22,8 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<SelectedPlainTextTableViewCell, SelectedCategoryViewModel>();
-            set.Bind(this.CustomTextLabel).To(vm => vm.SubTitle);
+            var set = this.CreateBindingSet<SelectedPlainTextTableViewCell, SelectedPlainTextCellViewModel>();
+            set.Bind(this.CustomTextLabel).To(vm => vm.Title);
             set.Apply();
         }
 

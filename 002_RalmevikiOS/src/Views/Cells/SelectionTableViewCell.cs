@@ -7,6 +7,7 @@ using Ralmevik.iOS.Views.ViewModels;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -31,11 +32,11 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<SelectionTableViewCell, SelectedCategoryViewModel>();
+            var set = this.CreateBindingSet<SelectionTableViewCell, SelectionCellViewModel>();
             set.Bind(this.Title).To(vm => vm.Title);
             // Arrow image is shown or hidden by ShowArrow instead of being removed, so its space
             // in the layout is kept.
-            set.Bind(this.Image).For(v => v.BindVisible()).To(vm => vm.ShowArrow);
+            set.Bind(this.Image).For(v => v.BindVisible()).To(vm => vm.Selected);
             set.Apply();
         }
 

@@ -14,11 +14,13 @@ namespace Ralmevik.iOS.Views.Cells
     public partial class SubscriptionLoginHeaderTableViewCell : View.Base.BaseTableViewCell
     {
         /// <summary>
-        /// Shows the login message from LogInViewModel as a single text binding.
+        /// Shows the login message from the cell view model as a single text binding.
         /// </summary>
+        CellBinder world => new CellBinder(this);
+
         protected override void ApplyBindings()
         {
-            world.Bind(InfoLabel, "Text", nameof(LogInViewModel.InfoMessage));
+            world.Bind(InfoLabel, "Text", nameof(Core.ViewModels.Cells.SubscriptionLoginHeaderCellViewModel.Info));
         }
     }
 }

@@ -16,19 +16,21 @@ namespace Ralmevik.iOS.Views.Cells
     public partial class SubscriptionPaymentMethodTableViewCell : View.Base.BaseTableViewCell
     {
         /// <summary>
-        /// Binds card fields by name. The month label gets ExpirationDate and the year label gets
-        /// ExpirationYear.
+        /// Binds card fields by name. The month label gets ExpirationMonthText and the year label gets
+        /// ExpirationYearText.
         /// </summary>
+        CellBinder world => new CellBinder(this);
+
         protected override void ApplyBindings()
         {
-            world.Bind(TitleLabel, "Text", nameof(SelectPaymentCellViewModel.Title));
-            world.Bind(CardNumberLabel, "Text", nameof(SelectPaymentCellViewModel.Number));
-            world.Bind(CardTypeLabel, "Text", nameof(SelectPaymentCellViewModel.Type));
-            world.Bind(ExpirationMonthLabel, "Text", nameof(SelectPaymentCellViewModel.ExpirationDate));
-            world.Bind(ExpirationYearLabel, "Text", nameof(SelectPaymentCellViewModel.ExpirationYear));
+            world.Bind(TitleLabel, "Text", nameof(SubscriptionPaymentMethodCellViewModel.Title));
+            world.Bind(CardNumberLabel, "Text", nameof(SubscriptionPaymentMethodCellViewModel.CardNumberText));
+            world.Bind(CardTypeLabel, "Text", nameof(SubscriptionPaymentMethodCellViewModel.CardTypeText));
+            world.Bind(ExpirationMonthLabel, "Text", nameof(SubscriptionPaymentMethodCellViewModel.ExpirationMonthText));
+            world.Bind(ExpirationYearLabel, "Text", nameof(SubscriptionPaymentMethodCellViewModel.ExpirationYearText));
             // The button's selected state and caption come from the row, like the address cell.
-            world.Bind(EditButton, "Selected", nameof(SelectPaymentCellViewModel.Selected));
-            world.Bind(EditButton, "TitleLabel.Text", nameof(SelectPaymentCellViewModel.OptionText));
+            world.Bind(EditButton, "Selected", nameof(SubscriptionPaymentMethodCellViewModel.Selected));
+            world.Bind(EditButton, "TitleLabel.Text", nameof(SubscriptionPaymentMethodCellViewModel.ButtonTitle));
         }
     }
 }

@@ -25,11 +25,13 @@ namespace Ralmevik.iOS.Views.Cells
         /// <summary>
         /// The product image loads from the bound URL through the lazy image view.
         /// </summary>
+        CellBinder world => new CellBinder(this);
+
         protected override void ApplyBindings()
         {
-            world.Bind(ProductDetailLabel, "Text", nameof(SubscriptionProductCellViewModel.ProductDetail));
-            world.Bind(FrequencyLabel, "Text", nameof(SubscriptionProductCellViewModel.Frequency));
-            world.Bind(ProductImage, "ImageUrl", nameof(SubscriptionProductCellViewModel.ImageUrl));
+            world.Bind(ProductDetailLabel, "Text", nameof(SubscriptionProductDetailCellViewModel.ProductDetail));
+            world.Bind(FrequencyLabel, "Text", nameof(SubscriptionProductDetailCellViewModel.FrequencyText));
+            world.Bind(ProductImage, "ImageUrl", nameof(SubscriptionProductDetailCellViewModel.ProductImage));
         }
     }
 }

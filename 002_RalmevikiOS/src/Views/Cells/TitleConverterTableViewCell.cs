@@ -13,13 +13,13 @@ namespace Ralmevik.iOS.Views.Cells
 	public class TitleConverterTableViewCell : BaseTableViewCell
 	{
 		/// <summary>
-		/// The data context must be a TitleConverterModal, or the TitleText path finds nothing to
+		/// The data context must be a TitleConverterCellViewModel, or the Title path finds nothing to
 		/// show.
 		/// </summary>
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<TitleConverterTableViewCell, Modals.TitleConverterModal>();
-			set.Bind(TitleLabel).To(vm => vm.TitleText);
+			var set = this.CreateBindingSet<TitleConverterTableViewCell, Core.ViewModels.Cells.TitleConverterCellViewModel>();
+			set.Bind(TitleLabel).To(vm => vm.Title);
 			set.Apply();
 		}
 

@@ -5,6 +5,7 @@ using Ralmevik.iOS.ViewModels;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Commands;
 using UIKit;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -17,8 +18,8 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<TitleHeaderWithImageTableViewCell, ViewModels.Templates.StatusHeaderTemplateViewModel>();
-            set.Bind(this).For(v => v.BindTap()).To(vm => vm.ReturnToShoppingCartCommand);
+            var set = this.CreateBindingSet<TitleHeaderWithImageTableViewCell, Core.ViewModels.Cells.TitleHeaderWithImageCellViewModel>();
+            set.Bind(this).For(v => v.BindTap()).To(vm => vm.ReturnToCartCommand);
             set.Apply();
         }
 

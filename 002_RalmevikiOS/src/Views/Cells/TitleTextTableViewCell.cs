@@ -6,6 +6,7 @@ using Ralmevik.iOS.ViewModels;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Commands;
 using UIKit;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -13,14 +14,14 @@ namespace Ralmevik.iOS.Views.Cells
 	public class TitleTextTableViewCell : BaseTableViewCell
 	{
 		/// <summary>
-		/// The data context must be a TitleTextTemplateViewModel; a tap anywhere on the row runs
+		/// The data context must be a TitleTextCellViewModel; a tap anywhere on the row runs
 		/// its OnClick.
 		/// </summary>
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<TitleTextTableViewCell, ViewModels.Templates.TitleTextTemplateViewModel>();
-			set.Bind(TitleLabel).To(vm => vm.TitleText);
-			set.Bind(DescriptionLabel).To(vm => vm.DescriptionText);
+			var set = this.CreateBindingSet<TitleTextTableViewCell, Core.ViewModels.Cells.TitleTextCellViewModel>();
+			set.Bind(TitleLabel).To(vm => vm.Title);
+			set.Bind(DescriptionLabel).To(vm => vm.Text);
 			set.Bind(this).For(v => v.BindTap()).To(vm => vm.OnClick);
 			set.Apply();
 		}

@@ -4,6 +4,7 @@ using Ralmevik.iOS.ViewModels;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
 using Ralmevik.iOS.Extensions;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -16,14 +17,14 @@ namespace Ralmevik.iOS.Views.Cells
 		/// </summary>
 		protected override void ApplyBindings()
 		{
-            var set = this.CreateBindingSet<ToggleButtonCollectionViewCell, ViewModels.Modals.Templates.ToggleButtonCollectionTemplateData>();
+            var set = this.CreateBindingSet<ToggleButtonCollectionViewCell, Core.ViewModels.Cells.ToggleButtonCellViewModel>();
             // Bound by the string name "Title" because a button's title is set per control state,
             // not as a plain property.
-            set.Bind(Button).For("Title").To(vm => vm.Text);
-			set.Bind(Button.TouchUpEvent()).To(vm => vm.OnClick);
+            set.Bind(Button).For("Title").To(vm => vm.Title);
+			set.Bind(Button).For(v => v.BindTouchUpInside()).To(vm => vm.ButtonCommand);
 			// Selected only mirrors IsSelected, so OnClick must update IsSelected for the button
 			// to change.
-			set.Bind(Button).For(v => v.Selected).To(vm => vm.IsSelected);
+			set.Bind(Button).For(v => v.Selected).To(vm => vm.Selected);
 			set.Apply();
 		}
 

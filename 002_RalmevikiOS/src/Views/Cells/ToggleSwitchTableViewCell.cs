@@ -4,6 +4,8 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.ViewModels;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -15,18 +17,18 @@ namespace Ralmevik.iOS.Views.Cells
 		}
 
 		/// <summary>
-		/// Taps go to the Root view rather than to the switch, so OnClick decides the new state.
+		/// Taps go to the Root view rather than to the switch, so ToggleCommand decides the new state.
 		/// </summary>
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<ToggleSwitchTableViewCell, ToggleSwitchTemplateModel>();
-			set.Bind(DescriptionLabel).To(vm => vm.DescriptionText);
-			// On only mirrors IsSelected; if OnClick does not change it, the switch keeps its old
+			var set = this.CreateBindingSet<ToggleSwitchTableViewCell, ToggleSwitchCellViewModel>();
+			set.Bind(DescriptionLabel).To(vm => vm.Description);
+			// On only mirrors Enabled; if ToggleCommand does not change it, the switch keeps its old
 			// position.
-			set.Bind(ToggleSwitch).For(v => v.On).To(vm => vm.IsSelected);
-			set.Bind(Root.TapGestureEvent()).To(vm => vm.OnClick);
-			// The accessibility identifier comes from Label, not from the shown DescriptionText.
-			set.Bind(Root).For(v => v.BindAccessibilityId()).To(vm => vm.Label);
+			set.Bind(ToggleSwitch).For(v => v.On).To(vm => vm.Enabled);
+			set.Bind(Root).For(v => v.BindTap()).To(vm => vm.ToggleCommand);
+			// The accessibility identifier is the shown Description.
+			set.Bind(Root).For(v => v.BindAccessibilityId()).To(vm => vm.Description);
 			set.Apply();
 		}
 

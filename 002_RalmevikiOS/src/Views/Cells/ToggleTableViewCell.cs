@@ -5,6 +5,7 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.ViewModels;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -17,9 +18,9 @@ namespace Ralmevik.iOS.Views.Cells
 		/// </summary>
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<ToggleTableViewCell, ToggleTemplateViewModel>();
-			set.Bind(TitleLabel).To(vm => vm.TitleText);
-			set.Bind(ToggleSwitch).For(v => v.On).To(vm => vm.IsSelected);
+			var set = this.CreateBindingSet<ToggleTableViewCell, ToggleCellViewModel>();
+			set.Bind(TitleLabel).To(vm => vm.Title);
+			set.Bind(ToggleSwitch).For(v => v.On).To(vm => vm.Enabled);
 			set.Apply();
 		}
 

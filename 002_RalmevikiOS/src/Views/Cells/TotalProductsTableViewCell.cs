@@ -5,6 +5,7 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.ViewModels.Templates;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -17,12 +18,12 @@ namespace Ralmevik.iOS.Views.Cells
 		/// </summary>
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<TotalProductsTableViewCell, TotalAvailableProductsTemplateViewModel>();
-			set.Bind(TotalProductsLabel).To(vm => vm.TotalAvailableProductsText);
+			var set = this.CreateBindingSet<TotalProductsTableViewCell, Core.ViewModels.Cells.TotalProductsCellViewModel>();
+			set.Bind(TotalProductsLabel).To(vm => vm.TotalProducts);
 			set.Bind(FilterTextLabel).To(vm => vm.FilterText);
 			// A tap gesture is used because FilterView is a plain view, not a control with touch
 			// events.
-			set.Bind(FilterView.TapGestureEvent()).To(vm => vm.OnFilterClick);
+			set.Bind(FilterView).For(v => v.BindTap()).To(vm => vm.OnFilterClick);
 			set.Bind(FilterView).For(v => v.Hidden).To(vm => vm.FiltersHidden);
 			set.Apply();
 		}

@@ -24,12 +24,12 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<TransactionTableViewCell, TransactionRowData>();
-			set.Bind(TransactionIdLabel).To(vm => vm.TransactionCode);
+			var set = this.CreateBindingSet<TransactionTableViewCell, Core.ViewModels.Cells.TransactionCellViewModel>();
+			set.Bind(TransactionIdLabel).To(vm => vm.TransactionId);
 			// BindStatus sets the status label from TransactionStatus, not just its text.
 			set.Bind(TransactionStatusLabel).For(v => v.BindStatus()).To(vm => vm.TransactionStatus);
-			set.Bind(TransactionTotalLabel).To(vm => vm.Total);
-			set.Bind(TransactionDateLabel).To(vm => vm.Timestamp);
+			set.Bind(TransactionTotalLabel).To(vm => vm.TransactionItemTotal);
+			set.Bind(TransactionDateLabel).To(vm => vm.TransactionDate);
 			set.Bind(ItemCountLabel).To(vm => vm.ItemCount);
 			// Shows the subscription row only when BelongsToSubscription holds; as a stack view
 			// member, hiding it frees its space.

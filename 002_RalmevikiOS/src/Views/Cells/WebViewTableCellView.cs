@@ -7,6 +7,7 @@ using ObjCRuntime;
 using Ralmevik.Core.ViewModel;
 using Ralmevik.Core.ViewModel.WaterTest;
 using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -36,7 +37,7 @@ namespace Ralmevik.iOS.Views.Cells
         {
             // The binding set is created before the base bindings run; MvvmCross applies bindings
             // only when Apply is called.
-            var set = CreateBindingSet<WebViewTableCellView, WebViewCellViewModel>();
+            var set = this.CreateBindingSet<WebViewTableCellView, WebViewCellViewModel>();
 
             base.ApplyBindings();
 
@@ -51,7 +52,7 @@ namespace Ralmevik.iOS.Views.Cells
 
             // The cell resizes whenever it is rebound to a new view model.
             BindingContext.DataContextChanged += BindingContext_DataContextChanged;
-            set.Bind(this).For(v => v.BindHyperLink()).To(vm => vm.PerformCommand);
+            set.Bind(this).For(v => v.BindHyperLink()).To(vm => vm.CardClickCommand);
 
             set.Apply();
         }

@@ -14,7 +14,7 @@ namespace Ralmevik.iOS.Views.Dialogs
         {
             // The close button and the update button run separate view model commands; neither one
             // dismisses the dialog here.
-            CloseDialogButton.TouchUpInside += (sender, e) => ViewModel.CloseDialogCommand.Execute(null);
+            CloseDialogButton.TouchUpInside += (sender, e) => ViewModel.OnClosedCommand.Execute(null);
             UpdateButton.TouchUpInside += (sender, e) => ViewModel.UpdateCommand.Execute(null);
         }
         #endregion

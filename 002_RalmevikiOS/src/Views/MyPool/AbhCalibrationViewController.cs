@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Foundation;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.ViewModels.MyPool;
+using Ralmevik.Core.ViewModels.FindDealer;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Tools;
 using Ralmevik.iOS.Tools.Helpers;

@@ -13,7 +13,7 @@ using Ralmevik.iOS.Tools.Helpers.DeviceDetection;
 using Ralmevik.iOS.Tools.Helpers.Interface;
 using Ralmevik.iOS.Tools.Helpers.Mapping;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.iOS.ViewModels.Shop.ItemViewModel;
+using Ralmevik.iOS.ViewModels.Shop;
 using Ralmevik.iOS.Views.Cells.Shop.FilterView;
 using Ralmevik.iOS.Views.Cells.Shop.ProductsListView;
 using MvvmCross;

@@ -17,7 +17,6 @@ using MvvmCross.Platforms.Ios.Views;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using MvvmCross.ViewModels;
 using Microsoft.Maui.Platform;
-using static Ralmevik.iOS.Tools.Helpers.LocationHelper;
 using Ralmevik.Core.Constants;
 using static CoreFoundation.DispatchSource;
 

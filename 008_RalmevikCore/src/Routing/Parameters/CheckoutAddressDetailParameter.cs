@@ -1,3 +1,4 @@
+using Ralmevik.Core.Tools.Enums;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross;
 using MvvmCross.Navigation;
@@ -22,7 +23,9 @@ public class CheckoutAddressDetailParameter
     /// </summary>
     private string _title = string.Empty;
     public List<CustomerAddress> AddListInfo { set => _AddListInfo = value; }
-    public CustomerAddress customerAddress { set => _customerAddress = value; }
+    public CustomerAddress customerAddress { get => _customerAddress; set => _customerAddress = value; }
+    /// <summary>The checkout step the address page opens for.</summary>
+    public CheckoutStep checkoutStep { get; set; }
     public bool close { set => _close = value; }
     public bool closeForAddress { set => _closeForAddress = value; }
 

@@ -12,6 +12,7 @@ public class LoyaltyResponseParameter
     LoyaltyResponse _loyaltyResponse;
     public LoyaltyResponse LoyaltyResponse
     {
+        get => _loyaltyResponse;
         set => _loyaltyResponse = value;
     }
 }

@@ -433,6 +433,12 @@ namespace Ralmevik.Core.Tools.Helpers
 
         #endregion
 
+        /// <summary>
+        /// Tracks a screen under the name of its view model.
+        /// </summary>
+        public static void LogScreen<TViewModel>(this IAnalyticsService analyticsService)
+            => analyticsService.TrackPage(typeof(TViewModel).Name);
+
         #region Analytics Bundle
 
         /// <summary>

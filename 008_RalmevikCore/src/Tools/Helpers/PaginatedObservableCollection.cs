@@ -138,15 +138,6 @@ namespace Ralmevik.Core.Tools.Helpers
             }
         }
 
-        /// <summary>
-        /// MvxObservableCollection.RemoveItems, which the MvvmCross stand-in does not have: takes
-        /// each of the given cells out of the list.
-        /// </summary>
-        private void RemoveItems(IEnumerable<BaseCellViewModel> items)
-        {
-            foreach (var item in items)
-                Remove(item);
-        }
         #endregion
     }
 }

@@ -23,6 +23,15 @@ namespace Ralmevik.Core.Tools.Helpers
             }
         }
 
+        /// <summary>
+        /// The subscription whose settings the user has open.
+        /// </summary>
+        public static string SubscriptionId
+        {
+            get => Preferences.Get(nameof(SubscriptionId), string.Empty);
+            set => Preferences.Set(nameof(SubscriptionId), value);
+        }
+
         public static string MyStoreId
         {
             get

@@ -1,5 +1,7 @@
 using System;
 using System.Threading.Tasks;
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Routing.Parameters;
@@ -19,27 +21,54 @@ namespace Ralmevik.Core.ViewModels.Account
         private bool result;
         private string _actionTitle;
         private string _sorryMsg;
+
+        public ClickableLinkViewModel(IAggregatedServices services) : base(services) { }
+
+        /// <summary>
+        /// The value the screen closes with.
+        /// </summary>
+        public bool Result { get; private set; }
+
+        private Task UpdateResultValue(bool value)
+        {
+            Result = value;
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Hands the result to the caller waiting on this screen.
+        /// </summary>
+        private Task CloseInstruction()
+        {
+            CloseCompletionSource?.TrySetResult(Result);
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Opens the sheet that tells how perks work.
+        /// </summary>
+        private Task OpenInstruction() => NavigationService.Navigate<HowPerksWorkViewModel>();
         
         public string Title { get => _title; set => SetProperty(ref _title, value); }
 
         public bool SorryMsgVisibility { get => _sorryMsgvisibility; set => SetProperty(ref _sorryMsgvisibility, value); }
         public IMvxAsyncCommand ActionCommand => _actionCommand ?? (_actionCommand = new MvxAsyncCommand(async () =>
         {
-            IsLoading = true;
+            IsBusy = true;
             // A false result closes the instruction and the screen after writing true back as the
             // result; a true result only opens the instruction and keeps the screen open.
             if (!result)
             {
                 await UpdateResultValue(true);
                 await CloseInstruction();
-                await NavigationService.ClosePresentation(this);
+                await NavigationService.Close(this);
             }
             else
             { 
                 await OpenInstruction();
                 // The half-second pause keeps the loading state up while the instruction opens.
                 await Task.Delay(500);
-                IsLoading = false;
+                IsBusy = false;
             }
         }));
 
@@ -49,7 +78,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         public override async void Prepare(Tuple<bool, bool> parameter)
         {
-            IsLoading = true;
+            IsBusy = true;
             // With a null parameter the texts stay unset and the loading state set above is never
             // cleared.
             if (parameter != null)
@@ -60,19 +89,19 @@ namespace Ralmevik.Core.ViewModels.Account
                 await UpdateResultValue(result);
                 if (result)
                 {
-                    Title = AppText.hideAutoshipPerksTitle;
-                    ActionTitle = AppText.yesPleaseHide;
-                    SorryMsg = AppText.noProblem;
+                    Title = Strings.hideAutoshipPerksTitle;
+                    ActionTitle = Strings.yesPleaseHide;
+                    SorryMsg = Strings.noProblem;
                     SorryMsgVisibility = true;
                 }
                 else
                 {
-                    Title = AppText.alreadyGotPerksTitle;
-                    ActionTitle = AppText.viewExistingPerksBtn;
+                    Title = Strings.alreadyGotPerksTitle;
+                    ActionTitle = Strings.viewExistingPerksBtn;
                     SorryMsgVisibility = false;
                 }
                 await Task.Delay(500);
-                IsLoading = false;
+                IsBusy = false;
             }
         }
     }

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Tools.Helpers;
+using Ralmevik.Core.Tools.Constants;
+using Ralmevik.Core.Tools.Messages;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.ViewModels.Cells;
@@ -23,6 +26,28 @@ namespace Ralmevik.Core.ViewModels.Account
     {
         private CustomerAddress _currentAddress;
         private TaskCompletionSource<object> closeCompletionSource;
+        private readonly ISubscriptionService _subscriptionService;
+
+        public SubscriptionAddressListViewModel(IAggregatedServices aggregatesServices, ISubscriptionService subscriptionService) : base(aggregatesServices)
+        {
+            _subscriptionService = subscriptionService;
+        }
+
+        /// <summary>
+        /// The address in use when the screen went away.
+        /// </summary>
+        public CustomerAddress FinalAddress { get; private set; }
+
+        /// <summary>
+        /// The subscription as the last address change left it.
+        /// </summary>
+        public SorSubscription CurrentOrder { get; private set; }
+
+        private Task UpdateCurrentOrder(Subscription customer)
+        {
+            CurrentOrder = customer?.SorSubscriptions?.Find(s => s.SubscriptionId == Settings.SubscriptionId);
+            return Task.CompletedTask;
+        }
 
         protected override bool ShowSelection => true;
 
@@ -33,14 +58,14 @@ namespace Ralmevik.Core.ViewModels.Account
                     new SubscriptionAddressListHeaderCell
                     {
                         ListHeaderText = "",
-                        BackgroundColor = AppColors.BackgroundColor,
+                        BackgroundColor = Colors.LightGrayBackgroundColor,
                         Height = 20
                     },
                     new SubscriptionAddressListCellViewModel(_currentAddress = parameter)
                     {
                         OnAddress = async (l) =>
                         {
-                            IsLoading = true;
+                            IsBusy = true;
                             
                             // A new completion source is made for each edit and also kept here, so
                             // the screen's destruction finishes the editor's wait.
@@ -49,12 +74,8 @@ namespace Ralmevik.Core.ViewModels.Account
                             
                             // IsLoading is set to true before this call, and this handler never
                             // sets it back.
-                            await NavigationService.NavigateV2<AddAddressViewModel, AddAddressParameter>(new AddAddressParameter()
-                            {
-                                Address = l.Address,
-                                CloseCompletionSource = closeCompletionSource
-                                
-                            });
+                            await NavigationService.Navigate<AddOrEditAddressViewModel, CustomerAddress, CustomerAddress>(l.Address);
+                            closeCompletionSource.TrySetResult(null);
                         },
                         OnPressed = async (address) =>
                         {
@@ -62,8 +83,8 @@ namespace Ralmevik.Core.ViewModels.Account
                             {
                                 // The shipping address change goes to the stored subscription id,
                                 // and it is sent with an email.
-                                var items = await ApiManager
-                                    .UpdateSubscriptionShippingAddressWithEmail(address, AppSettings.SubscriptionId).WithBusyIndicator(this);
+                                var items = await _subscriptionService
+                                    .UpdateSubscriptionShippingAddressWithEmail(address, Settings.SubscriptionId).WithBusyIndicator(this);
                                 
                                 await UpdateCurrentOrder(items);
                                 
@@ -71,27 +92,28 @@ namespace Ralmevik.Core.ViewModels.Account
                                 // has been refreshed.
                                 Messenger.Publish(new ShippingAddressUpdateMessage(this));
                                 
-                                await EditShippingAddressViewModel.CloseAndOpenSubscriptionSettigs(NavigationService);
+                                await NavigationService.Close(this, address);
                             }
                             catch (Exception e)
                             {
-                                await Utils.LogErrorAndReportToBugsnag(e);
+                                Logger.Error(e);
                             }
                         }
                     },
                     new SubscriptionAddressListFooterCell
                     {
                         ListHeaderText = "",
-                        BackgroundColor = AppColors.BackgroundColor,
+                        BackgroundColor = Colors.LightGrayBackgroundColor,
                         Height = 20
                     }
                 };
-                ListItems = addresses;
+                ListItems = new ObservableCollection<BaseCellViewModel>(addresses);
                 
         }
 
         public TaskCompletionSource<object> CloseCompletionSource
         {
+            get => closeCompletionSource;
             set => closeCompletionSource = value;
         }
 

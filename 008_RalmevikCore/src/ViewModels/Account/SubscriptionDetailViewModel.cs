@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Tools;
@@ -30,6 +31,8 @@ namespace Ralmevik.Core.ViewModels.Account
         SorSubscription _sorSubscription;
         private bool reload = false;
 
+        public SubscriptionDetailViewModel(IAggregatedServices services) : base(services) { }
+
         /// <summary>
         /// Opts in to row selection handling from the base list view model.
         /// </summary>
@@ -39,7 +42,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         public ButtonStyle ActionButtonStyle => ButtonStyle.Primary;
 
-        public string AnchorButtonTitle => Resources.AnchorButtonTitle;
+        public string AnchorButtonTitle => Strings.Cancel;
 
         string _actionButtonTitle;
         /// <summary>
@@ -78,18 +81,19 @@ namespace Ralmevik.Core.ViewModels.Account
         public bool CancelButtonVisible => !string.IsNullOrWhiteSpace(_actionButtonTitle);
 
         /// <summary>
-        /// Runs before ViewAppearing, so parameter and its Subscription must be non-null here or
+        /// Runs before ViewAppearing, so parameter must be non-null here or
         /// this throws.
         /// </summary>
         public override void Prepare(SorSubscription parameter)
         {
             _sorSubscription = parameter;
+            Settings.SubscriptionId = parameter.SubscriptionId;
 
-            // Test flags to simulate scenario where original sub id is unknown - latter two flags simulate smart pack plans
-            _originalSubscriptionId = string.IsNullOrEmpty(parameter.Subscription.OriginalSubscriptionId) || ConfigLoader.IsTestingOriginalSubscriptionIdMissing || parameter.Subscription.SubscriptionId == "sub7010P000053EXQAY"
-                || parameter.Subscription.SubscriptionId == "sub7010P0000534FQAQ"
-                ? parameter.Subscription.SubscriptionId
-                : parameter.Subscription.OriginalSubscriptionId;
+            // Test flags to simulate scenario where original sub id is unknown - the two ids simulate smart pack plans
+            _originalSubscriptionId = string.IsNullOrEmpty(parameter.OriginalSubscriptionId) || parameter.SubscriptionId == "sub7010P000053EXQAY"
+                || parameter.SubscriptionId == "sub7010P0000534FQAQ"
+                ? parameter.SubscriptionId
+                : parameter.OriginalSubscriptionId;
         }
 
         public override async void ViewAppearing()

@@ -1,3 +1,5 @@
+using Ralmevik.Core.Tools;
+
 namespace Ralmevik.Core.ViewModels.Cells
 {
     /// <summary>
@@ -17,7 +19,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             // Looks up an empty key, so the header depends on how the language lookup treats an
             // empty key.
-            get => GetLanguageForSelectedKey("");
+            get => Strings.ResourceManager.GetString("");
         }
 
         public AddressTextTableCellViewModel(string homeAddress)

@@ -59,7 +59,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// Goes through SetProperty so replacing the whole collection raises a change notice for
         /// bound views.
         /// </summary>
-        protected ObservableCollection<BaseCellViewModel> _listItems { get => listItems; [MethodImpl(MethodImplOptions.NoInlining)] set { SetProperty(ref listItems, value); } }
+        protected ObservableCollection<BaseCellViewModel> _listItems { get => listItems; [MethodImpl(MethodImplOptions.NoInlining)] set { SetProperty(ref listItems, value, nameof(ListItems)); } }
         /// <summary>
         /// Forwards to the protected setter, so overrides still get the change notification.
         /// </summary>

@@ -1,4 +1,5 @@
 using Ralmevik.DTO.Salesforce;
+using Ralmevik.Core.Tools.Extensions;
 
 using System.Runtime.CompilerServices;
 
@@ -24,13 +25,13 @@ namespace Ralmevik.Core.ViewModels.Cells
         public CheckoutOrderSummaryItemViewModel(Product product, bool islastImage, string label = null)
         {
             ProductId = product.Id;
-            ProductImage = product.ImageUrl;
+            ProductImage = product.ToImageLink();
             // A null label becomes an empty string so the bound text is never null.
             Label = label ?? string.Empty;
             // The two visibility flags are always opposites.
             ProductImageVisibility = !islastImage;
             SeeAllVisibility = islastImage;
-            ImageUrl = product.CoverImageUrl;
+            ImageUrl = product.ToImageLink();
         }
         #endregion
 

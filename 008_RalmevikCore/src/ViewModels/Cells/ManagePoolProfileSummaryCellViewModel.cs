@@ -1,3 +1,4 @@
+using Ralmevik.Core.Tools;
 using System;
 using System.Threading.Tasks;
 using MvvmCross;
@@ -32,9 +33,10 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string SizeInGallons
         {
+            get => _sizeInGallons;
             set
             {
-                _sizeInGallons = $"{value} {ResourceManagerShared.Gallons}";
+                _sizeInGallons = $"{value} {Strings.Gallons}";
                 RaisePropertyChanged(() => SizeInGallons);
             }
         }

@@ -15,6 +15,9 @@ namespace Ralmevik.Core.ViewModels.Cells
             set => SetProperty(ref _changeButtonCommand, value);
         }
 
+        /// <summary>The button's caption.</summary>
+        public string AddAffrimTextLabel => Tools.Strings.SelectAffirmAsPaymentMethod;
+
         public OrderSummaryAffirmPayCellViewModel(IMvxAsyncCommand changeButtonCommand)
         {          
             ChangeButtonCommand = changeButtonCommand;

@@ -9,6 +9,9 @@ namespace Ralmevik.Core.ViewModels.Cells
     {
         public IMvxAsyncCommand ChangeButtonCommand { get; set; }
 
+        /// <summary>The button's caption.</summary>
+        public string AddApplePayTextLabel => Tools.Strings.ApplePay;
+
         public OrderSummaryApplePayCellViewModel(IMvxAsyncCommand changeButtonCommand)
         {
             ChangeButtonCommand = changeButtonCommand;

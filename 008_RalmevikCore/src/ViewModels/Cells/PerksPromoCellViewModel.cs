@@ -21,8 +21,8 @@ namespace Ralmevik.Core.ViewModels.Cells
             HeaderTitle = campaigns.Title;
             Description = campaigns.Description;
             // The expiration date is passed through as given, with no parsing or formatting.
-            DateExpiration = campaigns.ExprietionDate;
-            ImageUrl = campaigns.ImageUrl;
+            DateExpiration = campaigns.EndDate;
+            ImageUrl = campaigns.Image;
         }
     }
 }

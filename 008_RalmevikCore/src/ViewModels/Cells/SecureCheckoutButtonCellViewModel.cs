@@ -1,3 +1,4 @@
+using Ralmevik.Core.Tools;
 using MvvmCross.Commands;
 using Newtonsoft.Json;
 using Ralmevik.Core.Interfaces;
@@ -88,8 +89,8 @@ namespace Ralmevik.Core.ViewModels.Cells
             // The default title begins with two spaces, and those spaces are kept in the button
             // text.
             ButtonTitle = title;
-            SigninTitle = Resources.ABH_Buy_Options_SignedIn_String;
-            JoinInTitle =  Resources.ABH_Buy_Options_Not_Signed_String;
+            SigninTitle = Strings.ABH_Buy_Options_SignedIn_String;
+            JoinInTitle =  Strings.ABH_Buy_Options_Not_Signed_String;
         }
 
         /// <summary>
@@ -103,8 +104,8 @@ namespace Ralmevik.Core.ViewModels.Cells
             CanCheckOut = true;
 
             ButtonTitle = title;
-            SigninTitle = Resources.ABH_Buy_Options_SignedIn_String;
-            JoinInTitle =  Resources.ABH_Buy_Options_Not_Signed_String;
+            SigninTitle = Strings.ABH_Buy_Options_SignedIn_String;
+            JoinInTitle =  Strings.ABH_Buy_Options_Not_Signed_String;
 
             // Only this constructor sets the message flag; the short form leaves it false.
             DoDisplayABHMessage = displayABHMessage;

@@ -48,9 +48,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             OpenReviewsCommand = openReviewsCommand;
 
-            // The count is compared as a string, so only the exact text "0" counts as no reviews;
-            // "00" or an empty string would show stars.
-            if (bottomline.NumberOfReviews == "0")
+            // No reviews shows the label instead of the stars.
+            if (bottomline.TotalReview == 0)
             {
                 IsReviewsLabelVisible = true;
                 AreReviewStarsVisible = false;
@@ -62,10 +61,10 @@ namespace Ralmevik.Core.ViewModels.Cells
 
                 AverageReviewScore = bottomline.AverageScore;
                 // Gives "1 review" for one review, and the s is added below for any other count.
-                NumberOfStarsText = bottomline.NumberOfReviews + " review";
+                NumberOfStarsText = bottomline.TotalReview + " review";
 
-                // Example: "12" becomes "12 reviews", while "1" stays "1 review".
-                if (bottomline.NumberOfReviews != "1")
+                // Example: 12 becomes "12 reviews", while 1 stays "1 review".
+                if (bottomline.TotalReview != 1)
                 {
                     NumberOfStarsText = _numberOfStarsText + "s";
                 }

@@ -53,6 +53,9 @@ public class SubscriptionPaymentMethodCellViewModel : BaseCellViewModel
         set => SetProperty(ref _expirationYearText, value);
     }
 
+    /// <summary>Whether this card is the one the subscription pays with.</summary>
+    public bool Selected { get; set; }
+
     public IMvxAsyncCommand EditCommand
     {
         // The command is created once on first access and hands the stored card to the callback

@@ -24,6 +24,9 @@ namespace Ralmevik.Core.ViewModels.Cells
         
         private int _roundBottom;
 
+        /// <summary>Run when the row is tapped.</summary>
+        public MvvmCross.Commands.IMvxCommand OnClick { get; set; }
+
         public int RoundBottom
         {
             get => _roundBottom;

@@ -13,6 +13,13 @@ namespace Ralmevik.Core.ViewModels.Cells
             set => SetProperty(ref _totalProducts, value);
         }
 
+        public string FilterText => Strings.Filter;
+
+        /// <summary>Opens the filters; the filter link is hidden while no screen sets it.</summary>
+        public MvvmCross.Commands.IMvxCommand OnFilterClick { get; set; }
+
+        public bool FiltersHidden => OnFilterClick == null;
+
         public TotalProductsCellViewModel(int totalProducts)
         {
             SetCount(totalProducts);

@@ -49,6 +49,12 @@ namespace Ralmevik.Core.ViewModels.Cells
             set => SetProperty(ref _pointsLabelText, value);
         }
 
+        /// <summary>The order's status, its number of product lines and the subscription it belongs to, if any.</summary>
+        public string TransactionStatus { get; }
+        public int ItemCount { get; }
+        public bool BelongsToSubscription => !string.IsNullOrEmpty(SubscriptionName);
+        public string SubscriptionName { get; set; }
+
         public bool HandleSelection => true;
 
         public Func<Task> OnCellSelected { get; private set; }
@@ -56,6 +62,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         public TransactionCellViewModel(Order order, Func<Task> navigationAction)
         {
             TransactionId = order.Id;
+            TransactionStatus = order.Status.ToString();
+            ItemCount = order.ProductItems?.Count ?? 0;
             // The "d" short date pattern follows the current culture, so the date format changes
             // with the device locale.
             TransactionDate = order.CreationDate.ToString("d");

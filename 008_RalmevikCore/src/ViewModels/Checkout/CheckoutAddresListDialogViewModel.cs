@@ -43,6 +43,27 @@ namespace Ralmevik.Core.ViewModels.Checkout
 		private TaskCompletionSource<object> liqueCompletionSource;
 		List<CustomerAddress> addList;
 
+		public CheckoutAddresListDialogViewModel(IAggregatedServices services) : base(services) { }
+
+		/// <summary>
+		/// Closes with the chosen address, or the one given at navigation when none was chosen.
+		/// </summary>
+		private Task OnUpdate() => NavigationService.Close(this, selectedAddress ?? _customerAddress);
+
+		/// <summary>
+		/// Closes without a result.
+		/// </summary>
+		private Task OnDismiss() => NavigationService.Close(this);
+
+		private Task OnClosed() => OnDismiss();
+
+		/// <summary>
+		/// Asks for another ZIP code.
+		/// </summary>
+		private Task UpdateZipCode() => NavigationService.Navigate<Shop.ZipCodeViewModel>();
+
+		private void OnError(Exception e) => Logger.Error(e);
+
 
 		private int _AddressListItems;
 		public int AddressListItems { get => _AddressListItems; set { SetProperty(ref _AddressListItems, value); } }

@@ -1,4 +1,9 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
 using System.Threading.Tasks;
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Tools;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.ViewModels.Cells;
@@ -20,6 +25,18 @@ namespace Ralmevik.Core.ViewModels.Checkout
 		IMvxAsyncCommand _onClosedCommand;
         ButtonStyle __applyButtonStyle;
         string _description;
+        readonly List<ICellViewModel> _items = new List<ICellViewModel>();
+
+        public GuestUserSignupSuccessViewModel(IAggregatedServices services) : base(services) { }
+
+        /// <summary>
+        /// Shows the cells Prepare laid out, in their order.
+        /// </summary>
+        public override void ViewAppearing()
+        {
+            base.ViewAppearing();
+            ListItems = new ObservableCollection<BaseCellViewModel>(_items.OfType<BaseCellViewModel>());
+        }
 
         public IMvxAsyncCommand UpdateCommand => _updateCommand;
 
@@ -55,7 +72,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
 			var codeVerificationViewModel = new CodeVerificationLabelViewModel{ TopMargin = 43,PercentageWidth=0.7f,LabelCode= codeLabelSsssStyle, VerificationCodeLabel= verificationCodeLabelSsssStyle, HorizontalPadding=40 };
             var offerDescriptionLabelViewModel = new OfferDescriptionLabelViewModel { TopMargin = 5, BottomMargin = 5, HorizontalPadding = 15,Text= _description };
             var applyButtonViewModel = new ButtonViewModel { TopMargin = topMargin, BottomMargin = 10, HorizontalPadding = 15, Text = Strings.GuestUserSignUpSuccessViewModelConfirmText, SetAtTop=false,
-                Style= ButtonStyle.OrangeMilanoRed
+                Style= ButtonStyle.Primary
             };
             _updateCommand = new MvxAsyncCommand(async () =>
             {

@@ -1,6 +1,8 @@
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Tools.Enums;
 using MvvmCross.Commands;
+using MvvmCross.Navigation;
+using Ralmevik.Core.Tools.Helpers;
 using System.Threading.Tasks;
 
 namespace Ralmevik.Core.ViewModels.Dialog
@@ -15,6 +17,19 @@ namespace Ralmevik.Core.ViewModels.Dialog
         private string _errorTitle;
         private string _resolveButtonText;
         private string _cancelButtonText;
+
+        public AccuBlueErrorDialogViewModel(IMvxNavigationService navigationService, IAnalyticsService analyticsService, IAccuBlueService bleService) : base(navigationService)
+        {
+            _analyticsService = analyticsService;
+            _bleService = bleService;
+        }
+
+        public TaskCompletionSource<object> CloseCompletionSource { get; set; }
+
+        /// <summary>
+        /// True while a caller still waits on this dialog.
+        /// </summary>
+        public bool IsCalibrationErrorLaunched() => CloseCompletionSource?.Task.IsCompleted == false;
 
         public IMvxAsyncCommand ResolveCommand => _resolveCommand
             ?? (_resolveCommand = new MvxAsyncCommand(async () =>

@@ -1,4 +1,6 @@
+using System.Linq;
 using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Tools;
 using MvvmCross.Commands;
 using Ralmevik.Core.Tools.Constants;
 using Ralmevik.DTO;
@@ -14,13 +16,23 @@ namespace Ralmevik.Core.ViewModels.FindDealer
 
         private IMvxAsyncCommand? _buttonCommand;
 
-        public ButtonStyle ButtonStyle => ButtonStyle.AccentOutline;
+        public AbhCalibrationViewModel(IAggregatedServices aggregatesServices, IAccuBlueService accuBlueService) : base(aggregatesServices)
+        {
+            _accuBlueService = accuBlueService;
+        }
+
+        /// <summary>
+        /// The tester's latest result, if one has come in.
+        /// </summary>
+        private AccuBlueResult? LastTestResult => _accuBlueService.UnprocessedResults.LastOrDefault();
+
+        public ButtonStyle ButtonStyle => ButtonStyle.Secondary;
 
         /// <summary>
         /// The label switches between the two texts on _allStepsDone, which is changed only through
         /// AllStepsDone; ButtonTitle itself raises no change notice.
         /// </summary>
-        public string ButtonTitle => _allStepsDone ? Texts.SetupComplete.ToUpper() : Texts.Continue.ToUpper();
+        public string ButtonTitle => _allStepsDone ? Strings.SetupComplete.ToUpper() : Strings.Continue.ToUpper();
 
         public bool AllStepsDone { set => _allStepsDone = value; }
         /// <summary>
@@ -32,7 +44,7 @@ namespace Ralmevik.Core.ViewModels.FindDealer
                 // The message is published before the close, so subscribers receive the result
                 // while this view model is still open; the null-forgiving operator assumes
                 // LastTestResult is set.
-                MessagingService.Publish(new CalibrationCompleteMessage(this, Data.LastTestResult!));
+                Messenger.Publish(new CalibrationCompleteMessage(this, LastTestResult!));
                 await NavigationService.Close(this);
             });
 

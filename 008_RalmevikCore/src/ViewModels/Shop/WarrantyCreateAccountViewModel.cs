@@ -10,6 +10,10 @@ namespace Ralmevik.Core.ViewModels.Shop
     public class WarrantyCreateAccountViewModel : CreateAccountViewModel, IMvxViewModelResult<string>
     {
         TaskCompletionSource<object> _closeCompletionSource;
+        bool _hasCreatedProfile;
+
+        public WarrantyCreateAccountViewModel(IAggregatedServices services, IRootStore rootStore) : base(services, rootStore) { }
+
         public TaskCompletionSource<object> CloseCompletionSource { get => _closeCompletionSource; set => _closeCompletionSource = value; }
 
         /// <summary>
@@ -28,13 +32,14 @@ namespace Ralmevik.Core.ViewModels.Shop
         /// Saved water tests are uploaded only if at least one is cached; the returned value is
         /// _hasCreatedProfile whatever the upload result.
         /// </summary>
-        protected override async Task<bool> NavigateToNextPage()
+        protected override async Task<bool> OnAccountCreatedAsync()
         {
+            _hasCreatedProfile = true;
             var localProfilesUploaded = false;
-            var localWaterTestStatus = await _profileCacheStorage.Retrieve<List<WaterTestState>>();
+            var localWaterTestStatus = await RootStore.WaterTestStateStore.GetAllAsync();
             if (localWaterTestStatus?.Count > 0)
             {
-                localProfilesUploaded = await  _waterTestHelper.UploadLocalProfiles();
+                localProfilesUploaded = await  base.OnAccountCreatedAsync();
             }
           
             return _hasCreatedProfile;

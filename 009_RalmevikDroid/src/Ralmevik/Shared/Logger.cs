@@ -99,6 +99,48 @@ namespace Ralmevik.Shared
             SendRaygunError(e, GetExceptionTag(e));
         }
 
+        public void Error(string tag, Exception e)
+        {
+            Log.Error(tag, e?.Message);
+            SendRaygunError(e, tag);
+        }
+
+        public void Error(string message)
+        {
+            Log.Error("Error", message);
+        }
+
+        public void ErrorFormat(Exception e, string format, params object[] args)
+        {
+            Log.Error("Error", format, args);
+            SendRaygunError(e, GetExceptionTag(e));
+        }
+
+        public void LogError(string tag, string message)
+        {
+            Log.Error(tag, message);
+        }
+
+        // Explicit, so that Log inside this class still names Android's Log.
+        void ILogger.Log(string message, LogPriority priority)
+        {
+            switch (priority)
+            {
+                case LogPriority.Error:
+                    Log.Error("Log", message);
+                    break;
+                case LogPriority.Warn:
+                    Log.Warn("Log", message);
+                    break;
+                case LogPriority.Info:
+                    Log.Info("Log", message);
+                    break;
+                default:
+                    Log.Debug("Log", message);
+                    break;
+            }
+        }
+
         private bool ShouldSendError(Exception e)
         {
             if (AppConfig.ShouldTrackRemoteException)
@@ -113,8 +155,8 @@ namespace Ralmevik.Shared
 
         private string GetExceptionTag(Exception e)
         {
-            // SAL errors are tagged as HTTP so they group apart from other failures.
-            return e is SALException ? ExceptionTag.Http.Humanize() : ExceptionTag.Unexpected.Humanize();
+            // SAL errors are tagged as Server errors so they group apart from other failures.
+            return e is SALException ? ExceptionTag.Server.Humanize() : ExceptionTag.Unknown.Humanize();
         }
 
         public void SetCurrentUser(Guid uuid, string email = null, string firstName = null, string lastName = null)
@@ -180,14 +222,14 @@ namespace Ralmevik.Shared
             {
                 // Placeholder only; TryGetValues overwrites it on every call.
                 IEnumerable<string> headerValues = new List<string>();
-                if (ex.ResponseHeaders != null && ex.ResponseHeaders.TryGetValues("MinorVersion", out headerValues))
+                if (ex.Response?.Headers != null && ex.Response.Headers.TryGetValues("MinorVersion", out headerValues))
                 {
                     // Only the first value of a repeated header is kept; a response header becomes
                     // MinorVersion and a request header MajorVersion.
                     data["MinorVersion"] = headerValues.FirstOrDefault();
                 }
 
-                if (ex.RequestHeaders != null && ex.RequestHeaders.TryGetValues("Api-Version", out headerValues))
+                if (ex.Request?.Headers != null && ex.Request.Headers.TryGetValues("Api-Version", out headerValues))
                 {
                     data["MajorVersion"] = headerValues.FirstOrDefault();
                 }

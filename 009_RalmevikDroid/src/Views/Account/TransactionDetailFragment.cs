@@ -10,7 +10,6 @@ using Ralmevik.Core.Tools.Constants;
 using Ralmevik.Core.ViewModels.Account;
 using Ralmevik.Droid.CustomViews;
 using Ralmevik.Droid.Views.Base;
-using Ralmevik.Droid.Views.Cells;
 
 namespace Ralmevik.Droid.Views.Account
 {

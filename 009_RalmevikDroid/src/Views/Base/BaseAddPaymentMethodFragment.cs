@@ -6,12 +6,13 @@ using Android.Runtime;
 using Android.Views;
 using Card.IO;
 using Ralmevik.Core.ViewModels.Account;
-using static Ralmevik.Core.Tools.Extensions.ViewModelExtensions;
+using static Ralmevik.Core.Tools.Extensions.MvxViewModelExtensions;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Tools.Constants;
 using Ralmevik.Core.Tools.Extensions;
 using MvvmCross.Base;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Plugin.Color.Platforms.Android;
 using MvvmCross.ViewModels;
 
 namespace Ralmevik.Droid.Views.Base

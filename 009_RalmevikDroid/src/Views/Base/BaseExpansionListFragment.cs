@@ -4,7 +4,7 @@ using Android.OS;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using Ralmevik.Core.ViewModels;
-using static Ralmevik.Core.Tools.Extensions.ViewModelExtensions;
+using static Ralmevik.Core.Tools.Extensions.MvxViewModelExtensions;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Droid.Tools;
 using MvvmCross.Base;

@@ -11,7 +11,7 @@ using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.ViewModels;
 using Ralmevik.Core.ViewModels;
-using static Ralmevik.Core.Tools.Extensions.ViewModelExtensions;
+using static Ralmevik.Core.Tools.Extensions.MvxViewModelExtensions;
 using Ralmevik.Core.Tools.Helpers;
 using System.Reactive.Linq;
 using MvvmCross.Base;

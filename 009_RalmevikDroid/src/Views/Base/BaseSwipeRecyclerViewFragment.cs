@@ -8,7 +8,7 @@ using Ralmevik.Droid.Adapters;
 using Ralmevik.Droid.Tools;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.ViewModels;
-using static Ralmevik.Core.Tools.Extensions.ViewModelExtensions;
+using static Ralmevik.Core.Tools.Extensions.MvxViewModelExtensions;
 using MvvmCross.Base;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.DroidX.RecyclerView;

@@ -4,7 +4,6 @@ using Android.Runtime;
 using Android.Views;
 using Io.Card.Payment;
 using Ralmevik.Core.ViewModels.Checkout;
-using Ralmevik.Core.Tools.Crosscutting;
 using Ralmevik.Droid.ViewModels;
 using Ralmevik.Droid.Views.Base;
 using MvvmCross.Platforms.Android.Presenters.Attributes;

@@ -11,18 +11,12 @@ using Cheeseknife;
 using Google.Android.Material.FloatingActionButton;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels.Cells;
-using Ralmevik.Core.ViewModels.Cells.Conten;
-using Ralmevik.Core.ViewModels.Cells.Shop;
 using Ralmevik.Core.ViewModels.Shop;
 using Ralmevik.Droid.Adapters;
-using Ralmevik.Droid.Animations;
-using Ralmevik.Droid.Animations.Listeners;
-using Ralmevik.Droid.Controls;
 using Ralmevik.Droid.Tools;
 using Ralmevik.Droid.Tools.Helpers;
 using Ralmevik.Droid.ViewModels;
 using Ralmevik.Droid.Views.Base;
-using Ralmevik.Droid.Views.Shop.Cell_Delegate;
 using MvvmCross.Base;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Commands;
@@ -104,7 +98,7 @@ namespace Ralmevik.Droid.Views.Shop
                 // caller's callback runs.
                 args.UpdateCell();
 
-                (lm.Adapter as MvvmCross.DroidX.RecyclerView.MvxRecyclerAdapter)?.NotifyItemChanged(args.Index);
+                (recyclerView.Adapter as MvvmCross.DroidX.RecyclerView.MvxRecyclerAdapter)?.NotifyItemChanged(args.Index);
 
                 callBack();
             });

@@ -128,7 +128,7 @@ namespace Ralmevik.Droid.Views.Shop
                 // The cell state must be updated before the adapter refresh. Otherwise the redraw
                 // would show the old expanded state.
                 eArg.UpdateCell();
-                (lm.Adapter as MvxRecyclerAdapter).NotifyDataSetChanged();
+                (recyclerView.Adapter as MvxRecyclerAdapter).NotifyDataSetChanged();
 
                 // The callback runs last, after the list has been redrawn.
                 callback();

@@ -9,7 +9,6 @@ using Cheeseknife;
 using Google.Android.Material.FloatingActionButton;
 using Ralmevik.Core.ViewModels.Shop;
 using Ralmevik.Droid.Adapters;
-using Ralmevik.Droid.Animations;
 using Ralmevik.Droid.Interfaces;
 using Ralmevik.Droid.Presenter;
 using Ralmevik.Droid.Tools.Helpers;
@@ -90,7 +89,7 @@ namespace Ralmevik.Droid.Views.Shop
         void OnListItemsChanged(object sender, EventArgs e)
         {
             // A new item list starts at the top rather than at the old scroll position.
-            lm.ScrollToPosition(0);
+            recyclerView.ScrollToPosition(0);
         }
     }
 }

@@ -5,7 +5,6 @@ using AndroidX.RecyclerView.Widget;
 using Google.Android.Material.FloatingActionButton;
 using Ralmevik.Core.ViewModels.Shop;
 using Ralmevik.Droid.Adapters;
-using Ralmevik.Droid.Animations;
 using Ralmevik.Droid.Tools.Helpers;
 using Ralmevik.Droid.ViewModels;
 using Ralmevik.Droid.Views.Base;
@@ -17,7 +16,6 @@ using MvvmCross.Platforms.Android.Presenters.Attributes;
 using MvvmCross.WeakSubscription;
 using View = Android.Views.View;
 using MvvmCross.Binding.BindingContext;
-using Ralmevik.Core.ViewModels.Cells.Empty;
 using Cheeseknife;
 using Android.Widget;
 

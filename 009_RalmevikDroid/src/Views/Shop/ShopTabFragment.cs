@@ -8,19 +8,13 @@ using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
 using Cheeseknife;
 using Google.Android.Material.FloatingActionButton;
-using Ralmevik.Core.Tools.Transformers;
 using Ralmevik.Core.ViewModels.Cells;
-using Ralmevik.Core.ViewModels.Cells.Conten;
-using Ralmevik.Core.ViewModels.Cells.Shop;
 using Ralmevik.Core.ViewModels.Shop;
 using Ralmevik.Droid.Adapters;
-using Ralmevik.Droid.Animations;
-using Ralmevik.Droid.Animations.Listeners;
 using Ralmevik.Droid.Interfaces;
 using Ralmevik.Droid.Presenter;
 using Ralmevik.Droid.Tools.Helpers;
 using Ralmevik.Droid.Views.Base;
-using Ralmevik.Droid.Views.Shop.Cell_Delegate;
 using MvvmCross.Commands;
 using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Plugin.Color;
@@ -53,7 +47,7 @@ namespace Ralmevik.Droid.Views.Shop
 
             // The layout manager is swapped after the base view is built, so the grid replaces
             // whatever the base class set up.
-            lm.SetLayoutManager(GridLayout());
+            recyclerView.SetLayoutManager(GridLayout());
 
             // The shared title view is hidden on this tab.
             view.FindViewById<TextView>(Resource.Id.title).Visibility = ViewStates.Gone;

@@ -12,6 +12,7 @@ using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.ViewModels.StoreLocator;
 using Ralmevik.Droid.Bindings;
 using Ralmevik.Droid.Tools;
+using Ralmevik.Droid.Views.Base;
 using MvvmCross.Binding.BindingContext;
 using Xamarin.Essentials;
 using static Ralmevik.Core.ViewModels.StoreLocator.BaseStoreLocatorViewModel;
@@ -189,12 +190,12 @@ namespace Ralmevik.Droid.Views.StoreLocator
 
             if (tag.Equals(_mapTag))
             {
-                lm.Visibility = ViewStates.Invisible;
+                recyclerView.Visibility = ViewStates.Invisible;
                 MapContainer.Visibility = ViewStates.Visible;
             }
             else if (tag.Equals(_listTag))
             {
-                lm.Visibility = ViewStates.Visible;
+                recyclerView.Visibility = ViewStates.Visible;
                 MapContainer.Visibility = ViewStates.Invisible;
             }
 

@@ -80,7 +80,7 @@ namespace MvvmCross.Binding.Bindings.Target.Construction
             var parts = targetName.Split('.');
             var owner = target;
             for (var i = 0; i < parts.Length - 1 && owner != null; i++)
-                owner = owner.GetType().GetProperty(parts[i], BindingFlags.Public | BindingFlags.Instance)?.GetValue(owner);
+                owner = FindProperty(owner.GetType(), parts[i])?.GetValue(owner);
             if (owner == null)
                 return null;
 
@@ -89,13 +89,24 @@ namespace MvvmCross.Binding.Bindings.Target.Construction
             if (eventInfo != null)
                 return new MvxEventNameTargetBinding(owner, eventInfo);
 
-            var property = owner.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                                .Where(p => p.Name == name && p.GetIndexParameters().Length == 0)
-                                .OrderByDescending(p => Depth(p.DeclaringType))
-                                .FirstOrDefault();
+            // Views bind their non-public properties too, also those a base class declares privately.
+            var property = FindProperty(owner.GetType(), name);
             if (property != null)
                 return new MvxPropertyInfoTargetBinding(owner, property);
 
+            return null;
+        }
+
+        /// <summary>The most derived property of that name (public or not), walking up the base classes.</summary>
+        private static PropertyInfo FindProperty(Type type, string name)
+        {
+            for (var t = type; t != null; t = t.BaseType)
+            {
+                var property = t.GetProperties(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly)
+                                .FirstOrDefault(p => p.Name == name && p.GetIndexParameters().Length == 0);
+                if (property != null)
+                    return property;
+            }
             return null;
         }
 

@@ -75,5 +75,24 @@ namespace MvvmCross.ViewModels
             }
             RaiseReset();
         }
+
+        public void RemoveItems(IEnumerable<T> items)
+        {
+            var list = items?.ToList() ?? new List<T>();
+            if (list.Count == 0)
+                return;
+
+            _suppressEvents = true;
+            try
+            {
+                foreach (var item in list)
+                    Remove(item);
+            }
+            finally
+            {
+                _suppressEvents = false;
+            }
+            RaiseReset();
+        }
     }
 }

@@ -139,7 +139,10 @@ namespace ObjCRuntime
 	// without it is not asked, and the caller's default stands.
 	static class Protocol
 	{
-		public static T Send<T> (NSObject target, string selector, T whenAbsent, params object [] arguments)
+		// Ask: a message whose answer is used (whenAbsent when the object does not export it);
+		// Send: a message whose answer is not used. Two names, so a one-argument Send is never
+		// taken for a default answer.
+		public static T Ask<T> (NSObject target, string selector, T whenAbsent, params object [] arguments)
 		{
 			if (target is null)
 				return whenAbsent;
@@ -150,6 +153,6 @@ namespace ObjCRuntime
 			return result is T t ? t : whenAbsent;
 		}
 
-		public static void Send (NSObject target, string selector, params object [] arguments) => Send<object> (target, selector, null, arguments);
+		public static void Send (NSObject target, string selector, params object [] arguments) => Ask<object> (target, selector, null, arguments);
 	}
 }

@@ -145,7 +145,7 @@ namespace UIKit
 		{
 			if (IsFirstResponder)
 				return true;
-			if (!(ShouldBeginEditing?.Invoke (this) ?? Protocol.Send (WeakDelegate, "textFieldShouldBeginEditing:", true, this)))
+			if (!(ShouldBeginEditing?.Invoke (this) ?? Protocol.Ask (WeakDelegate, "textFieldShouldBeginEditing:", true, this)))
 				return false;
 			return base.BecomeFirstResponder ();
 		}
@@ -154,7 +154,7 @@ namespace UIKit
 		{
 			if (!IsFirstResponder)
 				return true;
-			if (!(ShouldEndEditing?.Invoke (this) ?? Protocol.Send (WeakDelegate, "textFieldShouldEndEditing:", true, this)))
+			if (!(ShouldEndEditing?.Invoke (this) ?? Protocol.Ask (WeakDelegate, "textFieldShouldEndEditing:", true, this)))
 				return false;
 			return base.ResignFirstResponder ();
 		}
@@ -193,7 +193,7 @@ namespace UIKit
 			foreach (var ch in input) {
 				var range = new NSRange (text.Length, 0);
 				var s = ch.ToString ();
-				if (!(ShouldChangeCharacters?.Invoke (this, range, s) ?? Protocol.Send (WeakDelegate, "textField:shouldChangeCharactersInRange:replacementString:", true, this, range, s)))
+				if (!(ShouldChangeCharacters?.Invoke (this, range, s) ?? Protocol.Ask (WeakDelegate, "textField:shouldChangeCharactersInRange:replacementString:", true, this, range, s)))
 					continue;
 				text += s;
 				attributedText = null;
@@ -204,10 +204,10 @@ namespace UIKit
 
 		internal void Clear ()
 		{
-			if (!(ShouldClear?.Invoke (this) ?? Protocol.Send (WeakDelegate, "textFieldShouldClear:", true, this)))
+			if (!(ShouldClear?.Invoke (this) ?? Protocol.Ask (WeakDelegate, "textFieldShouldClear:", true, this)))
 				return;
 			var range = new NSRange (0, text.Length);
-			if (!(ShouldChangeCharacters?.Invoke (this, range, "") ?? Protocol.Send (WeakDelegate, "textField:shouldChangeCharactersInRange:replacementString:", true, this, range, "")))
+			if (!(ShouldChangeCharacters?.Invoke (this, range, "") ?? Protocol.Ask (WeakDelegate, "textField:shouldChangeCharactersInRange:replacementString:", true, this, range, "")))
 				return;
 			text = "";
 			SendActionForControlEvents (UIControlEvent.EditingChanged);
@@ -216,7 +216,7 @@ namespace UIKit
 		internal void Return ()
 		{
 			var asked = ShouldReturn is not null || Runtime.ExportedMethod (WeakDelegate?.GetType () ?? typeof (object), "textFieldShouldReturn:") is not null;
-			var resign = ShouldReturn?.Invoke (this) ?? Protocol.Send (WeakDelegate, "textFieldShouldReturn:", true, this);
+			var resign = ShouldReturn?.Invoke (this) ?? Protocol.Ask (WeakDelegate, "textFieldShouldReturn:", true, this);
 			SendActionForControlEvents (UIControlEvent.EditingDidEndOnExit | UIControlEvent.PrimaryActionTriggered);
 			if (resign && !asked)
 				ResignFirstResponder ();
@@ -376,12 +376,12 @@ namespace UIKit
 			if (!Editable)
 				return;
 			if (!IsFirstResponder) {
-				if (!(ShouldBeginEditing?.Invoke (this) ?? Protocol.Send (WeakDelegate, "textViewShouldBeginEditing:", true, this)))
+				if (!(ShouldBeginEditing?.Invoke (this) ?? Protocol.Ask (WeakDelegate, "textViewShouldBeginEditing:", true, this)))
 					return;
 				BecomeFirstResponder ();
 			}
 			var range = new NSRange (text.Length, 0);
-			if (!(ShouldChangeText?.Invoke (this, range, input) ?? Protocol.Send (WeakDelegate, "textView:shouldChangeTextInRange:replacementText:", true, this, range, input)))
+			if (!(ShouldChangeText?.Invoke (this, range, input) ?? Protocol.Ask (WeakDelegate, "textView:shouldChangeTextInRange:replacementText:", true, this, range, input)))
 				return;
 			text += input;
 			attributedText = null;

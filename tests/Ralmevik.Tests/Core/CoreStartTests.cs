@@ -145,7 +145,7 @@ namespace Ralmevik.Tests.Core
         /// <summary>
         /// What the platform Setup registers before App.Initialize, in small form.
         /// </summary>
-        private class TestSetup : MvxSetup<App>
+        internal class TestSetup : MvxSetup<App>
         {
             protected override void RegisterDefaultSetupDependencies(IMvxIoCProvider iocProvider)
             {
@@ -169,16 +169,20 @@ namespace Ralmevik.Tests.Core
             public Task<bool> RemoveAsync(string key) => Task.FromResult(Remove(key));
         }
 
-        private class TestPlatformService : IPlatformService
+        internal class TestPlatformService : IPlatformService
         {
+            /// <summary>What the device answers when asked about notifications.</summary>
+            public static NotificationStatus NotificationStatus { get; set; } = NotificationStatus.Denied;
             public bool IsGeolocationEnabled => false;
             public bool CanSendEmail => false;
-            public Task<NotificationStatus> GetNotificationStatusAsync() => Task.FromResult(NotificationStatus.Denied);
+            public Task<NotificationStatus> GetNotificationStatusAsync() => Task.FromResult(NotificationStatus);
             public void OpenSettings(PlatformSettingSection settingSection) { }
             public Task<NavigationResult> NavigateToLocationAsync(double latitude, double longitude, string addressName, Action noMapsInstalled = null)
                 => Task.FromResult(NavigationResult.Failure);
             public void OpenMailApp() { }
-            public void ExitApp() { }
+            /// <summary>How often the app asked to exit since the last start.</summary>
+            public static int ExitCount { get; set; }
+            public void ExitApp() => ExitCount++;
             public void SetScreenBrightness(float brightness) { }
             public void RestoreScreenBrightness() { }
             public Task PromptReviewAppAsync() => Task.CompletedTask;

@@ -1,0 +1,157 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Services;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.Tools.Helpers;
+using Ralmevik.Core.ViewModels;
+using Ralmevik.Core.ViewModels.Account;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.DTO.Salesforce;
+using Xunit;
+
+namespace Ralmevik.Tests.Core
+{
+    /// <summary>
+    /// Jobs 2-4: sign in and out, stay signed in, create account, forgot and change password,
+    /// through the screens as App registers them, against the backend stand-in.
+    /// </summary>
+    [Collection("Backend")]
+    public class AccountJobTests
+    {
+        [Fact]
+        public async Task Signing_in_with_stay_signed_in_keeps_the_credentials_and_signing_out_clears_them()
+        {
+            var app = CoreApp.Start();
+            var email = await app.SignedInCustomerAsync("signin");
+            await app.Resolve<IAuthenticationService>().LogoutAsync();
+
+            var login = await app.ShowAsync<LoginViewModel, string>(email);
+            Assert.Equal(email, login.EmailEntry.Value);
+            login.PasswordEntry.Value = CoreApp.Password;
+            login.ListItems.OfType<StaySignedInCellViewModel>().Single().IsStaySignedIn = true;
+            await login.SubmitCommand.ExecuteAsync();
+
+            Assert.DoesNotContain(login, app.Presenter.Stack);
+            Assert.False(app.Session.IsGuestLoggedIn);
+            Assert.Equal(email, app.Session.Session.Customer.Email);
+            Assert.True(Settings.IsStaySignedIn);
+            var stored = await app.Resolve<IStoreUserCredentialsService>().GetStoredRalmevikCredentialsAsync();
+            Assert.Equal(CoreApp.Password, stored.Password);
+
+            var account = await app.ShowAsync<ManageMyAccountViewModel>();
+            app.Dialogs.Confirm = message => message == Strings.Are_you_sure_you_want_to_sign_out_;
+            await account.LogoutCommand.ExecuteAsync();
+
+            Assert.DoesNotContain(account, app.Presenter.Stack);
+            Assert.False(app.Session.HasSession);
+            Assert.False(Settings.IsStaySignedIn);
+            Assert.Null(await app.Resolve<IStoreUserCredentialsService>().GetStoredRalmevikCredentialsAsync());
+        }
+
+        [Fact]
+        public async Task A_wrong_password_asks_to_verify_and_leaves_the_user_signed_out()
+        {
+            var app = CoreApp.Start();
+            var email = await app.SignedInCustomerAsync("wrongpwd");
+            await app.Resolve<IAuthenticationService>().LogoutAsync();
+
+            var login = await app.ShowAsync<LoginViewModel, string>(email);
+            login.PasswordEntry.Value = "Not" + CoreApp.Password;
+            // "Try again" on the first question; then give up.
+            var asked = 0;
+            app.Dialogs.Confirm = message => message == Strings.VerifyEmailAndPassword && asked++ == 0;
+            await login.SubmitCommand.ExecuteAsync();
+
+            Assert.Contains(app.Dialogs.Shown, d => d.Contains(Strings.VerifyEmailAndPassword) || d.Contains(Strings.Invalid_Password_Message));
+            Assert.Same(login, app.Presenter.Top);
+            Assert.False(app.Session.HasSession && !app.Session.IsGuestLoggedIn);
+            Assert.Equal(string.Empty, login.PasswordEntry.Value);
+        }
+
+        [Fact]
+        public async Task Creating_an_account_signs_the_new_customer_in_and_closes_the_form()
+        {
+            var app = CoreApp.Start();
+            await app.Resolve<IAuthenticationService>().LoginGuestAsync();
+            var email = "new-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+
+            var form = await app.ShowAsync<CreateAccountViewModel>();
+            form.FirstNameEntry.Value = "Robin";
+            form.LastNameEntry.Value = "Diver";
+            form.EmailEntry.Value = email;
+            form.PasswordEntry.Value = CoreApp.Password;
+            form.ConfirmPasswordEntry.Value = CoreApp.Password;
+            form.PhoneNumberEntry.Value = "555.123.4567";
+            await form.AnchorButtonCommand.ExecuteAsync();
+
+            // The form then asks the platform to close the modal it is shown in.
+            Assert.DoesNotContain(app.Dialogs.Shown, d => d.StartsWith("Confirm"));
+            Assert.False(app.Session.IsGuestLoggedIn);
+            var customer = app.Session.Session.Customer;
+            Assert.Equal(email, customer.Email);
+            Assert.Equal("Robin", customer.FirstName);
+            Assert.True(Settings.IsStaySignedIn);
+        }
+
+        [Fact]
+        public async Task Forgot_password_sends_the_reset_mail_and_thanks_the_user()
+        {
+            var app = CoreApp.Start();
+            var email = await app.SignedInCustomerAsync("forgot");
+            await app.Resolve<IAuthenticationService>().LogoutAsync();
+            await app.Resolve<IAuthenticationService>().LoginGuestAsync();
+
+            var forgot = await app.ShowAsync<ForgotPasswordViewModel>();
+            await CoreApp.WaitUntilAsync(() => forgot.ListItems?.OfType<EntryCellViewModel>().Any() == true);
+            forgot.ListItems.OfType<EntryCellViewModel>().Single().Value = email;
+            var sending = forgot.SendEmailCommand.ExecuteAsync();
+            await CoreApp.WaitUntilAsync(() => forgot.ListItems.Count == 1);
+
+            Assert.Equal(Strings.Thanks_We_just_sent_you_an_email, ((PlainTextCellViewModel)forgot.ListItems.Single()).Title);
+            await sending;
+            Assert.DoesNotContain(forgot, app.Presenter.Stack);
+            Assert.Empty(app.Dialogs.Shown);
+        }
+
+        [Fact]
+        public async Task Changing_the_password_takes_the_new_one_for_the_next_sign_in()
+        {
+            var app = CoreApp.Start();
+            var email = await app.SignedInCustomerAsync("change");
+            const string newPassword = "Deeper2027y";
+
+            var change = await app.ShowAsync<ResetPasswordViewModel>();
+            change.CurrentPasswordEntry.Value = CoreApp.Password;
+            change.NewPasswordEntry.Value = newPassword;
+            change.ConfirmNewPasswordEntry.Value = newPassword;
+            await change.SubmitCommand.ExecuteAsync();
+
+            Assert.Contains("Toast: " + Strings.Passwowrd_reset_successful + " | ", app.Dialogs.Shown);
+            Assert.DoesNotContain(change, app.Presenter.Stack);
+            var auth = app.Resolve<IAuthenticationService>();
+            var session = await auth.LoginAsync(email, newPassword, CancellationToken.None);
+            Assert.Equal(email, session.Customer.Email);
+        }
+
+        [Fact]
+        public async Task A_wrong_current_password_is_reported_and_the_password_stays()
+        {
+            var app = CoreApp.Start();
+            var email = await app.SignedInCustomerAsync("change-wrong");
+
+            var change = await app.ShowAsync<ResetPasswordViewModel>();
+            change.CurrentPasswordEntry.Value = "Wrong" + CoreApp.Password;
+            change.NewPasswordEntry.Value = "Deeper2027y";
+            change.ConfirmNewPasswordEntry.Value = "Deeper2027y";
+            await change.SubmitCommand.ExecuteAsync();
+
+            Assert.Same(change, app.Presenter.Top);
+            Assert.Contains(app.Dialogs.Shown, d => d.StartsWith("Confirm: " + Strings.Oops_Server));
+            var session = await app.Resolve<IAuthenticationService>().LoginAsync(email, CoreApp.Password, CancellationToken.None);
+            Assert.Equal(email, session.Customer.Email);
+        }
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Ralmevik.Core.Routing.Parameters;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.ViewModels;
+using Ralmevik.Core.ViewModels.Account;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.Core.ViewModels.Checkout;
+using Ralmevik.Core.ViewModels.Shop;
+using Xunit;
+
+namespace Ralmevik.Tests.Core
+{
+    /// <summary>
+    /// Jobs 14 and 15: a signed-in customer checks out the cart (shipping address, card, place
+    /// order), and the order then shows in the order history.
+    /// </summary>
+    [Collection("Backend")]
+    public class CheckoutJobTests
+    {
+        private static EntryCellViewModel Entry(BaseListViewModel screen, string title)
+            => screen.ListItems.OfType<EntryCellViewModel>().First(e => string.Equals(e.Title, title, StringComparison.OrdinalIgnoreCase));
+
+        [Fact]
+        public async Task Checking_out_places_the_order_and_it_shows_in_the_order_history()
+        {
+            var app = CoreApp.Start();
+            await app.SignedInCustomerAsync("checkout");
+            var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1101" });
+            await detail.AddToCartCommand.ExecuteAsync();
+
+            var cart = await app.ShowAsync<CartViewModel>();
+            await CoreApp.WaitUntilAsync(() => cart.CanCheckOut && !cart.IsBusy);
+            await cart.CheckoutCommand.ExecuteAsync();
+
+            var address = await app.TopAsync<CheckoutAddOrEditAddressViewModel>();
+            Entry(address, Strings.AddressTitle).Value = "Home";
+            Entry(address, Strings.First_Name).Value = "Pat";
+            Entry(address, Strings.Last_Name).Value = "Swimmer";
+            Entry(address, Strings.Phone_Number).Value = "555-010-2030";
+            Entry(address, Strings.Street_Address).Value = "1500 E Indian School Rd";
+            Entry(address, Strings.City).Value = "Phoenix";
+            Entry(address, Strings.State).Value = "AZ";
+            Entry(address, Strings.Zipcode).Value = "85014";
+            await address.SaveCommand.ExecuteAsync();
+            Assert.True(!(app.Presenter.Top is CheckoutAddOrEditAddressViewModel), string.Join("; ", app.Dialogs.Shown));
+
+            var card = await app.TopAsync<CheckoutAddPaymentMethodViewModel>();
+            var number = card.ListItems.OfType<EntryCardCellViewModel>().Single();
+            number.Value = "4111111111111111";
+            number.TextChanged();
+            card.ListItems.OfType<EntryDatePickerCellViewModel>().Single().SelectedDate = new DateTime(DateTime.Today.Year + 2, 5, 1);
+            Entry(card, Strings.NameOnCard).Value = "Pat Swimmer";
+            await card.AnchorButtonCommand.ExecuteAsync();
+            Assert.True(!(app.Presenter.Top is CheckoutAddPaymentMethodViewModel), string.Join("; ", app.Dialogs.Shown));
+
+            var summary = await app.TopAsync<OrderSummaryViewModel>();
+            await CoreApp.WaitUntilAsync(() => summary.ListItems?.Any() == true && !summary.IsBusy);
+            // The card's security code is typed on the summary.
+            summary.ListItems.OfType<OrderSummaryPaymentMethodCellViewModel>().Single().SecurityCode = "123";
+            var grandTotal = summary.GrandTotal;
+            await summary.PlaceOrderButtonCommand.ExecuteAsync();
+            Assert.True(app.Presenter.Top is OrderConfirmationViewModel, app.Presenter.Top?.GetType().Name + ": " + string.Join("; ", app.Dialogs.Shown));
+            await app.TopAsync<OrderConfirmationViewModel>();
+
+            var history = await app.ShowAsync<TransactionListViewModel>();
+            await CoreApp.WaitUntilAsync(() => history.ListItems?.OfType<TransactionCellViewModel>().Any() == true && !history.IsBusy);
+            var order = history.ListItems.OfType<TransactionCellViewModel>().Single();
+            // The paid total (item, shipping and tax) the summary showed.
+            Assert.StartsWith("$" + order.TransactionItemTotal, grandTotal);
+            Assert.NotEqual("$24.99", grandTotal.Substring(0, 6));
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.ViewModels;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.Core.ViewModels.Home;
+using Ralmevik.Tests.Backend;
+using Xunit;
+
+namespace Ralmevik.Tests.Core
+{
+    /// <summary>
+    /// Job 9 (home tab) and the app-version gate the launch rests on.
+    /// </summary>
+    [Collection("Backend")]
+    public class LaunchAndHomeJobTests
+    {
+        private readonly BackendFixture _backend;
+
+        public LaunchAndHomeJobTests(BackendFixture backend)
+        {
+            _backend = backend;
+        }
+
+        [Fact]
+        public async Task The_home_tab_welcomes_the_customer_with_the_servers_cards()
+        {
+            var app = CoreApp.Start();
+            await app.SignedInCustomerAsync("home");
+
+            var home = await app.ShowAsync<HomeTabViewModel>();
+            await CoreApp.WaitUntilAsync(() => home.ListItems?.OfType<HomeGenericCellViewModel>().Any() == true && !home.IsBusy);
+
+            Assert.Equal(Strings.Welcome, home.WelcomeText);
+            Assert.Contains(home.ListItems.OfType<HomeGenericCellViewModel>(), c => c.Title == "Spring opening");
+            Assert.Single(home.ListItems.OfType<AccountHeaderCellViewModel>());
+            Assert.Empty(home.ListItems.OfType<HomeGuestCellViewModel>());
+        }
+
+        [Fact]
+        public async Task An_app_older_than_the_minimum_supported_version_stops_at_launch()
+        {
+            var settings = _backend.Server.State.Settings;
+            var minimum = settings.MinimumSupportedVersion;
+            try
+            {
+                lock (_backend.Server.State.Gate)
+                    settings.MinimumSupportedVersion = "999.0.0";
+                var app = CoreApp.Start();
+                await app.Resolve<IAuthenticationService>().LoginGuestAsync();
+                var setup = app.Ioc.Resolve<MvvmCross.Core.IMvxSetup>() as MvvmCross.Core.MvxSetup;
+                await setup.StartAsync();
+
+                var launch = await app.TopAsync<LaunchViewModel>();
+                await CoreApp.WaitUntilAsync(() => launch.StartUpTask.IsCompleted);
+                Assert.True(launch.StartUpTask.IsFaulted);
+                Assert.Equal("Update Required", launch.StartUpTask.ErrorMessage);
+            }
+            finally
+            {
+                lock (_backend.Server.State.Gate)
+                    settings.MinimumSupportedVersion = minimum;
+            }
+        }
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.ViewModels;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.Core.ViewModels.MyPool;
+using Ralmevik.Core.ViewModels.WaterTesting;
+using Xunit;
+
+namespace Ralmevik.Tests.Core
+{
+    /// <summary>
+    /// Jobs 19-21: a pool profile made on the edit screen, a manual water test on that pool with
+    /// its treatment plan, and the test in the history, against the integration API stand-in.
+    /// </summary>
+    [Collection("Backend")]
+    public class MyPoolJobTests
+    {
+        private static T Cell<T>(BaseListViewModel screen, string title) where T : EntryCellViewModel
+            => screen.ListItems.OfType<T>().First(e => string.Equals(e.Title, title, StringComparison.OrdinalIgnoreCase));
+
+        private static async Task CreatePoolAsync(CoreApp app, string name)
+        {
+            var edit = await app.ShowAsync<EditPoolProfileViewModel, string>(null);
+            await CoreApp.WaitUntilAsync(() => edit.ListItems?.Any() == true && !edit.IsBusy);
+            Cell<EntryCellViewModel>(edit, Strings.Pool_Name).Value = name;
+            Cell<EntryCellViewModel>(edit, Strings.Pool_Volume).Value = "15000";
+            edit.ListItems.OfType<PoolTypeSelectionCellViewModel>().Single().SelectionOneCommand.Execute();
+            var setting = Cell<DropDownCellViewModel>(edit, Strings.Pool_Setting);
+            setting.Value = setting.Options.First();
+            var surface = Cell<DropDownCellViewModel>(edit, Strings.Surface);
+            surface.Value = surface.Options.First();
+            var sanitizer = Cell<DropDownCellViewModel>(edit, Strings.Sanitizer);
+            sanitizer.Value = sanitizer.Options.First();
+            // Focusing the address opens the picker; the user types and taps a suggestion.
+            var picking = ((MvvmCross.Commands.IMvxAsyncCommand)Cell<EntryCellViewModel>(edit, Strings.Address).OnReceivedFocus).ExecuteAsync();
+            var picker = await app.TopAsync<Ralmevik.Core.ViewModels.Account.AddressSuggestionViewModel>();
+            await ((MvvmCross.Commands.IMvxAsyncCommand<string>)picker.PerformSearchCommand).ExecuteAsync("Indian School");
+            var suggestion = Assert.Single(picker.ListItems);
+            await ((MvvmCross.Commands.IMvxAsyncCommand<BaseCellViewModel>)picker.ItemSelectedCommand).ExecuteAsync(suggestion);
+            await picking;
+            Assert.StartsWith("1500 E Indian School Rd", Cell<EntryCellViewModel>(edit, Strings.Address).Value);
+            await edit.AnchorButtonCommand.ExecuteAsync();
+            Assert.True(!app.Presenter.Stack.Contains(edit), string.Join("; ", app.Dialogs.Shown.Concat(edit.ListItems.OfType<EntryCellViewModel>().Where(e => e.IsInvalid).Select(e => e.Title + "=" + e.Value + ":" + e.ErrorMessage))));
+        }
+
+        [Fact]
+        public async Task A_new_pool_profile_is_listed_as_the_default_pool()
+        {
+            var app = CoreApp.Start();
+            await app.SignedInCustomerAsync("pool");
+
+            await CreatePoolAsync(app, "Backyard");
+
+            var pools = await app.ShowAsync<PoolProfileListViewModel>();
+            await CoreApp.WaitUntilAsync(() => pools.ListItems?.OfType<PoolProfileListCellViewModel>().Any() == true && !pools.IsBusy);
+            var pool = pools.ListItems.OfType<PoolProfileListCellViewModel>().Single();
+            Assert.Equal("Backyard", pool.PoolProfileName);
+            Assert.True(pool.IsDefault);
+        }
+
+        [Fact]
+        public async Task A_manual_water_test_gives_a_treatment_plan_and_shows_in_the_history()
+        {
+            var app = CoreApp.Start();
+            await app.SignedInCustomerAsync("watertest");
+            await CreatePoolAsync(app, "Spa");
+
+            var input = await app.ShowAsync<WaterTestInputViewModel>();
+            await CoreApp.WaitUntilAsync(() => input.ListItems?.OfType<WaterTestingInputCellViewModel>().Any() == true && !input.IsBusy);
+            var readings = input.ListItems.OfType<WaterTestingInputCellViewModel>().ToList();
+            readings[0].Value = "8.2";  // pH, high
+            readings[1].Value = "0.5";  // free chlorine, low
+            await input.NextButtonClickedCommand.ExecuteAsync();
+
+            var summary = await app.TopAsync<WaterTestSummaryViewModel>();
+            Assert.NotEmpty(summary.ListItems.OfType<WaterTestSummaryCellViewModel>());
+            await summary.AnchorButtonCommand.ExecuteAsync();
+            var problems = await app.TopAsync<VisibleProblemsWaterTestViewModel>();
+            await problems.AnchorButtonCommand.ExecuteAsync();
+
+            var plan = await app.TopAsync<TreatmentPlanViewModel>();
+            await CoreApp.WaitUntilAsync(() => plan.ListItems?.OfType<TreatmentCellViewModel>().Any() == true && !plan.IsBusy);
+
+            var history = await app.ShowAsync<WaterTestHistoryListViewModel>();
+            await CoreApp.WaitUntilAsync(() => history.ListItems?.OfType<WaterTestCardCellViewModel>().Any() == true && !history.IsBusy);
+            // One card per chemical tested (pH, free chlorine), and the reported-problems card.
+            var cards = history.ListItems.OfType<WaterTestCardCellViewModel>().ToList();
+            Assert.Equal(3, cards.Count);
+            Assert.All(cards, c => Assert.Contains("Spa", c.PoolNameTitle));
+        }
+    }
+}

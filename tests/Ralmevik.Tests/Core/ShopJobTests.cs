@@ -1,0 +1,130 @@
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Routing.Parameters;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.Core.ViewModels.Checkout;
+using Ralmevik.Core.ViewModels.Shop;
+using Xunit;
+
+namespace Ralmevik.Tests.Core
+{
+    /// <summary>
+    /// Jobs 10-13: browse categories, product list and search, product detail with add to cart,
+    /// cart, against the catalogue and baskets the backend keeps.
+    /// </summary>
+    [Collection("Backend")]
+    public class ShopJobTests
+    {
+        [Fact]
+        public async Task Tapping_a_category_lists_its_products()
+        {
+            var app = CoreApp.Start();
+            await app.Resolve<IAuthenticationService>().LoginGuestAsync();
+
+            var shop = await app.ShowAsync<ShopTabViewModel>();
+            await CoreApp.WaitUntilAsync(() => shop.ListItems?.OfType<CategoryCellViewModel>().Any() == true);
+            var water = shop.ListItems.OfType<CategoryCellViewModel>().Single(c => c.Category.Id == "testing");
+            await ((MvvmCross.Commands.IMvxAsyncCommand<BaseCellViewModel>)shop.ItemSelectedCommand).ExecuteAsync(water);
+
+            var list = await app.TopAsync<ProductsListViewModel>();
+            await CoreApp.WaitUntilAsync(() => list.ListItems?.OfType<ProductCellViewModel>().Any() == true);
+            var product = list.ListItems.OfType<ProductCellViewModel>().Single();
+            Assert.Equal("AquaBasics - Test Strips 50 ct", product.ProductName);
+            Assert.Contains("11.99", product.ProductPrice);
+        }
+
+        [Fact]
+        public async Task A_search_lists_the_matching_products_only()
+        {
+            var app = CoreApp.Start();
+            await app.Resolve<IAuthenticationService>().LoginGuestAsync();
+
+            var list = await app.ShowAsync<ProductsListViewModel, ProductSearchParamter>(ProductSearchParamter.QuerySearch("Increaser"));
+            await CoreApp.WaitUntilAsync(() => list.ListItems?.OfType<ProductCellViewModel>().Any() == true);
+
+            var names = list.ListItems.OfType<ProductCellViewModel>().Select(p => p.ProductName).OrderBy(n => n).ToList();
+            Assert.Equal(new[] { "AquaBasics - Alkalinity Increaser 12 lb", "AquaBasics - pH Increaser 10 lb", "ClearPool - Calcium Hardness Increaser 10 lb" }, names);
+            Assert.StartsWith("3", list.ListItems.OfType<TotalProductsCellViewModel>().Single().TotalProducts);
+        }
+
+        [Fact]
+        public async Task Adding_a_product_to_the_cart_shows_it_in_the_cart_with_its_subtotal()
+        {
+            var app = CoreApp.Start();
+
+            var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1101", ShowCartButton = true });
+            var header = detail.ListItems.OfType<ProductDetailHeaderCellViewModel>().Single();
+            Assert.EndsWith("pH Increaser 10 lb", header.Name);
+            Assert.StartsWith("$24.99", detail.Price);
+            Assert.True(detail.AddToCartEnabled);
+            await detail.AddToCartCommand.ExecuteAsync();
+            Assert.Equal(1, detail.CartItemCount);
+            Assert.True(app.Session.IsGuestLoggedIn);
+
+            var cart = await app.ShowAsync<CartViewModel>();
+            await CoreApp.WaitUntilAsync(() => cart.ListItems?.OfType<CartProductCellViewModel>().Any() == true);
+            var line = cart.ListItems.OfType<CartProductCellViewModel>().Single();
+            Assert.Equal("1101", line.ProductItem.ProductId);
+            Assert.StartsWith("$24.99", cart.Subtotal);
+            Assert.True(cart.CanCheckOut);
+
+            app.Dialogs.Confirm = _ => true;
+            await line.RemoveCommand.ExecuteAsync();
+            await CoreApp.WaitUntilAsync(() => !cart.ListItems.OfType<CartProductCellViewModel>().Any());
+            Assert.IsType<EmptyStateCellViewModel>(cart.ListItems.Single());
+            Assert.False(cart.CanCheckOut);
+            Assert.Equal(Strings.ZeroSubtotal, cart.Subtotal);
+        }
+
+        [Fact]
+        public async Task A_product_sold_out_online_cannot_be_added_to_the_cart()
+        {
+            var app = CoreApp.Start();
+            await app.Resolve<IAuthenticationService>().LoginGuestAsync();
+
+            var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1003" });
+
+            Assert.False(detail.AddToCartEnabled);
+            Assert.Contains(detail.AddToCartText, new[] { Strings.OutOfStock, Strings.InStoreOnly });
+        }
+
+        [Fact]
+        public async Task Reviews_of_a_product_are_listed()
+        {
+            var app = CoreApp.Start();
+            await app.Resolve<IAuthenticationService>().LoginGuestAsync();
+
+            var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1001" });
+            var header = detail.ListItems.OfType<ProductDetailHeaderCellViewModel>().Single();
+            await detail.OpenReviewsCommand.ExecuteAsync();
+
+            var reviews = await app.TopAsync<ReviewsListViewModel>();
+            await CoreApp.WaitUntilAsync(() => reviews.ListItems?.OfType<ReviewCellViewModel>().Any() == true);
+            Assert.NotEmpty(reviews.ListItems.OfType<ReviewCellViewModel>());
+            Assert.True(header.AverageReviewScore > 0);
+        }
+
+        [Fact]
+        public async Task A_guest_cart_is_merged_into_the_customer_basket_at_sign_in()
+        {
+            var app = CoreApp.Start();
+            var email = await app.SignedInCustomerAsync("merge");
+            await app.Resolve<IAuthenticationService>().LogoutAsync();
+
+            var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "3001" });
+            await detail.AddToCartCommand.ExecuteAsync();
+            Assert.True(app.Session.IsGuestLoggedIn);
+
+            var login = await app.ShowAsync<Ralmevik.Core.ViewModels.LoginViewModel, string>(email);
+            login.PasswordEntry.Value = CoreApp.Password;
+            await login.SubmitCommand.ExecuteAsync();
+            Assert.False(app.Session.IsGuestLoggedIn);
+
+            var basket = await app.Resolve<IBasketService>().GetCurrentBasketAsync();
+            Assert.Equal("3001", basket.ProductItems.Single().ProductId);
+        }
+    }
+}

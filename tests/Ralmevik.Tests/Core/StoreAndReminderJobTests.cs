@@ -1,0 +1,68 @@
+using System.Linq;
+using System.Threading.Tasks;
+using MvvmCross.Commands;
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Tools.Helpers;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.Core.ViewModels.MyPool;
+using Ralmevik.Core.ViewModels.StoreLocator;
+using Xunit;
+
+namespace Ralmevik.Tests.Core
+{
+    /// <summary>
+    /// Jobs 23 and 24: maintenance reminders kept on the device, and finding a store and making it
+    /// my store.
+    /// </summary>
+    [Collection("Backend")]
+    public class StoreAndReminderJobTests
+    {
+        [Fact]
+        public async Task Searching_a_zip_lists_nearby_stores_and_my_store_is_saved_on_the_customer()
+        {
+            var app = CoreApp.Start();
+            await app.SignedInCustomerAsync("mystore");
+
+            var locator = await app.ShowAsync<StoreLocatorTabViewModel>();
+            await locator.FindStoresCommand.ExecuteAsync("85013");
+            await CoreApp.WaitUntilAsync(() => locator.ListItems?.OfType<StoreCellViewModel>().Any() == true && !locator.IsBusy);
+            var nearest = locator.ListItems.OfType<StoreCellViewModel>().First();
+            Assert.Equal("S101", nearest.Store.Id);
+
+            await nearest.OnCellSelected();
+            var detail = await app.TopAsync<StoreDetailViewModel>();
+            await CoreApp.WaitUntilAsync(() => detail.ListItems?.OfType<StoreLocationCellViewModel>().Any() == true);
+            var location = detail.ListItems.OfType<StoreLocationCellViewModel>().Single();
+            Assert.False(location.IsMyStore);
+            await ((IMvxAsyncCommand)location.SetStoreCommand).ExecuteAsync();
+
+            Assert.Equal("S101", app.Session.Session.Customer.CDefaultPickupStore);
+            var customer = await app.Resolve<Ralmevik.SAL.Salesforce.ISalesforceApi>().CustomerClient.GetCustomerAsync(app.Session.Session.CustomerId);
+            Assert.Equal("S101", customer.CDefaultPickupStore);
+        }
+
+        [Fact]
+        public async Task An_enabled_reminder_is_scheduled_and_shows_enabled_next_time()
+        {
+            var app = CoreApp.Start();
+            await app.SignedInCustomerAsync("reminders");
+            CoreStartTests.TestPlatformService.NotificationStatus = NotificationStatus.Authorized;
+
+            var reminders = await app.ShowAsync<MaintenanceRemindersViewModel>();
+            await CoreApp.WaitUntilAsync(() => reminders.ListItems?.OfType<ReminderNotificationSettingsCellViewModel>().Any() == true && !reminders.IsBusy);
+            var first = reminders.ListItems.OfType<ReminderNotificationSettingsCellViewModel>().First();
+            var type = first.ReminderType;
+            first.Enabled = true;
+            app.Dialogs.ActionChoice = buttons => buttons.Single(b => b == "Every 2 Weeks");
+            await reminders.OnFrequencySelectedCommand.ExecuteAsync(first);
+            await reminders.SubmitCommand.ExecuteAsync();
+            Assert.DoesNotContain(reminders, app.Presenter.Stack);
+
+            var again = await app.ShowAsync<MaintenanceRemindersViewModel>();
+            await CoreApp.WaitUntilAsync(() => again.ListItems?.OfType<ReminderNotificationSettingsCellViewModel>().Any() == true && !again.IsBusy);
+            var kept = again.ListItems.OfType<ReminderNotificationSettingsCellViewModel>().Single(c => c.ReminderType == type);
+            Assert.True(kept.Enabled);
+            Assert.Equal(Ralmevik.Core.Tools.Enums.ReminderFrequency.Every2Weeks, kept.Frequency);
+        }
+    }
+}

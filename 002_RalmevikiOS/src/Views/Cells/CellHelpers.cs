@@ -160,3 +160,11 @@ namespace Ralmevik.Core.Util
     {
     }
 }
+
+namespace Ralmevik.iOS.Constants
+{
+    /// <summary>The analytics names the rewards and promo cells import statically (they read none yet).</summary>
+    public static class AnalyticsConstants
+    {
+    }
+}

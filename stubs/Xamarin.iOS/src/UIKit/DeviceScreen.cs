@@ -57,11 +57,27 @@ namespace UIKit
 			Invalidate ();
 		}
 
+		// A line typed while an app dialog (the dialogs library's stand-in) waits for an answer goes
+		// to that dialog; the library stops reading standard input itself, as this screen reads it.
+		static Func<string, bool> dialogAnswer;
+
+		static void TakeOverDialogInput ()
+		{
+			var dialogs = Type.GetType ("Acr.UserDialogs.UserDialogsImpl, Acr.UserDialogs", false);
+			if (dialogs is null)
+				return;
+			dialogs.GetProperty ("ReadsInput")?.SetValue (null, false);
+			var answer = dialogs.GetMethod ("Answer", new [] { typeof (string) });
+			if (answer is not null)
+				dialogAnswer = (Func<string, bool>) Delegate.CreateDelegate (typeof (Func<string, bool>), answer);
+		}
+
 		internal static void Start ()
 		{
 			MainLoop.Idle += Refresh;
 			if (reader is not null)
 				return;
+			TakeOverDialogInput ();
 			reader = new Thread (ReadInput) { IsBackground = true, Name = "device input" };
 			reader.Start ();
 		}
@@ -77,7 +93,7 @@ namespace UIKit
 				string line;
 				while ((line = Console.In.ReadLine ()) is not null) {
 					var command = line.Trim ();
-					if (command.Length > 0)
+					if (command.Length > 0 && dialogAnswer?.Invoke (command) != true)
 						MainLoop.Post (() => Handle (command));
 				}
 			} catch (IOException) {

@@ -47,6 +47,10 @@ namespace Ralmevik.Core.ViewModels.Cells
             set => SetProperty(ref _title, value);
         }
 
+        /// <summary>The title row shows while there is a title; hidden, it takes no top spacing.</summary>
+        public bool IsTitleVisible => !string.IsNullOrEmpty(Title);
+        public float TitleViewTop => IsTitleVisible ? 8f : 0f;
+
         public string RequiredText
         {
             get => _requiredText;

@@ -49,6 +49,9 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// </summary>
         public bool IsInvalid { get => _isValid; set => RaiseAndSetIfChanged(ref _isValid, value); }
         public string Title { get => _title; set => RaiseAndSetIfChanged(ref _title, value); }
+        /// <summary>The title row shows while there is a title; hidden, it takes no top spacing.</summary>
+        public bool IsTitleVisible => !string.IsNullOrEmpty(Title);
+        public float TitleViewTop => IsTitleVisible ? 8f : 0f;
         public string RequiredText { get => _requiredText; set => RaiseAndSetIfChanged(ref _requiredText, value); }
         public bool IsRequiredVisibile { get => _isRequiredVisible; set => RaiseAndSetIfChanged(ref _isRequiredVisible, value); }
         public bool HideRoundedBackground { get => _hideRoundedBackground; set => RaiseAndSetIfChanged(ref _hideRoundedBackground, value); }

@@ -24,7 +24,7 @@ namespace Ralmevik.Droid.Converters
                 return InputTypes.ClassNumber;
             }
 
-            if (value == TextInputType.Text)
+            if (value == TextInputType.Default)
             {
                 return InputTypes.ClassNumber;
             }
@@ -42,7 +42,7 @@ namespace Ralmevik.Droid.Converters
             {
                 return InputTypes.ClassText | InputTypes.TextFlagCapSentences;
             }
-            if (value == TextInputType.Number)
+            if (value == TextInputType.Numeric)
             {
                 return InputTypes.ClassNumber | InputTypes.NumberFlagDecimal;
             }

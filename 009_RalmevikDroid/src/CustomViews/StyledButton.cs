@@ -78,7 +78,7 @@ namespace Ralmevik.Droid.CustomViews
             // Keeps a tap from first taking focus, so one tap fires the click.
             FocusableInTouchMode = false;
             SetTypeface(Typeface, TypefaceStyle.Bold);
-            TextAlignment = TextAlignment.Center;
+            TextAlignment = Android.Views.TextAlignment.Center;
             Gravity = GravityFlags.Center;
             // Applies the default style before any binding sets ButtonStyle.
             OnBindProperty();

@@ -14,6 +14,9 @@ namespace Ralmevik.Core.Tools.Enums
         NewPassword,
         Weight,
         CapSentences,
-        Decimal
+        Decimal,
+        Note,
+        NoteNoCorrection,
+        TextNoCorrection
     }
 }

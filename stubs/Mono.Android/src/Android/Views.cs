@@ -17,6 +17,11 @@ using Android.Util;
 
 namespace Android.Views
 {
+    public enum TextAlignment
+    {
+        Inherit = 0, Gravity = 1, TextStart = 2, TextEnd = 3, Center = 4, ViewStart = 5, ViewEnd = 6
+    }
+
     public enum ViewStates
     {
         Visible = 0,
@@ -146,6 +151,8 @@ namespace Android.Views
         public Context Context { get; internal set; }
 
         public virtual int Id { get; set; } = -1;
+
+        public TextAlignment TextAlignment { get; set; }
 
         public static int GenerateViewId() => ++_nextGeneratedId;
 

@@ -35,7 +35,8 @@ namespace Ralmevik.iOS.Views.Base
 
         public string PlaceHolderText
         {
-            set => this.SetPlaceHolderText(value);
+            get => field;
+            set => this.SetPlaceHolderText(field = value);
         }
 
         protected override void Setup()

@@ -25,8 +25,11 @@ public partial class ButtonTableViewCell : BaseTableViewCell
         var set = this.CreateBindingSet<ButtonTableViewCell, BaseButtonTablewViewCellViewModel>();
 
         set.Bind(this.Button)
-          .To(vm => vm.ButtonTitle)
+          .For(btn => btn.BindTitle())
+          .To(vm => vm.Title)
           .WithConversion(new TranslationToStringTitleCapitalizedValueConverter(), null);
+
+        set.Bind(this.Button).To(vm => vm.ActionCommand);
 
         set.Bind(this.Button)
           .For(btn => btn.Enabled)

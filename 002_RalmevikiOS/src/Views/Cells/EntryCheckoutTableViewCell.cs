@@ -4,6 +4,7 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base;
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.Core.Resources;
+using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -90,7 +91,7 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(this.BackgroundView).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
             set.Bind(this.EntryTextField).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
 
-            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequired);
+            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequiredVisibile);
             set.Bind(this.TitleView).For(v => v.BindVisible()).To(vm => vm.IsTitleVisible);
             // The title's top spacing comes from the view model, so the cell's height can follow
             // whether the title is shown.

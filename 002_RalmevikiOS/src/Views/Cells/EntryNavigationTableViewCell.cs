@@ -4,6 +4,7 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base;
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.Core.Resources;
+using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -60,7 +61,7 @@ namespace Ralmevik.iOS.Views.Cells
             // through ErrorHighlightConverter.
             set.Bind(this.ActionView).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
             set.Bind(this.TitleTextLabel).To(vm => vm.Title);
-            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequired);
+            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequiredVisibile);
             set.Bind(this.TitleView).For(v => v.BindVisible()).To(vm => vm.IsTitleVisible);
             set.Bind(this.EntryTextField).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
 

@@ -9,6 +9,7 @@ using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross.Binding.Extensions;
 using MvvmCross.Binding;
 using Ralmevik.Core.Resources;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -71,10 +72,12 @@ namespace Ralmevik.iOS.Views.Cells
 
             var set = this.CreateBindingSet<EntryTableViewCell, EntryCellViewModel>();
             set.Bind(this.TitleLabel).To(vm => vm.Title);
+            set.Bind(this.EntryTextField).To(vm => vm.Value);
+            set.Bind(this).For(c => c.PlaceHolderText).To(vm => vm.HintText);
             set.Bind(this.BackgroundView).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
             set.Bind(this.EntryTextField).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
 
-            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequired);
+            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequiredVisibile);
             set.Bind(this.TitleView).For(v => v.BindVisible()).To(vm => vm.IsTitleVisible);
             // The title top spacing is bound from the view model, so hiding the title can also
             // close the gap.

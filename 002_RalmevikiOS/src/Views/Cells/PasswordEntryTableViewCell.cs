@@ -1,6 +1,7 @@
 using Foundation;
 using Ralmevik.iOS.ViewModels.Entries;
 using Ralmevik.iOS.Views.Base;
+using Ralmevik.iOS.CustomControls;
 using MvvmCross.Base;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.ViewModels;
@@ -19,6 +20,8 @@ namespace Ralmevik.iOS.Views.Cells
         {
 
         }
+
+        private PasswordEntryCellData CellData => DataContext as PasswordEntryCellData;
 
         /// <summary>
         /// This is write-only and meant as a binding target. One value sets both edges, so 16 gives
@@ -114,9 +117,10 @@ namespace Ralmevik.iOS.Views.Cells
             base.ApplyBindings();
             var bindingSet = this.CreateBindingSet<PasswordEntryTableViewCell, PasswordEntryCellData>();
 
-            bindingSet.Bind(this).For(x => x.MaxLength).To(x => x.MaxLength);
-            bindingSet.Bind(this).For(x => x.NeedMargin).To(x => x.NeedMargin);
-            bindingSet.Bind(this).For(x => x.SecureTextEntryInteraction).To(x => x.SecureTextEntryInteraction);
+            bindingSet.Bind(EntryTextField).For(nameof(FormatTextField.MaxLength)).To(x => x.MaxLength);
+            bindingSet.Bind(EntryTextField).To(x => x.Value);
+            bindingSet.Bind(this).For(nameof(NeedMargin)).To(x => x.NeedMargin);
+            bindingSet.Bind(this).For(nameof(SecureTextEntryInteraction)).To(x => x.SecureTextEntryInteraction);
             // The disclaimer and the error message share ErrorColor, so both labels change colour
             // together when validation fails.
             bindingSet.Bind(DisclaimerLabel).For(x => x.Text).To(x => x.DisclaimerText);
@@ -126,7 +130,7 @@ namespace Ralmevik.iOS.Views.Cells
             // The label is hidden when IsOptional is true, so the required marker shows only for
             // mandatory fields.
             bindingSet.Bind(RequiredLabel).To(x => x.IsOptional).WithConversion("NegatedBoolToHidden");
-            bindingSet.Bind(this).For(x => x.HideRoundedBackground).To(x => x.HideRoundedBackground);
+            bindingSet.Bind(this).For(nameof(HideRoundedBackground)).To(x => x.HideRoundedBackground);
 
             bindingSet.Apply();
         }

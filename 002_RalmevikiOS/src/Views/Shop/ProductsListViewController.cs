@@ -4,6 +4,8 @@ using System.Linq;
 using CoreGraphics;
 using Foundation;
 using Ralmevik.Core.Tools.Extensions;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Shop;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Tools;
@@ -45,14 +47,14 @@ public class ProductsListViewController : BaseListViewController<ProductsListVie
     protected override bool ShowCartIcon => true;
 
     /// <summary>
-    /// Each mapping pairs a view model type name with the cell reuse identifier. The same names
-    /// must be registered as nibs in ViewDidLoad, or dequeuing a cell fails.
+    /// Each mapping pairs a cell view model type with the nib of its cell. The product rows
+    /// (ProductCellViewModel) get the cell named after them, ProductTableViewCell, through the
+    /// table source.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings =>
         [
-            this.CreateCellViewModelMapping(nameof(BadgesViewModel), nameof(BadgesCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(ProductListItemViewModel), nameof(ProductListCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(SpacedProductTileViewModel), nameof(SpacedProductTileCell), UpdateCell)
+            new CellMapping<CategoryCollectionCellViewModel>("CategoryCollectionTableViewCell", UINib.FromName("CategoryCollectionTableViewCell", NSBundle.MainBundle)),
+            new CellMapping<TotalProductsCellViewModel>("TotalProductsTableViewCell", UINib.FromName("TotalProductsTableViewCell", NSBundle.MainBundle))
         ];
 
     /// <summary>
@@ -86,18 +88,14 @@ public class ProductsListViewController : BaseListViewController<ProductsListVie
         // safe-area insets, the width is 330. Otherwise it is half the screen width, for example
         // 195 on a 390-point screen.
         FilterButton.WidthAnchor.ConstraintEqualTo(UITraitCollection.CurrentTraitCollection.HorizontalSizeClass == UIUserInterfaceSizeClass.Regular ? 320 :
-            UIDevice.CurrentDevice.CheckSystemVersion(26, 0) && (View.Window == null || !(View.Window?.SafeAreaInsets.Left > 0 || View.Window?.SafeAreaInsets.Right > 0)) ? (nfloat)330.0 : (nfloat)ScreenSize.Width / 2).Active = true;
+            UIDevice.CurrentDevice.CheckSystemVersion(26, 0) && (View.Window == null || !(View.Window?.SafeAreaInsets.Left > 0 || View.Window?.SafeAreaInsets.Right > 0)) ? (nfloat)330.0 : (nfloat)UIScreen.MainScreen.Bounds.Width / 2).Active = true;
 
         SearchBar.AccessibilityLabel = "SearchBar";
 
-        // The source must be set before the nibs are registered and before the bindings feed items
-        // into the table.
-        ProductsTableView.Source = new CollectionViewSource { TableView = ProductsTableView };
-        ProductsTableView.RegisterNibForCellReuse(UINib.FromName(nameof(BadgesCell), NSBundle.MainBundle), nameof(BadgesCell));
-        ProductsTableView.RegisterNibForCellReuse(UINib.FromName(nameof(ProductListCell), NSBundle.MainBundle), nameof(ProductListCell));
-        ProductsTableView.RegisterNibForCellReuse(UINib.FromName(nameof(SpacedProductTileCell), NSBundle.MainBundle), nameof(SpacedProductTileCell));
+        // The source (set by ApplyBindings, which base.ViewDidLoad runs) registers each mapping's
+        // nib as it first dequeues that cell.
 
-        Title = Resources.ShopHeader;
+        Title = Strings.Shop;
 
         SearchBar.OnEditingStarted += SearchBar_OnEditingStarted;
     }
@@ -140,21 +138,22 @@ public class ProductsListViewController : BaseListViewController<ProductsListVie
         SearchBar.SetShowsCancelButton(false, animated: true);
         var set = this.CreateBindingSet<ProductsListViewController, ProductsListViewModel>();
 
-        set.Bind(ProductsTableView).To(vm => vm.ListItems).WithMappings(ViewModelMappings);
+        // The base binds the table (ProductsTableView) to ListItems through the mappings above.
+        base.ApplyBindings();
 
-        set.Bind(YourStoreLabel).To(vm => vm.OnlineShopLabel);
+        set.Bind(YourStoreLabel).To(vm => vm.SelectedStoreName);
 
-        set.Bind(SearchBar).For(v => v.Text).To(vm => vm.SearchText).TwoWay();
-        set.Bind(FilterButton).To(vm => vm.GoToFilterCommand);
+        // Tapping the bar opens the product search, as on the Shop tab.
+        set.Bind(SearchBar).For(nameof(SearchBar.OnEditingStarted)).To(vm => vm.OnEditingStartedCommand);
+        set.Bind(FilterButton).To(vm => vm.FilterCommand);
+        set.Bind(FilterButton).For("Title").To(vm => vm.FilterTitle);
 
         // Set here so ViewWillAppear only deselects rows after the bindings exist.
         LoadDone = true;
 
-        set.Bind(TotalProductsLabel).To(vm => vm.ItemCountLabel);
-
-        // The count view is shown or hidden from TooltipCounter through the converter, not from
-        // the item count itself.
-        set.Bind(TotalProductsView).For(v => v.BindHidden()).To(vm => vm.TooltipCounter).WithConversion<ShowToolTipValueConverter>();
+        // The item count is the list's own row (TotalProductsCellViewModel), so the count view
+        // above the list stays hidden.
+        TotalProductsView.Hidden = true;
 
         set.Apply();
     }
@@ -238,20 +237,17 @@ public class ReviewsListViewController : BaseListViewController<ReviewsListViewM
     public ReviewsListViewController() { }
 
     /// <summary>
-    /// Only the two product cell types are mapped here. Both must be registered in ViewDidLoad.
+    /// Only the two review cell types are mapped here; the table source registers their nibs.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings =>
         [
-        this.CreateCellViewModelMapping(nameof(ProductListItemViewModel), nameof(ProductListCell), UpdateCell),
-        this.CreateCellViewModelMapping(nameof(SpacedProductTileViewModel), nameof(SpacedProductTileCell), UpdateCell)
+        new CellMapping<ReviewCellViewModel>("ReviewTableViewCell", UINib.FromName("ReviewTableViewCell", NSBundle.MainBundle)),
+        new CellMapping<ReviewsSummaryHeaderCellViewModel>("ReviewsSummaryHeaderTableViewCell", UINib.FromName("ReviewsSummaryHeaderTableViewCell", NSBundle.MainBundle))
         ];
 
     public override void ViewDidLoad()
     {
         base.ViewDidLoad();
-
-        ListTableView.RegisterNibForCellReuse(UINib.FromName(nameof(ProductListCell), NSBundle.MainBundle), nameof(ProductListCell));
-        ListTableView.RegisterNibForCellReuse(UINib.FromName(nameof(SpacedProductTileCell), NSBundle.MainBundle), nameof(SpacedProductTileCell));
     }
 
     public override void ViewWillAppear(bool animated)
@@ -260,7 +256,7 @@ public class ReviewsListViewController : BaseListViewController<ReviewsListViewM
 
         // The title is set on every appearance and cleared on disappearance, so it is not carried
         // over to other screens in the stack.
-        Title = Resources.ReviewsProductFooter;
+        Title = Strings.Reviews;
     }
 
     public override void ViewWillDisappear(bool animated)

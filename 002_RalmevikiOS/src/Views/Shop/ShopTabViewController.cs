@@ -82,7 +82,9 @@ public class ShopTabViewController : BaseViewController<ShopTabViewModel>
     {
         CategoriesCollectionView.Source = new CollectionViewSource
         {
-            TableView = CategoriesCollectionView
+            TableView = CategoriesCollectionView,
+            // A tapped category opens its product list (ShopTabViewModel.ItemSelectedAsync).
+            SelectionChangedCommand = ViewModel.ItemSelectedCommand
         };
     }
 

@@ -14,6 +14,9 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// </summary>
         public IMvxAsyncCommand ActionCommand { get; set; }
 
+        /// <summary>Whether the command can run now (the button cell enables its button by it).</summary>
+        public bool CanExecute => ActionCommand?.CanExecute() ?? false;
+
         private string _title;
         public string Title
         {

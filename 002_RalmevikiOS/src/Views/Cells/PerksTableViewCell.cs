@@ -7,20 +7,19 @@ using Ralmevik.Core.Managers.Config;
 using Ralmevik.Resources.Utils;
 using UIKit;
 using CoreAnimation;
-using Ralmevik.Core.Extensions;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.Core.Managers.Analytics;
-using Ralmevik.Core.ViewModels.Rewards;
-using Ralmevik.DTO.Order.Points;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.Managers.PerksCard;
 using Ralmevik.iOS.View.Base;
 using PassKit;
-using Network = Ralmevik.Core.Extensions.Network;
 
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
     /// Table cell for the loyalty card: barcode, tier text, points, rewards balance and an
-    /// add-to-wallet button, bound to PerksCardViewModel.
+    /// add-to-wallet button, bound to PerksCellViewModel.
     /// </summary>
     [Foundation.Register("PerksTableViewCell")]
     public class PerksTableViewCell : BaseTableViewCell
@@ -36,7 +35,6 @@ namespace Ralmevik.iOS.Views.Cells
             {
                 WalletButton.Hidden = false;
             }
-            InfoButton.SetCustomImage(Resources.iOS.Managers.ImageAssetsManager.GetImageAsset(ConfigKeys.IconFormSectionFooter, Core.Managers.Style.LTSStyleManager.TextPrimary), UIControlState.Normal);
         }
 
         /// <summary>
@@ -45,41 +43,23 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             this.ClearBindings();
-            var set = this.CreateBindingSet<PerksTableViewCell, PerksCardViewModel>();
+            var set = this.CreateBindingSet<PerksTableViewCell, PerksCellViewModel>();
 
-            // The view model holds the barcode as bytes; the converter turns them into the image
-            // shown.
-            set.Bind(Barcode).For(v => v.Image).To(vm => vm.Barcode).WithConversion(Core.Managers.Converter.LTSConverterManager.ByteArrayToBitmapConverter);
-            set.Bind(BarcodeValue).To(vm => vm.Value.CardNumber);
-            set.Bind(CurrentInfo).To(vm => vm.Value.CurrentTierTitle);
-            set.Bind(CurrentNextInfo).To(vm => vm.Value.CurrentTierDescription);
-            set.Bind(ExpirationLabel).To(vm => vm.ExpirationLabel.Placeholder);
-            set.Bind(Expiration).To(vm => vm.Value.ExpirationDate);
-            set.Bind(GetFreeShippingLabel).For(v => v.Text).To(vm => vm.Value.BonusDescription.PerkDynamicReplacement());
-            set.Bind(Name).To(vm => vm.Value.FirstName);
-            set.Bind(PointsBalance).To(vm => vm.Value.CurrentPoints);
-            set.Bind(PointsBalanceLabel).To(vm => vm.PerksText.PointsBalance.Placeholder);
-            // Progress is bound to the whole Value object, not one field, so the progress bar
-            // reads what it needs from it.
-            set.Bind(Progress).To(vm => vm.Value);
-            set.Bind(ProgressText).To(vm => vm.Value.ProgressBarValue);
-            set.Bind(RewardsBalance).To(vm => vm.Value.CurrentBalance);
-            set.Bind(AccountRewards).To(vm => vm.PerksText.YourRewards.Placeholder);
+            set.Bind(BarcodeValue).To(vm => vm.BarcodeValue);
+            set.Bind(CurrentNextInfo).To(vm => vm.CurrentNextInfo);
+            set.Bind(Expiration).To(vm => vm.ExpirationInformation);
+            set.Bind(Name).To(vm => vm.Name);
+            set.Bind(Progress).For("Percentage").To(vm => vm.ProgressValue);
+            set.Bind(Progress).For("GradientColorStart").To(vm => vm.GradientColorStart);
+            set.Bind(Progress).For("GradientColorEnd").To(vm => vm.GradientColorEnd);
+            set.Bind(ProgressText).To(vm => vm.ProgressText);
+            set.Bind(RewardsBalance).To(vm => vm.AvailableRewards);
+            set.Bind(WalletButton).For(v => v.BindTouchUpInside()).To(vm => vm.AddToWalletCommand);
+            set.Bind(InfoButton).For(v => v.BindTouchUpInside()).To(vm => vm.ShowRewardInfoDialogCommand);
 
             set.Apply();
 
-            // Colors are set after Apply, so they come from the style manager each time bindings
-            // are applied and are not bound.
-            Progress.BackgroundColor = Resources.iOS.Utils.UIColorHelper.ToUIColor(Core.Managers.Style.LTSStyleManager.PerkCardProgressBar);
-            Progress.FillColor = Resources.iOS.Utils.UIColorHelper.ToUIColor(Core.Managers.Style.LTSStyleManager.ProgressBar);
             CurrentInfo.LineBreakMode = UILineBreakMode.TailTruncation;
-
-            // These four events are logged every time bindings are applied, so a reused or rebound
-            // cell logs them again.
-            AnalyticsManager.LogEvent(AnalyticEvents.PerksView);
-            AnalyticsManager.LogEvent(AnalyticEvents.PerksChosenRepsView);
-            AnalyticsManager.LogEvent(AnalyticEvents.PerksPageView);
-            AnalyticsManager.LogEvent(AnalyticEvents.RepsMainPage);
         }
         #endregion
 

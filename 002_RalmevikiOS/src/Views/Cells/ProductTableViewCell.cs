@@ -17,42 +17,16 @@ namespace Ralmevik.iOS.Views.Cells
   [Register("ProductTableViewCell")]
   public class ProductTableViewCell : BaseTableViewCell, IAffirmPrequalDelegate
   {
-    protected override void Setup()
-    {
-      base.Setup();
-
-      // Five taps on the name run the product's debug HTML modal command; this assumes the data
-      // context is a ProductSearchItemCellViewModel.
-      var tapGesture = new UITapGestureRecognizer(() =>
-      {
-        BindingContext.DataContext.As<ProductSearchItemCellViewModel>().Product.DebugShowHtmlModalCommand.Execute();
-      })
-      { NumberOfTapsRequired = 5 };
-      NameLabel.UserInteractionEnabled = true;
-      NameLabel.AddGestureRecognizer(tapGesture);
-    }
-
     protected override void ApplyBindings()
     {
-      var set = this.CreateBindingSet<ProductTableViewCell, ProductSearchItemCellViewModel>();
-      set.Bind(NameLabel).To(vm => vm.Product.Name);
-      set.Bind(PriceLabel).To(vm => vm.Product.Price);
-      set.Bind(InStockLabel).For(b => b.BindInStockOnline()).To(vm => vm.Product);
-      set.Bind(SubscriptionAvailableLabel.Binding())
-        .For(v => v.BindLimitedQuantity())
-        .To(vm => vm.Product.AvailableForSubscriptions);
+      var set = this.CreateBindingSet<ProductTableViewCell, ProductCellViewModel>();
+      set.Bind(NameLabel).To(vm => vm.ProductName);
+      set.Bind(PriceLabel).To(vm => vm.ProductPrice);
+      set.Bind(InStockLabel).To(vm => vm.InStockLabel);
+      set.Bind(InStockLabel).For(b => b.BindVisible()).To(vm => vm.IsInStockAtMyStore);
       set.Bind(ProductImage)
         .For(v => v.ImageUrl)
-        .To(vm => vm.Product.DefaultImage);
-      set.Bind(ProductImage)
-        .For(v => v.BindTap())
-        .To(vm => vm.Product.SelectProductCommand.Command);
-      set.Bind(InStockLabel)
-        .For(v => v.BindTap())
-        .To(vm => vm.Product.SelectProductCommand.Command);
-      set.Bind(AffirmPromoLabel)
-        .For(v => v.BindTap())
-        .To(vm => vm.Product.SelectProductCommand.Command);
+        .To(vm => vm.ProductImage);
       set.Apply();
 
       BindingContext.DataContextChanged += BindingContext_DataContextChanged;
@@ -68,28 +42,11 @@ namespace Ralmevik.iOS.Views.Cells
         return;
       }
 
-      ((ProductSearchItemCellViewModel)BindingContext.DataContext).Product.AffirmPromotionSuccess = OnAffirmPromotionSuccess;
-
-      var price = Mvx.IoCProvider.Resolve<ILocalizeService>()
-        .CurrencyToDouble(((ProductSearchItemCellViewModel)BindingContext.DataContext).Product.Price);
-
-      var strikePrice = Mvx.IoCProvider.Resolve<ILocalizeService>()
-        .CurrencyToDouble(((ProductSearchItemCellViewModel)BindingContext.DataContext).Product.StrikePrice);
-
-      // A strikethrough price is shown only when the parsed strike price is above zero; otherwise
-      // the label is emptied so that reused cells do not keep an old value.
-      if (strikePrice > 0)
-      {
-        StrikeDownPriceLabel.AttributedText = UIExtension.GetAttributedTextWithStrikeDown(
-          price,
-          nameof(price),
-          AppColor.LabelGreyText,
-          Asset.CircularAirBold.Font(17));
-      }
-      else
-      {
-        StrikeDownPriceLabel.AttributedText = new NSAttributedString(string.Empty);
-      }
+      // The search hit carries no financing promo, subscription flag or strike price: those
+      // stay hidden or empty.
+      AffirmPromoLabel.Hidden = true;
+      SubscriptionEligibilityContainerView.Hidden = true;
+      StrikeDownPriceLabel.AttributedText = new NSAttributedString(string.Empty);
     }
 
     public void DidFailWithError(AffirmBaseWebViewController webViewController, NSError error)

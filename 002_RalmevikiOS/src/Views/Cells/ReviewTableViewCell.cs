@@ -1,13 +1,13 @@
 using Foundation;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
-using Ralmevik.Core.ViewModels.ProductReviews;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.View.Base;
 
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
-    /// Cell for a single product review, bound to a ProductReviewModel.
+    /// Cell for a single product review, bound to a ReviewCellViewModel.
     /// </summary>
     [Register("ReviewTableViewCell")]
     public class ReviewTableViewCell : BaseTableViewCell
@@ -17,14 +17,14 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            var bindingSetup = this.CreateBindingSet<ReviewTableViewCell, ProductReviewModel>();
+            var bindingSetup = this.CreateBindingSet<ReviewTableViewCell, ReviewCellViewModel>();
 
-            bindingSetup.Bind(Content).To(vm => vm.ReviewText);
+            bindingSetup.Bind(Content).To(vm => vm.Content);
             // The stars show this review's own rating, not the product's overall rating.
-            bindingSetup.Bind(ReviewStars).For("Rating").To(vm => vm.ReviewRating);
-            bindingSetup.Bind(Subtitle).To(vm => vm.SubtitleText);
-            // Title uses CreatedTitleText; the subtitle and body text are bound as plain strings.
-            bindingSetup.Bind(Title).To(vm => vm.CreatedTitleText);
+            bindingSetup.Bind(ReviewStars).For("Value").To(vm => vm.Score);
+            bindingSetup.Bind(Subtitle).To(vm => vm.Subtitle);
+            // The subtitle and body text are bound as plain strings.
+            bindingSetup.Bind(Title).To(vm => vm.Title);
 
             bindingSetup.Apply();
         }

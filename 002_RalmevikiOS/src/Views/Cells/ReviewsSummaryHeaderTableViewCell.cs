@@ -1,5 +1,6 @@
 using Foundation;
 using Ralmevik.Core.ViewModels;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
@@ -19,23 +20,36 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            var bindingSetup = this.CreateBindingSet<ReviewsSummaryHeaderTableViewCell, ProductPageModel>();
+            var bindingSetup = this.CreateBindingSet<ReviewsSummaryHeaderTableViewCell, ReviewsSummaryHeaderCellViewModel>();
 
-            // Each bar takes the percentage for its own star level through ProgressPercentage; the
+            // Each bar takes the percentage for its own star level through Percentage; the
             // outlet names must match the star counts.
-            bindingSetup.Bind(ProgressFiveBar).For("ProgressPercentage").To(vm => vm.FiveStarRatingPercentage);
-            bindingSetup.Bind(ProgressFourBar).For("ProgressPercentage").To(vm => vm.FourStarRatingPercentage);
-            bindingSetup.Bind(ProgressOneBar).For("ProgressPercentage").To(vm => vm.OneStarRatingPercentage);
-            bindingSetup.Bind(ProgressThreeBar).For("ProgressPercentage").To(vm => vm.ThreeStarRatingPercentage);
-            bindingSetup.Bind(ProgressTwoBar).For("ProgressPercentage").To(vm => vm.TwoStarRatingPercentage);
+            bindingSetup.Bind(ProgressFiveBar).For("Percentage").To(vm => vm.BarFiveProgress);
+            bindingSetup.Bind(ProgressFourBar).For("Percentage").To(vm => vm.BarFourProgress);
+            bindingSetup.Bind(ProgressOneBar).For("Percentage").To(vm => vm.BarOneProgress);
+            bindingSetup.Bind(ProgressThreeBar).For("Percentage").To(vm => vm.BarThreeProgress);
+            bindingSetup.Bind(ProgressTwoBar).For("Percentage").To(vm => vm.BarTwoProgress);
+            bindingSetup.Bind(BarOneTitle).To(vm => vm.BarTitleOne);
+            bindingSetup.Bind(BarTwoTitle).To(vm => vm.BarTitleTwo);
+            bindingSetup.Bind(BarThreeTitle).To(vm => vm.BarTitleThree);
+            bindingSetup.Bind(BarFourTitle).To(vm => vm.BarTitleFour);
+            bindingSetup.Bind(BarFiveTitle).To(vm => vm.BarTitleFive);
+            bindingSetup.Bind(ProgressOneBar).For("GradientColorStart").To(vm => vm.ProgressBarColor);
+            bindingSetup.Bind(ProgressOneBar).For("GradientColorEnd").To(vm => vm.ProgressBarColor);
+            bindingSetup.Bind(ProgressTwoBar).For("GradientColorStart").To(vm => vm.ProgressBarColor);
+            bindingSetup.Bind(ProgressTwoBar).For("GradientColorEnd").To(vm => vm.ProgressBarColor);
+            bindingSetup.Bind(ProgressThreeBar).For("GradientColorStart").To(vm => vm.ProgressBarColor);
+            bindingSetup.Bind(ProgressThreeBar).For("GradientColorEnd").To(vm => vm.ProgressBarColor);
+            bindingSetup.Bind(ProgressFourBar).For("GradientColorStart").To(vm => vm.ProgressBarColor);
+            bindingSetup.Bind(ProgressFourBar).For("GradientColorEnd").To(vm => vm.ProgressBarColor);
+            bindingSetup.Bind(ProgressFiveBar).For("GradientColorStart").To(vm => vm.ProgressBarColor);
+            bindingSetup.Bind(ProgressFiveBar).For("GradientColorEnd").To(vm => vm.ProgressBarColor);
 
-            // Title shows the total number of reviews, and Subtitle the overall rating as a
-            // formatted number.
-            bindingSetup.Bind(Title).To(vm => vm.TotalNumberOfReviews);
-            bindingSetup.Bind(Subtitle).To(vm => vm.OverallStarRating).WithConversion("FormattedNumber");
-            // The stars and the Subtitle share one source value, so they always show the same
-            // rating.
-            bindingSetup.Bind(TitleStars).For("Rating").To(vm => vm.OverallStarRating);
+            // Title names the average rating, and Subtitle gives it with the number of reviews.
+            bindingSetup.Bind(Title).To(vm => vm.Title);
+            bindingSetup.Bind(Subtitle).To(vm => vm.Subtitle);
+            // The stars show the average rounded to the nearest half.
+            bindingSetup.Bind(TitleStars).For("Value").To(vm => vm.AverageReviewScore);
 
             bindingSetup.Apply();
         }

@@ -24,24 +24,21 @@ namespace MvvmCross.Platforms.Ios.Binding.Views
     {
         public MvxView()
         {
-            BindingContext = new MvxBindingContext();
         }
 
         public MvxView(CGRect frame) : base(frame)
         {
-            BindingContext = new MvxBindingContext();
         }
 
         public MvxView(NativeHandle handle) : base(handle)
         {
-            BindingContext = new MvxBindingContext();
         }
 
         public MvxView(IntPtr handle) : this(new NativeHandle(handle))
         {
         }
 
-        public IMvxBindingContext BindingContext { get; set; }
+        public IMvxBindingContext BindingContext { get; set; } = new MvxBindingContext();
 
         [MvxSetToNullAfterBinding]
         public object DataContext
@@ -62,29 +59,25 @@ namespace MvvmCross.Platforms.Ios.Binding.Views
     {
         public MvxTableViewCell()
         {
-            BindingContext = new MvxTaskBasedBindingContext();
         }
 
         public MvxTableViewCell(CGRect frame) : base(frame)
         {
-            BindingContext = new MvxTaskBasedBindingContext();
         }
 
         public MvxTableViewCell(UITableViewCellStyle style, string reuseIdentifier) : base(style, reuseIdentifier)
         {
-            BindingContext = new MvxTaskBasedBindingContext();
         }
 
         public MvxTableViewCell(NativeHandle handle) : base(handle)
         {
-            BindingContext = new MvxTaskBasedBindingContext();
         }
 
         public MvxTableViewCell(IntPtr handle) : this(new NativeHandle(handle))
         {
         }
 
-        public IMvxBindingContext BindingContext { get; set; }
+        public IMvxBindingContext BindingContext { get; set; } = new MvxTaskBasedBindingContext();
 
         [MvxSetToNullAfterBinding]
         public object DataContext
@@ -105,24 +98,21 @@ namespace MvvmCross.Platforms.Ios.Binding.Views
     {
         public MvxCollectionViewCell()
         {
-            BindingContext = new MvxTaskBasedBindingContext();
         }
 
         public MvxCollectionViewCell(CGRect frame) : base(frame)
         {
-            BindingContext = new MvxTaskBasedBindingContext();
         }
 
         public MvxCollectionViewCell(NativeHandle handle) : base(handle)
         {
-            BindingContext = new MvxTaskBasedBindingContext();
         }
 
         public MvxCollectionViewCell(IntPtr handle) : this(new NativeHandle(handle))
         {
         }
 
-        public IMvxBindingContext BindingContext { get; set; }
+        public IMvxBindingContext BindingContext { get; set; } = new MvxTaskBasedBindingContext();
 
         [MvxSetToNullAfterBinding]
         public object DataContext
@@ -137,19 +127,17 @@ namespace MvvmCross.Platforms.Ios.Binding.Views
     {
         public MvxTableViewHeaderFooterView()
         {
-            BindingContext = new MvxTaskBasedBindingContext();
         }
 
         public MvxTableViewHeaderFooterView(NativeHandle handle) : base(handle)
         {
-            BindingContext = new MvxTaskBasedBindingContext();
         }
 
         public MvxTableViewHeaderFooterView(IntPtr handle) : this(new NativeHandle(handle))
         {
         }
 
-        public IMvxBindingContext BindingContext { get; set; }
+        public IMvxBindingContext BindingContext { get; set; } = new MvxTaskBasedBindingContext();
 
         public object DataContext
         {

@@ -222,113 +222,123 @@ namespace MvvmCross.Platforms.Ios.Binding
         }
     }
 
-    /// <summary>A text field's text, both ways: typing (EditingChanged) reports it back.</summary>
-    public class MvxUITextFieldTextTargetBinding : MvxIosTargetBinding<UITextField, string>
+    /// <summary>
+    /// Base of the two-way iOS target bindings: once subscribed, the view's own change events
+    /// report its value back; they are let go when the binding is disposed.
+    /// </summary>
+    public abstract class MvxIosTwoWayTargetBinding<TView, TValue> : MvxIosTargetBinding<TView, TValue> where TView : class
     {
         private bool _subscribed;
 
+        protected MvxIosTwoWayTargetBinding(TView view) : base(view)
+        {
+        }
+
+        public override MvxBindingMode DefaultMode => MvxBindingMode.TwoWay;
+
+        protected abstract void AddHandlers(TView view);
+
+        protected abstract void RemoveHandlers(TView view);
+
+        /// <summary>The view's value as it now stands.</summary>
+        protected abstract TValue ReadValue();
+
+        public override void SubscribeToEvents()
+        {
+            if (_subscribed || View == null)
+                return;
+            _subscribed = true;
+            AddHandlers(View);
+        }
+
+        protected void OnChanged(object sender, EventArgs e) => FireValueChanged(ReadValue());
+
+        protected override void Dispose(bool isDisposing)
+        {
+            if (isDisposing && _subscribed && View != null)
+                RemoveHandlers(View);
+            base.Dispose(isDisposing);
+        }
+    }
+
+    /// <summary>Base of the two-way bindings of controls whose ValueChanged event tells of a new value.</summary>
+    public abstract class MvxUIControlValueTargetBinding<TControl, TValue> : MvxIosTwoWayTargetBinding<TControl, TValue> where TControl : UIControl
+    {
+        protected MvxUIControlValueTargetBinding(TControl view) : base(view)
+        {
+        }
+
+        protected override void AddHandlers(TControl view) => view.ValueChanged += OnChanged;
+
+        protected override void RemoveHandlers(TControl view) => view.ValueChanged -= OnChanged;
+    }
+
+    /// <summary>A text field's text, both ways: typing (EditingChanged) reports it back.</summary>
+    public class MvxUITextFieldTextTargetBinding : MvxIosTwoWayTargetBinding<UITextField, string>
+    {
         public MvxUITextFieldTextTargetBinding(UITextField view) : base(view)
         {
         }
 
-        public override MvxBindingMode DefaultMode => MvxBindingMode.TwoWay;
-
         protected override void SetValue(string value)
         {
             if (View != null && View.Text != value)
                 View.Text = value;
         }
 
-        public override void SubscribeToEvents()
+        protected override void AddHandlers(UITextField view)
         {
-            if (_subscribed || View == null)
-                return;
-            _subscribed = true;
-            View.EditingChanged += OnChanged;
-            View.EditingDidEnd += OnChanged;
+            view.EditingChanged += OnChanged;
+            view.EditingDidEnd += OnChanged;
         }
 
-        private void OnChanged(object sender, EventArgs e) => FireValueChanged(View?.Text);
-
-        protected override void Dispose(bool isDisposing)
+        protected override void RemoveHandlers(UITextField view)
         {
-            if (isDisposing && _subscribed && View != null)
-            {
-                View.EditingChanged -= OnChanged;
-                View.EditingDidEnd -= OnChanged;
-            }
-            base.Dispose(isDisposing);
+            view.EditingChanged -= OnChanged;
+            view.EditingDidEnd -= OnChanged;
         }
+
+        protected override string ReadValue() => View?.Text;
     }
 
     /// <summary>A text view's text, both ways.</summary>
-    public class MvxUITextViewTextTargetBinding : MvxIosTargetBinding<UITextView, string>
+    public class MvxUITextViewTextTargetBinding : MvxIosTwoWayTargetBinding<UITextView, string>
     {
-        private bool _subscribed;
-
         public MvxUITextViewTextTargetBinding(UITextView view) : base(view)
         {
         }
 
-        public override MvxBindingMode DefaultMode => MvxBindingMode.TwoWay;
-
         protected override void SetValue(string value)
         {
             if (View != null && View.Text != value)
                 View.Text = value;
         }
 
-        public override void SubscribeToEvents()
-        {
-            if (_subscribed || View == null)
-                return;
-            _subscribed = true;
-            View.Changed += OnChanged;
-        }
+        protected override void AddHandlers(UITextView view) => view.Changed += OnChanged;
 
-        private void OnChanged(object sender, EventArgs e) => FireValueChanged(View?.Text);
+        protected override void RemoveHandlers(UITextView view) => view.Changed -= OnChanged;
 
-        protected override void Dispose(bool isDisposing)
-        {
-            if (isDisposing && _subscribed && View != null)
-                View.Changed -= OnChanged;
-            base.Dispose(isDisposing);
-        }
+        protected override string ReadValue() => View?.Text;
     }
 
     /// <summary>A search bar's text, both ways.</summary>
-    public class MvxUISearchBarTextTargetBinding : MvxIosTargetBinding<UISearchBar, string>
+    public class MvxUISearchBarTextTargetBinding : MvxIosTwoWayTargetBinding<UISearchBar, string>
     {
-        private bool _subscribed;
-
         public MvxUISearchBarTextTargetBinding(UISearchBar view) : base(view)
         {
         }
 
-        public override MvxBindingMode DefaultMode => MvxBindingMode.TwoWay;
-
         protected override void SetValue(string value)
         {
             if (View != null && View.Text != value)
                 View.Text = value;
         }
 
-        public override void SubscribeToEvents()
-        {
-            if (_subscribed || View == null)
-                return;
-            _subscribed = true;
-            View.TextChanged += OnChanged;
-        }
+        protected override void AddHandlers(UISearchBar view) => view.TextChanged += OnChanged;
 
-        private void OnChanged(object sender, UISearchBarTextChangedEventArgs e) => FireValueChanged(View?.Text);
+        protected override void RemoveHandlers(UISearchBar view) => view.TextChanged -= OnChanged;
 
-        protected override void Dispose(bool isDisposing)
-        {
-            if (isDisposing && _subscribed && View != null)
-                View.TextChanged -= OnChanged;
-            base.Dispose(isDisposing);
-        }
+        protected override string ReadValue() => View?.Text;
     }
 
     /// <summary>A button's title for the normal state.</summary>
@@ -342,15 +352,11 @@ namespace MvvmCross.Platforms.Ios.Binding
     }
 
     /// <summary>A switch's state, both ways.</summary>
-    public class MvxUISwitchOnTargetBinding : MvxIosTargetBinding<UISwitch, bool>
+    public class MvxUISwitchOnTargetBinding : MvxUIControlValueTargetBinding<UISwitch, bool>
     {
-        private bool _subscribed;
-
         public MvxUISwitchOnTargetBinding(UISwitch view) : base(view)
         {
         }
-
-        public override MvxBindingMode DefaultMode => MvxBindingMode.TwoWay;
 
         protected override void SetValue(bool value)
         {
@@ -358,34 +364,15 @@ namespace MvvmCross.Platforms.Ios.Binding
                 View.SetState(value, true);
         }
 
-        public override void SubscribeToEvents()
-        {
-            if (_subscribed || View == null)
-                return;
-            _subscribed = true;
-            View.ValueChanged += OnChanged;
-        }
-
-        private void OnChanged(object sender, EventArgs e) => FireValueChanged(View.On);
-
-        protected override void Dispose(bool isDisposing)
-        {
-            if (isDisposing && _subscribed && View != null)
-                View.ValueChanged -= OnChanged;
-            base.Dispose(isDisposing);
-        }
+        protected override bool ReadValue() => View.On;
     }
 
     /// <summary>A slider's value, both ways.</summary>
-    public class MvxUISliderValueTargetBinding : MvxIosTargetBinding<UISlider, float>
+    public class MvxUISliderValueTargetBinding : MvxUIControlValueTargetBinding<UISlider, float>
     {
-        private bool _subscribed;
-
         public MvxUISliderValueTargetBinding(UISlider view) : base(view)
         {
         }
-
-        public override MvxBindingMode DefaultMode => MvxBindingMode.TwoWay;
 
         protected override void SetValue(float value)
         {
@@ -393,34 +380,15 @@ namespace MvvmCross.Platforms.Ios.Binding
                 View.Value = value;
         }
 
-        public override void SubscribeToEvents()
-        {
-            if (_subscribed || View == null)
-                return;
-            _subscribed = true;
-            View.ValueChanged += OnChanged;
-        }
-
-        private void OnChanged(object sender, EventArgs e) => FireValueChanged(View.Value);
-
-        protected override void Dispose(bool isDisposing)
-        {
-            if (isDisposing && _subscribed && View != null)
-                View.ValueChanged -= OnChanged;
-            base.Dispose(isDisposing);
-        }
+        protected override float ReadValue() => View.Value;
     }
 
     /// <summary>A segmented control's selected segment, both ways.</summary>
-    public class MvxUISegmentedControlSelectedSegmentTargetBinding : MvxIosTargetBinding<UISegmentedControl, int>
+    public class MvxUISegmentedControlSelectedSegmentTargetBinding : MvxUIControlValueTargetBinding<UISegmentedControl, int>
     {
-        private bool _subscribed;
-
         public MvxUISegmentedControlSelectedSegmentTargetBinding(UISegmentedControl view) : base(view)
         {
         }
-
-        public override MvxBindingMode DefaultMode => MvxBindingMode.TwoWay;
 
         protected override void SetValue(int value)
         {
@@ -428,22 +396,7 @@ namespace MvvmCross.Platforms.Ios.Binding
                 View.SelectedSegment = value;
         }
 
-        public override void SubscribeToEvents()
-        {
-            if (_subscribed || View == null)
-                return;
-            _subscribed = true;
-            View.ValueChanged += OnChanged;
-        }
-
-        private void OnChanged(object sender, EventArgs e) => FireValueChanged((int)View.SelectedSegment);
-
-        protected override void Dispose(bool isDisposing)
-        {
-            if (isDisposing && _subscribed && View != null)
-                View.ValueChanged -= OnChanged;
-            base.Dispose(isDisposing);
-        }
+        protected override int ReadValue() => (int)View.SelectedSegment;
     }
 }
 

@@ -20,14 +20,8 @@ namespace MvvmCross.Plugin.Color
                 return null;
             if (hex.Length <= 6)
                 argb |= 0xFF000000;
-            return System.Drawing.Color.FromArgb((int)argb).ToNativeColorInternal();
+            return Platforms.Ios.MvxColorExtensions.ToNativeColor(System.Drawing.Color.FromArgb((int)argb));
         }
-    }
-
-    internal static class MvxColorInternal
-    {
-        public static UIColor ToNativeColorInternal(this System.Drawing.Color color)
-            => UIColor.FromRGBA(color.R, color.G, color.B, color.A);
     }
 }
 
@@ -50,33 +44,6 @@ namespace MvvmCross.Plugin.Color.Platforms.Ios
 
 namespace MvvmCross.Plugin.Visibility
 {
-    /// <summary>Whether a bound value means "visible": true, a non-empty string, a non-zero number, any other object.</summary>
-    public static class MvxVisibilityExtensions
-    {
-        public static bool IsVisible(object value)
-        {
-            switch (value)
-            {
-                case null:
-                    return false;
-                case bool b:
-                    return b;
-                case string s:
-                    return !string.IsNullOrEmpty(s);
-                case int i:
-                    return i != 0;
-                case long l:
-                    return l != 0;
-                case double d:
-                    return d != 0;
-                case decimal m:
-                    return m != 0;
-                default:
-                    return true;
-            }
-        }
-    }
-
     /// <summary>A value to whether it is visible: true for a truthy value.</summary>
     public class MvxVisibilityValueConverter : MvxValueConverter
     {

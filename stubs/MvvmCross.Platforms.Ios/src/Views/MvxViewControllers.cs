@@ -38,24 +38,21 @@ namespace MvvmCross.Platforms.Ios.Views
 
         public MvxViewController()
         {
-            BindingContext = new MvxTaskBasedBindingContext();
         }
 
         public MvxViewController(NativeHandle handle) : base(handle)
         {
-            BindingContext = new MvxTaskBasedBindingContext();
         }
 
         protected MvxViewController(string nibName, NSBundle bundle) : base(nibName, bundle)
         {
-            BindingContext = new MvxTaskBasedBindingContext();
         }
 
         protected MvxViewController(string nibName) : this(nibName, null)
         {
         }
 
-        public IMvxBindingContext BindingContext { get; set; }
+        public IMvxBindingContext BindingContext { get; set; } = new MvxTaskBasedBindingContext();
 
         public MvxViewModelRequest Request { get; set; }
 
@@ -169,86 +166,6 @@ namespace MvvmCross.Platforms.Ios.Views
         }
     }
 
-    public class MvxTableViewController : UITableViewController, IMvxIosView
-    {
-        private IMvxViewModel _viewModel;
-
-        public MvxTableViewController(UITableViewStyle style = UITableViewStyle.Plain) : base(style)
-        {
-            BindingContext = new MvxTaskBasedBindingContext();
-        }
-
-        public MvxTableViewController(NativeHandle handle) : base(handle)
-        {
-            BindingContext = new MvxTaskBasedBindingContext();
-        }
-
-        public IMvxBindingContext BindingContext { get; set; }
-
-        public MvxViewModelRequest Request { get; set; }
-
-        public object DataContext
-        {
-            get => BindingContext.DataContext;
-            set => BindingContext.DataContext = value;
-        }
-
-        public IMvxViewModel ViewModel
-        {
-            get => _viewModel;
-            set
-            {
-                _viewModel = value;
-                DataContext = value;
-            }
-        }
-
-        public override void ViewDidLoad()
-        {
-            base.ViewDidLoad();
-            ViewModel?.ViewCreated();
-        }
-
-        public override void ViewWillAppear(bool animated)
-        {
-            base.ViewWillAppear(animated);
-            ViewModel?.ViewAppearing();
-        }
-
-        public override void ViewDidAppear(bool animated)
-        {
-            base.ViewDidAppear(animated);
-            ViewModel?.ViewAppeared();
-        }
-
-        public override void ViewWillDisappear(bool animated)
-        {
-            base.ViewWillDisappear(animated);
-            ViewModel?.ViewDisappearing();
-        }
-
-        public override void ViewDidDisappear(bool animated)
-        {
-            base.ViewDidDisappear(animated);
-            ViewModel?.ViewDisappeared();
-            if (MvxViewLifecycle.IsLeaving(this))
-                ViewModel?.ViewDestroy(true);
-        }
-    }
-
-    public class MvxTableViewController<TViewModel> : MvxTableViewController, IMvxView<TViewModel> where TViewModel : class, IMvxViewModel
-    {
-        public MvxTableViewController(UITableViewStyle style = UITableViewStyle.Plain) : base(style)
-        {
-        }
-
-        public new TViewModel ViewModel
-        {
-            get => (TViewModel)base.ViewModel;
-            set => base.ViewModel = value;
-        }
-    }
-
     /// <summary>A tab bar controller whose tabs are view controllers the presenter hands it.</summary>
     public interface IMvxTabBarViewController
     {
@@ -271,15 +188,13 @@ namespace MvvmCross.Platforms.Ios.Views
 
         public MvxTabBarViewController()
         {
-            BindingContext = new MvxTaskBasedBindingContext();
         }
 
         public MvxTabBarViewController(NativeHandle handle) : base(handle)
         {
-            BindingContext = new MvxTaskBasedBindingContext();
         }
 
-        public IMvxBindingContext BindingContext { get; set; }
+        public IMvxBindingContext BindingContext { get; set; } = new MvxTaskBasedBindingContext();
 
         public MvxViewModelRequest Request { get; set; }
 

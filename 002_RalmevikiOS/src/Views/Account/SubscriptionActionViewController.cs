@@ -10,6 +10,7 @@ using Ralmevik.iOS.Tools.Extensions;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using UIKit;
 
 namespace Ralmevik.iOS.Views.Account
@@ -123,12 +124,14 @@ namespace Ralmevik.iOS.Views.Account
 
             set.Bind(TitleLabel).For(v => v.Text).To(vm => vm.Title);
             set.Bind(DescriptionLabel).For(v => v.Text).To(vm => vm.Description);
-            set.Bind(CancellationMsgLabel).For(v => v.Text).To(vm => vm.CancellationMsg);
-            set.Bind(ActionButton).For(v => v.TitleText).To(vm => vm.ActionButtonText);
-            set.Bind(CancelButton).For(v => v.TitleText).To(vm => vm.CancelButtonText);
+            set.Bind(CancellationMsgLabel).For(v => v.Text).To(vm => vm.CancellationMsgTitle);
+            set.Bind(ActionButton).For(v => v.BindTitle()).To(vm => vm.ActionTitle);
+            set.Bind(CancelButton).For(v => v.BindTitle()).To(vm => vm.CancelTitle);
+            set.Bind(ActionButton).To(vm => vm.ActionCommand);
+            set.Bind(CancelButton).To(vm => vm.CancelCommand);
             // The table's visibility flows through the setter below, which also resizes the
             // dialog.
-            set.Bind(this).For(v => v.ActionTableViewVisibility).To(vm => vm.ActionTableViewVisibility);
+            set.Bind(this).For(v => v.ActionTableViewVisibility).To(vm => vm.ReasonViewVisibility);
 
             set.Apply();
         }
@@ -139,6 +142,7 @@ namespace Ralmevik.iOS.Views.Account
         /// </summary>
         public bool ActionTableViewVisibility
         {
+            get => _actionTableViewVisibility;
             set
             {
                 _actionTableViewVisibility = value;

@@ -2,7 +2,6 @@ using Foundation;
 using Ralmevik.Core.Constants;
 using Ralmevik.Core.ViewModels.Account;
 using Ralmevik.DTO.Responses;
-using Ralmevik.Hub.Services.Interfaces;
 using Ralmevik.iOS.Tools.Extensions;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.Views.Base;

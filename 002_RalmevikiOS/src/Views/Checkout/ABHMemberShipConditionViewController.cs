@@ -21,8 +21,8 @@ namespace Ralmevik.iOS.Views.Checkout
         protected override void ApplyBindings() {
             // The same confirmation dialog offers two choices: dismiss it without changes, or go
             // on to update the membership card.
-            DismissButton.TouchUpInside += (sender, e) => ViewModel.DismissPopUpCommand.Execute(null);
-            UpdateButton.TouchUpInside += (sender, e) => ViewModel.UpdateABHCardCommand.Execute(null);
+            DismissButton.TouchUpInside += (sender, e) => ViewModel.OnDismissCommand.Execute(null);
+            UpdateButton.TouchUpInside += (sender, e) => ViewModel.UpdateCommand.Execute(null);
         }
         #endregion
 

@@ -24,7 +24,7 @@ namespace Ralmevik.iOS.Views.Checkout
             var set = this.CreateBindingSet<GuestUserSignUpSuccessViewController,
                  GuestUserSignupSuccessViewModel>();
 
-            set.Bind(CloseDialogButton).To(viewModel => viewModel.CloseDialogCommand);
+            set.Bind(CloseDialogButton).To(viewModel => viewModel.OnClosedCommand);
             set.Bind(DescriptionLabel).To(viewModel => viewModel.Description);
             // The description label is shown only when IsSuccess is true.
             set.Bind(DescriptionLabel).For(view => view.BindVisible()).To(viewModel => viewModel.IsSuccess);

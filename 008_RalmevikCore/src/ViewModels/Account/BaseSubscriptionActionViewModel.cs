@@ -7,6 +7,9 @@ using System.Threading.Tasks;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
 using MvvmCross.ViewModels;
+using MvvmCross.Navigation;
+using Acr.UserDialogs;
+using Ralmevik.Core.Interfaces;
 
 namespace Ralmevik.Core.ViewModels.Account
 {
@@ -16,6 +19,21 @@ namespace Ralmevik.Core.ViewModels.Account
     /// </summary>
     public abstract class BaseSubscriptionActionViewModel : BaseListViewModel
     {
+        protected readonly ISubscriptionService _crmClient;
+
+        protected IMvxNavigationService _navigationService => NavigationService;
+
+        protected IUserDialogs _userDialogs => UserDialogs;
+
+        protected TrackingProperties trackActionProperties = new TrackingProperties();
+
+        protected string PageTitle => Title;
+
+        protected BaseSubscriptionActionViewModel(IAggregatedServices services, ISubscriptionService subscriptionService) : base(services)
+        {
+            _crmClient = subscriptionService;
+        }
+
         private string _title;
 
         public string Title
@@ -100,13 +118,13 @@ namespace Ralmevik.Core.ViewModels.Account
         private IMvxAsyncCommand _cancelCommand;
         public IMvxAsyncCommand CancelCommand
         {
-            get;
+            get => _cancelCommand ??= new MvxAsyncCommand(DoCancelAsync);
         }
 
         private IMvxAsyncCommand _actionCommand;
         public IMvxAsyncCommand ActionCommand
         {
-            get;
+            get => _actionCommand ??= new MvxAsyncCommand(DoActionAsync);
         }
 
         /// <summary>
@@ -149,6 +167,38 @@ namespace Ralmevik.Core.ViewModels.Account
         /// </summary>
         /// <returns></returns>
         public abstract Task DoCancelAsync();
+
+        private void ClearAllBusy() => IsBusy = false;
+
+        private void ClearAll()
+        {
+            Title = Description = ActionTitle = CancelTitle = CancellationMsgTitle = null;
+            ListItems?.Clear();
+        }
+
+        public void TrackEvent(TrackingProperties properties)
+        {
+            AnalyticsService.TrackEvent(PageTitle, properties);
+        }
+
+        /// <summary>
+        /// Tells the user a subscription call failed and asks whether to try again; true for Retry.
+        /// </summary>
+        protected async Task<bool> ShowServiceErrorMessage(object request, Exception e, string title, string name)
+        {
+            Logger.Warn(title, $"{name}: {e.Message}");
+
+            var alertConfig = RalmevikComparisonService.GetErrorMessage(e, 0);
+            alertConfig.OkText = RalmevikConstantStrings.Retry;
+            alertConfig.CancelText = RalmevikConstantStrings.Cancel;
+
+            var result = await _userDialogs.ConfirmAsync(alertConfig);
+
+            var eventLogProperties = new ActionProperties() { NavigateTo = result ? AnalyticEvents.ApiRetry : AnalyticEvents.Failure, NavigateFrom = name, ErrorMessage = e.GetErrorMessage(), FunctionType = PageAction.FailureApi };
+            trackActionProperties.AddRange(eventLogProperties.GetActionProperties());
+            TrackEvent(trackActionProperties);
+            return result;
+        }
     }
 
     /// <summary>
@@ -156,6 +206,10 @@ namespace Ralmevik.Core.ViewModels.Account
     /// </summary>
     public abstract class BaseSubscriptionActionViewModel<TParameter, TResult> : BaseSubscriptionActionViewModel, IMvxViewModel<TParameter, TResult>
     {
+        protected BaseSubscriptionActionViewModel(IAggregatedServices services, ISubscriptionService subscriptionService) : base(services, subscriptionService)
+        {
+        }
+
         public abstract void Prepare(TParameter parameter);
 
         public override void ViewDestroy(bool viewFinishing = true)

@@ -30,12 +30,45 @@ namespace Ralmevik.Core.ViewModels.Account
             set => _isAbhSubscription = value;
         }
         
+        public SubscriptionCancelViewModel(IAggregatedServices services, Interfaces.ISubscriptionService subscriptionService, SAL.Salesforce.ICustomerClient customerClient) : base(services, subscriptionService)
+        {
+            ApiManager = new SubscriptionApiManager(subscriptionService, customerClient, Logger);
+        }
+
+        private SubscriptionApiManager ApiManager { get; }
+
+        /// <summary>
+        /// The customer's id at the perks service, to credit the cancellation points to.
+        /// </summary>
+        private string BeautyHubId { get; set; }
+
+        public override async Task InitViewAsync()
+        {
+            Title = RalmevikConstantStrings.CancelSubscription;
+            ActionTitle = RalmevikConstantStrings.CancelSubscription;
+            CancelTitle = RalmevikConstantStrings.Cancel;
+            ActionStyle = Tools.Enums.ButtonStyle.Primary;
+            CancelStyle = Tools.Enums.ButtonStyle.Secondary;
+            ReasonViewVisibility = true;
+            await Setup();
+        }
+
+        public override async Task DoActionAsync()
+        {
+            if (await UpdateAutoship())
+            {
+                await _navigationService.Close(this, true);
+            }
+        }
+
+        public override Task DoCancelAsync() => _navigationService.Close(this, false);
+
         public override void Prepare(SorSubscription parameter)
         {
             _sorSubscription = parameter;
         }
 
-        public override async Task<bool> Setup()
+        public async Task<bool> Setup()
         {
             try
             {
@@ -50,7 +83,8 @@ namespace Ralmevik.Core.ViewModels.Account
                 BeautyHubId = adh.ActiveDirectoryUserId;
 
                 var subsId = subscription.SubscriptionId;
-                var deliveryAddress = subscription.ShippingStreet;
+                var deliveryAddress = subscription.ShippingAddress?.Address1;
+                entryCellViewModel = new EntryCellViewModel(RalmevikConstantStrings.CancelReason, RalmevikConstantStrings.CancelReasonHint, true);
 
                 var items = new List<BaseCellViewModel>()
             {
@@ -68,7 +102,7 @@ namespace Ralmevik.Core.ViewModels.Account
                 }
             };
 
-                ListItems = items;
+                ListItems = items.ToObservableCollection();
                 return true;
             }
             catch (Exception ex)
@@ -78,15 +112,14 @@ namespace Ralmevik.Core.ViewModels.Account
             }
         }
 
-        public override async Task<bool> UpdateAutoship()
+        public async Task<bool> UpdateAutoship()
         {
             try
             {
                 var subscription = await ApiManager.GetSubscriptionDetails(_sorSubscription);
                 var customer = await ApiManager.FindCustomerById(AppSettings.UserId);
-                // The reason comes from entryCellViewModel, which is never assigned in this class;
-                // if it is still null, this line throws and the catch returns false.
-                var reason = entryCellViewModel.ItemText;
+                // The reason comes from the entry Setup put on the screen.
+                var reason = entryCellViewModel.Value;
                 if (subscription is not null) {
                     var subs = await ApiManager.CancelSubscription(subscription, reason);
                     // The follow-up task, the perks credit and the push event run only after a

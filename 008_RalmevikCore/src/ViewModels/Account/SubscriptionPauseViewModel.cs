@@ -17,6 +17,10 @@ namespace Ralmevik.Core.ViewModels.Account
     {
         private SorSubscription _sorSubscription;
 
+        public SubscriptionPauseViewModel(Interfaces.IAggregatedServices services, Interfaces.ISubscriptionService subscriptionService) : base(services, subscriptionService)
+        {
+        }
+
         #region Lifecycle
 
         public override void Prepare(SorSubscription parameter)
@@ -25,13 +29,29 @@ namespace Ralmevik.Core.ViewModels.Account
         }
         #endregion
 
+        public override Task InitViewAsync()
+        {
+            Title = RalmevikConstantStrings.PauseSubscription;
+            Description = "Deliveries of this subscription stop until you reactivate it.";
+            ActionTitle = RalmevikConstantStrings.PauseSubscription;
+            CancelTitle = RalmevikConstantStrings.Cancel;
+            ActionStyle = Tools.Enums.ButtonStyle.Primary;
+            CancelStyle = Tools.Enums.ButtonStyle.Secondary;
+            DescriptionMsgVisibility = true;
+            return Task.CompletedTask;
+        }
+
+        public override Task DoActionAsync() => CallApi();
+
+        public override Task DoCancelAsync() => _navigationService.Close(this);
+
         private async Task CallApi()
         {
             try
             {
                 // Prepare must run before this call, or _sorSubscription is null and the access
                 // throws inside the try.
-                var response = await _crmClient.SorSubscriptionPause(_sorSubscription.Id);
+                var response = await _crmClient.SorSubscriptionPause(_sorSubscription.SubscriptionId);
 
                 // A null response leaves the page open with no message and no retry.
                 if (response != null)

@@ -20,6 +20,69 @@ public class SubscriptionReactivateViewModel : BaseSubscriptionActionViewModel<S
     private SorSubscription _sorSubscription;
     private ReactivateSubscription _reactivateSubscription;
 
+    public SubscriptionReactivateViewModel(Interfaces.IAggregatedServices services, Interfaces.ISubscriptionService subscriptionService) : base(services, subscriptionService)
+    {
+    }
+
+    /// <summary>
+    /// How often the reactivated subscription delivers: from its interval in weeks.
+    /// </summary>
+    public DeliveryFrequency SelectedDeliveryFrequency => _reactivateSubscription?.Interval switch
+    {
+        1 => DeliveryFrequency.Weekly,
+        2 => DeliveryFrequency.BiWeekly,
+        _ => DeliveryFrequency.Monthly,
+    };
+
+    /// <summary>
+    /// The days of the week the first delivery can fall on, for a weekly subscription.
+    /// </summary>
+    public List<BaseSubscriptionDeliverCellViewModel> WeekSelection { get; private set; } = new List<BaseSubscriptionDeliverCellViewModel>();
+
+    /// <summary>
+    /// The days of the week the first delivery can fall on, for a bi-weekly subscription.
+    /// </summary>
+    public List<BaseSubscriptionDeliverCellViewModel> BiWeekSelection { get; private set; } = new List<BaseSubscriptionDeliverCellViewModel>();
+
+    public override Task InitViewAsync()
+    {
+        Title = RalmevikConstantStrings.ReactivateSubscription;
+        Description = "Choose the day your deliveries start again.";
+        ActionTitle = RalmevikConstantStrings.ReactivateSubscription;
+        CancelTitle = RalmevikConstantStrings.Cancel;
+        ActionStyle = Tools.Enums.ButtonStyle.Primary;
+        CancelStyle = Tools.Enums.ButtonStyle.Secondary;
+        DescriptionMsgVisibility = true;
+
+        var start = _reactivateSubscription.StartDate.Date;
+        WeekSelection = Enum.GetValues<DayOfWeek>()
+            .Select(day => (BaseSubscriptionDeliverCellViewModel)new ReactivateSubscriptionCellViewModel(day.ToString(), day == start.DayOfWeek, DoToggleAsync) { DayOfWeek = day })
+            .ToList();
+        BiWeekSelection = WeekSelection;
+        ListItems = new System.Collections.ObjectModel.ObservableCollection<BaseCellViewModel>(SelectedDeliveryFrequency == DeliveryFrequency.Monthly ? new List<BaseSubscriptionDeliverCellViewModel>() : WeekSelection);
+        ReasonViewVisibility = ListItems.Count > 0;
+        return Task.CompletedTask;
+    }
+
+    public override Task DoActionAsync() => CallApi();
+
+    public override Task DoCancelAsync() => _navigationService.Close(this);
+
+    /// <summary>
+    /// The first delivery falls on the next checked day of the week, from tomorrow on.
+    /// </summary>
+    private void HandleFrequecySelection()
+    {
+        var day = WeekSelection.FirstOrDefault(c => c.IsChecked);
+        if (day == null)
+            return;
+
+        var date = DateTime.Today.AddDays(1);
+        while (date.DayOfWeek != day.DayOfWeek)
+            date = date.AddDays(1);
+        _reactivateSubscription.StartDate = date;
+    }
+
     #region Lifecycle
 
     public override void Prepare(SorSubscription parameter)
@@ -28,9 +91,9 @@ public class SubscriptionReactivateViewModel : BaseSubscriptionActionViewModel<S
         // A fresh request each time, seeded so an unchanged form reactivates on the same schedule
         // and quantity.
         _reactivateSubscription = new ReactivateSubscription();
-        _reactivateSubscription.Interval = _sorSubscription.DeliveryInterval;
-        _reactivateSubscription.StartDate = _sorSubscription.NextFulfillmentDate;
-        _reactivateSubscription.Quantity = _sorSubscription.ProductQuantity;
+        _reactivateSubscription.Interval = _sorSubscription.Products?.FirstOrDefault()?.DeliveryInterval ?? 0;
+        _reactivateSubscription.StartDate = _sorSubscription.NextRefillDate;
+        _reactivateSubscription.Quantity = (int)(_sorSubscription.Products?.FirstOrDefault()?.QuantitySelected ?? 0);
     }
     #endregion
 
@@ -69,7 +132,7 @@ public class SubscriptionReactivateViewModel : BaseSubscriptionActionViewModel<S
     {
         try
         {
-            var response = await _crmClient.SorSubscriptionReactivate(_sorSubscription.Id, _reactivateSubscription);
+            var response = await _crmClient.SorSubscriptionReactivate(_sorSubscription.SubscriptionId, _reactivateSubscription);
 
             if (response != null)
             {

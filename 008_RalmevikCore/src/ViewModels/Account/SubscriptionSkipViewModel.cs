@@ -17,6 +17,10 @@ public class SubscriptionSkipViewModel : BaseSubscriptionActionViewModel<SorSubs
 {
     private SorSubscription _sorSubscription;
 
+    public SubscriptionSkipViewModel(Interfaces.IAggregatedServices services, Interfaces.ISubscriptionService subscriptionService) : base(services, subscriptionService)
+    {
+    }
+
     #region Lifecycle
 
     public override void Prepare(SorSubscription parameter)
@@ -25,11 +29,27 @@ public class SubscriptionSkipViewModel : BaseSubscriptionActionViewModel<SorSubs
     }
     #endregion
 
+    public override Task InitViewAsync()
+    {
+        Title = RalmevikConstantStrings.SkipSubscription;
+        Description = "Your next delivery of this subscription will be skipped.";
+        ActionTitle = RalmevikConstantStrings.SkipSubscription;
+        CancelTitle = RalmevikConstantStrings.Cancel;
+        ActionStyle = Tools.Enums.ButtonStyle.Primary;
+        CancelStyle = Tools.Enums.ButtonStyle.Secondary;
+        DescriptionMsgVisibility = true;
+        return Task.CompletedTask;
+    }
+
+    public override Task DoActionAsync() => CallApi();
+
+    public override Task DoCancelAsync() => _navigationService.Close(this);
+
     private async Task CallApi()
     {
         try
         {
-            var response = await _crmClient.SorSubscriptionSkip(_sorSubscription.Id);
+            var response = await _crmClient.SorSubscriptionSkip(_sorSubscription.SubscriptionId);
 
             // A null response leaves the page open and shows no error.
             if (response != null)

@@ -40,12 +40,17 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         #region Public methods
 
+        /// <summary>
+        /// Flips the row's selection.
+        /// </summary>
+        public void ToggleSelected() => IsSelected = !IsSelected;
+
         #endregion
 
         #region Commands
 
         private IMvxCommand _toggleCommand;
-        public IMvxCommand ToggleCommand { [MethodImpl(MethodImplOptions.NoInlining)] get; }
+        public IMvxCommand ToggleCommand { [MethodImpl(MethodImplOptions.NoInlining)] get => _toggleCommand ??= new MvxCommand(DoToggle); }
 
         /// <summary>
         /// A null callback makes the toggle do nothing.
@@ -63,6 +68,16 @@ namespace Ralmevik.Core.ViewModels.Cells
         public string Title { get => _title; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _title, value); } }
 
         public bool IsSelected { get => _isSelected; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _isSelected, value); } }
+
+        /// <summary>
+        /// Same as IsSelected, under the name the day-of-week rows use.
+        /// </summary>
+        public bool IsChecked { get => IsSelected; set => IsSelected = value; }
+
+        /// <summary>
+        /// The day of the week a day row stands for.
+        /// </summary>
+        public DayOfWeek DayOfWeek { get; set; }
 
         #endregion
     }

@@ -10,6 +10,11 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// </summary>
     public class ReactivateSubscriptionCellViewModel : BaseSubscriptionDeliverCellViewModel
     {
+        public ReactivateSubscriptionCellViewModel(string title, bool isSelected, System.Action<BaseSubscriptionDeliverCellViewModel> toggleCallback)
+            : base(title, isSelected, toggleCallback)
+        {
+        }
+
         public SorReactivateType SorReactivateType
         {
             get => this._sorReactivateType;

@@ -35,7 +35,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             set => SetProperty(ref _addressName, value);
         }
 
-        public IMvxAsyncCommand EditCommand => _editCommand;
+        public IMvxAsyncCommand EditCommand => _editCommand ??= new MvxAsyncCommand(() => _editAddressCallback?.Invoke(_addressType) ?? Task.CompletedTask);
 
         /// <summary>
         /// The address itself goes to the base address row; this class only keeps the type and the

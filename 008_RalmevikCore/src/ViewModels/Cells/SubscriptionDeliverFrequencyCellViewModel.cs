@@ -66,6 +66,45 @@ namespace Ralmevik.Core.ViewModels.Cells
             set => SetProperty(ref _isIntervalEditable, value);
         }
 
+        /// <summary>
+        /// A row offering the intervals in months and in weeks; the one whose value is
+        /// selectedFrequency starts chosen, else every 3 months.
+        /// </summary>
+        public SubscriptionDeliverFrequencyCellViewModel(string title, bool isSelected, System.Action<BaseSubscriptionDeliverCellViewModel> toggleCallback,
+            List<FrequencyInterval> months, List<FrequencyInterval> weeks, SorPeriodicityEnum period, int selectedFrequency,
+            IMvxNavigationService navigationService)
+            : base(title, isSelected, toggleCallback)
+        {
+            _months = months ?? new List<FrequencyInterval>();
+            _weeks = weeks ?? new List<FrequencyInterval>();
+            _period = period;
+            _selectedFrequency = selectedFrequency;
+            _navigationService = navigationService;
+            _timePeriods = new List<string> { "month(s)", "week(s)" };
+            DefaultSubscriptionIntervals();
+            _initialTimePeriod = _timePeriod;
+
+            _frequencySelectionCommand = new MvxAsyncCommand(async () =>
+            {
+                var current = _frequencies.FirstOrDefault(f => f.Value == _frequency);
+                var chosen = await _navigationService.Navigate<ViewModels.Shop.FrequencyViewModel, System.Tuple<List<FrequencyInterval>, FrequencyInterval>, FrequencyInterval>(
+                    System.Tuple.Create(_frequencies, current));
+                if (chosen != null)
+                    Frequency = chosen.Value;
+            });
+
+            _timePeriodSelectionCommand = new MvxAsyncCommand(async () =>
+            {
+                var chosen = await _navigationService.Navigate<ViewModels.Shop.TimePeriodViewModel, System.Tuple<List<string>, string>, string>(
+                    System.Tuple.Create(_timePeriods, _timePeriod));
+                if (chosen != null && chosen != _timePeriod)
+                {
+                    TimePeriod = chosen;
+                    _frequencies = chosen == "week(s)" ? _weeks : _months;
+                }
+            });
+        }
+
         public IMvxAsyncCommand FrequencySelectionCommand => _frequencySelectionCommand;
 
         public IMvxAsyncCommand TimePeriodSelectionCommand => _timePeriodSelectionCommand;

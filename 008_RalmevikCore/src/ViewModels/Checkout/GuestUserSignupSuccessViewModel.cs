@@ -44,6 +44,11 @@ namespace Ralmevik.Core.ViewModels.Checkout
         public ButtonStyle ApplyButtonStyle { get => __applyButtonStyle; set => SetProperty(ref __applyButtonStyle, value); }
 
         public string Description { get => _description; set => SetProperty(ref _description, value); }
+
+        /// <summary>
+        /// The sign-up went through: there is a success text to show.
+        /// </summary>
+        public bool IsSuccess => !string.IsNullOrEmpty(_description);
         TaskCompletionSource<object> _completionSource;
         public TaskCompletionSource<object> CloseCompletionSource { get => _completionSource; set => _completionSource = value; }
 

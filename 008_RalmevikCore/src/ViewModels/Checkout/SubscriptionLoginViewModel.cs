@@ -13,15 +13,37 @@ namespace Ralmevik.Core.ViewModels.Checkout
     {
         private Basket? _basket;
 
+        public SubscriptionLoginViewModel(IAggregatedServices aggregatesServices) : base(aggregatesServices)
+        {
+        }
+
         /// <summary>
         /// Login defers to DoLogic with the same three arguments, so checkout sign-in follows the
         /// shared login flow.
         /// </summary>
-        protected override async Task Login(string username, string password, string accountGuid)
+        protected async Task Login(string username, string password, string accountGuid)
         {
             await DoLogic(username, password, accountGuid);
         }
 
+
+        /// <summary>
+        /// Signs in with the credentials given, through the shared login form.
+        /// </summary>
+        private Task DoLogic(string username, string password, string accountGuid)
+        {
+            EmailEntry.Value = username;
+            PasswordEntry.Value = password;
+            return DoSubmitAsync();
+        }
+
+        /// <summary>
+        /// Signed in: the subscription screen that asked for it carries on.
+        /// </summary>
+        protected override Task OnLoginComplete(bool basketWasMerged)
+        {
+            return NavigationService.Close(this);
+        }
 
         public IMvxAsyncCommand CreateAccountCommand { get; } = default!;
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.Core.ViewModels.StoreLocator
@@ -10,6 +11,19 @@ namespace Ralmevik.Core.ViewModels.StoreLocator
         string _addressLine1;
         string _addressLine2;
         string _storeName;
+
+        public BaseAddressCellViewModel()
+        {
+        }
+
+        /// <summary>
+        /// A row showing a subscription's address: street, then city, state and postal code.
+        /// </summary>
+        public BaseAddressCellViewModel(Ralmevik.DTO.Salesforce.SorAddress address)
+        {
+            AddressLine1 = string.Join(" ", new[] { address?.Address1, address?.Address2 }.Where(line => !string.IsNullOrWhiteSpace(line)));
+            AddressLine2 = $"{address?.City}, {address?.StateCode} {address?.PostalCode}";
+        }
 
         public string AddressLine1
         {

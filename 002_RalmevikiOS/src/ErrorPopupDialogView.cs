@@ -2,6 +2,7 @@ using CoreGraphics;
 using Prisatix.MAUI;
 using Foundation;
 using Ralmevik.Core;
+using Ralmevik.Core.ViewModels.Dialog;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.ViewModels;
 using MvvmCross.Binding.BindingContext;
@@ -65,36 +66,15 @@ namespace Ralmevik.iOS
             base.LayoutSubviews();
             // The message and buttons are refreshed on every layout pass and only while the bound
             // content is an ErrorPopupDialogViewModel; otherwise the nib's state is left as it is.
-            if (this.ViewContent is ErrorPopupDialogViewModel vm)
+            if (this.DataContext is ErrorPopupDialogViewModel vm)
             {
-                ErrorMsgLabel.Text = vm.ErrorMessage;
-                // Dismiss starts hidden and untouchable on every pass, and only None and Dismiss
-                // turn it back on.
-                DismissButton.Hidden = true;
-                DismissButton.UserInteractionEnabled = false;
-
-                // None and Dismiss both show a single dismiss button, Refresh shows reload plus
-                // cancel, and any other value leaves Dismiss hidden. Reload and Cancel are never
-                // hidden here, so their starting visibility comes from the nib.
-                switch (vm.ActionType)
-                {
-                    case Core.Enums.DialogueActionsEnum.None:
-                        DismissButton.Hidden = false;
-                        DismissButton.UserInteractionEnabled = true;
-                        break;
-                    case Core.Enums.DialogueActionsEnum.Dismiss:
-                        DismissButton.Hidden = false;
-                        DismissButton.UserInteractionEnabled = true;
-                        break;
-                    case Core.Enums.DialogueActionsEnum.Refresh:
-                        ReloadButton.Hidden = false;
-                        CancelButton.Hidden = false;
-                        DismissButton.Hidden = true;
-                        DismissButton.UserInteractionEnabled = false;
-                        break;
-                    default:
-                        break;
-                }
+                ErrorMsgLabel.Text = vm.ErrorMsg;
+                // The view model says which buttons show: a single dismiss button, or reload plus
+                // cancel. Dismiss is untouchable while it is hidden.
+                DismissButton.Hidden = !vm.DismissTitleVisibility;
+                DismissButton.UserInteractionEnabled = vm.DismissTitleVisibility;
+                ReloadButton.Hidden = !vm.ReloadVisibility;
+                CancelButton.Hidden = !vm.CancelVisibility;
             }
         }
 
@@ -115,7 +95,7 @@ namespace Ralmevik.iOS
 
         private void DismissDialog()
         {
-            if (this.ViewContent is ErrorPopupDialogViewModel vm)
+            if (this.DataContext is ErrorPopupDialogViewModel vm)
                 vm.DismissCommand.Execute();
         }
 

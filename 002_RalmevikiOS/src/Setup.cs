@@ -68,6 +68,11 @@ public class Setup : MvxIosSetup<Ralmevik.Core.App>
     {
         base.FillTargetFactories(registry);
         registry.RegisterCustomBindingFactory<UIKit.UICollectionView>(Tools.Bindings.CollectionViewItemsSourceTargetBinding.Name, view => new Tools.Bindings.CollectionViewItemsSourceTargetBinding(view));
+        Tools.Bindings.DatePickerTextFieldBinding.Register(registry);
+        Tools.Bindings.StringToBarcodeBinding.Register(registry);
+        Tools.Bindings.UIButtonImageBinding.Register(registry);
+        Tools.Bindings.UIButtonUnderlinedBinding.Register(registry);
+        Tools.Bindings.UITextFieldInputTypeBinding.Register(registry);
     }
 
     protected override void InitializeLastChance(IMvxIoCProvider iocProvider)

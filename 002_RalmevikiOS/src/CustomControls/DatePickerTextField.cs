@@ -3,6 +3,7 @@ using CoreGraphics;
 using Foundation;
 using UIKit;
 using Ralmevik.Core.Tools.Constants;
+using MvvmCross.Plugin.Color.Platforms.Ios;
 
 namespace Ralmevik.iOS.CustomControls
 {
@@ -38,6 +39,7 @@ namespace Ralmevik.iOS.CustomControls
         private DateTime _selectedDate;
         public DateTime SelectedDate
         {
+            get => _selectedDate;
             set
             {
                 _selectedDate = value;
@@ -77,7 +79,7 @@ namespace Ralmevik.iOS.CustomControls
 
         public void AddBorderStyle()
         {
-            Layer.BorderColor = Colors.BlueColor.CGColor;
+            Layer.BorderColor = Colors.PeacockBlue.ToNativeColor().CGColor;
             Layer.BorderWidth = .5f;
             Layer.CornerRadius = 0;
 
@@ -163,6 +165,13 @@ namespace Ralmevik.iOS.CustomControls
             public PickerSource(bool onlyFutureDates) {
                 _onlyFutureDates = onlyFutureDates;
             }
+
+            // A month wheel and a year wheel; the year wheel holds the delegate's eleven years, or
+            // only the current one.
+            public override nint GetComponentCount(UIPickerView pickerView) => 2;
+
+            public override nint GetRowsInComponent(UIPickerView pickerView, nint component) =>
+                component == 0 ? 12 : (_onlyFutureDates ? 11 : 1);
         }
 
         class PickerDelegate : UIPickerViewDelegate 
@@ -203,6 +212,9 @@ namespace Ralmevik.iOS.CustomControls
                     _years = new [] {DateTime.Now.Year};
                 }
             }            
+
+            public override string GetTitle(UIPickerView pickerView, nint row, nint component) =>
+                component == 0 ? _months[row] : _years[row].ToString();
 
             public override void Selected(UIPickerView pickerView, nint row, nint component)
             {              

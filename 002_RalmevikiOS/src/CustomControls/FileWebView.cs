@@ -30,8 +30,7 @@ namespace Ralmevik.iOS.CustomControls
                 {
                     // A missing or unreadable file is reported, not thrown, and the view keeps its
                     // previous content.
-                    var service = App.ServiceProvider.GetService<IErrorReportService>();
-                    service.Report(ex);
+                    Ralmevik.Core.Tools.Logging.LoggerService.Error("FileWebView", ex);
                 }
             }
         }        

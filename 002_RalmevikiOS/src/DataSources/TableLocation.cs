@@ -20,13 +20,18 @@ namespace Ralmevik.iOS.DataSources
 		public FormatTextField Field
 		{ 
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			set { } 
+			set { field = value; } 
 		}
 
 		public NSIndexPath Path
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			set { } 
+			set { path = value; } 
+		}
+
+		public bool Equals(TableLocation other)
+		{
+			return other != null && field == other.field && Equals(path, other.path);
 		}
 	}
 }

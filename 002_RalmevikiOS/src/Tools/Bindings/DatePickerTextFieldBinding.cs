@@ -39,7 +39,7 @@ namespace Ralmevik.iOS.Tools.Bindings
             {
                 // Control changes go back to the source through FireValueChanged. Dispose removes
                 // this handler.
-                source.PropertyChanged += this.OnSelectedDatePropertyChangedPropertyChanged;
+                source.SelectedDatePropertyChanged += this.OnSelectedDatePropertyChangedPropertyChanged;
             }
         }
 
@@ -55,7 +55,7 @@ namespace Ralmevik.iOS.Tools.Bindings
                 var source = this.Target as DatePickerTextField;
                 if (source != null)
                 {
-                    source.PropertyChanged -= this.OnSelectedDatePropertyChangedPropertyChanged;
+                    source.SelectedDatePropertyChanged -= this.OnSelectedDatePropertyChangedPropertyChanged;
                 }
             }
             base.Dispose(isDisposing);

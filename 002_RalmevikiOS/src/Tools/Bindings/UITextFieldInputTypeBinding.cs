@@ -28,8 +28,8 @@ namespace Ralmevik.iOS.Tools.Bindings
         {
             try
             {
-                // Values that are not an InputType, including null, are ignored.
-                if (this.Target != null && value is InputType type)
+                // Values that are not a TextInputType, including null, are ignored.
+                if (this.Target != null && value is TextInputType type)
                 {
                     this.Target.UpdateInputType(type);
                 }

@@ -14,8 +14,8 @@ namespace Ralmevik.iOS.Tools.Extensions
         {
             var set = cell.CreateBindingSet<IEmptyStateCell, EmptyStateCellViewModel>();
 
-            set.Bind(cell.AnchorMessageLabel).For(x => x.Text).To(x => x.ViewModel.MessageAnchor);
-            set.Bind(cell.MessageLabel).For(x => x.Text).To(x => x.ViewModel.Message);
+            set.Bind(cell.AnchorMessageLabel).For(x => x.Text).To(x => x.TitleLabelText);
+            set.Bind(cell.MessageLabel).For(x => x.Text).To(x => x.SubTextLabelText);
 
             set.Apply();
         }

@@ -23,7 +23,7 @@ using MvvmCross.Presenters.Attributes;
 using MvvmCross.ViewModels;
 using UIKit;
 using WebKit;
-using static Ralmevik.Core.Constants;
+using Ralmevik.Core.Constants;
 
 namespace Ralmevik.iOS.Tools.Extensions
 {

@@ -22,7 +22,7 @@ using MvvmCross.Commands;
 using MvvmCross.Presenters.Attributes;
 using MvvmCross.ViewModels;
 using UIKit;
-using static Ralmevik.Core.Constants;
+using Ralmevik.Core.Constants;
 
 namespace Ralmevik.iOS.Tools.Extensions
 {

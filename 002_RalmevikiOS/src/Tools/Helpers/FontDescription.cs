@@ -1,4 +1,5 @@
 using UIKit;
+using Ralmevik.iOS.Views.Cells;
 
 namespace Ralmevik.iOS.Tools.Helpers
 {

@@ -93,6 +93,9 @@ public abstract partial class BaseStoreLocatorViewController<TViewModel> : BaseL
         base.ViewDidLoad();
         // The results table starts hidden.
         TableView.Hidden = true;
+        // The search bar heads the results table.
+        SearchBar = new UISearchBar();
+        TableView.TableHeaderView = _searchBar;
     }
 
     public override void ViewWillDisappear(bool animated)
@@ -148,11 +151,17 @@ public abstract partial class BaseStoreLocatorViewController<TViewModel> : BaseL
 
     protected override void ApplyBindings()
     {
+        base.ApplyBindings();
         var set = this.CreateBindingSet<BaseListViewController<TViewModel>, TViewModel>();
 
         set.Bind(this)
            .For(nameof(CurrentLocation))
            .To(vm => vm.CurrentLocation);
+
+        // The results table shows once there are results.
+        set.Bind(TableView)
+           .For(v => v.Hidden)
+           .To(vm => vm.IsEmpty);
 
         // Seeds the field from the view model before binding, so the current text is set before
         // any binding update comes in.

@@ -21,7 +21,7 @@ namespace Ralmevik.iOS.Views.Cells
     }
 
     /// <summary>The app font of a weight and size.</summary>
-    public static class Fonts
+    public class Fonts
     {
         public static UIFont AppFont(FontType type, NFloat size)
             => UIFont.SystemFontOfSize(size, type == FontType.Bold ? UIFontWeight.Bold : type == FontType.SemiBold ? UIFontWeight.Semibold : UIFontWeight.Regular);

@@ -5,6 +5,8 @@ using Ralmevik.iOS.Interfaces;
 using Ralmevik.iOS.Settings;
 using Ralmevik.iOS.Views.Base;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using Ralmevik.Core.ViewModels.Cells;
 using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -23,20 +25,22 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<EmptyStateCollectionViewCell, EmptyStateViewModel>();
-            set.Bind(TitleLabel).To(vm => vm.Title);
-            set.Bind(SubtitleLabel).To(vm => vm.Subtitle);
-            set.Bind(ActionButton).To(vm => vm.PrimaryButton);
-            set.Bind(SecondaryButton).To(vm => vm.SecondaryButton);
+            var set = this.CreateBindingSet<EmptyStateCollectionViewCell, EmptyStateCellViewModel>();
+            set.Bind(TitleLabel).To(vm => vm.TitleLabelText);
+            set.Bind(SubtitleLabel).To(vm => vm.SubTextLabelText);
+            set.Bind(ActionButton).For(MvxIosPropertyBinding.UIButton_Title).To(vm => vm.ActionButtonText);
+            set.Bind(ActionButton).To(vm => vm.ActionButtonCommand);
+            set.Bind(SecondaryButton).For(MvxIosPropertyBinding.UIButton_Title).To(vm => vm.SecondaryButtonText);
+            set.Bind(SecondaryButton).To(vm => vm.SecondaryButtonCommand);
             // Each button and label is hidden through the string converter, so an empty text hides
             // the view itself instead of showing an empty control.
-            set.Bind(ActionButton).For(v => v.Hidden).To(vm => vm.PrimaryButton).WithConversion(typeof(StringToVisibilityConvertor));
-            set.Bind(SecondaryButton).For(v => v.Hidden).To(vm => vm.SecondaryButton).WithConversion(typeof(StringToVisibilityConvertor));
-            set.Bind(TitleLabel).For(v => v.Hidden).To(vm => vm.Title).WithConversion(typeof(StringToVisibilityConvertor));
-            set.Bind(SubtitleLabel).For(v => v.Hidden).To(vm => vm.Subtitle).WithConversion(typeof(StringToVisibilityConvertor));
+            set.Bind(ActionButton).For(v => v.Hidden).To(vm => vm.ActionButtonText).WithConversion<StringToVisibilityConvertor>();
+            set.Bind(SecondaryButton).For(v => v.Hidden).To(vm => vm.SecondaryButtonText).WithConversion<StringToVisibilityConvertor>();
+            set.Bind(TitleLabel).For(v => v.Hidden).To(vm => vm.TitleLabelText).WithConversion<StringToVisibilityConvertor>();
+            set.Bind(SubtitleLabel).For(v => v.Hidden).To(vm => vm.SubTextLabelText).WithConversion<StringToVisibilityConvertor>();
             // The view model gives an image as a string, and the converter turns it into a
             // UIImage.
-            set.Bind(ImageView).For(v => v.Image).To(vm => vm.Image).WithConversion(typeof(StringToImageConvertor));
+            set.Bind(ImageView).For(v => v.Image).To(vm => vm.BackgroundImageViewSource).WithConversion<StringToImageConvertor>();
 
             set.Apply();
         }
@@ -45,6 +49,10 @@ namespace Ralmevik.iOS.Views.Cells
         /// Primary button uses the custom rounded button type, which must match the class declared
         /// in the layout file.
         /// </summary>
+        UILabel IEmptyStateCell.AnchorMessageLabel => TitleLabel;
+
+        UILabel IEmptyStateCell.MessageLabel => SubtitleLabel;
+
         [Outlet]
         RoundedCornerButton ActionButton { get; set; }
 

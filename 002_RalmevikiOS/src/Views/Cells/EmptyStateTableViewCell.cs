@@ -8,12 +8,13 @@ using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Interfaces;
 using Ralmevik.Core.Services;
 using Ralmevik.Core.Resources;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
     /// Table cell for an empty or message screen: title, subtitle, rounded background image and up
-    /// to two action buttons, all bound to EmptyStateTableViewCellModel.
+    /// to two action buttons, all bound to EmptyStateCellViewModel.
     /// </summary>
     [Register("EmptyStateTableViewCell")]
     public class EmptyStateTableViewCell : BaseTableViewCell, IEmptyStateCell, IMvxBindingContextOwner
@@ -51,19 +52,19 @@ namespace Ralmevik.iOS.Views.Cells
         {
             base.ApplyBindings();
 
-            // The binding set is typed to EmptyStateTableViewCellModel, so the cell's data context
+            // The binding set is typed to EmptyStateCellViewModel, so the cell's data context
             // must be that model or these paths resolve to nothing.
-            var set = this.CreateBindingSet<EmptyStateTableViewCell, EmptyStateTableViewCellModel>();
+            var set = this.CreateBindingSet<EmptyStateTableViewCell, EmptyStateCellViewModel>();
 
-            set.Bind(this.TitleTextLabel).To(vm => vm.Title);
-            set.Bind(this.SubtitleTextLabel).To(vm => vm.Subtitle);
-            set.Bind(this.BackgroundImageView).For(i => i.Image).To(i => i.BackgroundImage);
-            set.Bind(this.ActionButton).To(vm => vm.ActionButton);
-            set.Bind(this.SecondaryButton).To(vm => vm.SecondaryActionButton);
-            // The raw Border value goes through DashBorderValueConverter before it reaches the
-            // cell's Border property.
-            set.Bind(this).For(x => x.Border).To(v => v.Border).WithConversion<DashBorderValueConverter>();
-            set.Bind(this).For(v => v.BindVisible()).To(vm => vm.IsVisible);
+            set.Bind(this.TitleTextLabel).To(vm => vm.TitleLabelText);
+            set.Bind(this.SubtitleTextLabel).To(vm => vm.SubTextLabelText);
+            set.Bind(this.BackgroundImageView).For(i => i.Image).To(i => i.BackgroundImageViewSource).WithConversion<StringToImageConvertor>();
+            set.Bind(this.ActionButton).For(MvxIosPropertyBinding.UIButton_Title).To(vm => vm.ActionButtonText);
+            set.Bind(this.ActionButton).To(vm => vm.ActionButtonCommand);
+            set.Bind(this.ActionButton).For(v => v.BindVisible()).To(vm => vm.IsActionButtonVisible);
+            set.Bind(this.SecondaryButton).For(MvxIosPropertyBinding.UIButton_Title).To(vm => vm.SecondaryButtonText);
+            set.Bind(this.SecondaryButton).To(vm => vm.SecondaryButtonCommand);
+            set.Bind(this.SecondaryButton).For(v => v.BindVisible()).To(vm => vm.IsSecondaryButtonVisible);
 
             // Nothing is bound until Apply runs; bindings added after this line would be ignored.
             set.Apply();
@@ -77,6 +78,10 @@ namespace Ralmevik.iOS.Views.Cells
         #region Other methods
 
         #endregion
+
+        UILabel IEmptyStateCell.AnchorMessageLabel => this.TitleTextLabel;
+
+        UILabel IEmptyStateCell.MessageLabel => this.SubtitleTextLabel;
 
         [Outlet]
         private RoundedCornerButton ActionButton { get; set; }

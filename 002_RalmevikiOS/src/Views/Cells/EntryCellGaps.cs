@@ -13,6 +13,9 @@ namespace Ralmevik.iOS.Views.Cells
         public static UIFont InputsPlaceHolder => UIFont.SystemFontOfSize(Dimens.InputPlaceHolderFontSize);
         public static UIColor ColorLight => UIColor.FromRGB(155, 155, 155);
         public static NFloat CornerRadius => BaseDimensions.BoxCornerRadius;
+        public static UIFont SubTitleFont => UIFont.BoldSystemFontOfSize(18f);
+        public static UIFont SubMessageFont => UIFont.SystemFontOfSize(14f);
+        public static UIColor ColorTitle => UIColor.FromRGB(33, 33, 33);
     }
 
     /// <summary>The sizes the entry cells lay out with.</summary>

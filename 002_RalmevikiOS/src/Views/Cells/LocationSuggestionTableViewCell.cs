@@ -1,6 +1,8 @@
 using Foundation;
 using Ralmevik.iOS.View.Base;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -12,6 +14,9 @@ namespace Ralmevik.iOS.Views.Cells
     {
         protected override void ApplyBindings()
 		{
+			var set = this.CreateBindingSet<LocationSuggestionTableViewCell, LocationSuggestionCellViewModel>();
+			set.Bind(DescriptionLabel).To(vm => vm.DescriptionText);
+			set.Apply();
 		}
 
 		[Outlet]

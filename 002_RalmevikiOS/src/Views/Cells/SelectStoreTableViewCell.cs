@@ -2,7 +2,8 @@
 
 using System.Runtime.CompilerServices;
 using Foundation;
-using Ralmevik.Core.MvxConverters;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.Core.ViewModels.StoreLocator;
 using Ralmevik.iOS.Views.Base;
 using ObjCRuntime;
@@ -34,17 +35,15 @@ public class SelectStoreTableViewCell : BaseMyStoreTableViewCell<SelectStoreCell
     protected override void ApplyBindings()
     {
         // Binds the name, address lines, radio image, distance and "my store" badge. The badge
-        // container is hidden when IsMyStore is false, because of the inverse converter.
-        this
-            .CreateInlineBinding(StoreName, label => label.Text, vm => vm.Name)
-            .CreateInlineBinding(Address2Label, label => label.AttributedText, vm => vm.CityStateZip)
-            .CreateInlineBinding(Street1Label, label => label.Text, vm => vm.AddressLine1)
-            .CreateBinding(SelectedRadioImageView).For(targ => targ.Image)
-            .To<SelectStoreCellViewModel>(vm => vm.IsSelectedRadioImage)
-            .WithConversion<BaseValueConverter>()
-            .CreateInlineBinding(MyStoreContainerView, view => view.Hidden, vm => vm.IsMyStore, InverseBoolValueConverter.Instance)
-            .CreateInlineBinding(DistanceLabel, label => label.AttributedText, vm => vm.DistanceString)
-            .Apply();
+        // container is hidden when IsMyStore is false.
+        var set = this.CreateBindingSet<SelectStoreTableViewCell, SelectStoreCellViewModel>();
+        set.Bind(StoreName).To(vm => vm.StoreName);
+        set.Bind(Address2Label).To(vm => vm.AddressLine2);
+        set.Bind(Street1Label).To(vm => vm.AddressLine1);
+        set.Bind(SelectedRadioImageView).For(targ => targ.Image).To(vm => vm.RadioButtonImage).WithConversion<StringToImageConvertor>();
+        set.Bind(MyStoreContainerView).For(view => view.BindVisible()).To(vm => vm.IsMyStore);
+        set.Bind(DistanceLabel).To(vm => vm.DistanceInMiles);
+        set.Apply();
     }
 
     #endregion

@@ -5,7 +5,9 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using CoreLocation;
 using Foundation;
-using Ralmevik.Core.ViewModels.Cells.Base;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.Core.ViewModels.StoreLocator;
 using Ralmevik.DTO;
 using Ralmevik.iOS.Lang;
@@ -31,6 +33,8 @@ public class StoreLocationTableViewCell : BaseTableViewCell
 
     #region Construction
 
+    public static readonly UINib Nib;
+
     [MethodImpl(MethodImplOptions.NoInlining)]
     static StoreLocationTableViewCell()
     {
@@ -44,8 +48,6 @@ public class StoreLocationTableViewCell : BaseTableViewCell
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void Setup()
     {
-        AddBottomBorder = false;
-        AddTopBorder = false;
         // Setup draws the map before any coordinates are bound. With null coordinates the map is
         // centred on 0,0.
         UpdateMap();
@@ -54,21 +56,18 @@ public class StoreLocationTableViewCell : BaseTableViewCell
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void ApplyBindings()
     {
-        // The "unavailable for pickup" label is hidden when IsInStore is true. Tapping the
-        // directions image runs OpenGoogleMapsCommand.
-        this
-            .CreateInlineBinding(Address, label => label.Text, viewModel => viewModel.AddressLine1)
-            .CreateInlineBinding(CityStateZip, label => label.Text, viewModel => viewModel.CityStateZip)
-            .CreateInlineBinding(StoreNumber, label => label.Text, viewModel => viewModel.Number)
-            .CreateInlineBinding(MakeMyStore.TouchUpInside(), button => button.StoreChangeCommand, viewModel => viewModel.SelectMyStoreCommand)
-            .CreateInlineBinding(MakeMyStore, button => button.Text, viewModel => viewModel.MakeMyStoreTitle)
-            .CreateInlineBinding(DirectionsButton.GetTapGestureRecognizer(), ges => ges.Command, viewModel => viewModel.OpenGoogleMapsCommand)
-            .CreateInlineBinding(FavoriteStarWrapper, view => view.Hidden, vm => vm.FavoriteButtonHidden)
-            .CreateInlineBinding(FavoriteStarWrapper.GetTapGestureRecognizer(), ges => ges.Command, vm => vm.FavoriteButtonCommand)
-            .CreateInlineBinding(MakeMyStoreButton, view => view.Hidden, vm => vm.MakeMyStoreButtonVisibility)
-            .CreateInlineBinding(StorePickupUnAvailableLabel, label => label.Text, vm => vm.BopisNotAvailableText)
-            .CreateInlineBinding(StorePickupUnAvailableLabel, label => label.Hidden, vm => vm.IsInStore)
-            .Apply();
+        // Tapping the directions image runs GetDirectionsCommand; the make-my-store button shows
+        // while the store is not the user's own.
+        var set = this.CreateBindingSet<StoreLocationTableViewCell, StoreLocationCellViewModel>();
+        set.Bind(Address).To(viewModel => viewModel.Address);
+        set.Bind(CityStateZip).To(viewModel => viewModel.CityStateZip);
+        set.Bind(StoreNumber).To(viewModel => viewModel.StoreNumber);
+        set.Bind(MakeMyStoreButton).For(view => view.BindTap()).To(viewModel => viewModel.SetStoreCommand);
+        set.Bind(DirectionsButton).For(view => view.BindTap()).To(viewModel => viewModel.GetDirectionsCommand);
+        set.Bind(MakeMyStoreButton).For(view => view.BindVisible()).To(vm => vm.MakeMyStoreVisible);
+        set.Bind(this).For(cell => cell.Coordinates).To(vm => vm.Coordinates);
+        set.Bind(this).For(cell => cell.Pin).To(vm => vm.PinImage);
+        set.Apply();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -8,11 +8,23 @@ using Ralmevik.iOS.Helpers;
 using Ralmevik.iOS.Views.Base;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding;
+using MvvmCross.Platforms.Ios.Binding;
 using System.Web;
 
 namespace Ralmevik.iOS.Views.Cells
 {
     public partial class StoreTableViewCell : BaseMyStoreTableViewCell<StoreCellViewModel>
     {
+        protected override void ApplyBindings()
+        {
+            base.ApplyBindings();
+            var set = this.CreateBindingSet<StoreTableViewCell, StoreCellViewModel>();
+            set.Bind(StoreName).To(vm => vm.StoreName);
+            set.Bind(Street1Label).To(vm => vm.AddressLine1);
+            set.Bind(Address2Label).To(vm => vm.AddressLine2);
+            set.Bind(DistanceLabel).To(vm => vm.DistanceInMiles);
+            set.Bind(MyStoreContainerView).For(v => v.BindVisible()).To(vm => vm.IsMyStore);
+            set.Apply();
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Ralmevik.Core.ViewModels.StoreLocator;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Tools.Helpers;
 using System.Collections.Generic;
@@ -23,19 +24,16 @@ using static CoreFoundation.DispatchSource;
 namespace Ralmevik.iOS.Views.StoreLocator;
 
 /// <summary>
-/// Suggestion list. Plain typeahead rows use an empty-string item type, while store rows use the
-/// pickup store item type.
+/// Suggestion list: one row a place the search found.
 /// </summary>
 public class LocationSuggestionsViewController : BaseListViewController<LocationSuggestionsViewModel>
 {
     /// <summary>
-    /// An item whose type is the empty string falls to the TypeaheadItem cell, so store items must
-    /// always carry their own type.
+    /// The view model lists one LocationSuggestionCellViewModel a suggestion.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings => new List<ICellMapping>
     {
-        new CellMapping<TypeaheadItem>(string.Empty),
-        new PickupStoreCellMapping(PickupStoreTypeaheadItem.ITEM_TYPE)
+        new CellMapping<LocationSuggestionCellViewModel, Ralmevik.iOS.Views.Cells.LocationSuggestionTableViewCell>()
     };
     public LocationSuggestionsViewController() : base() { }
 

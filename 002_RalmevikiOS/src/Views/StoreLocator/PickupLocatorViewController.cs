@@ -40,14 +40,13 @@ public class PickupLocatorViewController : BaseStoreLocatorViewController<Pickup
     public override void ViewWillAppear(bool animated)
     {
         base.ViewWillAppear(animated);
-        if (Parent is BaseMvxNavigationViewController navigation)
+        if (ParentViewController is UINavigationController navigation)
             navigation.NavigationBar.Hidden = true;
     }
 
     public override IEnumerable<ICellMapping> ViewModelMappings => new List<ICellMapping>
     {
-        new CellMapping<HeadingHeaderDetailCell>(HeaderDetailViewModel.ItemType),
-        new PickupStoreCellMapping(PickupStoreViewModel.ItemType)
+        new CellMapping<PickupStoreCellViewModel, Ralmevik.iOS.Views.Cells.PickupStoreTableViewCell>()
     };
 
     /// <summary>
@@ -57,8 +56,8 @@ public class PickupLocatorViewController : BaseStoreLocatorViewController<Pickup
     public override void CancelButtonClicked(UISearchBar searchBar)
     {
         // Cancel clears the text and reloads the full list. The reload is started but not awaited.
-        SearchBar.Text = string.Empty;
-        _viewModel.RefreshCommand.ExecuteAsync();
+        searchBar.Text = string.Empty;
+        ViewModel.ReloadCommand.Execute(null);
     }
 
     #region Memory Managment

@@ -81,20 +81,16 @@ public class SelectMyStoreLocatorViewController : BaseMappedStoreLocatorViewCont
     public override void ViewWillAppear(bool animated)
     {
         base.ViewWillAppear(animated);
-        if (Parent is BaseMvxNavigationViewController navigation)
+        if (ParentViewController is UINavigationController navigation)
             navigation.NavigationBar.Hidden = true;
     }
 
     /// <summary>
-    /// The favorites cells use literal item-type strings, so they must exactly match the strings
-    /// the view model emits.
+    /// The view model lists one SelectStoreCellViewModel a store.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings => new List<ICellMapping>
     {
-        new PickupStoreCellMapping(PickupStoreViewModel.ItemType),
-        new CellMapping<HeadingHeaderDetailCell>(HeaderDetailViewModel.ItemType),
-        new CellMapping<StoreLocatorFavoritesEmptyCell>("EmptyFavoriteMySwim"),
-        new CellMapping<SwimStoreViewModel>("MySwimStore"),
+        new CellMapping<SelectStoreCellViewModel, Ralmevik.iOS.Views.Cells.SelectStoreTableViewCell>(),
     };
 
     #region Memory Managment

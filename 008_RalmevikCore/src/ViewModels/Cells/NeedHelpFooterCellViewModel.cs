@@ -1,6 +1,7 @@
 using Ralmevik.Core.Tools.Constants;
 using MvvmCross.Commands;
 using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Tools;
 
 namespace Ralmevik.Core.ViewModels.Cells;
 
@@ -13,8 +14,8 @@ public class NeedHelpFooterCellViewModel : NeedHelpBaseCellViewModel
     /// </summary>
     public NeedHelpFooterCellViewModel(IMvxAsyncCommand ContactCommand, int topMargin = 0)
     {
-        TitleLabelText = AppResource.NeedHelpHeader;
-        SubTitleLabelText = AppResource.NeedHelpText;
+        TitleLabelText = Strings.Need_Help;
+        SubTitleLabelText = Strings.Need_Help_Subtext;
         this.ContactCommand = ContactCommand;
         TopMargin = topMargin;
     }

@@ -17,6 +17,11 @@ namespace Ralmevik.Core.ViewModels.Cells
     {
         private BaseProductSearchViewModel _parent;
 
+        public StoreLocationCollapseAndExpandCollectionViewModel(bool expanded, IMvxAsyncCommand<BaseCellViewModel> setViewStateTask, System.Drawing.Color backgroundColor)
+            : base(expanded, setViewStateTask, backgroundColor)
+        {
+        }
+
         /// <summary>
         /// Set by the owner after creation so this group can reach the search screen.
         /// </summary>

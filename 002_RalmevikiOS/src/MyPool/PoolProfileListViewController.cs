@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using Foundation;
 using Ralmevik.Core.ViewModels.MyPool;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.iOS.Views.Cells;
 using Ralmevik.iOS.Tools.Helpers;
 using UIKit;
 using Ralmevik.iOS.Reusable;
@@ -60,7 +62,7 @@ public class PoolProfileListViewController : Ralmevik.iOS.View.Base.BaseListView
     #region ViewModelMappings
 
     /// <summary>
-    /// Each profile item view model is shown in a PoolProfilesCell.
+    /// Each pool profile row is shown in a PoolProfilesTableViewCell.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings
     {
@@ -69,7 +71,7 @@ public class PoolProfileListViewController : Ralmevik.iOS.View.Base.BaseListView
         {
             return new[]
             {
-                ViewModelMapping.Create<PoolProfileItemViewModel, PoolProfilesCell>()
+                ViewModelMapping.Create<PoolProfileListCellViewModel, PoolProfilesTableViewCell>()
             };
         }
     }

@@ -1,19 +1,15 @@
 using CoreGraphics;
 using Foundation;
-using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Tools.Helpers;
-using Ralmevik.Core.ViewModels.Cells.MyPool;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.MyPool;
-using Ralmevik.DTO.Enums;
-using Ralmevik.DTO.Responses;
 using Ralmevik.iOS.CustomControls;
-using Ralmevik.iOS.Tools.Extensions;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.Cells;
 using MvvmCross.Base;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.ViewModels;
-using PaymentService;
 using System.Collections.Generic;
 using UIKit;
 
@@ -51,14 +47,17 @@ namespace Ralmevik.iOS.Views.Account
         }
 
         /// <summary>
-        /// Each key ties a cell view model to the nib that lays out its row.
+        /// No mapping of its own: every row is laid out by the cell named after its view model.
         /// </summary>
         public override IEnumerable<ICellMapping> ViewModelMappings
         {
             get
             {
-                yield return new CellMapping<EditPoolProfileEditTextCellViewModel>("EditPoolProfileEditTextCellViewModel", UINib.FromName(nameof(EditPoolProfileEditTextTableViewCell), NSBundle.MainBundle));
-                yield return new CellMapping<EditPoolProfileEditDropDownCellViewModel>("EditPoolProfileEditDropDownCellViewModel", UINib.FromName(nameof(EditPoolProfileEditDropDownTableViewCell), NSBundle.MainBundle));
+                // The form's rows (entries, the volume entry with its calculator, drop-downs) are
+                // entry cell view models of several kinds: each is shown by the cell named after
+                // its own view model (see PolymorphicTableViewSource), which a mapping of the
+                // entry base type would hide.
+                yield break;
             }
         }
 
@@ -72,9 +71,9 @@ namespace Ralmevik.iOS.Views.Account
 
             NavigationItem.LeftBarButtonItem = null;
             TableView.SeparatorColor = UIColor.Clear;
-            UINib nibCell = UINib.FromName(nameof(MyPoolHeaderTableViewCell), NSBundle.MainBundle);
-            TableView.RegisterNibForCellReuse(nibCell, nameof(MyPoolHeaderTableViewCell));
-            TableView.RegisterClassForCellReuse(typeof(EditPoolProfileEditTextTableViewCell), nameof(EditPoolProfileEditTextTableViewCell));
+            UINib nibCell = UINib.FromName(nameof(EditFormHeaderTableViewCell), NSBundle.MainBundle);
+            TableView.RegisterNibForCellReuse(nibCell, nameof(EditFormHeaderTableViewCell));
+            TableView.RegisterClassForCellReuse(typeof(EntryTableViewCell), nameof(EntryTableViewCell));
 
             // The leading spaces in the title are part of the displayed text.
             NavigationItem.Title = "  Edit my pool profile";
@@ -128,13 +127,13 @@ namespace Ralmevik.iOS.Views.Account
 
             var set = this.CreateBindingSet<EditPoolProfileViewController, EditPoolProfileViewModel>();
 
-            set.Bind(TableView).For(x => x.ItemsSource).To(x => x.ViewCells);
-            set.Bind(CancelButton).For(v => v.TitleText).To(vm => vm.CancelButtonText);
-            set.Bind(SavelButton).For(v => v.TitleText).To(vm => vm.SaveButtonText);
+            // The rows (ListItems) are bound by the base list screen.
+            set.Bind(CancelButton).For("Title").To(vm => vm.CancelButtonText);
+            set.Bind(SavelButton).For("Title").To(vm => vm.SaveButtonText);
             // Binding this property is what subscribes ExpandCell to the view model's requests.
-            set.Bind(this).For(v => v.ExpandCellAnimation).To(vm => vm.ExpandCellAnimationEvent);
-            set.Bind(CancelButton).For(v => v.Command).To(vm => vm.BackButton);
-            set.Bind(SavelButton).For(v => v.Command).To(vm => vm.SaveButton);
+            set.Bind(this).For(nameof(ExpandCellAnimation)).To(vm => vm.ExpandCellAnimationEvent);
+            set.Bind(CancelButton).To(vm => vm.BackButton);
+            set.Bind(SavelButton).To(vm => vm.SaveButton);
             
 
             set.Apply();
@@ -150,7 +149,7 @@ namespace Ralmevik.iOS.Views.Account
 
             TableView.BeginUpdates();
 
-            TableView.ReloadRows(new NSIndexPath[] { vargs.Value.IndexPath }, UITableViewRowAnimation.Fade);
+            TableView.ReloadRows(new NSIndexPath[] { NSIndexPath.FromRowSection(vargs.Value.Index, 0) }, UITableViewRowAnimation.Fade);
             TableView.EndUpdates();
         }
 

@@ -2,6 +2,8 @@ using Foundation;
 using UIKit;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Views.Base;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells;
 
@@ -12,10 +14,16 @@ namespace Ralmevik.iOS.Views.Cells;
 public class CreateYourPoolProfileTableViewCell : BaseCardTableViewCell
 {
     /// <summary>
-    /// Nothing is bound here, so the button has no command attached by this class.
+    /// The texts and the add button's command come from the cell view model.
     /// </summary>
     protected override void ApplyBindings()
     {
+        var set = this.CreateBindingSet<CreateYourPoolProfileTableViewCell, CreateYourPoolProfileCellViewModel>();
+        set.Bind(TitleLabel).To(vm => vm.Title);
+        set.Bind(SubtitleLabel).To(vm => vm.Subtitle);
+        set.Bind(AddPoolOrSpaButton).For("Title").To(vm => vm.ButtonTitle);
+        set.Bind(AddPoolOrSpaButton).To(vm => vm.CreatePoolProfileCommand);
+        set.Apply();
     }
 
     [Outlet]

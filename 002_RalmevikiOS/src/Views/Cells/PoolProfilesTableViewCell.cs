@@ -2,6 +2,8 @@ using Foundation;
 using UIKit;
 
 using Ralmevik.iOS.Views.Base;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells;
 
@@ -18,6 +20,14 @@ public class PoolProfilesTableViewCell : BaseCardTableViewCell
 
     protected override void ApplyBindings()
     {
+        var set = this.CreateBindingSet<PoolProfilesTableViewCell, PoolProfileListCellViewModel>();
+        set.Bind(TitleLabel).To(vm => vm.PoolProfileName);
+        set.Bind(DetailLabel).To(vm => vm.PoolAddress);
+        set.Bind(SubTextLabel).To(vm => vm.PoolCityStateZip);
+        set.Bind(DefaultPoolLabel).To(vm => vm.DefaultPoolText);
+        set.Bind(DefaultPoolLabel).For("Visible").To(vm => vm.IsDefault);
+        set.Bind(IconImageView).For(v => v.Image).To(vm => vm.PoolImage).WithConversion(ImageNameValueConverter.Instance);
+        set.Apply();
     }
 
     [Outlet]

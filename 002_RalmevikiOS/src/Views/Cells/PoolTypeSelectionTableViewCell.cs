@@ -1,8 +1,5 @@
 using Foundation;
-using Ralmevik.Core;
-using Ralmevik.DTO.Enums;
-using Ralmevik.iOS.Extensions;
-using Ralmevik.iOS.ViewModels.Cells;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
@@ -36,22 +33,21 @@ namespace Ralmevik.iOS.Views.Cells
         {
             base.ApplyBindings();
             
-            var set = this.CreateBindingSet<PoolTypeSelectionTableViewCell, PoolTypeSelectionTableViewCellModel>();
+            var set = this.CreateBindingSet<PoolTypeSelectionTableViewCell, PoolTypeSelectionCellViewModel>();
 
-            set.Bind(PoolOnlyLabel).To(vm => vm.PoolOptionOnlyText).OneWay();
-            set.Bind(PoolAndSpaLabel).To(vm => vm.PoolAndSpaOptionText).OneWay();
-            set.Bind(SpaOnlyLabel).To(vm => vm.SpaOptionText).OneWay();
-            set.Bind(HeaderLabel).To(vm => vm.TitleText).OneWay();
+            set.Bind(PoolOnlyLabel).To(vm => vm.SubTextOne).OneWay();
+            set.Bind(PoolAndSpaLabel).To(vm => vm.SubTextThree).OneWay();
+            set.Bind(SpaOnlyLabel).To(vm => vm.SubTextTwo).OneWay();
+            set.Bind(HeaderLabel).To(vm => vm.HeaderText).OneWay();
             // The radio images come from the view model, so the selected state is drawn from its
             // image values, not from button state in this cell.
-            set.Bind(RadioImageViewOne).To(vm => vm.PoolOnlyImage).OneWay();
-            set.Bind(RadioImageViewTwo).To(vm => vm.PoolAndSpaImage).OneWay();
-            set.Bind(RadioImageViewThree).To(vm => vm.SpaOnlyImage).OneWay();
-            // The buttons bind to the same option text as the labels, passed through
-            // PoolTypeToTitleConverter, so a change in that text changes the button title as well.
-            set.Bind(PoolOnlyButton).To(vm => vm.PoolOptionOnlyText).WithConversion<PoolTypeToTitleConverter>();
-            set.Bind(PoolAndSpaButton).To(vm => vm.PoolAndSpaOptionText).WithConversion<PoolTypeToTitleConverter>();
-            set.Bind(SpaOnlyButton).To(vm => vm.SpaOptionText).WithConversion<PoolTypeToTitleConverter>();
+            set.Bind(RadioImageViewOne).For(v => v.Image).To(vm => vm.RadioImageSourceOne).WithConversion(ImageNameValueConverter.Instance).OneWay();
+            set.Bind(RadioImageViewTwo).For(v => v.Image).To(vm => vm.RadioImageSourceThree).WithConversion(ImageNameValueConverter.Instance).OneWay();
+            set.Bind(RadioImageViewThree).For(v => v.Image).To(vm => vm.RadioImageSourceTwo).WithConversion(ImageNameValueConverter.Instance).OneWay();
+            // Each button picks the option its label names.
+            set.Bind(PoolOnlyButton).To(vm => vm.SelectionOneCommand);
+            set.Bind(PoolAndSpaButton).To(vm => vm.SelectionThreeCommand);
+            set.Bind(SpaOnlyButton).To(vm => vm.SelectionTwoCommand);
             set.Apply();
         }
 

@@ -5,6 +5,8 @@ using UIKit;
 using CoreGraphics;
 
 using Ralmevik.iOS.View.Base;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Binding.BindingContext;
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
@@ -18,15 +20,34 @@ namespace Ralmevik.iOS.Views.Cells
         {
         }
 
+        private ReminderNotificationSettingsCellViewModel ViewModel => DataContext as ReminderNotificationSettingsCellViewModel;
+
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
 
+            var set = this.CreateBindingSet<ReminderNotificationSettingsTableViewCell, ReminderNotificationSettingsCellViewModel>();
+            set.Bind(ReminderTitle).To(vm => vm.Title);
+            set.Bind(SubtitleText).To(vm => vm.Subtitle);
+            set.Bind(EnabledSwitch).To(vm => vm.Enabled);
+            set.Bind(DaySegmentedControl).To(vm => vm.DayOfWeek);
+            set.Bind(SelectedTimeLabel).To(vm => vm.TimeOfDayText);
+            set.Bind(SelectedFrequencyLabel).To(vm => vm.Frequency);
+            set.Bind(TimeSelectionView).For("Tap").To(vm => vm.OnTimeSelectedCommand);
+            set.Bind(FrequencySelectionView).For("Tap").To(vm => vm.OnFrequencySelectedCommand);
+            set.Bind(EditIconImageView).For("Tap").To(vm => vm.ChangeReminderTitleCommand);
+            set.Bind(NextReminderDateLabel).To(vm => vm.NextReminderDateText);
+            set.Bind(CustomMessageContainerView).For("Visible").To(vm => vm.IsCustomMessageVisible);
+            set.Bind(CustomReminderTextView).To(vm => vm.CustomText);
+            set.Bind(CustomMessageErrorLabel).To(vm => vm.ErrorMessageText);
+            set.Apply();
         }
 
         protected override void Setup()
         {
             base.Setup();
+            EnabledSwitch.ValueChanged += EnabledSwitch_ValueChanged;
+            CustomReminderTextView.Delegate = this;
         }
 
         /// <summary>
@@ -81,21 +102,21 @@ namespace Ralmevik.iOS.Views.Cells
         [Export("textViewDidChange:")]
         public void Changed(UITextView textView)
         {
-            ViewModel.MessageCharacterCount = 320 - textView.Text.Length;
-            ViewModel.CustomReminderMessage = textView.Text;
+            var messageCharacterCount = 320 - textView.Text.Length;
+            ViewModel.CustomText = textView.Text;
 
 
 
             // hasContent is computed from the outlet, not from the textView argument.
             bool hasContent = !string.IsNullOrWhiteSpace(CustomReminderTextView.Text);
-            bool isOver = ViewModel.MessageCharacterCount < 0;
+            bool isOver = messageCharacterCount < 0;
 
             CustomMessageErrorLabel.Hidden = !isOver;
             CustomMessageContainerView.BackgroundColor = UIColor.Clear; ;
             // The border only shows when over the limit; otherwise it is made clear rather than
             // removed.
             CustomMessageContainerView.Layer.BorderColor = isOver ? UIColor.Red.CGColor : UIColor.Clear.CGColor;
-            CharacterCountLabel.Text = ViewModel.MessageCharacterCount.ToString();
+            CharacterCountLabel.Text = messageCharacterCount.ToString();
         }
 
         [Outlet]

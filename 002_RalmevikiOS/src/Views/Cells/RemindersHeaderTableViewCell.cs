@@ -3,6 +3,8 @@ using UIKit;
 using CoreGraphics;
 
 using Ralmevik.iOS.View.Base;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -20,6 +22,14 @@ namespace Ralmevik.iOS.Views.Cells
         public override void AwakeFromNib()
         {
             base.AwakeFromNib();
+        }
+
+        protected override void ApplyBindings()
+        {
+            var set = this.CreateBindingSet<RemindersHeaderTableViewCell, RemindersHeaderCellViewModel>();
+            set.Bind(HeaderLabel).To(vm => vm.Title);
+            set.Bind(SubtitleLabel).To(vm => vm.Subtitle);
+            set.Apply();
         }
 
         /// <summary>

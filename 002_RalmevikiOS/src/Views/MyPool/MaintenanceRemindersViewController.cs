@@ -1,11 +1,10 @@
 using System.Collections.Generic;
 using CoreGraphics;
 using Foundation;
-using Ralmevik.Core.ViewModels.Base;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.MyPool;
-using Ralmevik.iOS.Cells;
-using Ralmevik.iOS.Cells.TreatmentOptions;
-using Ralmevik.iOS.CustomControls;
+using Ralmevik.iOS.Tools.Helpers;
+using Ralmevik.iOS.Views.Cells;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using UIKit;
@@ -52,8 +51,8 @@ namespace Ralmevik.iOS.Views.MyPool
 
 			SetRemindersButton.SetTitle(_preferenceKit.GetValue("AddNewReminder"), UIControlState.Normal);
 
-			var set = this.CreateBindingSet();
-			set.Bind(SetRemindersButton).To(o => o.AddRemindersCommand);
+			var set = this.CreateBindingSet<MaintenanceRemindersViewController, MaintenanceRemindersViewModel>();
+			set.Bind(SetRemindersButton).To(o => o.SubmitCommand);
 			set.Apply();
 		}
 
@@ -61,8 +60,9 @@ namespace Ralmevik.iOS.Views.MyPool
 		{
 			get
 			{
-				yield return new CellMapping<TipTableViewCell, StringViewModel>();
-				yield return new CellMapping<FrequencyTableViewCell, FrequencyCellViewModel>();
+				yield return new CellMapping<RemindersHeaderCellViewModel, RemindersHeaderTableViewCell>();
+				yield return new CellMapping<ReminderNotificationSettingsCellViewModel, ReminderNotificationSettingsTableViewCell>();
+				yield return new CellMapping<NotificationDisabledCellViewModel, NotificationsDisabledTableViewCell>();
 			}
 		}
 

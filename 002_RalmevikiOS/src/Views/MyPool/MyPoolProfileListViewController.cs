@@ -1,8 +1,8 @@
 using Ralmevik.Core.ViewModels.MyPool;
 using System.Collections.Generic;
 using Foundation;
-using Ralmevik.Core.ViewModels.MyPool;
-using Ralmevik.iOS.Cells.MyPool;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.iOS.Views.Cells;
 using Ralmevik.iOS.View.Base;
 using UIKit;
 
@@ -26,7 +26,7 @@ namespace Ralmevik.iOS.Views.MyPool
 		{
 			get
 			{
-				yield return new Tools.Helpers.CellMapping<PoolProfileTableViewCell, PoolProfileItemViewModel>();
+				yield return new Tools.Helpers.CellMapping<PoolProfileListCellViewModel, PoolProfilesTableViewCell>();
 			}
 		}
 		#endregion

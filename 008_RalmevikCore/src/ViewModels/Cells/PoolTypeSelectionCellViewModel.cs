@@ -6,7 +6,7 @@ using Constants = Ralmevik.DTO.Constants;
 namespace Ralmevik.Core.ViewModels.Cells
 {
     /// <summary>
-    /// Three-option pool type picker. Options one to three map to Pool, Both and Spa respectively.
+    /// Three-option pool type picker. Options one to three map to Pool, Spa and Both respectively.
     /// </summary>
     public class PoolTypeSelectionCellViewModel : BaseSelectionCellViewModel<Constants.PoolType>
     {
@@ -33,14 +33,14 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         protected override void HandleSelectionTwo()
         {
-            SetFromSelectedType(Constants.PoolType.PoolAndSpa);
-            OnValueSelected.Invoke(Constants.PoolType.PoolAndSpa);
+            SetFromSelectedType(Constants.PoolType.SpaOnly);
+            OnValueSelected.Invoke(Constants.PoolType.SpaOnly);
         }
 
         protected override void HandleSelectionThree()
         {
-            SetFromSelectedType(Constants.PoolType.SpaOnly);
-            OnValueSelected.Invoke(Constants.PoolType.SpaOnly);
+            SetFromSelectedType(Constants.PoolType.PoolAndSpa);
+            OnValueSelected.Invoke(Constants.PoolType.PoolAndSpa);
         }
 
         /// <summary>

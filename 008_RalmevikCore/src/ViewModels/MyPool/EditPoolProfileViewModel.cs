@@ -54,6 +54,17 @@ namespace Ralmevik.Core.ViewModels.MyPool
             get { return _deleteProfileCommand = _deleteProfileCommand ?? new MvxAsyncCommand(HandleDelete); }
         }
 
+        // The footer buttons of the iOS editor: Cancel closes the screen, Save saves as the
+        // list's own save button does.
+        private MvxAsyncCommand _backButton;
+        public string CancelButtonText => Strings.Cancel;
+        public string SaveButtonText => Strings.Save_Profile;
+        public MvxAsyncCommand BackButton => _backButton = _backButton ?? new MvxAsyncCommand(() => NavigationService.Close(this));
+        public MvxAsyncCommand SaveButton => AnchorButtonCommand;
+
+        private readonly MvvmCross.ViewModels.MvxInteraction<ExpandCellArgs> _expandCellAnimationEvent = new MvvmCross.ViewModels.MvxInteraction<ExpandCellArgs>();
+        public MvvmCross.ViewModels.IMvxInteraction<ExpandCellArgs> ExpandCellAnimationEvent => _expandCellAnimationEvent;
+
 
         /// <summary>
         /// Constructor

@@ -39,7 +39,10 @@ namespace Ralmevik.iOS.DataSources
 			if (mapping != null)
 			{
 				var identifier = mapping.CellType.ToString();
-				if (mapping.Nib != null && _registeredNibs.Add(identifier))
+				// Registered on every use: the class that BaseListViewController.ViewDidLoad
+				// registers under the same identifier after the first rows would otherwise make
+				// the later cells without the nib's outlets.
+				if (mapping.Nib != null)
 					tableView.RegisterNibForCellReuse(mapping.Nib, identifier);
 				return tableView.DequeueReusableCell(identifier, indexPath);
 			}

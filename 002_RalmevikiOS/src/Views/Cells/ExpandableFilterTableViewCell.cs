@@ -2,6 +2,8 @@ using Foundation;
 using UIKit;
 using Ralmevik.iOS.CustomControls;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding.Views;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.View.Base;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -13,6 +15,8 @@ namespace Ralmevik.iOS.Views.Cells
     [Register(nameof(ExpandableFilterTableViewCell))]
     public class ExpandableFilterTableViewCell : BaseTableViewCell
     {
+        private MvxSimpleTableViewSource _optionSource;
+
         /// <summary>
         /// Write-only property. Every assignment resets the chevron, the table's visibility and the
         /// height together, so the three never get out of step.
@@ -47,12 +51,18 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void Setup()
         {
-
+            // Each option is a selection row.
+            _optionSource = new MvxSimpleTableViewSource(OptionTable, nameof(SelectionTableViewCell));
+            OptionTable.Source = _optionSource;
 		}
 
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<ExpandableFilterTableViewCell, string>();
+            var set = this.CreateBindingSet<ExpandableFilterTableViewCell, ExpandableFilterCellViewModel>();
+            set.Bind(Title).To(vm => vm.Title);
+            set.Bind(_optionSource).For(v => v.ItemsSource).To(vm => vm.ListItems);
+            set.Bind(_optionSource).For(v => v.SelectionChangedCommand).To(vm => vm.ItemSelectedCommand);
+            set.Bind(this).For(nameof(Expanded)).To(vm => vm.IsExpanded);
 
 
             set.Apply();

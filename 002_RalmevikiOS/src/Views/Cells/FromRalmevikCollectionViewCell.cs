@@ -1,6 +1,6 @@
 using Foundation;
 using UIKit;
-using Ralmevik.Core.ViewModels.TabBar;
+using Ralmevik.Core.ViewModels.Shop;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.iOS.Util;
@@ -9,8 +9,8 @@ using Ralmevik.iOS.Views.Base;
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
-    /// Gallery item cell bound to a FromRalmevikImage: an image loaded from its Url, a title and a
-    /// caption.
+    /// Gallery item cell bound to a FromRalmevikSectionTileViewModel: an image loaded from its
+    /// Image path, a heading and a caption.
     /// </summary>
     [Register(nameof(FromRalmevikCollectionViewCell))]
     public class FromRalmevikCollectionViewCell : BaseCollectionViewCell
@@ -26,22 +26,22 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<FromRalmevikCollectionViewCell, FromRalmevikImage>();
+            var set = this.CreateBindingSet<FromRalmevikCollectionViewCell, FromRalmevikSectionTileViewModel>();
 
 
             // This binds through the custom "ImagePath" target on the image view, so the image is
-            // loaded from the Url string rather than assigned as a UIImage.
+            // loaded from the path string rather than assigned as a UIImage.
             set.Bind(Image)
                 .For("ImagePath")
-                .To(vm => vm.Url);
+                .To(vm => vm.Image);
 
             set.Bind(HeadingTextLabel)
                 .For(v => v.Text)
-                .To(vm => vm.Title);
+                .To(vm => vm.HeadingText);
 
             set.Bind(CaptionTextLabel)
                 .For(v => v.Text)
-                .To(vm => vm.Caption);
+                .To(vm => vm.CaptionText);
 
             set.Apply();
 

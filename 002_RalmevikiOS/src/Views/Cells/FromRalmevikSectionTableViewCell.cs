@@ -1,6 +1,6 @@
 using Foundation;
 using UIKit;
-using Ralmevik.Core.ViewModels.TabBar;
+using Ralmevik.Core.ViewModels.Shop;
 using MvvmCross.Platforms.Ios.Binding;
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.iOS.Util;
@@ -26,7 +26,7 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<FromRalmevikSectionTableViewCell, FromRalmevikGalleryViewModel>();
+            var set = this.CreateBindingSet<FromRalmevikSectionTableViewCell, FromRalmevikSectionViewModel>();
 
             // The collection view is set up before the bindings are applied, so it is ready by the
             // time the header and data context arrive.
@@ -34,7 +34,8 @@ namespace Ralmevik.iOS.Views.Cells
 
             set.Bind(HeaderTextLabel)
                 .For(v => v.Text)
-                .To(vm => vm.Header);
+                .To(vm => vm.Title);
+            set.Bind(_source).For(v => v.ItemsSource).To(vm => vm.ListItems);
 
             set.Apply();
         }

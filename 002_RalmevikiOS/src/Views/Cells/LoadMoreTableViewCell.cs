@@ -17,6 +17,8 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void Setup()
         {
             LayoutMarginsGuide.BottomAnchor.ConstraintEqualTo(ContentView.BottomAnchor);
+            // The highlight LayoutSubviews insets.
+            SelectedBackgroundView ??= new UIView();
         }
 
         public override void LayoutSubviews()

@@ -1,4 +1,5 @@
 using Foundation;
+using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.iOS.View.Base;
 using UIKit;
@@ -21,6 +22,9 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings()
 		{
+			var set = this.CreateBindingSet<SuggestionTableViewCell, Ralmevik.Core.ViewModels.Cells.SuggestionCellViewModel>();
+			set.Bind(TitleLabel).To(vm => vm.Title);
+			set.Apply();
                                    }
 
 		#endregion

@@ -1,4 +1,5 @@
 using Foundation;
+using MvvmCross.Binding.BindingContext;
 using UIKit;
 using MvvmCross.Platforms.Ios.Binding.Views;
 using Ralmevik.iOS.View.Base;
@@ -15,6 +16,9 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings ()
 		{
+			var set = this.CreateBindingSet<TextHeaderTableViewCell, Ralmevik.Core.ViewModels.Cells.TextHeaderCellViewModel>();
+			set.Bind(HeaderTextLabel).To(vm => vm.HeaderText);
+			set.Apply();
                                    }
 
 		#endregion

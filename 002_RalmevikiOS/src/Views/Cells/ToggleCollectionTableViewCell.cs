@@ -1,10 +1,7 @@
 using Foundation;
-using Ralmevik.iOS.Extensions;
-using Ralmevik.iOS.Sources;
-using Ralmevik.iOS.Utilities;
+using Ralmevik.iOS.DataSources;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.iOS.ViewModels;
-using MvvmCross;
+using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
 
@@ -13,8 +10,13 @@ namespace Ralmevik.iOS.Views.Cells
 	[Register ("ToggleCollectionTableViewCell")]
 	public class ToggleCollectionTableViewCell : BaseTableViewCell
 	{
+		private PolymorphicCollectionViewSource _source;
+
 		protected override void Setup()
 		{
+			// The chips, each shown by the collection cell named after its view model.
+			_source = new PolymorphicCollectionViewSource(CollectionView) { TableView = CollectionView };
+			CollectionView.Source = _source;
 			Title.Font = Fonts.AppFont(FontType.SemiBold, 14);
 			// Rounds the card corners to 12 points; the title uses a semibold 14-point font.
 			OuterView.Layer.CornerRadius = 12;
@@ -22,18 +24,14 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<ToggleCollectionTableViewCell, ViewModels.Modals.Templates.ToggleCollectionTemplateData>();
-			set.Bind(Title).To(vm => vm.TitleText);
+			var set = this.CreateBindingSet<ToggleCollectionTableViewCell, ToggleCollectionCellViewModel>();
+			set.Bind(Title).To(vm => vm.Title);
 			// Uses the title text as the accessibility identifier, so two cells with the same
 			// title share an identifier.
-			set.Bind(OuterView).For(v => v.BindAccessibilityId()).To(vm => vm.TitleText);
-			set.Bind(CollectionView).To(vm => vm.ToggleOptionsCollection);
+			set.Bind(OuterView).For(v => v.BindAccessibilityId()).To(vm => vm.Title);
+			set.Bind(_source).For(v => v.ItemsSource).To(vm => vm.ListItems);
+			set.Bind(_source).For(v => v.SelectionChangedCommand).To(vm => vm.ItemSelectedCommand);
 			set.Apply();
-			
-			// This runs on every binding pass, after Apply, so the source is set up after the
-			// items are bound; the meaning of the numeric layout arguments is decided by
-			// AssignCollectionViewSource.
-			Mvx.IoCProvider.Resolve<IUserSessionUtility>().AssignCollectionViewSource(this.CollectionView, 3, 8, 8, 8, 0, 1, 0);			
 		}
 
 		[Outlet]

@@ -3,11 +3,14 @@ using System.Collections.Generic;
 using CoreAnimation;
 using CoreGraphics;
 using Foundation;
+using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Helpers;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Shop;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.Cells;
 using MvvmCross.Base;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.ViewModels;
@@ -17,10 +20,11 @@ using UIKit;
 namespace Ralmevik.iOS.Views.Shop;
 
 /// <summary>
-/// Full-screen modal list of filter sections with expandable rows plus select and reset buttons.
+/// Full-screen modal list of filter sections with expandable rows plus select and reset buttons,
+/// anchored under the list.
 /// </summary>
 [MvxModalPresentation(WrapInNavigationController = true, ModalPresentationStyle = UIModalPresentationStyle.FullScreen)]
-public class ProductFilterViewController : BasePageSheetListViewController<ProductFilterViewModel>
+public class ProductFilterViewController : BaseListViewController<ProductFilterViewModel>
 {
     private IMvxInteraction<ExpandCellArgs> _expandCellAnimation;
     private RoundedCornerButton _anchorButton;
@@ -30,13 +34,11 @@ public class ProductFilterViewController : BasePageSheetListViewController<Produ
     {
         get
         {
-            var mapping = new List<CellMapping>
+            var mapping = new List<ICellMapping>
             {
-                new CellMapping(nameof(ProductFilterViewModel.SectionTitles), nameof(ProductFilterTitleViewCellView)),
-                new CellMapping(nameof(ProductFilterViewModel.ExpandableItems), nameof(ProductExpandableViewCellView))
+                new CellMapping<TotalProductsCellViewModel>(nameof(TotalProductsTableViewCell), UINib.FromName(nameof(TotalProductsTableViewCell), NSBundle.MainBundle)),
+                new CellMapping<ExpandableFilterCellViewModel>(nameof(ExpandableFilterTableViewCell), UINib.FromName(nameof(ExpandableFilterTableViewCell), NSBundle.MainBundle))
             };
-            // Extra cell mappings come from the theme, after the two built-in ones.
-            mapping.AddRange(Theme.ProductFilterViewCellMappingValue);
             return mapping;
         }
     }
@@ -59,9 +61,18 @@ public class ProductFilterViewController : BasePageSheetListViewController<Produ
         }
     }
 
+    /// <summary>
+    /// The list sits in the anchor-button layout, whose buttons are the select and reset buttons;
+    /// the base takes its table.
+    /// </summary>
     public override void LoadView()
     {
+        var anchorView = (AnchorButtonWithResetTableView)UINib.FromName(nameof(AnchorButtonWithResetTableView), NSBundle.MainBundle).Instantiate(null, null)[0];
+        TableView = anchorView.UITableView;
+        _anchorButton = anchorView.Button;
+        _anchorResetButton = anchorView.SecondaryButton;
         base.LoadView();
+        View = anchorView;
     }
 
     protected override void ApplyBindings()
@@ -70,31 +81,25 @@ public class ProductFilterViewController : BasePageSheetListViewController<Produ
 
         var set = this.CreateBindingSet<ProductFilterViewController, ProductFilterViewModel>();
 
-        set.Bind(NavigationItem).For(v => v.RightBarButtonItem).To(vm => vm.ResetButtonTitle).WithConversion(new ShowResetButtonValueConverter());
+        set.Bind(this).For(nameof(ExpandCellAnimation)).To(vm => vm.ExpandCellAnimation);
+        set.Bind(this).For(v => v.NavigationItemTitle).To(vm => vm.ViewTitle);
 
-        set.Bind(this).For(v => v.ExpandCellAnimation).To(vm => vm.ExpandAnimation);
+        // Sets the titles before binding so the buttons are not empty on first show; the reset
+        // button always reads "Clear all".
+        _anchorButton.SetTitle(ViewModel?.AnchorButtonTitle, UIControlState.Normal);
+        _anchorResetButton.SetTitle(Strings.ClearAll, UIControlState.Normal);
 
-        // Sets the titles before binding so the buttons are not empty on first show.
-        _anchorButton.SetTitle(ViewModel?.ButtonTitle, UIControlState.Normal);
-        _anchorResetButton.SetTitle(ViewModel?.ResetButtonTitle, UIControlState.Normal);
+        set.Bind(_anchorButton).For("Title").To(vm => vm.AnchorButtonTitle);
 
-        set.Bind(_anchorButton).For("Title").To(vm => vm.ButtonTitle);
-        set.Bind(_anchorResetButton).For("Title").To(vm => vm.ResetButtonTitle);
-
-        set.Bind(_anchorButton).For(v => v.BindTap()).To(vm => vm.SelectButtonTapped);
-        set.Bind(_anchorResetButton).For(v => v.BindTap()).To(vm => vm.ResetButtonTapped);
-
-
-        // The reset button shows only when the converter accepts the reset title; the right bar
-        // item uses the same rule.
-        set.Bind(_anchorResetButton).For(v => v.LayoutVisible).To(vm => vm.ResetButtonTitle).WithConversion(new ShowResetButtonValueConverter());
+        set.Bind(_anchorButton).For(v => v.BindTouchUpInside()).To(vm => vm.AnchorButtonCommand);
+        set.Bind(_anchorResetButton).For(v => v.BindTouchUpInside()).To(vm => vm.ClearAllComand);
 
         set.Apply();
     }
 
     /// <summary>
-    /// Grows the tapped cell to its expanded height inside one table update. When the animation
-    /// ends the table scrolls so row 0 of section 0 is in the middle.
+    /// Flips the tapped section and reloads its row inside one table update. When the animation
+    /// ends the table scrolls so row 0 of section 0 is in the middle, and the view model is told.
     /// </summary>
     private void ExpandCell(object? sender, MvxValueEventArgs<ExpandCellArgs> vargs)
     {
@@ -103,14 +108,15 @@ public class ProductFilterViewController : BasePageSheetListViewController<Produ
         Action updateAction = () =>
         {
             TableView.BeginUpdates();
-            var newHeight = args.Cell.ExpandedHeight;
             var oldSize = TableView.ContentSize;
 
-            args.Cell.Update(newHeight);
+            args.UpdateCell?.Invoke();
+            TableView.ReloadRows(new[] { NSIndexPath.FromRowSection(args.Index, 0) }, UITableViewRowAnimation.Automatic);
 
             Action callback = () =>
             {
                 TableView.ScrollToRow(NSIndexPath.FromRowSection(0, 0), UITableViewScrollPosition.Middle, true);
+                args.Callback?.Invoke();
             };
 
             TableView.EndUpdates();

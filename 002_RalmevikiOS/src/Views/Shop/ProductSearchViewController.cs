@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
-using ValvoDor;
 using CoreGraphics;
 using Foundation;
 using Ralmevik.Core.Tools.Helpers;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Shop;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.Cells;
 using MvvmCross.Base;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.ViewModels;
@@ -18,22 +19,26 @@ using UIKit;
 namespace Ralmevik.iOS.Views.Shop;
 
 /// <summary>
-/// Modal search screen: the typed search filters products, and an Affirm promotion can be opened
-/// from results.
+/// Modal search screen: the typed text brings search suggestions; a picked suggestion or the
+/// submitted text goes back to the screen that opened the search.
 /// </summary>
 [MvxModalPresentation(WrapInNavigationController = true)]
 public class ProductSearchViewController : BaseListViewController<ProductSearchViewModel>, IUISearchBarDelegate,
-    IUIBarPositioningDelegate, IUIGestureRecognizerDelegate, IAffirmPrequalDelegate, IUITextFieldDelegate
+    IUIBarPositioningDelegate, IUIGestureRecognizerDelegate, IUITextFieldDelegate
 {
     private string _searchText;
     private bool _hideKeyboard;
     private UITextField searchTextField;
-    private IMvxInteraction<double> _affirmPromotionDisplay;
     private UIView searchView;
 
     public ProductSearchViewController()
     {
         SearchBar = new UISearchBar();
+        // Typing and the keyboard's search key reach this controller (TextChanged,
+        // SearchButtonClicked below).
+        SearchBar.Delegate = this;
+        // Its Cancel closes the search (bound to CloseCommand).
+        SearchBar.ShowsCancelButton = true;
     }
 
     public string SearchText { set => _searchText = value; }
@@ -41,28 +46,10 @@ public class ProductSearchViewController : BaseListViewController<ProductSearchV
 
     public UISearchBar SearchBar { get; }
 
-    public IMvxInteraction<double> AffirmPromotionDisplay
+    public override IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
     {
-        set
-        {
-            if (_affirmPromotionDisplay != null)
-            {
-                _affirmPromotionDisplay.Requested -= AffirmPromotionDisplay_Requested;
-            }
-
-            _affirmPromotionDisplay = value;
-
-            if (_affirmPromotionDisplay != null)
-            {
-                _affirmPromotionDisplay.Requested += AffirmPromotionDisplay_Requested;
-            }
-        }
-    }
-
-    public override IEnumerable<ICellMapping> ViewModelMappings => new[]
-    {
-        new CellMapping(nameof(ProductSearchViewModel.ProductListWithContent), nameof(ProductView)),
-        new CellMapping(nameof(ProductSearchViewModel.FooterText), nameof(FooterMessageViewCellView))
+        new CellMapping<SuggestionCellViewModel>(nameof(SuggestionTableViewCell), UINib.FromName(nameof(SuggestionTableViewCell), NSBundle.MainBundle)),
+        new CellMapping<TextHeaderCellViewModel>(nameof(TextHeaderTableViewCell), UINib.FromName(nameof(TextHeaderTableViewCell), NSBundle.MainBundle))
     };
 
     public override void ViewDidLoad()
@@ -77,6 +64,8 @@ public class ProductSearchViewController : BaseListViewController<ProductSearchV
         };
 
         View.AddGestureRecognizer(tapGesture);
+        // The bar sits in the navigation bar above the suggestions.
+        NavigationItem.TitleView = SearchBar;
 
     }
 
@@ -102,17 +91,15 @@ public class ProductSearchViewController : BaseListViewController<ProductSearchV
         if (!string.IsNullOrEmpty(_searchText))
         {
             SearchBar.Text = _searchText;
-            if (ViewModel?.SearchButtonCommand != null && ViewModel.SearchButtonCommand.CanExecute())
+            if (ViewModel?.SearchButtonCommand != null && ViewModel.SearchButtonCommand.CanExecute(_searchText))
             {
-                ViewModel.SearchButtonCommand.Execute();
+                ViewModel.SearchButtonCommand.Execute(_searchText);
             }
         }
-        // With HideKeyboard set, the keyboard is closed and the search bar is pinned into its
-        // parent's margins.
+        // With HideKeyboard set, the keyboard is closed.
         if (_hideKeyboard)
         {
             SearchBar.ResignFirstResponder();
-            SearchBar.PinConstraintToParent().MarginConstraints();
         }
 
         base.ViewDidAppear(animated);
@@ -130,78 +117,34 @@ public class ProductSearchViewController : BaseListViewController<ProductSearchV
 
         var set = this.CreateBindingSet<ProductSearchViewController, ProductSearchViewModel>();
 
-        set.Bind(SearchBar.SearchTextField).For("Text").To(vm => vm.FilterViewModel.SearchText);
-        set.Bind(SearchBar.SearchTextField).For(v => v.BindTouchUpInside()).To(vm => vm.SearchButtonCommand);
-        set.Bind(SearchBar).For(v => v.BindCancelButtonClicked()).To(vm => vm.CloseView);
-
-        set.Bind(this).For(v => v.AffirmPromotionDisplay).To(vm => vm.AffirmPromotionDisplay).OneWay();
+        set.Bind(SearchBar).For(nameof(UISearchBar.CancelButtonClicked)).To(vm => vm.CloseCommand);
 
         set.Bind(this).For("SearchText").To(vm => vm.SearchText);
-        set.Bind(this).For("HideKeyboard").To(vm => vm.HideKeyboard);
 
-        // The bar's text and its inner text field are both bound, to SearchText and to the filter
-        // text.
+        // The bar's text is bound to SearchText.
         set.Bind(SearchBar).For(v => v.Text).To(vm => vm.SearchText);
 
         set.Apply();
     }
 
-    private void AffirmPromotionDisplay_Requested(object? sender, MvxValueEventArgs<double> e)
-    {
-        var promoPage = new AffirmPromotionWebViewController(Theme.EnvironmentSettingValue(".AffirmUrl"), Theme.EnvironmentSettingValue(".AffirmPublicKey"), ConfigurationManager.AppSettings.AffirmEnvironment, Constants.RuntimeEnvironment, Constants.AffirmMerchantCode, SettingsStateManager.SessionCountrySettings.CurrencyCode, e);
-        var promoController = new UIViewController();
-
-        promoController.View.AddSubview(promoPage);
-        _ = promoPage.FillInParent(promoController.View);
-
-        promoController.ModalPresentationStyle = UIModalPresentationStyle.OverFullScreen;
-        promoController.View.BackgroundColor = UIColor.White.ColorWithAlpha(0.9f);
-
-        promoPage.OnPromoSuccessful = OnAffirmPromotionSuccess;
-
-        var barButton = new UIBarButtonItem(UIImage.FromBundle("IconDrawerClose"), UIBarButtonItemStyle.Plain, (_, _) =>
-        {
-            promoPage.RemoveFromSuperview();
-            promoController.DismissViewController(true, null);
-        });
-        promoController.NavigationItem.LeftBarButtonItem = barButton;
-
-        var promotionNavigation = new UINavigationController(promoController);
-        promotionNavigation.NavigationBar.SetBackgroundImage(UIImage.FromBundle("NavigationBackground"), UIBarMetrics.Default);
-
-        ViewModel.ShareText(promotionNavigation);
-    }
     /// <summary>
-    /// Dismisses the controller Affirm passes back, not one held by this class.
+    /// Each typed change is handed to the view model, which searches once typing pauses.
     /// </summary>
-    private void OnAffirmPromotionSuccess(NSAttributedString attrPromoString, NSString promoString, UIViewController controller, NSError error)
+    [Export("searchBar:textDidChange:")]
+    public void TextChanged(UISearchBar searchBar, string searchText)
     {
-        ViewModel.AffirmProductPromoCode = promoString?.ToString();
-        controller.DismissViewController(false, null);
+        ViewModel?.TextChangedObserver?.OnNext(searchText ?? string.Empty);
     }
 
     /// <summary>
-    /// Only promotion page failures are handled here, by detaching the cached web view; other types
-    /// are ignored.
+    /// The keyboard's search key submits the typed text.
     /// </summary>
-    public void DidFailWithError(AffirmBaseWebViewController webViewController, NSError error)
+    [Export("searchBarSearchButtonClicked:")]
+    public void SearchButtonClicked(UISearchBar searchBar)
     {
-          var view = new ErrorViewController("");
-        var navigationView = new UINavigationController(view);
-
-        navigationView.View.BackgroundColor = UIColor.White.ColorWithAlpha(0.7f);
-        view.View.BackgroundColor = UIColor.Clear;
-        webViewController.View.BackgroundColor = UIColor.White.ColorWithAlpha(0.7f);
-
-        switch (webViewController)
-        {
-            case AffirmPromotionWebViewController:
-
-              TempWebView.RemoveFromSuperview();
-              navigationView.View.FillInParent(TempWebView);
-                break;
-        }
+        ViewModel?.SearchButtonCommand.Execute(searchBar.Text);
     }
+
     /// <summary>
     /// Only fires for a UITextField sender; for other senders it does nothing.
     /// </summary>

@@ -2,40 +2,43 @@ using Foundation;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding.Views;
-using Ralmevik.iOS.Listeners.Shop;
-using Ralmevik.iOS.Adapters.Shop;
+using Ralmevik.iOS.DataSources;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.Core.ViewModels.Shop;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Shop
 {
     [Register("TextCollectionViewTableViewCell")]
     public class TextCollectionViewTableViewCell : BaseTableViewCell
     {
+        private PolymorphicCollectionViewSource _source;
+
         static TextCollectionViewTableViewCell()
         {
         }
 
         protected override void Setup()
         {
-            // The source needs the cell's data context to be a TextCollectionTableCellViewModel
-            // when Setup runs, and a different type throws an invalid cast.
-            CollectionView.Source = new ChildCollectionListener(CollectionView, ((TextCollectionTableCellViewModel)DataContext).CategoryListViewModel);
+            // The category entries; ApplyBindings feeds them from the cell's
+            // TextCollectionTableCellViewModel.
+            _source = new PolymorphicCollectionViewSource(CollectionView) { TableView = CollectionView };
+            CollectionView.Source = _source;
         }
 
         protected override void Dispose(bool disposing)
         {
-            // The source is released after the base disposal and must still be the
-            // ChildCollectionListener set in Setup.
+            // The source is released after the base disposal.
             base.Dispose(disposing);
-            ((ChildCollectionListener)CollectionView.Source).Dispose();
+            _source?.Dispose();
         }
 
         protected override void ApplyBindings()
         {
             var set = this.CreateBindingSet<TextCollectionViewTableViewCell, TextCollectionTableCellViewModel>();
             // Only the header is bound; SubCategoryLabel keeps its layout text.
-            set.Bind(CategoryLabel).To(x => x.Header);
+            set.Bind(CategoryLabel).To(x => x.Title);
+            set.Bind(_source).For(v => v.ItemsSource).To(x => x.Categories);
+            set.Bind(_source).For(v => v.SelectionChangedCommand).To(x => x.ItemSelectedCommand);
             set.Apply();
         }
 

@@ -14,6 +14,8 @@ namespace Ralmevik.Core.Tools.Enums
         B3Bold,
         B4,
         B4Bold,
-        B2Italic
+        B2Italic,
+        LargeMedium,
+        Medium
     }
 }

@@ -6,6 +6,8 @@ namespace Ralmevik.Core.Tools.Enums
     public enum TextStyleEnum
     {
         Regular,
+        /// <summary>Bold at the subtitle size (16).</summary>
+        Subtitle1Bold,
         Semibold,
         Bold
     }

@@ -49,7 +49,14 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public int ListItemsCount { get => _listItemsCount; set => RaiseAndSetIfChanged(ref _listItemsCount, value); }
 
+        /// <summary>Whether a tap on the row itself selects it.</summary>
+        public bool IsSelectable { get; protected set; }
+
         protected IAggregatedServices _aggregatesServices;
+
+        /// <summary>The app colour a theme key names; secondary content is the body text grey.</summary>
+        private static Color GetColorForSelectedKey(string key)
+            => key == ColorNames.Color_Content_Secondary ? Colors.GreyishBrown : Colors.Black;
 
         public BaseHeaderTextWithFeatureListViewModel(IAggregatedServices aggregatedServices)
         {

@@ -62,5 +62,6 @@ public partial class NewSearchBarCellViewModel : BaseCellViewModel
         OnSearchBarTapped = onSearchBarTapped;
         Title = Searchtitle;
         ImageSource = image;
+        _viewCartCommand = viewCartIconCommand;
     }
 }

@@ -30,5 +30,9 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// Virtual so derived cells can supply their own selection command.
         /// </summary>
         public virtual IMvxAsyncCommand CellSelectedCommand { get; }
+
+        public PlainTextWithThumbnailImageCellViewModel(string title = null) : base(title)
+        {
+        }
     }
 }

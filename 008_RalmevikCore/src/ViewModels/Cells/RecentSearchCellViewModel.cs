@@ -8,6 +8,15 @@ namespace Ralmevik.Core.ViewModels.Cells
 
     public class RecentSearchCellViewModel : PlainTextWithDetailsImageCellViewModel
     {
+        public RecentSearchCellViewModel(string title, string image) : base(title, image, null)
+        {
+        }
+
+        /// <summary>Runs with the row's suggestion when CellSelectionCommand runs.</summary>
+        public Func<SearchSuggestion, Task> CellSelected { get; set; }
+
+        public MvvmCross.Commands.IMvxAsyncCommand CellSelectionCommand { get; private set; }
+
         public SearchSuggestion SearchSuggestion
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -144,8 +144,8 @@ namespace Ralmevik.Core.ViewModels.Shop
                 }
 
                 // The count is read before any page has loaded and is set again once the first
-                // page arrives.
-                TotalProductsCellViewModel totalProductsCell = new TotalProductsCellViewModel(items.TotalCount);
+                // page arrives. Its filter link opens the filters.
+                TotalProductsCellViewModel totalProductsCell = new TotalProductsCellViewModel(items.TotalCount) { OnFilterClick = FilterCommand };
                 items.Add(totalProductsCell);
 
                 // The first page must be loaded before the count is set; the total comes from that

@@ -73,6 +73,7 @@ public class ShopTabViewController : BaseViewController<ShopTabViewModel>
         set.Bind(CategoriesCollectionView).To(vm => vm.ListItems);
 
         set.Bind(YourStoreLabel).To(vm => vm.SelectedStoreName);
+        set.Bind(ChangeButton).To(vm => vm.SelectStoreCommand);
 
         set.Bind(SearchBar).For(nameof(SearchBar.OnEditingStarted)).To(vm => vm.OnEditingStartedCommand);
         set.Apply();

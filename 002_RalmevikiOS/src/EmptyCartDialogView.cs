@@ -64,7 +64,7 @@ namespace Ralmevik.iOS
 
 			// ShopNow and Dismiss are bound to the buttons' default event, while the other dialogs
 			// name TouchUpInside explicitly.
-			set.Bind(ShopNowButton).To(vm => vm.ShopNowCommand);
+			set.Bind(ShopNowButton).To(vm => vm.ShopNowButtonCommand);
 			set.Bind(DismissButton).To(vm => vm.DismissCommand);
 
 			set.Apply();

@@ -71,11 +71,13 @@ namespace Ralmevik.iOS.View.Base
         {
             var set = this.CreateBindingSet<BaseViewController<TViewModel>, TViewModel>();
 
-            // These string paths are resolved at runtime; a view model without CartCount or IsBusy
+            // These string paths are resolved at runtime; a view model without CartItemCount or IsBusy
             // simply does not update.
             set.Bind(this).For(v => v.NavigationItemTitle).To("Title");
 
-            if (ShowCartIcon) set.Bind(_cartButton).For(v => v.Count).To("CartCount");
+            if (ShowCartIcon) set.Bind(_cartButton).For(v => v.Count).To("CartItemCount");
+            // A tap on the cart button opens the cart.
+            if (ShowCartIcon) set.Bind(_cartButton).To("ViewCartCommand");
             
             set.Bind(this).For(v => v.IsBusy).To("IsBusy");
 

@@ -1,10 +1,9 @@
 using Foundation;
 using Ralmevik.DTO.Constants;
-using Ralmevik.DTO.MetaResponses;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.iOS.ViewModel.Address;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -49,8 +48,8 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         protected override void Setup()
         {
-            AdditionalPickupFirstNameTextField.Font = MetaConstants.MetropolisRegular16;
-            AdditionalPickupLastNameTextField.Font = MetaConstants.MetropolisRegular16;
+            AdditionalPickupFirstNameTextField.Font = FontHelper.SystemRegularFontWithSize(16);
+            AdditionalPickupLastNameTextField.Font = FontHelper.SystemRegularFontWithSize(16);
         }
 
         /// <summary>
@@ -59,21 +58,17 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         protected override void ApplyBindings()
         {
-            var set = CreateBindingSet<AdditionPickupPersonTableViewCell, AdditionPickupFormViewModel>();
-            set.Bind(MainView).For(v => v.BackgroundColor).To(vm => vm.BackGroundColor).WithConversion(StringToUIColorValueConverter.Instance);
-            // These bind the layer color with a CGColor converter rather than the view's
-            // BackgroundColor.
-            set.Bind(AdditionalFirstNameView).For(v => v.Layer.BackgroundColor).To(vm => vm.BackGroundColor).WithConversion(StringToCGColorValueConverter.Instance);
-            set.Bind(AdditionalPickupLastNameView).For(v => v.Layer.BackgroundColor).To(vm => vm.BackGroundColor).WithConversion(StringToCGColorValueConverter.Instance);
-            set.Bind(AdditionalPickupFirstNameTextField).For(v => v.AttributedPlaceholder).To(vm => vm.FirstName).WithConversion(PlaceholderStingToAttributedStringValueConverter.Instance);
-            set.Bind(AdditionalPickupLastNameTextField).For(v => v.AttributedPlaceholder).To(vm => vm.LastName).WithConversion(PlaceholderStingToAttributedStringValueConverter.Instance);
-            set.Bind(AdditionalPickupFirstNameTextField).For(v => v.AttributedText).To(vm => vm.FirstNameValue).WithConversion(StringToAttributedStringValueConverter.Instance);
-            set.Bind(AdditionalPickupLastNameTextField).For(v => v.AttributedText).To(vm => vm.LastNameValue).WithConversion(StringToAttributedStringValueConverter.Instance);
-            set.Bind(AdditionalPickupButton).For(v => v.TintColor).To(vm => vm.HeaderTextColor).WithConversion(StringToUIColorValueConverter.Instance);
+            var set = this.CreateBindingSet<AdditionPickupPersonTableViewCell, Ralmevik.Core.ViewModels.Cells.AdditionPickupPersonCellViewModel>();
+            set.Bind(MainView).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion(new MvvmCross.Plugin.Color.Platforms.Ios.MvxNativeColorValueConverter());
+            // The names typed in the form go both ways; the button opens the form, then submits it.
+            set.Bind(AdditionalPickupFirstNameTextField).To(vm => vm.AdditionalpickupFirstName);
+            set.Bind(AdditionalPickupLastNameTextField).To(vm => vm.AdditionalpickupLastName);
+            set.Bind(AdditionalPickupButton).For(v => v.BindTitle()).To(vm => vm.AdditionalPickupButtonTitle);
+            set.Bind(AdditionalPickupButton).To(vm => vm.AdditionalpickupCommand);
             // Binding to this cell passes the view model flags into the setters above on every
             // change.
-            set.Bind(this).For(v => v.AdditinalPickupViewVisibility).To(vm => vm.AdditinalPickupViewVisibility);
-            set.Bind(this).For(v => v.AdditionalPickupButtonVisibility).To(vm => vm.AdditionalPickupButtonVisibility);
+            set.Bind(this).For(nameof(AdditinalPickupViewVisibility)).To(vm => vm.AdditionalPickUpFormVisibility);
+            set.Bind(this).For(nameof(AdditionalPickupButtonVisibility)).To(vm => vm.AdditionalPickUpButtonVisibility);
             set.Apply();
             base.ApplyBindings();
         }

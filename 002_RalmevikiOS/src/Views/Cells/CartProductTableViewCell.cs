@@ -69,7 +69,29 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         protected override void ApplyBindings()
         {
-
+            var set = MvvmCross.Binding.BindingContext.MvxBindingContextOwnerExtensions.CreateBindingSet<CartProductTableViewCell, Ralmevik.Core.ViewModels.Cells.CartProductCellViewModel>(this);
+            set.Bind(Name).To(vm => vm.Name);
+            set.Bind(Image).For(v => v.ImageUrl).To(vm => vm.ImageUrl);
+            set.Bind(Price).To(vm => vm.Price);
+            set.Bind(QtyLabel).To(vm => vm.QuantityLabel);
+            set.Bind(Qty).To(vm => vm.Quantity);
+            // A tap on the quantity opens the quantity picker; Remove takes the item out.
+            set.Bind(QtyWrapper).For(v => v.BindTap()).To(vm => vm.ChangeQuantityCommand);
+            set.Bind(Remove).For(v => v.BindTitle()).To(vm => vm.RemoveLabel);
+            set.Bind(Remove).To(vm => vm.RemoveCommand);
+            // Ship to address or pick up in store: a tap on either option switches to it, and
+            // Change picks another store.
+            set.Bind(ShipmentOptionTitleLabel).To(vm => vm.ShippingOptionTitle);
+            set.Bind(ShipmentOptionDetailLabel).To(vm => vm.ShippingOptionDetail);
+            set.Bind(ShipToHomeContainer).For(v => v.BindTap()).To(vm => vm.ChangeShippingOptionCommand);
+            set.Bind(StorePickupTitleLabel).To(vm => vm.StorePickupTitle);
+            set.Bind(StorePickupDetailLabel).To(vm => vm.StorePickupDetail);
+            set.Bind(StorePickupContainer).For(v => v.BindTap()).To(vm => vm.ChangeShippingOptionCommand);
+            set.Bind(SelectedShipToAddressImage).For(v => v.Image).To(vm => vm.ShipToAddressSelectedImage).WithConversion(new ImageNameToUIImageConverter());
+            set.Bind(SelectedStorePickupImage).For(v => v.Image).To(vm => vm.StorePickupSelectedImage).WithConversion(new ImageNameToUIImageConverter());
+            set.Bind(Change).For(v => v.BindTitle()).To(vm => vm.ChangeButtonTitle);
+            set.Bind(Change).To(vm => vm.ChangeStoreCommand);
+            set.Apply();
         }
         /// <summary>
         /// Called by the base cell; may run more than once for a reused cell.

@@ -3,6 +3,7 @@ using UIKit;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.Core.Resources;
 using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross;
@@ -61,25 +62,22 @@ namespace Ralmevik.iOS.Views.Cells
             this.LeadingConstraints.Constant = this.NeedMargin;
             this.TrailingConstraints.Constant = -this.NeedMargin;
 
-            var set = this.CreateBindingSet<EntryCardTableViewCell, EntryCardTableViewCellModel>();
+            var set = this.CreateBindingSet<EntryCardTableViewCell, EntryCardCellViewModel>();
             set.Bind(this.TitleLabel).To(vm => vm.Title);
+            set.Bind(this.EntryTextField).To(vm => vm.Value);
             // The error highlight is bound to the constant false, so it always shows the non-error
             // colour through the converter.
             set.Bind(this.CardEntryView).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
             set.Bind(this.EntryTextField).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
-            // Hidden is the inverse of ShowScanButton, hence the InverseBoolConverter.
-            set.Bind(this.ScanButton).For(v => v.Hidden).To(vm => vm.ShowScanButton).WithConversion<InverseBoolConverter>();
-            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequired);
-            // Set the default image path before the URL so the fallback is known when the URL
-            // binding loads.
-            set.Bind(this.CardImage).For(i => i.DefaultImagePath).To(vm => vm.DefaultCardImagePath);
+            // The scan button runs the card scan.
+            set.Bind(this.ScanButton).To(vm => vm.ScanCommand);
+            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequiredVisibile);
 
 
             set.Bind(this.CardImage)
                .For(i => i.ImageUrl)
-               .To(vm => vm.CardImageUrl);
+               .To(vm => vm.CardImage);
 
-            set.Bind(this.EntryTextField).For(v => v.EditingEnded).To(vm => vm.EditingEndedCommand);
             set.Apply();
 
         }

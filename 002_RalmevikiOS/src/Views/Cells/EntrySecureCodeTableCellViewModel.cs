@@ -3,6 +3,7 @@ using UIKit;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.Core.Resources;
 using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross;
@@ -40,16 +41,13 @@ namespace Ralmevik.iOS.Views.Cells
             this.LeadingConstraints.Constant = this.NeedMargin;
             this.TrailingConstraints.Constant = -this.NeedMargin;
 
-            var set = this.CreateBindingSet<EntrySecureCodeTableCellViewModel, SecureCodeEntryTableCellVM>();
+            var set = this.CreateBindingSet<EntrySecureCodeTableCellViewModel, EntrySecureCodeCellViewModel>();
             set.Bind(this.TitleLabel).To(vm => vm.Title);
-            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequired);
+            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequiredVisibile);
 
             set.Bind(this.SecurityCodeField).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
-            // Value is bound two-way, and EditingEnded fires the view model command when editing
-            // finishes.
+            // The text is bound two-way to the code.
             set.Bind(this.SecurityCodeField).To(vm => vm.Value);
-            set.Bind(this.SecurityCodeField).For(v => v.Value).To(vm => vm.Value).TwoWay();
-            set.Bind(this.SecurityCodeField).For(v => v.EditingEnded).To(vm => vm.EditingEndedCommand);
             set.Apply();
         }
 

@@ -35,11 +35,17 @@ namespace Ralmevik.iOS.Views.Cells
         }
 
         /// <summary>
-        /// There are no bindings yet, so the outlets keep whatever the nib sets on them.
+        /// The payment or address detail: a title, up to three lines and the card image.
         /// </summary>
         protected override void ApplyBindings()
         {
-
+            var set = MvvmCross.Binding.BindingContext.MvxBindingContextOwnerExtensions.CreateBindingSet<OrderConfirmationDetailTableViewCell, Ralmevik.Core.ViewModels.Cells.OrderConfirmationDetailCellViewModel>(this);
+            set.Bind(Title).To(vm => vm.Title);
+            set.Bind(Line1).To(vm => vm.Line1);
+            set.Bind(Line2).To(vm => vm.Line2);
+            set.Bind(Line3).To(vm => vm.Line3);
+            set.Bind(Image).For(v => v.ImageUrl).To(vm => vm.Image);
+            set.Apply();
         }
 
         [Outlet]

@@ -34,7 +34,10 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         protected override void ApplyBindings()
         {
-
+            var set = MvvmCross.Binding.BindingContext.MvxBindingContextOwnerExtensions.CreateBindingSet<OrderConfirmationHeaderTableViewCell, Ralmevik.Core.ViewModels.Cells.OrderConfirmationHeaderCellViewModel>(this);
+            set.Bind(Title).To(vm => vm.Title);
+            set.Bind(Subtitle).To(vm => vm.Subtitle);
+            set.Apply();
         }
 
         [Outlet]

@@ -5,6 +5,8 @@ using Ralmevik.iOS.Views.Cells.MotionSensor;
 using Ralmevik.iOS.CustomControls;
 using CoreGraphics;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.Core.iOS.Binding.Target;
 using Ralmevik.Core.iOS.Binding.Target.Theme;
 using Ralmevik.Core.Control.Button;
@@ -56,7 +58,22 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         protected override void ApplyBindings()
         {
-
+            var set = this.CreateBindingSet<OrderDetailsCartProductTableViewCell, Ralmevik.Core.ViewModels.Cells.OrderDetailsCartProductCellViewModel>();
+            set.Bind(Name).To(vm => vm.Name);
+            set.Bind(Image).For(v => v.ImageUrl).To(vm => vm.ImageUrl);
+            set.Bind(PriceLabel).To(vm => vm.PriceLabel);
+            set.Bind(Price).To(vm => vm.Price);
+            set.Bind(QtyLabel).To(vm => vm.QuantityLabel);
+            set.Bind(Qty).To(vm => vm.Quantity);
+            set.Bind(StorePickupTitleLabel).To(vm => vm.StorePickupTitle);
+            set.Bind(StorePickupDetailLabel).To(vm => vm.StorePickupDetail);
+            set.Bind(EditButton).To(vm => vm.EditCommand);
+            set.Bind(EditButton).For(v => v.BindTitle()).To(vm => vm.EditButtonTitle);
+            set.Bind(EditButton).For(v => v.BindVisible()).To(vm => vm.ShowEdit);
+            set.Bind(AddToCart).To(vm => vm.AddToCartCommand);
+            set.Bind(AddToCart).For(v => v.BindTitle()).To(vm => vm.AddToCartText);
+            set.Bind(AddToCart).For(v => v.BindVisible()).To(vm => vm.IsAddToCartVisible);
+            set.Apply();
         }
 
         /// <summary>

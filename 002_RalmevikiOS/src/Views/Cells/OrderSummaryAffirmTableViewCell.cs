@@ -35,7 +35,7 @@ namespace Ralmevik.iOS.Views.Cells
         {
             // Subscribes on every ApplyBindings call, so repeated calls add duplicate handlers;
             // nothing here ever unsubscribes.
-            this.DataContextChanged += BindingContext_DataContextChanged;
+            BindingContext.DataContextChanged += BindingContext_DataContextChanged;
         }
 
         private void BindingContext_DataContextChanged(object sender, EventArgs e)

@@ -1,4 +1,5 @@
 using Foundation;
+using MvvmCross.Binding.BindingContext;
 using Ralmevik.Core.ViewModels.Order;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Helpers;
@@ -8,8 +9,8 @@ using UIKit;
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
-    /// Saved card cell. Setup and ApplyBindings are empty, so none of the card, CVV or error
-    /// outlets are filled or updated by this class.
+    /// Saved card cell of the order summary: the card, the security code typed for it, its error
+    /// and the edit and security-code info buttons.
     /// </summary>
     [Foundation.Register("OrderSummaryPaymentMethodTableViewCell")]
     public class OrderSummaryPaymentMethodTableViewCell : BaseTableViewCell
@@ -47,6 +48,16 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<OrderSummaryPaymentMethodTableViewCell, Ralmevik.Core.ViewModels.Cells.OrderSummaryPaymentMethodCellViewModel>();
+            set.Bind(CardTitleLabel).To(vm => vm.CardTitle);
+            set.Bind(CardHolderLabel).To(vm => vm.HolderName);
+            set.Bind(ExpirationDateLabel).To(vm => vm.ExpirationDate);
+            set.Bind(CardImage).For(v => v.ImageUrl).To(vm => vm.CardImage);
+            set.Bind(CVVEntry).To(vm => vm.SecurityCode);
+            set.Bind(ErrorLabel).To(vm => vm.ErrorText);
+            set.Bind(EditButton).To(vm => vm.EditButtonCommand);
+            set.Bind(CVVInfoButton).To(vm => vm.CVVInfoButtonCommand);
+            set.Apply();
         }
 
         /// <summary>

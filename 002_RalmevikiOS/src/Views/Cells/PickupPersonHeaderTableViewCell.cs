@@ -7,6 +7,7 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.Resources.iOS.Managers;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -21,12 +22,12 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             this.ClearBindings();
-            var bindingSet = this.CreateBindingSet<PickupPersonHeaderTableViewCell, PickupPersonsHeaderViewModel>();
+            var bindingSet = this.CreateBindingSet<PickupPersonHeaderTableViewCell, Ralmevik.Core.ViewModels.Cells.PickupPersonHeaderCellViewModel>();
 
             bindingSet.Bind(TitleLabel).To(vm => vm.Title);
-            bindingSet.Bind(AddButton).To(vm => vm.AddButtonTitle);
-            // The image is a constant asset, so only the title follows the view model.
-            bindingSet.Bind(AddButton).For("Image").ToConstant(ImageAssetsManager.GetImageAsset(ConfigKeys.AddPickupPerson));
+            // The button shows whether a pickup person is added and turns that on or off.
+            bindingSet.Bind(AddButton).For(v => v.BindTitle()).To(vm => vm.PickupPersonButtonTitle);
+            bindingSet.Bind(AddButton).To(vm => vm.ChangePickupCommand);
 
             bindingSet.Apply();
         }

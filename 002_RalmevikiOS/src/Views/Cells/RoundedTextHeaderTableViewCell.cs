@@ -22,7 +22,12 @@ namespace Ralmevik.iOS.Views.Cells
         {
         }
 
-        protected override void ApplyBindings() { }
+        protected override void ApplyBindings()
+        {
+            var set = this.CreateBindingSet<RoundedTextHeaderTableViewCell, Ralmevik.Core.ViewModels.Cells.RoundedTextHeaderCellViewModel>();
+            set.Bind(TextHeaderLabel).To(vm => vm.HeaderText);
+            set.Apply();
+        }
 
         /// <summary>
         /// Write-only flag that rounds both sides. Every false value clears all rounding, so

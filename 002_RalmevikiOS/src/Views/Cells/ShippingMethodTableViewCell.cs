@@ -3,7 +3,8 @@
 using System;
 using System.Runtime.CompilerServices;
 using Foundation;
-using Ralmevik.Core.MvxConverters;
+using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Base;
 using Ralmevik.Core.ViewModels.Cells.Checkout;
 using Ralmevik.Core.ViewModels.Checkout;
@@ -26,6 +27,8 @@ namespace Ralmevik.iOS.Views.Cells;
 public class ShippingMethodTableViewCell : BaseTableViewCell
 {
     #region Construction
+
+    public static readonly UINib Nib;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     static ShippingMethodTableViewCell()
@@ -53,7 +56,6 @@ public class ShippingMethodTableViewCell : BaseTableViewCell
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void Setup()
     {
-        AddTopBorder = false;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -61,22 +63,20 @@ public class ShippingMethodTableViewCell : BaseTableViewCell
     {
         // The work is deferred until the binding context exists. The title is underlined before
         // the bindings are applied, and it takes its starting text from the label as it stands.
-        this.DelayBind(() =>
+        BindingContext.DelayBind(() =>
         {
-            TitleLabel.AttributedText = new NSAttributedString(TitleLabel.Text, new UIStringAttributes
+            TitleLabel.AttributedText = new NSAttributedString(TitleLabel.Text ?? string.Empty, new UIStringAttributes
             {
                 UnderlineStyle = NSUnderlineStyle.Single
             });
-            // The radio image comes from IsSelected through SelectRadioButtonValueConverter. A tap
-            // on the title runs the view model's shipping-info command.
-            var set = this.CreateBindingSet<ShippingMethodTableViewCell, ShippingMethodsOptionsCellViewModel>();
-            set
-                .CreateInlineBinding(TitleLabel, button => button.Text, viewModel => viewModel.Name)
-                .CreateInlineBinding(PriceLabel, button => button.Text, viewModel => viewModel.Description)
-                .CreateBinding(RadioButtonImage).For(targ => targ.Image).To(viewModel => viewModel.IsSelected)
-                .WithConversion<SelectRadioButtonValueConverter>()
-                .CreateBinding(TitleLabel.GetTapGestureRecognizer()).For(ges => ges.WeakBindCommand).To<ShippingMethodsOptionsCellViewModel>(vm => vm.OnShippingMethodInfoRequestCommand)
-                .Apply();
+            // The radio image follows the selection (SelectedImage names the checked or unchecked
+            // image).
+            var set = this.CreateBindingSet<ShippingMethodTableViewCell, ShippingMethodCellViewModel>();
+            set.Bind(TitleLabel).To(viewModel => viewModel.Title);
+            set.Bind(PriceLabel).To(viewModel => viewModel.Price);
+            set.Bind(RadioButtonImage).For(targ => targ.Image).To(viewModel => viewModel.SelectedImage)
+                .WithConversion(new ImageNameToUIImageConverter());
+            set.Apply();
         });
     }
 

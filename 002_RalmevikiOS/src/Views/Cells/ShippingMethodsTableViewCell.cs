@@ -2,7 +2,9 @@
 
 using System.Runtime.CompilerServices;
 using Foundation;
-using Ralmevik.Core.MvxConverters;
+using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.iOS.DataSources;
 using Ralmevik.Core.ViewModels.Cells.Checkout;
 using Ralmevik.Core.ViewModels.Checkout;
 using Ralmevik.iOS.CustomControls;
@@ -19,6 +21,8 @@ namespace Ralmevik.iOS.Views.Cells;
 public class ShippingMethodsTableViewCell : BaseTableViewCell
 {
     #region Construction
+
+    public static readonly UINib Nib;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     static ShippingMethodsTableViewCell()
@@ -49,7 +53,7 @@ public class ShippingMethodsTableViewCell : BaseTableViewCell
     public int RoundBottom
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        set => RootView.RoundBottom(value);
+        set => RootView.RoundBottomOnly(value, null);
     }
 
     #endregion
@@ -59,23 +63,20 @@ public class ShippingMethodsTableViewCell : BaseTableViewCell
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void Setup()
     {
-        AddTopBorder = false;
-        // The inner list gets the cell's tooltip service so that its rows can show tooltips.
-        ShippingMethodsTableView.TooltipService = TooltipService;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void ApplyBindings()
     {
-        // The list's maximum content height depends on whether shipping methods refresh on load:
-        // 94 points when they do, 800 otherwise. The item source is rebuilt as an array from the
-        // observable collection.
-        this
-            .CreateInlineBinding(ShippingMethodsTableView, view => view.ContentSizeMax, vm => vm.RefreshShippingMethodsOnLoad, state => state ? 94 : 800)
-            .For(v => v.ItemsSource)
-            .To<ShippingMethodsCellViewModel>(vm => vm.ShippingMethods)
-            .WithConversion<ObservableCollectionToArrayValueConverter<ShippingMethodsOptionsCellViewModel>>()
-            .Apply();
+        // The inner list shows one row per shipping method (each by the cell named after its
+        // view model); a tap on a row selects that method.
+        var source = new PolymorphicTableViewSource(ShippingMethodsTableView, null);
+        ShippingMethodsTableView.Source = source;
+        var set = this.CreateBindingSet<ShippingMethodsTableViewCell, ShippingMethodsCellViewModel>();
+        set.Bind(source).For(v => v.ItemsSource).To(vm => vm.ListItems);
+        set.Bind(source).For(v => v.SelectionChangedCommand).To(vm => vm.ItemSelectedCommand);
+        set.Bind(this).For(nameof(RoundBottom)).To(vm => vm.RoundBottom);
+        set.Apply();
     }
 
     #endregion

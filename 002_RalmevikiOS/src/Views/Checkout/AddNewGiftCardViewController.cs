@@ -2,6 +2,8 @@ using Foundation;
 using System.Collections.Generic;
 using UIKit;
 using MvvmCross.Commands;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.Core.Common.Constants;
 using Ralmevik.Core.Common.Events;
 using Ralmevik.Core.Common.Helpers;
@@ -26,7 +28,7 @@ namespace Ralmevik.iOS.Views.Checkout
 		#region Fields
 
 		/// <summary>
-		/// These anchor button fields are not used anywhere in the code shown here.
+		/// The anchor (save) button under the list; the cancel button is not used.
 		/// </summary>
 		private UIButton _anchorButton;
 		private RoundedCornerButton _anchorCancelButton;
@@ -34,14 +36,14 @@ namespace Ralmevik.iOS.Views.Checkout
 		#region Properties
 
 		/// <summary>
-		/// Each GiftCardMenuItemViewModel row is shown with a GiftCardItemCell. A new list is built
-		/// on every read.
+		/// Each EntryCellViewModel row (card number, PIN) is shown with an EntryTableViewCell. A new
+		/// list is built on every read.
 		/// </summary>
 		public override IEnumerable<ICellMapping> ViewModelMappings {
 			get 
 			{
 				return new List<ICellMapping> {
-					new CellMapping<PlainCell, GiftCardMenuItemViewModel, GiftCardItemCell>()				};
+					new CellMapping<Ralmevik.Core.ViewModels.Cells.EntryCellViewModel, Ralmevik.iOS.Views.Cells.EntryTableViewCell>()				};
 			}
 		}
 		#endregion
@@ -59,11 +61,20 @@ namespace Ralmevik.iOS.Views.Checkout
 		}
 
 		/// <summary>
-		/// Binds nothing, so the list content comes only from the base list controller and the cell
-		/// mapping.
+		/// The list comes from the base list controller and the cell mapping; the anchor button under
+		/// it saves the card.
 		/// </summary>
 		protected override void ApplyBindings()
 		{
+			base.ApplyBindings();
+
+			_anchorButton = new UIButton(UIButtonType.System);
+			TableView.TableFooterView = _anchorButton;
+
+			var set = this.CreateBindingSet<AddNewGiftCardViewController, AddNewGiftCardViewModel>();
+			set.Bind(_anchorButton).For(v => v.BindTitle()).To(vm => vm.AnchorButtonTitle);
+			set.Bind(_anchorButton).To(vm => vm.AnchorButtonCommand);
+			set.Apply();
 		}
 		#endregion
 

@@ -4,6 +4,7 @@ using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.iOS.Tools.Helpers;
 using UIKit;
 using CoreGraphics;
@@ -114,6 +115,14 @@ namespace Ralmevik.iOS.Views.Checkout
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
+
+            var set = this.CreateBindingSet<CartViewController, CartViewModel>();
+            set.Bind(SubtotalLabel).To(vm => vm.SubtotalTitle);
+            set.Bind(PriceLabel).To(vm => vm.Subtotal);
+            set.Bind(CheckoutButton).To(vm => vm.CheckoutCommand);
+            set.Bind(CheckoutButton).For(v => v.BindTitle()).To(vm => vm.CheckoutButtonTitle);
+            set.Bind(AnchorView).For(v => v.BindVisible()).To(vm => vm.AnchorViewVisible);
+            set.Apply();
         }
 
         /// <summary>

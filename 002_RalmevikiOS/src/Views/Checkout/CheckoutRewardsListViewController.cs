@@ -19,20 +19,8 @@ namespace Ralmevik.iOS.Views.Checkout
             {
                 return new System.Collections.Generic.List<Ralmevik.iOS.Tools.Helpers.ICellMapping>
                 {
-                    this.RewardsRegularHeader,
-                    this.RewardsSpecialHeader,
-                    this.WarrantyRegisterForm,
-                    this.RewardProductItem,
-                    this.CategoryHeaderAndDropdown,
-                    this.ButtonCell,
-                    this.CustomemrInfoFormCell,
-                    this.QuantityEditor,
-
-                    //adding AffirmOptions: 
-                    this.AffirmOptionsCell,
-
-                    //* sSurcharge Cell
-                    this.SurchargeCell                     
+                    // Each reward row (a CheckoutRewardsCellViewModel) is shown by the reward list cell.
+                    new CellMapping<Ralmevik.Core.ViewModels.Cells.RewardListCellViewModel, Ralmevik.iOS.Views.Cells.RewardListTableViewCell>()
                 };
             }
         }

@@ -1,8 +1,8 @@
 using Foundation;
 using Ralmevik.DTO.Constants;
-using Ralmevik.DTO.MetaResponses;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.iOS.ViewModel.Checkout;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Plugin.Color.Platforms.Ios;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
 
@@ -10,7 +10,7 @@ namespace Ralmevik.iOS.Views.Checkout
 {
     /// <summary>
     /// Table cell for a single header label whose text and colors all come from
-    /// MarginedTextHeaderViewModel.
+    /// MarginedTextHeaderCellViewModel.
     /// </summary>
     [Register("MarginedTextHeaderTableViewCell")]
     public class MarginedTextHeaderTableViewCell : BaseTableViewCell
@@ -25,10 +25,10 @@ namespace Ralmevik.iOS.Views.Checkout
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
-            var set = CreateBindingSet<MarginedTextHeaderTableViewCell, MarginedTextHeaderViewModel>();
-            set.Bind(TextHeaderLabel).For(v => v.Text).To(vm => vm.Text);
-            set.Bind(TextHeaderLabel).For(v => v.TextColor).To(vm => vm.HeaderTextColor).WithConversion(StringToUIColorValueConverter.Instance);
-            set.Bind(TextHeaderLabel).For(v => v.BackgroundColor).To(vm => vm.BackGroundColor).WithConversion(StringToUIColorValueConverter.Instance);
+            var set = this.CreateBindingSet<MarginedTextHeaderTableViewCell, MarginedTextHeaderCellViewModel>();
+            set.Bind(TextHeaderLabel).For(v => v.Text).To(vm => vm.HeaderText);
+            set.Bind(TextHeaderLabel).For(v => v.TextColor).To(vm => vm.TextColor).WithConversion(new MvxNativeColorValueConverter());
+            set.Bind(TextHeaderLabel).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion(new MvxNativeColorValueConverter());
             set.Apply();
         }
 

@@ -38,10 +38,10 @@ namespace Ralmevik.iOS.Views.Checkout
 		{
 			base.ViewDidLoad();
 
-			// Replaces the default back item so closing always runs ViewModel.GoBack.
+			// Replaces the default back item so closing always runs the view model's BackCommand.
 			_backButton = new CustomLeftCloseButton(delegate
 			{
-				ViewModel.GoBack();
+				ViewModel.BackCommand.Execute();
 			});
 
 			NavigationItem.SetLeftBarButtonItems(new[] { _backButton }, false);

@@ -7,6 +7,7 @@ using Foundation;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using PassKit;
 using Ralmevik.Core.Models;
+using Ralmevik.Core.Tools.Extensions;
 using Newtonsoft.Json;
 using System.Linq;
 using Ralmevik.iOS.View.Base;
@@ -33,7 +34,7 @@ namespace Ralmevik.iOS.Views.Checkout
 {
     /// <summary>
     /// Order summary screen: binds totals and buttons, and acts as the delegate for the Apple Pay
-    /// sheet and for Affirm checkout.
+    /// sheet. This version's summary offers no Affirm checkout, so its Affirm button stays hidden.
     /// </summary>
     [Register(nameof(OrderSummaryViewController))]
     public class OrderSummaryViewController : BaseListViewController<OrderSummaryViewModel>, IPKPaymentAuthorizationViewControllerDelegate, IAffirmCheckoutDelegate
@@ -44,10 +45,20 @@ namespace Ralmevik.iOS.Views.Checkout
 
         /// <summary>
         /// Set once Apple Pay hands over a token. It is cleared when authorization starts and again
-        /// after a failed order.
+        /// once the token is handed to the view model.
         /// </summary>
         private bool _didAuthorize;
-        private bool _didAuthorizeAffirm;
+
+        /// <summary>
+        /// The view model's pending request for a device payment: answered with the token once
+        /// Apple Pay hands one over, or with null when the sheet closes without one.
+        /// </summary>
+        private PlatformPaymentAuthorizationArgs _authorizationArgs;
+
+        /// <summary>
+        /// What the open Apple Pay sheet shows, built from the basket when the sheet is requested.
+        /// </summary>
+        private OrderSummaryApplePayViewModel ApplePayViewModel { get; set; }
 
         #endregion
 
@@ -62,17 +73,31 @@ namespace Ralmevik.iOS.Views.Checkout
         public IMvxInteraction<PlatformPaymentAuthorizationArgs> AuthorizePayment { 
             set => value.Requested += AuthorizeApplePay;
         }
-        public IMvxInteraction<PlatformPaymentAffirmAuthorizationArgs> AuthorizeAffirmPayment { 
-            set => value.Requested += AuthorizeAffirmPay;
-        }
         public override IEnumerable<ICellMapping> ViewModelMappings => OrderSummaryViewMappings.Mappings;
+
+        /// <summary>
+        /// The base list controller makes the table the whole view, so the grand total and the
+        /// place-order and device-payment buttons go under the rows, in the footer.
+        /// </summary>
+        public override void LoadView()
+        {
+            base.LoadView();
+
+            Footer.RemoveFromSuperview();
+            foreach (var view in new UIView[] { GrandTotalTitleLabel, GrandTotalLabel, PlaceOrderButton, ApplePayButton, AffirmPaymentButton })
+            {
+                view.RemoveFromSuperview();
+                Footer.AddSubview(view);
+            }
+            TableView.TableFooterView = Footer;
+        }
 
         public override void ViewDidLoad()
         {
             base.ViewDidLoad();
             _backButton = new CustomLeftCloseButton(delegate
             {
-                ViewModel.GoBack();
+                ViewModel.BackCommand.Execute();
             });
 
             NavigationItem.SetLeftBarButtonItems(new[] { _backButton }, false);
@@ -83,38 +108,30 @@ namespace Ralmevik.iOS.Views.Checkout
             AffirmPaymentButton.Layer.CornerRadius = 8;
             AffirmPaymentButton.ClipsToBounds = true;
 
-            // Affirm starts disabled; the IsAvailable binding turns it on later.
-            AffirmHelper.Instance.SetIsEnabled(false);
+            // No Affirm checkout in this version: its button stays hidden.
+            AffirmPaymentButton.Hidden = true;
         }
 
         public override void ViewWillAppear(bool animated)
         {
             base.ViewWillAppear(animated);
-            if(_viewModel.DigitalOrder)
-            {
-                // The UIColor components are 0–1 floats, so 255 is outside that range.
-                OrderSummaryTableView.BackgroundView.BackgroundColor= new UIColor(red: 255, green: 255, blue:255, alpha: 1);
-                AffirmHelper.Instance.CustomWidth = 200;
-                Footer.MakeColor(3);
-            }
         }
 
         protected override void ApplyBindings()
         {
             var set = this.CreateBindingSet<OrderSummaryViewController, OrderSummaryViewModel>();
 
-            set.Bind(PlaceOrderButton).To(vm => vm.PlaceOrderCommand);
-            set.Bind(GrandTotalLabel).To(vm => vm.OrderTotal);
-            set.Bind(this).For(nameof(AuthorizePayment)).To(vm => vm.AuthorizeApplePayInteraction);
-            set.Bind(this).For(nameof(AuthorizeAffirmPayment)).To(vm => vm.AuthorizeAffirmPayInteraction);
-            set.Bind(AffirmPaymentButton).To(vm => vm.AuthorizeAffirmCommand);
-            set.Bind(ApplePayButton).For(v=>v.BindHidden()).To(vm => vm.ApplePayAvailable).WithConversion("BoolToVisibility");
-            set.Bind(AffirmPaymentButton).For(v => v.BindHidden()).To(vm => vm.IsAvailable).WithConversion("BoolToVisibility");
-            set.Bind(this).For(v => v.Title).To(vm => vm.AffirmMonthlyPayment).WithConversion("StringFor");
-            set.Bind(AffirmHelper.Instance).For(a => a.CustomWidth).To(vm => vm.AffirmCustomWidth);
-            set.Bind(AffirmHelper.Instance).For(a => a.BottomText).To(vm => vm.AffirmMonthlyPayment);
-            set.Bind(AffirmHelper.Instance).For(a => a.BindEligibilityImageName()).To(vm => vm.AffirmMonthlyPayment).WithConversion("AffirmUIImage");
-            set.Bind(AffirmHelper.Instance).For(v => v.SetIsEnabled()).To(vm => vm.IsAvailable).WithConversion("SetIsEnabled");
+            base.ApplyBindings();
+
+            set.Bind(PlaceOrderButton).To(vm => vm.PlaceOrderButtonCommand);
+            set.Bind(PlaceOrderButton).For(v => v.BindTitle()).To(vm => vm.PlaceOrderButtonTitle);
+            set.Bind(PlaceOrderButton).For(v => v.BindVisible()).To(vm => vm.ShowStandardPaymentAnchorView);
+            set.Bind(GrandTotalLabel).To(vm => vm.GrandTotal);
+            set.Bind(this).For(nameof(AuthorizePayment)).To(vm => vm.AuthorizePaymentInPlatform);
+            // The device button places the order too: the view model then asks for the Apple Pay
+            // token through AuthorizePayment.
+            set.Bind(ApplePayButton).To(vm => vm.PlaceOrderButtonCommand);
+            set.Bind(ApplePayButton).For(v => v.BindVisible()).To(vm => vm.ShowDevicePaymentAnchorView);
             set.Apply();
         }
 
@@ -122,10 +139,7 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             base.ViewDidAppear(animated);
 
-            // Initialize and UpdateCart run on every appearance, including returns from the
-            // payment sheet or the Affirm pages.
-            ViewModel.Initialize();
-            ViewModel.UpdateCart();
+            // The view model reloads the basket itself each time the view appears.
         }
 
 
@@ -135,20 +149,20 @@ namespace Ralmevik.iOS.Views.Checkout
 
         private void AuthorizeApplePay(object sender, MvxValueEventArgs<PlatformPaymentAuthorizationArgs> vargs)
         {
-            // Requests are ignored while the view model reports Apple Pay unavailable.
-            if (_viewModel.ApplePayAvailable == false)
-                return;
+            _authorizationArgs = vargs.Value;
 
-            HandleApplePayAuthorization(vargs.Value.NeedsShippingInfo);
+            // Requests are answered without a token while the view model shows no device button.
+            if (ViewModel.ShowDevicePaymentAnchorView == false)
+            {
+                _authorizationArgs.OnPlatformAuthorizationResult(null);
+                return;
+            }
+
+            // Shipping information is asked for only when the basket has items to ship; a
+            // pickup-only basket gets the single store pickup method.
+            HandleApplePayAuthorization(ViewModel.Basket.HasShipItems());
         }
 
-        private void AuthorizeAffirmPay(object sender, MvxValueEventArgs<PlatformPaymentAffirmAuthorizationArgs> vargs)
-        {
-            if (_viewModel.IsAvailable == false)
-                return;
-            _viewModel.MarkOrderSummaryViewed();
-            HandleAffirmPayAuthorization();
-        }
 
         public void DidAuthorizePayment(PKPaymentAuthorizationViewController controller, PKPayment payment,
             Action<PKPaymentAuthorizationStatus> completion)
@@ -158,47 +172,44 @@ namespace Ralmevik.iOS.Views.Checkout
             // not an exception.
             var tokenData = string.IsNullOrEmpty(paymentDataJson) ? new JObject() : JObject.Parse(paymentDataJson);
 
-            var orderPaymentCardRequest = new OrderPaymentCardRequest();
-            orderPaymentCardRequest.TransactionId = payment.Token.TransactionIdentifier;
-            orderPaymentCardRequest.PaymentMethod = PlatformConstants.MasterCardDescription;
-            orderPaymentCardRequest.Signature = tokenData["signature"]?.ToString();
-            orderPaymentCardRequest.TokenPaymentNetwork = payment.Token.PaymentMethod.Network;
-            orderPaymentCardRequest.PaymentDetail = new PaymentDetail()
-            {
-                Data = tokenData["data"]?.ToString(),
-                Visa = new PaymentDetail.VisaPayment()
-                {
-                    PublicKeyHash = tokenData["header"]?["publicKeyHash"]?.ToString()
-                },
-            };
 
             // Marks a token as received before the order is placed.
             // PaymentAuthorizationViewControllerDidFinish checks this flag.
             _didAuthorize = true;
             controller.Dispose();
 
-            var deviceToken = new DevicePaymentData()
+            var deviceToken = new DevicePaymentToken()
             {
                 TransactionIdentifier = payment.Token.TransactionIdentifier,
-                PaymentData = paymentDataJson,
-                PaymentNetwork = payment.Token.PaymentMethod.Network,
-                CryptogramStatus = tokenData["version"]?.ToString(),
-                PaymentSignature = tokenData["signature"]?.ToString(),
-                PaymentPublicKeyHash = tokenData["header"]?["publicKeyHash"]?.ToString(),
+                PaymentData = new PaymentData
+                {
+                    Version = tokenData["version"]?.ToString(),
+                    Data = tokenData["data"]?.ToString(),
+                    Signature = tokenData["signature"]?.ToString(),
+                    Header = new Header
+                    {
+                        PublicKey = tokenData["header"]?["ephemeralPublicKey"]?.ToString(),
+                        KeyHash = tokenData["header"]?["publicKeyHash"]?.ToString(),
+                        TransactionId = tokenData["header"]?["transactionId"]?.ToString(),
+                    },
+                },
+                PaymentMethod = new Ralmevik.Core.Models.PaymentMethod
+                {
+                    DisplayName = payment.Token.PaymentMethod.DisplayName,
+                    Network = payment.Token.PaymentMethod.Network,
+                },
             };
 
-            // The continuation runs off the main thread, so completion and error handling are sent
-            // back to it. Success is reported to the sheet whatever the order result; failures
-            // surface later through HandleAuthorizationStatusCompletion.
-            ViewModel.PlaceOrderWithApplePay(orderPaymentCardRequest).ContinueWith(t =>
+            // The view model places the order with the token and reports any failure itself, so
+            // the sheet is told the payment went through and the flag is cleared again. A token
+            // that no request was waiting for keeps the flag, and the finish handler alerts.
+            if (_authorizationArgs != null)
             {
-                InvokeOnMainThread(() =>
-                {
-                    HUDIndicator.Shared.Dismiss();
-                    completion(PKPaymentAuthorizationStatus.Success);
-                    HandleAuthorizationStatusCompletion();
-                });
-            });
+                _authorizationArgs.OnPlatformAuthorizationResult(deviceToken);
+                _authorizationArgs = null;
+                _didAuthorize = false;
+            }
+            completion(PKPaymentAuthorizationStatus.Success);
         }
 
         [Export("paymentAuthorizationViewController:didSelectShippingMethod:handler:")]
@@ -208,16 +219,16 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             // With no grand-total item the sheet gets the current summary unchanged, and no
             // shipping cost is applied.
-            if (ViewModel.ApplePayViewModel.GrandTotalSummaryItem == null)
+            if (ApplePayViewModel.GrandTotalSummaryItem == null)
             {
-                completion(new PKPaymentRequestShippingMethodUpdate(ViewModel.ApplePayViewModel.PaymentSummaryItems));
+                completion(new PKPaymentRequestShippingMethodUpdate(ApplePayViewModel.PaymentSummaryItems));
                 return;
             }
 
-            ViewModel.ApplePayViewModel.ApplePayGrandTotal = await ViewModel.ApplyApplePayShippingMethod(
+            ApplePayViewModel.ApplePayGrandTotal = await ApplePayViewModel.ApplyApplePayShippingMethod(
                 shippingMethod.Identifier);
 
-            completion(new PKPaymentRequestShippingMethodUpdate(ViewModel.ApplePayViewModel.PaymentSummaryItems));
+            completion(new PKPaymentRequestShippingMethodUpdate(ApplePayViewModel.PaymentSummaryItems));
         }
 
         [Export("paymentAuthorizationViewController:didSelectShippingContact:completion:")]
@@ -225,7 +236,7 @@ namespace Ralmevik.iOS.Views.Checkout
             PKContact contact,
             PKPaymentShippingAddressSelected completion)
         {
-            var options = await ViewModel.ApplyApplePayAddressRequired(contact);
+            var options = await ApplePayViewModel.ApplyApplePayAddressRequired(contact);
 
             var status = PKPaymentAuthorizationStatus.Success;
 
@@ -234,24 +245,29 @@ namespace Ralmevik.iOS.Views.Checkout
             if (options.Count == 0)
                 status = PKPaymentAuthorizationStatus.InvalidShippingContact;
             completion(status,
-                options.Select(o => new PKShippingMethod() {Label = o.Text, Amount = NSDecimalNumber.Zero, Identifier = o.Id}).ToArray(),
-                ViewModel.ApplePayViewModel.PaymentSummaryItems);
+                options.Select(o => new PKShippingMethod() {Label = o.Name, Amount = NSDecimalNumber.Zero, Identifier = o.Id}).ToArray(),
+                ApplePayViewModel.PaymentSummaryItems);
         }
 
         /// <summary>
         /// The sheet is always dismissed. The alert appears only when a token was received and the
-        /// flag was not cleared by a failed order.
+        /// flag was not cleared by handing it to the view model.
         /// </summary>
         public void PaymentAuthorizationViewControllerDidFinish(PKPaymentAuthorizationViewController controller)
         {
             controller.DismissViewController(true, null);
             if (!_didAuthorize)
+            {
+                // Closed without a token: the view model stops placing the order.
+                _authorizationArgs?.OnPlatformAuthorizationResult(null);
+                _authorizationArgs = null;
                 return;
+            }
 
             UIAlertView alert = new UIAlertView()
             {
-                Title = StringsProvider.AppStrings._applePayErrorTitle,
-                Message = StringsProvider.AppStrings._applePayInvalidAddress,
+                Title = Ralmevik.Core.Tools.Strings.ApplePay,
+                Message = Ralmevik.Core.Tools.Strings.VerifyShippingAddress,
             };
             alert.AddButton("OK");
             alert.Show();
@@ -262,32 +278,18 @@ namespace Ralmevik.iOS.Views.Checkout
             // Clears the flag left from any earlier attempt before a new authorization starts.
             _didAuthorize = false;
         }
-        private void HandleAffirmPayAuthorization()
-        {
-            try
-            {
-                // LoadCheckoutPage is called on the main thread.
-                InvokeOnMainThread(() =>
-                {
-                    _viewModel.AffirmHelperService.LoadCheckoutPage(ViewModel.AffirmCheckout.Checkout.CheckoutUrl);                    
-                });
-            }
-            catch (Exception exc)
-            {
-
-            }
-        }
 
         private void HandleApplePayAuthorization(bool needsShippingInfo)
         {
-            // Country, currency, merchant id and application data come from environment config; a
-            // missing key leaves that field null.
+            ApplePayViewModel = new OrderSummaryApplePayViewModel(ViewModel.Basket);
+
+            // The shop sells in the US; the currency is the basket's.
             var request = new PKPaymentRequest
             {
-                CountryCode = _loginManager.EnvAppConfig?.FirstOrDefault(x => x.ConfigKey == BrandingKey.APPLE_PAY_COUNTRY_CODE)?.ConfigValue,
-                Currency = _loginManager.EnvAppConfig?.FirstOrDefault(x => x.ConfigKey == BrandingKey.APPLE_PAY_CURRENCY_CODE)?.ConfigValue,
+                CountryCode = "US",
+                CurrencyCode = ViewModel.Basket?.Currency ?? "USD",
                 
-                MerchantIdentifier = _loginManager.EnvAppConfig?.FirstOrDefault(x => x.ConfigKey == BrandingKey.APPLE_PAY_MERCHANT_IDENTIFIER)?.ConfigValue,
+                MerchantIdentifier = "YOUR_APPLE_PAY_MERCHANT_ID",
 
                 SupportedNetworks = new[]
                 {
@@ -297,15 +299,13 @@ namespace Ralmevik.iOS.Views.Checkout
                     PKPaymentNetwork.Amex
                 },
                 MerchantCapabilities = PKMerchantCapability.ThreeDS,
-                ApplicationData =
-                    NSData.FromString(_loginManager.EnvAppConfig?.FirstOrDefault(x => x.ConfigKey == BrandingKey.APPLE_PAY_APPLICATION_DATA)?.ConfigValue),
 
-                PaymentSummaryItems = ViewModel.ApplePayViewModel.PaymentSummaryItems,
+                PaymentSummaryItems = ApplePayViewModel.PaymentSummaryItems,
                 RequiredShippingAddressFields = needsShippingInfo
                     ? PKAddressField.Name | PKAddressField.Email | PKAddressField.PostalAddress | PKAddressField.Phone
                     : PKAddressField.None,
                 ShippingType = needsShippingInfo ? PKShippingType.Shipping : PKShippingType.Delivery,
-                ShippingMethods = GetShippingMethods(needsShippingInfo, ViewModel.ApplePayViewModel.GetShippingOptions())
+                ShippingMethods = GetShippingMethods(needsShippingInfo, ApplePayViewModel.GetShippingOptions())
             };
             
 
@@ -329,7 +329,7 @@ namespace Ralmevik.iOS.Views.Checkout
                     UIAlertActionStyle.Cancel,
                     (obj) =>
                     {
-                        ViewModel.GoToCartCommand.Execute();
+                        ViewModel.BackCommand.Execute();
                     }));
 
                 alert.AddAction(UIAlertAction.Create(
@@ -337,49 +337,7 @@ namespace Ralmevik.iOS.Views.Checkout
                     UIAlertActionStyle.Default,
                     (obj) =>
                     {
-                        this._viewModel.BrowseProductCategoryCommand.Execute(new BrowseProductCategoryOptions() { CategoryName = Ralmevik.DTO.Constants.Network.PACK_A_POINT_CATEGORY_NAME, IsPop = false });
-                    }));
-                PresentViewController(alert, true, null);
-            }
-            );
-        }
-        private void ShowAffirmAuthorizationAlert()
-        {
-            _viewModel.MarkOrderSummaryViewed();
-            InvokeOnMainThread(() =>
-            {
-                var alert = UIAlertController.Create(
-                    "Ralmevik",
-                    "How would you like to pay with affirm?",
-                    UIAlertControllerStyle.Alert
-                );
-
-                alert.AddAction(UIAlertAction.Create(
-                    "Add card",
-                    UIAlertActionStyle.Cancel,
-                    (obj) =>
-                    {
-                        ExecuteOnBackground(() =>
-                        {
-                            _viewModel.CategoryOptions = new BrowseProductCategoryOptions() { CategoryName = Ralmevik.DTO.Constants.Network.PACK_A_POINT_CATEGORY_NAME, IsPop = false };
-                            InvokeOnMainThread(() =>
-                            {
-                                NavigationController.PushViewController(
-                                    new PackAPointViewController()
-                                    {
-                                        ViewModel = _viewModel,
-                                    },
-                                    true);
-                            });
-                        }, InvokeOnMainThread);
-                    }));
-
-                alert.AddAction(UIAlertAction.Create(
-                    "Pay with application",
-                    UIAlertActionStyle.Default,
-                    (obj) =>
-                    {
-                        ViewModel.InitializeAffirmPaymentWithCardCheckout();
+                        ViewModel.AddPaymentMethodButtonCommand.Execute();
                     }));
                 PresentViewController(alert, true, null);
             }
@@ -387,40 +345,12 @@ namespace Ralmevik.iOS.Views.Checkout
         }
         #endregion
         #region Affirm Delegate
-        /// <summary>
-        /// Affirm success: loads the receipt, then places the order with the token before the
-        /// Affirm page is closed. Task.WaitAll blocks the background worker, not the UI.
-        /// </summary>
-        public void Checkout(AffirmCheckoutViewController checkoutViewController, string checkoutToken)
-        {
-            Logger.LogTrace("AFFIRM :: Checkout");
-            HUDIndicator.Shared.Show();
-            ExecuteOnBackground(() =>
-            {
-                Task.WaitAll(Task.Run(async () =>
-                {
-                    // Set before any await, so it is already true while the order request runs.
-                    _didAuthorizeAffirm = true;
-                    await ViewModel.LoadReceipt();
-                    await ViewModel.PlaceOrderWithAffirm(checkoutToken);
-                    InvokeOnMainThread(() =>
-                    {
-                        checkoutViewController.DismissViewController(true, null);
-                        HUDIndicator.Shared.Dismiss();
-                    });
-                }));
-            }, InvokeOnMainThread);
-        }
-        public void VcnCheckout(UIViewController checkoutViewController, ValvoDor.AffirmCreditCard creditCard)
-        {
-            Logger.LogTrace($"AFFIRM :: VirtualCardNumber {ViewModel.AffirmCheckout.Checkout.Id}");
-        }
         public void CheckoutCancelled(UIViewController checkoutViewController)
         {
         }
         public void CheckoutCancelled(AffirmCheckoutViewController checkoutViewController, AffirmReasonCode reasonCode)
         {
-            LogDebug(reasonCode.ToNSString());
+            reasonCode.ToString().Log();
         }
 
         public void Checkout(AffirmCheckoutViewController checkoutViewController, NSError error)
@@ -428,7 +358,7 @@ namespace Ralmevik.iOS.Views.Checkout
         }
         public void DidFailWithError(AffirmBaseWebViewController webViewController, NSError error)
         {
-            LogDebug(error.LocalizedDescription);
+            error.LocalizedDescription.Log();
         }
         #endregion
         /// <summary>
@@ -444,9 +374,9 @@ namespace Ralmevik.iOS.Views.Checkout
                 {
                     new PKShippingMethod()
                     {
-                        Label = DTO.Constants.ApplePay.STORE_PICKUP_TITLE,
+                        Label = Ralmevik.Core.Tools.Strings.StorePickup,
                         Amount = NSDecimalNumber.Zero,
-                        Identifier = DTO.Constants.ApplePay.STORE_PICKUP_ID
+                        Identifier = Ralmevik.DTO.Enums.DeliveryMethod.PickUpAtStore.ToString()
                     }
                 };
             }
@@ -454,10 +384,8 @@ namespace Ralmevik.iOS.Views.Checkout
 
             var pkShippingMethods = shippingOptions.Select(shippingOption =>
             {
-                NSDecimalNumber pkdm = shippingOption.Amount != null
-                    ? new NSDecimalNumber(((double) shippingOption.Amount).ToString(CultureInfo.InvariantCulture))
-                    : NSDecimalNumber.Zero;
-                return new PKShippingMethod() {Label = shippingOption.Text, Amount = pkdm, Identifier = shippingOption.Id};
+                NSDecimalNumber pkdm = new NSDecimalNumber(shippingOption.Price.ToString(CultureInfo.InvariantCulture));
+                return new PKShippingMethod() {Label = shippingOption.Name, Amount = pkdm, Identifier = shippingOption.Id};
             }).ToArray();
 
             return pkShippingMethods;
@@ -535,28 +463,6 @@ namespace Ralmevik.iOS.Views.Checkout
                 set { _type = value; }
             }
         }
-
-        #region Helpers
-
-        void HandleAuthorizationStatusCompletion()
-        {            
-            // Runs only when an error response exists and the order is not marked successful. The
-            // error data must be JSON with a "message" field.
-            if (ViewModel.HttpErrorResponse != null && ViewModel.IsSuccessOrder != true)
-            {
-                var jObj = JObject.Parse(ViewModel.HttpErrorResponse.Data);
-                ViewModel.ResetOnFailedPlaceOrder();
-                var message = jObj["message"];
-                // Blocks the calling thread, here the main thread, for about 66 ms before showing
-                // the error.
-                new System.Threading.ManualResetEvent(false).WaitOne((int) TimeSpan.FromMilliseconds(66).TotalMilliseconds);
-                ViewModel.ShowPaymentError(message.ToString());
-                // Clears the flag so later payment attempts start from a clean state.
-                _didAuthorize = false;
-            }
-        }
-
-        #endregion
 
         #region Outlets
 

@@ -1,15 +1,16 @@
 using Foundation;
 using Ralmevik.DTO.Constants;
-using Ralmevik.iOS.Utilities;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.iOS.ViewModel.Checkout;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Platforms.Ios.Binding;
+using MvvmCross.Plugin.Color.Platforms.Ios;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Checkout
 {
     /// <summary>
-    /// Table cell for a rounded button with a title, bound to RoundedCornerButtonViewModel.
+    /// Table cell for a rounded button with a title, bound to RoundedTitleButtonCellViewModel.
     /// </summary>
     [Register("RoundedTitleButtonTableViewCell")]
     public class RoundedTitleButtonTableViewCell : BaseTableViewCell
@@ -30,16 +31,12 @@ namespace Ralmevik.iOS.Views.Checkout
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
-            var set = CreateBindingSet<RoundedTitleButtonTableViewCell, RoundedCornerButtonViewModel>();
-            set.Bind(Root).For(v => v.BackgroundColor).To(vm => vm.BackGroundColor).WithConversion(StringToUIColorValueConverter.Instance);
-            set.Bind(Root).For(v => v.TintColor).To(vm => vm.HeaderTextColor).WithConversion(StringToUIColorValueConverter.Instance);
-            set.Bind(Button).For(v => v.BackgroundColor).To(vm => vm.ButtonBackGroundColor).WithConversion(StringToUIColorValueConverter.Instance);
-            set.Bind(Title).For(v => v.TextColor).To(vm => vm.ButtonColor).WithConversion(StringToUIColorValueConverter.Instance);
-            set.Bind(Title).For(v => v.AttributedText).To(vm => vm.Text).WithConversion(MutableAttributeHtmlStringValueConverter.Instance);
-            set.Bind(Button).For(v => v.TintColor).To(vm => vm.ButtonColor).WithConversion(StringToUIColorValueConverter.Instance);
-            // Because of the inverse converter, the button is visible when ButtonHidden is true
-            // and hidden when it is false.
-            set.Bind(Button).For(v => v.Hidden).To(vm => vm.ButtonHidden).WithConversion(InverseBoolWithConvertion.Instance);
+            var set = this.CreateBindingSet<RoundedTitleButtonTableViewCell, RoundedTitleButtonCellViewModel>();
+            set.Bind(Root).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion(new MvxNativeColorValueConverter());
+            set.Bind(Title).For(v => v.Text).To(vm => vm.Title);
+            set.Bind(Button).For(v => v.BindTitle()).To(vm => vm.ButtonTitle);
+            set.Bind(Button).To(vm => vm.ButtonCommand);
+            set.Bind(Seperator).For(v => v.BindVisible()).To(vm => vm.ShowSeperator);
             set.Apply();
         }
 

@@ -6,13 +6,15 @@ using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Cells;
-using Ralmevik.iOS.Views.Cells.Checkout;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using UIKit;
 
 namespace Ralmevik.iOS.Views.Checkout
 {
 	/// <summary>
-	/// Store pickup list with a centred OK button that closes the dialog.
+	/// Store pickup list (contact and pickup person) with a centred anchor button that saves them
+	/// and moves on.
 	/// </summary>
 	public class StorePickupViewController : BaseListViewController<StorePickupViewModel>
     {
@@ -26,12 +28,9 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             get
             {
-                // Uses the first header item only; an empty Items list throws.
-                yield return new ViewModelToSectionHeaderMapping<SideMenuHeaderViewModel, SideMenuSectionHeaderCell>(input: (viewModel, cell) => cell.UpdateDisplay(viewModel.Items[0].DisplayText));
-
-                yield return new ViewModelToCellMapping<SingleLabelViewModel, SingleLabelTableViewCell>();
-
-                yield return new ViewModelToCellMapping<LoginRightCornerButtonTextCellViewModel, LoginRightCornerButtonTextCell>();
+                // Header, contact entries and the pickup-person header are each shown by the
+                // table cell named after their cell view model.
+                yield break;
 
             }
         }
@@ -43,7 +42,7 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             base.LoadView();
 
-            _anchorButton = new RoundedCornerButton("OK", A.Color.FENRETIAMediumBlue, A.Color.FENRETIAMediumBlue, UIColor.White);
+            _anchorButton = new RoundedCornerButton(UIButtonType.System);
 
             View.AddSubview(_anchorButton);
 
@@ -61,7 +60,12 @@ namespace Ralmevik.iOS.Views.Checkout
 
         protected override void ApplyBindings()
         {
-            DataContext.SetBinding(_anchorButton, DataContext.DialogCloseCommand);
+            base.ApplyBindings();
+
+            var set = this.CreateBindingSet<StorePickupViewController, StorePickupViewModel>();
+            set.Bind(_anchorButton).For(v => v.BindTitle()).To(vm => vm.AnchorButtonTitle);
+            set.Bind(_anchorButton).To(vm => vm.AnchorButtonCommand);
+            set.Apply();
         }
     }
 }

@@ -6,10 +6,6 @@ using Ralmevik.iOS.Tools.Helpers;
 using UIKit;
 using WebKit;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.iOS.Events.OperationResults;
-using Ralmevik.iOS.Events.Requests;
-using Ralmevik.Core.Events.Messages;
-using Ralmevik.Core.Events.Messages.Checkout;
 using System.Threading.Tasks;
 
 namespace Ralmevik.iOS.Views.Checkout
@@ -21,6 +17,11 @@ namespace Ralmevik.iOS.Views.Checkout
     [Register("WebViewViewController")]
 	public class WebViewViewController : BaseListViewController<WebViewViewModel>, IWKNavigationDelegate
 	{
+        /// <summary>
+        /// The address PayPal's sign-in form posts back to.
+        /// </summary>
+        private const string PayPalLoginPostBackUrl = "https://www.paypal.com/signin";
+
         private WKWebView _webView;
 
         /// <summary>
@@ -33,9 +34,8 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             get
             {
-                yield return new ViewModelToCellMapping<SingleLabelViewModel, SingleLabelTableViewCell>();
-
-                yield return new ViewModelToCellMapping<CartLoaderCellViewModel, CartLoaderTableViewCell>();
+                // The screen is the web page alone; its view model lists no rows.
+                yield break;
             }
         }
 
@@ -89,7 +89,7 @@ namespace Ralmevik.iOS.Views.Checkout
             if (isPayPalLoginComplete)
             {
                 // Reset after use so one sign-in is reported only once.
-                DataContext.WebViewLoginFinishedCommand.Execute(null);
+                ViewModel.WebViewLoginFinishedCommand.Execute(null);
 
                 isPayPalLoginComplete = false;
             }
@@ -103,11 +103,11 @@ namespace Ralmevik.iOS.Views.Checkout
 
         protected override void ApplyBindings()
         {
-            // Each posted URL replaces whatever page is currently loaded.
-            Subscriber.Subscribe<PostBackUrlsMessage>(message =>
-            {
-                _webView.LoadRequest(new NSUrlRequest(new NSUrl(message.Url)));
-            });
+            base.ApplyBindings();
+
+            // The approval page the view model was opened with replaces whatever page is loaded.
+            if (!string.IsNullOrEmpty(ViewModel.ApprovalUrl))
+                _webView.LoadRequest(new NSUrlRequest(new NSUrl(ViewModel.ApprovalUrl)));
         }
 
         /// <summary>
@@ -118,20 +118,20 @@ namespace Ralmevik.iOS.Views.Checkout
         public void DecidePolicy(WebKit.WKWebView webView, WebKit.WKNavigationAction navigationAction, Action<WebKit.WKNavigationActionPolicy> decisionHandler)
         {
             // Prefix match with case ignored, so any URL that begins with this constant counts.
-            bool payPalLoginPostBack = navigationAction.Request.Url.AbsoluteString.StartsWith(Constants.PAYPAL_AJAX_CALL, StringComparison.OrdinalIgnoreCase);
+            bool payPalLoginPostBack = navigationAction.Request.Url.AbsoluteString.StartsWith(PayPalLoginPostBackUrl, StringComparison.OrdinalIgnoreCase);
 
 
-            if (navigationAction.Request.Url.AbsoluteString.StartsWith(DataContext.FailureUrl, StringComparison.OrdinalIgnoreCase))
+            if (!string.IsNullOrEmpty(ViewModel.FailureUrl) && navigationAction.Request.Url.AbsoluteString.StartsWith(ViewModel.FailureUrl, StringComparison.OrdinalIgnoreCase))
             {
-                DataContext.WebViewFailedCommand.Execute(null);
+                ViewModel.WebViewFailedCommand.Execute(null);
 
                 // The success and failure pages are never loaded; the view model takes over
                 // instead.
                 decisionHandler(WKNavigationActionPolicy.Cancel);
             }
-            else if (navigationAction.Request.Url.AbsoluteString.StartsWith(DataContext.SuccessUrl, StringComparison.OrdinalIgnoreCase))
+            else if (!string.IsNullOrEmpty(ViewModel.SuccessUrl) && navigationAction.Request.Url.AbsoluteString.StartsWith(ViewModel.SuccessUrl, StringComparison.OrdinalIgnoreCase))
             {
-                DataContext.WebViewSuccessCommand.Execute(null);
+                ViewModel.WebViewSuccessCommand.Execute(null);
 
                 decisionHandler(WKNavigationActionPolicy.Cancel);
             }
@@ -150,7 +150,7 @@ namespace Ralmevik.iOS.Views.Checkout
                     // Only an empty string counts as missing here; a null value passes this check.
                     if (payPalLoginSuccessToken == string.Empty || payPalLoginSuccessTime == string.Empty)
                     {
-                        DataContext.PayPalLoginErrorCommand.Execute(null);
+                        ViewModel.PayPalLoginErrorCommand.Execute(null);
                     }
                     else
                     {
@@ -166,7 +166,7 @@ namespace Ralmevik.iOS.Views.Checkout
             {
                 // Every other navigation also runs the login-finished command before it is
                 // allowed.
-                DataContext.WebViewLoginFinishedCommand.Execute(null);
+                ViewModel.WebViewLoginFinishedCommand.Execute(null);
 
                 decisionHandler(WKNavigationActionPolicy.Allow);
             }
@@ -176,14 +176,14 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             base.ViewWillAppear(animated);
 
-            Mediator.Send(new HideToolbarRequest { HideToolbar = true, ResultHandler = OperationResult });
+            NavigationController?.SetToolbarHidden(true, animated);
         }
 
         public override void ViewWillDisappear(bool animated)
         {
             base.ViewWillDisappear(animated);
 
-            Mediator.Send(new HideToolbarRequest { HideToolbar = false, ResultHandler = OperationResult });
+            NavigationController?.SetToolbarHidden(false, animated);
         }
 
         /// <summary>

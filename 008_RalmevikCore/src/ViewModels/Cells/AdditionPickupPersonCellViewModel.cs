@@ -50,9 +50,9 @@ namespace Ralmevik.Core.ViewModels.Cells
                             }
                             else
                             {
-                                await _aggregatedServices.UserDialog.AlertAsync(
-                                    GetLanguageForSelectedKey("text_ShopCheckout_MessagesModal_AddAdditionalPickupPersonNameMessage"),
-                                    GetLanguageForSelectedKey("text_ShopCheckout_MessagesModal_AddAdditionalPickupPersonNameTitle")
+                                await _aggregatedServices.UserDialogs.AlertAsync(
+                                    Ralmevik.Core.Tools.Strings.Please_add_a_valid_order_contact,
+                                    Ralmevik.Core.Tools.Strings.PickupPerson
                                 );
                             }
 
@@ -84,7 +84,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string AdditionalPickupButtonTitle
         {
-            get => GetLanguageForSelectedKey("text_ShopCheckout_AdditionalPickupPerson_Add_Button");
+            get => Ralmevik.Core.Tools.Strings.Add;
         }
 
         public TaskCompletionSource<object> CloseCompletionSource { get; set; }

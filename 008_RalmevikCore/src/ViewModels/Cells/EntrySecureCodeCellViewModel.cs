@@ -14,5 +14,12 @@ namespace Ralmevik.Core.ViewModels.Cells
         private int _needMargin = 69;
 
         public new int NeedMargin { get => _needMargin; set => RaiseAndSetIfChanged(ref _needMargin, value); }
+
+        /// <summary>
+        /// A required security-code entry under the title.
+        /// </summary>
+        public EntrySecureCodeCellViewModel(string title) : base(title, string.Empty, true)
+        {
+        }
     }
 }

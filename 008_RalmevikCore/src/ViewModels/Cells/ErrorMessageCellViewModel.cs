@@ -11,13 +11,13 @@ namespace Ralmevik.Core.ViewModels.Cells
         IMvxAsyncCommand _onReloadCommand;
         readonly Func<Task> _dismissCallback;
         readonly Func<Task> _reloadCallback;
-        string _errorTitle = ResourceManagerShared.Error;
+        string _errorTitle = Ralmevik.Core.Tools.Strings.Error;
         bool _errorMesgevisibility;
         string _errorMsg;
         string _reloadBtnMsg;
         bool _reloadvisibility;
        
-        public ButtonStyle ReloadButtonStyle => ButtonStyle.PrimaryRedSmallBtn;
+        public ButtonStyle ReloadButtonStyle => ButtonStyle.Primary;
         public IMvxAsyncCommand ReloadCommand => _onReloadCommand;
 
         public string ErrorTitle

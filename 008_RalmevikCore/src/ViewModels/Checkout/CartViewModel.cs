@@ -245,7 +245,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 // of another shows "3" with the plural label, and only a total of exactly 1 uses
                 // the singular.
                 var basketQuantity = _checkoutState.State.Basket.ProductItems.Sum(x => x.Quantity);
-                SubtotalTitle = string.Format("{0} ({1} {2})", Strings.CartSubtotal, basketQuantity, basketQuantity == 1 ? Strings.CartItem : Strings.CartItems);
+                SubtotalTitle = string.Format("{0} ({1:0.##} {2})", Strings.CartSubtotal, basketQuantity, basketQuantity == 1 ? Strings.CartItem : Strings.CartItems);
                 // ProductSubTotal is shown with two decimals, so 12.5 becomes "$12.50". A zero
                 // subtotal uses the localized zero text instead.
                 Subtotal = _checkoutState.State.Basket.ProductSubTotal == 0 ? Strings.ZeroSubtotal : "$" + _checkoutState.State.Basket.ProductSubTotal.ToString("F");

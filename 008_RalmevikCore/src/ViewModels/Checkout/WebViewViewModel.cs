@@ -27,11 +27,36 @@ namespace Ralmevik.Core.ViewModels.Checkout
         public string OrderId { get => _orderId; set => _orderId = value; }
         public IMvxAsyncCommand CaptureOrderCommand { get; }
 
+        /// <summary>
+        /// The page the approval flow ends on when the shopper approves (the second parameter) or
+        /// cancels (the third); the web view stops at either and hands over to the commands below.
+        /// </summary>
+        public string SuccessUrl { get; private set; } = string.Empty;
+        public string FailureUrl { get; private set; } = string.Empty;
+
+        private IMvxAsyncCommand _webViewSuccessCommand;
+        public IMvxAsyncCommand WebViewSuccessCommand => _webViewSuccessCommand ??= new MvxAsyncCommand(async () =>
+        {
+            await GetFromApi(CheckPayPaLResult);
+            await NavigationService.Close(this);
+        });
+
+        private IMvxAsyncCommand _webViewFailedCommand;
+        public IMvxAsyncCommand WebViewFailedCommand => _webViewFailedCommand ??= new MvxAsyncCommand(() => NavigationService.Close(this));
+
+        private IMvxAsyncCommand _payPalLoginErrorCommand;
+        public IMvxAsyncCommand PayPalLoginErrorCommand => _payPalLoginErrorCommand ??= new MvxAsyncCommand(() => UserDialogs.AlertAsync(Tools.Strings.Something_Went_Wrong, Tools.Strings.Oops_Client));
+
+        private IMvxCommand _webViewLoginFinishedCommand;
+        public IMvxCommand WebViewLoginFinishedCommand => _webViewLoginFinishedCommand ??= new MvxCommand(() => IsBusy = false);
+
         public override void Prepare(WebViewNavigationParams parameters)
         {
             // Only the first entry is used as the approval URL; an empty list leaves it null, and
             // a null list throws here.
             _approvalUrl = parameters.Parameters.FirstOrDefault();
+            SuccessUrl = parameters.Parameters.ElementAtOrDefault(1) ?? string.Empty;
+            FailureUrl = parameters.Parameters.ElementAtOrDefault(2) ?? string.Empty;
             _completionCallback = parameters.CompletionCallback;
         }
 

@@ -210,6 +210,9 @@ namespace PassKit
 			SetTitle ("Apple Pay " + type, UIControlState.Normal);
 		}
 
+		// Decoded from a nib: a plain button.
+		public PKPaymentButton (NSCoder coder) : this (PKPaymentButtonType.Plain, PKPaymentButtonStyle.Black) { }
+
 		public static PKPaymentButton FromType (PKPaymentButtonType buttonType, PKPaymentButtonStyle buttonStyle) => new PKPaymentButton (buttonType, buttonStyle);
 
 		public NFloat CornerRadius { get; set; }

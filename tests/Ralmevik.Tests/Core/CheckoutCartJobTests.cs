@@ -1,0 +1,43 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Ralmevik.Core.Routing.Parameters;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.Core.ViewModels.Checkout;
+using Ralmevik.Core.ViewModels.Shop;
+using Xunit;
+
+namespace Ralmevik.Tests.Core
+{
+    /// <summary>
+    /// Job 13: the cart lists what was added, with its subtotal, and removing the last item
+    /// leaves the empty cart, which can no longer check out.
+    /// </summary>
+    [Collection("Backend")]
+    public class CheckoutCartJobTests
+    {
+        [Fact]
+        public async Task Removing_the_last_item_empties_the_cart_and_stops_checkout()
+        {
+            var app = CoreApp.Start();
+            await app.SignedInCustomerAsync("cart");
+            var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1102" });
+            await detail.AddToCartCommand.ExecuteAsync();
+
+            var cart = await app.ShowAsync<CartViewModel>();
+            await CoreApp.WaitUntilAsync(() => cart.CanCheckOut && !cart.IsBusy);
+            var row = cart.ListItems.OfType<CartProductCellViewModel>().Single();
+            Assert.Equal("1102", row.ProductItem.ProductId);
+            Assert.StartsWith(Strings.CartSubtotal + " (1 ", cart.SubtotalTitle);
+            Assert.True(cart.CheckoutCommand.CanExecute(null));
+
+            await row.RemoveCommand.ExecuteAsync();
+            await CoreApp.WaitUntilAsync(() => cart.ListItems.OfType<EmptyStateCellViewModel>().Any() && !cart.IsBusy);
+
+            Assert.Empty(cart.ListItems.OfType<CartProductCellViewModel>());
+            Assert.False(cart.CanCheckOut);
+            Assert.False(cart.CheckoutCommand.CanExecute(null));
+            Assert.Equal(Strings.ZeroSubtotal, cart.Subtotal);
+        }
+    }
+}

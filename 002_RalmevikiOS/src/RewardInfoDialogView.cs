@@ -11,6 +11,7 @@ using System;
 using Ralmevik.Core.Utilities;
 using UIKit;
 using Ralmevik.Core.Helpers;
+using Ralmevik.Core.ViewModels.Dialog;
 
 namespace Ralmevik.iOS
 {
@@ -50,9 +51,7 @@ namespace Ralmevik.iOS
 		{
 			base.AwakeFromNib();
 
-			// Styling happens after the base call because outlets are not connected before
-			// AwakeFromNib. IconImageView is left out and keeps the look set in the nib.
-			UIControlHelper.SetupDesign(RewardAmountLabel, PointsPerDollarSpentLabel, DollarSpentLabel, MaxPointsLabel, DismissButton);
+			// The labels and the button keep the look set in the nib.
 		}
 
 		protected override void ApplyBindings()
@@ -61,9 +60,13 @@ namespace Ralmevik.iOS
 
 			var set = this.CreateBindingSet<RewardInfoDialogView, RewardInfoDialogViewModel>();
 
-			// The dismiss button maps to CancelCommand in this view model, not to a
-			// DismissCommand.
-			set.Bind(DismissButton).For(nameof(UIButton.TouchUpInside)).To(vm => vm.CancelCommand);
+			// The dismiss button maps to the dialog's DismissCommand.
+			set.Bind(DismissButton).For(nameof(UIButton.TouchUpInside)).To(vm => vm.DismissCommand);
+			set.Bind(DismissButton).For("Title").To(vm => vm.DismissButtonTitle);
+			set.Bind(IconImageView).For(v => v.Image).To(vm => vm.ImageSource).WithConversion(StringToUIImageValueConverter.Instance);
+			set.Bind(DollarSpentLabel).For(v => v.Text).To(vm => vm.DollarsSpent);
+			set.Bind(PointsPerDollarSpentLabel).For(v => v.Text).To(vm => vm.EqualsText);
+			set.Bind(RewardAmountLabel).For(v => v.Text).To(vm => vm.UseYourRewards);
 
 			set.Apply();
 		}

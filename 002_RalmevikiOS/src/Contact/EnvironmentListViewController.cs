@@ -7,7 +7,7 @@ using UIKit;
 namespace Ralmevik.iOS.Contact;
 
 /// <summary>
-/// Lists environments for the debug screen, one EnvironmentCell per item.
+/// Lists environments for the debug screen, one selectable text cell per item.
 /// </summary>
 public class EnvironmentListViewController : Ralmevik.iOS.View.Base.BaseListViewController<EnvironmentListViewModel>
 {
@@ -16,7 +16,7 @@ public class EnvironmentListViewController : Ralmevik.iOS.View.Base.BaseListView
     #region ViewModelMappings
 
     /// <summary>
-    /// The cell lives in the Contact namespace, so the full name is needed.
+    /// The cell lives in the Cells namespace, so the full name is needed.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings
     {
@@ -25,7 +25,7 @@ public class EnvironmentListViewController : Ralmevik.iOS.View.Base.BaseListView
         {
             return new[]
             {
-                ViewModelMapping.Create<EnvironmentItemViewModel, Ralmevik.iOS.Contact.EnvironmentCell>()
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.SelectedPlainTextCellViewModel, Ralmevik.iOS.Views.Cells.SelectedPlainTextTableViewCell>()
             };
         }
     }

@@ -21,11 +21,11 @@ namespace Ralmevik.iOS.Rewards
         /// </summary>
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<RewardEmptyStateTableViewCell, RewardsEmptyStateTableCellViewModel>();
+            var set = this.CreateBindingSet<RewardEmptyStateTableViewCell, Ralmevik.Core.ViewModels.Cells.RewardEmptyStateCellViewModel>();
             // The outlet name EmtpyStateTitleLabel must match the connection in the layout file,
             // so it cannot be renamed here alone.
-            set.Bind(EmtpyStateTitleLabel).For(x => x.Text).To(x => x.Title);
-            set.Bind(EmptyStateSubTitleLabel).For(x => x.Text).To(x => x.SubTitle);
+            set.Bind(EmtpyStateTitleLabel).For(x => x.Text).To(x => x.TitleLabelText);
+            set.Bind(EmptyStateSubTitleLabel).For(x => x.Text).To(x => x.SubTextLabelText);
             set.Apply();
         }
 

@@ -10,10 +10,11 @@ public class LegalAndTermsViewController : BaseListViewController<LegalAndTermsV
     public LegalAndTermsViewController() { }
 
     /// <summary>
-    /// The model type is the generic ContentCellModel, shown here with the hyperlink text cell.
+    /// The link rows are Core's icon cards, shown here with the icon card cell; the banner and
+    /// the version row use the cells named after them.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
     {
-        new CellMapping<TextWithHyperlinkCell, ContentCellModel>()
+        new ViewModelToCellMapping<Ralmevik.Core.ViewModels.Cells.IconCardCellViewModel, Ralmevik.iOS.Views.Cells.IconCardTableViewCell>()
     };
 }

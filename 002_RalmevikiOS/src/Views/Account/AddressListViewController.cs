@@ -25,9 +25,10 @@ public class AddressListViewController : BaseAddressListViewController<AddressLi
     }
 
     /// <summary>
-    /// Empty, so this screen adds no bindings.
+    /// This screen adds no bindings of its own.
     /// </summary>
     protected override void ApplyBindings()
     {
+        base.ApplyBindings();
     }
 }

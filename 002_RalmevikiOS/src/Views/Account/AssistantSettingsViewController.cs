@@ -30,28 +30,28 @@ public class AssistantSettingsViewController : BaseListViewController<AssistantS
     UITableView AssistantTableView { get; set; }
 
     /// <summary>
-    /// These four mappings decide which cell type shows each row.
+    /// This mapping decides which cell type shows the row: Core lists the pool dropdown only.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings
     {
         get
         {
-                yield return new WaterTestTapCelMapping();
-                yield return new ViewLastResultsTapCelMapping();
-                yield return new ResetNotificationPreferenceCelMapping();
-                yield return new ProductSetupCellMapping();
+                yield return new CellMapping<Ralmevik.Core.ViewModels.Cells.DropDownCellViewModel>(nameof(Ralmevik.Core.ViewModels.Cells.DropDownCellViewModel), UINib.FromName("DropDownTableViewCell", NSBundle.MainBundle));
         }
     }
 
     public override void ViewDidLoad()
 	{
         base.ViewDidLoad();
-
-        (ViewModel as AssistantSettingsViewModel).GoToConnectedDevicesView += (sender, e) =>
-        {
-            
-        };
 	}
+
+    public override void ViewWillAppear(bool animated)
+    {
+        base.ViewWillAppear(animated);
+
+        // The full-screen sheet is closed from its bar (after the base has set its items).
+        AddNavigationBarItem(UIImage.FromBundle("ic_close"), ApplicationNavigationBarSide.Left, () => ViewModel.CloseCommand.Execute());
+    }
 
     /// <summary>
     /// This controller becomes the delegate so the finish and cancel callbacks below can dismiss
@@ -105,6 +105,7 @@ public class AssistantSettingsViewController : BaseListViewController<AssistantS
 
     protected override void ApplyBindings()
     {
+        base.ApplyBindings();
     }
 
     /// <summary>

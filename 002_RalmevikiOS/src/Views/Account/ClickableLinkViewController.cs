@@ -8,6 +8,7 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Account;
 
@@ -37,11 +38,23 @@ public class ClickableLinkViewController : BaseViewController<ClickableLinkViewM
 
     protected override void ApplyBindings()
     {
+        base.ApplyBindings();
+
+        var set = this.CreateBindingSet<ClickableLinkViewController, ClickableLinkViewModel>();
+        set.Bind(AlertMsg).For(v => v.Text).To(vm => vm.Title);
+        set.Bind(SorryMsgLabel).For(v => v.Text).To(vm => vm.SorryMsg);
+        set.Bind(SorryMsgLabel).For(v => v.Hidden).To(vm => vm.SorryMsgVisibility).WithConversion(new Ralmevik.iOS.Views.Cells.InvertedBoolConverter());
+        set.Bind(OkButton).For("Title").To(vm => vm.ActionTitle);
+        set.Bind(OkButton).To(vm => vm.ActionCommand);
+        set.Apply();
     }
 
     public override void ViewDidLoad()
     {
         base.ViewDidLoad();
+        // The support e-mail link sits in the dialog view.
+        _label = new ClickableLabel();
+        AlertiDialogView.AddSubview(_label);
         // Tag 101 marks the label so it can be found among its siblings.
         _label.UserInteractionEnabled = true;
         _label.Tag = 101;
@@ -101,8 +114,8 @@ public class ClickableLinkViewController : BaseViewController<ClickableLinkViewM
 
     private void OnEmailTapped(string email)
     {
-        var emailClient = new EmailClient();
-        emailClient.SendEmail(email);
+        var emailClient = Plugin.Messaging.CrossMessaging.Current.EmailMessenger;
+        emailClient.SendEmail(new Plugin.Messaging.EmailMessageBuilder().To(email).Build());
     }
 
     /// <summary>

@@ -6,6 +6,7 @@ using Ralmevik.Core.ViewModels.Account;
 using Ralmevik.DTO.Models;
 using Ralmevik.iOS.Tools.Extensions;
 using Ralmevik.iOS.Views.Base;
+using Ralmevik.iOS.Views.Cells;
 using MvvmCross.Binding.BindingContext;
 using Shiny;
 using UIKit;
@@ -26,19 +27,17 @@ namespace Ralmevik.iOS.Views.Account
 
             NavigationItem.LeftBarButtonItem = null;
 
-            ScrollView.KeyboardDismissMode = UIScrollViewKeyboardDismissMode.Interactive;
+            TableView.KeyboardDismissMode = UIScrollViewKeyboardDismissMode.Interactive;
 
-            // The title is chosen once, when the view loads, so a later change to the payment
-            // error flag does not update it.
-            NavigationItem.Title = GlobalSetting.Instance.Entitlements.PaymentError ? "Payment Methods (Action Required)" : "Payment Methods";
+            // The title is the view model's (bound by the base); Core keeps no payment error flag.
 
             nibCell = UINib.FromName(nameof(ButtonTableViewCell), NSBundle.MainBundle);
             this.TableView.RegisterNibForCellReuse(nibCell, nameof(ButtonTableViewCell));
 
-            nibCell = UINib.FromName(nameof(SubHeaderTableViewCell), NSBundle.MainBundle);
-            this.TableView.RegisterNibForCellReuse(nibCell, nameof(SubHeaderTableViewCell));
-            // The empty view prompts the user to add a payment method when the list has no rows.
-            this.EmptyView.AnchorMessageLabel.Text = CoreConstants.EmptyListMessages.AddPaymentMethod;
+            // The empty-state row (Core's) prompts the user to add a payment method when the list
+            // has no rows; the add button below the list does the same otherwise.
+            _achorButton = new Ralmevik.iOS.CustomControls.RoundedCornerButton();
+            View.AddSubview(_achorButton);
         }
 
         protected override void ApplyBindings()
@@ -46,6 +45,9 @@ namespace Ralmevik.iOS.Views.Account
             base.ApplyBindings();
 
             var set = this.CreateBindingSet<PaymentMethodsViewController, PaymentMethodsViewModel>();
+            set.Bind(_achorButton).For("Title").To(vm => vm.AnchorButtonTitle);
+            set.Bind(_achorButton).To(vm => vm.AnchorButtonCommand);
+            set.Bind(_achorButton).For(v => v.Hidden).To(vm => vm.AnchorViewVisible).WithConversion(new Ralmevik.iOS.Views.Cells.InvertedBoolConverter());
             set.Apply();
         }
     }

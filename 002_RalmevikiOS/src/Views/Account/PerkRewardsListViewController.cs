@@ -33,11 +33,9 @@ namespace Ralmevik.iOS.Views.Account
         {
             get
             {
-                yield return new CellMapping<PerkRewardSummaryCellViewModel>(nameof(PerkRewardSummaryCellViewModel), UINib.FromName(nameof(PerkRewardSummaryTableViewCell), NSBundle.MainBundle));
-                yield return new CellMapping<PerkRewardCellViewModel>(nameof(PerkRewardCellViewModel), UINib.FromName(nameof(PerkRewardTableViewCell), NSBundle.MainBundle));
-                // The empty-state row is keyed by the key of the empty-state view model type, but
-                // it is registered under the reward cell view model type.
-                yield return new CellMapping<PerkRewardCellViewModel>(GetKeyFromViewType<EmptyStateCellViewModel>(), UINib.FromName(nameof(EmptyStateTableViewCell), NSBundle.MainBundle));
+                // Core's reward rows are RewardListCellViewModel; the summary sits in the perks tab.
+                yield return new CellMapping<RewardListCellViewModel>(nameof(RewardListCellViewModel), UINib.FromName("RewardListTableViewCell", NSBundle.MainBundle));
+                yield return new CellMapping<EmptyStateCellViewModel>(nameof(EmptyStateCellViewModel), UINib.FromName("EmptyStateTableViewCell", NSBundle.MainBundle));
             }
         }
     }

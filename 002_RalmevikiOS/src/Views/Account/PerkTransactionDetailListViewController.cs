@@ -24,20 +24,15 @@ namespace Ralmevik.iOS.Views.Account
         {
             get
             {
-                yield return new CellMapping<PerkRewardCellViewModel>(nameof(PerkRewardCellViewModel), UINib.FromName(nameof(PerkRewardTableViewCell), NSBundle.MainBundle));
-                yield return new CellMapping<PerkTransactionDetailCellViewModel>(nameof(PerkTransactionDetailCellViewModel), UINib.FromName(nameof(PerkTransactionDetailTableViewCell), NSBundle.MainBundle));
-                // The empty-state key comes from the empty-state view model type, but the mapping
-                // uses the reward cell view model type.
-                yield return new CellMapping<PerkRewardCellViewModel>(GetKeyFromViewType<EmptyStateCellViewModel>(), UINib.FromName(nameof(EmptyStateTableViewCell), NSBundle.MainBundle));
+                yield return new CellMapping<PerkDetailDisclaimerCellViewModel>(nameof(PerkDetailDisclaimerCellViewModel), UINib.FromName("PerkDetailDisclaimerTableViewCell", NSBundle.MainBundle));
+                yield return new CellMapping<PerkTransactionDetailCellViewModel>(nameof(PerkTransactionDetailCellViewModel), UINib.FromName("PerkTransactionDetailTableViewCell", NSBundle.MainBundle));
+                yield return new CellMapping<EmptyStateCellViewModel>(nameof(EmptyStateCellViewModel), UINib.FromName("EmptyStateTableViewCell", NSBundle.MainBundle));
             }
         }
 
         public override void ViewDidLoad()
         {
             base.ViewDidLoad();
-
-            // Detail rows show touch effects no longer; reward rows keep them.
-            TableView.RemoveItemTouchEffects<PerkTransactionDetailCellViewModel>();
         }
 
     }

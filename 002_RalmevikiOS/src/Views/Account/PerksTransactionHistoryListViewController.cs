@@ -7,6 +7,8 @@ using Foundation;
 using UIKit;
 using Ralmevik.iOS.Tools.Extensions;
 using Ralmevik.Core.ViewModels.Cells.Account;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.iOS.Views.Cells;
 
 namespace Ralmevik.iOS.Views.Account
 {
@@ -23,13 +25,13 @@ namespace Ralmevik.iOS.Views.Account
         }
 
         /// <summary>
-        /// Only perk transaction rows can appear in this list.
+        /// Perk transaction rows; the load-more and empty-state rows use the cells named after them.
         /// </summary>
         public override IEnumerable<ICellMapping> ViewModelMappings
         {
             get
             {
-                yield return new CellMapping<PerkTransactionCellViewModel>(nameof(PerkTransactionCellViewModel), UINib.FromName(nameof(PerkTransactionTableViewCell), NSBundle.MainBundle));
+                yield return new CellMapping<PerksTransactionCellViewModel>(nameof(PerksTransactionCellViewModel), UINib.FromName(nameof(PerkTransactionTableViewCell), NSBundle.MainBundle));
             }
         }
 

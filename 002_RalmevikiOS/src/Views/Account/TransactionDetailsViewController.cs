@@ -35,18 +35,15 @@ namespace Ralmevik.iOS.Views.Account
         {
             get
             {
-                yield return new CellMapping<PaymentMethodDetailsCellViewModel>(CoreConstants.CellKeys.PaymentMethodDetails, UINib.FromName(nameof(PaymentMethodDetailsTableViewCell), NSBundle.MainBundle));
-                yield return new CellMapping<PaymentInfoHeaderViewModel>(CoreConstants.CellKeys.PaymentInfoHeader, UINib.FromName(nameof(PaymentInfoHeaderTableViewCell), NSBundle.MainBundle));
-                yield return new CellMapping<PaymentMethodErrorMessageCellViewModel>(CoreConstants.CellKeys.PaymentMethodErrorMessage, UINib.FromName(nameof(PaymentMethodErrorMessageTableViewCell), NSBundle.MainBundle));
-                yield return new CellMapping<TransactionDetailHeaderViewModel>(CoreConstants.CellKeys.TransactionHeaderCell, UINib.FromName(nameof(TransactionDetailHeaderTableViewCell), NSBundle.MainBundle));
+                // Core's order detail rows are shown by the cells named after their view models;
+                // only the separator's view model is named otherwise.
+                yield return new CellMapping<Ralmevik.Core.ViewModels.Cells.CustomHorizontalSeparatorViewModel>(nameof(Ralmevik.Core.ViewModels.Cells.CustomHorizontalSeparatorViewModel), UINib.FromName("CustomHorizontalSeparatorTableViewCell", NSBundle.MainBundle));
             }
         }
 
         public override void ViewDidLoad()
         {
             base.ViewDidLoad();
-
-            TableView.RemoveItemTouchEffects<TransactionDetailHeaderViewModel>();
         }
 
         public override void ViewWillAppear(bool animated)

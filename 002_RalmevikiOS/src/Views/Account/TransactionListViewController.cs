@@ -14,6 +14,7 @@ using Ralmevik.iOS.Interfaces;
 using Ralmevik.iOS.Tools.Extensions;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.Cells;
 using MvvmCross.ViewModels;
 using System.Collections.Generic;
 using UIKit;
@@ -53,7 +54,7 @@ namespace Ralmevik.iOS.Views.Account
         {
             get
             {
-                yield return new CellMapping<TransactionCellViewModel>(CoreConstants.CellKeys.TransactionCell, UINib.FromName(nameof(TransactionTableViewCell), NSBundle.MainBundle));
+                yield return new CellMapping<TransactionCellViewModel>(nameof(TransactionCellViewModel), UINib.FromName(nameof(TransactionTableViewCell), NSBundle.MainBundle));
             }
         }
 

@@ -39,12 +39,25 @@ namespace Ralmevik.iOS.Views.Base
             base.ViewDidLoad();
         }
 
+        public override void ViewWillAppear(bool animated)
+        {
+            base.ViewWillAppear(animated);
+
+            // Only an address being edited can be deleted; set after the base puts its cart item.
+            if (ViewModel.CanDeleteAddress)
+            {
+                AddDeleteButton();
+                deleteButton.Enabled = true;
+            }
+        }
+
         public override IEnumerable<ICellMapping> ViewModelMappings
         {
             get
             {
-                yield return new ViewModelToSectionHeaderMapping<SideMenuHeaderViewModel, SideMenuSectionHeaderCell>(
-                    input: (viewModel, cell) => cell.UpdateDisplay(viewModel.Items[0].DisplayText));
+                // The form's rows (entries, toggle, save button) are shown by the cells named
+                // after their view models; the form has no section headers.
+                yield break;
             }
         }
 
@@ -56,7 +69,7 @@ namespace Ralmevik.iOS.Views.Base
         {
             if (deleteButton == null)
             {
-                deleteButton = new UIBarButtonItem() { Title = AppText.Delete_Text, Enabled = false };
+                deleteButton = new UIBarButtonItem() { Title = Ralmevik.Core.Tools.Strings.Delete, Enabled = false };
 
                 deleteButton.Clicked += OnDeleteClicked;
             }
@@ -66,9 +79,9 @@ namespace Ralmevik.iOS.Views.Base
                 // Zero height at first; the bar sets the real size.
                 var frame = new CoreGraphics.CGRect(0, 0, deleteButton.Width, (nfloat)0);
                 var cancelButton = new UIButton(frame) { TranslatesAutoresizingMaskIntoConstraints = false };
-                cancelButton.SetTitle(AppText.Delete_Text, UIControlState.Normal);
-                cancelButton.SetTitleColor(A.Color.FENRETIAMediumBlue, UIControlState.Normal);
-                cancelButton.SetTitleColor(A.Color.FENRETIAMediumBlue, UIControlState.Highlighted);
+                cancelButton.SetTitle(Ralmevik.Core.Tools.Strings.Delete, UIControlState.Normal);
+                cancelButton.SetTitleColor(Ralmevik.Core.Tools.Constants.Colors.PeacockBlue.ToPlatformColor(), UIControlState.Normal);
+                cancelButton.SetTitleColor(Ralmevik.Core.Tools.Constants.Colors.PeacockBlue.ToPlatformColor(), UIControlState.Highlighted);
                 // The custom view takes the taps, so both the item and the button route to the
                 // same handler.
                 cancelButton.TouchUpInside += OnDeleteClicked;
@@ -94,15 +107,15 @@ namespace Ralmevik.iOS.Views.Base
         private void OnDeleteClicked(object sender, EventArgs e)
         {
 
-            // Deletion only runs after the user picks "Yes".
-            DisplayAlertMessage("Confirm Delete", "Are you sure you want to delete this address?", () => DoDelete(), "Yes");
+            // Deletion only runs after the user picks "Yes" (the view model asks).
+            DoDelete();
 
         }
 
         private void DoDelete()
         {
-            // Sends the view model's current listing; the result goes to OperationResult.
-            Mediator.Send(new DeleteSavedAddressRequest() { DeleteAddress = DataContext.listing, ResultHandler = OperationResult });
+            // The view model deletes its current address and closes the screen.
+            ViewModel.DeleteCommand.Execute();
         }
     }
 }

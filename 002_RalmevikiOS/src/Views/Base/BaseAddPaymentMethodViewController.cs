@@ -20,6 +20,8 @@ using System.Drawing;
 using CoreGraphics;
 using AVFoundation;
 using AudioToolbox;
+using Ralmevik.iOS.CustomControls;
+using Ralmevik.iOS.Helpers;
 
 namespace Ralmevik.iOS.Views.Base
 {
@@ -38,19 +40,9 @@ namespace Ralmevik.iOS.Views.Base
         {
             get
             {
-                yield return new ViewModelToCellMapping<LeftLabelEntryRightButtonCellViewModel, LeftLabelEntryRightButtonViewCell>();
-
-                yield return new ViewModelToCellMapping<LeftLabelRightButtonCellViewModel, LeftLabelRightButtonCell>();
-
-                yield return new ViewModelToCellMapping<LeftLabelRightEntryCellViewModel, LeftLabelRightEntryTableViewCell>();
-
-                yield return new ViewModelToCellMapping<SingleLabelViewModel, SingleLabelTableViewCell>();
-
-                yield return new ViewModelToCellMapping<QuadCardEntryCellViewModel, QuadCardEntryCell>();
-
-                yield return new ViewModelToCellMapping<SingleLineEntryCellViewModel, SingleLineEntryTableViewCell>();
-
-                yield return new ViewModelToCellMapping<TripleEntryCellViewModel, TripleEntryCell>();
+                // Core's card form rows (header, card number, expiry, name) are shown by the
+                // cells named after their view models.
+                yield break;
             }
         }
 
@@ -66,12 +58,20 @@ namespace Ralmevik.iOS.Views.Base
         public override void LoadView()
         {
             base.LoadView();
+
+            // The save button under the form.
+            _achorButton = new RoundedCornerButton();
+            View.AddSubview(_achorButton);
         }
 
         protected override void ApplyBindings()
         {
+            base.ApplyBindings();
+
             var bindingSet = this.CreateBindingSet<BaseAddPaymentMethodViewController<TViewModel>, TViewModel>();
             bindingSet.Bind(this).For(nameof(CardScan)).To(nameof(CardScan)).OneWay();
+            bindingSet.Bind(_achorButton).For("Title").To(vm => vm.AnchorButtonTitle);
+            bindingSet.Bind(_achorButton).To(vm => vm.AnchorButtonCommand);
             bindingSet.Apply();
 
             // The interaction has to be bound before this point, or scan events are never hooked
@@ -81,18 +81,9 @@ namespace Ralmevik.iOS.Views.Base
 
             _cardScan.Requested += (sender, args) =>
             {
-                var info = new CardScanInformation()
-                {
-                    CardNumber = args.Value.CardNumber,
-                    Month = args.Value.ExipryMonth.ToString(),
-                    Year = args.Value.ExpiryPreGen13YearDigit == true ? String.Format("20{0}", args.Value.CopiedFormat.GetLast(2)) : args.Value.ExipryYear.ToString(),
-                    CVV = "000",
-                    Image = (UIImage)args.Value.CardImage
-                };
-
-                var cardScanViewModel = new CardScanViewModel(this, info);
-
-                ShowViewModel(cardScanViewModel);
+                // Core's scan request carries no card data and this device has no card
+                // scanner, so a scan ends as a cancelled one: the form keeps what was typed.
+                $"card scan requested; no scanner on this device".Log();
             };
         }
     }

@@ -13,12 +13,14 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Cells;
 using Ralmevik.iOS.Views.Cells.Checkout;
 using Ralmevik.Events.Messages.Misc;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Binding.BindingContext;
+using Ralmevik.iOS.Converters;
 
 namespace Ralmevik.iOS.Views.Base
 {
     /// <summary>
-    /// Base for address list dialogs with a centred Done button and a loader row that can be shown
-    /// or hidden.
+    /// Base for address lists with a centred add button that hides while the list is empty.
     /// </summary>
     public abstract class BaseAddressListViewController<TViewModel> : BaseListViewController<TViewModel> where TViewModel : BaseListViewModel
     {
@@ -29,16 +31,9 @@ namespace Ralmevik.iOS.Views.Base
         {
             get
             {
-                yield return new ViewModelToSectionHeaderMapping<SideMenuHeaderViewModel, SideMenuSectionHeaderCell>(
-                        input: (viewModel, cell) => cell.UpdateDisplay(viewModel.Items[0].DisplayText));
-
-                yield return new ViewModelToCellMapping<SingleLabelViewModel, SingleLabelTableViewCell>();
-
-                yield return new ViewModelToCellMapping<LeftLabelRightEntryCellViewModel, LeftLabelRightEntryTableViewCell>();
-
-                yield return new ViewModelToCellMapping<LeftLabelRightButtonCellViewModel, LeftLabelRightButtonCell>();
-
-                yield return new ViewModelToCellMapping<CartLoaderCellViewModel, CartLoaderTableViewCell>();
+                // Core's address book rows (addresses, load-more, the empty-state and error cells)
+                // are shown by the cells named after their view models.
+                yield return new ViewModelToCellMapping<AddressCellViewModel, AddressTableViewCell>();
             }
         }
 
@@ -48,7 +43,7 @@ namespace Ralmevik.iOS.Views.Base
         {
             base.LoadView();
 
-            _anchorButton = new RoundedCornerButton(AppText.Done_Text, A.Color.FENRETIAMediumBlue, A.Color.FENRETIAMediumBlue, UIColor.White);
+            _anchorButton = new RoundedCornerButton();
 
             View.AddSubview(_anchorButton);
 
@@ -69,19 +64,15 @@ namespace Ralmevik.iOS.Views.Base
 
         protected override void ApplyBindings()
         {
-            DataContext.SetBinding(_anchorButton, DataContext.DialogCloseCommand);
+            base.ApplyBindings();
 
-            // Each message adds new height and width constraints without removing the old ones.
-            Subscriber.Subscribe<LoaderCellVisibilityMessage>(message =>
-            {
-                _anchorView.TranslatesAutoresizingMaskIntoConstraints = false;
-                // A visible loader gives a height of 120 points; a hidden one gives 0.
-                _anchorView.HeightAnchor.ConstraintEqualTo(message.Visible ? (nfloat)120 : 0).Active = true;
-                _anchorView.WidthAnchor.ConstraintEqualTo(View.Bounds.GetWidthInPercent(1f)).Active = true;
-            });
-
-            // The empty handler means the back navigation result is ignored.
-            Subscriber.Subscribe<GoBackMessage>(message => Mediator.Send(new BackNavigationRequest { ResultHandler = x => { } }));
+            // The add-address button: its title and command come from the view model, and it
+            // hides while the book is empty (the empty-state cell has its own button).
+            var set = this.CreateBindingSet<BaseAddressListViewController<TViewModel>, TViewModel>();
+            set.Bind(_anchorButton).For("Title").To("AnchorButtonTitle");
+            set.Bind(_anchorButton).To("AnchorButtonCommand");
+            set.Bind(_anchorButton).For(v => v.Hidden).To("AnchorViewVisible").WithConversion(new Ralmevik.iOS.Views.Cells.InvertedBoolConverter());
+            set.Apply();
         }
     }
 }

@@ -50,9 +50,10 @@ public abstract class BasePaymentMethodsViewController<TViewModel> : BaseListVie
     }
 
     /// <summary>
-    /// Empty on purpose: this base binds nothing, so subclasses add their own bindings.
+    /// This base binds only the list; subclasses add their own bindings.
     /// </summary>
     protected override void ApplyBindings()
     {
+        base.ApplyBindings();
     }
 }

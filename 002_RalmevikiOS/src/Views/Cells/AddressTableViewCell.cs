@@ -11,7 +11,7 @@ namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
     /// Saved address row with name, address lines, a selection image and a primary badge, bound to
-    /// AddressListingViewModel.
+    /// AddressCellViewModel.
     /// </summary>
     [Register("AddressTableViewCell")]
     public class AddressTableViewCell : BaseTableViewCell
@@ -21,21 +21,18 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             // As in the pickup cell, base.ApplyBindings runs after this set is applied.
-            var set = CreateBindingSet<AddressTableViewCell, AddressListingViewModel>();
-            // The inverse converter shows the primary label when PrimeAddressLabelHidden is true.
-            set.Bind(PrimaryAddressLabel).For(v => v.Hidden).To(vm => vm.PrimeAddressLabelHidden).WithConversion(InverseBoolWithConvertion.Instance);
-            set.Bind(RadioButtonStackView).For(v => v.BackgroundColor).To(vm => vm.BackGroundColor).WithConversion(StringToUIColorValueConverter.Instance);
-            set.Bind(AddressIdStackView).For(v => v.BackgroundColor).To(vm => vm.BackGroundColor).WithConversion(StringToUIColorValueConverter.Instance);
-            set.Bind(SelectedAddressImage).For(v => v.Image).To(vm => vm.ImageString).WithConversion(StringToUIImageValueConverter.Instance);
-            // FullName gets no color binding here, so it keeps its layout-file color, while the
-            // address lines follow HeaderTextColor.
+            var set = this.CreateBindingSet<AddressTableViewCell, Ralmevik.Core.ViewModels.Cells.AddressCellViewModel>();
+            // The inverse converter shows the primary label when the address is the preferred one.
+            set.Bind(PrimaryAddressLabel).For(v => v.Hidden).To(vm => vm.Preferred).WithConversion(new Ralmevik.iOS.Views.Cells.InvertedBoolConverter());
+            set.Bind(PrimaryAddressLabel).For(v => v.Text).To(vm => vm.PrimaryText);
+            set.Bind(RadioButtonStackView).For(v => v.Hidden).To(vm => vm.IsSelectedAddressImageVisible).WithConversion(new Ralmevik.iOS.Views.Cells.InvertedBoolConverter());
+            set.Bind(NameLabel).For(v => v.Text).To(vm => vm.Name);
+            set.Bind(SelectedAddressImage).For(v => v.Image).To(vm => vm.SelectedAddressImage).WithConversion(StringToUIImageValueConverter.Instance);
+            set.Bind(EditButton).To(vm => vm.EditAddressCommand);
             set.Bind(FullName).For(v => v.Text).To(vm => vm.FullName);
             set.Bind(CityStateZipLabel).For(v => v.Text).To(vm => vm.CityStateZip);
-            set.Bind(CityStateZipLabel).For(v => v.TextColor).To(vm => vm.HeaderTextColor).WithConversion(StringToUIColorValueConverter.Instance);
-            set.Bind(Address2Label).For(v => v.TextColor).To(vm => vm.HeaderTextColor).WithConversion(StringToUIColorValueConverter.Instance);
             set.Bind(Address2Label).For(v => v.Text).To(vm => vm.Address2);
             set.Bind(Address1Label).For(v => v.Text).To(vm => vm.Address1);
-            set.Bind(Address1Label).For(v => v.TextColor).To(vm => vm.HeaderTextColor).WithConversion(StringToUIColorValueConverter.Instance);
             set.Apply();
             base.ApplyBindings();
         }

@@ -4,6 +4,7 @@ using Ralmevik.iOS.CustomControls;
 using Foundation;
 using MvvmCross.Platforms.Ios.Binding;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -14,12 +15,16 @@ namespace Ralmevik.iOS.Views.Cells
     public class CenterButtonTableViewCell : Ralmevik.iOS.View.Base.BaseTableViewCell
     {
         /// <summary>
-        /// ApplyBindings is intentionally empty.
+        /// The button shows the view model's title and runs its command while enabled.
         /// </summary>
         static CenterButtonTableViewCell() { }
         protected override void ApplyBindings()
         {
-
+            var set = this.CreateBindingSet<CenterButtonTableViewCell, Ralmevik.Core.ViewModels.Cells.CenterButtonCellViewModel>();
+            set.Bind(CenterButton).For(v => v.BindTitle()).To(vm => vm.Title);
+            set.Bind(CenterButton).To(vm => vm.ActionCommand);
+            set.Bind(CenterButton).For(v => v.Enabled).To(vm => vm.IsEnabled);
+            set.Apply();
         }
         #region private properties
 

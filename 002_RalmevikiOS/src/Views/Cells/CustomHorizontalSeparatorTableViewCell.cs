@@ -1,22 +1,13 @@
 using CoreGraphics;
 using MvvmCross.Platforms.Ios.Binding.Views;
-using FFImageLoading.Cirrious;
-using FFImageLoading.Helpers;
 using Foundation;
-using Ralmevik.Common;
 using Ralmevik.Core.Services;
-using Ralmevik.CustomerProfileLib.ViewModels;
 using Ralmevik.iOS.CustomControls;
-using Ralmevik.iOS.DataSource;
 using Ralmevik.iOS.Helpers;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.SAL.Services;
 using MvvmCross.Platforms.Ios.Binding;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
-using Ralmevik.iOS.Filters;
-using CartPaymentViewModel = Ralmevik.iOS.View.CartPaymentView.ViewModel;
-using static Ralmevik.SAL.Services.APIConnection;
 using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -25,24 +16,15 @@ namespace Ralmevik.iOS.Views.Cells
     public partial class CustomHorizontalSeparatorTableViewCell : BaseTableViewCell
     {
         /// <summary>
-        /// Separator row whose color, transparency, side margins and rounded bottom come from the
-        /// cell model.
+        /// Separator row whose thickness comes from the cell model; side margins and a rounded
+        /// bottom are set through Margin and RoundBottom.
         /// </summary>
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<CustomHorizontalSeparatorTableViewCell, CustomHorizontalSeparatorCell>();
+            var set = this.CreateBindingSet<CustomHorizontalSeparatorTableViewCell, CustomHorizontalSeparatorViewModel>();
 
-            set.Bind(Background).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion(new BackgroundColorTypeConverter());
-
-            set.Bind(Background).For(v => v.Hidden).To(vm => vm.BackgroundTransparent).WithConversion(new BoolToHiddenConverter());
-
-            // Binds to the cell's default target property; the RoundBottom setter below only
-            // stores its value in isRoundBottom.
-            set.Bind(this).To(vm => vm.RoundBottom);
-
-            set.Bind(this)
-            .For("Margin")
-            .To(vm => vm.IsTableFooter);
+            // Core's separator gives only its thickness.
+            set.Bind(HeightConstraint).For(v => v.Constant).To(vm => vm.SeparatorHeight);
 
             // This checks isRoundBottom as it stands at this point. When it equals 1, the side
             // insets go to 15 and only the two bottom corners get a 6-point radius.
@@ -53,7 +35,7 @@ namespace Ralmevik.iOS.Views.Cells
 
                 Background.Layer.CornerRadius = 6;
                 Background.ClipsToBounds = true;
-                Background.Layer.MaskedCorners = CoreAnimation.CACornerMask.MinXMaxY | CoreAnimation.CACornerMask.MaxXMaxY;
+                Background.Layer.MaskedCorners = CoreAnimation.CACornerMask.MinXMaxYCorner | CoreAnimation.CACornerMask.MaxXMaxYCorner;
             }
             set.Apply();
         }

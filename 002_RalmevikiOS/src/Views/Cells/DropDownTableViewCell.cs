@@ -2,7 +2,7 @@ using System;
 using CoreGraphics;
 using Foundation;
 using Humanizer;
-using Ralmevik.Core.Messages;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.Settings;
 using Ralmevik.iOS.Settings;
 using Ralmevik.iOS.Utilities;
@@ -14,7 +14,8 @@ using UIKit;
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
-    /// Dropdown field without an inline option table; opening only restyles the field.
+    /// Dropdown field without an inline option table; opening restyles the field and offers the
+    /// options as an action sheet.
     /// </summary>
     [Register(nameof(DropDownTableViewCell))]
     public class DropDownTableViewCell : BaseEntryTableViewCell
@@ -24,46 +25,48 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void Setup()
         {
             base.Setup();
-            ActionButton.Layer.BorderColor = AppStyle.LightGrayColor.CGColor;
+            ActionButton.Layer.BorderColor = UIColor.LightGray.CGColor;
             ActionButton.Layer.CornerRadius = 5;
             ActionButton.Layer.BorderWidth = 1;
             ActionButton.Layer.MasksToBounds = true;
 
             EntryTextField.Font = UIFont.SystemFontOfSize(16);
-            EntryTextField.TextColor = AppStyle.DarkGrayColor;
+            EntryTextField.TextColor = UIColor.DarkGray;
             // Clear background so the title view's colour shows through behind the text.
-            EntryTextField.BackgroundColor = AppStyle.ClearColor;
+            EntryTextField.BackgroundColor = UIColor.Clear;
 
             ChevronView.Layer.MasksToBounds = true;
+
+            // The field's button opens the dropdown (the nib's action connection, made here).
+            ActionButton.TouchUpInside += (sender, e) => DropdownButtonTapped(ActionButton, null);
         }
 
         public virtual void SetPlaceHolderAttributedText()
         {
             NSAttributedString attributedPlaceHolder = new NSAttributedString(
                                                                     PlaceHolderText,
-                                                                    foregroundColor: AppStyle.LightGrayColor,
-                                                                    strokeColor: AppStyle.LightGrayColor);
+                                                                    foregroundColor: UIColor.LightGray,
+                                                                    strokeColor: UIColor.LightGray);
             EntryTextField.AttributedPlaceholder = attributedPlaceHolder;
             
         }
 
         /// <summary>
-        /// Unlike the image variant, the entry text and action command are not bound here.
+        /// Unlike the image variant, the action command is not bound here.
         /// </summary>
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
 
-            var set = this.CreateBindingSet<DropDownTableViewCell, DropDownViewModel>();
-            set.Bind(TitleLabel).For(v => v.Text).To(x => x.FieldModel.Title);
-            set.Bind(RequiredLabel).For(v => v.Hidden).To(x => x.FieldModel.RequiredText).WithConversion(typeof(StringToVisibilityConvertor));
-            set.Bind(ErrorMessageLabel).To(x => x.FieldModel.ErrorMessageText);
-            set.Bind(ErrorMessageLabel).For(v => v.Hidden).To(x => x.FieldModel.ErrorMessageText).WithConversion(typeof(StringToVisibilityConvertor));
-            set.Bind(DisclaimerLabel).To(x => x.FieldModel.DisclaimerText);
-            set.Bind(DisclaimerLabel).For(v => v.Hidden).To(x => x.FieldModel.DisclaimerText).WithConversion(typeof(StringToVisibilityConvertor));
-            set.Bind(this).For(v => v.PlaceHolderText).To(vm => vm.FieldModel.PlaceholderText);
-            set.Bind(this).For(v => v.ViewState).To(vm => vm.FormState);
-            set.Bind(this).For(v => v.Chevron).To(vm => vm.Chevron);
+            var set = this.CreateBindingSet<DropDownTableViewCell, DropDownCellViewModel>();
+            set.Bind(TitleLabel).For(v => v.Text).To(x => x.Title);
+            set.Bind(EntryTextField).For(v => v.Text).To(x => x.Value);
+            set.Bind(RequiredLabel).For(v => v.Hidden).To(x => x.IsRequiredVisibile).WithConversion(new InvertedBoolConverter());
+            set.Bind(ErrorMessageLabel).To(x => x.ErrorMessage);
+            set.Bind(ErrorMessageLabel).For(v => v.Hidden).To(x => x.IsInvalid).WithConversion(new InvertedBoolConverter());
+            set.Bind(DisclaimerLabel).To(x => x.DisclaimerText);
+            set.Bind(this).For(v => v.PlaceHolderText).To(vm => vm.HintText);
+            set.Bind(ChevronView).For(v => v.Hidden).To(vm => vm.IsChevronVisible).WithConversion(new InvertedBoolConverter());
             
             set.Apply();
         }
@@ -73,10 +76,10 @@ namespace Ralmevik.iOS.Views.Cells
             // Runs only when the cell's frame begins at y 0.
             if (this.Frame.GetMinY() == 0)
             {
-                UIViewAnimationExtensions.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseIn, () =>
+                UIView.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseIn, () =>
                 {
                     ChevronView.Transform = CGAffineTransform.MakeRotation(0);
-                    TitleView.BackgroundColor = AppStyle.ClearColor;
+                    TitleView.BackgroundColor = UIColor.Clear;
                     EntryTextField.Enabled = true;
                     EntryTextField.BecomeFirstResponder();
                     ActionButton.Layer.CornerRadius = 5;
@@ -125,7 +128,7 @@ namespace Ralmevik.iOS.Views.Cells
             // Does nothing unless the cell's top is at y 0.
             if (this.Frame.GetMinY() == 0)
             {
-                UIViewAnimationExtensions.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseOut, () =>
+                UIView.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseOut, () =>
                 {
                     EntryTextField.Enabled = false;
 
@@ -134,16 +137,41 @@ namespace Ralmevik.iOS.Views.Cells
                     ActionButton.Layer.CornerRadius = 0;
 
                     ChevronView.Transform = CGAffineTransform.MakeRotation((nfloat)(Math.PI));
-                    AppStyle.LightShadow(TitleView);
-                    TitleView.BackgroundColor = AppStyle.WhiteColor;
+                    TitleView.BackgroundColor = UIColor.White;
                 }, () => {
                     this.LayoutIfNeeded();
                     this.SetStateStyle();
 
-                    // Sent after layout to stop keyboard handling while the dropdown is open.
-                    stopKeyboardHandleBroadcast.Send();
+                    // The options are offered once the field is open; a pick sets the index and
+                    // the value.
+                    ShowOptions();
                 });
             }
+        }
+
+        /// <summary>
+        /// Offers the dropdown's options as an action sheet; the picked one becomes the selection.
+        /// </summary>
+        void ShowOptions()
+        {
+            if (!(DataContext is DropDownCellViewModel dropDown) || dropDown.Options == null)
+                return;
+
+            var sheet = UIAlertController.Create(dropDown.Title, null, UIAlertControllerStyle.ActionSheet);
+            for (var i = 0; i < dropDown.Options.Count; i++)
+            {
+                var index = i;
+                sheet.AddAction(UIAlertAction.Create(dropDown.Options[index], UIAlertActionStyle.Default, _ =>
+                {
+                    dropDown.Value = dropDown.Options[index];
+                    dropDown.SelectedIndex = index;
+                }));
+            }
+            sheet.AddAction(UIAlertAction.Create(Ralmevik.Core.Tools.Strings.Cancel, UIAlertActionStyle.Cancel, null));
+            var top = UIApplication.SharedApplication.KeyWindow?.RootViewController;
+            while (top?.PresentedViewController != null)
+                top = top.PresentedViewController;
+            top?.PresentViewController(sheet, true, null);
         }
 
         void ReleaseDesignerOutlets()

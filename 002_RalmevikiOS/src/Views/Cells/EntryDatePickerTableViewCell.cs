@@ -7,6 +7,7 @@ using Ralmevik.Core.Resources;
 using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross;
 using MvvmCross.Platforms.Ios;
+using MvvmCross.Platforms.Ios.Binding;
 using MvvmCross.Commands;
 using Ralmevik.Core.Entities;
 using Ralmevik.iOS.CustomControls;
@@ -39,14 +40,15 @@ namespace Ralmevik.iOS.Views.Cells
             this.LeadingConstraints.Constant = this.NeedMargin;
             this.TrailingConstraints.Constant = -this.NeedMargin;
 
-            var set = this.CreateBindingSet<EntryDatePickerTableViewCell, EntryDatePickerTableViewCellModel>();
+            var set = this.CreateBindingSet<EntryDatePickerTableViewCell, EntryDatePickerCellViewModel>();
             set.Bind(this.TitleLabel).To(vm => vm.Title);
             set.Bind(this.EntryDatePickerField).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
-            // The default-property binding and the two-way Value binding both target vm.Value;
-            // dropping the TwoWay line stops picker changes from reaching the view model.
+            // The default-property binding shows vm.Value and the two-way SelectedDate binding
+            // carries the picked date; dropping the TwoWay line stops picker changes from
+            // reaching the view model.
             set.Bind(this.EntryDatePickerField).To(vm => vm.Value);
-            set.Bind(this.EntryDatePickerField).For(v => v.Value).To(vm => vm.Value).TwoWay();
-            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequired);
+            set.Bind(this.EntryDatePickerField).For(v => v.SelectedDate).To(vm => vm.SelectedDate).TwoWay();
+            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequiredVisibile);
 
             set.Apply();
         }

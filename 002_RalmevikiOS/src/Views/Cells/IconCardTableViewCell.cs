@@ -57,6 +57,11 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<IconCardTableViewCell, Ralmevik.Core.ViewModels.Cells.IconCardCellViewModel>();
+            set.Bind(ItemLabel).For(v => v.Text).To(vm => vm.ItemText);
+            set.Bind(IconImageView).For(v => v.Image).To(vm => vm.PrimaryIconSource).WithConversion(StringToUIImageValueConverter.Instance);
+            set.Bind(CheveronImageView).For(v => v.Image).To(vm => vm.SecondaryIconSource).WithConversion(StringToUIImageValueConverter.Instance);
+            set.Apply();
         }
 
         #region DesignerOutlets

@@ -3,12 +3,14 @@ using Ralmevik.Core.ViewModels;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.View.Base;
 using UIKit;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
     /// Store order status cell, with call-store and directions actions bound to an
-    /// OrderListViewModel.
+    /// OrderStatusCellViewModel.
     /// </summary>
     [Foundation.Register("OrderStatusTableViewCell")]
     public class OrderStatusTableViewCell : BaseTableViewCell
@@ -44,15 +46,13 @@ namespace Ralmevik.iOS.Views.Cells
         {
             // The three lines are filled from the view model's pre-formatted strings; no
             // formatting happens here.
-            FirstLineLabel.Bind(nameof(FirstLineLabel.Text), nameof(OrderListViewModel.StoreNameStatusMapping));
-            SecondLineLabel.Bind(nameof(SecondLineLabel.Text), nameof(OrderListViewModel.FormattedAddressLine1));
-            ThirdLineLabel.Bind(nameof(ThirdLineLabel.Text), nameof(OrderListViewModel.FormattedStoreNamePhone));
-            // ViewDetailsButton is a UILabel. The converter is given hideIfNull: true for the
-            // attributed text bound from OrderDetail.
-            ViewDetailsButton.Bind(nameof(ViewDetailsButton.AttributedText), nameof(OrderListViewModel.OrderDetail), new NotNullOrEmptyToHideConverter(hideIfNull: true));
-            GetDirectionsButton.Bind(nameof(GetDirectionsButton.TouchUpInside), nameof(OrderListViewModel.GetDirectionCommand));
-            // CallStore is bound as the tap command even though its name has no Command suffix.
-            CallStoreButton.Bind(nameof(CallStoreButton.TouchUpInside), nameof(OrderListViewModel.CallStore));
+            FirstLineLabel.Bind(nameof(FirstLineLabel.Text), nameof(OrderStatusCellViewModel.FirstLineLabel));
+            SecondLineLabel.Bind(nameof(SecondLineLabel.Text), nameof(OrderStatusCellViewModel.SecondLineLabel));
+            ThirdLineLabel.Bind(nameof(ThirdLineLabel.Text), nameof(OrderStatusCellViewModel.ThirdLineLabel));
+            // ViewDetailsButton is a UILabel; a tap on it opens the details.
+            ViewDetailsButton.Bind(ViewDetailsButton.BindTap(), nameof(OrderStatusCellViewModel.ViewDetailsCommand));
+            GetDirectionsButton.Bind(nameof(GetDirectionsButton.TouchUpInside), nameof(OrderStatusCellViewModel.GetDirectionCommand));
+            CallStoreButton.Bind(nameof(CallStoreButton.TouchUpInside), nameof(OrderStatusCellViewModel.CallStoreCommand));
         }
 
         protected override void Setup()

@@ -1,4 +1,3 @@
-using Ralmevik.Core.ViewModels.Cell;
 using Ralmevik.iOS.View.Base;
 using Foundation;
 using MvvmCross.Binding.BindingContext;
@@ -24,22 +23,22 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
-            var bindingSet = this.CreateBindingSet<PaymentMethodTableViewCell, PaymentMethodSelectionViewModel>();
-            // The label and the subscription container both follow the same flag, so they show
-            // only when a subscription uses this card.
-            bindingSet.Bind(ActiveSubscriptionLabel).To(x => x.IsThisPaymentMethodUsingASubscription).WithConversion("NegatedBoolToHidden");
-            bindingSet.Bind(CardTypeLabel).To(x => x.CardDescription);
-            bindingSet.Bind(CardTypeImage).For(x => x.ImageUrl).To(x => x.CardImageUrl);
-            bindingSet.Bind(CardTypeImage).For(x => x.AltText).To(x => x.CardImageAltText);
-            bindingSet.Bind(SubscriptionContainerView).To(x => x.IsThisPaymentMethodUsingASubscription).WithConversion("NegatedBoolToHidden");
-            bindingSet.Bind(DeleteOrEditButton).To(x => x.EditOrDeletePaymentMethodCommand);
-            // The expiry text and colour come from the view model, so expired and valid cards
-            // differ only in those values.
-            bindingSet.Bind(ExpiredCardLabel).For(x => x.Text).To(x => x.ExpiryStatusDescription);
-            bindingSet.Bind(ExpiredCardLabel).For(x => x.TextColor).To(x => x.ExpiryStatusColor);
+            var bindingSet = this.CreateBindingSet<PaymentMethodTableViewCell, Ralmevik.Core.ViewModels.Cells.PaymentMethodCellViewModel>();
+            // Core keeps no subscription flag on a saved card, so the subscription label and
+            // container stay hidden.
+            ActiveSubscriptionLabel.Hidden = SubscriptionContainerView.Hidden = true;
+            bindingSet.Bind(CardTypeLabel).To(x => x.CardTypeTitle);
+            bindingSet.Bind(CardTypeLabel).For(x => x.TextColor).To(x => x.CardTypeTitleColor).WithConversion(new MvxNativeColorValueConverter());
+            bindingSet.Bind(CardTypeImage).For(x => x.Image).To(x => x.CardTypeImage).WithConversion(StringToUIImageValueConverter.Instance);
+            bindingSet.Bind(DeleteOrEditButton).To(x => x.DeleteButtonCommand);
+            bindingSet.Bind(DeleteOrEditButton).For(x => x.Hidden).To(x => x.IsDeleteButtonVisible).WithConversion(new Ralmevik.iOS.Views.Cells.InvertedBoolConverter());
+            // The expiry text comes from the view model, so expired and valid cards differ only
+            // in that value.
+            bindingSet.Bind(ExpiredCardLabel).For(x => x.Text).To(x => x.ExpiredDate);
             // The checkmark image is hidden unless this card is the currently selected payment
             // method.
-            bindingSet.Bind(SelectedPaymentImage).To(x => x.IsSelectedPaymentMethod).WithConversion("NegatedBoolToHidden");
+            bindingSet.Bind(SelectedPaymentImage).For(x => x.Hidden).To(x => x.IsSelectedPaymentMethodVisible).WithConversion(new Ralmevik.iOS.Views.Cells.InvertedBoolConverter());
+            bindingSet.Bind(SelectedPaymentImage).For(x => x.Image).To(x => x.SelectedPaymentMethodImage).WithConversion(StringToUIImageValueConverter.Instance);
             bindingSet.Apply();
 
             // The button is styled after Apply. Its title is always set to the Delete string,
@@ -47,16 +46,13 @@ namespace Ralmevik.iOS.Views.Cells
             DeleteOrEditButton.SetTitle(Strings.Delete, UIControlState.Normal);
             DeleteOrEditButton.Layer.BorderWidth = 1;
             DeleteOrEditButton.Layer.BorderColor = UIColor.Black.CGColor;
-            // The tag marks this button as the item button, so code reading the tag can tell it
-            // apart from a tap on the row itself.
-            DeleteOrEditButton.Tag = Indexes.ItemButton;
         }
 
         [Outlet]
         private UILabel ActiveSubscriptionLabel { get; set; }
 
         [Outlet]
-        private MvxLazyImageLoadingView CardTypeImage { get; set; }
+        private UIImageView CardTypeImage { get; set; }
 
         [Outlet]
         private UILabel CardTypeLabel { get; set; }

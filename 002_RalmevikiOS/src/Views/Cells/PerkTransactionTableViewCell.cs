@@ -2,10 +2,8 @@
 
 using Foundation;
 using Humanizer;
-using Ralmevik.Core.Extensions;
-using Ralmevik.Core.Managers.Config;
-using Ralmevik.Core.ViewModels.Rewards;
-using static Ralmevik.DTO.Order;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Binding.BindingContext;
 using Ralmevik.iOS.View.Base;
 
 using UIKit;
@@ -13,7 +11,7 @@ using UIKit;
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
-    /// Summary cell for the loyalty transaction history, with points, perks and expiry date.
+    /// Row of the perks transaction history, with points, perks and the redeemed or good-through date.
     /// </summary>
     [Foundation.Register("PerkTransactionTableViewCell")]
     public class PerkTransactionTableViewCell : BaseTableViewCell
@@ -21,57 +19,29 @@ namespace Ralmevik.iOS.Views.Cells
         public static readonly NSString Key = new NSString("PerkTransactionTableViewCell");
 
         #region Initialization
-        protected override void Setup()
-        {
-            // The false argument is passed through to AddShadow; its effect is set there.
-            Root.AddShadow(false);
-        }
-
         protected override void ApplyBindings()
         {
             this.ClearBindings();
-            var bindingSet = this.CreateBindingSet<PerkTransactionTableViewCell, PerkTransactionSummaryViewModel>();
+            var bindingSet = this.CreateBindingSet<PerkTransactionTableViewCell, PerksTransactionCellViewModel>();
 
-            // When IsPerkHistory is true, the expiry, perks and points containers are all hidden.
-            bindingSet.Bind(ExpiryDateContainer).For(v => v.Hidden).To(vm => vm.IsPerkHistory);
-            bindingSet.Bind(ExpiryDate).For(v => v.Text).To(vm => vm.ExpiryDateValue);
-            bindingSet.Bind(TransactionDate).For(v => v.Text).To(vm => vm.TransactionDateValue);
-            bindingSet.Bind(PerksValue).For(v => v.Text).To(vm => vm.Perks);
-            bindingSet.Bind(PointsValue).For(v => v.Text).To(vm => vm.Points);
+            // The subtitle carries the date: redeemed on, or good through.
+            bindingSet.Bind(ExpiryDate).For(v => v.Text).To(vm => vm.Subtitle);
+            bindingSet.Bind(PerksValue).For(v => v.Text).To(vm => vm.PerksValue);
+            bindingSet.Bind(PointsValue).For(v => v.Text).To(vm => vm.PointsValue);
 
-            bindingSet.Bind(PerksContainer).For(v => v.Hidden).To(vm => vm.IsPerkHistory);
-            bindingSet.Bind(PointsContainer).For(v => v.Hidden).To(vm => vm.IsPerkHistory);
+            // Points are hidden on redemptions.
+            bindingSet.Bind(PointsContainer).For(v => v.Hidden).To(vm => vm.ShowPoints).WithConversion(new Ralmevik.iOS.Views.Cells.InvertedBoolConverter());
 
-            // These one-time bindings target the same labels as the plain bindings above and run
-            // the values through NullableValueConverter.
-            bindingSet.Bind(ExpiryDate).For(v => v.Text).To(vm => vm.ExpiryDateValue).Mode(MvvmCross.Binding.MvxBindingMode.OneTime)
-                .WithConversion(Core.Managers.Converter.LTSConverterManager.NullableValueConverter);
-            bindingSet.Bind(PerksValue).For(v => v.Text).To(vm => vm.Perks).Mode(MvvmCross.Binding.MvxBindingMode.OneTime)
-                .WithConversion(Core.Managers.Converter.LTSConverterManager.NullableValueConverter);
-            bindingSet.Bind(PointsValue).For(v => v.Text).To(vm => vm.Points).Mode(MvvmCross.Binding.MvxBindingMode.OneTime)
-                .WithConversion(Core.Managers.Converter.LTSConverterManager.NullableValueConverter);
-
-            bindingSet.Bind(PointsTitle).For(v => v.Text).To(vm => vm.SummaryLabels.Points.Placeholder);
-            bindingSet.Bind(PerksTitle).For(v => v.Text).To(vm => vm.SummaryLabels.LifetimePerks.Placeholder);
-
+            bindingSet.Bind(PointsTitle).For(v => v.Text).To(vm => vm.Points);
+            bindingSet.Bind(PerksTitle).For(v => v.Text).To(vm => vm.Perks);
 
             // Bind data
-            bindingSet.Bind(Title).For(v => v.Text).To(vm => vm.Title).Mode(MvvmCross.Binding.MvxBindingMode.OneTime)
-                .WithConversion(Core.Managers.Converter.LTSConverterManager.UpperCaseText);
-            
-            // The converter picks the separator inset from IsLast, so the last row gets its own
-            // separator treatment.
-            bindingSet.Bind(this).For(v => v.SeparatorInset).To(vm => vm.IsLast).WithConversion(Core.Managers.Converter.LTSConverterManager.LastRowNoSeparatorConverter);
+            bindingSet.Bind(Title).For(v => v.Text).To(vm => vm.Title);
+
+            // The perks badge is pink for a redemption and blue otherwise.
+            bindingSet.Bind(PerksContainer).For(v => v.BackgroundColor).To(vm => vm.PerksBackground).WithConversion(new MvvmCross.Plugin.Color.Platforms.Ios.MvxNativeColorValueConverter());
 
             bindingSet.Apply();
-
-            // The color is chosen from the label text after Apply, so it follows the value bound
-            // at that moment. For example, "-20" is drawn in the error color and "20" in the
-            // primary text color. A later change to the text does not recolor the label.
-            PerksValue.TextColor =
-                (PerksValue.Text != null && PerksValue.Text.StartsWith("-"))
-                    ? Resources.iOS.Utils.UIColorHelper.ToUIColor(Core.Managers.Style.LTSStyleManager.Error)
-                    : Resources.iOS.Utils.UIColorHelper.ToUIColor(Core.Managers.Style.LTSStyleManager.TextPrimary);
         }
         #endregion
 

@@ -1,6 +1,5 @@
 using Foundation;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.iOS.ViewModels.Cells;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
 
@@ -22,25 +21,20 @@ namespace Ralmevik.iOS.Views.Cells
         }
 
         /// <summary>
-        /// The button titles are attributed strings built by AttributedStringConverter from the
-        /// view-model text.
+        /// The policy text is the label; the two buttons run the view model's privacy policy and
+        /// terms and conditions commands.
         /// </summary>
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
-
-            var set = this.CreateBindingSet<PrivacyPolicyTableViewCell, PrivacyPolicyTableViewCellModel>();
-
-            set.Bind(ConditionsButton).To(vm => vm.ConditionsText).WithConversion<AttributedStringConverter>();
-            set.Bind(policyButton).To(vm => vm.PolicyText).WithConversion<AttributedStringConverter>();
-            set.Bind(PolicyLabel).To(vm => vm.PolicySubText).OneWay();
-            // Whether the cell can be selected is decided by the view model through this binding.
-            set.Bind(this).For(x => x.Selectable).To(vm => vm.Selectable);
-            set.Bind(this).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion<StringToCGColorValueConverter>();
-
+            var set = this.CreateBindingSet<PrivacyPolicyTableViewCell, Ralmevik.Core.ViewModels.Cells.PrivacyPolicyCellViewModel>();
+            set.Bind(ConditionsButton).To(vm => vm.TermsAndConditionCommand);
+            set.Bind(policyButton).To(vm => vm.PrivacyPolicyCommand);
+            set.Bind(PolicyLabel).To(vm => vm.PolicyText).OneWay();
             set.Apply();
+            ConditionsButton.SetTitle(Ralmevik.Core.Tools.Strings.App_Terms_and_Conditions, UIControlState.Normal);
+            policyButton.SetTitle(Ralmevik.Core.Tools.Strings.Privacy_and_Security_Policies, UIControlState.Normal);
         }
-
         [Outlet]
         UIButton ConditionsButton { get; set; }
 

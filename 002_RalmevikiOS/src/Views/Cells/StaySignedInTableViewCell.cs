@@ -9,6 +9,7 @@ using Ralmevik.iOS.Services;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base;
 using ObjCRuntime;
+using MvvmCross.Binding.BindingContext;
 using UIKit;
 
 #endregion
@@ -23,7 +24,6 @@ public class StaySignedInTableViewCell : BaseTableViewCell
     [MethodImpl(MethodImplOptions.NoInlining)]
     static StaySignedInTableViewCell()
     {
-        Nib = UINib.FromName(nameof(StaySignedInTableViewCell), NSBundle.MainBundle);
     }
 
     #endregion
@@ -33,14 +33,11 @@ public class StaySignedInTableViewCell : BaseTableViewCell
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void ApplyBindings()
     {
-        // The switch runs one command when it is turned on and another when it is turned off. Its
-        // On state follows Value.
-        this
-            .CreateInlineBinding(StaySignedInLabel, label => label.Text, viewModel => viewModel.StaySignedInLabel)
-            .CreateInlineBinding(StaySignedInSwitch, view => view.CommandOn, viewModel => viewModel.ChangeValuePositiveCommand)
-            .CreateInlineBinding(StaySignedInSwitch, view => view.CommandOff, viewModel => viewModel.ChangeValueNegativeCommand)
-            .CreateInlineBinding(StaySignedInSwitch, view => view.On, viewModel => viewModel.Value)
-            .Apply();
+        // The switch's On state follows IsStaySignedIn both ways.
+        var set = this.CreateBindingSet<StaySignedInTableViewCell, Ralmevik.Core.ViewModels.Cells.StaySignedInCellViewModel>();
+        set.Bind(StaySignedInLabel).For(label => label.Text).To(viewModel => viewModel.StaySignedIn);
+        set.Bind(StaySignedInSwitch).For(view => view.On).To(viewModel => viewModel.IsStaySignedIn).TwoWay();
+        set.Apply();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -5,6 +5,7 @@ using Ralmevik.Core.ViewModels.Modal;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross;
+using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.Core.Extensions;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -13,16 +14,17 @@ namespace Ralmevik.iOS.Views.Cells
 	public class TitleHeaderTableViewCell : BaseTableViewCell
 	{
 		/// <summary>
-		/// A tap anywhere on the cell runs CloseView; the arrow and container views are only laid
-		/// out, never bound.
+		/// A tap anywhere on the cell runs the clicked command; the arrow shows with the icon flag
+		/// and the container view is only laid out, never bound.
 		/// </summary>
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<TitleHeaderTableViewCell, TitleHeaderModal>();
-			set.Bind(Title).To(vm => vm.Title);
+			var set = this.CreateBindingSet<TitleHeaderTableViewCell, Ralmevik.Core.ViewModels.Cells.TitleHeaderCellViewModel>();
+			set.Bind(Title).To(vm => vm.HeaderText);
+			set.Bind(ArrowImageView).For(v => v.Hidden).To(vm => vm.IsIconVisible).WithConversion(new InvertedBoolConverter());
 			// Binding to the cell itself rather than a subview makes its whole area the tap
 			// target.
-			set.Bind(this).For(v => v.BindTap()).To(vm => vm.CloseView);
+			set.Bind(this).For(v => v.BindTap()).To(vm => vm.OnClickedCommand);
 			set.Apply();
 		}
 

@@ -3,6 +3,7 @@ using Ralmevik.iOS.Extensions;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -10,16 +11,16 @@ namespace Ralmevik.iOS.Views.Cells
 	public class TitleTextNoSeperatorTableViewCell : BaseTableViewCell
 	{
 		/// <summary>
-		/// Same bindings as TitleTextTableViewCell but on a TitleTextModal, whose tap command is
-		/// CloseView.
+		/// Same bindings as TitleTextTableViewCell, on the same TitleTextCellViewModel, without the
+		/// separator.
 		/// </summary>
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<TitleTextNoSeperatorTableViewCell, Modals.TitleTextModal>();
-			set.Bind(TitleLabel).To(vm => vm.TitleText);
-			set.Bind(DescriptionLabel).To(vm => vm.DescriptionText);
-			// A tap anywhere on the row runs CloseView.
-			set.Bind(this).For(v => v.BindTap()).To(vm => vm.CloseView);
+			var set = this.CreateBindingSet<TitleTextNoSeperatorTableViewCell, Core.ViewModels.Cells.TitleTextCellViewModel>();
+			set.Bind(TitleLabel).To(vm => vm.Title);
+			set.Bind(DescriptionLabel).To(vm => vm.Text);
+			// A tap anywhere on the row runs OnClick.
+			set.Bind(this).For(v => v.BindTap()).To(vm => vm.OnClick);
 			set.Apply();
 		}
 

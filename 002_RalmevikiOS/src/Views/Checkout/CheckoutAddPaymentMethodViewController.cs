@@ -10,10 +10,10 @@ using MvvmCross.Binding.BindingContext;
 namespace Ralmevik.iOS.Views.Checkout
 {    
     /// <summary>
-    /// Reuses the shared add-payment form with the account view model, so checkout and account
-    /// screens behave the same.
+    /// Reuses the shared add-payment form with the checkout view model (an account view model
+    /// underneath), so checkout and account screens behave the same.
     /// </summary>
-    public class CheckoutAddPaymentMethodViewController : BaseAddPaymentMethodViewController<AddPaymentMethodViewModel>
+    public class CheckoutAddPaymentMethodViewController : BaseAddPaymentMethodViewController<Ralmevik.Core.ViewModels.Checkout.CheckoutAddPaymentMethodViewModel>
     {        
     }
 }

@@ -25,7 +25,6 @@ namespace Ralmevik.iOS.Views.Dialogs
 
         public UseMyPerkAccountDialogViewController()
         {
-            Init();
         }
 
         public UseMyPerkAccountDialogViewController(ObjCRuntime.NativeHandle handle) : base(handle) { }
@@ -42,29 +41,9 @@ namespace Ralmevik.iOS.Views.Dialogs
         }
         protected override void ApplyBindings()
         {
-            // Clears the placeholder label before the header text is chosen.
+            // Clears the placeholder label; the header texts are bound below.
             this.Context.Text = "";
-            // HeaderType picks the script the customer reads aloud. Values other than 1 or 2 leave
-            // the title and context labels as the nib set them.
-            switch (ViewModel.HeaderType)
-            {
-                case 1:
-                    {
-                        this.TitleLabel.Text = "First, present this code to an IXTEVIK associate";
-                        this.ContextLabel.Text = "Say: “I have points from my old Perk account and I’d like to add them to my new, updated Perks. Can you scan my code, and get my points from the old PerkPlus App? Then I’ll make sure I get the update, too.”";
-                    }
-                    break;
-                case 2:
-                    {
-                        this.TitleLabel.Text = "First, present this code to an IXTEVIK associate";
-                        this.ContextLabel.Text = "Say: “I have points from my old IXTEVIK PerkPlus account and I’d like to add them to my new Perks, which are the same as Myperks. Can you scan my code, and get my points from the old PerkPlus App?”";
-
-                    }
-                    break;
-                default:
-                    break;
-            }
-            DismissButton.Text = "Got it!";
+            DismissButton.SetTitle("Got it!", UIControlState.Normal);
 
             // Hides the close button from VoiceOver, so assistive users dismiss the dialog through
             // "Got it!" instead.
@@ -74,7 +53,10 @@ namespace Ralmevik.iOS.Views.Dialogs
             // The tap is bound through MvvmCross, so the command's CanExecute state applies to the
             // button.
             bindingSet
-            .Bind(this.DismissButton).For("BindTap").To(vm => vm.CloseDialogCommand);
+            .Bind(this.DismissButton).To(vm => vm.DismissDialogCommand);
+            // The view model picks the script the customer reads aloud.
+            bindingSet.Bind(this.TitleLabel).For(v => v.Text).To(vm => vm.UseMyPerksAccoutTitle);
+            bindingSet.Bind(this.ContextLabel).For(v => v.Text).To(vm => vm.UseMyPerksAccoutContext);
 
             bindingSet.Apply();
 

@@ -15,21 +15,21 @@ using UIKit;
 namespace Ralmevik.iOS.Views.Rewards;
 
 /// <summary>
-/// Lists member deals as tiles. The base constructor receives the page view key for this screen.
+/// Lists member deals as tiles.
 /// </summary>
 public class MemberDealListViewController : BaseListViewController<MemberDealListViewModel>
 {
     public override IEnumerable<ICellMapping> ViewModelMappings => new List<ICellMapping>
     {
-        this.CreateCellViewModelMapping(nameof(MemberDealTileItemViewModel), nameof(MemberDealTileCell), UpdateCell)
+        new ViewModelToCellMapping<Ralmevik.Core.ViewModels.Cells.MemberDealListCellViewModel, Ralmevik.iOS.Views.Cells.MemberDealListTableViewCell>()
     };
 
-    public MemberDealListViewController() : base(PageViews.ViewAllMemberOffers) { }
+    public MemberDealListViewController() { }
 
     public override void ViewDidLoad()
     {
         base.ViewDidLoad();
         // Gives UI tests a fixed label to find the table by.
-        ListTableView.AccessibilityLabel = "TableView";
+        TableView.AccessibilityLabel = "TableView";
     }
 }

@@ -65,7 +65,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
                 // The dropdown options are in the same order as _profiles, so SelectedIndex maps
                 // straight to a profile.
-                _poolProfileDropDown = DropDownCellViewModel.OptionalDropdown(_dropDownTitle, _profiles.Select(x => x.PoolName), result.PoolName);
+                _poolProfileDropDown = DropDownCellViewModel.OptionalDropdown(_dropDownTitle, _profiles.Select(x => x.PoolName), result?.PoolName);
                 // This is a weak subscription, so it does not keep the view model alive; it is
                 // disposed in ViewDestroy.
                 _profileChangedSubscription = _poolProfileDropDown.WeakSubscribe(() => _poolProfileDropDown.SelectedIndex, OnPoolProfileChanged);

@@ -14,6 +14,10 @@ namespace Ralmevik.Core.ViewModels.Cells
         private string _secondaryText;
         private bool _lineSeperatorHidden;
 
+        public PlainTextWithDetailsCellViewModel(string title) : base(title)
+        {
+        }
+
         public string PrimaryText { private get; set; }
         public string SecondaryText { private get; set; }
         public bool LineSeperatorHidden { private get; set; }

@@ -19,6 +19,10 @@ public class TitleHeaderCellViewModel : TextHeaderCellViewModel
     private Func<Task> onClicked;
     private Color _containerViewColor;
 
+    public TitleHeaderCellViewModel(string headerText) : base(headerText)
+    {
+    }
+
     public bool IsIconVisible
     {
         get => _isIconVisible;

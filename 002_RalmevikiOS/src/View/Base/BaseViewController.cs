@@ -73,7 +73,7 @@ namespace Ralmevik.iOS.View.Base
 
             // These string paths are resolved at runtime; a view model without CartItemCount or IsBusy
             // simply does not update.
-            set.Bind(this).For(v => v.NavigationItemTitle).To("Title");
+            set.Bind(this).For(v => v.NavigationItemTitle).To("ViewTitle");
 
             if (ShowCartIcon) set.Bind(_cartButton).For(v => v.Count).To("CartItemCount");
             // A tap on the cart button opens the cart.

@@ -23,38 +23,29 @@ namespace Ralmevik.iOS.Home
         }
 
         /// <summary>
-        /// Both call-to-action buttons are enabled or disabled together through CardButtonEnabled.
+        /// The card's texts, image and icon, and its two call-to-action buttons, from Core's
+        /// HomeGenericCellViewModel.
         /// </summary>
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<HomeGenericTableViewCell, HomeGenericTableViewCellViewModel>();
-            set.Bind(CardTitleLabel).For(x => x.Text).To(x => x.CardTitle);
-            set.Bind(CardDescriptionLabel).For(x => x.Text).To(x => x.CardDescription);
+            var set = this.CreateBindingSet<HomeGenericTableViewCell, Ralmevik.Core.ViewModels.Cells.HomeGenericCellViewModel>();
+            set.Bind(CardTitleLabel).For(x => x.Text).To(x => x.Title);
+            set.Bind(CardDescriptionLabel).For(x => x.Text).To(x => x.Description);
             // ImageUrl goes to the lazy-loading view, which loads the card image from the bound
             // URL.
-            set.Bind(CardImageView).For(x => x.ImageUrl).To(x => x.CardImageUrl);
+            set.Bind(CardImageView).For(x => x.ImageUrl).To(x => x.PrimaryImage);
 
-            set.Bind(IconContainer).For(x => x.BindVisible()).To(x => x.IconIsVisible);
             // Bound by the property name "ImagePath", so the icon view's type must expose a
             // property with that name.
-            set.Bind(IconImageView).For("ImagePath").To(x => x.Icon);
+            set.Bind(IconImageView).For("ImagePath").To(x => x.IconImage);
 
-            // The button's command is bound to the card object itself, and its title, icon and
-            // icon visibility come from that same object.
-            set.Bind(PrimaryCtaButton).For(x => x.KnockoutCommand).To(x => x.PrimaryCard);
-            set.Bind(PrimaryCtaButton).For(x => x.Enabled).To(x => x.CardButtonEnabled);
-            set.Bind(PrimaryCtaButton.LblTitle).To(x => x.PrimaryCard.Title);
-            set.Bind(PrimaryCtaButton.IvIcon).For(x => x.ImagePath).To(x => x.PrimaryCard.Icon);
-            set.Bind(PrimaryCtaButton).For(x => x.IconVisible).To(x => x.PrimaryCard.IconVisible);
-
-            // The secondary button is shown only when ShowSecondaryCard is true, yet its title,
-            // icon and command are still bound while it is hidden.
-            set.Bind(SecondaryCtaButton).For(x => x.BindVisible()).To(x => x.ShowSecondaryCard);
-            set.Bind(SecondaryCtaButton.LblTitle).To(x => x.SecondaryCard.Title);
-            set.Bind(SecondaryCtaButton.IvIcon).For(x => x.ImagePath).To(x => x.SecondaryCard.Icon);
-            set.Bind(SecondaryCtaButton).For(x => x.IconVisible).To(x => x.SecondaryCard.IconVisible);
-            set.Bind(SecondaryCtaButton).For(x => x.KnockoutCommand).To(x => x.SecondaryCard);
-            set.Bind(SecondaryCtaButton).For(x => x.Enabled).To(x => x.CardButtonEnabled);
+            // Each button runs its own command and shows its own text; both hide with their
+            // container when the card has no call to action.
+            set.Bind(ButtonContainer).For(x => x.Hidden).To(x => x.ButtonsHidden);
+            set.Bind(PrimaryCtaButton).To(x => x.PrimaryCtaCommand);
+            set.Bind(PrimaryCtaButton).For("Title").To(x => x.PrimaryCtaText);
+            set.Bind(SecondaryCtaButton).To(x => x.SecondaryCtaCommand);
+            set.Bind(SecondaryCtaButton).For("Title").To(x => x.SecondaryCtaText);
             set.Apply();
         }
 

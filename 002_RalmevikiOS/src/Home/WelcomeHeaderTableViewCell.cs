@@ -23,11 +23,11 @@ namespace Ralmevik.iOS.Home
 
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<WelcomeHeaderTableViewCell, WelcomeHeaderTableViewCellModel>();
+            var set = this.CreateBindingSet<WelcomeHeaderTableViewCell, Ralmevik.Core.ViewModels.Cells.HomeWelcomeHeaderCellViewModel>();
 
-            // The only binding here; the label shows WelcomeText and changes when that property
+            // The only binding here; the label shows HeaderText and changes when that property
             // changes.
-            set.Bind(WelcomeLabel).For(x => x.Text).To(x => x.WelcomeText);
+            set.Bind(WelcomeLabel).For(x => x.Text).To(x => x.HeaderText);
 
             set.Apply();
         }

@@ -10,19 +10,11 @@ using UIKit;
 namespace Ralmevik.iOS.Views
 {
     /// <summary>
-    /// List screen for visible pool problems: an add row, problem rows and section headers.
+    /// List screen for visible pool problems: a description, problem rows, the store locator row
+    /// and tip rows, each shown by the cell named after its cell view model.
     /// </summary>
     public class SolveVisibleProblemsViewController : BaseListViewController<SolveVisibleProblemsViewModel>
     {
-        public override IEnumerable<ICellMapping> ViewModelMappings
-        {
-            get
-            {
-                yield return new CellMapping<AddANewVisibleProblemCellViewModel, AddANewVisibleProblemCell>();
-                yield return new CellMapping<VisibleProblemCellViewModel, VisibleProblemCell>();
-                yield return new CellMapping<HomeTabSectionHeaderCellViewModel, HomeTabSectionHeaderCell>();
-            }
-        }
 
         public override void ViewDidLoad()
         {

@@ -10,6 +10,7 @@ using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using MvvmCross.Base;
 using CoreGraphics;
 using Ralmevik.iOS.Extentions;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.WaterTesting;
 
@@ -55,8 +56,8 @@ public class WaterTestInputViewController : Ralmevik.iOS.View.Base.BaseListViewC
     #region ViewModelMappings
 
     /// <summary>
-    /// Ten cell kinds for the test form. Each view model type can map to only one cell, and an
-    /// unmapped type has no view.
+    /// Ten cell kinds for the test form, and the chemical input row. Each view model type can map
+    /// to only one cell; an unmapped type is shown by the cell named after it, if there is one.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings
     {
@@ -74,7 +75,8 @@ public class WaterTestInputViewController : Ralmevik.iOS.View.Base.BaseListViewC
                 ViewModelMapping.Create<TextCTAViewModel, TextCTACell>(),
                 ViewModelMapping.Create<WaterTestResultNotesViewModel, WaterTestResultNotesCell>(),
                 ViewModelMapping.Create<TipViewModel, TipCell>(),
-                ViewModelMapping.Create<InfoCTAViewModel, InfoCTACell>()
+                ViewModelMapping.Create<InfoCTAViewModel, InfoCTACell>(),
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.WaterTestingInputCellViewModel, Ralmevik.iOS.Views.Cells.WaterTestInputTableViewCell>()
             };
         }
     }
@@ -126,6 +128,11 @@ public class WaterTestInputViewController : Ralmevik.iOS.View.Base.BaseListViewC
     public override void ViewDidLoad()
     {
         base.ViewDidLoad();
+
+        // The base list controller makes the table the whole view, so the validation message and
+        // the save button are shown below the rows, as the table's footer.
+        ButtonContainer.AddSubviews(ValidationErrorLabel, SaveButton);
+        TableView.TableFooterView = ButtonContainer;
     }
 
     #endregion
@@ -140,6 +147,11 @@ public class WaterTestInputViewController : Ralmevik.iOS.View.Base.BaseListViewC
     {
         base.ApplyBindings();
 
+        var set = this.CreateBindingSet<WaterTestInputViewController, WaterTestInputViewModel>();
+        set.Bind(SaveButton).To(vm => vm.NextButtonClickedCommand);
+        set.Bind(ValidationErrorLabel).For(v => v.Text).To(vm => vm.ValidationErrorMessage);
+        set.Bind(ValidationErrorLabel).For("Visible").To(vm => vm.ShowErrorMessage);
+        set.Apply();
     }
 
     #endregion

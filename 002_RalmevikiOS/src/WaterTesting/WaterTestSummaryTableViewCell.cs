@@ -14,10 +14,10 @@ namespace Ralmevik.iOS.WaterTesting
     public class WaterTestSummaryTableViewCell : BaseTableViewCell, ISummaryGraphTableViewCell
     {
         /// <summary>
-        /// Created with the cell so that Setup can add it to the holder view before any layout pass
-        /// runs.
+        /// Made from its nib with the cell, so its outlets are connected and Setup can add it to the
+        /// holder view before any layout pass runs.
         /// </summary>
-        public WaterTestSummaryView SummaryView { get; private set; } = new WaterTestSummaryView();
+        public WaterTestSummaryView SummaryView { get; private set; } = (WaterTestSummaryView)UINib.FromName(nameof(WaterTestSummaryView), null).Instantiate(null, null)[0];
 
         static WaterTestSummaryTableViewCell()
         {
@@ -40,8 +40,20 @@ namespace Ralmevik.iOS.WaterTesting
 
         protected override void ApplyBindings()
         {
-            // The binding set is applied empty, so this cell binds no view model properties.
-            var set = this.CreateBindingSet<WaterTestSummaryTableViewCell, WaterTestSummaryTableCellViewModel>();
+            // The summary view draws the row's graph view model: the model goes in before the
+            // sample value, which is placed on the model's scale.
+            var set = this.CreateBindingSet<WaterTestSummaryTableViewCell, Ralmevik.Core.ViewModels.Cells.WaterTestSummaryCellViewModel>();
+            set.Bind(SummaryView).For(v => v.WaterTestingModel).To(vm => vm.GraphViewModel.WaterTestingModel);
+            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.GradientBeginingColor)).To(vm => vm.GraphViewModel.GradientBeginingColor);
+            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.GradientEndColor)).To(vm => vm.GraphViewModel.GradientEndColor);
+            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.InfoIconVisible)).To(vm => vm.GraphViewModel.InfoIconVisible);
+            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.SampleValue)).To(vm => vm.GraphViewModel.WaterTestingModel.CurrentValue);
+            set.Bind(SummaryView.MyAbbreviationLabel).For(v => v.Text).To(vm => vm.GraphViewModel.Abbreviation);
+            set.Bind(SummaryView.MyIdealLabel).For(v => v.Text).To(vm => vm.GraphViewModel.IdealText);
+            set.Bind(SummaryView.MyMinRangeLabel).For(v => v.Text).To(vm => vm.GraphViewModel.MinRange);
+            set.Bind(SummaryView.MyMaxRangeLabel).For(v => v.Text).To(vm => vm.GraphViewModel.MaxRange);
+            set.Bind(SummaryView.MyNotEnteredLabel).For(v => v.Text).To(vm => vm.GraphViewModel.NotEnteredText);
+            set.Bind(SummaryView.MyNotEnteredLabel).For("Visible").To(vm => vm.GraphViewModel.NotEnteredVisible);
             set.Apply();
         }
 

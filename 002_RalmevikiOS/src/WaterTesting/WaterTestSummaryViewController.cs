@@ -11,6 +11,7 @@ using Ralmevik.iOS.Views.Base;
 using MvvmCross;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using MvvmCross.Plugin.Messenger;
+using MvvmCross.Binding.BindingContext;
 using UIKit;
 
 namespace Ralmevik.iOS.WaterTesting;
@@ -20,7 +21,7 @@ namespace Ralmevik.iOS.WaterTesting;
 /// </summary>
 [MvxChildPresentation]
 [Register("WaterTestSummaryViewController")]
-public class WaterTestSummaryViewController : Ralmevik.iOS.View.Base.BaseListViewController<WaterTestSummaryViewModel>
+public partial class WaterTestSummaryViewController : Ralmevik.iOS.View.Base.BaseListViewController<WaterTestSummaryViewModel>
 {
     #region Outlets
 
@@ -98,7 +99,7 @@ public class WaterTestSummaryViewController : Ralmevik.iOS.View.Base.BaseListVie
     #region ViewModelMappings
 
     /// <summary>
-    /// Four cell kinds for the summary. Any other item type has no cell.
+    /// Four cell kinds for the summary. Any other item type is shown by the cell named after it.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings
     {
@@ -127,6 +128,11 @@ public class WaterTestSummaryViewController : Ralmevik.iOS.View.Base.BaseListVie
     public override void ViewDidLoad()
     {
         base.ViewDidLoad();
+
+        // The base list controller makes the table the whole view, so the submit button is shown
+        // below the rows, as the table's footer.
+        ButtonContainerView.AddSubview(SubmitButton);
+        TableView.TableFooterView = ButtonContainerView;
     }
 
     #endregion
@@ -137,6 +143,11 @@ public class WaterTestSummaryViewController : Ralmevik.iOS.View.Base.BaseListVie
     protected override void ApplyBindings()
     {
         base.ApplyBindings();
+
+        var set = this.CreateBindingSet<WaterTestSummaryViewController, WaterTestSummaryViewModel>();
+        set.Bind(SubmitButton).To(vm => vm.AnchorButtonCommand);
+        set.Bind(SubmitButton).For("Title").To(vm => vm.AnchorButtonTitle);
+        set.Apply();
     }  
 
     #endregion

@@ -15,42 +15,32 @@ namespace Ralmevik.iOS.Views.Cells
 		protected override void Setup()
 		{
 			// Draws a one-point gray border; this is a layer property, so binding does not set it.
-			BorderView.Layer.BorderColor = Colors.TitleGrayColor.CGColor;
+			BorderView.Layer.BorderColor = UIColor.LightGray.CGColor;
 			BorderView.Layer.BorderWidth = 1;
 		}
 
+		/// <summary>
+		/// The step's title and text, and its product with price and add-to-cart button, from
+		/// Core's TreatmentDetailCellViewModel; a tap on the row opens the product (the cell view
+		/// model handles the selection).
+		/// </summary>
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<TreatmentDetailTableViewCell, TreatmentProductUIViewModel>();
-			set.Bind(ProductImageView).For(v => v.ImageUrl).To(vm => vm.ProductImgUriSmall);
-			set.Bind(TitleLabel).To(vm => vm.Name);
-			set.Bind(ProductNameLabel).To(vm => vm.Brand);
-			set.Bind(ProductPriceLabel).To(vm => vm.Price);
-			set.Bind(AddToCartButton).To(vm => vm.AddToCartCommand);
-			// The button shows its loader while variants load and the add-to-cart command runs.
-			set.Bind(AddToCartButton).For(v => v.IsLoaderActive).To(vm => vm.IsLoadingVariants);
-			// An empty or null WarningText hides the warning block; text like "Avoid" shows it.
-			set.Bind(WarningContainer).For(v => v.Visibility()).To(vm => vm.WarningText).WithConversion<StringToVisibilityValueConverter>();
+			var set = this.CreateBindingSet<TreatmentDetailTableViewCell, Ralmevik.Core.ViewModels.Cells.TreatmentDetailCellViewModel>();
+			set.Bind(ProductImageView).For(v => v.ImageUrl).To(vm => vm.ProductImageUrl);
+			set.Bind(TitleLabel).To(vm => vm.Title);
+			set.Bind(ProductNameLabel).To(vm => vm.ProductName);
+			set.Bind(ProductPriceLabel).To(vm => vm.ProductPriceText);
+			set.Bind(AddToCartButton).To(vm => vm.AddToCartButtonCommand);
+			set.Bind(AddToCartButton).For("Title").To(vm => vm.ButtonTitle);
+			set.Bind(AddToCartButton).For(v => v.Enabled).To(vm => vm.AddToCartButtonEnabled);
+			// The warning block shows only when the step has a warning.
+			set.Bind(WarningContainer).For("Visible").To(vm => vm.IsWarningVisible);
 			set.Bind(WarningLabel).To(vm => vm.WarningText);
-			// The warning title, the title container and the title label all hide when Name is
-			// empty, so a nameless row shows no title at all.
-			set.Bind(WarningTitleLabel).For(v => v.Visibility()).To(vm => vm.Name).WithConversion<StringToVisibilityValueConverter>();
-			// Rounds the image corners only for kits.
-			set.Bind(ProductImageView).For(v => v.RoundCorners()).To(vm => vm.IsKit);
-			set.Bind(TitleContainer).For(v => v.Visibility()).To(vm => vm.Name).WithConversion<StringToVisibilityValueConverter>();
-			set.Bind(TreatmentDetailLabel).To(vm => vm.TreatIntent);
-			// The add-to-cart area shows only when IsIdle is false, since the converter inverts
-			// the flag.
-			set.Bind(AddToCartViewHolder).For(v => v.Visibility()).To(vm => vm.IsIdle).WithConversion(new BoolInverseConverter());
-			// The title, the image and the treatment text all open the product detail page through
-			// NavToDetailCommand; brand and price do not.
-			set.Bind(TitleLabel).For(v => v.BindTap()).To(vm => vm.NavToDetailCommand);
-			set.Bind(TitleLabel).For(v => v.Visibility()).To(vm => vm.Name).WithConversion<StringToVisibilityValueConverter>();
-			set.Bind(ProductImageView.TapGestureEvent()).To(vm => vm.NavToDetailCommand);
-			set.Bind(TreatmentDetailLabel.TapGestureEvent()).To(vm => vm.NavToDetailCommand);
-			// The cell clears its selection background when IsClickable is false, so a row that
-			// can't be clicked shows no highlight.
-			set.Bind(this).For(v => v.SelectionBackgroundClear()).To(vm => vm.IsClickable).WithConversion<BoolInverseConverter>();
+			set.Bind(WarningTitleLabel).To(vm => vm.WarningTitle);
+			set.Bind(ImageContainer).For("Visible").To(vm => vm.IsProductVisible);
+			set.Bind(TreatmentDetailLabel).To(vm => vm.PrescriptionText);
+			set.Bind(AddToCartViewHolder).For("Visible").To(vm => vm.ShouldShowAddToCart);
 			set.Apply();
 		}
 

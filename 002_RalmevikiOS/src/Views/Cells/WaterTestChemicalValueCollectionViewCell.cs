@@ -39,25 +39,15 @@ namespace Ralmevik.iOS.Views.Cells
         {
             base.ApplyBindings();
 
-            var set = CreateBindingSet<WaterTestChemicalValueCollectionViewCell, WaterTestChemicalViewModel>();
+            var set = this.CreateBindingSet<WaterTestChemicalValueCollectionViewCell, Ralmevik.Core.ViewModels.Cells.WaterTestChemicalValueCellViewModel>();
 
-            // The "ll" display format is handed to DateValueConverter, so how it renders depends
-            // on that converter.
-            set.Bind(DateLabel)
-                .For("Text")
-                .To(vm => vm.TestCreationDate)
-                .WithConversion(new DateValueConverter
-                {
-                    DisplayFormat = "ll"
-                });
+            // Core keeps the test's local time already formatted for display.
+            set.Bind(DateLabel).For("Text").To(vm => vm.WaterTestValue.LocalTime);
 
-            // The same RiskColor value feeds two converters, one for the icon background and one
-            // for the value text.
-            set.Bind(IconView).For("BackgroundColor").To(vm => vm.RiskColor).WithConversion(new BackgroundCodeRiskColorValueConverter());
-            set.Bind(IdealRangeLabel).For(v => v.Text).To(vm => vm.IdealRange);
-            set.Bind(ValueLabel).For(v => v.Text).To(vm => vm.CurrentValue);
-            // When the conversion gives no colour, the text falls back to graphite.
-            set.Bind(ValueLabel).For(v => v.TextColor).To(vm => vm.RiskColor).WithConversion(new TextColorKeyValueConverter(), STColors.GraphiteColor);
+            // The chemical's colour feeds the icon background.
+            set.Bind(IconView).For("BackgroundColor").To(vm => vm.Color).WithConversion(new BackgroundCodeRiskColorValueConverter());
+            set.Bind(IdealRangeLabel).For(v => v.Text).To(vm => vm.HistoryModel.IdealLabel);
+            set.Bind(ValueLabel).For(v => v.Text).To(vm => vm.WaterTestValue.ValueFormated);
 
             set.Apply();
         }

@@ -53,34 +53,36 @@ namespace Ralmevik.iOS.Views.Cells
         {
             base.ApplyBindings();
 
-            var set = CreateBindingSet<WaterTestInputTableViewCell, WaterTestInputViewModel>();
+            var set = this.CreateBindingSet<WaterTestInputTableViewCell, Ralmevik.Core.ViewModels.Cells.WaterTestingInputCellViewModel>();
 
-            // When RiskColor cannot be converted, the strip falls back to the Risk4 colour.
-            set.Bind(StripView).For(c => c.BackgroundColor).To(vm => vm.RiskColor).WithConversion(new BackgroundCodeRiskColorValueConverter(), UIColor.FromHex(ColorDefaults.Risk4));
-            set.Bind(TestAbbreviationLabel).For(l => l.Text).To(vm => vm.Abbreviation);
+            // When TestColor cannot be converted, the strip falls back to the Risk4 colour.
+            set.Bind(StripView).For(c => c.BackgroundColor).To(vm => vm.TestColor).WithConversion(new BackgroundCodeRiskColorValueConverter(), UIColor.FromHex(ColorDefaults.Risk4));
+            set.Bind(TestAbbreviationLabel).For(l => l.Text).To(vm => vm.TestAbbreviation);
             // The note's whole stack is hidden, not just the label, so a hidden note takes up no
             // space in the layout.
-            set.Bind(TestNoteContainer).For(l => l.Hidden).To(vm => vm.HideTestNote);
+            set.Bind(TestNoteContainer).For("Visible").To(vm => vm.ShowNote);
             set.Bind(TestNote).For(l => l.Text).To(vm => vm.TestNote);
-            // The binding path is GetIdealRange, and it is used as a property path.
-            set.Bind(TestRangeLabel).For(l => l.Text).To(vm => vm.GetIdealRange);
-            set.Bind(TestTitleLabel).For(l => l.Text).To(vm => vm.TestTitle);
-            set.Bind(PPMLabel).For(l => l.Hidden).To(vm => vm.IsPpmHidden);
+            set.Bind(TestRangeLabel).For(l => l.Text).To(vm => vm.TestRange);
+            set.Bind(TestTitleLabel).For(l => l.Text).To(vm => vm.TestTypeText);
+            set.Bind(PPMLabel).For(l => l.Text).To(vm => vm.PPMText);
 
-            // This binding carries the text the user types back to TestValue.
-            set.Bind(EntryTextField).For(l => l.Text).To(vm => vm.TestValue);
+            // This binding carries the text the user types back to Value.
+            set.Bind(EntryTextField).For(l => l.Text).To(vm => vm.Value);
             // VoiceOver reads the test title for the entry field, because the field has no visible
             // label of its own.
-            set.Bind(EntryTextField).For(l => l.AccessibilityLabel).To(vm => vm.TestTitle);
-            set.Bind(EntryTextField).For(l => l.Placeholder).To(vm => vm.Placeholder);
+            set.Bind(EntryTextField).For(l => l.AccessibilityLabel).To(vm => vm.TestTypeText);
+            set.Bind(EntryTextField).For(l => l.Placeholder).To(vm => vm.HintText);
+            // A value outside the test's range shows the test's error message under the entry.
+            set.Bind(ErrorLabel).For(l => l.Text).To(vm => vm.ErrorMessage);
+            set.Bind(ErrorLabel).For("Visible").To(vm => vm.IsInvalid);
 
             set.Apply();
         }
         #endregion
         #region Private Methods
         /// <summary>
-        /// Disposes each outlet and clears it so a second call does nothing. ErrorLabel and
-        /// TestTitleContainer are released but never bound here.
+        /// Disposes each outlet and clears it so a second call does nothing. TestTitleContainer
+        /// is released but never bound here.
         /// </summary>
         void ReleaseDesignerOutlets()
         {

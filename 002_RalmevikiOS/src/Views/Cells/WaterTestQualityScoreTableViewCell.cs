@@ -40,14 +40,11 @@ namespace Ralmevik.iOS.Views.Cells
         {
             base.ApplyBindings();
 
-            var set = CreateBindingSet<WaterTestQualityScoreTableViewCell, QualityScoreViewModel>();
+            var set = this.CreateBindingSet<WaterTestQualityScoreTableViewCell, Ralmevik.Core.ViewModels.Cells.WaterTestQualityScoreCellViewModel>();
 
-            // "none" is passed as the fallback when the score cannot be converted to an image.
-            set.Bind(BackgroundImage).For(v => v.Image).To(vm => vm.QualityScore).WithConversion(new QualityScoreImageConverter(), "none");
-            set.Bind(PercentageLabel).For(v => v.Text).To(vm => vm.QualityScore);
-            // When the score cannot be converted to a colour, the text falls back to the monarch
-            // colour.
-            set.Bind(PercentageLabel).For(v => v.TextColor).To(vm => vm.QualityScore).WithConversion(new QualityScoreColorConverter(), ColorUtil.HexToColor(ColorUtil.Monarch));
+            // Core's cell view model gives the title and the score as text ("85%").
+            set.Bind(TitleLabel).For(v => v.Text).To(vm => vm.Title);
+            set.Bind(PercentageLabel).For(v => v.Text).To(vm => vm.Percentage);
 
             set.Apply();
         }

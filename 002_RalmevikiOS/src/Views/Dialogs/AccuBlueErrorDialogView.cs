@@ -58,13 +58,13 @@ namespace Ralmevik.iOS.Views.Dialogs
 		{
 			var bindingSet = this.CreateBindingSet<AccuBlueErrorDialogView, AccuBlueErrorDialogViewModel>();
 
-			bindingSet.Bind(this.dialogTitle).To(x => x.DialogTitle);
-			bindingSet.Bind(this.errorDescription).To(x => x.Message);
-			bindingSet.Bind(this.restoreButton).To(x => x.RestoreCommand);
-			// Cancel takes both its title (NoTitle) and its action (NoCommand) from the view
-			// model; restore keeps its title from the nib.
-			bindingSet.Bind(this.cancelButton).For(v => v.Title).To(x => x.NoTitle);
-			bindingSet.Bind(this.cancelButton).To(x => x.NoCommand);
+			bindingSet.Bind(this.dialogTitle).To(x => x.ErrorTitle);
+			bindingSet.Bind(this.errorDescription).To(x => x.ErrorDescription);
+			bindingSet.Bind(this.restoreButton).To(x => x.ResolveCommand);
+			// Cancel takes both its title (CancelButtonText) and its action (OnClosedCommand) from
+			// the view model; restore keeps its title from the nib.
+			bindingSet.Bind(this.cancelButton).For(v => v.Title).To(x => x.CancelButtonText);
+			bindingSet.Bind(this.cancelButton).To(x => x.OnClosedCommand);
 			bindingSet.Apply();
 		}
 

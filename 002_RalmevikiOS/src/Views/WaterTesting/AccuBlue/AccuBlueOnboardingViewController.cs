@@ -43,7 +43,7 @@ namespace Ralmevik.iOS.Views.WaterTesting.AccuBlue;
 /// </summary>
 [MvxModalPresentation(WrapInNavigationController = true)]
 [Register(nameof(AccuBlueOnboardingViewController))]
-public class AccuBlueOnboardingViewController : BaseViewController<AccuBlueOnboardingViewModel>
+public partial class AccuBlueOnboardingViewController : BaseViewController<AccuBlueOnboardingViewModel>
 {
     [Outlet]
     private UILabel InstructionsLabel { get; set; }
@@ -60,15 +60,13 @@ public class AccuBlueOnboardingViewController : BaseViewController<AccuBlueOnboa
 
         var bindingSet = CreateBindingSet();
 
-        bindingSet.Bind(WelcomeLabel).For(v => v.Text).To(vm => vm.Welcome).OneWay();
-        bindingSet.Bind(InstructionsLabel).For(v => v.Text).To(vm => vm.Instructions).OneWay();
-        // The title goes to the button's current title label instead of SetTitle, so the button's
-        // per-state titles can take over on a state change.
-        bindingSet.Bind(NextButton.CurrentTitleLabel).For(v => v.Text).To(vm => vm.NextButtonTitle).OneWay();
+        bindingSet.Bind(WelcomeLabel).For(v => v.Text).To(vm => vm.WelcomeText).OneWay();
+        bindingSet.Bind(InstructionsLabel).For(v => v.Text).To(vm => vm.InstructionText).OneWay();
+        bindingSet.Bind(NextButton).For("Title").To(vm => vm.NextButtonTitle).OneWay();
 
         // Taps run NextButtonCommand. Whether the button is enabled follows the command's
         // CanExecute.
-        bindingSet.Bind(NextButton).To(vm => vm.NextButtonCommand).OneWay();
+        bindingSet.Bind(NextButton).To(vm => vm.NextCommand).OneWay();
 
         bindingSet.Apply();
     }

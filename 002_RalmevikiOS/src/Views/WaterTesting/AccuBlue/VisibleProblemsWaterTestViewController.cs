@@ -19,23 +19,17 @@ using MvvmCross.Binding.BindingContext;
 namespace Ralmevik.iOS.Views.WaterTesting.AccuBlue;
 
 /// <summary>
-/// A table-driven screen. Each item type in the view model's list is matched to a cell by the
-/// mappings below.
+/// A table-driven screen. Each item type in the view model's list is shown by the cell named
+/// after it (the mappings below name none).
 /// </summary>
-public class VisibleProblemsWaterTestViewController : BaseListViewController<VisibleProblemsWaterTestViewModel>
+public partial class VisibleProblemsWaterTestViewController : BaseListViewController<VisibleProblemsWaterTestViewModel>
 {
     /// <summary>
-    /// Both the bleak-pool-glow and red-tide items use the radio button cell, so those two item
-    /// types must keep distinct keys.
+    /// The headers, the algae choice and the problem toggles, each shown by the cell named after
+    /// its cell view model.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings => new List<ICellMapping>
         {
-            new CellMapping<StringKeyValueRadioButtonCell>(BleakPoolGlowWaterTestItemViewModel.ItemType),
-            new CellMapping<RecentWaterTestViewModel.State>(RecentWaterTestViewModel.ITEM_TYPE),
-            new CellMapping<StringKeyValueRadioButtonCell>(RedTideWaterTestItemViewModel.ITEM_TYPE),
-            new CellMapping<HeadingHeaderDetailCell>(HeaderDetailViewModel.ItemType),
-            new CustomCellMapping(CellConstants.GridMapiViewCellIdentifier, ItemType.GridMapi),
-
         };
     private RoundedCornerButton _anchorButton;
 
@@ -94,16 +88,14 @@ public class VisibleProblemsWaterTestViewController : BaseListViewController<Vis
 
         var bindingSet = CreateBindingSet();
 
-        bindingSet.Bind(_anchorButton.CurrentTitleLabel).For(v => v.Text).To(vm => vm.ButtonText).OneWay();
+        bindingSet.Bind(_anchorButton).For("Title").To(vm => vm.AnchorButtonTitle).OneWay();
 
-        // Both null arguments leave the source without a header or footer.
-        var tableViewSource = InitializeTableViewSource<IKeyObject, ICellMapping>(TableView, null, null);
-
-        bindingSet.Bind(tableViewSource).To(vm => vm.ItemsList);
+        // The base list controller binds the rows.
+        base.ApplyBindings();
 
         // The command runs on tap. The TouchUpInside handler attached below is empty, so the
         // command alone does the work.
-        bindingSet.Bind(_anchorButton).To(vm => vm.DisplayAlertCommand);
+        bindingSet.Bind(_anchorButton).To(vm => vm.AnchorButtonCommand);
 
         bindingSet.Apply();
 

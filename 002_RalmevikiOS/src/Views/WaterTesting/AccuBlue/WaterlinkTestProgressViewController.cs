@@ -19,7 +19,7 @@ namespace Ralmevik.iOS.Views.WaterTesting.AccuBlue;
 /// </summary>
 [MvxModalPresentation(ModalPresentationStyle = UIModalPresentationStyle.FullScreen, WrapInNavigationController = true)]
 [Register(nameof(WaterlinkTestProgressViewController))]
-public class WaterlinkTestProgressViewController : BaseViewController<WaterlinkTestProgressViewModel>
+public partial class WaterlinkTestProgressViewController : BaseViewController<WaterlinkTestProgressViewModel>
 {
     [Outlet]
     private UILabel PleaseStayNearDeviceLabel { get; set; }
@@ -46,7 +46,7 @@ public class WaterlinkTestProgressViewController : BaseViewController<WaterlinkT
     {
         base.ViewDidLoad();
 
-        _viewModel.Title = "Waterlink Spin Touch";
+        _viewModel.ViewTitle = "Waterlink Spin Touch";
 
         UIBarButtonItem dismissButton = new UIBarButtonItem(UIImage.FromBundle(ImageConstants.XLight), UIBarButtonItemStyle.Plain, ClosePressed);
 
@@ -58,9 +58,9 @@ public class WaterlinkTestProgressViewController : BaseViewController<WaterlinkT
         if (_viewModel is null) return;
 
         var bindingSet = CreateBindingSet();
-        // The same Progress value drives the ring and the label, so its range has to suit both.
-        bindingSet.Bind(Progress).For(v => v.ProgressPercent).To(vm => vm.Progress).OneWay();
-        bindingSet.Bind(ProgressLabel).To(vm => vm.Progress).OneWay();
+        // The ring follows the progress (0 to 100) and the label its text.
+        bindingSet.Bind(Progress).For(v => v.ProgressPercent).To(vm => vm.WaterTestProgress).OneWay();
+        bindingSet.Bind(ProgressLabel).To(vm => vm.WaterTestProgressText).OneWay();
 
         bindingSet.Apply();
     }

@@ -17,6 +17,8 @@ namespace Ralmevik.Core.ViewModels.WaterTesting.AccuBlue
 
         public string WelcomeText => Strings.Welcome;
 
+        public string NextButtonTitle => Strings.Next;
+
         public IMvxAsyncCommand NextCommand => _nextCommand ?? (_nextCommand = new MvxAsyncCommand(OnNextClicked));
 
         public AccuBlueOnboardingViewModel(IAggregatedServices services) : base(services)

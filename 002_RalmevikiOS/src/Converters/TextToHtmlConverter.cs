@@ -11,7 +11,15 @@ namespace Ralmevik.iOS.Converters
     /// </summary>
     public class TextToHtmlConverter : MvxValueConverter<string, NSAttributedString>
     {
-        
+        /// <summary>The text read as an HTML document; no text gives an empty string.</summary>
+        protected override NSAttributedString Convert(string value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            if (string.IsNullOrEmpty(value))
+                return new NSAttributedString(string.Empty);
+
+            var error = new NSError();
+            return new NSAttributedString(NSData.FromString(value), new NSAttributedStringDocumentAttributes { DocumentType = NSDocumentType.HTML }, ref error);
+        }
     }
 
 

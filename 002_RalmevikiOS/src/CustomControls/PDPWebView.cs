@@ -9,7 +9,7 @@ namespace Ralmevik.iOS.CustomControls
 {
     using System.Runtime.CompilerServices;
     [Register("PDPWebView")]
-    public class PDPWebView : WKWebView
+    public partial class PDPWebView : WKWebView
     {
         public string ProductDetails
         {
@@ -40,16 +40,19 @@ namespace Ralmevik.iOS.CustomControls
                 {
                     // Formatting or loading failures are reported, not thrown, so a bad value
                     // leaves the view as it was.
-                    var service = App.ServiceProvider.GetService<IErrorReportService>();
-                    service.Report(ex);
+                    MvvmCross.Mvx.IoCProvider.Resolve<ILogger>().Error(ex);
                 }
             }
         }
+        private float _webViewHeight;
+
         public float WebViewHeight
         {
+            get => _webViewHeight;
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                _webViewHeight = value;
             }
         }
     }

@@ -1,6 +1,7 @@
 using Foundation;
 using Ralmevik.Core.Constants;
 using Ralmevik.Core.Services;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.Util;
 using Ralmevik.iOS.Views.Base;
 using MvvmCross.Binding.BindingContext;

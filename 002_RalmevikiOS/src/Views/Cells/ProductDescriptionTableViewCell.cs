@@ -6,6 +6,8 @@ using Ralmevik.iOS.Views.Base;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
 using Ralmevik.Core.Tools;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -13,7 +15,7 @@ namespace Ralmevik.iOS.Views.Cells
     /// Table cell for an HTML product description that opens and closes with a button.
     /// </summary>
     [Register("ProductDescriptionTableViewCell")]
-    public class ProductDescriptionTableViewCell : BaseHtmlTableViewCell
+    public partial class ProductDescriptionTableViewCell : BaseHtmlTableViewCell
     {
         public static readonly NSString Key = new NSString("ProductDescriptionTableViewCell");
         public static readonly UINib Nib;
@@ -57,13 +59,14 @@ namespace Ralmevik.iOS.Views.Cells
         {
             base.ApplyBindings();
 
-            var set = this.CreateBindingSet<ProductDescriptionTableViewCell, ProductDescriptionTableViewCellModel>();
+            var set = this.CreateBindingSet<ProductDescriptionTableViewCell, ProductDescriptionCellViewModel>();
 
-            set.Bind(this).For("Html").To(vm => vm.Description);
-            // One IsExpanded value drives both the button title and the Expanded setter, so they
+            set.Bind(this).For(v => v.Html).To(vm => vm.ProductDescription);
+            // One Expanded value drives both the button title and the Expanded setter, so they
             // stay in agreement.
-            set.Bind(ExpandButton).To(vm => vm.IsExpanded).WithConversion(new BoolToTitle(), new { positiveText = Strings.DESCRIPTION_EXPANDED, negativeText = Strings.DESCRIPTION_EXPAND });
-            set.Bind(this).For(v => v.Expanded).To(vm => vm.IsExpanded);
+            set.Bind(ExpandButton).For(v => v.BindTitle()).To(vm => vm.Expanded).WithConversion(new BoolToTitle(), new { positiveText = Strings.DESCRIPTION_EXPANDED, negativeText = Strings.DESCRIPTION_EXPAND });
+            set.Bind(this).For(nameof(Expanded)).To(vm => vm.Expanded);
+            set.Bind(ExpandButton).For(v => v.BindTouchUpInside()).To(vm => vm.ToggleExpansionCommand);
             
             set.Apply();
         }

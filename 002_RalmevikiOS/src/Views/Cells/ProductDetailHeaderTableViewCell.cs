@@ -10,6 +10,8 @@ using Ralmevik.iOS.Views.Collections;
 using Ralmevik.iOS.Input;
 using Ralmevik.DTO.Collections;
 using Ralmevik.Core.ViewModels;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.iOS.Converters;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding.Views;
 
@@ -20,7 +22,7 @@ namespace Ralmevik.iOS.Views.Cells
     /// SKU.
     /// </summary>
     [Register("ProductDetailHeaderTableViewCell")]
-    public class ProductDetailHeaderTableViewCell : BaseCollectionTableViewCell
+    public partial class ProductDetailHeaderTableViewCell : BaseCollectionTableViewCell
     {
         public static readonly NSString Key = new NSString("ProductDetailHeaderTableViewCell");
         public static readonly UINib Nib;
@@ -52,22 +54,22 @@ namespace Ralmevik.iOS.Views.Cells
         {
             base.ApplyBindings();
 
-            var set = this.CreateBindingSet<ProductDetailHeaderTableViewCell, ProductDetailHeaderTableViewCellModel>();
+            var set = this.CreateBindingSet<ProductDetailHeaderTableViewCell, ProductDetailHeaderCellViewModel>();
 
-            // The source dequeues ProductMediaHeaderCollectionViewCell by its Key.
-            var source = new MvxCollectionViewSource(ImagesCollectionView, ProductMediaHeaderCollectionViewCell.Key);
+            // The source dequeues ImageCollectionViewCell by its Key.
+            var source = new MvxCollectionViewSource(ImagesCollectionView, ImageCollectionViewCell.Key);
             ImagesCollectionView.Source = source;
 
             ImagesCollectionView.TranslatesAutoresizingMaskIntoConstraints = true;
             // Paging makes the carousel stop on whole images.
             ImagesCollectionView.PagingEnabled = true;
 
-            set.Bind(ImagesCollectionView).To(vm => vm.Model).WithConversion<ItemsSourceConverter>();
+            set.Bind(ImagesCollectionView).To(vm => vm.Options);
             // The selected and tapped commands both bind to ImageSelectedCommand.
             set.Bind(this).For(v => v.MediaItemSelectedCommand).To(vm => vm.ImageSelectedCommand);
-            set.Bind(this).For(v => v.CurrentIndex).To(vm => vm.CurrentIndex);
+            set.Bind(this).For(nameof(CurrentIndex)).To(vm => vm.CurrentIndex);
             set.Bind(this).For(s => s.TappedMediaItemCommand).To(vm => vm.ImageSelectedCommand);
-            set.Bind(SeparatorView).For(v => v.BackgroundColorHex).To(vm => vm.SeparatorColor);
+            set.Bind(SeparatorView).For(v => v.BackgroundColor).To(vm => vm.SeparatorColor).WithConversion<StringToColor>();
             set.Bind(Name).To(vm => vm.Name);
             set.Bind(Sku).To(vm => vm.Sku);
             set.Bind(ThumbnailContainer).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion<StringToColor>();
@@ -76,22 +78,22 @@ namespace Ralmevik.iOS.Views.Cells
             
             set.Apply();
             
-            ImageCollection.Layer.DisableFocusEffect();
-            // The header media nib is registered on ImageCollection after Apply, then the data is
+            ImagesCollectionView.Layer.DisableFocusEffect();
+            // The header media nib is registered on the carousel after Apply, then the data is
             // reloaded so the new registration is used.
-            ImageCollection.RegisterNibForCell(ProductMediaHeaderCollectionViewCell.Nib, ProductMediaHeaderCollectionViewCell.Key);
-            ImageCollection.ReloadData();
+            ImagesCollectionView.RegisterNibForCell(ImageCollectionViewCell.Nib, ImageCollectionViewCell.Key);
+            ImagesCollectionView.ReloadData();
         }
 
         /// <summary>
-        /// Write-only; scrolls ImageCollection to the item at this index in section 0 without
+        /// Write-only; scrolls the carousel to the item at this index in section 0 without
         /// animation. An index beyond the item count is not checked here.
         /// </summary>
         public int CurrentIndex
         {
             set
             {
-                ImageCollection.ScrollToItem(NSIndexPath.FromItemSection(value, 0), UICollectionViewScrollPosition.Left, false);
+                ImagesCollectionView.ScrollToItem(NSIndexPath.FromItemSection(value, 0), UICollectionViewScrollPosition.Left, false);
             }
         }
         #endregion

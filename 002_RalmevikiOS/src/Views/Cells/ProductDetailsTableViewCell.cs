@@ -3,6 +3,7 @@ using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Extensions;
 using Ralmevik.iOS.ViewModels.Cells;
 using Ralmevik.iOS.Views.Base;
+using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross.Binding.BindingContext;
 using System;
 using UIKit;
@@ -16,7 +17,7 @@ namespace Ralmevik.iOS.Views.Cells
     /// delegate.
     /// </summary>
     [Register("ProductDetailsTableViewCell")]
-    public class ProductDetailsTableViewCell : BaseHtmlTableViewCell, IWKNavigationDelegate
+    public partial class ProductDetailsTableViewCell : BaseHtmlTableViewCell, IWKNavigationDelegate
     {
         public static readonly NSString Key = new NSString("ProductDetailsTableViewCell");
         public static readonly UINib Nib;
@@ -49,11 +50,11 @@ namespace Ralmevik.iOS.Views.Cells
         {
             base.ApplyBindings();
 
-            var set = this.CreateBindingSet<ProductDetailsTableViewCell, ProductDetailsTableViewCellModel>();
+            var set = this.CreateBindingSet<ProductDetailsTableViewCell, ProductDetailsCellViewModel>();
 
-            set.Bind(this).For("Html").To(vm => vm.Description);
+            set.Bind(this).For(v => v.Html).To(vm => vm.ProductDescription);
 
-            set.Bind(this).For(v => v.Expanded).To(vm => vm.IsExpanded);
+            set.Bind(this).For(nameof(Expanded)).To(vm => vm.ShowDetails);
 
             set.Apply();
         }

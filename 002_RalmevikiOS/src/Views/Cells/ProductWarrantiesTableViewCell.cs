@@ -6,13 +6,14 @@ using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Cells;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using MvvmCross.Platforms.Ios.Binding.Views;
 using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells
 {
 	[Register("ProductWarrantiesTableViewCell")]
-	public class ProductWarrantiesTableViewCell : BaseTableViewCell
+	public partial class ProductWarrantiesTableViewCell : BaseTableViewCell
 	{
 		protected override void Setup()
 		{
@@ -20,7 +21,7 @@ namespace Ralmevik.iOS.Views.Cells
 			ProtectionPlanLabel.Text = "Protection Plan";
 
 			int cellHeight = 45;
-			var set = this.CreateBindingSet<ProductWarrantiesTableViewCell, ProductWarrantiesViewModel>();
+			var set = this.CreateBindingSet<ProductWarrantiesTableViewCell, ProductWarrantiesCellViewModel>();
 			var source = new MvxSimpleTableViewSource(WarrantyTableView, "ProductWarrantyTableViewCell", "ProductWarrantyTableViewCell");
 			WarrantyTableView.Source = source;
 
@@ -28,7 +29,7 @@ namespace Ralmevik.iOS.Views.Cells
 			// Binding Options to this cell as well runs the setter below on every change, which
 			// resizes the list and toggles the join button.
 			set.Bind(this).For(nameof(Options)).To(vm => vm.Options);
-			set.Bind(this.JoinButton).For(v => v.TouchUpCommand).To(vm => vm.JoinCommand);
+			set.Bind(this.JoinButton).For(v => v.BindTouchUpInside()).To(vm => vm.LoginCommand);
 
 			JoinButton.TranslatesAutoresizingMaskIntoConstraints = false;
 

@@ -4,6 +4,7 @@ using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
+using MvvmCross.Plugin.Color.Platforms.Ios;
 using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -16,7 +17,7 @@ namespace Ralmevik.iOS.Views.Cells
 			base.Setup();
 			BackgroundColor = UIColor.White;
 
-			RadioImage.TintColor = AppColor.Turquoise;
+			RadioImage.TintColor = Ralmevik.Core.Tools.Constants.Colors.Azure.ToNativeColor();
 			// Interaction is turned off so that taps go to the container's select command instead
 			// of the image.
 			RadioImage.UserInteractionEnabled = false;
@@ -27,12 +28,12 @@ namespace Ralmevik.iOS.Views.Cells
 			SelectionStyle = UITableViewCellSelectionStyle.None;
 			var set = this.CreateBindingSet<ProductWarrantyTableViewCell, ProductWarrantyCellViewModel>();
 			set.Bind(BottomContainer).For(view => view.BindTap()).To(vm => vm.SelectCommand);
-			set.Bind(PriceLabel).To(vm => vm.Price.CurrencyConverted);
+			set.Bind(PriceLabel).To(vm => vm.PriceText.Item1);
 			// The radio image is hidden while IsNothingSelected is true.
 			set.Bind(RadioImage)
-			.For(b => b.BindVisibilityInverted())
+			.For(b => b.BindHidden())
 			.To(vm => vm.IsNothingSelected);
-			set.Bind(JoinButton).For(v => v.BindTouchUpInside()).To(vm => vm.JoinCommand);
+			set.Bind(JoinButton).For(v => v.BindTouchUpInside()).To(vm => vm.LoginCommand);
 			set.Apply();
 		}
 

@@ -20,17 +20,17 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<QuantitySelectionTableViewCell, QuantitySelectCellViewModel>();
-			set.Bind(Qty).To(vm => vm.Title);
+			var set = this.CreateBindingSet<QuantitySelectionTableViewCell, QuantitySelectionCellViewModel>();
+			set.Bind(Qty).To(vm => vm.Qty);
 			// Minus and Plus are shown only while the quantity can be reduced or increased.
-			set.Bind(MinusBtn).To(vm => vm.CanReduceQuantity).WithConversion("Visibility");
+			set.Bind(MinusBtn).For(v => v.BindVisibility()).To(vm => vm.CanReduceQuantity).WithConversion("Visibility");
 			set.Bind(MinusBtn).To(vm => vm.ReduceQuantityCommand).For(btn => btn.BindTouchUpInside());
-			set.Bind(PlusBtn).To(vm => vm.CanIncreaseQuantity).WithConversion("Visibility");
+			set.Bind(PlusBtn).For(v => v.BindVisibility()).To(vm => vm.CanIncreaseQuantity).WithConversion("Visibility");
 			set.Bind(PlusBtn).To(vm => vm.IncreaseQuantityCommand).For(btn => btn.BindTouchUpInside());
 			set.Bind(InfoButton).To(vm => vm.InfoCommand).For(btn => btn.BindTouchUpInside());
 			// The info icon's visibility follows CanIncreaseQuantity, the same flag as Plus, while
 			// InfoButton stays bound regardless.
-			set.Bind(InfoIcon).To(vm => vm.CanIncreaseQuantity).WithConversion("Visibility");
+			set.Bind(InfoIcon).For(v => v.BindVisibility()).To(vm => vm.CanIncreaseQuantity).WithConversion("Visibility");
 
 			set.Apply();
 		}

@@ -4,6 +4,7 @@ using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.Core.ViewModels;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -22,17 +23,16 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            var bindingSetup = this.CreateBindingSet<ReviewHeaderTableViewCell, ReviewsHeaderModel>();
+            var bindingSetup = this.CreateBindingSet<ReviewHeaderTableViewCell, ReviewHeaderCellViewModel>();
 
             // The review count is shown as the button title, passed through the CapitaliseAllWords
             // converter.
-            bindingSetup.Bind(NumberOfReviewsButton).For("Title").To(r => r.NumberOfReviewsText).WithConversion("CapitaliseAllWords");
+            bindingSetup.Bind(NumberOfReviewsButton).For("Title").To(r => r.NumberOfStarsText).WithConversion("CapitaliseAllWords");
             bindingSetup.Bind(SubscriptionText).To(r => r.SubscriptionText);
-            // Hidden is bound directly to DisplaySubscription with no inverting converter, so the
-            // container is hidden when that value is true.
-            bindingSetup.Bind(SubscriptionContainer).For("Hidden").To(r => r.DisplaySubscription);
-            // The star control takes the overall rating through its Rating property.
-            bindingSetup.Bind(ReviewStars).For("Rating").To(r => r.OverallStarRating);
+            // The container is hidden while the product offers no subscription.
+            bindingSetup.Bind(SubscriptionContainer).For("Hidden").To(r => r.IsSubscriptionEnabled).WithConversion("InvertedBool");
+            // The star control takes the average rating through its Value property.
+            bindingSetup.Bind(ReviewStars).For(nameof(ReviewStars.Value)).To(r => r.AverageReviewScore);
 
             bindingSetup.Apply();
         }

@@ -1,9 +1,11 @@
 using Foundation;
 using Ralmevik.Core.ViewModels;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
+using MvvmCross.Platforms.Ios.Binding;
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
@@ -21,16 +23,16 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            var bindingSetup = this.CreateBindingSet<ReviewsNavigationTableViewCell, ProductPageModel>();
+            var bindingSetup = this.CreateBindingSet<ReviewsNavigationTableViewCell, ReviewsNavigationCellViewModel>();
 
-            // The same OverallStarRating feeds both the number label, through FormattedNumber, and
+            // The same AverageReviewScore feeds both the number label, through FormattedNumber, and
             // the star control.
-            bindingSetup.Bind(AverageOfReviewsLabel).To(r => r.OverallStarRating).WithConversion("FormattedNumber");
+            bindingSetup.Bind(AverageOfReviewsLabel).To(r => r.AverageReviewScore).WithConversion("FormattedNumber");
             // The total count is bound without a converter.
-            bindingSetup.Bind(NumberOfReviews).To(r => r.TotalNumberOfReviews);
+            bindingSetup.Bind(NumberOfReviews).To(r => r.NumberOfStarsText);
             // A tap anywhere on ContainerView runs ViewReviewsCommand.
-            bindingSetup.Bind(ContainerView).For("BindTap").To(r => r.ViewReviewsCommand);
-            bindingSetup.Bind(ReviewStars).For("Rating").To(r => r.OverallStarRating);
+            bindingSetup.Bind(ContainerView).For(v => v.BindTap()).To(r => r.ViewReviewsCommand);
+            bindingSetup.Bind(ReviewStars).For(nameof(ReviewStars.Value)).To(r => r.AverageReviewScore);
 
             bindingSetup.Apply();
         }

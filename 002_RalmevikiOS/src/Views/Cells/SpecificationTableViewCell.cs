@@ -5,6 +5,7 @@ using Foundation;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base;
+using MvvmCross.Binding.BindingContext;
 using ObjCRuntime;
 using UIKit;
 
@@ -13,11 +14,13 @@ using UIKit;
 namespace Ralmevik.iOS.Views.Cells;
 
 /// <summary>
-/// One name and value row of a product's specifications. Top and bottom borders are turned off.
+/// One name and value row of a product's specifications.
 /// </summary>
 [Register(nameof(SpecificationTableViewCell))]
 public class SpecificationTableViewCell : BaseTableViewCell
 {
+    public static readonly UINib Nib;
+
     #region Construction
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -33,18 +36,15 @@ public class SpecificationTableViewCell : BaseTableViewCell
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void Setup()
     {
-        AddBottomBorder = false;
-        AddTopBorder = false;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void ApplyBindings()
     {
-        this
-            .CreateInlineBinding(SeparatorView, view => view.Hidden, viewModel => viewModel.HideSeparator)
-            .CreateInlineBinding(Title, view => view.Text, viewModel => viewModel.PropertyName)
-            .CreateInlineBinding(Value, view => view.Text, viewModel => viewModel.PropertyValue)
-            .Apply();
+        var set = this.CreateBindingSet<SpecificationTableViewCell, SpecificationCellViewModel>();
+        set.Bind(Title).To(viewModel => viewModel.Title);
+        set.Bind(Value).To(viewModel => viewModel.Value);
+        set.Apply();
     }
 
     #endregion

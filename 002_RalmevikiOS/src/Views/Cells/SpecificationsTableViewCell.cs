@@ -7,6 +7,7 @@ using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding;
+using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding.Views;
 using ObjCRuntime;
 using UIKit;
@@ -18,6 +19,8 @@ namespace Ralmevik.iOS.Views.Cells;
 [Register(nameof(SpecificationsTableViewCell))]
 public class SpecificationsTableViewCell : BaseTableViewCell
 {
+    public static readonly UINib Nib;
+
     #region Construction
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -74,6 +77,10 @@ public class SpecificationsTableViewCell : BaseTableViewCell
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void ApplyBindings()
     {
+        // The rows of the specifications are the cell view model's own list.
+        var set = this.CreateBindingSet<SpecificationsTableViewCell, SpecificationsCellViewModel>();
+        set.Bind(this).For(nameof(Options)).To(vm => vm.ListItems);
+        set.Apply();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -4,6 +4,9 @@ using System.Runtime.CompilerServices;
 using Foundation;
 using Ralmevik.Core.ViewModels.Base;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Cells.HomeRow;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Lang;
@@ -19,6 +22,8 @@ namespace Ralmevik.iOS.Views.Cells;
 [Register(nameof(StarRatingTableViewCell))]
 public class StarRatingTableViewCell : BaseTableViewCell
 {
+    public static readonly UINib Nib;
+
     #region Construction
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -46,11 +51,11 @@ public class StarRatingTableViewCell : BaseTableViewCell
     protected override void ApplyBindings()
     {
         // Tapping the review count runs the view model's all-reviews command.
-        this
-            .CreateInlineBinding(ReviewStar, stars => stars.SelectedRating, viewModel => viewModel.Rating)
-            .CreateInlineBinding(NumberOfReviews, button => button.Text, viewModel => viewModel.TotalReviews)
-            .CreateInlineBinding(NumberOfReviews.TouchUpInside(), button => button.WriteReviewNavigationCommand, viewModel => viewModel.AllReviewButtonCommand)
-            .Apply();
+        var set = this.CreateBindingSet<StarRatingTableViewCell, StarRatingCellViewModel>();
+        set.Bind(ReviewStar).For(nameof(ReviewStars.Value)).To(viewModel => viewModel.AverageReviewScore);
+        set.Bind(NumberOfReviews).For(button => button.BindTitle()).To(viewModel => viewModel.NumberOfStarsText);
+        set.Bind(NumberOfReviews).For(button => button.BindTouchUpInside()).To(viewModel => viewModel.OpenReviewsCommand);
+        set.Apply();
     }
 
     #endregion

@@ -11,6 +11,10 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base;
 using ObjCRuntime;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.iOS.Converters;
 
 #endregion
 
@@ -19,6 +23,8 @@ namespace Ralmevik.iOS.Views.Cells;
 [Register(nameof(StoreStockTableViewCell))]
 public class StoreStockTableViewCell : BaseTableViewCell
 {
+    public static readonly UINib Nib;
+
     #region Construction
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -34,14 +40,13 @@ public class StoreStockTableViewCell : BaseTableViewCell
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void ApplyBindings()
     {
-        this
-            .CreateInlineBinding(StoreName, label => label.AttributedText, viewModel => viewModel.MapViewModel)
-            .CreateInlineBinding(StoreName.GetTapGestureRecognizer().WeakSelfHelper(), ges => ges.Command, viewModel => viewModel.ToggleStoresCommand)
-            .CreateInlineBinding(SelectedImage, image => image.Image, viewModel => viewModel.IsViewingSelectedMap)
-            .CreateInlineBinding(SelectedImage, image => image.Hidden, viewModel => viewModel.IsViewingSelectedMap, InverseBoolValueConverter.Instance)
-            .CreateInlineBinding(ChangeButton, button => button.Hidden, viewModel => viewModel.IsViewingSelectedMap)
-            .CreateInlineBinding(ChangeButton.TouchUpInside(), button => button.ShowStoreSearchCommand, viewModel => viewModel.ToggleStoresCommand)
-            .Apply();
+        var set = this.CreateBindingSet<StoreStockTableViewCell, StoreStockCellViewModel>();
+        set.Bind(StoreName).To(viewModel => viewModel.InStockAtLabel);
+        set.Bind(StoreName).For(label => label.BindTap()).To(viewModel => viewModel.ChangeSelectedCommand);
+        set.Bind(SelectedImage).For("Image").To(viewModel => viewModel.SelectedImage).WithConversion<StringToImageConvertor>();
+        set.Bind(ChangeButton).For(button => button.BindTitle()).To(viewModel => viewModel.ChangeButtonTitle);
+        set.Bind(ChangeButton).For(button => button.BindTouchUpInside()).To(viewModel => viewModel.ChangeStoreCommand);
+        set.Apply();
     }
 
     #endregion

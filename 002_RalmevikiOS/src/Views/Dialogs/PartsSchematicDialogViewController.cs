@@ -33,7 +33,7 @@ namespace Ralmevik.iOS.Views.Dialogs
         {
             // The close button in the corner is not wired here; only DismissButton closes the
             // dialog.
-            DismissButton.TouchUpInside += (sender, e) => ViewModel.DismissPopUpCommand.Execute(null);
+            DismissButton.TouchUpInside += (sender, e) => ViewModel.OnDismissCommand.Execute(null);
         }
 
 
@@ -48,11 +48,11 @@ namespace Ralmevik.iOS.Views.Dialogs
 
             // The image is loaded only when a schematic URL is present; otherwise the image view
             // keeps whatever the nib gives it.
-            if (ViewModel?.PartsSchematic?.ProductImage?.Url != null)
+            if (ViewModel?.ProductImage != null)
             {
                 // The URL is swapped for a larger variant chosen for the current device before it
                 // is handed to the lazy loader.
-                var hi = BundleHelper.GetMaximizedImageUrlForDevice(ViewModel?.PartsSchematic?.ProductImage?.Url);
+                var hi = BundleHelper.GetMaximizedImageUrlForDevice(ViewModel?.ProductImage);
                 ProductImage.ImageUrl = hi;
                 // A relayout after loading lets the view resize to the real image size. This
                 // handler is added on every ViewDidLoad and is never removed.

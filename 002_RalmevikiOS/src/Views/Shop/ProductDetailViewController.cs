@@ -7,9 +7,11 @@ using CoreGraphics;
 using Foundation;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels.Shop;
+using Ralmevik.iOS.Converters;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.Cells;
 using MvvmCross.Base;
 using MvvmCross.ViewModels;
 using MvvmCross.Binding.BindingContext;
@@ -24,7 +26,7 @@ namespace Ralmevik.iOS.Views.Shop;
 /// and Affirm promotion and prequalification pages shown modally over it.
 /// </summary>
 [Register("ProductDetailViewController")]
-public class ProductDetailViewController : BaseListViewController<ProductDetailViewModel>, IAffirmPrequalDelegate
+public partial class ProductDetailViewController : BaseListViewController<ProductDetailViewModel>, IAffirmPrequalDelegate
 {
     private IMvxInteraction<ExpandCellArgs> _expandCellAnimation;
     private IMvxInteraction<double> _affirmPromotionDisplay;
@@ -82,35 +84,35 @@ public class ProductDetailViewController : BaseListViewController<ProductDetailV
         {
             var cellMappings = new List<CellMapping>
             {
-                new CellMapping(nameof(ProductDetailViewModel.ProductDescriptionTitle), nameof(ProductDetailTitleViewCellView)),
-                new CellMapping(nameof(ProductDetailViewModel.ProductDescription), nameof(ProductDetailDescriptionViewCellView))
+                new CellMapping(nameof(ProductDetailViewModel.ProductDescriptionTitle), nameof(ProductDetailHeaderTableViewCell)),
+                new CellMapping(nameof(ProductDetailViewModel.ProductDescription), nameof(ProductDescriptionTableViewCell))
             };
             cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductImageDescriptions), nameof(
-                ProductDetailImageTextViewCellView)));
+                ImageWithDescriptionTableViewCell)));
             cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductImageDescriptions2), nameof(
-                ProductDetailImageTextViewCellView)));
+                ImageWithDescriptionTableViewCell)));
             cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductTextDescriptions), nameof(
-                ProductDetailTextViewCellView)));
+                ProductDetailsTableViewCell)));
             cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductBullets), nameof(
-                ProductDetailBulletViewCellView)));
-            cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductDisclaimers), nameof(DisclaimerViewCellView)));
+                SpecificationTableViewCell)));
+            cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductDisclaimers), nameof(NoticeTableViewCell)));
             cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductInventoryInfo), nameof(
-                       ProductDetailInventoryViewCellView)));
+                       FulfilmentOptionsTableViewCell)));
             cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.AccessoryHeaderText), nameof(
-                          RelatedProductsHeadingViewCellView)));
-            cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.Accessories), nameof(
-                          ProductDetailAccessoryViewCellViewLandscape)));
+                          RoundedTextHeaderTableViewCell)));
+            cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.Accessories), 
+                          "ProductCollectionTableViewCell"));
             cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductDownloadableLinks), nameof(
-                ProductDetailTextViewCellView)));
+                ProductDetailsTableViewCell)));
             cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductReviews), nameof(
-                   ProductDetailRatingViewCellView)));
-            cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductSpecification), nameof(ProductDetailSpecViewCellView)));
-            cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductAttributes), nameof(ProductDetailCenterAttributeViewCellView)));
-            cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductSpecification), nameof(ProductDetailSpecListViewCellView)));
-            cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductAttributes), nameof(ProductDetailLeftRightAttributeViewCellView)));
-            cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductWarranty), nameof(ProductWarrantyViewCellView)));
+                   ReviewsNavigationTableViewCell)));
+            cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductSpecification), nameof(SpecificationsTableViewCell)));
+            cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductAttributes), nameof(VariationSelectionTableViewCell)));
+            cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductSpecification), nameof(SpecificationTableViewCell)));
+            cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductAttributes), nameof(QuantitySelectionTableViewCell)));
+            cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductWarranty), nameof(ProductWarrantiesTableViewCell)));
             cellMappings.Add(new CellMapping(nameof(ProductDetailViewModel.ProductManual), nameof(
-                ProductDetailTextViewCellView)));
+                ProductDetailsTableViewCell)));
             return cellMappings;
         }
     }
@@ -197,6 +199,7 @@ public class ProductDetailViewController : BaseListViewController<ProductDetailV
             EstimatedRowHeight = EstimatedRowHeight,
             RowHeight = UITableView.AutomaticDimension,
         };
+        View.InsertSubview(Table, 0);
 
         // Closes the reveal drawer about 100 ms after load, on the main thread; the wait runs on a
         // pool thread so loading is not blocked. The drawer is closed without animation.
@@ -242,22 +245,22 @@ public class ProductDetailViewController : BaseListViewController<ProductDetailV
         set.Bind(Footer).For(v => v.BindHidden()).To(vm => vm.BarcodeActive);
         // The reverse converter makes EmptyView the opposite of Footer: exactly one of them shows
         // for a given BarcodeActive value.
-        set.Bind(EmptyView).For(v => v.BindHidden()).To(vm => vm.BarcodeActive).WithConversion(new ReverseInversionValueConverter());
+        set.Bind(EmptyView).For(v => v.BindHidden()).To(vm => vm.BarcodeActive).WithConversion(new InverseBoolConverter());
 
         set.Bind(Price).To(vm => vm.ActualPrice);
         // Gone bindings collapse the view from layout. With no previous price the strike-through
         // label takes no space, and the price title, message view and member label follow
         // ActualPrice in the same way.
-        set.Bind(StrikeThroughPrice).For(v => v.BindGone()).To(vm => vm.PreviousPrice);
-        set.Bind(PriceTitle).For(v => v.BindGone()).To(vm => vm.ActualPrice);
-        set.Bind(ABHMessageView).For(v => v.BindGone()).To(vm => vm.ActualPrice);
-        set.Bind(MemberShipProgramLabel).For(v => v.BindGone()).To(vm => vm.ActualPrice);
-        set.Bind(AffirmContainer).For(v => v.BindGone()).To(vm => vm.ShowAddToCart);
-        set.Bind(AddToCartView).For(v => v.BindGone()).To(vm => vm.ShowAddToCart);
-        set.Bind(MemberShipProgramLabel).For(v => v.AttributedText).To(vm => vm.MemberLabelTitleFormatted).WithConversion(new HtmlToStringConverter());
-        set.Bind(this).For(v => v.ExpandCellAnimation).To(vm => vm.ExpandAnimation).OneWay();
-        set.Bind(this).For(v => v.AffirmPromotionDisplay).To(vm => vm.AffirmPromotionDisplay).OneWay();
-        set.Bind(this).For(v => v.AffirmPromotionDisplayRecentView).To(vm => vm.AffirmPromotionDisplayRecentView).OneWay();
+        set.Bind(StrikeThroughPrice).For(v => v.BindVisibility()).To(vm => vm.PreviousPrice);
+        set.Bind(PriceTitle).For(v => v.BindVisibility()).To(vm => vm.ActualPrice);
+        set.Bind(ABHMessageView).For(v => v.BindVisibility()).To(vm => vm.ActualPrice);
+        set.Bind(MemberShipProgramLabel).For(v => v.BindVisibility()).To(vm => vm.ActualPrice);
+        set.Bind(AffirmContainer).For(v => v.BindVisibility()).To(vm => vm.ShowAddToCart);
+        set.Bind(AddToCartView).For(v => v.BindVisibility()).To(vm => vm.ShowAddToCart);
+        set.Bind(MemberShipProgramLabel).For(v => v.AttributedText).To(vm => vm.MemberLabelTitleFormatted).WithConversion(new TextToHtmlConverter());
+        set.Bind(this).For(nameof(ExpandCellAnimation)).To(vm => vm.ExpandAnimation).OneWay();
+        set.Bind(this).For(nameof(AffirmPromotionDisplay)).To(vm => vm.AffirmPromotionDisplay).OneWay();
+        set.Bind(this).For(nameof(AffirmPromotionDisplayRecentView)).To(vm => vm.AffirmPromotionDisplayRecentView).OneWay();
 
         // Sets the title right away so the button is not blank until the binding pushes its first
         // value; ViewModel may still be null here.
@@ -265,14 +268,15 @@ public class ProductDetailViewController : BaseListViewController<ProductDetailV
         set.Bind(AddToCart).For("Title").To(vm => vm.ButtonTitle);
 
         set.Bind(AddToCart).For(v => v.BindTap()).To(vm => vm.AddItemToCart);
-        set.Bind(AddToCart).For(v => v.CornerButtonColor).To(vm => vm.IsAffirmSelected).WithConversion(new AffirmSelectedBackgroundConverter());
+        set.Bind(AddToCart).For(nameof(AddToCart.Style)).To(vm => vm.IsAffirmSelected).WithConversion(new AffirmSelectedBackgroundConverter());
         set.Bind(AddToCart).For(v => v.Enabled).To(vm => vm.ItemNotOnPreOrder);
-        set.Bind(AddToCart).For(v => v.LayoutVisible).To(vm => vm.ItemNotOnPreOrder);
+        set.Bind(AddToCart).For(v => v.BindVisible()).To(vm => vm.ItemNotOnPreOrder);
         set.Apply();
     }
 
     /// <summary>
-    /// Re-lays out the table after a section expands or collapses. When the content gets shorter,
+    /// Toggles the section in its cell model, then re-lays out the table and tells the view model
+    /// the animation ended. When the content gets shorter,
     /// the offset moves up by the height lost so the visible part stays in place. For example, 1200
     /// to 1000 points moves the offset up by 200.
     /// </summary>
@@ -280,6 +284,7 @@ public class ProductDetailViewController : BaseListViewController<ProductDetailV
     {
         Action updateAction = () =>
         {
+            vargs.Value.UpdateCell();
             TableView.BeginUpdates();
             var oldSize = TableView.ContentSize;
 
@@ -292,6 +297,8 @@ public class ProductDetailViewController : BaseListViewController<ProductDetailV
                 {
                     TableView.SetContentOffset(new CoreGraphics.CGPoint(0, TableView.ContentOffset.Y + newPosition), false);
                 }
+
+                vargs.Value.Callback();
             };
 
             TableView.EndUpdates();
@@ -307,7 +314,7 @@ public class ProductDetailViewController : BaseListViewController<ProductDetailV
 
     /// <summary>
     /// Builds the Affirm promotion page for the amount in e and wraps it in a navigation controller
-    /// with a close button. The view model presents it. A successful promotion then opens the
+    /// with a close button, presented over this screen. A successful promotion then opens the
     /// prequalification flow.
     /// </summary>
     private void AffirmPromotionDisplay_Requested(object? sender, MvxValueEventArgs<double> e)
@@ -327,7 +334,7 @@ public class ProductDetailViewController : BaseListViewController<ProductDetailV
         _promoController.NavigationItem.LeftBarButtonItem = barButton;
         var promotionNavigation = new UINavigationController(_promoController);
         promotionNavigation.NavigationBar.SetBackgroundImage(UIImage.FromBundle("NavigationBackground"), UIBarMetrics.Default);
-        ViewModel.ShareText(promotionNavigation);
+        PresentViewController(promotionNavigation, true, null);
     }
 
     /// <summary>
@@ -351,7 +358,7 @@ public class ProductDetailViewController : BaseListViewController<ProductDetailV
         _promoController.NavigationItem.LeftBarButtonItem = barButton;
         var promotionNavigation = new UINavigationController(_promoController);
         promotionNavigation.NavigationBar.SetBackgroundImage(UIImage.FromBundle("NavigationBackground"), UIBarMetrics.Default);
-        ViewModel.ShareText(promotionNavigation);
+        PresentViewController(promotionNavigation, true, null);
     }
 
     private void OnAffirmPromotionSuccessRecentView(NSAttributedString attrPromoString, NSString promoString, UIViewController controller, NSError error)

@@ -3,6 +3,8 @@ using Ralmevik.iOS.Cells.Shop;
 using Ralmevik.iOS.Presenters.PresentationAttributes;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Views;
+using MvvmCross.Platforms.Ios.Binding.Views;
+using Ralmevik.iOS.Views.Cells;
 using UIKit;
 using Ralmevik.Core.ViewModels.Shop;
 
@@ -22,6 +24,15 @@ namespace Ralmevik.iOS.Views.Shop
             {
                 NavigationController.NavigationBarHidden = true;
             }
+
+            // The quantities fill the table; picking one, or cancelling, closes the dialog.
+            var source = new MvxSimpleTableViewSource(Table, typeof(QuantityOptionTableViewCell), nameof(QuantityOptionTableViewCell));
+            Table.Source = source;
+            var set = this.CreateBindingSet<QuantityViewController, QuantityViewModel>();
+            set.Bind(source).For(s => s.ItemsSource).To(vm => vm.ListItems);
+            set.Bind(source).For(s => s.SelectionChangedCommand).To(vm => vm.ItemSelectedCommand);
+            set.Bind(CancelButton).To(vm => vm.CancelCommand);
+            set.Apply();
         }
 
         /// <summary>

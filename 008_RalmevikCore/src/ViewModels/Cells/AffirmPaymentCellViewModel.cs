@@ -17,5 +17,13 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// Bound text specific to this row, raised like the other cell properties.
         /// </summary>
         public string AffirmProp { get => _affirmProp; set => RaiseAndSetIfChanged(ref _affirmProp, value); }
+
+        public AffirmPaymentCellViewModel(Ralmevik.DTO.Salesforce.CustomerPaymentInstrument paymentInstrument,
+                                          System.Func<string, System.Threading.Tasks.Task> deleteCardFunction,
+                                          System.Func<Ralmevik.DTO.Salesforce.PaymentCard, bool> isSelectedPaymentMethod,
+                                          bool selectedPaymentmethodVisible)
+            : base(paymentInstrument, deleteCardFunction, isSelectedPaymentMethod, selectedPaymentmethodVisible)
+        {
+        }
     }
 }

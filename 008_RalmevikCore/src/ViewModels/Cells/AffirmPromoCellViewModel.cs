@@ -16,6 +16,13 @@ namespace Ralmevik.Core.ViewModels.Cells
         string _aprMinKey = "text_Shop_AffirmPromoCell_APR_Min";
         private double _affirmPrice;
 
+        // The price and the promotional price as the row tells them.
+        public string Name { get; private set; }
+
+        public string Description { get; private set; }
+
+        private static string GetLanguageForSelectedKey(string key) => Ralmevik.Core.Tools.Strings.ResourceManager.GetString(key);
+
         public string Price
         {
             set => Name = value;

@@ -15,7 +15,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// Lets the user choose between shipping and in-store pickup for one product, and tracks the
     /// chosen store and its pickup availability.
     /// </summary>
-    public class FulfilmentOptionsCellViewModel : BaseCellViewModel
+    public partial class FulfilmentOptionsCellViewModel : BaseCellViewModel
     {
         private readonly ISessionProvider _sessionProvider;
         private readonly Func<Task<SelectedStoreAvailability>> _handleChangeStoreFunction;

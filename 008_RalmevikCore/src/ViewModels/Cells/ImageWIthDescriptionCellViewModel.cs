@@ -1,5 +1,7 @@
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
+using Ralmevik.Core.Routing.Parameters;
+using Ralmevik.Core.ViewModels.Shop;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models.ModelState;
 using Ralmevik.Core.Tools.Enums;
@@ -82,8 +84,8 @@ namespace Ralmevik.Core.ViewModels.Cells
 
                 if (productItemId != "")
                 {
-                    await _navigationService.Navigate<ProductDetailViewModel, ProductDetailParameters>(new ProductDetailParameters()
-                    { ProductId = Product.productid, ProductItemId = productItemId, ProductName = Product.Name, ProductMediaDetailList = Product?.MediaDetailList });
+                    await _navigationService.Navigate<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter()
+                    { ProductId = Product.Id, ShowCartButton = true });
                 }
               });
         }

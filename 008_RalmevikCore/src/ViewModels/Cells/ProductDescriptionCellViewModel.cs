@@ -104,6 +104,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
             // The button text follows the state after both flips.
             ExpandButtonText = Expanded ?  Strings.ShowLess : Strings.ShowMore;
+            RaisePropertyChanged(nameof(Expanded));
         }
     }
 }

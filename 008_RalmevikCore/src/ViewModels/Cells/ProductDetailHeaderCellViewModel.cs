@@ -12,7 +12,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// Product header with an image pager capped at MAX_IMAGE_COUNT images, plus review stars when
     /// a bottomline is given.
     /// </summary>
-    public class ProductDetailHeaderCellViewModel : BaseCollectionCellViewModel<ImageCollectionViewCellViewModel>
+    public partial class ProductDetailHeaderCellViewModel : BaseCollectionCellViewModel<ImageCollectionViewCellViewModel>
     {
 		private const int MAX_IMAGE_COUNT = 5;
 

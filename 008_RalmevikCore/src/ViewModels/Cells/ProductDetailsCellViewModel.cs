@@ -15,6 +15,11 @@ namespace Ralmevik.Core.ViewModels.Cells
     {
         private IMvxAsyncCommand _toggleExpansionCommand;
 
+        public ProductDetailsCellViewModel(Product p, IMvxAsyncCommand toggleExpansionCommand)
+            : base(p, toggleExpansionCommand)
+        {
+        }
+
         private bool _expanded;
         public bool Expanded { private get; set; }
 

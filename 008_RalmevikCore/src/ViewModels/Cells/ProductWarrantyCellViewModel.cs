@@ -11,7 +11,7 @@ namespace Ralmevik.Core.ViewModels.Cells;
 /// One protection plan row showing its price, an optional secondary line, a free-perk note and a
 /// join button for signed-out users.
 /// </summary>
-public class ProductWarrantyCellViewModel : BaseCellViewModel {
+public partial class ProductWarrantyCellViewModel : BaseCellViewModel {
     private bool _showLoginPrompt;
     private DTO_Salesforce.OptionValue _plan;
     private readonly IMvxAsyncCommand _loginCommand;

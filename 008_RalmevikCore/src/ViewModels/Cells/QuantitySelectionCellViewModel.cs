@@ -23,7 +23,11 @@ namespace Ralmevik.Core.ViewModels.Cells
         public string Qty
         {
             get => _qty;
-            set => SetProperty(ref _qty, value);
+            set
+            {
+                SetProperty(ref _qty, value);
+                RaisePropertyChanged(nameof(CanReduceQuantity));
+            }
         }
 
         private bool _shippingRestrictionsVisible;
@@ -35,6 +39,14 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public IMvxAsyncCommand ShippingRestritionsInfoCommand { get; }
         public IMvxAsyncCommand QuantitySelectionCommand { get; }
+
+        // The row's minus, plus and info buttons: minus and plus open the quantity picker, info
+        // tells of the shipping restrictions.
+        public bool CanReduceQuantity => decimal.TryParse(Qty, out var qty) && qty > 1;
+        public bool CanIncreaseQuantity => QuantitySelectionCommand != null;
+        public IMvxAsyncCommand ReduceQuantityCommand => QuantitySelectionCommand;
+        public IMvxAsyncCommand IncreaseQuantityCommand => QuantitySelectionCommand;
+        public IMvxAsyncCommand InfoCommand => ShippingRestritionsInfoCommand;
 
         private string _shippingRestrictionsTitle;
         public string ShippingRestrictionsTitle

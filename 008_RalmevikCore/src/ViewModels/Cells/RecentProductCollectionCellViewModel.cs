@@ -9,6 +9,11 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// </summary>
     public class RecentProductCollectionCellViewModel : ProductCollectionCellViewModel
     {
+        public RecentProductCollectionCellViewModel(MvvmCross.Navigation.IMvxNavigationService navigationService)
+            : base(navigationService)
+        {
+        }
+
         public bool IsHorizontalScroll
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

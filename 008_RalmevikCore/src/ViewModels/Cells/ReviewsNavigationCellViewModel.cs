@@ -1,6 +1,7 @@
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Constants;
 using Ralmevik.DTO.Yotpo;
+using MvvmCross.Commands;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -46,6 +47,9 @@ namespace Ralmevik.Core.ViewModels.Cells
             get { return _title; }
             set { SetProperty(ref _title, value); }
         }
+
+        /// <summary>Opens the product's reviews; the screen that lists this row gives it.</summary>
+        public IMvxAsyncCommand ViewReviewsCommand { get; set; }
         #endregion
 
         #region Constructor

@@ -5,6 +5,7 @@ using MvvmCross.Commands;
 using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
 
@@ -59,6 +60,7 @@ namespace Ralmevik.Core.ViewModels.Dialog
      
         public override void Prepare(Tuple<Product> parameter)
         {
+            ProductImage = parameter?.Item1?.ImageGroups?.FirstOrDefault()?.Images?.FirstOrDefault()?.Link;
         }
       
 

@@ -28,7 +28,7 @@ namespace Ralmevik.Core.ViewModels.Shop
     using static Tools.Helpers.AnalyticsHelper;
     using Product = Ralmevik.DTO.Salesforce.Product;
 
-    public class ProductDetailViewModel : BaseListViewModel<ProductDetailParameter>
+    public partial class ProductDetailViewModel : BaseListViewModel<ProductDetailParameter>
     {
         private string _addToCartText;
         private string _price;
@@ -295,7 +295,7 @@ namespace Ralmevik.Core.ViewModels.Shop
                 if (bottomLine != null
                     && bottomLine.TotalReview > 0)
                 {
-                    cells.Add(new ReviewsNavigationCellViewModel(bottomLine));
+                    cells.Add(new ReviewsNavigationCellViewModel(bottomLine) { ViewReviewsCommand = OpenReviewsCommand });
                 }
 
                 ListItems = new System.Collections.ObjectModel.ObservableCollection<BaseCellViewModel>(cells);

@@ -412,7 +412,7 @@ namespace UIKit
 				return null;
 			switch (view) {
 			case UIControl c:
-				return () => { lastTapped = new WeakReference<UIView> (c); c.Tap (); };
+				return () => { lastTapped = new WeakReference<UIView> (c); if (!(c.Enabled && RecognizersTake (c))) c.Tap (); };
 			case UISearchBar s:
 				return () => { lastTapped = new WeakReference<UIView> (s.SearchTextField); s.SearchTextField.Tap (); };
 			case UITextView t when t.Editable:
@@ -429,6 +429,20 @@ namespace UIKit
 			if (HasOwnTouchHandling (view.GetType ()) && view.UserInteractionEnabled)
 				return () => Touch (view, null);
 			return null;
+		}
+
+		// A control's own tap recognizers take a touch before the control does.
+		static bool RecognizersTake (UIView view)
+		{
+			var point = new CGPoint (view.Bounds.Width / 2, view.Bounds.Height / 2);
+			bool handled = false;
+			if (view.GestureRecognizers is UIGestureRecognizer [] recognizers)
+				foreach (var g in recognizers)
+					if (g is UITapGestureRecognizer && g.Fire (point))
+						handled = handled || g.CancelsTouchesInView;
+			if (handled)
+				Invalidate ();
+			return handled;
 		}
 
 		static T FindAncestor<T> (UIView view) where T : UIView

@@ -117,6 +117,7 @@ namespace Ralmevik.Core
             Mvx.IoCProvider.RegisterSingleton<IEnvironmentConfig>(AppConfig.Environment);
 
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<ISecureStorageProvider, SecureStoreUtility>();
+            Mvx.IoCProvider.LazyConstructAndRegisterSingleton<Ralmevik.Core.Intefaces.ViewModel.Services.ITimeZoneDateService, Ralmevik.Core.Intefaces.ViewModel.Services.TimeZoneDateService>();
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<ISessionProvider, SessionProvider>();
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<IMaintenanceReminderManager, MaintenanceReminderManager>();
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<IMessageHub, MessageHub>();

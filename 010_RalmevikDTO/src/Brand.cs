@@ -8,5 +8,7 @@ namespace Ralmevik.DTO
         public string BrandId { get; set; }
 
         public string BrandName { get; set; }
+
+        public string Abbreviation { get; set; }
     }
 }

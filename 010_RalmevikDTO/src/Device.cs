@@ -61,5 +61,22 @@ namespace Ralmevik.DTO
         public string Update_Device { get; set; }
         [JsonProperty("Active")]
         public string Active { get; set; }
+
+        /// <summary>The pool's device id this device was decoded from (see Utils.DecodePoolDeviceId).</summary>
+        public string PoolSelectedDeviceId { get; set; }
+
+        /// <summary>Devices of one group share this value.</summary>
+        public string GroupFromat { get; set; }
+
+        public Enums.InstrumentType InstrumentType { get; set; }
+
+        public string Chamber { get; set; }
+
+        /// <summary>Platform name ("iOS", "Android") of the phone the device was paired with.</summary>
+        public string OperatingSystem { get; set; }
+
+        public string Display { get; set; }
+
+        public System.DateTime? SortDate { get; set; }
     }
 }

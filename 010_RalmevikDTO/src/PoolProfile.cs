@@ -37,6 +37,18 @@ namespace Ralmevik.DTO
 
         public string CleanerBrand { get; set; }
 
+        public string SpaSanitizer { get; set; }
+
+        public string OtherSanitizer { get; set; }
+
+        public int? Tablets { get; set; }
+
+        /// <summary>Pool device id of the device the pool is tested with (see Device.PoolSelectedDeviceId).</summary>
+        public string PoolSelectedDeviceId { get; set; }
+
+        /// <summary>The pool's water tests, latest first.</summary>
+        public System.Collections.Generic.List<WaterTest> WaterTests { get; set; }
+
         /// <summary>
         /// Whitespace-only values count as missing.
         /// </summary>

@@ -11,6 +11,9 @@ namespace Ralmevik.Core.Interfaces
 
         public readonly bool OpenSettings;
 
+        /// <summary>What went wrong, when the error names it.</summary>
+        public AccountProfileError? Error { get; init; }
+
         protected AccuBlueServiceException(string title, string message, bool openSettings) : base(message)
         {
             Title = title;

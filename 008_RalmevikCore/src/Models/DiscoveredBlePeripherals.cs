@@ -7,7 +7,9 @@ namespace Ralmevik.Core.Models
     public enum BleFramwork
     {
         Spintouch = 0,
-        Accubluehome = 1
+        Accubluehome = 1,
+        Permascanner = 2,
+        Removascan = 3
     }
 
     /// <summary>

@@ -9,6 +9,9 @@ namespace Ralmevik.Core.Models {
         public Device Device { get; set; }
         public bool DeviceHasResults { get; set; }
 
+        /// <summary>True when the screen was opened from the results screen.</summary>
+        public bool CameFromResults { get; set; }
+
         /// <summary>
         /// Empty constructor leaves every property at its default, so PoolProfile and Device are
         /// null.

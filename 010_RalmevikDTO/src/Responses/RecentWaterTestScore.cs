@@ -12,5 +12,8 @@ namespace Ralmevik.DTO.Responses
         /// </summary>
         [JsonProperty("waterQualityScore")]
         public string WaterQualityScore { set; get; }
+
+        [JsonProperty("waterTestDate")]
+        public string WaterTestDate { set; get; }
     }
 }

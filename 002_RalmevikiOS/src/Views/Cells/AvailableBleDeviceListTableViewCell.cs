@@ -28,7 +28,7 @@ namespace Ralmevik.iOS.Views.Cells
             set
             {
                 RootView.Layer.CornerRadius = value;
-                RootView.Layer.BorderColor = ColorHex.DarkGrey.CGColor;
+                RootView.Layer.BorderColor = UIColor.DarkGray.CGColor;
                 // A 0.3-point border draws a hairline outline around the rounded root view.
                 RootView.Layer.BorderWidth = 0.3f;
                 // Clipping keeps the nested table's content inside the rounded corners.
@@ -39,7 +39,7 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void Setup()
         {
             RootView.BackgroundColor = UIColor.White;
-            AvailableDeviceTableView.BackgroundColor = ColorHex.White;
+            AvailableDeviceTableView.BackgroundColor = UIColor.White;
             AvailableDeviceTableView.SeparatorStyle = UITableViewCellSeparatorStyle.None;
         
         }
@@ -52,12 +52,12 @@ namespace Ralmevik.iOS.Views.Cells
             // delegate, which receives row selection.
             var  source = new DevicesTableViewSource(AvailableDeviceTableView);
             AvailableDeviceTableView.WeakDelegate = source;
-            var set = this.CreateBindingSet<AvailableBleDeviceListTableViewCell, DeviceTypeListViewModel>();
-            set.Bind(source).To(model => model.Devices);
-            set.Bind(this).For(old => old.RoundCorner).To(x => x.Devices);
+            var set = this.CreateBindingSet<AvailableBleDeviceListTableViewCell, Ralmevik.Core.ViewModels.Cells.AvailableBleDeviceListCellViewModel>();
+            set.Bind(source).To(model => model.ListItems);
+            set.Bind(this).For(nameof(RoundCorner)).To(x => x.RoundCorner);
             // Selecting a row in the nested table runs the view model's select command through the
             // source.
-            set.Bind(source).For(nameof(source.SelectedItemChangedCommand)).To(model => model.AvailableBleDeviceListSelectCommand);
+            set.Bind(source).For(nameof(source.SelectedItemChangedCommand)).To(model => model.ItemSelectedCommand);
             set.Apply();
             // Forces the nested table to lay out rows right after binding instead of waiting for
             // the next layout pass.

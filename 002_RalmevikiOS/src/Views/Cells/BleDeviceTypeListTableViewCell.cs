@@ -8,7 +8,6 @@ using CoreGraphics;
 using static Ralmevik.SAL.Constants;
 using Ralmevik.iOS.Constants;
 using static Ralmevik.DTO.Product;
-using static Ralmevik.iOS.Constants.ValidationMessageConstant;
 using MvvmCross.Commands;
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.iOS.Views.Fragments.BLE;

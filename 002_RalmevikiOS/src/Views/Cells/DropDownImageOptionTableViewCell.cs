@@ -16,7 +16,7 @@ namespace Ralmevik.iOS.Views.Cells
     {
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<DropDownImageOptionTableViewCell, DropDownOptionViewModel>();
+            var set = this.CreateBindingSet<DropDownImageOptionTableViewCell, Ralmevik.Core.ViewModels.Cells.DropDownOptionImageCellViewModel>();
             set.Bind(Title).To(x => x.Value);
             // The check mark is shown or hidden straight from the option's Hidden flag, with no
             // conversion.

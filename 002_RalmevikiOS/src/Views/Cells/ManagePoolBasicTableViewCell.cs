@@ -16,9 +16,9 @@ namespace Ralmevik.iOS.Views.Cells
             // The base setup runs first, so the card styling below is applied on top of it.
             base.Setup();
             CheveronImageView.Image = UIImage.FromBundle("ChevronLarge-Close");
-            CheveronImageView.TintColor = Colors.Gray;
+            CheveronImageView.TintColor = UIColor.Gray;
             CardView.Layer.BorderWidth = 1;
-            CardView.Layer.BorderColor = Colors.White.CGColor;
+            CardView.Layer.BorderColor = UIColor.White.CGColor;
             // A 6-point corner radius with a 1-point white border outlines the rounded card.
             CardView.Layer.CornerRadius = 6;
             // MasksToBounds clips the card's contents to the rounded corners.

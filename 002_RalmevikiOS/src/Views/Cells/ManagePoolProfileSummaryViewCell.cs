@@ -19,7 +19,7 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void Setup()
         {
             // The button is tinted in Setup so it carries the brand blue whichever layout is used.
-            TestWaterButton.BackgroundColor = Colors.RalmevikBlue;
+            TestWaterButton.BackgroundColor = Colors.PeacockBlue.ToPlatformColor();
         }
 
         protected override void ApplyBindings()

@@ -24,7 +24,7 @@ namespace Ralmevik.iOS.Views.Cells
 			CardHolder.Layer.ShadowOffset = new CoreGraphics.CGSize(0, 3);
 			CardHolder.Layer.ShadowRadius = 1;
 			// A white background with a 6-point corner radius draws the card.
-			CardHolder.BackgroundColor = Colors.White;
+			CardHolder.BackgroundColor = Colors.White.ToPlatformColor();
 			CardHolder.Layer.CornerRadius = 6;
 		}
 

@@ -51,10 +51,10 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<MyPoolDevicesTableViewCell, MyPoolViewModel>();
+			var set = this.CreateBindingSet<MyPoolDevicesTableViewCell, Ralmevik.Core.ViewModels.Cells.MyPoolDevicesCellViewModel>();
 			// Tapping the button runs AddNewDeviceButtonCommand; if the command cannot execute,
 			// the button is disabled.
-			set.Bind(AddNewDeviceButton).To(vm => vm.AddNewDeviceButtonCommand);
+			set.Bind(AddNewDeviceButton).To(vm => vm.AddNewDeviceCommand);
 
 			set.Apply();
 		}

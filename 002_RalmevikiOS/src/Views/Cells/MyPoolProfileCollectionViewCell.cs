@@ -40,15 +40,15 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<MyPoolProfileCollectionViewCell, PoolShowcaseItemViewModel>();
+			var set = this.CreateBindingSet<MyPoolProfileCollectionViewCell, Ralmevik.Core.ViewModels.Cells.MyPoolProfileViewCellViewModel>();
 			set.Bind(TitleLabel).To(vm => vm.PoolName);
-			set.Bind(DetailImage).To(vm => vm.SecondaryImageUrl);
+			set.Bind(DetailImage).To(vm => vm.BackgroundImageName);
 			// The name is cut to 20 characters for this label; TitleLabel shows the full name. A
 			// null PoolName reaches Truncate unchecked.
 			set.Bind(PoolNameLabel)
 				.To(vm => vm.PoolName)
 				.WithConversion(new FunctionValueConverter<string, string>(input => input.Truncate(20, true)));
-			set.Bind(GallonLabel).To(vm => vm.Gallons);
+			set.Bind(GallonLabel).To(vm => vm.SizeInGallons);
 
 			// Visibility comes from CategoryView on the view model, run through the shared
 			// "Visibility" converter; the colour binding below sets the fill separately.
@@ -62,8 +62,8 @@ namespace Ralmevik.iOS.Views.Cells
 				.To(vm => vm.CategoryColor)
 				.WithConversion<FormColor>();
 
-			set.Bind(TestWaterButton).To(vm => vm.TestWaterCommand);
-			set.Bind(ManagePoolButton).To(vm => vm.SelectedItemCommand);
+			set.Bind(TestWaterButton).To(vm => vm.WaterTestCommand);
+			set.Bind(ManagePoolButton).To(vm => vm.ManagePoolCommand);
 			// The label text is a localized string looked up by the key "ManagePoolBtn"; it is not
 			// a view-model property.
 			set.Bind(ManagePoolLabel).For("AsMvxLanguageBinding").To("ManagePoolBtn");

@@ -49,12 +49,14 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<MyPoolProfilesCollectionTableViewCell, MyPoolViewModel>();
-			set.Bind(AddPoolButton).To(vm => vm.AddNewPoolLink);
+			var set = this.CreateBindingSet<MyPoolProfilesCollectionTableViewCell, Ralmevik.Core.ViewModels.Cells.MyPoolProfilesTableCellViewModel>();
+			set.Bind(AddPoolButton).To(vm => vm.AddNewPoolCommand);
 			// The collection is hidden when HasPools is false, so an empty pool list takes no
 			// visible space.
 			set.Bind(CollectionView).For("Visibility").To(vm => vm.HasPools).WithConversion("Visibility");
-			set.Bind(CollectionView).For(v => v.ItemsSource).To(vm => vm.PoolCollection);
+			var source = new MvvmCross.Platforms.Ios.Binding.Views.MvxCollectionViewSource(CollectionView);
+			CollectionView.Source = source;
+			set.Bind(source).To(vm => vm.ListItems);
 			// Videos.Count goes through the Visibility converter, so a count of zero hides the
 			// video container. A null Videos breaks this path.
 			set.Bind(VideoContainerView).For("Visibility").To(vm => vm.Videos.Count).WithConversion("Visibility");

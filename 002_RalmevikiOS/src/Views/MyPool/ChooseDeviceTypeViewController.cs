@@ -3,12 +3,13 @@ using Foundation;
 using Ralmevik.Core.ViewModels.Base;
 using Ralmevik.Core.ViewModels.MyPool;
 using Ralmevik.iOS.Cells;
+using Ralmevik.iOS.Tools.Helpers;
+using MvvmCross.Binding.BindingContext;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using MvvmCross.ViewModels;
 using UIKit;
-using BaseTableViewCellMapping = Ralmevik.iOS.Cells.BaseTableViewCellMapping;
 
 namespace Ralmevik.iOS.Views.MyPool
 {
@@ -64,7 +65,7 @@ namespace Ralmevik.iOS.Views.MyPool
 		{
 			base.ApplyBindings();
 
-			var set = this.CreateBindingSet();
+			var set = this.CreateBindingSet<ChooseDeviceTypeViewController, ChooseDeviceTypeViewModel>();
 
 			set.Bind(AnchorButton).To(x => x.SelectDeviceTypeCommand);
 

@@ -4,6 +4,8 @@ using Foundation;
 using Ralmevik.Core.ViewModels.Base;
 using Ralmevik.Core.ViewModels.MyPool;
 using Ralmevik.iOS.Cells;
+using Ralmevik.iOS.Tools.Helpers;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using UIKit;

@@ -8,6 +8,7 @@ namespace Ralmevik.Core.Tools.Enums
         Primary,
         Secondary,
         Text,
-        Trinary
+        Trinary,
+        GreyText
     }
 }

@@ -4,6 +4,7 @@ using MvvmCross.Commands;
 
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Enums;
+using Ralmevik.Core.Tools.Extensions;
 using System.Runtime.CompilerServices;
 
 namespace Ralmevik.Core.ViewModels.Cells
@@ -11,7 +12,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// <summary>
     /// Holds device type choices and keeps exactly one of them marked as selected.
     /// </summary>
-    public class BleDeviceTypeListCellViewModel : BaseCellViewModel
+    public partial class BleDeviceTypeListCellViewModel : BaseCellViewModel
     {
         private ObservableCollection<BaseCellViewModel> _listItems = new ObservableCollection<BaseCellViewModel>();
         private int _roundCorner;
@@ -34,16 +35,16 @@ namespace Ralmevik.Core.ViewModels.Cells
                     foreach (var item in _listItems)
                     {
                         var theItem = (BleDeviceTypeSelectionCellViewModel)item;
-                        theItem.Selected = false;
+                        theItem.SetSelected(false);
                     }
 
                     // The picked cell is marked after the loop clears all items, so it ends up as
                     // the only one selected.
                     _selectedType = (BleDeviceTypeSelectionCellViewModel)cell;
-                    _selectedType.Selected = true;
+                    _selectedType.SetSelected(true);
 
                     // The device type description is passed on, not the cell.
-                    return Actions.Execute(_selectedType.DeviceType.GetDescription(), nameof(ItemSelectedCommand));
+                    return Actions.Execute(_selectedType.BleFramwork.GetDescription(), nameof(ItemSelectedCommand));
                 }, (arg) =>
                 {
                     // Rejects cells of other types before the cast in the execute handler can run.

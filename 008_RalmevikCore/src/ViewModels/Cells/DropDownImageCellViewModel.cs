@@ -65,6 +65,12 @@ namespace Ralmevik.Core.ViewModels.Cells
             }
 
         }
+        private bool _isFilled;
+
+        public DropDownImageCellViewModel(string title, string placeholderText) : base(title, placeholderText) { }
+
+        /// <summary>True once an option has been chosen.</summary>
+        public bool IsFilled { get => _isFilled; set { RaiseAndSetIfChanged(ref _isFilled, value); } }
         public bool IsExpanded { get => _isExpanded; set { RaiseAndSetIfChanged(ref _isExpanded, value); } }
         public ObservableCollection<BaseCellViewModel> ListItems { get => _listItems; set { RaiseAndSetIfChanged(ref _listItems, value); } }
         public int ItemCount { get => _itemCount; set { RaiseAndSetIfChanged(ref _itemCount, value); } }

@@ -17,6 +17,9 @@ namespace Ralmevik.Core.ViewModels.Cells
         public string Title { get => _title; set => RaiseAndSetIfChanged(ref _title, value); }
         public string OptionName { get => _optionName; set => RaiseAndSetIfChanged(ref _optionName, value); }
         public bool IsSelected { get => _isSelected; set => RaiseAndSetIfChanged(ref _isSelected, value); }
+        /// <summary>The check mark is hidden while the option is not chosen.</summary>
+        public bool Hidden => !IsSelected;
+        public bool Chosen => IsSelected;
 
         
         public DropDownOptionImageCellViewModel(string optionName, string value, bool selected)

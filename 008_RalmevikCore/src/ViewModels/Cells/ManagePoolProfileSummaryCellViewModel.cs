@@ -83,6 +83,30 @@ namespace Ralmevik.Core.ViewModels.Cells
             }
         }
 
+        string _resultsText, _resultsExpirationText;
+        bool _resultsButtonVisible;
+
+        public string ResultsText
+        {
+            get => _resultsText;
+            set => SetProperty(ref _resultsText, value);
+        }
+
+        public string ResultsExpirationText
+        {
+            get => _resultsExpirationText;
+            set => SetProperty(ref _resultsExpirationText, value);
+        }
+
+        public bool ResultsButtonVisible
+        {
+            get => _resultsButtonVisible;
+            set => SetProperty(ref _resultsButtonVisible, value);
+        }
+
+        /// <summary>A summary whose pool is not known yet; its water-test button does nothing.</summary>
+        public ManagePoolProfileSummaryCellViewModel() : this(null, _ => Task.CompletedTask) { }
+
         public ManagePoolProfileSummaryCellViewModel(PoolProfile profile, Func<PoolProfile, Task> onTestWaterClick)
         {
 

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using MvvmCross;
 using MvvmCross.Commands;
 using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Tools;
 using Ralmevik.DTO.Responses;
 
 namespace Ralmevik.Core.ViewModels.Cells
@@ -194,7 +195,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             this._recentWaterTestScores = recentWaterTestScores;
 
             this.IsWaterScoreVisible = true;
-            string latestWaterScorePercentage = _recentWaterTestScores[0]?.WaterScore;
+            string latestWaterScorePercentage = _recentWaterTestScores[0]?.WaterQualityScore;
             this.WaterScorePercentage = latestWaterScorePercentage ?? "0";
             if (!(latestWaterScorePercentage ?? "0").StartsWith("<"))
             {
@@ -206,7 +207,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
             this.DateLabel1 = dateString1;
 
-            var waterScoreString1 = _recentWaterTestScores[0]?.WaterScore ?? "0";
+            var waterScoreString1 = _recentWaterTestScores[0]?.WaterQualityScore ?? "0";
             var waterScoreDecimalString1 =
                 waterScoreString1.StartsWith("<") || waterScoreString1.StartsWith(">")
                 ? $"{ waterScoreString1}"
@@ -240,14 +241,14 @@ namespace Ralmevik.Core.ViewModels.Cells
             this._recentWaterTestScores = new List<RecentWaterTestScore> {
                     new RecentWaterTestScore
                     {
-                     WaterScore =$"{resultInfo.ResultScore ?? "0"}",
+                     WaterQualityScore =$"{resultInfo.ResultScore ?? "0"}",
                      WaterTestDate = $"{WaterTestUtil.AppendWaterTestResultDateSuffix(testDate.ToString("dd-MM-yyyy"))}",
                     }
                };
 
 
             this.IsWaterScoreVisible = true;
-            string latestWaterScorePercentage = _recentWaterTestScores[0]?.WaterScore;
+            string latestWaterScorePercentage = _recentWaterTestScores[0]?.WaterQualityScore;
             this.WaterScorePercentage = latestWaterScorePercentage ?? "0";
             if (!latestWaterScorePercentage.StartsWith("<"))
             {

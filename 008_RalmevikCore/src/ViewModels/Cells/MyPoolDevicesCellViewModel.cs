@@ -71,5 +71,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             // reads.
             DoSelectItem = onDeviceSelected;
         }
+
+        private Task OnItemSelected(BaseCellViewModel item) => doSelectItem?.Invoke(item) ?? Task.CompletedTask;
     }
 }

@@ -39,11 +39,12 @@ public partial class MyPoolProfileViewCellViewModel : BaseCellViewModel
 
     public string SizeInGallons
     {
+        get => _sizeInGallons;
         set
         {
             // Parses the value and formats it with group separators and no decimals in the current
             // culture. For example, "15000" becomes "15,000 gallons" under en-US.
-            _sizeInGallons = string.Format("{0:n0}", Utils.Utils.TryParseDouble(value)) + " gallons";
+            _sizeInGallons = string.Format("{0:n0}", Utils.TryParseDouble(value)) + " gallons";
             RaisePropertyChanged(() => SizeInGallons);
         }
     }
@@ -62,4 +63,8 @@ public partial class MyPoolProfileViewCellViewModel : BaseCellViewModel
         _onTestWaterClick = onTestWaterClick;
         _onTestWManagePoolClick = onManagePoolClick;
     }
+
+    private Task OnTestWaterClick() => _onTestWaterClick?.Invoke(PoolProfile) ?? Task.CompletedTask;
+
+    private Task OnManagePoolClick() => _onTestWManagePoolClick?.Invoke(PoolProfile) ?? Task.CompletedTask;
 }

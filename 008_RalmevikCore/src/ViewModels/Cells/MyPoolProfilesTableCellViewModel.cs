@@ -42,6 +42,12 @@ public partial class MyPoolProfilesTableCellViewModel : BaseCellViewModel
     /// </summary>
     public bool IsHorizontalScroll => true;
 
+    /// <summary>Whether there is a pool to show.</summary>
+    public bool HasPools => _listItems?.Count > 0;
+
+    /// <summary>Pool care videos shown below the pools (none unless added).</summary>
+    public List<string> Videos { get; } = new List<string>();
+
     public MyPoolProfilesTableCellViewModel(List<PoolProfile> listItems, Func<PoolProfile, Task> onProfileSelected, Func<PoolProfile, Task> onTestWaterClick, Func<string, Task> onAddPoolClick, Func<PoolProfile, Task> onManagePoolClick)
     {
         _onProfileSelected = onProfileSelected;
@@ -60,6 +66,9 @@ public partial class MyPoolProfilesTableCellViewModel : BaseCellViewModel
         }
         ListItems = items;
     }
+
+    private Task OnItemSelected(BaseCellViewModel cell) =>
+        cell is MyPoolProfileViewCellViewModel profileCell ? _onProfileSelected(profileCell.PoolProfile) : Task.CompletedTask;
 
     private async Task OnAddNewPoolSelected()
     {

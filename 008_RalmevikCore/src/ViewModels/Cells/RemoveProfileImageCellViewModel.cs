@@ -43,5 +43,15 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
 
         private Func<Task> _onImageClicked = default(Func<Task>);
+
+        bool _buttonVisible = true;
+
+        public bool ButtonVisible
+        {
+            get => _buttonVisible;
+            set => SetProperty(ref _buttonVisible, value);
+        }
+
+        public void SetButtonVisible(bool visible) => ButtonVisible = visible;
     }
 }

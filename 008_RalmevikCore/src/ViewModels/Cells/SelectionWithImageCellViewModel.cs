@@ -7,6 +7,8 @@ namespace Ralmevik.Core.ViewModels.Cells
     {
         private string _itemImageName;
 
+        public SelectionWithImageCellViewModel(string title = null, bool multiSelect = false, bool selected = false) : base(title, multiSelect, selected) { }
+
         public string ItemImage
         {
             get => _itemImageName;
@@ -21,6 +23,14 @@ namespace Ralmevik.Core.ViewModels.Cells
     {
         private Core.Models.DiscoveredBlePeripherals _discoveredBlePeripherals;
 
+        public BlePeripheralSelectionCellViewModel(Core.Models.DiscoveredBlePeripherals peripheral) : base(peripheral?.Name, false, peripheral?.selected ?? false)
+        {
+            _discoveredBlePeripherals = peripheral;
+        }
+
+        /// <summary>Corner radius of the row's card.</summary>
+        public double CornerRadius { get; set; } = 15;
+
         public Core.Models.DiscoveredBlePeripherals DiscoveredBlePeripherals
         {
             get => _discoveredBlePeripherals;
@@ -33,6 +43,8 @@ namespace Ralmevik.Core.ViewModels.Cells
     public class BleDeviceTypeSelectionCellViewModel : SelectionWithImageCellViewModel
     {
         private Core.Models.BleFramwork _bleFramwork;
+
+        public BleDeviceTypeSelectionCellViewModel(string title, bool multiSelect, bool selected) : base(title, multiSelect, selected) { }
 
         public Core.Models.BleFramwork  BleFramwork
         {

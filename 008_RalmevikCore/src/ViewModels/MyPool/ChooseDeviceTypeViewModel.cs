@@ -11,7 +11,7 @@ using MvvmCross.Commands;
 
 namespace Ralmevik.Core.ViewModels.MyPool
 {
-	public class ChooseDeviceTypeViewModel : BaseListViewModel
+	public partial class ChooseDeviceTypeViewModel : BaseListViewModel
 	{
 		#region Variables
 
@@ -94,6 +94,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 				// Scanning stays disabled until a type is restored or chosen below.
 				ScanButtonEnabled = false;
 				DeviceTypes = new BleDeviceTypeListCellViewModel(_deviceTypeSelected);
+				ListItems = DeviceTypes.Items;
 				TabNavigationService.DeviceType = _deviceTypeSelected;
 
 				// A kit that needs reanchoring always uses Permascanner and connects at once,

@@ -1,4 +1,11 @@
 using Acr.UserDialogs;
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.Core.ViewModels.WaterTesting;
+using Ralmevik.DTO;
+using Xamarin.Essentials;
+using Ralmevik.Core.Models;
+using Ralmevik.DTO.Enums;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.ViewModels.WaterTesting.AccuBlue;
 
@@ -8,23 +15,23 @@ namespace Ralmevik.Core.ViewModels.MyPool;
 /// Screen for one pool profile: water-test status, connected devices with their permission state,
 /// and menu cells for settings, history, notifications and removal.
 /// </summary>
-public class ManagePoolViewModel : PreAccuBlueWaterTestViewModel
+public partial class ManagePoolViewModel : PreAccuBlueWaterTestViewModel, IMvxViewModel<SpinLiteWaterTestViewModelParameters>
 {
     List<PoolProfile> _poolProfiles;
     PoolProfile _poolProfile;
     ManagePoolProfileSummaryCellViewModel _poolProfilesSummary;
     ManagePoolWaterTestCellViewModel _managePoolWaterTest;
-    BaseCellViewModel _testYourWaterCell;
-    BaseCellViewModel _myPoolHistoryCell;
-    BaseCellViewModel _notificationsAccountItemCellViewModel;
+    ManagePoolMenuCellViewModel _testYourWaterCell;
+    ManagePoolMenuCellViewModel _myPoolHistoryCell;
+    ManagePoolMenuCellViewModel _notificationsAccountItemCellViewModel;
     RemoveProfileImageCellViewModel _removePoolItemCell;
-    BaseCellViewModel _poolProfileCell;
-    BaseCellViewModel _poolSettingsCell;
-    BaseCellViewModel _devicesCell;
+    ManagePoolMenuCellViewModel _poolProfileCell;
+    ManagePoolMenuCellViewModel _poolSettingsCell;
+    ManagePoolMenuCellViewModel _devicesCell;
     string _anchorButtonTitle;
     IMvxAsyncCommand _editCommand;
     IMvxAsyncCommand _anchorButtonCommand;
-    List<BaseCellViewModel> devices = new List<BaseCellViewModel>();
+    List<ManagePoolMenuCellViewModel> devices = new List<ManagePoolMenuCellViewModel>();
     BleFramwork bleType;
 
 
@@ -44,7 +51,7 @@ public class ManagePoolViewModel : PreAccuBlueWaterTestViewModel
     /// </summary>
     public IMvxAsyncCommand EditCommand => _editCommand ??= new MvxAsyncCommand(async () =>
          {
-             await NavService.Navigate<EditPoolProfileDetailViewModel>();
+             await NavigationService.Navigate<EditPoolProfileViewModel>();
          });
 
 
@@ -56,7 +63,7 @@ public class ManagePoolViewModel : PreAccuBlueWaterTestViewModel
 
     public IMvxAsyncCommand AnchorButtonCommand => _anchorButtonCommand ??= new MvxAsyncCommand(async () =>
         {
-            await NavService.Navigate<EditPoolProfileDetailViewModel>();
+            await NavigationService.Navigate<EditPoolProfileViewModel>();
         });
 
     public override async void ViewAppearing()
@@ -65,21 +72,20 @@ public class ManagePoolViewModel : PreAccuBlueWaterTestViewModel
 
         // Feature flags from the home content decide which menu cells are visible; "waterTest"
         // being off only renames the history cell.
-        var home = await RalsaTec.BusinessLayer.Repositories.HomeContentRepository.GetContentAsync(true);
-        if (RalsaTec.BusinessLayer.Repositories.HomeContentRepository.CheckIfFeatureIsEnabled(home, "waterTest", FeatureActions.enable) is false)
+        if (await Account.FirebaseRemoteConfigService.GetConfigurationBoolValueAsync("waterTest") is false)
         {
             _myPoolHistoryCell.Title = "Past Readings";
         }
 
         var poolDevices = new List<Device>();
-        var isLoggedIn = await IsLoggedIn();
+        var isLoggedIn = SessionProvider.IsUserLoggedIn;
         if (isLoggedIn)
         {
-            _poolProfiles = await PoolProfileRepository.GetPoolProfileListAsync(-1, true, true);
+            _poolProfiles = await PoolProfileService.GetPoolProfileListAsync();
             // With no pool passed in, the first profile is used, so at least one profile must
             // exist when logged in.
             _poolProfile = Parameters.PoolProfile ?? _poolProfiles[0];
-            Title = _poolProfile.Name;
+            ViewTitle = _poolProfile.PoolName;
             // A pool with no tests gets an empty WaterTest so the status and expiration texts
             // below still have an object to read.
             WaterTest = _poolProfile.WaterTests?.FirstOrDefault() ?? new WaterTest();
@@ -99,8 +105,8 @@ public class ManagePoolViewModel : PreAccuBlueWaterTestViewModel
                     // Each device takes the name of the first profile with the same device id;
                     // AccuBlue devices also show their chamber, e.g. id "A1" with chamber "2"
                     // displays "A1 2".
-                    c.Name = _poolProfiles.Find(p => p.PoolSelectedDeviceId == c.PoolSelectedDeviceId)?.Name;
-                    var display = c.Id;
+                    c.DeviceName = _poolProfiles.Find(p => p.PoolSelectedDeviceId == c.PoolSelectedDeviceId)?.PoolName;
+                    var display = c.ID;
                     if (c.InstrumentType == InstrumentType.Accublue)
                     {
                         display += " " + c.Chamber;
@@ -119,34 +125,34 @@ public class ManagePoolViewModel : PreAccuBlueWaterTestViewModel
             // "Test Your Pool" is offered only when no device is linked.
             _testYourWaterCell.ButtonVisible = poolDevices.Count == 0;
             _removePoolItemCell.SetButtonVisible(Parameters.PoolProfile != null);
-            _poolProfileCell.ButtonVisible = RalsaTec.BusinessLayer.Repositories.HomeContentRepository.CheckIfFeatureIsEnabled(home, "poolprofile", FeatureActions.enable);
-            _poolSettingsCell.ButtonVisible = RalsaTec.BusinessLayer.Repositories.HomeContentRepository.CheckIfFeatureIsEnabled(home, "referencedata", FeatureActions.enable);
-            _notificationsAccountItemCellViewModel.ButtonVisible = RalsaTec.BusinessLayer.Repositories.HomeContentRepository.CheckIfFeatureIsEnabled(home, "notifications", FeatureActions.enable);
+            _poolProfileCell.ButtonVisible = await Account.FirebaseRemoteConfigService.GetConfigurationBoolValueAsync("poolprofile");
+            _poolSettingsCell.ButtonVisible = await Account.FirebaseRemoteConfigService.GetConfigurationBoolValueAsync("referencedata");
+            _notificationsAccountItemCellViewModel.ButtonVisible = await Account.FirebaseRemoteConfigService.GetConfigurationBoolValueAsync("notifications");
             _devicesCell.DevicesCount = poolDevices.Count;
             _managePoolWaterTest.DevicesCount = poolDevices.Count;
         }
-        var account = await AccountRepository.GetUserAccountAsync();
+        var account = SessionProvider.IsUserLoggedIn ? SessionProvider.Session.Customer : null;
         // An existing account shows "Login"; otherwise the anchor offers to create one.
         AnchorButtonTitle = account != null ? "Login" : "Create Account";
         RaiseAllPropertiesChanged();
         // The device list is rebuilt on every appearance, so earlier cells never remain.
         devices.Clear();
-        var machines = await PoolProfileRepository.GetBluetoothMachinesAsync();
+        var machines = await GetBluetoothMachinesAsync();
         // Bluetooth cells are built only for devices on the current platform whose "InstrumentType
         // Id" matches a known machine name.
-        if (machines != null && Platform.OperatingSystem != DevicePlatform.Unknown)
+        if (machines != null && DeviceInfo.Platform != DevicePlatform.Unknown)
         {
             var items = poolDevices
-                .Where(c => c.OperatingSystem == Platform.OperatingSystem && machines.Exists(m => $"{c.InstrumentType} {c.Id}" == m.Name))
+                .Where(c => c.OperatingSystem == DeviceInfo.Platform.ToString() && machines.Exists(m => $"{c.InstrumentType} {c.ID}" == m.Name))
                 .Select(c =>
             {
-            var deviceModel = machines.Find(m => $"{c.InstrumentType} {c.Id}" == m.Name);
+            var deviceModel = machines.Find(m => $"{c.InstrumentType} {c.ID}" == m.Name);
             // A machine with no location answer is treated as unknown status rather than checked
             // further.
             if (deviceModel == null)
-                return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.Id}", _poolProfile, ManagePoolWaterTestStatus.Unknown, Permission.Bluetooth, bleType).CalcCommand;
+                return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.ID}", _poolProfile, ManagePoolWaterTestStatus.Unknown, Permission.Bluetooth, bleType).CalcCommand;
             if (deviceModel.LocationPermission == null)
-                return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.Id}", _poolProfile, ManagePoolWaterTestStatus.Unknown, Permission.Bluetooth, bleType).CalcCommand;
+                return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.ID}", _poolProfile, ManagePoolWaterTestStatus.Unknown, Permission.Bluetooth, bleType).CalcCommand;
             PermissionStatus bluetoothPermission;
             try
             {
@@ -161,9 +167,9 @@ public class ManagePoolViewModel : PreAccuBlueWaterTestViewModel
                     bluetoothPermission = PermissionStatus.Unknown;
                 }
             if (bluetoothPermission == PermissionStatus.Unknown)
-                return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.Id}", _poolProfile, ManagePoolWaterTestStatus.NeedsPermission, Permission.Bluetooth, bleType).CalcCommand;
+                return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.ID}", _poolProfile, ManagePoolWaterTestStatus.NeedsPermission, Permission.Bluetooth, bleType).CalcCommand;
             if (bluetoothPermission == PermissionStatus.Denied)
-                return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.Id}", _poolProfile, ManagePoolWaterTestStatus.PermissionDenied, Permission.Bluetooth, bleType).CalcCommand;
+                return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.ID}", _poolProfile, ManagePoolWaterTestStatus.PermissionDenied, Permission.Bluetooth, bleType).CalcCommand;
 
             PermissionStatus locationPermission;
 
@@ -177,22 +183,22 @@ public class ManagePoolViewModel : PreAccuBlueWaterTestViewModel
                         }
             // Location permission is checked only on Android; other platforms go straight to the
             // power and results checks.
-            if( Platform.OperatingSystem == DevicePlatform.Android)
+            if( DeviceInfo.Platform == DevicePlatform.Android)
             {
             if (locationPermission == PermissionStatus.Unknown)
-                return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.Id}", _poolProfile, ManagePoolWaterTestStatus.NeedsPermission, Permission.Location, bleType).CalcCommand;
+                return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.ID}", _poolProfile, ManagePoolWaterTestStatus.NeedsPermission, Permission.Location, bleType).CalcCommand;
                     if (locationPermission == PermissionStatus.Denied)
-                        return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.Id}", _poolProfile, ManagePoolWaterTestStatus.PermissionDenied, Permission.Location, bleType).CalcCommand;
+                        return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.ID}", _poolProfile, ManagePoolWaterTestStatus.PermissionDenied, Permission.Location, bleType).CalcCommand;
             }
                 // Only AccuBlue devices report power state; one reported off must be plugged in
                 // before testing.
                 if (c.InstrumentType == InstrumentType.Accublue && deviceModel.IsOn == false)
                 {
-                    return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.Id}", _poolProfile, ManagePoolWaterTestStatus.NeedsPlugInAndTurnOn, Permission.Bluetooth , bleType).CalcCommand;
+                    return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.ID}", _poolProfile, ManagePoolWaterTestStatus.NeedsPlugInAndTurnOn, Permission.Bluetooth , bleType).CalcCommand;
                 }
                 
                 
-                return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.Id}", _poolProfile, ManagePoolWaterTestStatus.GetTestResults, Permission.Bluetooth , bleType).CalcCommand;
+                return new ManagePoolWaterTestCellViewModel(this, $"{c.InstrumentType} {c.ID}", _poolProfile, ManagePoolWaterTestStatus.GetTestResults, Permission.Bluetooth , bleType).CalcCommand;
             });
             devices.AddRange(items);
         }
@@ -213,14 +219,14 @@ public class ManagePoolViewModel : PreAccuBlueWaterTestViewModel
         RaisePropertyChanged(nameof(Devices));
     }
 
-	public List<BaseCellViewModel> Devices { 
+	public List<ManagePoolMenuCellViewModel> Devices { 
         set
         {
                 devices = value;
             RaisePropertyChanged();
         }
     }
-	public override void Prepare(SpinLiteWaterTestViewModelParameters p)
+	public void Prepare(SpinLiteWaterTestViewModelParameters p)
     {
         ManageParams = p;
         // Parameters falls back to an empty object so later reads such as Parameters.PoolProfile
@@ -229,65 +235,65 @@ public class ManagePoolViewModel : PreAccuBlueWaterTestViewModel
         {
             Parameters = new SpinLiteWaterTestViewModelParameters();
         }
-        _poolProfileCell = new BaseCellViewModel("My Pools", () => CreateDetailCell(_dropDownOptions), async () => await NavService.Navigate<ManagePoolViewModel>());
-        _myPoolHistoryCell = new BaseCellViewModel("Results", () => null, async () => await NavService.Navigate<ManagePoolTestHistoryViewModel>());
+        _poolProfileCell = new ManagePoolMenuCellViewModel("My Pools", () => CreateDetailCell(_dropDownOptions), async () => await NavigationService.Navigate<ManagePoolViewModel>());
+        _myPoolHistoryCell = new ManagePoolMenuCellViewModel("Results", () => null, async () => await NavigationService.Navigate<WaterTestHistoryListViewModel>());
 
-        _poolSettingsCell = new BaseCellViewModel("Pool Settings", () => null, async () => await NavService.Navigate<ManagePoolSettingsMenuViewModel>());
-        _devicesCell = new BaseCellViewModel("My Devices", () => null, async () => await NavService.Navigate<DevicesViewModel>());
-        _testYourWaterCell = new BaseCellViewModel("Test Your Pool", () => null, async () => await NavService.Navigate<PreSpinLiteWaterTestViewModel>() ,ButtonTitle.TEST, "ic_redsample_water_2");
-        _notificationsAccountItemCellViewModel = new BaseCellViewModel("Notifications", () => null, async () => await NavService.Navigate<SelectNotificationsFromAccountMenuViewModel>());
-        _removePoolItemCell = new RemoveProfileImageCellViewModel("Remove Pool", name: "ic_redxmark_4", callback: async () =>
+        _poolSettingsCell = new ManagePoolMenuCellViewModel("Pool Settings", () => null, async () => await NavigationService.Navigate<EditPoolProfileViewModel, string>(_poolProfile?.Id));
+        _devicesCell = new ManagePoolMenuCellViewModel("My Devices", () => null, async () => await NavigationService.Navigate<PoolDetailViewModel, string>(_poolProfile?.Id));
+        _testYourWaterCell = new ManagePoolMenuCellViewModel("Test Your Pool", () => null, async () => await ValidatePoolProfileAndStartWaterTest() ,ButtonTitle.TEST, "ic_redsample_water_2");
+        _notificationsAccountItemCellViewModel = new ManagePoolMenuCellViewModel("Notifications", () => null, async () => await NavigationService.Navigate<MaintenanceRemindersViewModel>());
+        _removePoolItemCell = new RemoveProfileImageCellViewModel("ic_redxmark_4", async () =>
         {
-            var conifg = new AlertConfig
+            var conifg = new ConfirmConfig
             {
                 Title = "Are you sure you want to remove your pool?",
                 Message = "This will remove your pool and associated water test history"
             };
-            conifg.SetPositive("Yes, Remove Pool", _ => { });
-            conifg.SetNegative("Nevermind", _ => { });
+            conifg.OkText = "Yes, Remove Pool";
+            conifg.CancelText = "Nevermind";
 
             // Removal runs only when the user confirms; any other answer leaves the pool
             // untouched.
-            var removePool = await UserDialogs.Instance.ConfirmAsync(conifg);
+            var removePool = await UserDialogs.ConfirmAsync(conifg);
             if (removePool is true)
             {
-                var result = await PoolProfileRepository.RemovePoolProfile(_poolProfile.PoolProfileId);
+                var result = await RemovePoolProfileAsync(_poolProfile.Id);
                 // Success needs both the call to succeed and the returned flag to be true.
                 if (result.Success && result.Data)
                 {
                     // The short delay lets the confirm dialog close before the success toast
                     // appears.
                     await Task.Delay(100);
-                    UserDialogs.Instance.ShowSuccess("Pool Removed");
+                    UserDialogs.ShowSuccess("Pool Removed");
                     // Completes the finished result before navigating back to the pool screen.
-                    await _finishedSubject.SetResultAsync(true);
-                    await NavService.Navigate<ManagePoolViewModel>();
+                    _finishedSubject.TrySetResult(true);
+                    await NavigationService.Navigate<ManagePoolViewModel>();
                 }
                 else
                 {
                     var message = result.Messages?.FirstOrDefault() ?? "";
-                    var conifg2 = new AlertConfig();
+                    var conifg2 = new ConfirmConfig();
                     // A conflict means the pool is the active one for cloud-connected devices and
                     // gets its own explanation; other failures show the server's first message, or
                     // an empty one.
                     if (result?.StatusCode == Status.Conflict)
                     {
-                        conifg2 = new AlertConfig
+                        conifg2 = new ConfirmConfig
                         {
                             Title = "Cannot Remove Pool",
                             Message = "You cannot remove the selected pool. This is the active pool for the cloud-connected devices."
                         };
                     }
                     else{
-                    conifg2 = new AlertConfig
+                    conifg2 = new ConfirmConfig
                     {
                         Title = "Unable to Remove Pool",
                         Message = message
                     };
                     }
                     
-                    conifg2.SetNegative("Back");
-                    await UserDialogs.Instance.ConfirmAsync(conifg2);
+                    conifg2.CancelText = "Back";
+                    await UserDialogs.ConfirmAsync(conifg2);
                 }
             }
         });
@@ -310,15 +316,15 @@ public class ManagePoolViewModel : PreAccuBlueWaterTestViewModel
             {
                 _poolProfileCell,
                 _notificationsAccountItemCellViewModel,
-                new BaseCellViewModel("For Professionals", () => null, async () => await DisplayProfessionalDialog()),
+                new ManagePoolMenuCellViewModel("For Professionals", () => null, async () => await DisplayProfessionalDialog()),
                 _poolSettingsCell,
-                new BaseCellViewModel("Backup & Restore Profile", () => null, async () => await NavService.Navigate<BackupAndRestoreMenuViewModel>()),
-                new BaseCellViewModel("Account Settings", () => _loggedIn.Title, async () => {
+                new ManagePoolMenuCellViewModel("Backup & Restore Profile", () => null, async () => await NavigationService.Navigate<PoolProfileListViewModel>()),
+                new ManagePoolMenuCellViewModel("Account Settings", () => _loggedIn.Title, async () => {
                     // Account Settings opens only when the logged-in cell is hidden or still says
                     // "Login".
                     if (!_loggedIn.ButtonVisible || _loggedIn.Title == "Login")
                     {
-                       await NavService.Navigate<AccountMenuViewModel>();
+                       await NavigationService.Navigate<Account.ManageMyAccountViewModel>();
                     }
                 }, _loggedIn.ButtonTitle),
                 _devicesCell,
@@ -332,8 +338,8 @@ public class ManagePoolViewModel : PreAccuBlueWaterTestViewModel
         // fields refer to these new instances while Cells keeps the earlier ones; ViewAppearing
         // updates only the field instances.
         _managePoolWaterTest = new ManagePoolWaterTestCellViewModel(this);
-        _testYourWaterCell = new BaseCellViewModel("Test Your Pool", () => null, async () => await NavService.Navigate<PreSpinLiteWaterTestViewModel>(), ButtonTitle.TEST, "ic_redsample_water_2");
-        Sections = new List<BaseCellViewModel>
+        _testYourWaterCell = new ManagePoolMenuCellViewModel("Test Your Pool", () => null, async () => await ValidatePoolProfileAndStartWaterTest(), ButtonTitle.TEST, "ic_redsample_water_2");
+        ListItems = new ObservableCollection<BaseCellViewModel>
         {
             _managePoolWaterTest,
             _poolProfilesSummary,

@@ -70,6 +70,17 @@ public class Setup : MvxIosSetup<Ralmevik.Core.App>
         registry.RegisterCustomBindingFactory<UIKit.UICollectionView>(Tools.Bindings.CollectionViewItemsSourceTargetBinding.Name, view => new Tools.Bindings.CollectionViewItemsSourceTargetBinding(view));
     }
 
+    /// <summary>
+    /// The pause, skip, reactivate and cancel screens share one view, which shows their abstract
+    /// base, so the lookup by view model type is told of each.
+    /// </summary>
+    protected override void InitializeViewLookup(MvvmCross.Views.IMvxViewsContainer viewsContainer)
+    {
+        base.InitializeViewLookup(viewsContainer);
+        foreach (var viewModelType in new[] { typeof(Core.ViewModels.Account.SubscriptionPauseViewModel), typeof(Core.ViewModels.Account.SubscriptionSkipViewModel), typeof(Core.ViewModels.Account.SubscriptionReactivateViewModel), typeof(Core.ViewModels.Account.SubscriptionCancelViewModel) })
+            viewsContainer.Add(viewModelType, typeof(Views.Account.SubscriptionActionViewController));
+    }
+
     protected override void InitializeLastChance(IMvxIoCProvider iocProvider)
     {
         // The image cache is set up before the base last-chance step.

@@ -58,6 +58,17 @@ namespace Ralmevik.iOS.DataSources
 		}
 
 		/// <summary>
+		/// A row whose cell model the screen took the touch effects from is not highlighted.
+		/// </summary>
+		public override UITableViewCell GetCell(UITableView tableView, NSIndexPath indexPath)
+		{
+			var cell = base.GetCell(tableView, indexPath);
+			if (!Ralmevik.iOS.Tools.Extensions.TableViewTouchEffectsExtensions.HasItemTouchEffects(tableView, GetItemAt(indexPath)))
+				cell.SelectionStyle = UITableViewCellSelectionStyle.None;
+			return cell;
+		}
+
+		/// <summary>
 		/// Swaps the handler when the interaction changes, so an old interaction can no longer
 		/// trigger reloads.
 		/// </summary>

@@ -61,6 +61,16 @@ namespace Ralmevik.DTO.Salesforce
         /// Throws if other is null; the constructor always gives AddressId a value, but
         /// deserialization can overwrite it with null.
         /// </summary>
+        // The names the checkout's address cells read an address by.
+        [JsonIgnore] public string AddressFirstLine => Address1;
+        [JsonIgnore] public string AddressSecondLine => Address2;
+        [JsonIgnore] public string Country => CountryCode.ToString();
+        [JsonIgnore] public string State => StateCode;
+        [JsonIgnore] public string FullPhone => Phone;
+        [JsonIgnore] public string Email { get; set; }
+        [JsonIgnore] public string PhoneType { get; set; }
+        [JsonIgnore] public string PhoneExtension { get; set; }
+
         public bool Equals(CustomerAddress other)
         {
             return AddressId.Equals(other.AddressId, StringComparison.InvariantCultureIgnoreCase);

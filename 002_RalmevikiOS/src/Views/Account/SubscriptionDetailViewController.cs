@@ -13,6 +13,9 @@ using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using MvvmCross.ViewModels;
 using System.Collections.Generic;
 using UIKit;
+using MvvmCross.Platforms.Ios.Binding.Views;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.iOS.Views.Cells;
 
 namespace Ralmevik.iOS.Views.Account
 {
@@ -47,6 +50,7 @@ namespace Ralmevik.iOS.Views.Account
         /// </summary>
         public IMvxInteraction<ExpandCellArgs> ExpandCellAnimation
         {
+            get => _expandCellAnimation;
             set
             {
                 if (_expandCellAnimation != null)
@@ -63,29 +67,13 @@ namespace Ralmevik.iOS.Views.Account
         public override UITableView TableView => DetailTableView;
 
         /// <summary>
-        /// Several keys share PropertyViewModel, so the key alone decides which nib a row uses.
+        /// The one row the view model lists: the subscription's details.
         /// </summary>
         public override IEnumerable<ICellMapping> ViewModelMappings
         {
             get
             {
-                yield return new CellMapping<PropertyViewModel>(CoreConstants.CellKeys.PropertyCell, UINib.FromName(nameof(PropertyTableViewCell), NSBundle.MainBundle));
-
-                yield return new CellMapping<PropertyViewModel>(CoreConstants.CellKeys.PropertyStartDateCell, UINib.FromName(nameof(PropertyStartDateTableViewCell), NSBundle.MainBundle));
-
-                yield return new CellMapping<PropertyViewModel>(CoreConstants.CellKeys.PropertyEndDateCell, UINib.FromName(nameof(PropertyEndDateTableViewCell), NSBundle.MainBundle));
-
-                yield return new CellMapping<PropertyViewModel>(CoreConstants.CellKeys.PropertyMonthCarryoverCell, UINib.FromName(nameof(PropertyMonthCarryoverTableViewCell), NSBundle.MainBundle));
-
-                yield return new CellMapping<StaticOptionPickerViewModel>(CoreConstants.CellKeys.StaticOptionPickerCell, UINib.FromName(nameof(StaticOptionPickerTableViewCell), NSBundle.MainBundle));
-
-                yield return new CellMapping<StaticDataDisplayViewModel>(CoreConstants.CellKeys.StaticDataDisplayMessage, UINib.FromName(nameof(StaticDataDisplayTableViewCell), NSBundle.MainBundle));
-
-                yield return new CellMapping<StaticDataDisplayViewModel>(CoreConstants.CellKeys.StaticDataDisplayWithDetailLabel, UINib.FromName(nameof(StaticDataDisplayWithDetailTableViewCell), NSBundle.MainBundle));
-
-                yield return new CellMapping<PropertyViewModel>(CoreConstants.CellKeys.PropertyDribbleCarryoverCell, UINib.FromName(nameof(PropertyDribbleCarryoverTableViewCell), NSBundle.MainBundle));
-
-                yield return new CellMapping<PropertyViewModel>(CoreConstants.CellKeys.PropertyAutoRenewalCell, UINib.FromName(nameof(PropertyAutoRenewalTableViewCell), NSBundle.MainBundle));
+                yield return new CellMapping<SubscriptionDetailCellViewModel>(nameof(SubscriptionDetailCellViewModel), UINib.FromName(nameof(SubscriptionDetailTableViewCell), NSBundle.MainBundle));
             }
         }
 
@@ -95,7 +83,7 @@ namespace Ralmevik.iOS.Views.Account
             // White at alpha 76/255, about 30%.
             TableView.SeparatorColor = UIColor.FromRGBA(255, 255, 255, 76);
 
-            DetailTableView.RemoveItemTouchEffects<StaticDataDisplayViewModel>();
+            DetailTableView.RemoveItemTouchEffects<SubscriptionDetailCellViewModel>();
 
 
             // A header 16 points high spans the view's width. It holds an inner bar of the same
@@ -121,9 +109,9 @@ namespace Ralmevik.iOS.Views.Account
 
             var set = this.CreateBindingSet<SubscriptionDetailViewController, SubscriptionDetailViewModel>();
 
-            set.Bind(DetailTableView).For(x => x.ItemsSource).To(x => x.ViewCells);
+            set.Bind((MvxTableViewSource)DetailTableView.Source).For(x => x.ItemsSource).To(x => x.ListItems);
 
-            set.Bind(this).For(v => v.ExpandCellAnimation).To(vm => vm.ExpandCellAnimationEvent);
+            set.Bind(this).For(v => v.ExpandCellAnimation).To(vm => vm.ExpandCellAnimation);
 
             set.Apply();
         }
@@ -134,7 +122,7 @@ namespace Ralmevik.iOS.Views.Account
         private void ExpandCell(object sender, MvxValueEventArgs<ExpandCellArgs> vargs)
         {
             DetailTableView.BeginUpdates();
-            DetailTableView.ReloadRows(new NSIndexPath[] { vargs.Value.IndexPath }, UITableViewRowAnimation.Fade);
+            DetailTableView.ReloadRows(new NSIndexPath[] { NSIndexPath.FromRowSection(vargs.Value.Index, 0) }, UITableViewRowAnimation.Fade);
             DetailTableView.EndUpdates();
         }
     }

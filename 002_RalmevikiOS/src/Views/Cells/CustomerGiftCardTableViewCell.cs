@@ -16,8 +16,6 @@ using MvvmCross.Binding.BindingContext;
 using UIKit;
 using Ralmevik.iOS.Filters;
 using MvvmCross.Commands;
-using CartPaymentViewModel = Ralmevik.iOS.View.CartPaymentView.ViewModel;
-using static Ralmevik.SAL.Services.APIConnection;
 using Ralmevik.SAL.Entities.Cart;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -44,7 +42,7 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<CustomerGiftCardTableViewCell, CartProfile.GiftCard>();
+            var set = this.CreateBindingSet<CustomerGiftCardTableViewCell, Core.ViewModels.Cells.CustomerGiftCardCellViewModel>();
 
             set.Bind(Balance).For(v => v.Text).To(vm => vm.AmountRemaining);
             set.Bind(CardDetail).For(v => v.Text).To(vm => vm.Detail);
@@ -52,12 +50,8 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(Expiration).For(v => v.Text).To(vm => vm.FormattedExpiration);
             set.Bind(Expiration).For(v => v.Hidden).To(vm => vm.HideExpiration);
 
-            // The image loads through a callback, so it can arrive after the bindings are applied;
-            // every cell requests the same gift-card image.
-            RestManager.WebService.GetImage(new Uri(RestManager.Endpoint.ImageLink + "/images/payment_methods/giftCard.png"), (UIImage result) => 
-            {	
-                SelectedCardImage.Image = result;
-            });
+            // Every cell shows the same gift-card image.
+            SelectedCardImage.Image = UIImage.FromBundle("giftCard");
 
 
             // IsSelected drives the checkbox color, the container color, the border width and the

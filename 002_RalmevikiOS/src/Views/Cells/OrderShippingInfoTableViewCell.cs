@@ -10,7 +10,7 @@ namespace Ralmevik.iOS.Views.Cells
     /// Shipping address cell; its buttons bind to an OrderShippingViewModel.
     /// </summary>
     [Register("OrderShippingInfoTableViewCell")]
-    public class OrderShippingInfoTableViewCell : BaseTableViewCell
+    public partial class OrderShippingInfoTableViewCell : BaseTableViewCell
     {
         /// <summary>
         /// Setter only. 1 rounds just the top two corners, since MinY is the top edge in UIKit. Any
@@ -71,17 +71,17 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             // Add and update share one command, so the view model tells the two cases apart.
-            AddAddressButton.Bind(nameof(AddAddressButton.TouchUpInside), nameof(OrderShippingViewModel.AddUpdateAddressCommand));
-            UpdateAddressButton.Bind(nameof(UpdateAddressButton.TouchUpInside), nameof(OrderShippingViewModel.AddUpdateAddressCommand));
-            DropDownButton.Bind(nameof(DropDownButton.TouchUpInside), nameof(OrderShippingViewModel.AddressDropDownCommand));
+            AddAddressButton.Bind(nameof(AddAddressButton.TouchUpInside), nameof(Ralmevik.Core.ViewModels.Cells.OrderShippingInfoCellViewModel.AddUpdateAddressCommand));
+            UpdateAddressButton.Bind(nameof(UpdateAddressButton.TouchUpInside), nameof(Ralmevik.Core.ViewModels.Cells.OrderShippingInfoCellViewModel.AddUpdateAddressCommand));
+            DropDownButton.Bind(nameof(DropDownButton.TouchUpInside), nameof(Ralmevik.Core.ViewModels.Cells.OrderShippingInfoCellViewModel.AddressDropDownCommand));
             // "HasAddress" is a string literal and not a nameof, so renaming that property breaks
             // this binding without a compile error.
             AddressStackView.Bind(nameof(AddressStackView.Hidden), "HasAddress");
             // All three buttons bind Hidden to the same CanAddAddress value, so they always show
             // or hide together.
-            AddAddressButton.Bind(nameof(AddAddressButton.Hidden), nameof(OrderShippingViewModel.CanAddAddress));
-            DropDownButton.Bind(nameof(DropDownButton.Hidden), nameof(OrderShippingViewModel.CanAddAddress));
-            UpdateAddressButton.Bind(nameof(UpdateAddressButton.Hidden), nameof(OrderShippingViewModel.CanAddAddress));
+            AddAddressButton.Bind(nameof(AddAddressButton.Hidden), nameof(Ralmevik.Core.ViewModels.Cells.OrderShippingInfoCellViewModel.CanAddAddress));
+            DropDownButton.Bind(nameof(DropDownButton.Hidden), nameof(Ralmevik.Core.ViewModels.Cells.OrderShippingInfoCellViewModel.CanAddAddress));
+            UpdateAddressButton.Bind(nameof(UpdateAddressButton.Hidden), nameof(Ralmevik.Core.ViewModels.Cells.OrderShippingInfoCellViewModel.CanAddAddress));
         }
 
         private void ReleaseDesignerOutlets()

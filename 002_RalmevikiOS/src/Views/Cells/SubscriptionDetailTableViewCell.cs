@@ -5,6 +5,7 @@ using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.Core.ViewModels.Orders;
 using MvvmCross.Binding.iOS.Views;
+using MvvmCross.Platforms.Ios.Binding.Views;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Subscriptions;
 using Prisatix.MAUI.Callback;
@@ -44,27 +45,29 @@ namespace Ralmevik.iOS.Views.Cells
 
         /// <summary>
         /// The edit tap runs the command from the bound view model, so DataContext must be a
-        /// SubscriptionDetailViewModel when tapped. The cancel and skip taps send "cellWasTapped"
-        /// up the responder chain.
+        /// SubscriptionDetailCellViewModel when tapped. The action, cancel and skip taps run the
+        /// row's own commands.
         /// </summary>
         protected override void Setup()
         {
             base.Setup();
             UITapGestureRecognizer tapGesture = new UITapGestureRecognizer(() =>
             {
-                this.Execute(((SubscriptionDetailViewModel)DataContext).EditDeliveryTappedCommand);
+                this.Execute(((SubscriptionDetailCellViewModel)DataContext).EditDeliveryTappedCommand);
             });
             // UILabel ignores touches unless user interaction is enabled, so these gestures depend
-            // on that flag in the layout.
+            // on that flag, which the layout sets and is set here as well.
+            EditLabel.UserInteractionEnabled = ActionLabel.UserInteractionEnabled = CancelLabel.UserInteractionEnabled = SkipLabel.UserInteractionEnabled = true;
             EditLabel.AddGestureRecognizer(tapGesture);
+            ActionLabel.AddGestureRecognizer(new UITapGestureRecognizer(() => this.Execute(((SubscriptionDetailCellViewModel)DataContext).ActionCommand)));
             UITapGestureRecognizer tap2Gesture = new UITapGestureRecognizer(() =>
             {
-                SendAction(new ObjCRuntime.Selector("cellWasTapped"), new NSObject(), new NSObject());
+                this.Execute(((SubscriptionDetailCellViewModel)DataContext).CancelCommand);
             });
             CancelLabel.AddGestureRecognizer(tap2Gesture);
             UITapGestureRecognizer tap3Gesture = new UITapGestureRecognizer(() =>
             {
-                SendAction(new ObjCRuntime.Selector("cellWasTapped"), new NSObject(), new NSObject());
+                this.Execute(((SubscriptionDetailCellViewModel)DataContext).SkipCommand);
             });
             SkipLabel.AddGestureRecognizer(tap3Gesture);
         }
@@ -72,44 +75,49 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             // Many of these bind Hidden to a flag, so the label hides when the flag is true.
-            world.Bind(NextRefillDateLabel, "Text", nameof(SubscriptionDetailViewModel.NextRefillDate));
-            world.Bind(EditLabel, "Hidden", nameof(SubscriptionDetailViewModel.IsCoolingOff));
+            world.Bind(NextRefillDateLabel, "Text", nameof(SubscriptionDetailCellViewModel.NextRefillDate));
+            // The row's action texts: edit, pause or reactivate, skip and cancel.
+            world.Bind(EditLabel, "Text", nameof(SubscriptionDetailCellViewModel.EditTitle));
+            world.Bind(ActionLabel, "Text", nameof(SubscriptionDetailCellViewModel.ActionTitle));
+            world.Bind(SkipLabel, "Text", nameof(SubscriptionDetailCellViewModel.SkipTitle));
+            world.Bind(CancelLabel, "Text", nameof(SubscriptionDetailCellViewModel.CancelTitle));
+            world.Bind(EditLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.IsCoolingOff));
             // ActionLabel and CancelLabel both hide once cancellation is scheduled.
-            world.Bind(ActionLabel, "Hidden", nameof(SubscriptionDetailViewModel.CancellationScheduled));
+            world.Bind(ActionLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.CancellationScheduled));
             // SkipLabel and SkippedDateLabel both hide while an order can still be skipped.
-            world.Bind(SkipLabel, "Hidden", nameof(SubscriptionDetailViewModel.CanSkipOrder));
-            world.Bind(CancelLabel, "Hidden", nameof(SubscriptionDetailViewModel.CancellationScheduled));
-            world.Bind(SkippedDateLabel, "Hidden", nameof(SubscriptionDetailViewModel.CanSkipOrder));
+            world.Bind(SkipLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.CanSkipOrder));
+            world.Bind(CancelLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.CancellationScheduled));
+            world.Bind(SkippedDateLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.CanSkipOrder));
             // The inner table's height comes from the view model, not from its content.
-            world.Bind(TableViewHeight, "Constant", nameof(SubscriptionDetailViewModel.PaymentCellHeight));
+            world.Bind(TableViewHeight, "Constant", nameof(SubscriptionDetailCellViewModel.PaymentCellHeight));
 
             // "trigger" is a custom binding target name on the table.
-            world.Bind(TableView, "trigger", nameof(SubscriptionDetailViewModel.OptionSelected));
-            world.Bind(this, "Options", nameof(SubscriptionDetailViewModel.Options));
-            world.Bind(SkippedDateLabel, "Text", nameof(SubscriptionDetailViewModel.CanBeSkippedUntilDate));
+            world.Bind(TableView, "trigger", nameof(SubscriptionDetailCellViewModel.OptionSelected));
+            world.Bind(this, "Options", nameof(SubscriptionDetailCellViewModel.Options));
+            world.Bind(SkippedDateLabel, "Text", nameof(SubscriptionDetailCellViewModel.CanBeSkippedUntilDate));
 
-            world.Bind(CCExpirationTitleLabel, "Hidden", nameof(SubscriptionDetailViewModel.HasPaymentMethod));
-            world.Bind(CCExpirationDateLabel, "Hidden", nameof(SubscriptionDetailViewModel.HasPaymentMethod));
-            world.Bind(CCExpirationDateLabel, "Text", nameof(SubscriptionDetailViewModel.ExpirationDate));
+            world.Bind(CCExpirationTitleLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.HasPaymentMethod));
+            world.Bind(CCExpirationDateLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.HasPaymentMethod));
+            world.Bind(CCExpirationDateLabel, "Text", nameof(SubscriptionDetailCellViewModel.ExpirationDate));
 
             // StartDateLabel gets two Hidden and two Text bindings; whichever is applied last wins
             // when both change.
-            world.Bind(StartTitleLabel, "Hidden", nameof(SubscriptionDetailViewModel.DeliveryPaused));
-            world.Bind(StartDateLabel, "Hidden", nameof(SubscriptionDetailViewModel.DeliveryPaused));
-            world.Bind(StartDateLabel, "Text", nameof(SubscriptionDetailViewModel.StartDate));
+            world.Bind(StartTitleLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.DeliveryPaused));
+            world.Bind(StartDateLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.DeliveryPaused));
+            world.Bind(StartDateLabel, "Text", nameof(SubscriptionDetailCellViewModel.StartDate));
 
             // The normal refill labels and the paused labels use opposite flags, so only one set
             // shows.
-            world.Bind(NextRefillTitleLabel, "Hidden", nameof(SubscriptionDetailViewModel.SubscriptionPaused));
-            world.Bind(NextRefillDateLabel, "Hidden", nameof(SubscriptionDetailViewModel.SubscriptionPaused));
+            world.Bind(NextRefillTitleLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.SubscriptionPaused));
+            world.Bind(NextRefillDateLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.SubscriptionPaused));
 
-            world.Bind(MembershipPausedTitleLabel, "Hidden", nameof(SubscriptionDetailViewModel.SubscriptionNotPaused));
-            world.Bind(MembershipPausedDateLabel, "Hidden", nameof(SubscriptionDetailViewModel.SubscriptionNotPaused));
-            world.Bind(MembershipPausedDateLabel, "Text", nameof(SubscriptionDetailViewModel.PauseEndDate));
+            world.Bind(MembershipPausedTitleLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.SubscriptionNotPaused));
+            world.Bind(MembershipPausedDateLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.SubscriptionNotPaused));
+            world.Bind(MembershipPausedDateLabel, "Text", nameof(SubscriptionDetailCellViewModel.PauseEndDate));
 
-            world.Bind(StartDatePausedTitleLabel, "Hidden", nameof(SubscriptionDetailViewModel.DeliveryNotPaused));
-            world.Bind(StartDateLabel, "Hidden", nameof(SubscriptionDetailViewModel.DeliveryNotPaused));
-            world.Bind(StartDateLabel, "Text", nameof(SubscriptionDetailViewModel.DeliveryPauseEndDate));
+            world.Bind(StartDatePausedTitleLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.DeliveryNotPaused));
+            world.Bind(StartDateLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.DeliveryNotPaused));
+            world.Bind(StartDateLabel, "Text", nameof(SubscriptionDetailCellViewModel.DeliveryPauseEndDate));
         }
     }
 }

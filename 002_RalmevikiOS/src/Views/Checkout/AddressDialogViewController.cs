@@ -42,7 +42,7 @@ namespace Ralmevik.iOS.Views.Checkout
                 // the height.
                 var height = value * 90;
                 MainViewHeightConstraint.Constant = height;
-                Layout();
+                View.LayoutIfNeeded();
             }
         }
         public override	UITableView TableView => AddressTableView;
@@ -53,7 +53,7 @@ namespace Ralmevik.iOS.Views.Checkout
             {
                 return new List<ICellMapping>
                 {
-                    new CellMapping<PlainCell, CheckoutAddressValueViewModel, CheckoutAddressCell>()
+                    new CellMapping<Core.ViewModels.Cells.AddressTextTableCellViewModel, Ralmevik.iOS.Views.Cells.AddressTextTableViewCell>()
                 };
             }
         }
@@ -65,12 +65,12 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             using (var bindingSet = this.CreateBindingSet<AddressDialogViewController, CheckoutAddresListDialogViewModel>())
             {
-                bindingSet.Bind(CloseDialogButton).For("BindTap").To(vm => vm.CloseAddressDialogCommand);
-                bindingSet.Bind(DismissButton).For("BindTap").To(vm => vm.CloseAddressDialogCommand);
+                bindingSet.Bind(CloseDialogButton).For("BindTap").To(vm => vm.OnDismissCommand);
+                bindingSet.Bind(DismissButton).For("BindTap").To(vm => vm.OnDismissCommand);
                 // UpdateButton is bound to UpdateAddressCommand here, and ViewDidLoad adds a
                 // TouchUpInside handler for the same command. One tap can therefore run it twice.
-                bindingSet.Bind(UpdateButton).For("BindTap").To(vm => vm.UpdateAddressCommand);
-                bindingSet.Bind(MainViewHeightConstraint).For(nameof(NSLayoutConstraint.Constant)).To(vm => vm.AddressItems).WithConversion("ItemsToCGFloatForDialog");
+                bindingSet.Bind(UpdateButton).For("BindTap").To(vm => vm.UpdateCommand);
+                bindingSet.Bind(MainViewHeightConstraint).For(nameof(NSLayoutConstraint.Constant)).To(vm => vm.AddressListItems).WithConversion("ItemsToCGFloatForDialog");
                 bindingSet.Apply();
             }
         }
@@ -84,14 +84,14 @@ namespace Ralmevik.iOS.Views.Checkout
 
             // The cell class must be registered under its Key before the table asks for cells, or
             // dequeuing fails.
-            TableView.RegisterClassForCellReuse(typeof(CheckoutAddressCell), CheckoutAddressCell.Key);
+            TableView.RegisterClassForCellReuse(typeof(Ralmevik.iOS.Views.Cells.AddressTextTableViewCell), nameof(Ralmevik.iOS.Views.Cells.AddressTextTableViewCell));
 
             // An 8-point radius matches the other dialog cards.
             MainView.Layer.CornerRadius = 8;
 
-            UpdateButton.TouchUpInside += (sender, e) => ViewModel.UpdateAddressCommand.Execute(null);
+            UpdateButton.TouchUpInside += (sender, e) => ViewModel.UpdateCommand.Execute(null);
 
-            _analyticsService.SendScreenName("OtherCheckoutAddressDialog");
+            MvvmCross.Mvx.IoCProvider.Resolve<Core.Interfaces.IAnalyticsService>().TrackPage("OtherCheckoutAddressDialog");
         }
 
         public override void ViewWillAppear(bool animated)

@@ -51,6 +51,11 @@ namespace Ralmevik.iOS.Views.Checkout
             }
         }
 
+        // The rows the view model lists: its entries and its update/dismiss buttons.
+        ICellMapping CustomemrInfoFormCell => new CellMapping<Core.ViewModels.Cells.EntryCheckoutCellViewModel, Ralmevik.iOS.Views.Cells.EntryCheckoutTableViewCell>();
+
+        ICellMapping ButtonCell => new CellMapping<Core.ViewModels.Cells.UpdateDismissCellViewModel, Ralmevik.iOS.Views.Cells.UpdateDismissTableViewCell>();
+
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
@@ -80,5 +85,8 @@ namespace Ralmevik.iOS.Views.Checkout
 
         [Outlet]
         UITableView ProfileTableView { get; set; }
+
+        [Outlet]
+        UIActivityIndicatorView Loader { get; set; }
     }
 }

@@ -236,6 +236,37 @@ namespace Ralmevik.iOS.Views.Checkout
         }
         #endregion
 
+        #region Shared web view
+
+        static WKWebView _globalWebView;
+
+        readonly AppLinks _loginManager = new AppLinks();
+
+        MembershipConditionViewModel _viewModel => ViewModel;
+
+        ILogger _logger => MvvmCross.Mvx.IoCProvider.Resolve<ILogger>();
+
+        /// <summary>
+        /// The one web view the terms screens share, made on first use.
+        /// </summary>
+        WKWebView GetGlobalWebView() => _globalWebView ??= new WKWebView(CGRect.Empty, new WKWebViewConfiguration());
+
+        /// <summary>
+        /// Once the shared web view reports its state, it loads the terms page.
+        /// </summary>
+        void GlobalWebViewState(NSObject result, NSError error)
+        {
+            GetGlobalWebView().LoadRequest(new NSUrlRequest(new NSUrl(ViewModel.WebPageUrl ?? _loginManager.GetAppLink(PageKey.SUBSCRIPTION_PROGRAM))));
+        }
+
+        /// <summary>Shows the page in a Safari view over this screen.</summary>
+        void OpenWebView(string url)
+        {
+            PresentViewController(new SafariServices.SFSafariViewController(new NSUrl(url)), true, null);
+        }
+
+        #endregion
+
         #region Outlets
 
         [Outlet]

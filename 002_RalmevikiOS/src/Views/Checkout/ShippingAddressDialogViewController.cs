@@ -20,16 +20,14 @@ using Ralmevik.iOS.View.Base;
 namespace Ralmevik.iOS.Views.Checkout
 {
     /// <summary>
-    /// Modal address dialog wrapped in a navigation controller; its card grows or shrinks as
-    /// checkbox cells change the rows shown.
+    /// Modal address dialog wrapped in a navigation controller.
     /// </summary>
     [MvxModalDialogPresentation(WrapInNavigationController = true)]
     [Register("ShippingAddressDialogViewController")]
     public class ShippingAddressDialogViewController : BaseListViewController<ShippingInfoAddUpdateDialogViewModel>
     {
         /// <summary>
-        /// Passed to the section header cell to choose how it displays; it starts false until set
-        /// through AddressItems.
+        /// Set through AddressItems; it starts false.
         /// </summary>
         bool _addressItems = false;
 
@@ -52,20 +50,12 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             get
             {
-                // The header shows only the first item's text, so a header view model with no
-                // items throws here.
-                yield return new ViewModelToSectionHeaderMapping<SideMenuHeaderViewModel, SideMenuSectionHeaderCell>(
-                        input: (viewModel, cell) => cell.UpdateDisplay(viewModel.Items[0].DisplayText, _addressItems));
+                // The rows the view model lists: its entries, the apt link and the save button.
+                yield return new ViewModelToCellMapping<Core.ViewModels.Cells.EntryCheckoutCellViewModel, Ralmevik.iOS.Views.Cells.EntryCheckoutTableViewCell>();
 
-                yield return new ViewModelToCellMapping<GenericTwoLabelViewModel, GenericTwoLabelViewCell>();
+                yield return new ViewModelToCellMapping<Core.ViewModels.Cells.TextWithUnderlineCellViewModel, Ralmevik.iOS.Views.Cells.TextWithUnderlineTableViewCell>();
 
-                yield return new ViewModelToCellMapping<EditTextCellViewModel, EditTextCell>();
-
-                yield return new ViewModelToCellMapping<SingleLineEntryCellViewModel, SingleLineEntryTableViewCell>();
-
-                yield return new ViewModelToCellMapping<DoubleLineEntryCellViewModel, DoubleLineEntryTableViewCell>();
-
-                yield return new ViewModelToCellMapping<CheckBoxCellViewModel, CheckBoxTableViewCell>();
+                yield return new ViewModelToCellMapping<Core.ViewModels.Cells.CenterButtonCellViewModel, Ralmevik.iOS.Views.Cells.CenterButtonTableViewCell>();
             }
         }
 
@@ -73,14 +63,9 @@ namespace Ralmevik.iOS.Views.Checkout
 
         protected override void ApplyBindings()
         {
-            Subscriber.Subscribe<CloseDialogEvent>(vm => DismissViewControllerAsync(true));
-
-            // The height changes by the difference each message carries, so every expand must be
-            // matched by an equal collapse or the dialog drifts from its content.
-            Subscriber.Subscribe<CheckboxStateChangedMessage>(message =>
-            {
-                MainViewHeightConstraint.Constant += message.CellHeightDiffernce;
-            });
+            // The rows come from the base list bindings; the view model closes the dialog itself
+            // through the navigation service.
+            base.ApplyBindings();
         }
 
         public override void ViewDidLoad()

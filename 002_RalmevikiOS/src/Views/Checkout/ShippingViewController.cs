@@ -20,8 +20,8 @@ using Ralmevik.Events.Messages.Checkout;
 namespace Ralmevik.iOS.Views.Checkout
 {
     /// <summary>
-    /// Modal shipping screen in a navigation controller that lists address, sign-in, shipping
-    /// option and note rows.
+    /// Modal shipping screen in a navigation controller that lists the address, the form's entries
+    /// and its links.
     /// </summary>
     [Register("ShippingViewController")]
     [MvxModalPresentationAttribute(WrapInNavigationController = true)]
@@ -38,17 +38,15 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             get
             {
-                yield return new ViewModelToCellMapping<ShippingAddressCellViewModel, ShippingAddressViewCell>();
+                // The rows the view model builds: the shipping address, the form's entries, its
+                // links and the billing-address box.
+                yield return new ViewModelToCellMapping<Core.ViewModels.Cells.OrderShippingInfoCellViewModel, Ralmevik.iOS.Views.Cells.OrderShippingInfoTableViewCell>();
 
-                yield return new ViewModelToCellMapping<LoginCellViewModel, LoginCell>();
+                yield return new ViewModelToCellMapping<Core.ViewModels.Cells.EntryCheckoutCellViewModel, Ralmevik.iOS.Views.Cells.EntryCheckoutTableViewCell>();
 
-                yield return new ViewModelToCellMapping<SingleLabelViewModel, SingleLabelTableViewCell>();
+                yield return new ViewModelToCellMapping<Core.ViewModels.Cells.TextWithUnderlineCellViewModel, Ralmevik.iOS.Views.Cells.TextWithUnderlineTableViewCell>();
 
-                yield return new ViewModelToCellMapping<ShippingOptionCellViewModel, ShippingOptionViewCell>();
-
-                yield return new ViewModelToCellMapping<EditTextCellViewModel, EditTextCell>();
-
-                yield return new ViewModelToCellMapping<SingleLineLabelCellViewModel, SingleLineLabelCell>();
+                yield return new ViewModelToCellMapping<Core.ViewModels.Cells.RoundedBottomCheckboxCellViewModel, Ralmevik.iOS.Views.Cells.RoundedBottomCheckboxTableViewCell>();
             }
         }
 

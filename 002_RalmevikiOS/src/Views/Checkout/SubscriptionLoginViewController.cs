@@ -33,7 +33,7 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             get
             {
-                yield return new ViewModelToCellMapping<LoginCellViewModel, LoginCell>();
+                yield return new ViewModelToCellMapping<Core.ViewModels.Cells.EntryCellViewModel, EntryTableViewCell>();
             }
         }
 
@@ -45,14 +45,14 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             base.ViewWillAppear(animated);
 
-            DataContext.NavigationProvider.SetToolbarHidden(true, animated);
+            NavigationController?.SetToolbarHidden(true, animated);
         }
 
         public override void ViewWillDisappear(bool animated)
         {
             base.ViewWillDisappear(animated);
 
-            DataContext.NavigationProvider.SetToolbarHidden(false, animated);
+            NavigationController?.SetToolbarHidden(false, animated);
         }
     }
 }

@@ -7,6 +7,8 @@ namespace Ralmevik.Core.Tools.Enums
     {
         Regular,
         Semibold,
-        Bold
+        Bold,
+        Header,
+        CustomColor
     }
 }

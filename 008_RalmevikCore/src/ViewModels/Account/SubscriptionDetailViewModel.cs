@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models;
@@ -13,6 +14,9 @@ using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Flurl.Util;
+using System.Collections.ObjectModel;
+using System.Threading.Tasks;
+using MvvmCross;
 using Product = Ralmevik.DTO.Salesforce.Product;
 
 namespace Ralmevik.Core.ViewModels.Account
@@ -68,11 +72,26 @@ namespace Ralmevik.Core.ViewModels.Account
         IMvxAsyncCommand _actionButtonCommand;
         public IMvxAsyncCommand ActionButtonCommand => _actionButtonCommand ?? (_actionButtonCommand = new MvxAsyncCommand(async () =>
         {
+            // A paused subscription is reactivated, any other one paused.
+            if (_sorSubscription.Status == SubscriptionStatusEnum.Paused)
+                await NavigationService.Navigate<SubscriptionReactivateViewModel, SorSubscription, Subscription>(_sorSubscription);
+            else
+                await NavigationService.Navigate<SubscriptionPauseViewModel, SorSubscription, Subscription>(_sorSubscription);
+            await LoadSubscription();
         }));
 
         IMvxAsyncCommand _anchorButtonCommand;
         public IMvxAsyncCommand AnchorButtonCommand => _anchorButtonCommand ?? (_anchorButtonCommand = new MvxAsyncCommand(async () =>
         {
+            await NavigationService.Navigate<SubscriptionCancelViewModel, SorSubscription, bool>(_sorSubscription);
+            await LoadSubscription();
+        }));
+
+        IMvxAsyncCommand _skipCommand;
+        public IMvxAsyncCommand SkipCommand => _skipCommand ?? (_skipCommand = new MvxAsyncCommand(async () =>
+        {
+            await NavigationService.Navigate<SubscriptionSkipViewModel, SorSubscription, Subscription>(_sorSubscription);
+            await LoadSubscription();
         }));
 
         /// <summary>
@@ -99,6 +118,36 @@ namespace Ralmevik.Core.ViewModels.Account
         public override async void ViewAppearing()
         {
             base.ViewAppearing();
+            await LoadSubscription();
         }
+
+        /// <summary>
+        /// Reads the subscription from the shop again and lists it as one detail row, whose
+        /// action, cancel and skip taps open the subscription action screens.
+        /// </summary>
+        private Task LoadSubscription() => GetFromApi(async () =>
+        {
+            _sorSubscription = await Mvx.IoCProvider.Resolve<ISubscriptionService>().GetSubscriptionDetails(_sorSubscription) ?? _sorSubscription;
+            var paused = _sorSubscription.Status == SubscriptionStatusEnum.Paused;
+            ActionButtonTitle = paused ? RalmevikConstantStrings.ReactivateSubscription : RalmevikConstantStrings.PauseSubscription;
+            ListItems = new ObservableCollection<BaseCellViewModel>
+            {
+                new SubscriptionDetailCellViewModel(_sorSubscription, _ => Task.CompletedTask, _ => ActionButtonCommand.ExecuteAsync(), _ => AnchorButtonCommand.ExecuteAsync(), _ => SkipCommand.ExecuteAsync())
+                {
+                    StartDate = _sorSubscription.CreatedAt.ToShortDateString(),
+                    ExpireDate = _sorSubscription.ValidUntil.ToShortDateString(),
+                    NextRefillDate = _sorSubscription.NextRefillDate.ToShortDateString(),
+                    MembershipPausedDate = _sorSubscription.PausedDate.ToShortDateString(),
+                    CCExpirationDate = _sorSubscription.CardExpirationDate.ToString("MM/yy"),
+                    ActionTitle = paused ? RalmevikConstantStrings.ReactivateSubscription : RalmevikConstantStrings.PauseSubscription,
+                    Paused = paused,
+                    SkipTitle = RalmevikConstantStrings.SkipSubscription,
+                    IsSkipEnabled = !_sorSubscription.HideSkipUnSkip,
+                    IsSkipped = _sorSubscription.Status == SubscriptionStatusEnum.Skipped,
+                    SkipDateTitle = _sorSubscription.SkipDate.ToShortDateString(),
+                    Options = new ObservableCollection<SubscriptionProductDetailCellViewModel>((_sorSubscription.Products ?? new List<SorProduct>()).Select(p => new SubscriptionProductDetailCellViewModel(p))),
+                },
+            };
+        });
     }
 }

@@ -39,5 +39,17 @@ namespace Ralmevik.Core.ViewModels.Cells
         public ButtonStyle ButtonStyle { get => _buttonStyle; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _buttonStyle, value); } }
         public bool ShowContentWrapButton { get => _showContentWrapButton; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _showContentWrapButton, value); } }
         #endregion
+
+        // The names the checkout dialogs fill the button by.
+        public CenterButtonCellViewModel() : this(null, null) { }
+        public string ButtonText { get => Title; set => Title = value; }
+        public IMvxAsyncCommand ButtonCommand { get => ActionCommand; set => ActionCommand = value; }
+        public bool IsBtnEnabled { get => IsEnabled; set => IsEnabled = value; }
+        private int _layoutMargin;
+        public int LayoutMargin { get => _layoutMargin; set => SetProperty(ref _layoutMargin, value); }
+        private int _margin;
+        public int Margin { get => _margin; set => SetProperty(ref _margin, value); }
+        private bool _overlayReward;
+        public bool OverlayReward { get => _overlayReward; set => SetProperty(ref _overlayReward, value); }
     }
 }

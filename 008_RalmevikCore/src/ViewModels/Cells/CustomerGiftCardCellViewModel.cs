@@ -144,5 +144,12 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             get;
         }
+
+        // The names its table cell binds the card by.
+        public string AmountRemaining => Balance;
+        public string Detail => CardDetails;
+        public string TypeDescription => CardType;
+        public string FormattedExpiration => Expiration;
+        public bool HideExpiration => string.IsNullOrEmpty(Expiration);
     }
 }

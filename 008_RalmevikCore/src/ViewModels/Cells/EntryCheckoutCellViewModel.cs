@@ -299,5 +299,33 @@ namespace Ralmevik.Core.ViewModels.Cells
             public const string CharactersOnly = "^[a-zA-Z]*$";
         }
 
+
+        // The names the checkout dialogs fill an entry by.
+        public EntryCheckoutCellViewModel() : this(null, null) { }
+        public string TopTitleLabel { get => Title; set => Title = value; }
+        public string Placeholder { get => HintText; set => HintText = value; }
+        public string InputText { get => Value; set => Value = value; }
+        public string MaskedText => Value;
+        public int Margin { get => NeedMargin; set => NeedMargin = value; }
+        public int MaxChar { get => MaxLength; set => MaxLength = value; }
+        public ETKeyBoardType KeyBoardType
+        {
+            get => InputType == TextInputType.Phone ? ETKeyBoardType.Phone : InputType == TextInputType.Numeric ? ETKeyBoardType.Number : ETKeyBoardType.Default;
+            set => InputType = value == ETKeyBoardType.Phone ? TextInputType.Phone : value == ETKeyBoardType.Number ? TextInputType.Numeric : TextInputType.Default;
+        }
+        private bool _isVisible = true;
+        public bool IsVisible { get => _isVisible; set => RaiseAndSetIfChanged(ref _isVisible, value); }
+
+        /// <summary>
+        /// The shipping form's entry: a numeric one takes digits, any other the keyboard asked for.
+        /// </summary>
+        public EntryCheckoutCellViewModel(string title, string placeholderText, bool infoIconOn, EntryKeyboardType keyboardOption = EntryKeyboardType.Default, bool isNumeric = false)
+            : this(title, placeholderText)
+        {
+            InfoIconOn = infoIconOn;
+            InputType = isNumeric ? TextInputType.Numeric : keyboardOption == EntryKeyboardType.NumbersAndPunctuation ? TextInputType.Zip : TextInputType.Default;
+        }
+        private bool _infoIconOn;
+        public bool InfoIconOn { get => _infoIconOn; set => RaiseAndSetIfChanged(ref _infoIconOn, value); }
     }
 }

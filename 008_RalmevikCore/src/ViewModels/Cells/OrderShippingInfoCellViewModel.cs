@@ -100,7 +100,7 @@ namespace Ralmevik.Core.ViewModels.Cells
                     City = string.IsNullOrEmpty(value.City) ? null : value.City,
                     CompanyName = string.IsNullOrEmpty(value.CompanyName) ? null : value.CompanyName,
                     Country = string.IsNullOrEmpty(value.Country) ? "USA" : value.Country,
-                    CountryCode = string.IsNullOrEmpty(value.CountryCode) ? "US" : value.CountryCode,
+                    CountryCode = string.IsNullOrEmpty(value.CountryCode.ToString()) ? "US" : value.CountryCode.ToString(),
                     Email = string.IsNullOrEmpty(value.Email) ? null : value.Email,
                     FirstName = string.IsNullOrEmpty(value.FirstName) ? null : value.FirstName,
                     LastName = string.IsNullOrEmpty(value.LastName) ? null : value.LastName,
@@ -227,6 +227,18 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
 
         public void SetHasRoundBottom() => HasRoundBottom = true;
+
+        private bool _hasRoundBottom;
+        public bool HasRoundBottom { get => _hasRoundBottom; set => SetProperty(ref _hasRoundBottom, value); }
+
+        public OrderShippingInfoCellViewModel() : this((IAggregatedServices)null) { }
+
+        // What its table cell binds: one add-or-update button (update once an address is on
+        // file), the address list, and whether an address is on file.
+        public IMvxAsyncCommand AddUpdateAddressCommand => AdditionButtonVisibility ? UpdateAddressCommand : AddAddressCommand;
+        public IMvxAsyncCommand AddressDropDownCommand => SelectAddressCommand;
+        public bool HasAddress => AdditionButtonVisibility;
+        public bool CanAddAddress => !AdditionButtonVisibility;
     }
 
     /// <summary>

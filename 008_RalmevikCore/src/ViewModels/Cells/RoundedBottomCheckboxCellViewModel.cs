@@ -24,5 +24,11 @@ namespace Ralmevik.Core.ViewModels.Cells
         public Tuple<TextStyleEnum, int> TextStyleEnumWithSize { get => _textStyleEnumWithSize; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _textStyleEnumWithSize, value); } }
         public int TextSize { get => _textSize; [MethodImpl(MethodImplOptions.NoInlining)]set { SetProperty(ref _textSize, value); } }
 
+
+        /// <summary>The billing-address box of the shipping form, ticked or not.</summary>
+        public RoundedBottomCheckboxCellViewModel(bool isChecked) : this(Ralmevik.Core.Tools.Strings.Set_as_Billing_Address, null)
+        {
+            Selected = isChecked;
+        }
     }
 }

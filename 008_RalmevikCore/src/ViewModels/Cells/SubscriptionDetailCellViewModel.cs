@@ -2,6 +2,7 @@ using MvvmCross.Commands;
 using System;
 using System.Threading.Tasks;
 using Ralmevik.DTO.Salesforce;
+using Ralmevik.DTO.Enums;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -159,6 +160,29 @@ namespace Ralmevik.Core.ViewModels.Cells
             _actionCallback = actionCallback;
             _cancelCallback = cancelCallback;
             _skipCallback = skipCallback;
+            _editCommand = new MvxAsyncCommand(() => _editCallback(this));
+            _actionCommand = new MvxAsyncCommand(() => _actionCallback(this));
+            _cancelCommand = new MvxAsyncCommand(() => _cancelCallback(this));
+            _skipCommand = new MvxAsyncCommand(() => _skipCallback(this));
         }
+
+        // What the row's table cell binds, from what the row holds.
+        public IMvxAsyncCommand EditDeliveryTappedCommand => EditCommand;
+        public bool CancellationScheduled => SorSubscription?.Status == SubscriptionStatusEnum.Canceldue || SorSubscription?.Status == SubscriptionStatusEnum.Canceled;
+        public bool IsCoolingOff => CancellationScheduled;
+        public bool CanSkipOrder => IsSkipEnabled;
+        public string CanBeSkippedUntilDate => SkipDateTitle;
+        public bool HasPaymentMethod => !string.IsNullOrEmpty(CCExpirationDate);
+        public string ExpirationDate => CCExpirationDate;
+        public bool DeliveryPaused => Paused;
+        public bool DeliveryNotPaused => !Paused;
+        public bool SubscriptionPaused => Paused;
+        public bool SubscriptionNotPaused => !Paused;
+        public string PauseEndDate => MembershipPausedDate;
+        public string DeliveryPauseEndDate => MembershipPausedDate;
+        /// <summary>Height of the products' table: one 44-point row each.</summary>
+        public float PaymentCellHeight => 44f * (Options?.Count ?? 0);
+        /// <summary>A tapped product opens the subscription's edit.</summary>
+        public IMvxAsyncCommand OptionSelected => EditCommand;
     }
 }

@@ -96,5 +96,16 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             RoundBottom = radius;
         }
+
+        // The names the checkout dialogs fill the row by.
+        public TextWithUnderlineCellViewModel() : this((IMvxAsyncCommand)null) { }
+        public string LabelText { get => UnderlineTitle; set => UnderlineTitle = value; }
+        public IMvxAsyncCommand TapCommand { get => AddAptCommand; set => AddAptCommand = value; }
+        public int HorizontalPadding { get => NeedMargin; set => NeedMargin = value; }
+        private bool _isVisible = true;
+        public bool IsVisible { get => _isVisible; set => SetProperty(ref _isVisible, value); }
+
+        public TextWithUnderlineCellViewModel(string title, IMvxAsyncCommand associatedCommand) : this(title, 0, associatedCommand) { }
+        public string Placeholder { get => UnderlineTitle; set => UnderlineTitle = value; }
     }
 }

@@ -115,5 +115,13 @@ namespace Ralmevik.Core.ViewModels.Cells
             TextStyleEnum = LesUtils.ConvertTextStyleToTextStyleEnum(textStyle);
             TextStyleEnumWithSize = new Tuple<TextStyleEnum, int>(TextStyleEnum, TextSize);
         }
+
+        // The names the checkout dialogs fill the header by.
+        private IMvxAsyncCommand closeCommand;
+        public TitleHeaderWithCrossViewModel() { }
+        public string TitleLabel { get => TitleText; set => TitleText = value; }
+        public IMvxAsyncCommand CrossButtonCommand { get => closeCommand; set => SetProperty(ref closeCommand, value); }
+        private int _margin;
+        public int Margin { get => _margin; set => SetProperty(ref _margin, value); }
     }
 }

@@ -72,5 +72,12 @@ namespace Ralmevik.Core.ViewModels.Cells
             get => _updateButtonTitle;
             set => SetProperty(ref _updateButtonTitle, value);
         }
+
+        // The names the checkout dialogs fill the row by.
+        public UpdateDismissCellViewModel() : this(Strings.Update, Strings.Cancel, null, null) { }
+        public IMvxCommand UpdateButtonCommand { get => UpdateCommand; set => UpdateCommand = value; }
+        public int Margin { get => NeedMargin; set => NeedMargin = value; }
+        private bool _takeSpaceOnHidden;
+        public bool TakeSpaceOnHidden { get => _takeSpaceOnHidden; set => SetProperty(ref _takeSpaceOnHidden, value); }
     }
 }

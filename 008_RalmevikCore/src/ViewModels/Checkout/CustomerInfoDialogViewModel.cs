@@ -10,6 +10,10 @@ using MvvmCross.ViewModels;
 using MvvmCross.Logging;
 using Ralmevik.Core.Routing.Presentation;
 using DotNetABHApi.Extensions;
+using Ralmevik.Core.Tools;
+using Ralmevik.Core.Tools.Helpers;
+using System.Collections.ObjectModel;
+using Ralmevik.Core.Interfaces;
 
 namespace Ralmevik.Core.ViewModels.Checkout
 {
@@ -35,22 +39,26 @@ namespace Ralmevik.Core.ViewModels.Checkout
         public int EntryListItems { get => _EntryListItems; set => SetProperty(ref _EntryListItems, value); }
         public MvxAsyncCommand SaveButtonCommand => _saveButtonCommand;
         public IMvxAsyncCommand CloseCommand => _CloseCommand;
+        /// <summary>The form is there once Prepare has listed its cells.</summary>
+        public bool IsLoaded => ListItems != null;
+        public CustomerInfoDialogViewModel(IAggregatedServices services) : base(services) { }
+
         public override void ViewAppearing() 
         {
             base.ViewAppearing();
             // This is created here and not in Prepare, so CloseCommand stays null until the view
             // has appeared, and anything that runs it earlier would find nothing to run.
             _CloseCommand = new MvxAsyncCommand(async () => {
-                await NavigationService.RequestCustomerInfoDismiss();         
+                await NavigationService.Close(this);         
             });
              _saveButtonCommand = new MvxAsyncCommand(async () =>{
                // The assignment inside the initializer writes the masked phone text back into the
                // entry first, then stores that same masked value on the customer. Store, payment
                // and device fields are copied from the incoming customer, so a null parameter
                // throws here.
-               await NavigationService.UpdateGuestUserEntry(new Customer { FirstName = _firstNameEntry.InputText, LastName = _lastNameEntry.InputText
+               await NavigationService.Close(this, new Customer { FirstName = _firstNameEntry.InputText, LastName = _lastNameEntry.InputText
                             , PhoneNumber = _phoneNumberEntry.InputText = _phoneNumberEntry.MaskedText, Email=_emailEntry.InputText,FavStore=_parameter.FavStore
-                            ,IsPaymentSelected=_parameter.IsPaymentSelected,paymentMethods=_parameter.paymentMethods,uDID=_parameter.uDID},true);
+                            ,IsPaymentSelected=_parameter.IsPaymentSelected,paymentMethods=_parameter.paymentMethods,uDID=_parameter.uDID});
                // Execute does not wait for the close, so the dialog starts closing while the
                // save's continuation is still finishing.
                this.CloseCommand.Execute();
@@ -60,18 +68,17 @@ namespace Ralmevik.Core.ViewModels.Checkout
         {
             this._parameter = parameter;
             Margin = 0;
-            Strings Strings = new Strings();
 
             // The offline title appears only when no customer was passed and there is no
             // connection. Every other case gets the normal dialog title.
-            if (parameter == null && !ConnectivityService.HasConnection)
+            if (parameter == null && !ConnectivityHelper.IsConnected)
             {
                 _titleView = new TitleHeaderWithCrossViewModel
                 {
                     TitleLabel = Strings.OfflineBannerHeader,
                     CrossButtonCommand = new MvxAsyncCommand(async () =>
                     {
-                        await NavigationService.RequestCustomerInfoDismiss();
+                        await NavigationService.Close(this);
                     }),
                     Margin = Margin
                 };
@@ -83,7 +90,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                     TitleLabel = Strings.CustomerInfoDialogTitleLabelText,
                     CrossButtonCommand = new MvxAsyncCommand(async () =>
                     {
-                        await NavigationService.RequestCustomerInfoDismiss();
+                        await NavigationService.Close(this);
                     }),
                     Margin = Margin
                 };
@@ -124,9 +131,9 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 UpdateButtonCommand = new MvxAsyncCommand(async () => {
                     // This matches the save command in ViewAppearing, including the masked phone
                     // write-back. If either one changes, change the other to match.
-                    await NavigationService.UpdateGuestUserEntry(new Customer { FirstName = _firstNameEntry.InputText, LastName = _lastNameEntry.InputText
+                    await NavigationService.Close(this, new Customer { FirstName = _firstNameEntry.InputText, LastName = _lastNameEntry.InputText
                             , PhoneNumber = _phoneNumberEntry.InputText =_phoneNumberEntry.MaskedText, Email=_emailEntry.InputText,FavStore=_parameter.FavStore
-                            ,IsPaymentSelected=_parameter.IsPaymentSelected,paymentMethods=_parameter.paymentMethods,uDID=_parameter.uDID},true);
+                            ,IsPaymentSelected=_parameter.IsPaymentSelected,paymentMethods=_parameter.paymentMethods,uDID=_parameter.uDID});
                     CloseCommand.Execute();
                 }),
                 Margin = Margin
@@ -134,7 +141,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             
             // The order of these cells is the order they appear in the dialog, title first and
             // button last.
-            _items.AddRange(new ICellViewModel[]
+            ListItems = new ObservableCollection<BaseCellViewModel>(new BaseCellViewModel[]
             {
                 _titleView,
                 _firstNameEntry,
@@ -154,6 +161,8 @@ namespace Ralmevik.Core.ViewModels.Checkout
         TaskCompletionSource<object> _completionSource;
         public TaskCompletionSource<object> CloseCompletionSource { get => _completionSource; set => _completionSource = value; }
         public abstract void Prepare(TParameter parameter);
+
+        protected CustomerInfoDialogViewModel(IAggregatedServices services) : base(services) { }
 
         public override void ViewDestroy(bool viewFinishing = true)
 		{

@@ -9,6 +9,7 @@ using MvvmCross.Commands;
 using MvvmCross.Logging;
 using MvvmCross.ViewModels;
 using Ralmevik.Core.Tools;
+using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Routing.Presentation;
 
 namespace Ralmevik.Core.ViewModels.Checkout
@@ -58,5 +59,30 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 _completionSource.TrySetCanceled();
             base.ViewDestroy(viewFinishing);
         }
+
+        // What its terms screen binds and calls.
+        public Enumerations.MembershipConditionType Condition { get; set; }
+
+        IMvxAsyncCommand _updateClickCommand;
+        IMvxAsyncCommand _dismissConditionsCommand;
+        IMvxAsyncCommand<Tuple<string, bool>> _showAlertCommand;
+
+        /// <summary>Accepts the terms: the screen closes with true.</summary>
+        public IMvxAsyncCommand UpdateClickCommand => _updateClickCommand ??= new MvxAsyncCommand(() => NavigationService.Close(this, true));
+
+        /// <summary>Leaves the terms unaccepted: the screen closes with false.</summary>
+        public IMvxAsyncCommand DismissConditionsCommand => _dismissConditionsCommand ??= new MvxAsyncCommand(() => NavigationService.Close(this, false));
+
+        /// <summary>Asks the shopper to accept the terms shown; yes accepts them.</summary>
+        public IMvxAsyncCommand<Tuple<string, bool>> ShowAlertCommand => _showAlertCommand ??= new MvxAsyncCommand<Tuple<string, bool>>(async _ =>
+        {
+            if (await UserDialogs.ConfirmAsync("Please read the terms below. Do you accept them?", null, Strings.OK, Strings.Cancel))
+                await UpdateClickCommand.ExecuteAsync();
+        });
+
+        /// <summary>Opens the terms page in the browser.</summary>
+        public void GoToMoreInfo() => OpenUrlHelper.OpenUrlInAppAsync(WebPageUrl ?? global::Ralmevik.AppConfig.Environment.BaseSalesforceUrl.ToString());
+
+        public void ShowFAQError() => UserDialogs.Alert(Strings.Something_Went_Wrong);
     }
 }

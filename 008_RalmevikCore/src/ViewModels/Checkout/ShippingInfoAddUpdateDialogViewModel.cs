@@ -8,6 +8,9 @@ using Ralmevik.DTO;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using DotNetABHApi.Extensions;
+using System.Collections.ObjectModel;
+using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Tools;
 using Ralmevik.Core.Routing.Presentation;
 
 namespace Ralmevik.Core.ViewModels.Checkout
@@ -43,19 +46,22 @@ namespace Ralmevik.Core.ViewModels.Checkout
         bool _AddressListItems;
 
         public bool AddressListItems { get => _AddressListItems; set => SetProperty(ref _AddressListItems, value); }
+        private Strings Strings { get; } = new Strings();
+
+        public ShippingInfoAddUpdateDialogViewModel(IAggregatedServices services) : base(services) { }
         public override void ViewAppearing() 
         {
             base.ViewAppearing();
             // These commands are created when the view appears, not in Prepare, so until then the
             // apt cell's TapCommand captured in Prepare is null.
             _CloseCommand = new MvxAsyncCommand(async () => {
-                await NavigationService.RequestAddressDismiss();         
+                await NavigationService.Close(this);         
             });
              _saveButtonCommand = new MvxAsyncCommand(async () =>{
                // The save sends a fixed distance of 0, address type 1 and shipping delivery,
                // keeping the name and ids from the parameter.
-               await NavigationService.UpdateAndVerifyAddressEntry(new CheckoutAddressDetailParameter { FirstName = _parameter.FirstName, LastName = _parameter.LastName, AddressLine1 = _addressEntry.InputText
-                            , City = _cityEntry.InputText, StateOrProvince = _stateEntry.InputText, ZipCode = _zipEntry.InputText, AptNumber=_aptEntry.InputText,StoreId=_parameter.StoreId, UserStoreId =_parameter.UserStoreId, Id=_parameter.Id,Distance=0,AddressType=1,DeliveryType= FfmTypeEnum.Shipping},true);
+               await NavigationService.Close(this, new CheckoutAddressDetailParameter { FirstName = _parameter.FirstName, LastName = _parameter.LastName, AddressLine1 = _addressEntry.InputText
+                            , City = _cityEntry.InputText, StateOrProvince = _stateEntry.InputText, ZipCode = _zipEntry.InputText, AptNumber=_aptEntry.InputText,StoreId=_parameter.StoreId, UserStoreId =_parameter.UserStoreId, Id=_parameter.Id,Distance=0,AddressType=1,DeliveryType= FfmTypeEnum.Shipping});
              });
             _aptCommand = new MvxAsyncCommand(async () =>
             {
@@ -73,7 +79,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
 			{
 				TitleLabel = Strings.ShippingAddress,
 				CrossButtonCommand = new MvxAsyncCommand(async () =>
-				{  await NavigationService.RequestAddressDismiss();}),
+				{  await NavigationService.Close(this);}),
                 Margin = Margin
 			};
             _addressEntry = new EntryCheckoutCellViewModel
@@ -133,14 +139,14 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 OverlayReward = false,
                 IsBtnEnabled = false,
                 ButtonText = Strings.SaveAndContinue,
-                ButtonStyle = ButtonStyle.OrangeFill,
+                ButtonStyle = ButtonStyle.Primary,
                 ButtonCommand = new MvxAsyncCommand(async () => {
 
                     // A non-empty StoreId means changing the address changes the store, so the
                     // user has to confirm first. Choosing no closes the dialog without saving.
                     if (_parameter.StoreId !=null && _parameter.StoreId.Length > 0)
                     {
-                        await NavigationService.GoToCheckoutListPopUp(this.Strings.StoreChange, this.Strings.StoreChangeDesc, this.Strings.StoreChangeYes, this.Strings.StoreChangeNo, ButtonStyle.OrangeRed, async () =>
+                        await NavigationService.GoToCheckoutListPopUp(this.Strings.StoreChange, this.Strings.StoreChangeDesc, this.Strings.StoreChangeYes, this.Strings.StoreChangeNo, ButtonStyle.Primary, async () =>
                         {
                             // The entries are copied into the shared parameter only after the user
                             // confirms, so declining leaves it as it was.
@@ -149,7 +155,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                             _parameter.StateOrProvince = _stateEntry.InputText ;
                             _parameter.ZipCode = _zipEntry.InputText;
                             _parameter.AptNumber = _aptEntry.InputText;
-                            await NavigationService.VerifyAddressEntry(_parameter);
+                            await NavigationService.Close(this, _parameter);
                         },async () =>
                         {
                             CloseCommand.Execute();
@@ -162,7 +168,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                     _parameter.StateOrProvince = _stateEntry.InputText;
                     _parameter.ZipCode = _zipEntry.InputText;
                     _parameter.AptNumber = _aptEntry.InputText;
-                    await NavigationService.VerifyAddressEntry(_parameter);
+                    await NavigationService.Close(this, _parameter);
                 }),
                 Margin = Margin,
 
@@ -170,7 +176,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             
             // The order of these cells is the order on screen. The apt label and the apt entry sit
             // side by side so that one can stand in for the other.
-            _items.AddRange(new ICellViewModel[]
+            ListItems = new ObservableCollection<BaseCellViewModel>(new BaseCellViewModel[]
             {
                 _titleView,
                 _addressEntry,
@@ -192,6 +198,8 @@ namespace Ralmevik.Core.ViewModels.Checkout
         TaskCompletionSource<object> _completionSource;
         public TaskCompletionSource<object> CloseCompletionSource { get => _completionSource; set => _completionSource = value; }
         public abstract void Prepare(TParameter parameter);
+
+        protected ShippingInfoAddUpdateDialogViewModel(IAggregatedServices services) : base(services) { }
 
         public override void ViewDestroy(bool viewFinishing = true)
 		{

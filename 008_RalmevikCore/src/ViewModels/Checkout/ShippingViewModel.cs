@@ -82,6 +82,14 @@ namespace Ralmevik.Core.ViewModels.Checkout
         ILogger ICheckoutViewModel.Logger => _aggregatedServices.Logger;
         ICustomerService ICheckoutViewModel.CustomerService => _aggregatedServices.CustomerService;
         public bool ShouldShowCartButton { get; private set; }
+
+        public ShippingViewModel(IAggregatedServices services) : base(services)
+        {
+            _aggregatedServices = services;
+        }
+
+        /// <summary>The label of the guest's additional pickup person.</summary>
+        private string GuestIdentificationPageTitle => "Add an additional pickup person";
         public IMvxAsyncCommand CheckoutCommand
         {
             get
@@ -263,7 +271,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             // returns to this screen with state already current.
             if (!_skipViewAppearingReload)
             {
-                await _cartModelStateService.ReloadStateFromApiAsync();
+                await BasketService.GetCurrentBasketAsync();
             }
 
             // The flag is cleared after every appearance, whether or not it skipped. A single true

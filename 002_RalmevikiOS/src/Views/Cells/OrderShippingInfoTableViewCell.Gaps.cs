@@ -1,0 +1,13 @@
+namespace Ralmevik.iOS.Views.Cells
+{
+    /// <summary>
+    /// The corner size the address cell rounds its card by (the first commit declares it nowhere).
+    /// </summary>
+    public partial class OrderShippingInfoTableViewCell
+    {
+        static class Style
+        {
+            public const float ViewCornerRadMedium = 10;
+        }
+    }
+}

@@ -9,6 +9,8 @@ namespace Ralmevik.Core.Tools.Enums
         /// <summary>Bold at the subtitle size (16).</summary>
         Subtitle1Bold,
         Semibold,
-        Bold
+        Bold,
+        Header,
+        CustomColor
     }
 }

@@ -18,7 +18,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// <summary>
         /// A required security-code entry under the title.
         /// </summary>
-        public EntrySecureCodeCellViewModel(string title) : base(title, string.Empty, true)
+        public EntrySecureCodeCellViewModel(string title) : base(title, string.Empty, isRequired: true)
         {
         }
     }

@@ -27,10 +27,11 @@ namespace Ralmevik.iOS.DataSources
 		/// </summary>
 		protected override UITableViewCell GetOrCreateCellFor(UITableView tableView, NSIndexPath indexPath, object item)
 		{
-			Ralmevik.iOS.Tools.Helpers.ICellMapping mapping = null;
+			// A mapping of the item's own type goes before one of a type it derives from.
+			Ralmevik.iOS.Tools.Helpers.ICellMapping mapping = System.Linq.Enumerable.FirstOrDefault(_listView?.ViewModelMappings ?? System.Linq.Enumerable.Empty<Ralmevik.iOS.Tools.Helpers.ICellMapping>(), m => m.ModelType == item?.GetType());
 			foreach (var candidate in _listView?.ViewModelMappings ?? System.Linq.Enumerable.Empty<Ralmevik.iOS.Tools.Helpers.ICellMapping>())
 			{
-				if (item != null && candidate.ModelType.IsInstanceOfType(item))
+				if (mapping == null && item != null && candidate.ModelType.IsInstanceOfType(item))
 				{
 					mapping = candidate;
 					break;
@@ -44,7 +45,10 @@ namespace Ralmevik.iOS.DataSources
 				// the later cells without the nib's outlets.
 				if (mapping.Nib != null)
 					tableView.RegisterNibForCellReuse(mapping.Nib, identifier);
-				return tableView.DequeueReusableCell(identifier, indexPath);
+				var cell = tableView.DequeueReusableCell(identifier, indexPath);
+				// A mapping written by names hands the row its cell update.
+				(mapping as Ralmevik.iOS.Tools.Helpers.NamedCellViewModelMapping)?.Update?.Invoke(cell, item);
+				return cell;
 			}
 
 			// A cell view model no mapping names is shown by the table cell named after it

@@ -67,5 +67,18 @@ namespace Xamarin.Essentials
         public static string Model => null;
 
         public static DeviceType DeviceType => DeviceType.Virtual;
+
+        // Both device stand-ins are phones.
+        public static DeviceIdiom Idiom => DeviceIdiom.Phone;
+    }
+
+    public enum DeviceIdiom
+    {
+        Unknown,
+        Phone,
+        Tablet,
+        Desktop,
+        TV,
+        Watch
     }
 }

@@ -17,7 +17,7 @@ namespace Ralmevik.iOS.View.Base
     /// Base for table-backed screens. Cells are chosen by the type of their cell model, through the
     /// pairs in ViewModelMappings.
     /// </summary>
-    public abstract class BaseListViewController<TViewModel> : BaseViewController<TViewModel>, IListViewDelegate where TViewModel : BaseListViewModel
+    public abstract partial class BaseListViewController<TViewModel> : BaseViewController<TViewModel>, IListViewDelegate where TViewModel : BaseListViewModel
     {
         private readonly Dictionary<System.Type, ICellMapping> _cellViewModelMap = new();
         private MvxUIRefreshControl _refreshControl;

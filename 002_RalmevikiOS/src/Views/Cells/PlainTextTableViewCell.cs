@@ -1,4 +1,5 @@
 using Foundation;
+using MvvmCross.Binding.BindingContext;
 using UIKit;
 
 using Ralmevik.iOS.View.Base;
@@ -18,6 +19,9 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings()
 		{
+            var set = this.CreateBindingSet<PlainTextTableViewCell, Ralmevik.Core.ViewModels.Cells.PlainTextCellViewModel>();
+            set.Bind(CustomTextLabel).To(vm => vm.Title);
+            set.Apply();
         }
 
         [Outlet]

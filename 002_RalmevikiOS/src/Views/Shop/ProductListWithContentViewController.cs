@@ -8,6 +8,7 @@ using Ralmevik.Core.ViewModels.Shop;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.Cells;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
 using System.Threading.Tasks;
@@ -58,10 +59,10 @@ public class ProductListWithContentViewController : BaseListViewController<Produ
         {
             var mappings = new List<CellMapping>
             {
-                new CellMapping(nameof(ProductListWithContentViewModel.ProductListWithContent), nameof(ProductView)),
-                new CellMapping(nameof(ProductListWithContentViewModel.ProductFilters), nameof(ProductSortFilterBarViewCellView)),
-                new CellMapping(nameof(ProductListWithContentViewModel.Header), nameof(ProductListHeaderViewCellView)),
-                new CellMapping(nameof(ProductListWithContentViewModel.FooterText), nameof(FooterMessageViewCellView)),
+                new CellMapping(nameof(ProductListWithContentViewModel.ProductListWithContent), nameof(ProductTableViewCell)),
+                new CellMapping(nameof(ProductListWithContentViewModel.ProductFilters), nameof(TotalProductsTableViewCell)),
+                new CellMapping(nameof(ProductListWithContentViewModel.Header), nameof(CategoryCollectionTableViewCell)),
+                new CellMapping(nameof(ProductListWithContentViewModel.FooterText), nameof(MessageTableViewCell)),
             };
 
             mappings.AddRange(Theme.ProductListWithContentViewCellMappingValue);
@@ -135,7 +136,7 @@ public class ProductListWithContentViewController : BaseListViewController<Produ
         var set = this.CreateBindingSet<ProductListWithContentViewController, ProductListWithContentViewModel>();
 
         set.Bind(ProductsTableView).To(vm => vm.ListItems);
-        set.Bind(this).For(v => v.LoadDone).To(vm => vm.LoaderStatus);
+        set.Bind(this).For(nameof(LoadDone)).To(vm => vm.LoaderStatus);
         set.Bind(TotalProductsView).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion(new MvxNativeColorValueConverter());
         set.Bind(ChangeButton).For("ImageAngle").To(vm => vm.ImageAngle);
         set.Bind(TotalProductsView).For(v => v.ClipsToBounds).To(vm => vm.ClipsToBounds);

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using ValvoDor;
 using CoreGraphics;
 using Foundation;
 using Ralmevik.Core.Tools.Helpers;
@@ -20,15 +22,17 @@ namespace Ralmevik.iOS.Views.Shop;
 
 /// <summary>
 /// Modal search screen: the typed text brings search suggestions; a picked suggestion or the
-/// submitted text goes back to the screen that opened the search.
+/// submitted text goes back to the screen that opened the search, and an Affirm promotion can be
+/// opened from results.
 /// </summary>
 [MvxModalPresentation(WrapInNavigationController = true)]
 public class ProductSearchViewController : BaseListViewController<ProductSearchViewModel>, IUISearchBarDelegate,
-    IUIBarPositioningDelegate, IUIGestureRecognizerDelegate, IUITextFieldDelegate
+    IUIBarPositioningDelegate, IUIGestureRecognizerDelegate, IAffirmPrequalDelegate, IUITextFieldDelegate
 {
     private string _searchText;
     private bool _hideKeyboard;
     private UITextField searchTextField;
+    private IMvxInteraction<double> _affirmPromotionDisplay;
     private UIView searchView;
 
     public ProductSearchViewController()
@@ -45,6 +49,27 @@ public class ProductSearchViewController : BaseListViewController<ProductSearchV
     public bool HideKeyboard { set => _hideKeyboard = value; }
 
     public UISearchBar SearchBar { get; }
+
+    /// <summary>The promotion page on show, in the controller presented over this one, if any.</summary>
+    private UIView TempWebView => (PresentedViewController as UINavigationController)?.TopViewController?.View?.Subviews.OfType<AffirmPromotionWebViewController>().FirstOrDefault();
+
+    public IMvxInteraction<double> AffirmPromotionDisplay
+    {
+        set
+        {
+            if (_affirmPromotionDisplay != null)
+            {
+                _affirmPromotionDisplay.Requested -= AffirmPromotionDisplay_Requested;
+            }
+
+            _affirmPromotionDisplay = value;
+
+            if (_affirmPromotionDisplay != null)
+            {
+                _affirmPromotionDisplay.Requested += AffirmPromotionDisplay_Requested;
+            }
+        }
+    }
 
     public override IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
     {
@@ -121,10 +146,69 @@ public class ProductSearchViewController : BaseListViewController<ProductSearchV
 
         set.Bind(this).For("SearchText").To(vm => vm.SearchText);
 
+        set.Bind(this).For(nameof(AffirmPromotionDisplay)).To(vm => vm.AffirmPromotionDisplay).OneWay();
+
         // The bar's text is bound to SearchText.
         set.Bind(SearchBar).For(v => v.Text).To(vm => vm.SearchText);
 
         set.Apply();
+    }
+
+    private void AffirmPromotionDisplay_Requested(object? sender, MvxValueEventArgs<double> e)
+    {
+        var promoPage = new AffirmPromotionWebViewController(Theme.EnvironmentSettingValue(".AffirmUrl"), Theme.EnvironmentSettingValue(".AffirmPublicKey"), ConfigurationManager.AppSettings.AffirmEnvironment, Constants.RuntimeEnvironment, Constants.AffirmMerchantCode, SettingsStateManager.SessionCountrySettings.CurrencyCode, e);
+        var promoController = new UIViewController();
+
+        promoController.View.AddSubview(promoPage);
+        _ = promoPage.FillInParent(promoController.View);
+
+        promoController.ModalPresentationStyle = UIModalPresentationStyle.OverFullScreen;
+        promoController.View.BackgroundColor = UIColor.White.ColorWithAlpha(0.9f);
+
+        promoPage.OnPromoSuccessful = OnAffirmPromotionSuccess;
+
+        var barButton = new UIBarButtonItem(UIImage.FromBundle("IconDrawerClose"), UIBarButtonItemStyle.Plain, (_, _) =>
+        {
+            promoPage.RemoveFromSuperview();
+            promoController.DismissViewController(true, null);
+        });
+        promoController.NavigationItem.LeftBarButtonItem = barButton;
+
+        var promotionNavigation = new UINavigationController(promoController);
+        promotionNavigation.NavigationBar.SetBackgroundImage(UIImage.FromBundle("NavigationBackground"), UIBarMetrics.Default);
+
+        PresentViewController(promotionNavigation, true, null);
+    }
+    /// <summary>
+    /// Dismisses the controller Affirm passes back, not one held by this class.
+    /// </summary>
+    private void OnAffirmPromotionSuccess(NSAttributedString attrPromoString, NSString promoString, UIViewController controller, NSError error)
+    {
+        ViewModel.AffirmProductPromoCode = promoString?.ToString();
+        controller.DismissViewController(false, null);
+    }
+
+    /// <summary>
+    /// Only promotion page failures are handled here, by detaching the cached web view; other types
+    /// are ignored.
+    /// </summary>
+    public void DidFailWithError(AffirmBaseWebViewController webViewController, NSError error)
+    {
+          var view = new ErrorViewController("");
+        var navigationView = new UINavigationController(view);
+
+        navigationView.View.BackgroundColor = UIColor.White.ColorWithAlpha(0.7f);
+        view.View.BackgroundColor = UIColor.Clear;
+        webViewController.View.BackgroundColor = UIColor.White.ColorWithAlpha(0.7f);
+
+        switch ((object)webViewController)
+        {
+            case AffirmPromotionWebViewController:
+
+              TempWebView.RemoveFromSuperview();
+              navigationView.View.FillInParent(TempWebView);
+                break;
+        }
     }
 
     /// <summary>

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using ValvoDor;
 using Foundation;
 using Ralmevik.Core.Tools.Extensions;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Shop;
 using Ralmevik.Core.ViewModels.Shop.Interfaces;
 using Ralmevik.DTO;
@@ -11,8 +12,10 @@ using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.Tools.Helpers.Interface;
 using Ralmevik.iOS.Tools.Helpers.Mapping;
 using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.Cells;
 using Ralmevik.iOS.Views.Cells.Shop.ProductsListView;
 using MvvmCross.Base;
+using MvvmCross.Binding.BindingContext;
 using MvvmCross.ViewModels;
 using Newtonsoft.Json;
 using UIKit;
@@ -80,7 +83,7 @@ public class ShopLandingViewController : BaseListViewController<ShopLandingViewM
         set.Bind(Table).To(vm => vm.ListItems).WithMappings(ViewModelMappings);
         // The interaction is bound one way, which routes every change through the setter above and
         // its subscription swap.
-        set.Bind(this).For(nameof(AffirmPromotionDisplay)).To(vm => vm.AffirmPromotionDisplay).OneWay();
+        set.Bind(this).For(nameof(AffirmPromotionDisplay)).To(vm => vm.AffirmInteraction).OneWay();
         // Set before Apply, in the same order as the product list.
         LoadDone = true;
         set.Apply();
@@ -127,21 +130,21 @@ public class WarrantyCreateAccountViewController : BaseListViewController<Warran
     public override IEnumerable<ICellMapping> ViewModelMappings =>
         new List<ICellMapping>
         {
-            this.CreateCellViewModelMapping(nameof(ProductListItemViewModel), nameof(ProductListCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(WarrantyNewAccountViewModel), nameof(WarrantyAccountFormTemplateCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(WarrantyTelephoneNumberViewModel), nameof(WarrantyTelephoneNumberCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(WarrantyEmailViewModel), nameof(WarrantyEmailCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(WarrantyPasswordViewModel), nameof(WarrantyPasswordCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(ViewPasswordExpandableButtonViewModel), nameof(ExpandableButtonCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(WarrantyConfirmPasswordViewModel), nameof(WarrantyConfirmPasswordCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(ConfirmPasswordExpandableButtonViewModel), nameof(ExpandableButtonCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(WarrantyFirstAndLastNameViewModel), nameof(WarrantyFirstAndLastNameCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(WarrantyCreateButtonViewModel), nameof(WarrantyCreateButtonCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(WarrantyNextButtonViewModel), nameof(WarrantyNextButtonCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(WarrantyLinkAccountButtonViewModel), nameof(WarrantyLinkAccountButtonCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(WarrantyCreateAccountTextCell), nameof(WarrantyCreateAccountServiceCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(TextDropDownSelectorViewModel), nameof(TextDropDownSelectorCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(WarrantyTermsAndPrivacyViewModel), nameof(WarrantyTermsAndPrivacyCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(ProductCellViewModel), nameof(ProductTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(CreateAccountHeaderCellViewModel), nameof(CreateAccountHeaderTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(EntryCellViewModel), nameof(EntryTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(EntryCellViewModel), nameof(EntryTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(PasswordEntryCellViewModel), nameof(PasswordEntryTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(PasswordRequirementCellViewModel), nameof(PasswordRequirementTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(PasswordEntryCellViewModel), nameof(PasswordEntryTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(PasswordRequirementCellViewModel), nameof(PasswordRequirementTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(EntryCellViewModel), nameof(EntryTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(ButtonCellViewModel), nameof(ButtonTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(ButtonCellViewModel), nameof(ButtonTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(ButtonCellViewModel), nameof(ButtonTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(ToggleCellViewModel), nameof(ToggleTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(DropDownCellViewModel), "DropDownTableViewCell", UpdateCell),
+            this.CreateCellViewModelMapping(nameof(PrivacyPolicyCellViewModel), "PrivacyPolicyTableViewCell", UpdateCell),
         };
 
     public override void LoadView()
@@ -154,7 +157,7 @@ public class WarrantyCreateAccountViewController : BaseListViewController<Warran
         var set = this.CreateBindingSet<WarrantyCreateAccountViewController, WarrantyCreateAccountViewModel>();
         // Binds a field that is never assigned here. The binding target is null unless it is set
         // elsewhere.
-        set.Bind(_anchorButton).To(vm => vm.AnchorTapCommand);
+        set.Bind(_anchorButton).To(vm => vm.AnchorButtonCommand);
         set.Bind(ListTableView).To(vm => vm.ListItems).WithMappings(ViewModelMappings);
         set.Apply();
     }
@@ -168,13 +171,13 @@ public class WarrantyLoginViewController : BaseListViewController<WarrantyLoginV
     public override IEnumerable<ICellMapping> ViewModelMappings =>
         new List<ICellMapping>
         {
-                this.CreateCellViewModelMapping(nameof(ProductListItemViewModel), nameof(ProductListCell), UpdateCell),
-                this.CreateCellViewModelMapping(nameof(WarrantyExistingAccountViewModel), nameof(WarrantyLoginCell), UpdateCell),
-                this.CreateCellViewModelMapping(nameof(WarrantyLoginButtonViewModel), nameof(WarrantyLoginButtonCell), UpdateCell),
-                this.CreateCellViewModelMapping(nameof(WarrantyPasswordViewModel), nameof(WarrantyPasswordCell), UpdateCell),
-                this.CreateCellViewModelMapping(nameof(ViewPasswordExpandableButtonViewModel), nameof(ExpandableButtonCell), UpdateCell),
-                this.CreateCellViewModelMapping(nameof(FogotPasswordViewModel), nameof(WarrantyForgotPasswordButtonCell), UpdateCell),
-                this.CreateCellViewModelMapping(nameof(ViewModels.Shop.ItemViewModel.EnrollInWarrantyButtonViewModel), nameof(EnrollInWarrantyButtonCell), UpdateCell)
+                this.CreateCellViewModelMapping(nameof(ProductCellViewModel), nameof(ProductTableViewCell), UpdateCell),
+                this.CreateCellViewModelMapping(nameof(EntryCellViewModel), nameof(EntryTableViewCell), UpdateCell),
+                this.CreateCellViewModelMapping(nameof(ButtonCellViewModel), nameof(ButtonTableViewCell), UpdateCell),
+                this.CreateCellViewModelMapping(nameof(PasswordEntryCellViewModel), nameof(PasswordEntryTableViewCell), UpdateCell),
+                this.CreateCellViewModelMapping(nameof(StaySignedInCellViewModel), "StaySignedInTableViewCell", UpdateCell),
+                this.CreateCellViewModelMapping(nameof(PasswordResetPromptCellViewModel), nameof(PasswordResetPromptTableViewCell), UpdateCell),
+                this.CreateCellViewModelMapping(nameof(ButtonCellViewModel), nameof(ButtonTableViewCell), UpdateCell)
         };
 
     public override void ViewWillAppear(bool animated)
@@ -190,10 +193,10 @@ public class ZipCodeViewController : BaseListViewController<ZipCodeViewModel>
     public override IEnumerable<ICellMapping> ViewModelMappings =>
         
         [
-            this.CreateCellViewModelMapping(nameof(CancelIconViewModel), nameof(CancelIconCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(ZipCodeTextViewModel), nameof(ZipCodeTextCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(ZipCodeHeaderViewModel), nameof(ZipCodeHeaderCell), UpdateCell),
-            this.CreateCellViewModelMapping(nameof(ZipCodeCountryViewModel), nameof(ZipCodeCountryCell), UpdateCell)
+            this.CreateCellViewModelMapping(nameof(CloseCellViewModel), nameof(CloseTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(EntryCellViewModel), nameof(EntryTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(TextHeaderCellViewModel), nameof(TextHeaderTableViewCell), UpdateCell),
+            this.CreateCellViewModelMapping(nameof(PlainTextCellViewModel), nameof(PlainTextTableViewCell), UpdateCell)
         ];
 
     public ZipCodeViewController() : base(PageViews.ClientZipCode) { }
@@ -209,7 +212,7 @@ public class ZipCodeViewController : BaseListViewController<ZipCodeViewModel>
     protected override void ApplyBindings()
     {
         var set = this.CreateBindingSet<ZipCodeViewController, ZipCodeViewModel>();
-        set.Bind(_anchorButton).To(vm => vm.AnchorTapCommand);
+        set.Bind(_anchorButton).To(vm => vm.AnchorButtonCommand);
         set.Bind(ListTableView).To(vm => vm.ListItems).WithMappings(ViewModelMappings);
         set.Bind(this).For(v => v.NewRelicAction).To(vm => vm.NewRelicAction);
         set.Apply();

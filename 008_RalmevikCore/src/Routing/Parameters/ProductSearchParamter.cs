@@ -9,6 +9,9 @@ namespace Ralmevik.Core.Routing.Parameters
         public string? Query { get; set; }
         public SearchSuggestionEnum SearchType { get; set; }
 
+        /// <summary>The category searched (its Id), or null for the other searches.</summary>
+        public string? CategoryId => SearchType == SearchSuggestionEnum.Category ? Query : null;
+
         /// <summary>
         /// Category searches show the category name as the title but query by the category Id.
         /// </summary>

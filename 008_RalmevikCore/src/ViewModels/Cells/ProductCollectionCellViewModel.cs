@@ -13,6 +13,8 @@ namespace Ralmevik.Core.ViewModels.Cells;
 public class ProductCollectionCellViewModel : BaseCellViewModel {
     private readonly IMvxNavigationService _navigationService;
 
+    private static bool IsPhone => Xamarin.Essentials.DeviceInfo.Idiom == Xamarin.Essentials.DeviceIdiom.Phone;
+
     private IMvxAsyncCommand<BaseCellViewModel> _itemSelectedCommand;
 
     public IMvxAsyncCommand<BaseCellViewModel> ItemSelectedCommand { get; }

@@ -15,11 +15,13 @@ using System.Web;
 
 namespace Ralmevik.Core.ViewModels.Shop;
 
+using Debug = System.Diagnostics.Debug;
+
 /// <summary>
 /// Screen that lists the products of one category, keeping a stack of visited categories so Back
 /// can step up through parents before closing.
 /// </summary>
-public class ProductListWithContentViewModel : BaseProductSearchViewModel, IMvxViewModel<ProductSearchParamter>
+public partial class ProductListWithContentViewModel : BaseProductSearchViewModel, IMvxViewModel<ProductSearchParamter>
 {
     #region Notifiable Properties
     #region Commands
@@ -169,7 +171,7 @@ public class ProductListWithContentViewModel : BaseProductSearchViewModel, IMvxV
                 this._store = (await _storeManager.GetSelectedStoreAsync()) ??
                      ((await _storeManager.RefreshStoreListFromApi()) != null ? (await _storeManager.GetSelectedStoreAsync()) : null);
 
-                storeId = this._store?.StoreID;
+                storeId = this._store?.Id;
 
             }
 
@@ -186,19 +188,19 @@ public class ProductListWithContentViewModel : BaseProductSearchViewModel, IMvxV
                 this.SelectedCategory = cat;
 
                 // Push the category only when it is not already on the stack. Stack.Last() is the
-                // bottom, oldest entry, not the top. If cat is null, cat.ID throws.
-                if (_selectedParentCategoryIds == null || _selectedParentCategoryIds.Count == 0 || !_selectedParentCategoryIds.Last().Equals(cat.ID))
-                    _selectedParentCategoryIds.Push(cat.ID);
+                // bottom, oldest entry, not the top. If cat is null, cat.Id throws.
+                if (_selectedParentCategoryIds == null || _selectedParentCategoryIds.Count == 0 || !_selectedParentCategoryIds.Last().Equals(cat.Id))
+                    _selectedParentCategoryIds.Push(cat.Id);
 
                 if (this._selectedCategory != null)
                 {
                     if (!string.IsNullOrEmpty(this._selectedCategory.Name))
                     {
-                        this.Title = this._selectedCategory.Name;
+                        this.ViewTitle = this._selectedCategory.Name;
                     }
                     else
                     {
-                        this.Title = LocalizedTextSource.Instance.GetText(LocalizationKeys.Programs);
+                        this.ViewTitle = LocalizedTextSource.Instance.GetText(LocalizationKeys.Programs);
                     }
                 }
             }

@@ -28,6 +28,9 @@ namespace Ralmevik.Core.ViewModels.Shop
         private IMvxAsyncCommand<string> _searchButtonCommand;
         private readonly IDisposable _textChangedSubscription;
         private bool _handleTextChanged = true;
+        private readonly MvxInteraction<double> _affirmPromotionDisplay = new MvxInteraction<double>();
+        private string _affirmProductPromoCode;
+        private string _promotedProductId;
 
         public string SearchText
         {
@@ -44,6 +47,19 @@ namespace Ralmevik.Core.ViewModels.Shop
         public IMvxAsyncCommand<string> SearchButtonCommand => _searchButtonCommand ??= new MvxAsyncCommand<string>(OnSearchButtonClickedAsync);
 
         public IObserver<string> TextChangedObserver { get; private set; }
+
+        /// <summary>
+        /// Asks the view to open the Affirm promotion for the price of the results' first product;
+        /// results without a product ask for none.
+        /// </summary>
+        public IMvxInteraction<double> AffirmPromotionDisplay => _affirmPromotionDisplay;
+
+        /// <summary>The promotion code the Affirm page gave back, or null.</summary>
+        public string AffirmProductPromoCode
+        {
+            get => _affirmProductPromoCode;
+            set => SetProperty(ref _affirmProductPromoCode, value);
+        }
 
         public TaskCompletionSource<object> CloseCompletionSource { get; set; }
 
@@ -176,6 +192,14 @@ namespace Ralmevik.Core.ViewModels.Shop
             }
             
             ListItems = new ObservableCollection<BaseCellViewModel>(view);
+
+            // The promotion follows the first product result, once for each new first product.
+            var firstProduct = searchSuggestion.Suggestions?.ProductSuggestions?.Products?.FirstOrDefault();
+            if (searchSuggestion.RecentSearches == null && firstProduct != null && firstProduct.ProductId != _promotedProductId)
+            {
+                _promotedProductId = firstProduct.ProductId;
+                _affirmPromotionDisplay.Raise(firstProduct.Price);
+            }
         }
 
         /// <summary>

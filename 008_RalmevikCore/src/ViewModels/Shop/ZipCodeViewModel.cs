@@ -8,7 +8,7 @@ using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.Core.ViewModels.Shop
 {
-    public class ZipCodeViewModel : BaseListViewModel, IMvxViewModelResult<bool>
+    public partial class ZipCodeViewModel : BaseListViewModel, IMvxViewModelResult<bool>
     {
         EntryCellViewModel _zipCodeCell;
 

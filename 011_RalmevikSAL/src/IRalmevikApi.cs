@@ -16,5 +16,7 @@ namespace Ralmevik.SAL
         IHomeClient HomeClient { get; }
 
         INotificationSettingsClient NotificationSettingsClient { get; }
+
+        IDevicesClient DevicesClient { get; }
     }
 }

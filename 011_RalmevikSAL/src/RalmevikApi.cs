@@ -13,14 +13,16 @@ namespace Ralmevik.SAL
         public IWaterTestClient WaterTestClient { get; private set; }
         public IHomeClient HomeClient { get; private set; }
         public INotificationSettingsClient NotificationSettingsClient { get; private set; }
+        public IDevicesClient DevicesClient { get; private set; }
 
-        public RalmevikApi(IPoolProfilesClient poolProfilesClient, IRewardsClient rewardsClient, IWaterTestClient waterTestClient, IHomeClient homeClient, INotificationSettingsClient notificationSettingsClient)
+        public RalmevikApi(IPoolProfilesClient poolProfilesClient, IRewardsClient rewardsClient, IWaterTestClient waterTestClient, IHomeClient homeClient, INotificationSettingsClient notificationSettingsClient, IDevicesClient devicesClient)
         {
             PoolProfilesClient = poolProfilesClient;
             RewardsClient = rewardsClient;
             WaterTestClient = waterTestClient;
             HomeClient = homeClient;
             NotificationSettingsClient = notificationSettingsClient;
+            DevicesClient = devicesClient;
         }
     }
 }

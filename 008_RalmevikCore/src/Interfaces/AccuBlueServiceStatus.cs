@@ -9,7 +9,11 @@ namespace Ralmevik.Core.Interfaces
         Scanning = 1,
         Connecting = 2,
         Connected = 3,
-        WasConnected = 4
+        WasConnected = 4,
+        NoCalibrationCodeGiven = 5,
+        WaitingForCalibrationCode = 6,
+        CalibrationSuccessful = 7,
+        DeviceBlueScanning = 8
     }
 
     /// <summary>

@@ -1,3 +1,4 @@
+using Ralmevik.Core.Models;
 using Ralmevik.DTO;
 
 namespace Ralmevik.Core.Interfaces
@@ -10,5 +11,8 @@ namespace Ralmevik.Core.Interfaces
         Task<List<Device>> GetDeviceListAsync(CancellationToken token = default(CancellationToken));
         Task<Device> SaveDeviceAsync(Device device, CancellationToken token = default(CancellationToken));
         Task<Device> UpdateDeviceAsync(Device device, CancellationToken token = default(CancellationToken));
+        Task<List<DiscoveredBlePeripherals>> GetPeripherals();
+        Task UpdatePeripheralPassword(DiscoveredBlePeripherals peripheral, string password);
+        Task AddDevicesAllowed(DiscoveredBlePeripherals peripheral);
     }
 }

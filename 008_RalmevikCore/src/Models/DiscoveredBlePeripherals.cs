@@ -22,5 +22,6 @@ namespace Ralmevik.Core.Models
         public string Guid;
         public string Uuid;
         public bool selected = false;
+        public string Password;
     }
 }

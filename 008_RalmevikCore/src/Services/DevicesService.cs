@@ -8,16 +8,25 @@ using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.DTO;
 using Ralmevik.DTO.Constants;
 using Ralmevik.SAL;
-using MonkeyCache.FileStore;
+using Microsoft.Extensions.Caching.Memory;
+using ShinyCoreBluetooth;
+using Ralmevik.Core.Models;
 
 namespace Ralmevik.Core.Services
 {
     /// <summary>
-    /// Loads the user's devices, attaches their image resources and keeps the list cached.
+    /// Loads the user's devices and keeps the list cached.
     /// </summary>
     public class DevicesService : BaseService, IDevicesService
     {
         readonly IRalmevikApi _ralmevikApi;
+        readonly IAuthenticationService _authenticationService;
+
+        public DevicesService(IRalmevikApi ralmevikApi, IAuthenticationService authenticationService, IRootStore rootStore, IMemoryCache memoryCache) : base(rootStore, memoryCache)
+        {
+            _ralmevikApi = ralmevikApi;
+            _authenticationService = authenticationService;
+        }
 
         public async Task<List<Device>> GetDeviceListAsync(System.Threading.CancellationToken token = default(System.Threading.CancellationToken))
         {
@@ -31,24 +40,7 @@ namespace Ralmevik.Core.Services
                 if (deviceLastCache <= DateTime.Today ||
                     !_ralmevikApi.HasCacheExpired<Device[]>())
                 {
-                    var devices = await _ralmevikApi.GetDevices(token);
-
-                    // Resources are optional. If they come back null, the devices are saved
-                    // without any.
-                    var deviceResources = await _ralmevikApi.GetDeviceResources(token: token);
-
-                    if (deviceResources != null)
-                    {
-                        // A resource matches a device only when both LpModel and Revision are
-                        // equal. A device with no match gets a null DeviceResource.
-                        var deviceImages = deviceResources.Where(r => devices.Any(d => d.LpModel == r.LpModel && d.Revision == r.Revision)).ToList();
-
-                        devices.ForEach(d =>
-                        {
-                            d.DeviceResource = deviceImages?
-                                .FirstOrDefault(a => (a.LpModel == d.LpModel && a.Revision == d.Revision));
-                        });
-                    }
+                    var devices = await _ralmevikApi.DevicesClient.GetDeviceListAsync(token);
 
                     // The list is saved under the devices key and expires after ExpireDay days.
                     devices.Save(CommonConstants.KeyDevices, TimeSpan.FromDays(CommonConstants.ExpireDay));
@@ -57,9 +49,9 @@ namespace Ralmevik.Core.Services
                 }
                 else
                 {
-                    // The cached path still calls GetDevices and then reads the copy held in the
+                    // The cached path still fetches the list and then reads the copy held in the
                     // cache.
-                    var devices = new List<Device>((await _ralmevikApi.GetDevices(token)).GetFromCache());
+                    var devices = new List<Device>((await _ralmevikApi.DevicesClient.GetDeviceListAsync(token)).GetFromCache());
 
                     return devices;
                 }
@@ -72,7 +64,7 @@ namespace Ralmevik.Core.Services
             // refresh.
             return await AttemptRefreshTokenWrapper(() =>
             {
-                return _ralmevikApi.AddDeviceAsync(device, token);
+                return _ralmevikApi.DevicesClient.SaveDeviceAsync(device, token);
             }, token);
         }
 
@@ -80,10 +72,53 @@ namespace Ralmevik.Core.Services
         {
             var deviceSync = await AttemptRefreshTokenWrapper(() =>
             {
-                return _ralmevikApi.UpdateDeviceAsync(device, token);
+                return _ralmevikApi.DevicesClient.UpdateDeviceAsync(device, token);
             }, token);
 
             return deviceSync;
+        }
+
+        /// <summary>
+        /// The meters the Bluetooth scans have found so far.
+        /// </summary>
+        public Task<List<DiscoveredBlePeripherals>> GetPeripherals()
+        {
+            return Task.FromResult(BleScannerService.Instance.Peripherals.Select(p => new DiscoveredBlePeripherals { Name = p.Name, Uuid = p.Uuid, Password = p.Password }).ToList());
+        }
+
+        public Task UpdatePeripheralPassword(DiscoveredBlePeripherals peripheral, string password)
+        {
+            peripheral.Password = password;
+            var meter = BleScannerService.Instance.Peripherals.FirstOrDefault(p => p.Uuid == peripheral.Uuid);
+            if (meter != null)
+            {
+                meter.Password = password;
+            }
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Registers a found meter as one of the member's devices, under the name the user gave it.
+        /// </summary>
+        public Task AddDevicesAllowed(DiscoveredBlePeripherals peripheral)
+        {
+            return SaveDeviceAsync(new Device { DeviceName = peripheral.Name, DeviceFriendlyName = peripheral.Name, UUID = peripheral.Uuid, Device_Serial = peripheral.Uuid });
+        }
+
+        /// <summary>
+        /// A call refused as unauthorized is made once more after the session's token is refreshed.
+        /// </summary>
+        async Task<T> AttemptRefreshTokenWrapper<T>(Func<Task<T>> call, System.Threading.CancellationToken token)
+        {
+            try
+            {
+                return await call();
+            }
+            catch (UnauthorizedException)
+            {
+                await _authenticationService.RefreshTokenAsync(token);
+                return await call();
+            }
         }
     }
 }

@@ -8,6 +8,9 @@ using Ralmevik.iOS.Cells;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.Cells;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using MvvmCross.ViewModels;
 using UIKit;
@@ -77,7 +80,7 @@ namespace Ralmevik.iOS.Views.MyPool
 						this.BottomButtonViewBottomConstraint.Constant = 111;
 						// Bottom inset keeps the last rows scrollable above the raised panel, e.g.
 						// a 800 pt tall screen gives 800 * 0.3 + 23 = 263 pt.
-						AddNewDeviceTableView.ContentInset = new UIEdgeInsets(0, 0, AppSettings.ScreenBounds.Height * .3f + 23, 0);
+						AddNewDeviceTableView.ContentInset = new UIEdgeInsets(0, 0, UIScreen.MainScreen.Bounds.Height * .3f + 23, 0);
 						UIView.Animate(.3, 0, UIViewAnimationOptions.CurveEaseInOut, () =>
 						{
 							this.View.LayoutIfNeeded();
@@ -88,15 +91,15 @@ namespace Ralmevik.iOS.Views.MyPool
 		}
 
 		/// <summary>
-		/// Both cell types take BleDeviceItemViewModel, so the base list decides which mapping a
-		/// row uses.
+		/// The prompt and header rows; entry and error rows are shown by the cells named after
+		/// their view models.
 		/// </summary>
 		public override IEnumerable<ICellMapping> ViewModelMappings
 		{
 			get
 			{
-				yield return new CellMapping<AddBleDeviceDetailCell, BleDeviceItemViewModel>();
-				yield return new CellMapping<AddBleDeviceManufacturerCell, BleDeviceItemViewModel>();
+				yield return new CellMapping<LocalizedTextCellViewModel, PlainTextTableViewCell>();
+				yield return new CellMapping<HeaderCellViewModel, TextHeaderTableViewCell>();
 			}
 		}
 
@@ -108,13 +111,11 @@ namespace Ralmevik.iOS.Views.MyPool
 		{
 			base.ApplyBindings();
 
-            ClearBackgroundColorSections = true;
+			var set = this.CreateBindingSet<AddBleDeviceViewController, AddBleDeviceViewModel>();
 
-			var set = CreateBindingSet();
-
-            set.Bind(this).For(nameof(DeviceSelected)).To(p => p.IsDeviceSelected);
-			set.Bind(SaveButton).To(p => p.AddDeviceCommand);
-			set.Bind(CancelButton).To(p => p.CancelCommand);
+            set.Bind(this).For(nameof(DeviceSelected)).To(p => p.DeviceSelected);
+			set.Bind(SaveButton).To(p => p.SaveButtonCommand);
+			set.Bind(CancelButton).To(p => p.CancelButtonCommand);
 			set.Apply();
 
 		}

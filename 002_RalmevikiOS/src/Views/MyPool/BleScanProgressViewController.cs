@@ -6,6 +6,8 @@ using Ralmevik.Core.ViewModels.MyPool;
 using Ralmevik.iOS.Cells;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Views.WaterTesting.AccuBlue;
+using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using UIKit;
 
@@ -64,14 +66,14 @@ namespace Ralmevik.iOS.Views.MyPool
         {
             base.ApplyBindings();
 
-            var set = this.CreateBindingSet();
+            var set = this.CreateBindingSet<BleScanProgressViewController, BleScanProgressViewModel>();
 
-            set.Bind(ScanningForDeviceText).To(o => o.ScanningFordevice);
-            set.Bind(StayNearText).To(o => o.StayNear);
-            set.Bind(ProgressValue).To(o => o.ProgressText);
+            set.Bind(ScanningForDeviceText).To(o => o.ScanningText);
+            set.Bind(StayNearText).To(o => o.PleaseStayNearText);
+            set.Bind(ProgressValue).To(o => o.ScanProgressText);
             // ProgressAmount is bound separately from the label text, so the ring and the
             // percentage text follow different view model properties.
-            set.Bind(this.ProgressView).For(v => v.ProgressAmount).To(x => x.Progress);
+            set.Bind(this.ProgressView).For(v => v.ProgressPercent).To(x => x.ScanProgress);
             set.Apply();
         }
 
@@ -107,7 +109,7 @@ namespace Ralmevik.iOS.Views.MyPool
         /// </summary>
         private void BarbuttonCancelClick(object sender, EventArgs e)
         {
-            ViewModel.CancelCommand.Execute(null);
+            ViewModel.BackCommand.Execute(null);
         }
         #endregion
     }

@@ -9,6 +9,7 @@ namespace Ralmevik.Core.Tools.Enums
         Secondary,
         Text,
         Trinary,
-        GreyText
+        GreyText,
+        Default
     }
 }

@@ -11,11 +11,12 @@ using MvvmCross;
 using Ralmevik.Core.Interfaces;
 using MvvmCross.Commands;
 using ShinyCoreBluetooth.Core.Models;
+using BleFramwork = ShinyCoreBluetooth.Core.Models.BleFramwork;
 using Ralmevik.Core.Models;
 
 namespace Ralmevik.Core.ViewModels.MyPool
 {
-    public class AddBleDeviceViewModel : BaseListViewModel
+    public partial class AddBleDeviceViewModel : BaseListViewModel
     {
         private string _saveButtonTitle;
         private IDevicesService _devicesService;
@@ -86,7 +87,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 
                                 if (cell is EntryCellViewModel)
                                 {
-                                    var entryText = (cell as EntryCellViewModel).Text;
+                                    var entryText = (cell as EntryCellViewModel).Value;
                                     if (string.IsNullOrEmpty(entryText))
                                     {
                                         UpdateError(Localization.Load().PleaseEnterDeviceName);
@@ -103,7 +104,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 
                         // add device selected
                         await Mvx.IoCProvider.Resolve<IDevicesService>().AddDevicesAllowed(_selectedDevice.Model);
-                        await NavigationService.Instance.NavigateBack();
+                        await NavigationService.Close(this);
                     }
                     else
                     {
@@ -124,7 +125,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
                                 // AddDeviceBle marks the scan as started from this add-device
                                 // flow.
                                 bleFramwork.AddDeviceBle = true;
-                                await NavigationService.Instance.Navigate<BleScanProgressViewModel, BleFramwork>(bleFramwork);
+                                await NavigationService.Navigate<BleScanProgressViewModel, BleFramwork>(bleFramwork);
                                 break;
                             case DeviceType.NovaMax:
                                 var bleNoceplus = new BleFramwork();
@@ -133,7 +134,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
                                 filterNoceplus.IsBlueTouch = false;
                                 bleNoceplus.Data = filterNoceplus;
                                 bleNoceplus.AddDeviceBle = true;
-                                await NavigationService.Instance.Navigate<BleScanProgressViewModel, BleFramwork>(bleNoceplus);
+                                await NavigationService.Navigate<BleScanProgressViewModel, BleFramwork>(bleNoceplus);
                                 break;
                             case DeviceType.NovaPro:
                                 var blueTouchParameter = new BleFramwork();
@@ -142,7 +143,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
                                 filterBlueTouch.IsBlueTouch = true;
                                 blueTouchParameter.Data = filterBlueTouch;
                                 blueTouchParameter.AddDeviceBle = true;
-                                await NavigationService.Instance.Navigate<BleScanProgressViewModel, BleFramwork>(blueTouchParameter);
+                                await NavigationService.Navigate<BleScanProgressViewModel, BleFramwork>(blueTouchParameter);
                                 break;
                             default:
                                 break;
@@ -158,7 +159,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
             {
                 return _cancelButtonCommand ?? (_cancelButtonCommand = new MvxAsyncCommand(async () =>
                 {
-                    await NavigationService.Instance.NavigateBack();
+                    await NavigationService.Close(this);
                 }));
             }
         }
@@ -173,7 +174,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
                     if (_selectedDevice != null)
                     {
                         await Mvx.IoCProvider.Resolve<IDevicesService>().AddDevicesAllowed(_selectedDevice.Model);
-                        await NavigationService.Instance.NavigateBack();
+                        await NavigationService.Close(this);
                     }
                 }));
             }
@@ -185,7 +186,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
             // before that, edits stay in the cells until Save.
             if ((sender is EntryCellViewModel) && _deviceSelected)
             {
-                _selectedDevice.Name = (sender as EntryCellViewModel).Text;
+                _selectedDevice.Name = (sender as EntryCellViewModel).Value;
             }
             else if ((sender is PasswordCellViewModel))
             {
@@ -201,7 +202,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 
         public void SubscribeToEntryTextChanged(EntryCellViewModel cell)
         {
-            cell.TextChanged += OnDeviceNameTextChanged;
+            cell.PropertyChanged += (s, e) => OnDeviceNameTextChanged(cell, e);
         }
 
         /// <summary>
@@ -210,9 +211,11 @@ namespace Ralmevik.Core.ViewModels.MyPool
         /// </summary>
         public bool DeviceSelected
         {
+            get => _deviceSelected;
             set
             {
                 _deviceSelected = value;
+                RaisePropertyChanged(nameof(DeviceSelected));
                 if (_deviceSelected)
                 {
                     InitView();
@@ -232,6 +235,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
                     if (Sections != null && Sections.Count >= 2)
                     {
                         Sections[1].Cells.Clear();
+                        ShowSections();
                     }
                 }
             }
@@ -244,7 +248,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
                 _selectedDevice = value;
                 // Selection follows the cell's IsSelected flag; a null device counts as not
                 // selected.
-                DeviceSelected = _selectedDevice != null ? _selectedDevice.IsSelected : false;
+                DeviceSelected = _selectedDevice != null ? _selectedDevice.Selected : false;
             }
         }
 
@@ -281,7 +285,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
                 // An existing error cell is reused for a new message; an empty message removes it.
                 if (!string.IsNullOrEmpty(errorMessage))
                 {
-                    (errorCell as ErrorCellViewModel).Text = errorMessage;
+                    (errorCell as ErrorCellViewModel).Error = errorMessage;
                 }
                 else
                 {
@@ -291,8 +295,9 @@ namespace Ralmevik.Core.ViewModels.MyPool
             else if (errorMessage != null)
             {
                 errorCells.Clear();
-                errorCells.Add(new ErrorCellViewModel(null, errorMessage: errorMessage));
+                errorCells.Add(new ErrorCellViewModel(errorMessage));
             }
+            ShowSections();
         }
 
         /// <summary>
@@ -325,16 +330,17 @@ namespace Ralmevik.Core.ViewModels.MyPool
                 // field is prefilled from the model and the nickname field is added.
                 if (!_deviceSelected)
                 {
-                    cells.Add(new EntryCellViewModel(localizedPlaceholderKey: "PleaseEnterThePassword", text: null, inputType: EntryInputType.Default, hideSeparator: false));
+                    cells.Add(new EntryCellViewModel(null, Localization.Load().Get("PleaseEnterThePassword")));
                 }
                 else
                 {
-                    cells.Add(new EntryCellViewModel(localizedPlaceholderKey: "PleaseEnterThePassword", text: _selectedDevice.Model.Password, inputType: EntryInputType.Default, hideSeparator: false));
+                    cells.Add(new EntryCellViewModel(null, Localization.Load().Get("PleaseEnterThePassword")) { Value = _selectedDevice.Model.Password });
                     cells.Add(new HeaderCellViewModel(localizedHederTextKey: "Alias"));
-                    cells.Add(new EntryCellViewModel(localizedPlaceholderKey: "PleseEnterANick", text: _selectedDevice.Model.Name, inputType: EntryInputType.Default, hideSeparator: true));
+                    cells.Add(new EntryCellViewModel(null, Localization.Load().Get("PleseEnterANick")) { Value = _selectedDevice.Model.Name });
                 }
             }
             ViewModels.Add(cells);
+            ShowSections();
         }
 
         public override void ViewDisappearing()

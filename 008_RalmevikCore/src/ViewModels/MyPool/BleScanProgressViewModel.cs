@@ -6,6 +6,7 @@ using MvvmCross;
 using MvvmCross.Commands;
 using ShinyCoreBluetooth;
 using ShinyCoreBluetooth.Core.Models;
+using BleFramwork = ShinyCoreBluetooth.Core.Models.BleFramwork;
 
 namespace Ralmevik.Core.ViewModels.MyPool
 {
@@ -16,11 +17,15 @@ namespace Ralmevik.Core.ViewModels.MyPool
     public class BleScanProgressViewModel : BaseListViewModel<BleFramwork>, IAccuBlueStatusHandler
     {
         private BleFramwork _parameter;
+
+        public BleScanProgressViewModel(IAggregatedServices services) : base(services) { }
+
         public string PleaseStayNearText { get; } = Localization.Load().PleaseStayNear;
 
         private string _deviceTypeName;
         public string DeviceTypeName
         {
+            get => _deviceTypeName;
             set
             {
                 _deviceTypeName = value;
@@ -31,6 +36,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
         private double _scanProgress;
         public double ScanProgress
         {
+            get => _scanProgress;
             set
             {
                 _scanProgress = value;
@@ -41,6 +47,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
         private string _scanProgressText;
         public string ScanProgressText
         {
+            get => _scanProgressText;
             set
             {
                 _scanProgressText = value;
@@ -51,6 +58,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
         private string _scanningText;
         public string ScanningText
         {
+            get => _scanningText;
             set
             {
                 _scanningText = value;
@@ -73,7 +81,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
                     {
                         return;
                     }
-                    await NavigationService.Instance.NavigateBack();
+                    await NavigationService.Close(this);
 
                 }));
             }
@@ -120,7 +128,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
                 ScanProgressText = Localization.Load().ScanningForSimulation;
                 ScanningText = _scanProgressText;
                 BleScannerService.Instance.SimulateDataCalibrated();
-                AccuBlueService.Instance.SimulateAccuBlueConnected();
+                AccuBlueService.SimulateAccuBlueConnected();
                 BleScannerService.Instance.SimulateAccuBlueFound();
             }
         }
@@ -130,7 +138,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
             base.ViewCreated();
             // Subscribes before starting the scan so early status callbacks reach this view model;
             // ViewDestroy unsubscribes.
-            AccuBlueService.Instance.Subscribe(this);
+            AccuBlueService.RegisterHandler(this);
             if (_parameter != null)
             {
                 // With Type set, the service is restored and NovaMax and NovaPro pass their name
@@ -139,7 +147,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
                 // scan.
                 if (_parameter.Type != null && _parameter.Data is AccuBleType)
                 {
-                    AccuBlueService.Instance.Restore();
+                    AccuBlueService.Restore();
                     switch ((_parameter.Data as AccuBleType).DeviceTypeName)
                     {
                         case "BlueMeter":
@@ -185,7 +193,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
         {
             base.ViewDestroy(viewFinishing);
 
-            AccuBlueService.Instance?.UnSubscribe(this);
+            AccuBlueService?.UnregisterHandler(this);
             // A calibration that is ready but not finished is cancelled when this view goes away.
             if (BleCalibrationService.Instance.ReadyToStartCalibration)
             {
@@ -198,7 +206,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
             try
             {
                 ScanProgress = progress;
-                ScanProgressText = AccuBlueService.Instance.ScanProgressText();
+                ScanProgressText = AccuBlueService.ScanProgressText();
             }
             catch (Exception err)
             {
@@ -210,7 +218,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
         {
             try
             {
-                var statusTuple = AccuBlueService.Instance.StatusTextTuple(status);
+                var statusTuple = AccuBlueService.StatusTextTuple(status);
                 ScanningText = statusTuple.Item1;
                 ScanProgressText = statusTuple.Item2;
 
@@ -250,7 +258,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
                 ScanningText = "";
                 ScanProgressText = "";
 
-                string key = ActivateCalibrationProcess.Instance.GetParentControlKeyForBleCode(error.Code);
+                string key = ActivateCalibrationProcess.Instance.GetParentControlKeyForBleCode((int)error);
                 if (!string.IsNullOrEmpty(key))
                 {
                     // A known error key goes to the shared device error handling; with no key, the
@@ -269,9 +277,13 @@ namespace Ralmevik.Core.ViewModels.MyPool
             }
         }
 
+        /// <summary>
+        /// A scan gives no test results, so none is taken.
+        /// </summary>
+        public bool OnResultsReceived(AccuBlueResult result) => false;
+
         public override void Prepare(BleFramwork parameter)
         {
-            base.Prepare(parameter);
             try
             {
                 // The catch leaves _parameter null; Init only runs for a non-null parameter.
@@ -299,7 +311,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
                 {
                     if (_parameter.Type != null && _parameter.Data is AccuBleType)
                     {
-                        AccuBlueService.Instance.Restore();
+                        AccuBlueService.Restore();
                         switch ((_parameter.Data as AccuBleType).DeviceTypeName)
                         {
                             case "BlueMeter":
@@ -336,7 +348,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
             }
             else
             {
-                await NavigationService.Instance.Navigate<MyPoolStart>();
+                await NavigationService.Navigate<MyPoolTabViewModel>();
             }
         }
 
@@ -351,11 +363,11 @@ namespace Ralmevik.Core.ViewModels.MyPool
                 // A true result, the Retry button, navigates back; Continue goes to the pool page.
                 if (cancel)
                 {
-                    await NavigationService.Instance.NavigateBack();
+                    await NavigationService.Close(this);
                 }
                 else
                 {
-                    await NavigationService.Instance.GoToMyPool();
+                    await NavigationService.Navigate<MyPoolTabViewModel>();
                 }
             }
             else if (_parameter != null)
@@ -366,7 +378,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
             {
                 // Without a parameter there is no scan to retry, so the stack is reset to the
                 // root.
-                await NavigationService.Instance.ResetAndNavigateToRoot();
+                await NavigationService.ChangePresentation(new MvvmCross.Presenters.Hints.MvxPopToRootPresentationHint());
             }
         }
     }

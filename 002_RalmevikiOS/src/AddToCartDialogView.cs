@@ -1,5 +1,6 @@
 using System;
 using Foundation;
+using Ralmevik.Core.ViewModels.Dialog;
 using Ralmevik.iOS.CustomControls;
 using UIKit;
 
@@ -44,7 +45,7 @@ public class AddToCartDialogView : BaseView
         base.ApplyBindings();
         _ = BindingBuilder.BindSet(ViewCartButton)
             .For(v => v.Command)
-            .To(vm => vm.ShowCartCommand);
+            .To<AddToCartDialogViewModel>(vm => vm.ViewCartButtonCommand);
     }
 
     #region Designer

@@ -7,7 +7,7 @@ namespace Ralmevik.iOS.CustomControls
     /// <summary>
     /// Base view.
     /// </summary>
-    public abstract class  BaseView : MvxView
+    public abstract partial class  BaseView : MvxView
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected BaseView() { }

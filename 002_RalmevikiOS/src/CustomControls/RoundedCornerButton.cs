@@ -103,5 +103,21 @@ namespace Ralmevik.iOS.CustomControls
                     break;
             }
         }
+
+        private System.Windows.Input.ICommand _command;
+
+        /// <summary>
+        /// The command a tap on the button runs (the dialog views bind it).
+        /// </summary>
+        public System.Windows.Input.ICommand Command
+        {
+            get => _command;
+            set
+            {
+                if (_command == null && value != null)
+                    TouchUpInside += (sender, e) => { if (_command?.CanExecute(null) == true) _command.Execute(null); };
+                _command = value;
+            }
+        }
     }
 }

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Threading.Tasks;
+using Ralmevik.Core.Interfaces;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
@@ -17,7 +19,11 @@ public class ProductCollectionCellViewModel : BaseCellViewModel {
 
     private IMvxAsyncCommand<BaseCellViewModel> _itemSelectedCommand;
 
-    public IMvxAsyncCommand<BaseCellViewModel> ItemSelectedCommand { get; }
+    /// <summary>
+    /// Opens what the selected item opens (a product item opens its detail page).
+    /// </summary>
+    public IMvxAsyncCommand<BaseCellViewModel> ItemSelectedCommand => _itemSelectedCommand ?? (_itemSelectedCommand = new MvxAsyncCommand<BaseCellViewModel>(
+        item => (item as IHandleSelection)?.OnCellSelected?.Invoke() ?? Task.CompletedTask));
 
     /// <summary>
     /// Horizontal scrolling is applied only on phones; on other devices a set is ignored and the
@@ -44,18 +50,31 @@ public class ProductCollectionCellViewModel : BaseCellViewModel {
 
     private bool _isHorizontalScroll;
 
-    public ProductCollectionCellViewModel(List<ProductSearchHit> listItems, IMvxNavigationService navigationService, Store store) {
+    public ProductCollectionCellViewModel(List<ProductSearchHit> listItems, IMvxNavigationService navigationService, Store store)
+        : this(navigationService) {
+        addItems(listItems, store);
     }
 
     /// <summary>
     /// Appends further search hits, priced for the given store, to the list already shown.
     /// </summary>
     public void addItems(List<ProductSearchHit> productSearchHits, Store store) {
+        if (productSearchHits == null)
+            return;
+        foreach (var productSearchHit in productSearchHits) {
+            var item = new ProductCellViewModel(_navigationService, productSearchHit, store);
+            savedListItems.Add(item);
+            _listItems.Add(item);
+        }
     }
 
     /// <summary>
     /// Creates an empty cell with no items; addItems supplies them later.
     /// </summary>
     public ProductCollectionCellViewModel(IMvxNavigationService navigationService) {
+        _navigationService = navigationService;
+        savedListItems = new List<BaseCellViewModel>();
+        _listItems = new ObservableCollection<BaseCellViewModel>();
+        ListItems = _listItems;
     }
 }

@@ -148,6 +148,13 @@ namespace UIKit
 						sb.AppendLine ("---------------- presented ----------------");
 					Controller (sb, stack [i], 0);
 				}
+				// Views the app puts straight on the window (its own overlays) show over the controllers.
+				foreach (var view in window.Subviews) {
+					if (view == window.RootViewController?.View || window.Presented.Any (p => p.IsViewLoaded && p.View == view))
+						continue;
+					sb.AppendLine ("---------------- over the window ----------------");
+					Tree (sb, view, 0);
+				}
 			}
 			foreach (var alert in alerts.ToArray ())
 				AlertView (sb, alert);

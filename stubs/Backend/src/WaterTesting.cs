@@ -242,7 +242,7 @@ namespace Ralmevik.Backend
                     PrescriptionSummary = summary,
                     PrescriptionText = text,
                     WarningText = warning,
-                    Products = products.Select(p => new PrescriptionProduct { Name = p.Name, Link = p.InStoreOnly ? "In Store Only" : "products/" + p.Id }).ToList(),
+                    Products = products.Select(p => new PrescriptionProduct { Name = p.Name, Link = p.InStoreOnly ? "In Store Only" : p.Id }).ToList(),
                     ProductFormPriority = PrescriptionImagePriority.Solid
                 };
                 foreach (var p in products)

@@ -222,7 +222,11 @@ namespace Ralmevik.Droid
             new Item(Resource.Layout.MarginedTextHeaderCell, typeof(MarginedTextHeaderCellViewModel)),
             new Item(Resource.Layout.NoticeCell, typeof(NoticeCellViewModel)),
             new Item(Resource.Layout.RoundedTitleTextCell, typeof(RoundedTitleTextCellViewModel)),
-            new Item(Resource.Layout.WaterTestQualityScoreCell, typeof(WaterTestQualityScoreCellViewModel))
+            new Item(Resource.Layout.WaterTestQualityScoreCell, typeof(WaterTestQualityScoreCellViewModel)),
+            new Item(Resource.Layout.IconCardCell, typeof(TextRightArrowCellViewModel)),
+            new Item(Resource.Layout.ButtonCell, typeof(TextCenterCellViewModel)),
+            new Item(Resource.Layout.LabelButtonCell, typeof(LabelButtonCellViewModel)),
+            new Item(Resource.Layout.StoreDetailHeaderCell, typeof(StoreDetailHeaderCellViewModel))
         };
 
         /// <summary>

@@ -235,8 +235,8 @@ namespace Ralmevik.Droid.Bindings
             }
 
             // If the map is not ready, the old markers are left alone. Only the items get added
-            // again once the map is available.
-            if (_itemsSource == null)
+            // again once the map is available (OnMapReady reloads them).
+            if (_itemsSource == null || _mapView == null)
                 return;
 
             AddAnnotations(_itemsSource);

@@ -30,12 +30,10 @@ namespace Ralmevik.Droid.Views
         {
             base.OnBackStackChanged(sender, e);
 
-            // The cast gives null when the content frame holds no BaseFragment, and the next line
-            // then throws.
             var frag = (SupportFragmentManager.FindFragmentById(Resource.Id.contentFrame) as BaseFragment);
 
             // Fragments that manage their own back button keep it unchanged here.
-            if (frag.UpdatesBackButton)
+            if (frag?.UpdatesBackButton == true)
                 return;
 
             // Shows a back arrow while fragments are on the back stack and the close icon at the

@@ -46,7 +46,19 @@ namespace MvvmCross.Platforms.Android.Presenters
         protected IEnumerable<Assembly> AndroidViewAssemblies { get; }
 
         /// <summary>A request waiting for an activity to resume before it is shown.</summary>
-        protected MvxViewModelRequest PendingRequest { get; set; }
+        protected MvxViewModelRequest PendingRequest
+        {
+            get => _pendingRequest;
+            set
+            {
+                _pendingRequest = value;
+                _pendingHostViewModelType = null;
+            }
+        }
+
+        private MvxViewModelRequest _pendingRequest;
+        // The view model type of the activity a pending fragment waits for (null: any activity).
+        private Type _pendingHostViewModelType;
 
         protected virtual Activity CurrentActivity
             => Mvx.IoCProvider.TryResolve<IMvxAndroidCurrentTopActivity>(out var top) ? top.Activity : null;
@@ -187,6 +199,7 @@ namespace MvvmCross.Platforms.Android.Presenters
             {
                 // The host activity comes first; the fragment is shown when it resumes.
                 PendingRequest = request;
+                _pendingHostViewModelType = hostViewModelType;
                 Show(MvxViewModelRequest.GetDefaultRequest(hostViewModelType));
                 return Task.FromResult(true);
             }
@@ -333,10 +346,13 @@ namespace MvvmCross.Platforms.Android.Presenters
 
         #endregion
 
-        /// <summary>Shows a request that waited for an activity, once an activity resumes.</summary>
+        /// <summary>Shows a request that waited for an activity, once an activity resumes (a fragment's, once its host activity resumes).</summary>
         protected virtual void ActivityLifetimeListenerOnActivityChanged(object sender, MvxActivityEventArgs e)
         {
             if (e.ActivityState != MvxActivityState.OnResume || PendingRequest == null)
+                return;
+            // A fragment waits for its host activity, not for the one still resuming before it.
+            if (_pendingHostViewModelType != null && _pendingHostViewModelType != ((e.Activity as IMvxView)?.ViewModel?.GetType() ?? ViewModelTypeFinder.FindTypeOrNull(e.Activity?.GetType())))
                 return;
             var request = PendingRequest;
             PendingRequest = null;

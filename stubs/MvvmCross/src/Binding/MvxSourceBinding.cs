@@ -167,7 +167,16 @@ namespace MvvmCross.Binding.Bindings.Source
             var property = FindProperty(owner.GetType(), step);
             if (property != null && property.CanRead)
             {
-                value = property.GetValue(owner);
+                try
+                {
+                    value = property.GetValue(owner);
+                }
+                catch (TargetInvocationException e)
+                {
+                    // A getter that throws leaves the binding unset, as a failed source read does.
+                    Console.Error.WriteLine($"[Mvx] binding: reading {owner.GetType().Name}.{step} failed: {e.InnerException?.Message}");
+                    return false;
+                }
                 return true;
             }
 

@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Xml.Linq;
+using Acr.UserDialogs;
+using Android.App;
+using Google.Android.Material.Tabs;
+using Ralmevik.Droid;
+using Ralmevik.Droid.Views;
+using Xunit;
+
+namespace Ralmevik.Tests.Droid
+{
+    /// <summary>
+    /// Starts the Android app on the device stand-in as its launcher does (the manifest's package,
+    /// MainApplication created and its OnCreate called, SplashActivity started) against the
+    /// backend stand-in, and walks a first run by the screen's own input lines: the tour's Get
+    /// Started, back out of the onboarding modal, to the main screen with its five tabs.
+    /// </summary>
+    [Collection("Backend")]
+    public class DroidStartTests
+    {
+        [Fact]
+        public async Task A_first_run_goes_through_tour_and_onboarding_to_the_main_screen_with_its_tabs()
+        {
+            Environment.SetEnvironmentVariable("RALMEVIK_DEVICE_DIR",
+                Directory.CreateTempSubdirectory("ralmevik-droid-start-").FullName);
+            var app = typeof(MainApplication).Assembly;
+            var manifest = Path.Combine(Path.GetDirectoryName(app.Location), "AndroidManifest.xml");
+            Device.PackageName = (string)XDocument.Load(manifest).Root.Attribute("package");
+            Device.AppAssembly = app;
+            UserDialogsImpl.ReadsInput = false;
+
+            var input = new LineFeed();
+            var output = new StringWriter();
+            var device = new Thread(() => Device.Run(typeof(MainApplication), typeof(SplashActivity), UserDialogsImpl.Answer, input, TextWriter.Synchronized(output)))
+            { IsBackground = true, Name = "device" };
+            device.Start();
+            try
+            {
+                Assert.Contains("Get Started", await ScreenWhenAsync(s => s.Contains("==== TourActivity") && s.Contains("Get Started")));
+                input.Send("tap Get Started");
+                await ScreenWhenAsync(s => s.Contains("==== ModalActivity") && s.Contains("Ready to dive in?"));
+                input.Send("back");
+                var main = await ScreenWhenAsync(s => s.Contains("==== MainActivity") && s.Contains("Sign In"));
+
+                var tabs = await OnMainAsync(() => ((MainActivity)Device.TopActivity).TabLayout);
+                var titles = await OnMainAsync(() => Enumerable.Range(0, tabs.TabCount).Select(i => tabs.GetTabAt(i).Text).ToArray());
+                Assert.Equal(new[] { "Home", "My Pool", "Perks Account", "Shop", "Locations" }, titles);
+                Assert.Equal(0, await OnMainAsync(() => tabs.SelectedTabPosition));
+                // The home list of a guest: welcome and the sign-in card.
+                Assert.Contains("Welcome", main);
+                Assert.DoesNotContain("!! ", output.ToString());
+            }
+            finally
+            {
+                input.Close();
+            }
+        }
+
+        /// <summary>The screen as text once it shows what the test waits for.</summary>
+        static async Task<string> ScreenWhenAsync(Func<string, bool> shows)
+        {
+            var until = DateTime.UtcNow.AddSeconds(60);
+            string screen = null;
+            while (DateTime.UtcNow < until)
+            {
+                screen = await OnMainAsync(Screen.Render);
+                if (shows(screen))
+                    return screen;
+                // Looking is work on the main loop: the device takes an input line only after it
+                // has been idle a while, so the test looks seldom.
+                await Task.Delay(1000);
+            }
+            throw new TimeoutException("The screen did not come up; last seen:" + Environment.NewLine + screen);
+        }
+
+        /// <summary>Runs on the device's main loop, where views are read.</summary>
+        static Task<T> OnMainAsync<T>(Func<T> read)
+        {
+            var done = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+            Device.Post(() =>
+            {
+                try { done.SetResult(read()); }
+                catch (Exception e) { done.SetException(e); }
+            });
+            return done.Task;
+        }
+
+        /// <summary>Standard input of the device: lines the test sends; closing it ends the run.</summary>
+        sealed class LineFeed : TextReader
+        {
+            readonly BlockingCollection<string> _lines = new BlockingCollection<string>();
+
+            public void Send(string line) => _lines.Add(line);
+
+            public override void Close() => _lines.CompleteAdding();
+
+            public override string ReadLine() => _lines.TryTake(out var line, Timeout.Infinite) ? line : null;
+        }
+    }
+}

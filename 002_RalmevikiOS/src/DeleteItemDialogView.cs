@@ -7,7 +7,7 @@ using UIKit;
 namespace Ralmevik.iOS;
 
 [Register("DeleteItemDialogView")]
-public class DeleteItemDialogView : BaseView
+public partial class DeleteItemDialogView : BaseView
 {
     public DeleteItemDialogView ()
     {

@@ -3,6 +3,7 @@ using Foundation;
 using Ralmevik.Core;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.ViewModels;
+using Ralmevik.Core.ViewModels.Dialog;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Plugin.Color;
 using MvvmCross.Platforms.Ios.Binding;

@@ -51,7 +51,9 @@ namespace Ralmevik.iOS
 		{
 			base.AwakeFromNib();
 
-			// The labels and the button keep the look set in the nib.
+			// Styling happens after the base call because outlets are not connected before
+			// AwakeFromNib. IconImageView is left out and keeps the look set in the nib.
+			UIControlHelper.SetupDesign(RewardAmountLabel, PointsPerDollarSpentLabel, DollarSpentLabel, MaxPointsLabel, DismissButton);
 		}
 
 		protected override void ApplyBindings()

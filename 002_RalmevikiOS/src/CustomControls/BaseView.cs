@@ -30,6 +30,16 @@ namespace Ralmevik.iOS.CustomControls
         protected virtual void ApplyBindings()
         { }
 
+        /// <summary>
+        /// Gives the view its view model and binds it; the presenter calls this when it shows the
+        /// view as a dialog.
+        /// </summary>
+        public void Bind(object viewModel)
+        {
+            DataContext = viewModel;
+            ApplyBindings();
+        }
+
 
     }
 }

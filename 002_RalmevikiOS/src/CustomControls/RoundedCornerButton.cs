@@ -16,6 +16,22 @@ namespace Ralmevik.iOS.CustomControls
             }
         }
 
+        private System.Windows.Input.ICommand _command;
+
+        /// <summary>
+        /// The command a tap runs, when its CanExecute allows (the dialogs bind it).
+        /// </summary>
+        public System.Windows.Input.ICommand Command
+        {
+            get => _command;
+            set
+            {
+                if (_command == null)
+                    TouchUpInside += (sender, e) => { if (_command?.CanExecute(null) == true) _command.Execute(null); };
+                _command = value;
+            }
+        }
+
         public RoundedCornerButton() : base() { SetupButton(); }
         public RoundedCornerButton(UIButtonType type) : base(type) { SetupButton(); }
         public RoundedCornerButton(NSCoder coder) : base(coder) { SetupButton(); }

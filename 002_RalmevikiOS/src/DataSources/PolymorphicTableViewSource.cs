@@ -22,6 +22,17 @@ namespace Ralmevik.iOS.DataSources
 		}
 
 		/// <summary>
+		/// Rows whose view model type the screen took the touch effect from do not highlight.
+		/// </summary>
+		public override UITableViewCell GetCell(UITableView tableView, NSIndexPath indexPath)
+		{
+			var cell = base.GetCell(tableView, indexPath);
+			if (Ralmevik.iOS.Tools.Extensions.TableViewTouchEffectsExtensions.HasNoItemTouchEffects(tableView, GetItemAt(indexPath)))
+				cell.SelectionStyle = UITableViewCellSelectionStyle.None;
+			return cell;
+		}
+
+		/// <summary>
 		/// The cell of the first mapping whose cell view model type the item is, made from the
 		/// mapping's nib and reused under the cell type's full name.
 		/// </summary>

@@ -4,6 +4,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Platforms.Ios.Presenters;
 using MvvmCross.Views;
+using Foundation;
+using Ralmevik.iOS.CustomControls;
 using Ralmevik.Core.Routing.Presentation;
 using UIKit;
 
@@ -21,6 +23,41 @@ public class AppViewPresenter : MvxIosViewPresenter
         AddPresentationHintHandler<CloseModalPresentationHint>(HandleCloseModalsPresentationHint);
         AddPresentationHintHandler<PopToViewModelPresentationHint>(HandlePopToViewModelPresentationHint);
         AddPresentationHintHandler<RemoveViewModelFromBackStackHint>(HandleRemoveViewModelFromBackStackHint);
+        AddPresentationHintHandler<ShowDialogPresentationHint>(HandleShowDialogPresentationHint);
+        AddPresentationHintHandler<HideDialogPresentationHint>(HandleHideDialogPresentationHint);
+    }
+
+    private DialogView _currentDialog;
+
+    /// <summary>
+    /// Shows the dialog view named after the view model (RewardInfoDialogViewModel by
+    /// RewardInfoDialogView) over the window; any open dialog is dismissed first.
+    /// </summary>
+    private Task<bool> HandleShowDialogPresentationHint(ShowDialogPresentationHint hint)
+    {
+        HandleHideDialogPresentationHint(new HideDialogPresentationHint());
+        var name = hint.DialogViewModel.GetType().Name.Replace("ViewModel", "View");
+        if (NibLoader.FindClass(name) == null)
+            return Task.FromResult(false);
+        var view = UINib.FromName(name, NSBundle.MainBundle).Instantiate(null, null).OfType<BaseView>().FirstOrDefault();
+        if (view == null)
+            return Task.FromResult(false);
+        view.Bind(hint.DialogViewModel);
+        var dialog = new DialogView(view);
+        dialog.OnDismiss += (s, e) => { if (_currentDialog == dialog) _currentDialog = null; };
+        _currentDialog = dialog;
+        dialog.Show();
+        return Task.FromResult(true);
+    }
+
+    private Task<bool> HandleHideDialogPresentationHint(HideDialogPresentationHint hint)
+    {
+        if (_currentDialog == null)
+            return Task.FromResult(false);
+        var dialog = _currentDialog;
+        _currentDialog = null;
+        dialog.Dismiss();
+        return Task.FromResult(true);
     }
 
     private async Task<bool> HandleCloseModalsPresentationHint(CloseModalPresentationHint hint)

@@ -94,6 +94,13 @@ namespace Ralmevik.DTO.Salesforce
         public int FetchDate { get; set; }
 
         public string Id { get; set; }
+
+        /// <summary>The id and brand under the names the store transaction screens read.</summary>
+        [JsonIgnore]
+        public string ProductSKU { get => Id; set => Id = value; }
+
+        [JsonIgnore]
+        public string cms_brand__c => Brand;
         /// <summary>
         /// Image groups, inventories, promotions, variants and the other lists are null when the
         /// service leaves them out.

@@ -19,6 +19,11 @@ namespace Acr.UserDialogs
 
         public string OkText { get; set; } = "Ok";
 
+        /// <summary>A second button's text; with it the alert asks, and OnAction hears true for OK.</summary>
+        public string CancelText { get; set; }
+
+        public Action<bool> OnAction { get; set; }
+
         public AlertConfig SetTitle(string title)
         {
             Title = title;

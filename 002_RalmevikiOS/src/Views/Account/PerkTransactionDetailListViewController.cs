@@ -33,6 +33,9 @@ namespace Ralmevik.iOS.Views.Account
         public override void ViewDidLoad()
         {
             base.ViewDidLoad();
+
+            // Detail rows show touch effects no longer; reward rows keep them.
+            TableView.RemoveItemTouchEffects<PerkTransactionDetailCellViewModel>();
         }
 
     }

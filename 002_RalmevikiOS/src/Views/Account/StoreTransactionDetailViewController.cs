@@ -1,7 +1,7 @@
 using Foundation;
 using Ralmevik.Core.ViewModels.Account;
-using Ralmevik.Core.ViewModels.Cells.Account;
-using Ralmevik.Core.ViewModels.Cells.MyPool;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.iOS.Views.Cells;
 using Ralmevik.iOS.Tools.Extensions;
 using Ralmevik.iOS.Tools.Helpers;
 using System.Collections.Generic;
@@ -23,19 +23,18 @@ namespace Ralmevik.iOS.Views.Account
         {
             get
             {
-                yield return new CellMapping<StoreTransactionDetailSummaryViewModel>(nameof(StoreTransactionDetailSummaryViewModel), UINib.FromName(nameof(StoreTransactionDetailSummaryTableViewCell), NSBundle.MainBundle));
-                yield return new CellMapping<StoreTransactionItemCellViewModel>(nameof(StoreTransactionItemCellViewModel), UINib.FromName(nameof(StoreTransactionItemTableViewCell), NSBundle.MainBundle));
-                // The nothing-to-show key is paired with the item cell view model type.
-                yield return new CellMapping<StoreTransactionItemCellViewModel>(nameof(PerkNothingToShowCellViewModel), UINib.FromName(nameof(PerkNothingToShowTableViewCell), NSBundle.MainBundle));
-                yield return new CellMapping<StoreTransactionDetailHeaderCellViewModel>(nameof(StoreTransactionDetailHeaderCellViewModel), UINib.FromName(nameof(StoreTransactionDetailHeaderTableViewCell), NSBundle.MainBundle));
+                yield return new CellMapping<TransactionProductListCell>(nameof(TransactionProductListCell), UINib.FromName(nameof(TransactionProductListTableViewCell), NSBundle.MainBundle));
+                yield return new CellMapping<EmptyCellViewModel>(nameof(EmptyCellViewModel), UINib.FromName(nameof(EmptyTableViewCell), NSBundle.MainBundle));
+                yield return new CellMapping<EmptyStateCellViewModel>(nameof(EmptyStateCellViewModel), UINib.FromName(nameof(EmptyStateTableViewCell), NSBundle.MainBundle));
+                yield return new CellMapping<EmptyCellViewModel>("header", UINib.FromName(nameof(EmptyTableViewCell), NSBundle.MainBundle));
             }
         }
 
         public override void ViewDidLoad()
         {
             base.ViewDidLoad();
-            // The header row keeps no touch effect because it is not tappable.
-            TableView.RemoveItemTouchEffects<StoreTransactionDetailHeaderCellViewModel>();
+            // The header and footer spacer rows keep no touch effect because they are not tappable.
+            TableView.RemoveItemTouchEffects<EmptyCellViewModel>();
         }
     }
 }

@@ -3,8 +3,8 @@ using Foundation;
 using Ralmevik.Core.Constants;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels.Account;
-using Ralmevik.Core.ViewModels.Cells.Account;
-using Ralmevik.Core.ViewModels.Cells.MyPool;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.iOS.Views.Cells;
 using Ralmevik.iOS.Tools.Extensions;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
@@ -32,10 +32,10 @@ namespace Ralmevik.iOS.Views.Account
         {
             get
             {
-                yield return new CellMapping<PerkTransactionSummaryCellViewModel>(nameof(PerkTransactionSummaryCellViewModel), UINib.FromName(nameof(PerkTransactionSummaryTableViewCell), NSBundle.MainBundle));
-                yield return new CellMapping<PerkTransactionCellViewModel>(nameof(PerkTransactionCellViewModel), UINib.FromName(nameof(PerkTransactionTableViewCell), NSBundle.MainBundle));
+                yield return new CellMapping<StoreTransactionCellViewModel>(nameof(StoreTransactionCellViewModel), UINib.FromName(nameof(StoreTransactionTableViewCell), NSBundle.MainBundle));
+                yield return new CellMapping<PerksTransactionCellViewModel>(nameof(PerksTransactionCellViewModel), UINib.FromName(nameof(PerkTransactionTableViewCell), NSBundle.MainBundle));
                 // This row stands in for the transactions when there are none.
-                yield return new CellMapping<PerkNothingToShowCellViewModel>(nameof(PerkNothingToShowCellViewModel), UINib.FromName(nameof(PerkNothingToShowTableViewCell), NSBundle.MainBundle));
+                yield return new CellMapping<EmptyStateCellViewModel>(nameof(EmptyStateCellViewModel), UINib.FromName(nameof(EmptyStateTableViewCell), NSBundle.MainBundle));
             }
         }
 

@@ -44,6 +44,8 @@ namespace Ralmevik.iOS.Views.Account
         public override void ViewDidLoad()
         {
             base.ViewDidLoad();
+
+            TableView.RemoveItemTouchEffects<Ralmevik.Core.ViewModels.Cells.RoundedTextHeaderCellViewModel>();
         }
 
         public override void ViewWillAppear(bool animated)

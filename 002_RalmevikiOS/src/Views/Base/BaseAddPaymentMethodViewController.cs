@@ -22,13 +22,29 @@ using AVFoundation;
 using AudioToolbox;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Helpers;
+// The card form's rows under their names in Core and the cells that show them: the header, the
+// card number with its scan button, the expiry and the name on the card.
+using LeftLabelEntryRightButtonCellViewModel = Ralmevik.Core.ViewModels.Cells.EntryCardCellViewModel;
+using LeftLabelEntryRightButtonViewCell = Ralmevik.iOS.Views.Cells.EntryCardTableViewCell;
+using LeftLabelRightButtonCellViewModel = Ralmevik.Core.ViewModels.Cells.EntryCardCellViewModel;
+using LeftLabelRightButtonCell = Ralmevik.iOS.Views.Cells.EntryCardTableViewCell;
+using LeftLabelRightEntryCellViewModel = Ralmevik.Core.ViewModels.Cells.EntryCellViewModel;
+using LeftLabelRightEntryTableViewCell = Ralmevik.iOS.Views.Cells.EntryTableViewCell;
+using SingleLabelViewModel = Ralmevik.Core.ViewModels.Cells.TextHeaderCellViewModel;
+using SingleLabelTableViewCell = Ralmevik.iOS.Views.Cells.TextHeaderTableViewCell;
+using QuadCardEntryCellViewModel = Ralmevik.Core.ViewModels.Cells.EntryCardCellViewModel;
+using QuadCardEntryCell = Ralmevik.iOS.Views.Cells.EntryCardTableViewCell;
+using SingleLineEntryCellViewModel = Ralmevik.Core.ViewModels.Cells.EntryCellViewModel;
+using SingleLineEntryTableViewCell = Ralmevik.iOS.Views.Cells.EntryTableViewCell;
+using TripleEntryCellViewModel = Ralmevik.Core.ViewModels.Cells.EntryDatePickerCellViewModel;
+using TripleEntryCell = Ralmevik.iOS.Views.Cells.EntryDatePickerTableViewCell;
 
 namespace Ralmevik.iOS.Views.Base
 {
     /// <summary>
     /// Base for add-card screens; a card scan request opens a review screen filled from the scan.
     /// </summary>
-    public abstract class BaseAddPaymentMethodViewController<TViewModel> : BaseListViewController<TViewModel> where TViewModel : AddPaymentMethodViewModel
+    public abstract partial class BaseAddPaymentMethodViewController<TViewModel> : BaseListViewController<TViewModel> where TViewModel : AddPaymentMethodViewModel
     {
         private IMvxInteraction<CardScanArgs> _cardScan;
 
@@ -40,9 +56,19 @@ namespace Ralmevik.iOS.Views.Base
         {
             get
             {
-                // Core's card form rows (header, card number, expiry, name) are shown by the
-                // cells named after their view models.
-                yield break;
+                yield return new ViewModelToCellMapping<LeftLabelEntryRightButtonCellViewModel, LeftLabelEntryRightButtonViewCell>();
+
+                yield return new ViewModelToCellMapping<LeftLabelRightButtonCellViewModel, LeftLabelRightButtonCell>();
+
+                yield return new ViewModelToCellMapping<LeftLabelRightEntryCellViewModel, LeftLabelRightEntryTableViewCell>();
+
+                yield return new ViewModelToCellMapping<SingleLabelViewModel, SingleLabelTableViewCell>();
+
+                yield return new ViewModelToCellMapping<QuadCardEntryCellViewModel, QuadCardEntryCell>();
+
+                yield return new ViewModelToCellMapping<SingleLineEntryCellViewModel, SingleLineEntryTableViewCell>();
+
+                yield return new ViewModelToCellMapping<TripleEntryCellViewModel, TripleEntryCell>();
             }
         }
 
@@ -81,9 +107,18 @@ namespace Ralmevik.iOS.Views.Base
 
             _cardScan.Requested += (sender, args) =>
             {
-                // Core's scan request carries no card data and this device has no card
-                // scanner, so a scan ends as a cancelled one: the form keeps what was typed.
-                $"card scan requested; no scanner on this device".Log();
+                var info = new CardScanInformation()
+                {
+                    CardNumber = args.Value.CardNumber,
+                    Month = args.Value.ExipryMonth.ToString(),
+                    Year = args.Value.ExpiryPreGen13YearDigit == true ? String.Format("20{0}", args.Value.CopiedFormat.GetLast(2)) : args.Value.ExipryYear.ToString(),
+                    CVV = "000",
+                    Image = (UIImage)args.Value.CardImage
+                };
+
+                var cardScanViewModel = new CardScanViewModel(this, info);
+
+                ShowViewModel(cardScanViewModel);
             };
         }
     }

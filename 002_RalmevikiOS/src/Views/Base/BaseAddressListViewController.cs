@@ -16,6 +16,16 @@ using Ralmevik.Events.Messages.Misc;
 using Ralmevik.Core.ViewModels.Cells;
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.iOS.Converters;
+// The address book's rows under their names in Core and the cells that show them: a header, an
+// entry, an address with its edit button, and the loader at the end of a page.
+using SingleLabelViewModel = Ralmevik.Core.ViewModels.Cells.TextHeaderCellViewModel;
+using SingleLabelTableViewCell = Ralmevik.iOS.Views.Cells.TextHeaderTableViewCell;
+using LeftLabelRightEntryCellViewModel = Ralmevik.Core.ViewModels.Cells.EntryCellViewModel;
+using LeftLabelRightEntryTableViewCell = Ralmevik.iOS.Views.Cells.EntryTableViewCell;
+using LeftLabelRightButtonCellViewModel = Ralmevik.Core.ViewModels.Cells.AddressCellViewModel;
+using LeftLabelRightButtonCell = Ralmevik.iOS.Views.Cells.AddressTableViewCell;
+using CartLoaderCellViewModel = Ralmevik.Core.ViewModels.Cells.LoadMoreCellViewModel;
+using CartLoaderTableViewCell = Ralmevik.iOS.Views.Cells.LoadMoreTableViewCell;
 
 namespace Ralmevik.iOS.Views.Base
 {
@@ -31,9 +41,17 @@ namespace Ralmevik.iOS.Views.Base
         {
             get
             {
-                // Core's address book rows (addresses, load-more, the empty-state and error cells)
-                // are shown by the cells named after their view models.
+                // The empty-state and error cells are shown by the cells named after their view
+                // models.
                 yield return new ViewModelToCellMapping<AddressCellViewModel, AddressTableViewCell>();
+
+                yield return new ViewModelToCellMapping<SingleLabelViewModel, SingleLabelTableViewCell>();
+
+                yield return new ViewModelToCellMapping<LeftLabelRightEntryCellViewModel, LeftLabelRightEntryTableViewCell>();
+
+                yield return new ViewModelToCellMapping<LeftLabelRightButtonCellViewModel, LeftLabelRightButtonCell>();
+
+                yield return new ViewModelToCellMapping<CartLoaderCellViewModel, CartLoaderTableViewCell>();
             }
         }
 

@@ -16,14 +16,26 @@ namespace Ralmevik.iOS.Views.Cells
     public partial class CustomHorizontalSeparatorTableViewCell : BaseTableViewCell
     {
         /// <summary>
-        /// Separator row whose thickness comes from the cell model; side margins and a rounded
-        /// bottom are set through Margin and RoundBottom.
+        /// Separator row whose color, transparency, side margins, rounded bottom and thickness
+        /// come from the cell model.
         /// </summary>
         protected override void ApplyBindings()
         {
             var set = this.CreateBindingSet<CustomHorizontalSeparatorTableViewCell, CustomHorizontalSeparatorViewModel>();
 
-            // Core's separator gives only its thickness.
+            set.Bind(Background).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion(new BackgroundColorTypeConverter());
+
+            set.Bind(Background).For(v => v.Hidden).To(vm => vm.BackgroundTransparent).WithConversion(new BoolToHiddenConverter());
+
+            // Binds to the cell's default target property; the RoundBottom setter below only
+            // stores its value in isRoundBottom.
+            set.Bind(this).To(vm => vm.RoundBottom);
+
+            set.Bind(this)
+            .For("Margin")
+            .To(vm => vm.IsTableFooter);
+
+            // The separator's thickness.
             set.Bind(HeightConstraint).For(v => v.Constant).To(vm => vm.SeparatorHeight);
 
             // This checks isRoundBottom as it stands at this point. When it equals 1, the side

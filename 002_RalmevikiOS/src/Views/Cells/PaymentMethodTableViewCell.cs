@@ -46,6 +46,9 @@ namespace Ralmevik.iOS.Views.Cells
             DeleteOrEditButton.SetTitle(Strings.Delete, UIControlState.Normal);
             DeleteOrEditButton.Layer.BorderWidth = 1;
             DeleteOrEditButton.Layer.BorderColor = UIColor.Black.CGColor;
+            // The tag marks this button as the item button, so code reading the tag can tell it
+            // apart from a tap on the row itself.
+            DeleteOrEditButton.Tag = Indexes.ItemButton;
         }
 
         [Outlet]

@@ -19,6 +19,12 @@ namespace Ralmevik.iOS.Views.Cells
         public static readonly NSString Key = new NSString("PerkTransactionTableViewCell");
 
         #region Initialization
+        protected override void Setup()
+        {
+            // The false argument is passed through to AddShadow; its effect is set there.
+            Root.AddShadow(false);
+        }
+
         protected override void ApplyBindings()
         {
             this.ClearBindings();

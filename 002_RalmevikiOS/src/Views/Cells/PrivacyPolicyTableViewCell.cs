@@ -31,10 +31,20 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(ConditionsButton).To(vm => vm.TermsAndConditionCommand);
             set.Bind(policyButton).To(vm => vm.PrivacyPolicyCommand);
             set.Bind(PolicyLabel).To(vm => vm.PolicyText).OneWay();
+            // Whether the cell can be selected is decided by the view model through this binding.
+            set.Bind(this).For(x => x.Selectable).To(vm => vm.Selectable);
+            set.Bind(this).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion<StringToCGColorValueConverter>();
             set.Apply();
             ConditionsButton.SetTitle(Ralmevik.Core.Tools.Strings.App_Terms_and_Conditions, UIControlState.Normal);
             policyButton.SetTitle(Ralmevik.Core.Tools.Strings.Privacy_and_Security_Policies, UIControlState.Normal);
         }
+        /// <summary>A row that is not selectable shows no highlight when touched.</summary>
+        public bool Selectable
+        {
+            get => SelectionStyle != UITableViewCellSelectionStyle.None;
+            set => SelectionStyle = value ? UITableViewCellSelectionStyle.Default : UITableViewCellSelectionStyle.None;
+        }
+
         [Outlet]
         UIButton ConditionsButton { get; set; }
 

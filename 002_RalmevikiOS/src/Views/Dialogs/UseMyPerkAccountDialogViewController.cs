@@ -25,6 +25,7 @@ namespace Ralmevik.iOS.Views.Dialogs
 
         public UseMyPerkAccountDialogViewController()
         {
+            Init();
         }
 
         public UseMyPerkAccountDialogViewController(ObjCRuntime.NativeHandle handle) : base(handle) { }
@@ -41,9 +42,29 @@ namespace Ralmevik.iOS.Views.Dialogs
         }
         protected override void ApplyBindings()
         {
-            // Clears the placeholder label; the header texts are bound below.
+            // Clears the placeholder label before the header text is chosen.
             this.Context.Text = "";
-            DismissButton.SetTitle("Got it!", UIControlState.Normal);
+            // HeaderType picks the script the customer reads aloud. Values other than 1 or 2 leave
+            // the title and context labels as the nib set them.
+            switch (ViewModel.HeaderType)
+            {
+                case 1:
+                    {
+                        this.TitleLabel.Text = "First, present this code to an IXTEVIK associate";
+                        this.ContextLabel.Text = "Say: “I have points from my old Perk account and I’d like to add them to my new, updated Perks. Can you scan my code, and get my points from the old PerkPlus App? Then I’ll make sure I get the update, too.”";
+                    }
+                    break;
+                case 2:
+                    {
+                        this.TitleLabel.Text = "First, present this code to an IXTEVIK associate";
+                        this.ContextLabel.Text = "Say: “I have points from my old IXTEVIK PerkPlus account and I’d like to add them to my new Perks, which are the same as Myperks. Can you scan my code, and get my points from the old PerkPlus App?”";
+
+                    }
+                    break;
+                default:
+                    break;
+            }
+            DismissButton.Text = "Got it!";
 
             // Hides the close button from VoiceOver, so assistive users dismiss the dialog through
             // "Got it!" instead.

@@ -17,6 +17,7 @@ namespace Ralmevik.Core.Tools.Enums
         Decimal,
         Note,
         NoteNoCorrection,
-        TextNoCorrection
+        TextNoCorrection,
+        CapitalizeFirstLetter
     }
 }

@@ -13,6 +13,7 @@ using Ralmevik.DTO.Responses;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.SAL;
 using MvvmCross.Commands;
+using Product = Ralmevik.DTO.Salesforce.Product;
 
 namespace Ralmevik.Core.ViewModels.Account
 {
@@ -71,7 +72,7 @@ namespace Ralmevik.Core.ViewModels.Account
 								if (arg)
 								{
 									await NavigationService.CloseProgressHud();
-									await NavigationService.NavigateV2<BasketViewModel, Basket>(updatedBasket);
+									await NavigationService.Navigate<Checkout.CartViewModel>();
 								}
 							}
 						});
@@ -142,7 +143,7 @@ namespace Ralmevik.Core.ViewModels.Account
 								}
 							}
 							onProcessCompleted(false, 0);
-							await NavigationService.NavigateV2<BottomTabbedRouterViewModel, TabType>(TabType.Buy); 
+							await NavigationService.Navigate<Shop.ShopTabViewModel>();
 
 							IUserDialogsInstance userDialogsInstance = null;
 
@@ -178,7 +179,7 @@ namespace Ralmevik.Core.ViewModels.Account
 				await Utils.LogErrorAndReportToBugsnag(e);
 			}
 
-			ListItems = listItem;
+			ListItems = new System.Collections.ObjectModel.ObservableCollection<BaseCellViewModel>(listItem);
 		}
 	}
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Akavache;
+using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.Interfaces;
@@ -28,6 +29,17 @@ namespace Ralmevik.Core.ViewModels.Account
             get => _storeLocatorCommand;
         }
 
+        public StoreTransactionListViewModel(IAggregatedServices aggregatesServices, IStoreTransactionService apiManager) : base(aggregatesServices)
+        {
+            ApiManager = apiManager;
+            ViewTitle = Strings.Transaction_History;
+            _storeLocatorCommand = new MvxAsyncCommand(() => NavigationService.Navigate<StoreLocator.StoreLocatorTabViewModel>());
+            _noDataCellViewModel = new EmptyStateCellViewModel(Strings.No_Transactions_Title, Strings.No_Transactions_Subtitle,
+                Strings.Store_Locator, "img_emptypool", StoreLocatorCommand);
+        }
+
+        private IStoreTransactionService ApiManager { get; }
+
         public override async void ViewAppeared()
         {
             base.ViewAppeared();
@@ -39,7 +51,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
                 // Replaced cancellations are left out, so an account that has only those shows the
                 // no-data cell.
-                var transactionData = storeTransactionsResponses.value.Where(t => t.Type != AppConstant.CancellationReplaced).
+                var transactionData = storeTransactionsResponses.Transactions.Where(t => t.Type != AppConstant.CancellationReplaced).
                     OrderByDescending(r => r.CreatedDate);
 
                 var listItems = new List<BaseCellViewModel>();
@@ -60,7 +72,7 @@ namespace Ralmevik.Core.ViewModels.Account
                     listItems.Add(_noDataCellViewModel);
                 }
 
-                ListItems = listItems;
+                ListItems = new System.Collections.ObjectModel.ObservableCollection<BaseCellViewModel>(listItems);
             }
             catch (Exception e)
             {

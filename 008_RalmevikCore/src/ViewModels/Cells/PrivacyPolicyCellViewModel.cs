@@ -21,6 +21,12 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public IMvxCommand TermsAndConditionCommand { get; set; }
 
+        /// <summary>Whether a tap on the row selects it; the links are the buttons, so it does not.</summary>
+        public bool Selectable { get; set; }
+
+        /// <summary>The row's colour as a hex text ("#RRGGBB"); none keeps the layout's.</summary>
+        public string BackgroundColor { get; set; }
+
         public PrivacyPolicyCellViewModel(IMvxCommand privacyPolicyCommand, IMvxCommand termsAndConditionCommand)
         {
             PrivacyPolicyCommand = privacyPolicyCommand;

@@ -33,5 +33,11 @@ namespace Ralmevik.Core.ViewModels.Dialog
 
 
         private readonly Func<ProductItem, Task> _removeItemCallback;
+
+        /// <summary>The name of the product the dialog asks about.</summary>
+        public string ProductName => ProductItem?.ProductName;
+
+        /// <summary>Keeps the product: the dialog closes.</summary>
+        public IMvxAsyncCommand CloseCommand => OnClosedCommand;
     }
 }

@@ -148,6 +148,13 @@ namespace UIKit
 						sb.AppendLine ("---------------- presented ----------------");
 					Controller (sb, stack [i], 0);
 				}
+				// Views an app puts straight on the window (its own dialog overlays) show over the rest.
+				foreach (var over in window.Subviews) {
+					if (over == window.RootViewController?.View || over.Hidden || window.Presented.Any (p => p?.IsViewLoaded == true && p.View == over))
+						continue;
+					sb.AppendLine ("---------------- over the window ----------------");
+					Tree (sb, over, 0);
+				}
 			}
 			foreach (var alert in alerts.ToArray ())
 				AlertView (sb, alert);

@@ -92,6 +92,13 @@ namespace Ralmevik.Core.ViewModels.Account
         public const string thinkingOf = "Thinking of cancelling?";
         public const string wedLoveYouToStay = "We'd love you to stay. Tell us why you are leaving and we will see what we can do.";
         public const string cancelledSubscriptionPerks = "Cancelled subscription";
+
+        // The store transaction detail screen's texts.
+        public static string Ok => Tools.Strings.OK;
+        public static string Cancel => Tools.Strings.Cancel;
+        public static string addedtocart => Tools.Strings.Added_to_Cart;
+        public static string ViewBasketTitle => Tools.Strings.View_Cart;
+        public const string newOrderGotCreated = "The items of this purchase are in your cart.";
     }
 
     /// <summary>

@@ -22,6 +22,17 @@ namespace Ralmevik.iOS.DataSources
 		}
 
 		/// <summary>
+		/// Rows whose view model type the screen took the touch effect from do not highlight.
+		/// </summary>
+		public override UITableViewCell GetCell(UITableView tableView, NSIndexPath indexPath)
+		{
+			var cell = base.GetCell(tableView, indexPath);
+			if (!Ralmevik.iOS.Tools.Extensions.TableViewTouchEffectsExtensions.HasItemTouchEffects(tableView, GetItemAt(indexPath)))
+				cell.SelectionStyle = UITableViewCellSelectionStyle.None;
+			return cell;
+		}
+
+		/// <summary>
 		/// The cell of the first mapping whose cell view model type the item is, made from the
 		/// mapping's nib and reused under the cell type's full name.
 		/// </summary>
@@ -62,17 +73,6 @@ namespace Ralmevik.iOS.DataSources
 			}
 
 			return new UITableViewCell(UITableViewCellStyle.Default, nameof(UITableViewCell));
-		}
-
-		/// <summary>
-		/// A row whose cell model the screen took the touch effects from is not highlighted.
-		/// </summary>
-		public override UITableViewCell GetCell(UITableView tableView, NSIndexPath indexPath)
-		{
-			var cell = base.GetCell(tableView, indexPath);
-			if (!Ralmevik.iOS.Tools.Extensions.TableViewTouchEffectsExtensions.HasItemTouchEffects(tableView, GetItemAt(indexPath)))
-				cell.SelectionStyle = UITableViewCellSelectionStyle.None;
-			return cell;
 		}
 
 		/// <summary>

@@ -148,12 +148,12 @@ namespace UIKit
 						sb.AppendLine ("---------------- presented ----------------");
 					Controller (sb, stack [i], 0);
 				}
-				// Views the app puts straight on the window (its own overlays) show over the controllers.
-				foreach (var view in window.Subviews) {
-					if (view == window.RootViewController?.View || window.Presented.Any (p => p.IsViewLoaded && p.View == view))
+				// Views an app puts straight on the window (its own dialog overlays) show over the rest.
+				foreach (var over in window.Subviews) {
+					if (over == window.RootViewController?.View || over.Hidden || window.Presented.Any (p => p?.IsViewLoaded == true && p.View == over))
 						continue;
 					sb.AppendLine ("---------------- over the window ----------------");
-					Tree (sb, view, 0);
+					Tree (sb, over, 0);
 				}
 			}
 			foreach (var alert in alerts.ToArray ())

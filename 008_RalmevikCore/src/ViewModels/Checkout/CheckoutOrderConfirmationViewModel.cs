@@ -36,20 +36,26 @@ namespace Ralmevik.Core.ViewModels.Checkout
         IMvxAsyncCommand? _showRewardInfoAlert;
         private IRootStore _rootStore;
         bool bpg;
+
+        public CheckoutOrderConfirmationViewModel(IAggregatedServices services) : base(services)
+        {
+            _aggregatedServices = services;
+        }
+
         /// <inheritdoc />
         public IMvxAsyncCommand ButtonCommand => _buttonCommand ?? (_buttonCommand = new MvxAsyncCommand(async () =>
         {
             if (await RequestSession() == null)
                 return;
 
-            ShowingLoader = true;
+            IsBusy = true;
             // Checkout does not go on until the basket is validated. The loader is not switched
             // off here, so it stays visible while payment method selection opens.
             await _slingShot.Basket.ValidateBasket(_text);
 
             // Listeners of the basket are told about the change before the view is left.
             this.PublishMessage(new BasketUpdatedMessage(this));
-            await _navigationService.Navigate<CheckoutSelectPaymentMethodViewModel, Ralmevik.DTO.Salesforce.Order>(_order);
+            await NavigationService.Navigate<CheckoutSelectPaymentMethodViewModel, Ralmevik.DTO.Salesforce.Order>(_order);
         }));
 
         private async Task ProcessPoolRegistration()
@@ -69,7 +75,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                     {
                         // Guests have no user details to refresh, so they are asked about an
                         // account instead, with a null parameter.
-                        await _navigationService.Navigate<CheckoutAccountPromptViewModel, Tuple<string, Ralmevik.DTO.Salesforce.Order, bool>?>(null);
+                        await NavigationService.Navigate<CheckoutAccountPromptViewModel, Tuple<string, Ralmevik.DTO.Salesforce.Order, bool>?>(null);
                     }
                 }
             }
@@ -87,13 +93,13 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 // before the clear, so no state is lost.
                 foreach (var waterTestState in localWaterTestStates)
                 {
-                    var poolProfile = await _aggregatedServices.Pool.UploadTestState(waterTestState);
+                    var poolProfile = await _aggregatedServices.PoolProfileService.UploadTestState(waterTestState);
                     int id = 0;
 
                     // A profile is only flagged completed when TestedBy parses as an integer. Any
                     // other value just skips the flag.
                     if (int.TryParse(_appSettings.TestedBy, out id))
-                        await _aggregatedServices.Pool.FlagProfileCompleted(poolProfile, id);
+                        await _aggregatedServices.PoolProfileService.FlagProfileCompleted(poolProfile, id);
                 }
 
                 // Stored states are cleared only after every upload has returned, so the same
@@ -131,7 +137,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             if (await RequestSession() == null)
                 return;
 
-            await _navigationService.Close(this);
+            await NavigationService.Close(this);
         }));
 
         public IMvxAsyncCommand ShowRewardInfoAlert => _showRewardInfoAlert ?? (_showRewardInfoAlert = new MvxAsyncCommand(async () =>
@@ -139,7 +145,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             var alertConfig = new AlertConfig()
                 .SetMessage("On Order Value + Tax");
 
-            await UserDialogs.Instance.AlertAsync(alertConfig);
+            await UserDialogs.AlertAsync(alertConfig);
         }));
 
         /// <inheritdoc />
@@ -147,7 +153,6 @@ namespace Ralmevik.Core.ViewModels.Checkout
         {
             _order = parameter.Item2;
             bpg = parameter.Item3;
-            base.Prepare(parameter);
             // The reward value is formatted with the current culture's separators and two
             // decimals, so 12.5 shows as "12.50".
             _estimatedRewardValue = _appSettings.RewardDollars.ToString("N2");
@@ -159,16 +164,16 @@ namespace Ralmevik.Core.ViewModels.Checkout
                  {
                      // Anonymous checkouts cannot change delivery options, so tapping the address
                      // does nothing for them.
-                     return _order.IsAnonymousCheckout ? Task.CompletedTask : _navigationService.Navigate(new CheckoutDeliveryOptionsViewModel(), cartOnly: false);
+                     return _order.IsAnonymousCheckout ? Task.CompletedTask : NavigationService.Navigate(new CheckoutDeliveryOptionsViewModel(), cartOnly: false);
                  }));
 
             _paymentCell.Prepare(_order.PaymentMethod.ToPaymentMethodString());
         }
 
         /// <inheritdoc />
-        public override async Task LoadList()
+        protected override async Task ReloadDataAsync()
         {
-            ShowingLoader = true;
+            IsBusy = true;
 
             var result = new List<BaseCellViewModel>();
             result.Add(_topAlertCell);
@@ -184,7 +189,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
 
                 if (products != null)
                 {
-                    var product = products.FirstOrDefault(m => m.ProductCode == productItem.ProductCode);
+                    var product = products.FirstOrDefault(m => m.ProductId == productItem.ProductId);
                     // A product with no match in the list gives a null group, so that item keeps
                     // its product code as its name and has no water test keys.
                     var group = product == null ? null : TestGroups.FirstOrDefault(m => m.Test_Group_Id == product.TestGroupId);
@@ -216,10 +221,10 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 }
 
                 // The name falls back to the product code, then to an empty string.
-                cell.Prepare((name: productName ?? productItem.ProductCode ?? "",
-                price: productItem.UnitAmount,
+                cell.Prepare((name: productName ?? productItem.ProductId ?? "",
+                price: productItem.BasePrice,
                 quantity: productItem.Quantity,
-                imageName: $"{productItem.ProductCode}_{RemoteImageSize.List.ToRemoteString()}",
+                imageName: $"{productItem.ProductId}_{RemoteImageSize.List.ToRemoteString()}",
                  waterTestKeys,
                 bpg,
                  rewards: rewards,
@@ -240,7 +245,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             result.Add(_subscriptionAlertCell);
             result.Add(_importantAlertCell);
 
-            ListItems = result;
+            ListItems = result.ToObservableCollection();
 
             // Pool registration runs after the list is shown, and the loader stays on until it
             // finishes.
@@ -254,7 +259,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 _slingShot.BPGPool.ClearUserProfilesQueryCache();
             }
 
-            ShowingLoader = false;
+            IsBusy = false;
         }
     }
 }

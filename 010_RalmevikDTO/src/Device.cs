@@ -6,7 +6,7 @@ namespace Ralmevik.DTO
     /// All fields are strings on the wire, including dates, flags and ids; parsing is left to
     /// callers.
     /// </summary>
-    public class Device
+    public partial class Device
     {
         [JsonProperty("ID")]
         public string ID { set; get; }

@@ -6,6 +6,18 @@ namespace Ralmevik.Core.Interfaces
 	public enum AccuBlueError
 	{
         DataParsingFailed,
-        TestTimeout
+        TestTimeout,
+        CorruptedResult,
+        Unknown,
+        GainTestError,
+        LaserDetectError,
+        TestListError,
+        TestAborted,
+        PayloadTransferError,
+        PayloadSendTimeout,
+        CannotEncodePayload,
+        CannotPairWithDevice,
+        CannotConnectToDevice,
+        PayLoadToSmall
 	}
 }

@@ -9,7 +9,15 @@ namespace Ralmevik.Core.Interfaces
         Scanning = 1,
         Connecting = 2,
         Connected = 3,
-        WasConnected = 4
+        WasConnected = 4,
+        Idle = 5,
+        CalibrationStarting = 6,
+        CalibrationCanceled = 7,
+        CalibrationNotRequired = 8,
+        TestCompleted = 9,
+        Calibrating = 10,
+        Calibrated = 11,
+        PayloadSent = 12
     }
 
     /// <summary>

@@ -66,5 +66,35 @@ namespace Ralmevik.Core.Interfaces
         /// Runs the tester's leak-find test again.
         /// </summary>
         Task<AccuBlueTestStatus> TryLeakFindTestAsync();
+
+        /// <summary>
+        /// True once InitializeAccuBlue has looked for the tester.
+        /// </summary>
+        bool IsInitiated { get; }
+
+        /// <summary>
+        /// Looks for the tester.
+        /// </summary>
+        Task InitializeAccuBlue();
+
+        /// <summary>
+        /// True while the paired kit waits for its calibration.
+        /// </summary>
+        bool IsCalibrationRequired();
+
+        /// <summary>
+        /// The handler told about the calibration (registered like RegisterHandler).
+        /// </summary>
+        IAccuBlueStatusHandler StatusDelegate { get; set; }
+
+        /// <summary>
+        /// Starts calibrating the tester found by InitializeAccuBlue.
+        /// </summary>
+        void OnCalibrate();
+
+        /// <summary>
+        /// Stops a calibration that is under way.
+        /// </summary>
+        void CancelCalibration();
 	}
 }

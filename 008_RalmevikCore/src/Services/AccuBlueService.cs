@@ -121,6 +121,48 @@ namespace Ralmevik.Core.Services
                 UnprocessedResults.Enqueue(result);
         }
 
+        public bool IsInitiated { get; private set; }
+
+        public async Task InitializeAccuBlue()
+        {
+            Status = AccuBlueServiceStatus.Scanning;
+            _device = await FindDeviceAsync();
+            IsInitiated = true;
+            Status = _device != null ? AccuBlueServiceStatus.Connected : AccuBlueServiceStatus.Disconnected;
+        }
+
+        public bool IsCalibrationRequired() =>
+            Microsoft.Maui.Storage.Preferences.Get(Ralmevik.Core.Tools.PreferencesKeys.KitNeedsCalibration, false);
+
+        public IAccuBlueStatusHandler StatusDelegate
+        {
+            get => _handlers.LastOrDefault();
+            set => RegisterHandler(value);
+        }
+
+        /// <summary>
+        /// Calibration starts only on a connected tester; the device then reports its progress.
+        /// Without one the handlers get a TestAborted.
+        /// </summary>
+        public void OnCalibrate()
+        {
+            if (_device == null || Status != AccuBlueServiceStatus.Connected)
+            {
+                foreach (var handler in _handlers.ToList())
+                    handler.OnTestFailure(AccuBlueError.TestAborted);
+                return;
+            }
+            Status = AccuBlueServiceStatus.CalibrationStarting;
+            foreach (var handler in _handlers.ToList())
+                handler.OnProgressUpdate(0);
+        }
+
+        public void CancelCalibration()
+        {
+            if (Status == AccuBlueServiceStatus.CalibrationStarting)
+                Status = AccuBlueServiceStatus.CalibrationCanceled;
+        }
+
         private static async Task<IPeripheral> FindDeviceAsync()
         {
             var bleManager = ShinyHost.Resolve<IBleManager>();

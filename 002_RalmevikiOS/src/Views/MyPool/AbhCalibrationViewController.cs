@@ -11,6 +11,7 @@ using Ralmevik.iOS.Tools.Helpers.Interface;
 using Ralmevik.iOS.Tools.Helpers.Mapping;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Cells.MyPool;
+using MvvmCross.Binding.BindingContext;
 using UIKit;
 
 namespace Ralmevik.iOS.Views.MyPool;
@@ -20,7 +21,7 @@ namespace Ralmevik.iOS.Views.MyPool;
 /// </summary>
 [MvvmCross.Platforms.Ios.Presenters.Attributes.MvxModalPresentationAttribute(WrapInNavigationController = true)]
 [Register("AbhCalibrationViewController")]
-public class AbhCalibrationViewController : BaseListViewController<AbhCalibrationViewModel>
+public partial class AbhCalibrationViewController : BaseListViewController<AbhCalibrationViewModel>
 {
     /// <summary>
     /// Makes the base class use the steps outlet as its table.

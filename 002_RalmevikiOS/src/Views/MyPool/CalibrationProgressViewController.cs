@@ -13,7 +13,7 @@ namespace Ralmevik.iOS.Views.MyPool
 {
 	[MvxModalPresentation(WrapInNavigationController = true)]
 	[Register("CalibrationProgressViewController")]
-	public class CalibrationProgressViewController : BaseViewController<CalibrationProgressViewModel>
+	public partial class CalibrationProgressViewController : BaseViewController<CalibrationProgressViewModel>
 	{
 		#region Members
 
@@ -54,7 +54,7 @@ namespace Ralmevik.iOS.Views.MyPool
 
 			var set = this.CreateBindingSet();
 
-			set.Bind(InstrcutionLabel).To(o => o.Instruction);
+			set.Bind(InstrcutionLabel).To(o => o.CalibrationInstruction);
 
 			set.Apply();
 

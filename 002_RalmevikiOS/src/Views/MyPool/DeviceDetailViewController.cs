@@ -5,6 +5,9 @@ using Foundation;
 using Ralmevik.Core.ViewModels.Base;
 using Ralmevik.Core.ViewModels.MyPool;
 using Ralmevik.iOS.Cells;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.iOS.Views.Cells;
+using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.View.Base;
 using Microsoft.Extensions.Logging;
@@ -18,7 +21,7 @@ namespace Ralmevik.iOS.Views.MyPool
 	/// </summary>
 	[MvxModalPresentation(WrapInNavigationController = true, ModalPresentationStyle = UIModalPresentationStyle.FullScreen)]
 	[Register("DeviceDetailViewController")]
-	public class DeviceDetailViewController : BaseListViewController<DeviceDetailViewModel>
+	public partial class DeviceDetailViewController : BaseListViewController<DeviceDetailViewModel>
 	{
 		#region Fields
 

@@ -15,7 +15,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// Cell for one water-testing device; receives service status and progress callbacks and turns
     /// them into cell text, spinner and button state.
     /// </summary>
-    public class DeviceCollectionCellViewModel : BaseCellViewModel, IAccuBlueStatusHandler, IMark2TestStatusHandler
+    public partial class DeviceCollectionCellViewModel : BaseCellViewModel, IAccuBlueStatusHandler, IMark2TestStatusHandler
     {
         private Device _device;
         private IMvxAsyncCommand _waterTestCommand;

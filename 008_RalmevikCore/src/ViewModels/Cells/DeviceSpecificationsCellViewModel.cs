@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Drawing;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.DTO;
-using AccuBlue.Models;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -11,7 +10,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// Read-only list of a device's connection history, four rows per connection plus a trailing
     /// spacer row.
     /// </summary>
-    public class DeviceSpecificationsCellViewModel : BaseCellViewModel
+    public partial class DeviceSpecificationsCellViewModel : BaseCellViewModel
     {
         IAccuBlueService _accuBlueService;
         private Device _device;

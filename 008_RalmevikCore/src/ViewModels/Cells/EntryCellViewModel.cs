@@ -10,7 +10,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// Text entry cell with a title, a required marker, a length limit and two stages of
     /// validation: a FluentValidation rule, then an optional external check.
     /// </summary>
-    public class EntryCellViewModel : BaseCellViewModel
+    public partial class EntryCellViewModel : BaseCellViewModel
     {
         private readonly IValidator _validator;
         private readonly string _errorMessageText;

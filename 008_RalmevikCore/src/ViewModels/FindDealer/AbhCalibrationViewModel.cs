@@ -9,7 +9,7 @@ using Ralmevik.Core.Tools.Messages;
 
 namespace Ralmevik.Core.ViewModels.FindDealer
 {
-    public class AbhCalibrationViewModel : BaseListViewModel
+    public partial class AbhCalibrationViewModel : BaseListViewModel
     {
         private IAccuBlueService _accuBlueService;
         private bool _allStepsDone;

@@ -15,7 +15,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 	/// Receives calibration callbacks from the AccuBlue service once it is registered as its status
 	/// delegate in ViewCreated.
 	/// </summary>
-	public class CalibrationProgressViewModel : BaseListViewModel, IAccuBlueStatusHandler
+	public partial class CalibrationProgressViewModel : BaseListViewModel, IAccuBlueStatusHandler
 	{
 		private IAccuBlueService _accuBlueService;
 		public string CalibrationInstruction
@@ -91,7 +91,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 
 			// Closes the screen when the user logs out, so calibration does not continue for a
 			// signed-out user.
-			MessengerHub.Subscribe<UserLogoutMessage>((obj) =>
+			MessengerHub.Subscribe<Tools.Messages.LogoutMessage>((obj) =>
 			{
 				this.Close();
 			});

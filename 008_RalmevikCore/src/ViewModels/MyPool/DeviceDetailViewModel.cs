@@ -11,7 +11,7 @@ using Microsoft.Maui.Storage;
 
 namespace Ralmevik.Core.ViewModels.MyPool
 {
-	public class DeviceDetailViewModel : BaseListViewModel<Device>
+	public partial class DeviceDetailViewModel : BaseListViewModel<Device>
 	{
 		DeviceSpecificationsCellViewModel _deviceSpecifications;
 		private IMvxAsyncCommand _saveButtonCommand;
@@ -150,7 +150,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 						// zero.
 						if (device.DeviceId > 0)
 						{
-							var deviceIsActive = device.Active == true;
+							var deviceIsActive = device.IsActive == true;
 							if (!deviceIsActive)
 							{
 								var output = await ApiService.ActivateDevice(device.DeviceId);

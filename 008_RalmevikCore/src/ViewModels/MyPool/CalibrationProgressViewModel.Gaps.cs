@@ -1,0 +1,29 @@
+global using LocalizedTextSource = Ralmevik.Core.ViewModels.Shop.LocalizedTextSource;
+
+namespace Ralmevik.Core.ViewModels.MyPool
+{
+    // The members the calibration screen calls that the first commit declares nowhere.
+    public partial class CalibrationProgressViewModel
+    {
+        public CalibrationProgressViewModel(IAggregatedServices services) : base(services) { }
+
+        IMessageHub MessengerHub => Messenger;
+
+        void Close() => NavigationService.Close(this);
+
+        CalibrationCoreMethods CoreMethods => new CalibrationCoreMethods(NavigationService);
+
+        /// <summary>Test results are not this screen's: they stay queued for the test screens.</summary>
+        public bool OnResultsReceived(AccuBlueResult result) => false;
+
+        class CalibrationCoreMethods
+        {
+            readonly IMvxNavigationService _navigationService;
+
+            public CalibrationCoreMethods(IMvxNavigationService navigationService) => _navigationService = navigationService;
+
+            /// <summary>Closes the given screen.</summary>
+            public void RequestClose(IMvxViewModel viewModel) => _navigationService.Close(viewModel);
+        }
+    }
+}

@@ -13,7 +13,15 @@ namespace Ralmevik.Core.Interfaces
         NoCalibrationCodeGiven = 5,
         WaitingForCalibrationCode = 6,
         CalibrationSuccessful = 7,
-        DeviceBlueScanning = 8
+        DeviceBlueScanning = 8,
+        Idle = 9,
+        CalibrationStarting = 10,
+        CalibrationCanceled = 11,
+        CalibrationNotRequired = 12,
+        TestCompleted = 13,
+        Calibrating = 14,
+        Calibrated = 15,
+        PayloadSent = 16
     }
 
     /// <summary>

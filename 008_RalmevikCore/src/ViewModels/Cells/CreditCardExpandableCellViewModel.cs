@@ -424,9 +424,9 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         protected IMvxNavigationService NavigationService { get; }
 
-        public string EditButtonTitle => Common.Localizations.BUTTON_EDIT;
+        public string EditButtonTitle => Strings.Edit;
 
-        public string DeleteButtonTitle => Common.Localizations.BUTTON_DELETE;
+        public string DeleteButtonTitle => Strings.Delete;
 
         public CustomerPaymentInstrument PaymentInstrument
         {
@@ -476,10 +476,10 @@ namespace Ralmevik.Core.ViewModels.Cells
             paymentCard = new PaymentCard(
                             paymentInstrumentId,
                             paymentInstrument.PrimaryFlag,
-                            _paymentInstrument.CardNumber,
-                            _paymentInstrument.CardType,
-                            _paymentInstrument.ExpirationYear,
-                            _paymentInstrument.ExpirationMonth,
+                            _paymentInstrument.PaymentCard.MaskedNumber,
+                            _paymentInstrument.PaymentCard.CardType,
+                            _paymentInstrument.PaymentCard.ExpirationYear,
+                            _paymentInstrument.PaymentCard.ExpirationMonth,
                             _paymentInstrument.SecurityCode,
                             _aggregatedServices.Settings.CardFirstFour,
                             _aggregatedServices.Settings.CardLastFour,
@@ -499,32 +499,32 @@ namespace Ralmevik.Core.ViewModels.Cells
             // they are, and the child list may never be built.
             try
             {
-                string securityCodeLength = CardImageManager.CardTypeLookUp(_paymentInstrument.CardType);
+                string securityCodeLength = CardImageManager.CardTypeLookUp(_paymentInstrument.PaymentCard.CardType);
                 _securityCodeMaxLenght = CardImageManager.GetCardMaxcvvLength(securityCodeLength);
 
-                CardInformation cardInformation = CardImageManager.GetCardInformation(_paymentInstrument.CardType);
+                CardInformation cardInformation = CardImageManager.GetCardInformation(_paymentInstrument.PaymentCard.CardType);
                 _title = cardInformation?.CardDescription;
 
                 SetSelectionImage(Selected);
-                var LastDigits = _aggregatedServices.Settings.CardLastFour;
-                // Only the last four digits come from settings, shown after four masking stars.
+                var LastDigits = _paymentInstrument.PaymentCard.NumberLastDigits;
+                // Only the last four digits come from the card, shown after four masking stars.
                 // For example, 1234 becomes "⋆⋆⋆⋆1234".
                 var LastDigitsMasked = "⋆⋆⋆⋆" + LastDigits;
                 _cardNumber = $"{Common.Localizations.ACCOUNT_BILLING_CARD_REDACTED} {LastDigitsMasked}";
 
-                _cardImage = CardImageManager.GetCardImageUrl(_paymentInstrument.CardType);
-                string cardType = CardImageManager.GetCardDescription(_paymentInstrument.CardType); ;
+                _cardImage = _paymentInstrument.PaymentCard.CardType.GetCardImage();
+                string cardType = _paymentInstrument.PaymentCard.CardType.GetCardTitle(null); ;
                 _cardType = cardType;
 
-                string expirationMonth = _paymentInstrument.ExpirationMonth.ToString();
-                _expirationDate = $"{Common.Localizations.CHECKOUT_PAYMENT_EXP_DATE} {expirationMonth}/{_paymentInstrument.ExpirationYear}";
+                string expirationMonth = _paymentInstrument.PaymentCard.ExpirationMonth.ToString();
+                _expirationDate = $"{Strings.Expiration} {expirationMonth}/{_paymentInstrument.PaymentCard.ExpirationYear}";
 
                 // ShowExpiredDate is false for an expired card and true otherwise. HandleExpand
                 // relies on this inverted meaning.
-                if (paymentCard.GetExpired())
+                if (paymentCard.CreditCardExpired)
                 {
                     this.ShowExpiredDate = false;
-                    _title = "⚠ " + _title + Common.Localizations.BUTTON_EXPIRED;
+                    _title = "⚠ " + _title + Strings.Expired;
                 }
                 else
                 {
@@ -538,10 +538,10 @@ namespace Ralmevik.Core.ViewModels.Cells
                     // month 3 of 2027 gives "Mar 27", and a stored year of 27 stays 27.
                     if(paymentCard.CannotExpireInMonth()){
                         System.Globalization.DateTimeFormatInfo mfi = new System.Globalization.DateTimeFormatInfo();
-                        var monthName = mfi.GetAbbreviatedMonthName(_paymentInstrument.ExpirationMonth);
-                        var useShortYear = _paymentInstrument.ExpirationYear.ToString().Length == 4;
-                        var shortYear = _paymentInstrument.ExpirationYear - 2000;
-                        var year = useShortYear ? shortYear : _paymentInstrument.ExpirationYear;
+                        var monthName = mfi.GetAbbreviatedMonthName(_paymentInstrument.PaymentCard.ExpirationMonth);
+                        var useShortYear = _paymentInstrument.PaymentCard.ExpirationYear.ToString().Length == 4;
+                        var shortYear = _paymentInstrument.PaymentCard.ExpirationYear - 2000;
+                        var year = useShortYear ? shortYear : _paymentInstrument.PaymentCard.ExpirationYear;
 
                         ShowExpiryDate = true;
                         ErrorText = string.Format(Common.Localizations.CHECKOUT_ORDERREVIEW_CC_EXPIRY, $"{monthName} {year}");
@@ -570,7 +570,7 @@ namespace Ralmevik.Core.ViewModels.Cells
                     // The card number and expiry are refilled only if their text is non-null. The
                     // security code is always reset to the stored value.
                     if (_cardNumberEntry != null && _cardNumberEntry._text != null)
-                        _cardNumberEntry._text = _paymentInstrument.CardNumber;
+                        _cardNumberEntry._text = _paymentInstrument.PaymentCard.MaskedNumber;
                     if (_expirationDateEntry != null && _expirationDateEntry._text != null)
                         _expirationDateEntry._text = _expirationDate;
                     if (_securityCodeEntry != null)
@@ -650,17 +650,17 @@ namespace Ralmevik.Core.ViewModels.Cells
                 if (_paymentInstrument.SecurityCode != null)
                 {
 
-                    EntryCardCellViewModel entryCardCellViewModel = new EntryCardCellViewModel(Common.Localizations.CHECKOUT_ORDERREVIEW_CREDITCARDNUMBER)
+                    EntryCardCellViewModel entryCardCellViewModel = new EntryCardCellViewModel(Strings.CardNumber)
                     {
-                        _text = _paymentInstrument.CardNumber != null ? _paymentInstrument.CardNumber : "",
+                        _text = _paymentInstrument.PaymentCard.MaskedNumber != null ? _paymentInstrument.PaymentCard.MaskedNumber : "",
                         DisableEditText = true
                     };
                     _cardNumberEntry = entryCardCellViewModel;
                     _listItems.Add(entryCardCellViewModel);
 
-                    EntryDatePickerCellViewModel entryDatePickerCellViewModel = new EntryDatePickerCellViewModel(Common.Localizations.CHECKOUT_ORDERREVIEW_EXPIRATIONDATE)
+                    EntryDatePickerCellViewModel entryDatePickerCellViewModel = new EntryDatePickerCellViewModel(Strings.ExpirationDate)
                     {
-                        _text = _paymentInstrument.ExpirationMonth + "/" + _paymentInstrument.ExpirationYear,
+                        _text = _paymentInstrument.PaymentCard.ExpirationMonth + "/" + _paymentInstrument.PaymentCard.ExpirationYear,
                         DisableEditText = true
                     };
                     _expirationDateEntry = entryDatePickerCellViewModel;

@@ -13,8 +13,6 @@ using Ralmevik.Core.ViewModels.Checkout;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Dialog;
 using DotNetABHApi;
-using DotNetABHApi.Adapter;
-using GeoTimeZone;
 using Humanizer;
 using MonkeyCache.FileStore;
 using MvvmCross.Commands;
@@ -32,7 +30,6 @@ using MvvmCross;
 using DTODeliveryMethod = Ralmevik.DTO.Enums.DeliveryMethod;
 using Ralmevik.SAL;
 using MvvmCross.Base;
-using static Ralmevik.Core.Services.Providers.ABHApiService.CustomerService;
 using System.Net.Mail;
 
 namespace Ralmevik.Core.ViewModels.Checkout {
@@ -107,37 +104,37 @@ namespace Ralmevik.Core.ViewModels.Checkout {
 
         private string _subtotalTitle;
         public string SubtotalTitle {
-            set => SetPropertyOLD(ref _subtotalTitle, value);
+            set => SetProperty(ref _subtotalTitle, value);
         }
 
         private string _checkoutButtonTitle;
         public string CheckoutButtonTitle {
-            set => SetPropertyOLD(ref _checkoutButtonTitle, value);
+            set => SetProperty(ref _checkoutButtonTitle, value);
 
         }
         private bool _canCheckOut;
         public bool CanCheckOut {
-            set => SetPropertyOLD(ref _canCheckOut, value);
+            set => SetProperty(ref _canCheckOut, value);
 
         }
         private bool _canRedeem;
         public bool CanRedeem {
-            set => SetPropertyOLD(ref _canRedeem, value);
+            set => SetProperty(ref _canRedeem, value);
 
         }
         private bool _canRedeemABH;
         public bool CanRedeemABH {
-            set => SetPropertyOLD(ref _canRedeemABH, value);
+            set => SetProperty(ref _canRedeemABH, value);
 
         }
         private bool _canRedeemNonABH;
         public bool CanRedeemNonABH {
-            set => SetPropertyOLD(ref _canRedeemNonABH, value);
+            set => SetProperty(ref _canRedeemNonABH, value);
 
         }
         private string _subtotal;
         public string Subtotal {
-            set => SetPropertyOLD(ref _subtotal, value);
+            set => SetProperty(ref _subtotal, value);
         }
 
         private string _adjustedTotal;
@@ -150,6 +147,10 @@ namespace Ralmevik.Core.ViewModels.Checkout {
         }
         private readonly IModelState<CheckoutState> _checkoutState;
         #endregion - DTO Binding Properties -
+        public CheckoutPaymentViewModel(IAggregatedServices aggregatesServices, IModelState<CheckoutState> checkoutState) : base(aggregatesServices) {
+            _aggregatedServices = aggregatesServices;
+            _checkoutState = checkoutState;
+        }
         #region - Life cycle -
         private CheckoutStep _parameter;
         private Basket _initialBasket;
@@ -163,21 +164,20 @@ namespace Ralmevik.Core.ViewModels.Checkout {
         /// always reflect the server basket rather than state kept from an earlier visit.
         /// </summary>
         public override async void ViewAppearing() {
-            LoadingOverlayService.ShowLoadingOverlay();
+            UserDialogs.ShowLoading();
             _skipViewAppearingReload = false;
             base.ViewAppearing();
 
             // An empty or missing basket closes this presentation. Execution still continues below
             // it, so every later read of Basket must tolerate the basket being gone.
-            var basket = await BasketService.GetBasketAsync(shouldRefresh: true);
+            var basket = await BasketService.GetCurrentBasketAsync();
             if (basket == null || (basket.ProductItems?.Count() ?? 0) == 0) {
-                this.TopViewNavigationService.ClosePresentation(this);
+                this.NavigationService.Close(this);
             }
             else {
                 // The checkout state keeps its own copy of the basket. Later coupon checks read
-                // from this copy, while other checks use the Basket property, which calls
-                // BasketService.GetBasket() each time it is read.
-                this._checkoutState.Model.CurrentBasket = basket;
+                // from this copy, and so does the Basket property.
+                this._checkoutState.State.Basket = basket;
             }     
                 // Clears the entry cells every time the view appears, so no address or card entry
                 // cell from an earlier visit stays visible.
@@ -185,7 +185,7 @@ namespace Ralmevik.Core.ViewModels.Checkout {
             if (!this.isGuestCheckout) {
                 // Anonymous users in a non-guest checkout only get the login status cell. Subtotal
                 // and redeem flags are left as they were.
-                if (this.AuthenticationService.IsUserAnonymous()) {
+                if (!this.IsUserLoggedIn) {
                     this.GetLoginStatusCell();
                 }
                 else {
@@ -221,11 +221,11 @@ namespace Ralmevik.Core.ViewModels.Checkout {
 
                             // Only the first unbound coupon is examined. Any other unbound coupons
                             // have no effect on the redeem flags.
-                            if (_checkoutState.Model.CurrentBasket.CouponItems != null && _checkoutState.Model.CurrentBasket.CouponItems.Where(p => !p.IsBound).FirstOrDefault() != null) {
+                            if (_checkoutState.State.Basket.CouponItems != null && _checkoutState.State.Basket.CouponItems.Where(p => !p.IsBound).FirstOrDefault() != null) {
                                 // A case-insensitive match with the full-rewards coupon means
                                 // rewards are already applied. Redeeming is then switched off, and
                                 // the coupon code is re-checked against the club reward amount.
-                                if ((_checkoutState.Model.CurrentBasket.CouponItems.Where(p => !p.IsBound).FirstOrDefault().CouponCode).ToLower().Equals(Settings.ApplyFullRewardsPoints.ToLower())) {
+                                if ((_checkoutState.State.Basket.CouponItems.Where(p => !p.IsBound).FirstOrDefault().Code).ToLower().Equals(Settings.ApplyFullRewardsPoints.ToLower())) {
                                     CanRedeem = false;
                                     CouponCode = result.ClubReward;
                                     CheckCode();
@@ -270,14 +270,14 @@ namespace Ralmevik.Core.ViewModels.Checkout {
                 // Guest checkout uses the basket tender total directly, with no loyalty call, and
                 // copies it into AdjustedMerchandizeTotalPrice in the same way as the loyalty
                 // path.
-                Subtotal = CurrencyTools.FormattedUserFriendlyCurrency(Basket.TenderTotal);
-                Basket.AdjustedMerchandizeTotalPrice = Basket.TenderTotal;
+                Subtotal = $"${Basket.OrderTotal:F}";
+                Basket.AdjustedMerchandizeTotalPrice = Basket.OrderTotal;
 
                 SubtotalTitle = "Subtotal (" + Basket.ProductItems.Count().ToString() + (Basket.ProductItems.Count() > 1 ? " items)" : " item)");
                 CheckoutButtonTitle = "Place order";
-                CanCheckOut = Basket.TenderTotal >= 0 ? true : false;
+                CanCheckOut = Basket.OrderTotal >= 0 ? true : false;
                 if (Basket.CouponItems != null && Basket.CouponItems.Where(p => !p.IsBound).FirstOrDefault() != null) {
-                    if ((Basket.CouponItems.Where(p => !p.IsBound).FirstOrDefault().CouponCode).ToLower().Equals(Settings.ApplyFullRewardsPoints.ToLower())) {
+                    if ((Basket.CouponItems.Where(p => !p.IsBound).FirstOrDefault().Code).ToLower().Equals(Settings.ApplyFullRewardsPoints.ToLower())) {
                         CanRedeem = false;
                     }
                     else {
@@ -304,7 +304,7 @@ namespace Ralmevik.Core.ViewModels.Checkout {
             }
             // The overlay is hidden only at the end of this method. If any awaited call before
             // this point throws, the overlay stays on screen.
-            LoadingOverlayService.HideLoadingOverlay();
+            UserDialogs.HideLoading();
         }
 
         public void Prepare(CheckoutStep parameter) {
@@ -324,10 +324,10 @@ namespace Ralmevik.Core.ViewModels.Checkout {
             IsSavedCreditCardExists = false;
             if (_result != null) {
 
-                if (_result.CustomerPaymentInstruments != null) {
-                    if (_result.CustomerPaymentInstruments.Length > 0) {
+                if (_result.Data != null) {
+                    if (_result.Data.Count > 0) {
                         IsSavedCreditCardExists = true;
-                        _giftCards = _result.CustomerPaymentInstruments.ToList();
+                        _giftCards = _result.Data.ToList();
                         // Keeps only instruments whose payment method id, or whose card type
                         // mapped to a method id, equals Strings.CardName. An instrument matching
                         // either test is kept.
@@ -416,8 +416,13 @@ namespace Ralmevik.Core.ViewModels.Checkout {
 
 
         ReviewOrderCustomerInffoViewModel _contactCellViewModel;
-        public Basket Basket => BasketService.GetBasket();
+        public Basket Basket => _checkoutState.State.Basket;
         bool isLoggedUserHasPayment;
+        bool IsSavedCreditCardExists;
+        string orderTotalForEditCard;
+        bool isApplePaySupport;
+        bool GooglePaySelected;
+        bool isGuestCheckout => SessionProvider.IsGuestLoggedIn;
         bool isPayPalSelected;
         private PayPalApiService _payPaldotService;
         public static PayPalApiService.Order PayPalApiResponseData;
@@ -478,7 +483,7 @@ namespace Ralmevik.Core.ViewModels.Checkout {
 
         }
         private void addEditCreditEntries(int selectedIndex, CreditCardExpandableCellViewModel cardDetail) {
-            paymentInstrumentIdForEditCreditcard = cardDetail.PaymentInstrumentId;
+            paymentInstrumentIdForEditCreditcard = cardDetail.paymentInstrumentId;
             SubscriptionIdsForEditCreditcard = cardDetail.SubscriptionId;
             var creditCardExpandableListItem = creditCardExpandableCellView;
             // Toggles the checked and expanded state of the tapped card and collapses every other

@@ -97,6 +97,9 @@ namespace Ralmevik.SAL.Salesforce
             }
             catch (FlurlHttpException ex) when (ex.Call?.Exception is SALException mapped)
             {
+                // Refused credentials are a registered sign-in's failure, whatever session is stored.
+                if (mapped is UnauthorizedException unauthorized)
+                    unauthorized.AuthType = AuthTypeEnum.Registered;
                 throw mapped;
             }
 

@@ -18,7 +18,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// Builds the checkout review cell from the first shipment and the cart customer in the
     /// checkout state.
     /// </summary>
-    public class ReviewOrderCustomerInffoViewModel : BaseCellViewModel
+    public partial class ReviewOrderCustomerInffoViewModel : BaseCellViewModel
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public ReviewOrderCustomerInffoViewModel(IAggregatedServices services,
@@ -359,12 +359,12 @@ namespace Ralmevik.Core.ViewModels.Cells
             {
                 FirstName = !string.IsNullOrEmpty(customer.DefaultProfile.FirstName) ? customer.DefaultProfile.FirstName : "",
                 LastName = !string.IsNullOrEmpty(customer.DefaultProfile.LastName) ? customer.DefaultProfile.LastName : "",
-                PhoneNumber = !string.IsNullOrEmpty(customer.MobileNumber) ? customer.MobileNumber : ""
+                Phone = !string.IsNullOrEmpty(customer.MobileNumber) ? customer.MobileNumber : ""
             };
 
             // This reads the address without a null check, so a shipment with no address throws
             // here.
-            if (!_checkoutState.State.Order.Cart.Shipments[0].ShippingAddress.IsPickupMode)
+            if (!_checkoutState.State.Order.Cart.Shipments[0].IsPickupMode)
             {
                 AdditionalPickUpButtonVisibility = false;
                 AdditionalPickUpFormVisibility = false;

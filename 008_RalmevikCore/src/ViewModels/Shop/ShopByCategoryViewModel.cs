@@ -8,7 +8,7 @@ using System.Collections.ObjectModel;
 
 namespace Ralmevik.Core.ViewModels.Shop;
 
-public class ShopByCategoryViewModel : BaseHeaderTextWithFeatureListViewModel
+public partial class ShopByCategoryViewModel : BaseHeaderTextWithFeatureListViewModel
 {
     public ShopByCategoryViewModel(IAggregatedServices aggregatedServices) : base(aggregatedServices)
     {

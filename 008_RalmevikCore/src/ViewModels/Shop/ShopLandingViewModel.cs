@@ -382,7 +382,7 @@ namespace Ralmevik.Core.ViewModels.Shop
                     emails);
 
                 if (result == AppStrings.DialogContact)
-                    await NavigationService.Navigate<AskQuestionViewModel>();
+                    await NavigationService.Navigate<StoreLocator.StoreLocatorTabViewModel>();
             }
 
         }

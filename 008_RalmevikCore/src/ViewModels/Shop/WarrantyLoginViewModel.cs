@@ -18,7 +18,7 @@ namespace Ralmevik.Core.ViewModels.Shop
     /// <summary>
     /// Signs the customer in and routes them to warranty registration or to the trade program.
     /// </summary>
-    public class WarrantyLoginViewModel : BaseLoginViewModel
+    public partial class WarrantyLoginViewModel : BaseLoginViewModel
     {
         /// <summary>
         /// Nothing is sent when validation fails; only the error message is set.
@@ -58,7 +58,7 @@ namespace Ralmevik.Core.ViewModels.Shop
                                 HomeBaseParameters parameters = new HomeBaseParameters();
 
                                 await NavigationService.ChangePresentation(new ShowAsPresentationHint(true));
-                                await NavigationService.Navigate<WarrantyRegistrationViewModel, HomeBaseParameters>(parameters, default(MvxPresentationHint));
+                                await NavigationService.Navigate<WarrantyRegistrationViewModel, HomeBaseParameters>(parameters, default(IMvxBundle));
                                 // Removing the login screen after navigating means Back from the
                                 // next screen skips the login.
                                 await NavigationService.ChangePresentation(new RemoveViewModelFromBackStackHint(typeof(WarrantyLoginViewModel)));

@@ -21,7 +21,7 @@ namespace Ralmevik.iOS.Reusable;
 /// </summary>
 [System.ComponentModel.DesignTimeVisible(true)]
 [Register(nameof(WaterTestHistoryGraphView))]
-public class WaterTestHistoryGraphView : MvxView
+public partial class WaterTestHistoryGraphView : MvxView
 {
     private const int VERTICAL_GRID_COUNT = 6;
     private const int HORIZONTAL_GRID_COUNT = 3;

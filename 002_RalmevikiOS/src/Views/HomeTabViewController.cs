@@ -112,6 +112,8 @@ namespace Ralmevik.iOS.Views
                 yield return new CellMapping<DownloadVirtualColorMatchingGuideCellViewModel, DownloadVirtualColorMatchingGuideCell>();
                 yield return new CellMapping<TabPromptCellViewModel, TabPromptCell>();
                 yield return new CellMapping<SortByArrowCellViewModel, SortByArrowCell>();
+                yield return new CellMapping<Ralmevik.Core.ViewModels.Cells.HomeNoWaterTestHistoryCellViewModel, Ralmevik.iOS.Home.HomeNoWaterTestTableViewCell>();
+                yield return new CellMapping<Ralmevik.Core.ViewModels.Cells.HomeWelcomeHeaderCellViewModel, Ralmevik.iOS.Home.WelcomeHeaderTableViewCell>();
             }
         }
 

@@ -95,6 +95,7 @@ namespace Ralmevik.Core.Models
                         type.ToMvxColor(),
                         Colors.CYAGradientBeginColor, Colors.CYAGradientEndColor);
                     break;
+                case WaterTestType.CalciumHardness:
                 case WaterTestType.DissolvedSolids:
                     model = new ChemicalModel(type.ToTitle(),
                         type.ToAbbreviation(), range.Start, range.End,

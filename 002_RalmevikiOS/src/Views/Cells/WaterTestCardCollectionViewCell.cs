@@ -4,6 +4,7 @@ using Foundation;
 using Ralmevik.Core.Extensions;
 using Ralmevik.Core.Strings;
 using Ralmevik.Core.ViewModel.WaterTest;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Extensions;
 using Ralmevik.iOS.Resources;
@@ -17,7 +18,7 @@ using MvvmCross.Binding.BindingContext;
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
-    /// Collection cell for a water test summary card, bound to a CalloutItemViewModel; the drop
+    /// Collection cell for a water test summary card, bound to a WaterTestCardCellViewModel; the drop
     /// shadow comes from BaseCardCollectionViewCell.
     /// </summary>
     [Register("WaterTestCardCollectionViewCell")]
@@ -55,17 +56,18 @@ namespace Ralmevik.iOS.Views.Cells
         {
             base.ApplyBindings();
 
-            var set = CreateBindingSet<WaterTestCardCollectionViewCell, CalloutItemViewModel>();
+            var set = this.CreateBindingSet<WaterTestCardCollectionViewCell, WaterTestCardCellViewModel>();
 
             // Tapping anywhere on the card runs NavigateCommand.
             set.Bind(this).For(b => b.BindTapGesture()).To(vm => vm.NavigateCommand);
-            set.Bind(ColorBar).For("BackgroundColor").To(vm => vm.BackgroundCode);
-            set.Bind(IdealLabel).For("Text").To(vm => vm.Label);
+            set.Bind(ColorBar).For("BackgroundColor").To(vm => vm.WaterTestGraphVM.WaterTestTypeColor).WithConversion(new BackgroundCodeRiskColorValueConverter());
+            set.Bind(IdealLabel).For("Text").To(vm => vm.WaterTestGraphVM.IdealLabel);
             // The fallback of 0 is shown when the path cannot be resolved, such as when no view
             // model is attached yet.
-            set.Bind(MonthRangeLabel).For("Text").To(vm => vm.MonthHistory).WithFallback(0);
-            set.Bind(PoolIdLabel).For("Text").To(vm => vm.ResourceId).WithFallback(0);
-            set.Bind(TestTypeLabel).For("Text").To(vm => vm.Title);
+            set.Bind(MonthRangeLabel).For("Text").To(vm => vm.MonthRange).WithFallback(0);
+            set.Bind(PoolIdLabel).For("Text").To(vm => vm.PoolNameTitle).WithFallback(0);
+            set.Bind(TestTypeLabel).For("Text").To(vm => vm.WaterTestGraphVM.WaterTestTypeTitle);
+            set.Bind(WaterTestGraph).For("Source").To(vm => vm.WaterTestGraphVM);
 
             set.Apply();
         }
@@ -74,8 +76,8 @@ namespace Ralmevik.iOS.Views.Cells
 
         #region Private Methods
         /// <summary>
-        /// Disposes each outlet and clears it so a second call does nothing. StaticTitle and
-        /// WaterTestGraph are released but never bound here.
+        /// Disposes each outlet and clears it so a second call does nothing. StaticTitle is
+        /// released but never bound here.
         /// </summary>
         void ReleaseDesignerOutlets()
         {

@@ -2,12 +2,15 @@ using System;
 using UIKit;
 using Foundation;
 using Ralmevik.Core.ViewModel.WaterTest;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.Views.Base;
 using Ralmevik.iOS.Resources;
 using Ralmevik.Core.Extensions;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Extensions;
 using Prisatix.MAUI.Abstractions;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -59,20 +62,16 @@ namespace Ralmevik.iOS.Views.Cells
         {
             base.ApplyBindings();
 
-            var set = CreateBindingSet<WaterTestHistoryDateDropdownCollectionViewCell, MonthPickerViewModel>();
+            var set = this.CreateBindingSet<WaterTestHistoryDateDropdownCollectionViewCell, WaterTestHistoryDateDropdownCellViewModel>();
 
-            // Two tap bindings on this cell, one to ViewCommand and one to CloseCommand, target
-            // the same gesture binding.
-            set.Bind(this).For(v => v.BindTapGesture()).To(vm => vm.ViewCommand);
-            set.Bind(PickerButton).For("Title").To(vm => vm.SelectedItem.Value);
+            set.Bind(PickerButton).For("Title").To(vm => vm.DateText);
 
-            set.Bind(ViewTreatmentPlansButton).For(v => v.BindTouchUpInside()).To(vm => vm.LoadTreatmentPlanCommand);
-            set.Bind(this).For(v => v.BindTapGesture()).To(vm => vm.CloseCommand);
+            set.Bind(ViewTreatmentPlansButton).For(v => v.BindTouchUpInside()).To(vm => vm.ViewTreatmentPlansCommand);
+            set.Bind(ViewTreatmentPlansButton).For("Visible").To(vm => vm.ShowViewTreatmentsButton);
 
-            set.Bind(DateTextField).For(v => v.Datasource).To(vm => vm);
             // Shows the selected key in a format such as "Tue, March 5, 2024".
-            set.Bind(DateTextField).For(v => v.Text).To(vm => vm.SelectedItem.Key).WithConversion(dateConverter, "ddd, MMMM d, yyyy");
-            set.Bind(DateTextField).For(v => v.SelectedItem).To(vm => vm.SelectedItemChanged);
+            set.Bind(DateTextField).For(v => v.Text).To(vm => vm.SelectedDate).OneWay().WithConversion(dateConverter, "ddd, MMMM d, yyyy");
+            set.Bind(DateTextField).For(v => v.SelectedDate).To(vm => vm.SelectedDate);
 
             set.Apply();
         }

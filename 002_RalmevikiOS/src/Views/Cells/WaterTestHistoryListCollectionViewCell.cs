@@ -4,6 +4,8 @@ using Foundation;
 using Ralmevik.Core.Extensions;
 using Ralmevik.Core.Strings;
 using Ralmevik.Core.ViewModel.WaterTest;
+using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Plugin.Visibility;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Extensions;
 using Ralmevik.iOS.Resources;
@@ -58,21 +60,19 @@ namespace Ralmevik.iOS.Views.Cells
         {
             base.ApplyBindings();
 
-            var set = CreateBindingSet<WaterTestHistoryListCollectionViewCell, TestHistoryViewModel>();
+            var set = this.CreateBindingSet<WaterTestHistoryListCollectionViewCell, WaterTestCardCellViewModel>();
 
-            set.Bind(this).For(b => b.BindTapGesture()).To(vm => vm.SelectTestCommand);
-            set.Bind(ColorBar).For("BackgroundColor").To(vm => vm.ColorString);
-            set.Bind(WaterTestTypeLabel).For("Text").To(vm => vm.TestType);
+            set.Bind(this).For(b => b.BindTapGesture()).To(vm => vm.NavigateCommand);
+            set.Bind(ColorBar).For("BackgroundColor").To(vm => vm.WaterTestGraphVM.WaterTestTypeColor).WithConversion(new BackgroundCodeRiskColorValueConverter());
+            set.Bind(WaterTestTypeLabel).For("Text").To(vm => vm.WaterTestGraphVM.WaterTestTypeTitle);
             // The ideal icon and ideal label use the plain converter, and the not-ideal icon and
             // label use the reverse one, so exactly one of each pair is visible.
-            set.Bind(IdealIconView).For("Visibility").To(vm => vm.AreAllTestResultsIdeal).WithConversion(new BoolToVisibilityValueConverter());
-            set.Bind(NotIdealIconView).For("Visibility").To(vm => vm.AreAllTestResultsIdeal).WithConversion(new BoolToReverseVisibilityValueConverter());
-            set.Bind(IdealRangeLabel).For("Visibility").To(vm => vm.AreAllTestResultsIdeal).WithConversion(new BoolToVisibilityValueConverter());
-            set.Bind(NotIdealLabel).For("Visibility").To(vm => vm.AreAllTestResultsIdeal).WithConversion(new BoolToReverseVisibilityValueConverter());
-            // The graph receives both the data points and the all-ideal flag; the flag is bound
-            // after the source.
-            set.Bind(WaterTestGraph).For("Source").To(vm => vm.GraphItems);
-            set.Bind(WaterTestGraph).For("AreAllTestResultsIdeal").To(vm => vm.AreAllTestResultsIdeal);
+            set.Bind(IdealIconView).For("Visibility").To(vm => vm.AreAllTestResultsIdeal).WithConversion(new MvxVisibilityValueConverter());
+            set.Bind(NotIdealIconView).For("Visibility").To(vm => vm.AreAllTestResultsIdeal).WithConversion(new MvxInvertedVisibilityValueConverter());
+            set.Bind(IdealRangeLabel).For("Visibility").To(vm => vm.AreAllTestResultsIdeal).WithConversion(new MvxVisibilityValueConverter());
+            set.Bind(NotIdealLabel).For("Visibility").To(vm => vm.AreAllTestResultsIdeal).WithConversion(new MvxInvertedVisibilityValueConverter());
+            // The graph receives the month's graph: its ranges, labels and data points.
+            set.Bind(WaterTestGraph).For("Source").To(vm => vm.WaterTestGraphVM);
 
             set.Apply();
         }

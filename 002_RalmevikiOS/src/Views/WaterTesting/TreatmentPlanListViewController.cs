@@ -26,26 +26,13 @@ namespace Ralmevik.iOS.Views.WaterTesting
         {
             get
             {
-                yield return new CellMapping<PoolAndSpaChemicalManagerCellViewModel, PoolAndSpaChemicalManagerCell>();
-                yield return new CellMapping<TreatmentPlanCellViewModel, TreatmentPlanCell>();
-                yield return new CellMapping<TreatmentPlanContainerCellViewModel, TreatmentPlanContainerCell>();
-                yield return new CellMapping<PoolAndSpaOpenPoolProfileCellViewModel, PoolAndSpaOpenPoolProfileCell>();
-                yield return new CellMapping<WaterTestShareViewModel, WaterTestShare>();
-                yield return new CellMapping<HtmlInformationalCellViewModel, HtmlInformationalCell>();
-                yield return new CellMapping<HowTuCorrectCellViewModel, HowTuCorrectCell>();
+                // A plan of the month shows as an icon card (IconCardCellViewModel); the month
+                // picker (DateDropdownCellViewModel) finds its cell by name.
+                yield return new CellMapping<Ralmevik.Core.ViewModels.Cells.IconCardCellViewModel, Ralmevik.iOS.Views.Cells.IconCardTableViewCell>();
                 yield return new CellMapping<AnnouncementCellViewModel, AnnouncementCell>();
-                yield return new CellMapping<WaterTestNewBalanceCellViewModel, WaterTestNewBalanceCell>();
-                yield return new CellMapping<TreatmentDosageCellViewModel, TreatmentDosageCell>();
                 yield return new CellMapping<SwitchPoolProfileOptionsCellViewModel, SwitchPoolProfileOptionCell>();
-                yield return new CellMapping<PoolAndSpaViewAllCellViewModel, PoolAndSpaViewAllCell>();
-                yield return new CellMapping<PoolAndSpaViewAllHeaderCellViewModel, PoolAndSpaViewAllHeaderCell>();
                 yield return new CellMapping<DownloadVirtualColorMatchingGuideCellViewModel, DownloadVirtualColorMatchingGuideCell>();
-                yield return new CellMapping<PoolCareSpinGolfWhiteCellViewModel, PoolCareSpinGolfWhiteCell>();
-                yield return new CellMapping<PoolCareSpinGolfYellowCellViewModel, PoolCareSpinGolfYellowCell>();
-                yield return new CellMapping<PoolCareSpinGolfGreenCellViewModel, PoolCareSpinGolfGreenCell>();
-                yield return new CellMapping<AforeSubheadingWithBackgroundHeaderCellViewModel, AforeSubheadingWithBackgroundHeaderCell>();
                 yield return new CellMapping<AforeTextCellViewModel, AforeTextCell>();
-                yield return new CellMapping<AforeTextLinkCellViewModel, AforeTextLinkCell>();
             }
         }
 

@@ -18,6 +18,9 @@ using Ralmevik.iOS.Tools.Interfaces;
 using Foundation;
 using Ralmevik.iOS.Tools.Enums;
 using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.iOS.DataSources;
+using Ralmevik.iOS.Views.Cells;
 
 namespace Ralmevik.iOS.Views.WaterTesting;
 
@@ -27,7 +30,7 @@ namespace Ralmevik.iOS.Views.WaterTesting;
 /// </summary>
 [MvxModalPresentation(WrapInNavigationController = true)]
 [Register(nameof(WaterTestHistoryListViewController))]
-public class WaterTestHistoryListViewController : BaseViewController<WaterTestHistoryListViewModel>
+public partial class WaterTestHistoryListViewController : BaseViewController<WaterTestHistoryListViewModel>
 {
     private MvxUIRefreshControl _refreshControl;
     [Outlet]
@@ -40,21 +43,16 @@ public class WaterTestHistoryListViewController : BaseViewController<WaterTestHi
     {
         base.ViewDidLoad();
 
-        _viewModel.Title = "History";
+        _viewModel.ViewTitle = "History";
 
         // The history list is cleared each time the view loads, so no stale items show before the
         // refresh command repopulates it.
-        _viewModel.HistoryItems.Clear();
+        _viewModel.ListItems?.Clear();
 
         _refreshControl = new MvxUIRefreshControl();
 
-        CollectionView.RegisterNibForCell(WaterTestHistoryCollectionViewCell.Nib, WaterTestHistoryCollectionViewCell.Key);
-        CollectionView.RegisterNibForCell(WaterTestHistoryNoDataCollectionViewCell.Nib, WaterTestHistoryNoDataCollectionViewCell.Key);
-
-        CollectionView.RegisterNibForSupplementaryView(WaterTestHistoryHeader.Nib, UICollectionElementKindSection.Header, WaterTestHistoryHeader.Key);
-        // Two different nibs are registered for the same header kind; which one a section uses
-        // depends on the reuse key the cell factory asks for.
-        CollectionView.RegisterNibForSupplementaryView(RalmeVikwimClubCollectionViewCell.Nib, UICollectionElementKindSection.Header, RalmeVikwimClubCollectionViewCell.Key);
+        // The cells are registered by the source from its mappings; the month picker is a row of
+        // the list (WaterTestHistoryDateDropdownCellViewModel), not a section header.
         CollectionView.SetCollectionViewLayout(FlowLayout, false);
 
         CollectionView.RefreshControl = _refreshControl;
@@ -78,22 +76,29 @@ public class WaterTestHistoryListViewController : BaseViewController<WaterTestHi
         // Bindings need a view model; without one the method returns and the screen stays unbound.
         if (_viewModel is null) return;
 
+        base.ApplyBindings();
+
         var bindingSet = CreateBindingSet();
 
         // The spinner follows IsBusy one way, so it stops only when the view model clears IsBusy,
         // not when the user lets go.
         bindingSet.Bind(_refreshControl).For(v => v.IsRefreshing).To(vm => vm.IsBusy).OneWay();
-        bindingSet.Bind(_refreshControl).For(v => v.RefreshCommand).To(vm => vm.RefreshCommand).OneWay();
+        bindingSet.Bind(_refreshControl).For(v => v.RefreshCommand).To(vm => vm.ReloadCommand).OneWay();
 
-        // The collection controller reads the same HistoryItems instance that ViewDidLoad cleared,
-        // so it has to be created after that clear.
-        WaterTestHistoryCollectionViewController viewController = new WaterTestHistoryCollectionViewController(CollectionView, nameof(WaterTestHistoryCollectionViewCell))
+        // A test's card shows in the history list cell and the empty state in the empty-state
+        // cell; the month picker row finds its cell by name.
+        PolymorphicCollectionViewSource viewController = new PolymorphicCollectionViewSource(CollectionView)
         {
-            ItemsSource = _viewModel.HistoryItems,
-            CreateCollectionCell = _viewModel.CreateCollectionCell
+            Mappings = new ICellMapping[]
+            {
+                new CellMapping<WaterTestCardCellViewModel, WaterTestHistoryListCollectionViewCell>(),
+                new CellMapping<WaterTestHistoryEmptyStateViewModel, EmptyStateCollectionViewCell>(),
+            }
         };
+        CollectionView.Source = viewController;
 
-        bindingSet.Bind(viewController).To(vm => vm).OneWay();
+        bindingSet.Bind(viewController).For(v => v.ItemsSource).To(vm => vm.ListItems).OneWay();
+        bindingSet.Bind(viewController).For(v => v.SelectionChangedCommand).To(vm => vm.ItemSelectedCommand).OneWay();
         bindingSet.Apply();
     }
 

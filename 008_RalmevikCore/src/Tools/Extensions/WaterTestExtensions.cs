@@ -487,7 +487,8 @@ namespace Ralmevik.Core.Tools.Extensions
                 if (test.IsNumericTest())
                     continue;
 
-                foreach (var value in test.WaterTestValues)
+                // A blank test (no history yet) has no values, as in the overload above.
+                foreach (var value in test.WaterTestValues ?? new List<WaterTestValue>())
                 {
                     // Only the month is compared, not the year, so readings from the same month of
                     // another year also pass this filter.

@@ -48,7 +48,13 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
 
         public bool HandleSelection => IsTapEnabled;
+
+        /// <summary>Whether every reading the card's graph plots lies in the ideal range (true when there is none).</summary>
+        public bool AreAllTestResultsIdeal => WaterTestGraphVM?.DayValueList?.All(v => v.IsIdeal) ?? true;
         public Func<Task> OnCellSelected { get; }
+
+        /// <summary>The card's own tap: runs OnCellSelected when tapping is enabled.</summary>
+        public MvvmCross.Commands.IMvxAsyncCommand NavigateCommand => new MvvmCross.Commands.MvxAsyncCommand(() => HandleSelection ? OnCellSelected() : Task.CompletedTask);
 
         /// <summary>
         /// poolProfile must not be null, since its PoolName is read straight away.

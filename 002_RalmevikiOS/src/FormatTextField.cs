@@ -12,7 +12,7 @@ namespace Ralmevik.iOS;
 /// The registered name must match the class name used in storyboards and nibs.
 /// </summary>
 [Register("FormatTextField")]
-public class FormatTextField : UITextField, IUITextFieldDelegate
+public partial class FormatTextField : UITextField, IUITextFieldDelegate
 {
     public event EventHandler IsFocusedChanged;
 

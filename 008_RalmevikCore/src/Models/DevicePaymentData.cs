@@ -53,5 +53,15 @@ public class DevicePaymentData
             _transactionIdentifier = value;
         }
     }
+
+    private string _paymentNetwork;
+    private string _cryptogramStatus;
+    private string _paymentSignature;
+    private string _paymentPublicKeyHash;
+
+    public string PaymentNetwork { set => _paymentNetwork = value; }
+    public string CryptogramStatus { set => _cryptogramStatus = value; }
+    public string PaymentSignature { set => _paymentSignature = value; }
+    public string PaymentPublicKeyHash { set => _paymentPublicKeyHash = value; }
     #endregion
 }

@@ -30,5 +30,28 @@ namespace Ralmevik.Core.Models
         public string Data { get; set; } = null!;
         public string Signature { get; set; } = null!;
         public Header Header { get; set; } = null!;
+
+        /// <summary>
+        /// The wallet's payment data JSON as it comes from the device (version, data, signature and
+        /// header with its ephemeral key, key hash and transaction); empty gives null.
+        /// </summary>
+        public static implicit operator PaymentData(string json)
+        {
+            if (string.IsNullOrEmpty(json))
+                return null;
+            var token = Newtonsoft.Json.Linq.JObject.Parse(json);
+            return new PaymentData
+            {
+                Version = token["version"]?.ToString(),
+                Data = token["data"]?.ToString(),
+                Signature = token["signature"]?.ToString(),
+                Header = new Header
+                {
+                    PublicKey = token["header"]?["ephemeralPublicKey"]?.ToString(),
+                    KeyHash = token["header"]?["publicKeyHash"]?.ToString(),
+                    TransactionId = token["header"]?["transactionId"]?.ToString(),
+                },
+            };
+        }
     }
 }

@@ -11,6 +11,16 @@ namespace Ralmevik.DTO.Salesforce
         public string SecurityCode {get ; set; }
 
         /// <summary>
+        /// A device wallet payment: its transaction, the method's description, the token's signature
+        /// and network, and the encrypted payload.
+        /// </summary>
+        public string TransactionId { get; set; }
+        public string PaymentMethod { get; set; }
+        public string Signature { get; set; }
+        public string TokenPaymentNetwork { get; set; }
+        public PaymentDetail PaymentDetail { get; set; }
+
+        /// <summary>
         /// Copies the card's fields into a new request with the given code; throws if card is null.
         /// </summary>
         public static OrderPaymentCardRequest FromPaymentCardAndSecurityCode(PaymentCard card, string securityCode)

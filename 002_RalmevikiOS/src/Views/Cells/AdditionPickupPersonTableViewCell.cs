@@ -1,9 +1,12 @@
 using Foundation;
 using Ralmevik.DTO.Constants;
+using Ralmevik.DTO.MetaResponses;
 using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.ViewModel.Address;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
+using AdditionPickupFormViewModel = Ralmevik.Core.ViewModels.Cells.AdditionPickupPersonCellViewModel;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -20,6 +23,7 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         public bool AdditinalPickupViewVisibility
         {
+            get => AdditionalPickupViewHeightConstraint.Constant > 0;
             set
             {
                 AdditionalPickupViewHeightConstraint.Constant = value ? 192 : 0;
@@ -32,6 +36,7 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         public bool AdditionalPickupButtonVisibility
         {
+            get => AdditionalPickupButton.Hidden;
             set
             {
                 AdditionalPickupButtonHeightconstraint.Active = value ? false : true;
@@ -48,8 +53,8 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         protected override void Setup()
         {
-            AdditionalPickupFirstNameTextField.Font = FontHelper.SystemRegularFontWithSize(16);
-            AdditionalPickupLastNameTextField.Font = FontHelper.SystemRegularFontWithSize(16);
+            AdditionalPickupFirstNameTextField.Font = MetaConstants.MetropolisRegular16;
+            AdditionalPickupLastNameTextField.Font = MetaConstants.MetropolisRegular16;
         }
 
         /// <summary>
@@ -58,8 +63,17 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<AdditionPickupPersonTableViewCell, Ralmevik.Core.ViewModels.Cells.AdditionPickupPersonCellViewModel>();
-            set.Bind(MainView).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion(new MvvmCross.Plugin.Color.Platforms.Ios.MvxNativeColorValueConverter());
+            var set = this.CreateBindingSet<AdditionPickupPersonTableViewCell, AdditionPickupFormViewModel>();
+            set.Bind(MainView).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion(StringToUIColorValueConverter.Instance);
+            // These bind the layer color with a CGColor converter rather than the view's
+            // BackgroundColor.
+            set.Bind(AdditionalFirstNameView).For(v => v.Layer.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion(StringToCGColorValueConverter.Instance);
+            set.Bind(AdditionalPickupLastNameView).For(v => v.Layer.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion(StringToCGColorValueConverter.Instance);
+            set.Bind(AdditionalPickupFirstNameTextField).For(v => v.AttributedPlaceholder).To(vm => vm.FirstName).WithConversion(PlaceholderStingToAttributedStringValueConverter.Instance);
+            set.Bind(AdditionalPickupLastNameTextField).For(v => v.AttributedPlaceholder).To(vm => vm.LastName).WithConversion(PlaceholderStingToAttributedStringValueConverter.Instance);
+            set.Bind(AdditionalPickupFirstNameTextField).For(v => v.AttributedText).To(vm => vm.AdditionalpickupFirstName).WithConversion(StringToAttributedStringValueConverter.Instance);
+            set.Bind(AdditionalPickupLastNameTextField).For(v => v.AttributedText).To(vm => vm.AdditionalpickupLastName).WithConversion(StringToAttributedStringValueConverter.Instance);
+            set.Bind(AdditionalPickupButton).For(v => v.TintColor).To(vm => vm.HeaderTextColor).WithConversion(StringToUIColorValueConverter.Instance);
             // The names typed in the form go both ways; the button opens the form, then submits it.
             set.Bind(AdditionalPickupFirstNameTextField).To(vm => vm.AdditionalpickupFirstName);
             set.Bind(AdditionalPickupLastNameTextField).To(vm => vm.AdditionalpickupLastName);
@@ -67,8 +81,8 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(AdditionalPickupButton).To(vm => vm.AdditionalpickupCommand);
             // Binding to this cell passes the view model flags into the setters above on every
             // change.
-            set.Bind(this).For(nameof(AdditinalPickupViewVisibility)).To(vm => vm.AdditionalPickUpFormVisibility);
-            set.Bind(this).For(nameof(AdditionalPickupButtonVisibility)).To(vm => vm.AdditionalPickUpButtonVisibility);
+            set.Bind(this).For(v => v.AdditinalPickupViewVisibility).To(vm => vm.AdditionalPickUpFormVisibility);
+            set.Bind(this).For(v => v.AdditionalPickupButtonVisibility).To(vm => vm.AdditionalPickUpButtonVisibility);
             set.Apply();
             base.ApplyBindings();
         }

@@ -4,13 +4,13 @@ using Ralmevik.Core.ViewModels.Order;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.View.Base;
 using UIKit;
-using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
+using ShippingAddressViewModel = Ralmevik.Core.ViewModels.Cells.OrderSummaryAddressCellViewModel;
 
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
-    /// Address summary cell bound to an OrderSummaryAddressCellViewModel.
+    /// Address summary cell bound to a ShippingAddressViewModel.
     /// </summary>
     [Register("OrderSummaryAddressTableViewCell")]
     public class OrderSummaryAddressTableViewCell : BaseTableViewCell
@@ -25,7 +25,7 @@ namespace Ralmevik.iOS.Views.Cells
             {
                 if (value == 1)
                 {
-                    RootView.Layer.CornerRadius = BaseDimensions.BoxCornerRadius;
+                    RootView.Layer.CornerRadius = Style.ViewCornerRadMedium;
                     RootView.Layer.MaskedCorners = CoreAnimation.CACornerMask.MinXMinYCorner | CoreAnimation.CACornerMask.MaxXMinYCorner;
                 }
                 else
@@ -56,15 +56,24 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<OrderSummaryAddressTableViewCell, Ralmevik.Core.ViewModels.Cells.OrderSummaryAddressCellViewModel>();
-            set.Bind(EditAddressButton).To(vm => vm.EditAdressCommand);
-            set.Bind(EditAddressButton).For(v => v.BindTitle()).To(vm => vm.ButtonTitle);
-            set.Bind(AddressNameLabel).To(vm => vm.AddressName);
-            set.Bind(AddressLabel).To(vm => vm.Address);
-            set.Bind(CityStateZipLabel).To(vm => vm.CityStateZip);
-            // The title says which address this is (shipping or billing).
-            set.Bind(AddressTypeLabel).To(vm => vm.AddressTypeTitle);
-            set.Apply();
+            EditAddressButton.Bind(nameof(EditAddressButton.TouchUpInside),
+                nameof(ShippingAddressViewModel.EditAdressCommand));
+            // The button says whether the address is added or edited.
+            EditAddressButton.Bind(EditAddressButton.BindTitle(), nameof(ShippingAddressViewModel.ButtonTitle));
+
+            AddressNameLabel.Bind(nameof(AddressNameLabel.Text), nameof(ShippingAddressViewModel.AddressName));
+            AddressLabel.Bind(nameof(AddressLabel.Text), nameof(ShippingAddressViewModel.Address));
+            CityStateZipLabel.Bind(nameof(CityStateZipLabel.Text), nameof(ShippingAddressViewModel.CityStateZip));
+            // CategoryValue drives three properties at once: the text, the pill background and the
+            // border colour. All three change when the category changes.
+            AddressTypeLabel.Bind(nameof(AddressTypeLabel.Text),
+                nameof(ShippingAddressViewModel.AddressTypeTitle));
+            AddressTypeLabel.Bind(nameof(AddressTypeLabel.BackgroundColor),
+                nameof(ShippingAddressViewModel.AddressTypeTitle), new CartCategoryPillBackgroundColorValueConverter());
+            // The target name resolves to "BorderColor" on the label and not on its layer, because
+            // nameof keeps only the last identifier.
+            AddressTypeLabel.Bind(nameof(AddressTypeLabel.Layer.BorderColor),
+                nameof(ShippingAddressViewModel.AddressTypeTitle), new CartCategoryLabelBorderConverter());
         }
 
         private void ReleaseDesignerOutlets()

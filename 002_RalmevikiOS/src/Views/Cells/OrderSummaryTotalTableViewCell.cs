@@ -5,8 +5,8 @@ using Ralmevik.iOS.Infrastructure;
 using Ralmevik.iOS.View.Base;
 using MvvmCross;
 using MvvmCross.Binding.BindingContext;
-using MvvmCross.Platforms.Ios.Binding;
 using UIKit;
+using OrderCalculationViewModel = Ralmevik.Core.ViewModels.Cells.OrderSummaryTotalCellViewModel;
 
 namespace Ralmevik.iOS.Views.Cells;
 
@@ -28,20 +28,20 @@ public partial class OrderSummaryTotalTableViewCell : BaseTableViewCell
                 // A value of 1 rounds the top two corners, 2 rounds all four, and any other value,
                 // including 0, clears all four.
                 case 1:
-                    corners |= CoreAnimation.CACornerMask.MinXMinYCorner;
-                    corners |= CoreAnimation.CACornerMask.MaxXMinYCorner;
+                    corners = corners.Add(CoreAnimation.CACornerMask.MinXMinYCorner);
+                    corners = corners.Add(CoreAnimation.CACornerMask.MaxXMinYCorner);
                     break;
                 case 2:
-                    corners |= CoreAnimation.CACornerMask.MinXMinYCorner;
-                    corners |= CoreAnimation.CACornerMask.MaxXMinYCorner;
-                    corners |= CoreAnimation.CACornerMask.MinXMaxYCorner;
-                    corners |= CoreAnimation.CACornerMask.MaxXMaxYCorner;
+                    corners = corners.Add(CoreAnimation.CACornerMask.MinXMinYCorner);
+                    corners = corners.Add(CoreAnimation.CACornerMask.MaxXMinYCorner);
+                    corners = corners.Add(CoreAnimation.CACornerMask.MinXMaxYCorner);
+                    corners = corners.Add(CoreAnimation.CACornerMask.MaxXMaxYCorner);
                     break;
                 default:
-                    corners &= ~CoreAnimation.CACornerMask.MinXMinYCorner;
-                    corners &= ~CoreAnimation.CACornerMask.MaxXMinYCorner;
-                    corners &= ~CoreAnimation.CACornerMask.MinXMaxYCorner;
-                    corners &= ~CoreAnimation.CACornerMask.MaxXMaxYCorner;
+                    corners = corners.Remove(CoreAnimation.CACornerMask.MinXMinYCorner);
+                    corners = corners.Remove(CoreAnimation.CACornerMask.MaxXMinYCorner);
+                    corners = corners.Remove(CoreAnimation.CACornerMask.MinXMaxYCorner);
+                    corners = corners.Remove(CoreAnimation.CACornerMask.MaxXMaxYCorner);
                     break;
             }
 
@@ -50,7 +50,7 @@ public partial class OrderSummaryTotalTableViewCell : BaseTableViewCell
             RootView.Layer.MaskedCorners = corners;
             // Brought to the front after the change so the rounded RootView draws above its
             // siblings.
-            RootView.Superview?.BringSubviewToFront(RootView);
+            RootView.BringToFront();
         }
     }
 
@@ -60,9 +60,9 @@ public partial class OrderSummaryTotalTableViewCell : BaseTableViewCell
 
         // Deferred until a data context exists; the string "RoundBottom" must match the property
         // name above or the binding fails at runtime.
-        BindingContext.DelayBind(() =>
+        this.DelayBind(() =>
         {
-            this.CreateBinding(this).For("RoundBottom").To((Ralmevik.Core.ViewModels.Cells.OrderSummaryTotalCellViewModel vm) => vm.RoundBottom).Apply();
+            this.CreateBinding(this).For("RoundBottom").To((OrderCalculationViewModel vm) => vm.RoundBottom).Apply();
         });
     }
 
@@ -70,37 +70,53 @@ public partial class OrderSummaryTotalTableViewCell : BaseTableViewCell
     {
         base.ApplyBindings();
 
-        // Every row below reads from one OrderSummaryTotalCellViewModel, and nothing shows until
-        // Apply at the end. The credits, freight, remaining-balance, perks, promos and store
-        // pickup lines have no amount in this version's totals, so they stay hidden.
-        foreach (var unused in new UIView[] { ABHCreditsContainer, FreightChargesContainer, RemainingBalanceContainer, PoolPerksContainer, PromosContainer, StorePickupContainer })
-            unused.Hidden = true;
+        // Every row below reads from one OrderCalculationViewModel, and nothing shows until Apply
+        // at the end.
+        var productViewModelSet = this.CreateBindingSet<OrderSummaryTotalTableViewCell, OrderCalculationViewModel>();
+        productViewModelSet.BindVisibilityTraditional(SeperatorView, Converters.HalfSpaceFooterTextVisibility);
+        productViewModelSet.BindVisibilityTraditional(OrderSavingsContainer, Converters.CheckoutOrderSummaryOrderSavingsVisibility);
+        productViewModelSet.BindVisibilityTraditional(EstimatedRewardsWrapper, Converters.CheckoutOrderSummaryEstimatedRewardsVisibility);
+        productViewModelSet.BindVisibilityTraditional(ABHCreditsContainer, Converters.AbhCreditsVisibility);
+        productViewModelSet.BindVisibilityTraditional(FreightChargesContainer, Converters.IsFreightChargesAvailable);
+        productViewModelSet.BindVisibilityTraditional(GiftCardDiscountContainer, Converters.CheckoutOrderSummaryGiftCardTotalVisibility);
+        productViewModelSet.BindVisibilityTraditional(RemainingBalanceContainer, Converters.MoneCardApplyTotalVisibility);
+        productViewModelSet.BindVisibilityTraditional(PoolPerksContainer, Converters.CheckoutOrderSummaryPoolPerksVisibility);
+        productViewModelSet.BindVisibilityTraditional(PromosContainer, Converters.CheckoutOrderSummaryPromosVisibility);
+        productViewModelSet.BindVisibilityTraditional(ProductSavingsContainer, Converters.PaymentOrderProductSavingsVisibility);
+        productViewModelSet.BindVisibilityTraditional(ShippingContainer, Converters.IsDeliveryAvailable);
+        productViewModelSet.BindVisibilityTraditional(StorePickupContainer, Converters.PaymentOrderStorePickupVisibility);
+        productViewModelSet.BindVisibilityTraditional(ShippingDiscountContainer, Converters.PaymentOrderReductionVisibility);
+        // The sales tax, shipping and store pickup titles share one converter, so all three follow
+        // the same zero rule.
+        productViewModelSet.BindVisibilityTraditional(SalesTaxTitleLabel, Converters.ZeroToVisible);
+        productViewModelSet.BindVisibilityTraditional(ShippingTitleLabel, Converters.ZeroToVisible);
+        productViewModelSet.BindVisibilityTraditional(StorePickupTitleLabel, Converters.ZeroToVisible);
 
-        var productViewModelSet = this.CreateBindingSet<OrderSummaryTotalTableViewCell, Ralmevik.Core.ViewModels.Cells.OrderSummaryTotalCellViewModel>();
-        productViewModelSet.Bind(OrderSavingsContainer).For(v => v.BindVisible()).To(x => x.OrderDiscountVisible);
-        productViewModelSet.Bind(EstimatedRewardsWrapper).For(v => v.BindVisible()).To(x => x.ShowEstimatedRewards);
-        productViewModelSet.Bind(GiftCardDiscountContainer).For(v => v.BindVisible()).To(x => x.GiftCardDiscountVisible);
-        productViewModelSet.Bind(ProductSavingsContainer).For(v => v.BindVisible()).To(x => x.ProductSavingsVisible);
-        productViewModelSet.Bind(ShippingDiscountContainer).For(v => v.BindVisible()).To(x => x.ShippingDiscountVisible);
-        productViewModelSet.Bind(SubtotalTitleLabel).To(x => x.SubTotalTitle);
-        productViewModelSet.Bind(SubtotalLabel).To(x => x.SubTotal);
-        productViewModelSet.Bind(SalesTaxTitleLabel).To(x => x.SalesTaxTitle);
-        productViewModelSet.Bind(TaxLabel).To(x => x.SalesTax);
-        productViewModelSet.Bind(ShippingTitleLabel).To(x => x.ShippingTitle);
-        productViewModelSet.Bind(ShippingLabel).To(x => x.Shipping);
-        productViewModelSet.Bind(TotalTitleLabel).To(x => x.GrandTotalTitle);
-        productViewModelSet.Bind(TotalLabel).To(x => x.Total);
-        productViewModelSet.Bind(OrderDiscountTitle).To(x => x.OrderSavingsTitle);
-        productViewModelSet.Bind(OrderDiscountValue).To(x => x.OrderSavings);
-        productViewModelSet.Bind(TotalSavingsTitleLabel).To(x => x.ProductSavingsTitle);
-        productViewModelSet.Bind(TotalSavingsLabel).To(x => x.ProductSavings);
-        productViewModelSet.Bind(ShippingDiscountTitleLabel).To(x => x.ShippingDiscountTitle);
-        productViewModelSet.Bind(ShippingDiscountLabel).To(x => x.ShippingDiscount);
-        productViewModelSet.Bind(GiftCardDiscountTitle).To(x => x.GiftCardTitle);
-        productViewModelSet.Bind(GiftCardDiscountValue).To(x => x.GiftCardDiscount);
-        productViewModelSet.Bind(EstimatedRewardsTitle).To(x => x.RewardsTitle);
-        productViewModelSet.Bind(EstimatedRewardsValue).To(x => x.EstimatedRewardsValue);
-        productViewModelSet.Bind(RewardInfoButton).To(x => x.RewardInfoCommand);
+        productViewModelSet.BindTextTraditional(SubtotalLabel, Converters.PriceConverter, x => x.SubTotal);
+        productViewModelSet.BindTextTraditional(TaxLabel, Converters.PriceConverter, x => x.SalesTax);
+        productViewModelSet.BindTextTraditional(ShippingLabel, Converters.PriceConverter, x => x.Shipping);
+        productViewModelSet.BindTextTraditional(StorePickupLabel, Converters.PriceConverter, x => x.Shipping);
+        productViewModelSet.BindTextTraditional(FreightChargesLabel, Converters.PriceConverter, x => x.Shipping);
+        productViewModelSet.BindTextTraditional(TotalLabel, Converters.PriceConverter, x => x.Total);
+        productViewModelSet.BindTextTraditional(OrderDiscountValue, Converters.PriceConverter, x => x.OrderSavings);
+        productViewModelSet.BindTextTraditional(TotalSavingsLabel, Converters.PriceConverter, x => x.ProductSavings);
+        // PromosLabel and ShippingDiscountLabel both show ReductionPrice; which one is seen
+        // depends on their separate visibility converters.
+        productViewModelSet.BindTextTraditional(PromosLabel, Converters.PriceConverter, x => x.ShippingDiscount);
+        productViewModelSet.BindTextTraditional(ShippingDiscountLabel, Converters.PriceConverter, x => x.ShippingDiscount);
+        productViewModelSet.BindTextTraditional(PoolPerksLabel, Converters.PriceConverter, x => x.OrderSavings);
+        productViewModelSet.BindTextTraditional(ABHCreditsLabel, Converters.PriceConverter, x => x.GiftCardDiscount);
+        productViewModelSet.BindTextTraditional(GiftCardDiscountValue, Converters.PriceConverter, x => x.GiftCardDiscount);
+        productViewModelSet.BindTextTraditional(EstimatedRewardsValue, Converters.PriceConverter, x => x.EstimatedRewardsValue);
+        productViewModelSet.BindTextTraditional(RemainingBalanceValue, Converters.PriceConverter, x => x.Total);
+
+        // Uses a different converter from the other amounts, so the tax delivery line is formatted
+        // differently when it is zero.
+        productViewModelSet.BindTextTraditional(SalesTaxDeliveryLabel, Converters.ZeroFreeTextPrice, x => x.SalesTax);
+
+        productViewModelSet.BindCommand(this.RewardInfoButton, x => x.RewardInfoCommand);
+
+
         productViewModelSet.Apply();
     }
 }

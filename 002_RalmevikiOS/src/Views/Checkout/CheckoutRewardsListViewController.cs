@@ -6,7 +6,7 @@ using UIKit;
 
 namespace Ralmevik.iOS.Views.Checkout
 {
-    public class CheckoutRewardsListViewController : Ralmevik.iOS.View.Base.BaseListViewController<CheckoutRewardsListViewModel>
+    public partial class CheckoutRewardsListViewController : Ralmevik.iOS.View.Base.BaseListViewController<CheckoutRewardsListViewModel>
     {
         #region Ctor
         /// <summary>
@@ -19,8 +19,20 @@ namespace Ralmevik.iOS.Views.Checkout
             {
                 return new System.Collections.Generic.List<Ralmevik.iOS.Tools.Helpers.ICellMapping>
                 {
-                    // Each reward row (a CheckoutRewardsCellViewModel) is shown by the reward list cell.
-                    new CellMapping<Ralmevik.Core.ViewModels.Cells.RewardListCellViewModel, Ralmevik.iOS.Views.Cells.RewardListTableViewCell>()
+                    this.RewardsRegularHeader,
+                    this.RewardsSpecialHeader,
+                    this.WarrantyRegisterForm,
+                    this.RewardProductItem,
+                    this.CategoryHeaderAndDropdown,
+                    this.ButtonCell,
+                    this.CustomemrInfoFormCell,
+                    this.QuantityEditor,
+
+                    //adding AffirmOptions: 
+                    this.AffirmOptionsCell,
+
+                    //* sSurcharge Cell
+                    this.SurchargeCell                     
                 };
             }
         }

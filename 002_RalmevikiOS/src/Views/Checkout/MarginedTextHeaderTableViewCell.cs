@@ -1,16 +1,18 @@
 using Foundation;
 using Ralmevik.DTO.Constants;
+using Ralmevik.DTO.MetaResponses;
 using Ralmevik.iOS.View.Base;
-using Ralmevik.Core.ViewModels.Cells;
-using MvvmCross.Plugin.Color.Platforms.Ios;
+using Ralmevik.iOS.ViewModel.Checkout;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
+using Ralmevik.iOS.Views.Cells;
+using MarginedTextHeaderViewModel = Ralmevik.Core.ViewModels.Cells.MarginedTextHeaderCellViewModel;
 
 namespace Ralmevik.iOS.Views.Checkout
 {
     /// <summary>
     /// Table cell for a single header label whose text and colors all come from
-    /// MarginedTextHeaderCellViewModel.
+    /// MarginedTextHeaderViewModel.
     /// </summary>
     [Register("MarginedTextHeaderTableViewCell")]
     public class MarginedTextHeaderTableViewCell : BaseTableViewCell
@@ -25,10 +27,10 @@ namespace Ralmevik.iOS.Views.Checkout
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
-            var set = this.CreateBindingSet<MarginedTextHeaderTableViewCell, MarginedTextHeaderCellViewModel>();
+            var set = this.CreateBindingSet<MarginedTextHeaderTableViewCell, MarginedTextHeaderViewModel>();
             set.Bind(TextHeaderLabel).For(v => v.Text).To(vm => vm.HeaderText);
-            set.Bind(TextHeaderLabel).For(v => v.TextColor).To(vm => vm.TextColor).WithConversion(new MvxNativeColorValueConverter());
-            set.Bind(TextHeaderLabel).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion(new MvxNativeColorValueConverter());
+            set.Bind(TextHeaderLabel).For(v => v.TextColor).To(vm => vm.TextColor).WithConversion(StringToUIColorValueConverter.Instance);
+            set.Bind(TextHeaderLabel).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion(StringToUIColorValueConverter.Instance);
             set.Apply();
         }
 

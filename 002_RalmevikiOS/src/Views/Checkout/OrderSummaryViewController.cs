@@ -34,10 +34,10 @@ namespace Ralmevik.iOS.Views.Checkout
 {
     /// <summary>
     /// Order summary screen: binds totals and buttons, and acts as the delegate for the Apple Pay
-    /// sheet. This version's summary offers no Affirm checkout, so its Affirm button stays hidden.
+    /// sheet and for Affirm checkout.
     /// </summary>
     [Register(nameof(OrderSummaryViewController))]
-    public class OrderSummaryViewController : BaseListViewController<OrderSummaryViewModel>, IPKPaymentAuthorizationViewControllerDelegate, IAffirmCheckoutDelegate
+    public partial class OrderSummaryViewController : BaseListViewController<OrderSummaryViewModel>, IPKPaymentAuthorizationViewControllerDelegate, IAffirmCheckoutDelegate
     {
         #region Fields
 
@@ -45,20 +45,16 @@ namespace Ralmevik.iOS.Views.Checkout
 
         /// <summary>
         /// Set once Apple Pay hands over a token. It is cleared when authorization starts and again
-        /// once the token is handed to the view model.
+        /// after a failed order.
         /// </summary>
         private bool _didAuthorize;
+        private bool _didAuthorizeAffirm;
 
         /// <summary>
-        /// The view model's pending request for a device payment: answered with the token once
-        /// Apple Pay hands one over, or with null when the sheet closes without one.
+        /// The view model's pending request for a device payment: answered with null when the sheet
+        /// closes without a token, so the order being placed stops waiting.
         /// </summary>
         private PlatformPaymentAuthorizationArgs _authorizationArgs;
-
-        /// <summary>
-        /// What the open Apple Pay sheet shows, built from the basket when the sheet is requested.
-        /// </summary>
-        private OrderSummaryApplePayViewModel ApplePayViewModel { get; set; }
 
         #endregion
 
@@ -72,6 +68,9 @@ namespace Ralmevik.iOS.Views.Checkout
         /// </summary>
         public IMvxInteraction<PlatformPaymentAuthorizationArgs> AuthorizePayment { 
             set => value.Requested += AuthorizeApplePay;
+        }
+        public IMvxInteraction<PlatformPaymentAffirmAuthorizationArgs> AuthorizeAffirmPayment { 
+            set => value.Requested += AuthorizeAffirmPay;
         }
         public override IEnumerable<ICellMapping> ViewModelMappings => OrderSummaryViewMappings.Mappings;
 
@@ -97,7 +96,7 @@ namespace Ralmevik.iOS.Views.Checkout
             base.ViewDidLoad();
             _backButton = new CustomLeftCloseButton(delegate
             {
-                ViewModel.BackCommand.Execute();
+                ViewModel.GoBack();
             });
 
             NavigationItem.SetLeftBarButtonItems(new[] { _backButton }, false);
@@ -108,13 +107,20 @@ namespace Ralmevik.iOS.Views.Checkout
             AffirmPaymentButton.Layer.CornerRadius = 8;
             AffirmPaymentButton.ClipsToBounds = true;
 
-            // No Affirm checkout in this version: its button stays hidden.
-            AffirmPaymentButton.Hidden = true;
+            // Affirm starts disabled; the IsAvailable binding turns it on later.
+            AffirmHelper.Instance.SetIsEnabled(false);
         }
 
         public override void ViewWillAppear(bool animated)
         {
             base.ViewWillAppear(animated);
+            if(_viewModel.DigitalOrder)
+            {
+                // The UIColor components are 0–1 floats, so 255 is outside that range.
+                OrderSummaryTableView.BackgroundView.BackgroundColor= new UIColor(red: 255, green: 255, blue:255, alpha: 1);
+                AffirmHelper.Instance.CustomWidth = 200;
+                Footer.MakeColor(3);
+            }
         }
 
         protected override void ApplyBindings()
@@ -128,10 +134,18 @@ namespace Ralmevik.iOS.Views.Checkout
             set.Bind(PlaceOrderButton).For(v => v.BindVisible()).To(vm => vm.ShowStandardPaymentAnchorView);
             set.Bind(GrandTotalLabel).To(vm => vm.GrandTotal);
             set.Bind(this).For(nameof(AuthorizePayment)).To(vm => vm.AuthorizePaymentInPlatform);
+            set.Bind(this).For(nameof(AuthorizeAffirmPayment)).To(vm => vm.AuthorizeAffirmPayInteraction);
+            set.Bind(AffirmPaymentButton).To(vm => vm.AuthorizeAffirmCommand);
             // The device button places the order too: the view model then asks for the Apple Pay
             // token through AuthorizePayment.
             set.Bind(ApplePayButton).To(vm => vm.PlaceOrderButtonCommand);
-            set.Bind(ApplePayButton).For(v => v.BindVisible()).To(vm => vm.ShowDevicePaymentAnchorView);
+            set.Bind(ApplePayButton).For(v=>v.BindHidden()).To(vm => vm.ShowDevicePaymentAnchorView).WithConversion("BoolToVisibility");
+            set.Bind(AffirmPaymentButton).For(v => v.BindHidden()).To(vm => vm.IsAvailable).WithConversion("BoolToVisibility");
+            set.Bind(this).For(v => v.Title).To(vm => vm.AffirmMonthlyPayment).WithConversion("StringFor");
+            set.Bind(AffirmHelper.Instance).For(a => a.CustomWidth).To(vm => vm.AffirmCustomWidth);
+            set.Bind(AffirmHelper.Instance).For(a => a.BottomText).To(vm => vm.AffirmMonthlyPayment);
+            set.Bind(AffirmHelper.Instance).For(a => a.BindEligibilityImageName()).To(vm => vm.AffirmMonthlyPayment).WithConversion("AffirmUIImage");
+            set.Bind(AffirmHelper.Instance).For(v => v.SetIsEnabled()).To(vm => vm.IsAvailable).WithConversion("SetIsEnabled");
             set.Apply();
         }
 
@@ -139,7 +153,10 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             base.ViewDidAppear(animated);
 
-            // The view model reloads the basket itself each time the view appears.
+            // Initialize and UpdateCart run on every appearance, including returns from the
+            // payment sheet or the Affirm pages.
+            ViewModel.InitializeAffirmPaymentWithCardCheckout();
+            ViewModel.UpdateCart();
         }
 
 
@@ -150,19 +167,23 @@ namespace Ralmevik.iOS.Views.Checkout
         private void AuthorizeApplePay(object sender, MvxValueEventArgs<PlatformPaymentAuthorizationArgs> vargs)
         {
             _authorizationArgs = vargs.Value;
-
-            // Requests are answered without a token while the view model shows no device button.
-            if (ViewModel.ShowDevicePaymentAnchorView == false)
-            {
+            // Requests are ignored while the view model reports Apple Pay unavailable.
+            // They are answered without a token, so the order being placed stops waiting.
+            if (_viewModel.ShowDevicePaymentAnchorView == false)
                 _authorizationArgs.OnPlatformAuthorizationResult(null);
+            if (_viewModel.ShowDevicePaymentAnchorView == false)
                 return;
-            }
 
-            // Shipping information is asked for only when the basket has items to ship; a
-            // pickup-only basket gets the single store pickup method.
-            HandleApplePayAuthorization(ViewModel.Basket.HasShipItems());
+            HandleApplePayAuthorization(vargs.Value.NeedsShippingInfo);
         }
 
+        private void AuthorizeAffirmPay(object sender, MvxValueEventArgs<PlatformPaymentAffirmAuthorizationArgs> vargs)
+        {
+            if (_viewModel.IsAvailable == false)
+                return;
+            _viewModel.MarkOrderSummaryViewed();
+            HandleAffirmPayAuthorization();
+        }
 
         public void DidAuthorizePayment(PKPaymentAuthorizationViewController controller, PKPayment payment,
             Action<PKPaymentAuthorizationStatus> completion)
@@ -172,44 +193,47 @@ namespace Ralmevik.iOS.Views.Checkout
             // not an exception.
             var tokenData = string.IsNullOrEmpty(paymentDataJson) ? new JObject() : JObject.Parse(paymentDataJson);
 
+            var orderPaymentCardRequest = new OrderPaymentCardRequest();
+            orderPaymentCardRequest.TransactionId = payment.Token.TransactionIdentifier;
+            orderPaymentCardRequest.PaymentMethod = PlatformConstants.MasterCardDescription;
+            orderPaymentCardRequest.Signature = tokenData["signature"]?.ToString();
+            orderPaymentCardRequest.TokenPaymentNetwork = payment.Token.PaymentMethod.Network;
+            orderPaymentCardRequest.PaymentDetail = new PaymentDetail()
+            {
+                Data = tokenData["data"]?.ToString(),
+                Visa = new PaymentDetail.VisaPayment()
+                {
+                    PublicKeyHash = tokenData["header"]?["publicKeyHash"]?.ToString()
+                },
+            };
 
             // Marks a token as received before the order is placed.
             // PaymentAuthorizationViewControllerDidFinish checks this flag.
             _didAuthorize = true;
             controller.Dispose();
 
-            var deviceToken = new DevicePaymentToken()
+            var deviceToken = new DevicePaymentData()
             {
                 TransactionIdentifier = payment.Token.TransactionIdentifier,
-                PaymentData = new PaymentData
-                {
-                    Version = tokenData["version"]?.ToString(),
-                    Data = tokenData["data"]?.ToString(),
-                    Signature = tokenData["signature"]?.ToString(),
-                    Header = new Header
-                    {
-                        PublicKey = tokenData["header"]?["ephemeralPublicKey"]?.ToString(),
-                        KeyHash = tokenData["header"]?["publicKeyHash"]?.ToString(),
-                        TransactionId = tokenData["header"]?["transactionId"]?.ToString(),
-                    },
-                },
-                PaymentMethod = new Ralmevik.Core.Models.PaymentMethod
-                {
-                    DisplayName = payment.Token.PaymentMethod.DisplayName,
-                    Network = payment.Token.PaymentMethod.Network,
-                },
+                PaymentData = paymentDataJson,
+                PaymentNetwork = payment.Token.PaymentMethod.Network,
+                CryptogramStatus = tokenData["version"]?.ToString(),
+                PaymentSignature = tokenData["signature"]?.ToString(),
+                PaymentPublicKeyHash = tokenData["header"]?["publicKeyHash"]?.ToString(),
             };
 
-            // The view model places the order with the token and reports any failure itself, so
-            // the sheet is told the payment went through and the flag is cleared again. A token
-            // that no request was waiting for keeps the flag, and the finish handler alerts.
-            if (_authorizationArgs != null)
+            // The continuation runs off the main thread, so completion and error handling are sent
+            // back to it. Success is reported to the sheet whatever the order result; failures
+            // surface later through HandleAuthorizationStatusCompletion.
+            ViewModel.PlaceOrderWithApplePay(orderPaymentCardRequest).ContinueWith(t =>
             {
-                _authorizationArgs.OnPlatformAuthorizationResult(deviceToken);
-                _authorizationArgs = null;
-                _didAuthorize = false;
-            }
-            completion(PKPaymentAuthorizationStatus.Success);
+                InvokeOnMainThread(() =>
+                {
+                    HUDIndicator.Shared.Dismiss();
+                    completion(PKPaymentAuthorizationStatus.Success);
+                    HandleAuthorizationStatusCompletion();
+                });
+            });
         }
 
         [Export("paymentAuthorizationViewController:didSelectShippingMethod:handler:")]
@@ -219,16 +243,16 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             // With no grand-total item the sheet gets the current summary unchanged, and no
             // shipping cost is applied.
-            if (ApplePayViewModel.GrandTotalSummaryItem == null)
+            if (ViewModel.ApplePayViewModel.GrandTotalSummaryItem == null)
             {
-                completion(new PKPaymentRequestShippingMethodUpdate(ApplePayViewModel.PaymentSummaryItems));
+                completion(new PKPaymentRequestShippingMethodUpdate(ViewModel.ApplePayViewModel.PaymentSummaryItems));
                 return;
             }
 
-            ApplePayViewModel.ApplePayGrandTotal = await ApplePayViewModel.ApplyApplePayShippingMethod(
+            ViewModel.ApplePayViewModel.ApplePayGrandTotal = await ViewModel.ApplyApplePayShippingMethod(
                 shippingMethod.Identifier);
 
-            completion(new PKPaymentRequestShippingMethodUpdate(ApplePayViewModel.PaymentSummaryItems));
+            completion(new PKPaymentRequestShippingMethodUpdate(ViewModel.ApplePayViewModel.PaymentSummaryItems));
         }
 
         [Export("paymentAuthorizationViewController:didSelectShippingContact:completion:")]
@@ -236,7 +260,7 @@ namespace Ralmevik.iOS.Views.Checkout
             PKContact contact,
             PKPaymentShippingAddressSelected completion)
         {
-            var options = await ApplePayViewModel.ApplyApplePayAddressRequired(contact);
+            var options = await ViewModel.ApplyApplePayAddressRequired(contact);
 
             var status = PKPaymentAuthorizationStatus.Success;
 
@@ -246,12 +270,12 @@ namespace Ralmevik.iOS.Views.Checkout
                 status = PKPaymentAuthorizationStatus.InvalidShippingContact;
             completion(status,
                 options.Select(o => new PKShippingMethod() {Label = o.Name, Amount = NSDecimalNumber.Zero, Identifier = o.Id}).ToArray(),
-                ApplePayViewModel.PaymentSummaryItems);
+                ViewModel.ApplePayViewModel.PaymentSummaryItems);
         }
 
         /// <summary>
         /// The sheet is always dismissed. The alert appears only when a token was received and the
-        /// flag was not cleared by handing it to the view model.
+        /// flag was not cleared by a failed order.
         /// </summary>
         public void PaymentAuthorizationViewControllerDidFinish(PKPaymentAuthorizationViewController controller)
         {
@@ -266,8 +290,8 @@ namespace Ralmevik.iOS.Views.Checkout
 
             UIAlertView alert = new UIAlertView()
             {
-                Title = Ralmevik.Core.Tools.Strings.ApplePay,
-                Message = Ralmevik.Core.Tools.Strings.VerifyShippingAddress,
+                Title = StringsProvider.AppStrings._applePayErrorTitle,
+                Message = StringsProvider.AppStrings._applePayInvalidAddress,
             };
             alert.AddButton("OK");
             alert.Show();
@@ -278,18 +302,34 @@ namespace Ralmevik.iOS.Views.Checkout
             // Clears the flag left from any earlier attempt before a new authorization starts.
             _didAuthorize = false;
         }
+        private void HandleAffirmPayAuthorization()
+        {
+            try
+            {
+                // LoadCheckoutPage is called on the main thread.
+                InvokeOnMainThread(() =>
+                {
+                    _viewModel.AffirmHelperService.LoadCheckoutPage(ViewModel.AffirmCheckout.Checkout.CheckoutUrl);                    
+                });
+            }
+            catch (Exception exc)
+            {
+
+            }
+        }
 
         private void HandleApplePayAuthorization(bool needsShippingInfo)
         {
-            ApplePayViewModel = new OrderSummaryApplePayViewModel(ViewModel.Basket);
+            // Country, currency, merchant id and application data come from environment config; a
+            // missing key leaves that field null.
+            ViewModel.ApplePayViewModel = new OrderSummaryApplePayViewModel(ViewModel.Basket);
 
-            // The shop sells in the US; the currency is the basket's.
             var request = new PKPaymentRequest
             {
-                CountryCode = "US",
-                CurrencyCode = ViewModel.Basket?.Currency ?? "USD",
+                CountryCode = _loginManager.EnvAppConfig?.FirstOrDefault(x => x.ConfigKey == BrandingKey.APPLE_PAY_COUNTRY_CODE)?.ConfigValue,
+                CurrencyCode = _loginManager.EnvAppConfig?.FirstOrDefault(x => x.ConfigKey == BrandingKey.APPLE_PAY_CURRENCY_CODE)?.ConfigValue,
                 
-                MerchantIdentifier = "YOUR_APPLE_PAY_MERCHANT_ID",
+                MerchantIdentifier = _loginManager.EnvAppConfig?.FirstOrDefault(x => x.ConfigKey == BrandingKey.APPLE_PAY_MERCHANT_IDENTIFIER)?.ConfigValue,
 
                 SupportedNetworks = new[]
                 {
@@ -299,13 +339,15 @@ namespace Ralmevik.iOS.Views.Checkout
                     PKPaymentNetwork.Amex
                 },
                 MerchantCapabilities = PKMerchantCapability.ThreeDS,
+                ApplicationData =
+                    NSData.FromString(_loginManager.EnvAppConfig?.FirstOrDefault(x => x.ConfigKey == BrandingKey.APPLE_PAY_APPLICATION_DATA)?.ConfigValue),
 
-                PaymentSummaryItems = ApplePayViewModel.PaymentSummaryItems,
+                PaymentSummaryItems = ViewModel.ApplePayViewModel.PaymentSummaryItems,
                 RequiredShippingAddressFields = needsShippingInfo
                     ? PKAddressField.Name | PKAddressField.Email | PKAddressField.PostalAddress | PKAddressField.Phone
                     : PKAddressField.None,
                 ShippingType = needsShippingInfo ? PKShippingType.Shipping : PKShippingType.Delivery,
-                ShippingMethods = GetShippingMethods(needsShippingInfo, ApplePayViewModel.GetShippingOptions())
+                ShippingMethods = GetShippingMethods(needsShippingInfo, ViewModel.ApplePayViewModel.GetShippingOptions())
             };
             
 
@@ -329,7 +371,7 @@ namespace Ralmevik.iOS.Views.Checkout
                     UIAlertActionStyle.Cancel,
                     (obj) =>
                     {
-                        ViewModel.BackCommand.Execute();
+                        ViewModel.GoToCartCommand.Execute();
                     }));
 
                 alert.AddAction(UIAlertAction.Create(
@@ -337,7 +379,49 @@ namespace Ralmevik.iOS.Views.Checkout
                     UIAlertActionStyle.Default,
                     (obj) =>
                     {
-                        ViewModel.AddPaymentMethodButtonCommand.Execute();
+                        this._viewModel.BrowseProductCategoryCommand.Execute(new BrowseProductCategoryOptions() { CategoryName = Ralmevik.DTO.Constants.Network.PACK_A_POINT_CATEGORY_NAME, IsPop = false });
+                    }));
+                PresentViewController(alert, true, null);
+            }
+            );
+        }
+        private void ShowAffirmAuthorizationAlert()
+        {
+            _viewModel.MarkOrderSummaryViewed();
+            InvokeOnMainThread(() =>
+            {
+                var alert = UIAlertController.Create(
+                    "Ralmevik",
+                    "How would you like to pay with affirm?",
+                    UIAlertControllerStyle.Alert
+                );
+
+                alert.AddAction(UIAlertAction.Create(
+                    "Add card",
+                    UIAlertActionStyle.Cancel,
+                    (obj) =>
+                    {
+                        ExecuteOnBackground(() =>
+                        {
+                            _viewModel.CategoryOptions = new BrowseProductCategoryOptions() { CategoryName = Ralmevik.DTO.Constants.Network.PACK_A_POINT_CATEGORY_NAME, IsPop = false };
+                            InvokeOnMainThread(() =>
+                            {
+                                NavigationController.PushViewController(
+                                    new PackAPointViewController()
+                                    {
+                                        ViewModel = _viewModel,
+                                    },
+                                    true);
+                            });
+                        }, InvokeOnMainThread);
+                    }));
+
+                alert.AddAction(UIAlertAction.Create(
+                    "Pay with application",
+                    UIAlertActionStyle.Default,
+                    (obj) =>
+                    {
+                        ViewModel.InitializeAffirmPaymentWithCardCheckout();
                     }));
                 PresentViewController(alert, true, null);
             }
@@ -345,12 +429,40 @@ namespace Ralmevik.iOS.Views.Checkout
         }
         #endregion
         #region Affirm Delegate
+        /// <summary>
+        /// Affirm success: loads the receipt, then places the order with the token before the
+        /// Affirm page is closed. Task.WaitAll blocks the background worker, not the UI.
+        /// </summary>
+        public void Checkout(AffirmCheckoutViewController checkoutViewController, string checkoutToken)
+        {
+            Logger.LogTrace("AFFIRM :: Checkout");
+            HUDIndicator.Shared.Show();
+            ExecuteOnBackground(() =>
+            {
+                Task.WaitAll(Task.Run(async () =>
+                {
+                    // Set before any await, so it is already true while the order request runs.
+                    _didAuthorizeAffirm = true;
+                    await ViewModel.LoadReceipt();
+                    await ViewModel.PlaceOrderWithAffirm(checkoutToken);
+                    InvokeOnMainThread(() =>
+                    {
+                        checkoutViewController.DismissViewController(true, null);
+                        HUDIndicator.Shared.Dismiss();
+                    });
+                }));
+            }, InvokeOnMainThread);
+        }
+        public void VcnCheckout(UIViewController checkoutViewController, ValvoDor.AffirmCreditCard creditCard)
+        {
+            Logger.LogTrace($"AFFIRM :: VirtualCardNumber {ViewModel.AffirmCheckout.Checkout.Id}");
+        }
         public void CheckoutCancelled(UIViewController checkoutViewController)
         {
         }
         public void CheckoutCancelled(AffirmCheckoutViewController checkoutViewController, AffirmReasonCode reasonCode)
         {
-            reasonCode.ToString().Log();
+            LogDebug(reasonCode.ToNSString());
         }
 
         public void Checkout(AffirmCheckoutViewController checkoutViewController, NSError error)
@@ -358,7 +470,7 @@ namespace Ralmevik.iOS.Views.Checkout
         }
         public void DidFailWithError(AffirmBaseWebViewController webViewController, NSError error)
         {
-            error.LocalizedDescription.Log();
+            LogDebug(error.LocalizedDescription);
         }
         #endregion
         /// <summary>
@@ -374,9 +486,9 @@ namespace Ralmevik.iOS.Views.Checkout
                 {
                     new PKShippingMethod()
                     {
-                        Label = Ralmevik.Core.Tools.Strings.StorePickup,
+                        Label = DTO.Constants.ApplePay.STORE_PICKUP_TITLE,
                         Amount = NSDecimalNumber.Zero,
-                        Identifier = Ralmevik.DTO.Enums.DeliveryMethod.PickUpAtStore.ToString()
+                        Identifier = DTO.Constants.ApplePay.STORE_PICKUP_ID
                     }
                 };
             }
@@ -384,7 +496,9 @@ namespace Ralmevik.iOS.Views.Checkout
 
             var pkShippingMethods = shippingOptions.Select(shippingOption =>
             {
-                NSDecimalNumber pkdm = new NSDecimalNumber(shippingOption.Price.ToString(CultureInfo.InvariantCulture));
+                NSDecimalNumber pkdm = shippingOption.Price != null
+                    ? new NSDecimalNumber(((double) shippingOption.Price).ToString(CultureInfo.InvariantCulture))
+                    : NSDecimalNumber.Zero;
                 return new PKShippingMethod() {Label = shippingOption.Name, Amount = pkdm, Identifier = shippingOption.Id};
             }).ToArray();
 
@@ -463,6 +577,28 @@ namespace Ralmevik.iOS.Views.Checkout
                 set { _type = value; }
             }
         }
+
+        #region Helpers
+
+        void HandleAuthorizationStatusCompletion()
+        {            
+            // Runs only when an error response exists and the order is not marked successful. The
+            // error data must be JSON with a "message" field.
+            if (ViewModel.HttpErrorResponse != null && ViewModel.IsSuccessOrder != true)
+            {
+                var jObj = JObject.Parse(ViewModel.HttpErrorResponse.Data);
+                ViewModel.ResetOnFailedPlaceOrder();
+                var message = jObj["message"];
+                // Blocks the calling thread, here the main thread, for about 66 ms before showing
+                // the error.
+                new System.Threading.ManualResetEvent(false).WaitOne((int) TimeSpan.FromMilliseconds(66).TotalMilliseconds);
+                ViewModel.ShowPaymentError(message.ToString());
+                // Clears the flag so later payment attempts start from a clean state.
+                _didAuthorize = false;
+            }
+        }
+
+        #endregion
 
         #region Outlets
 

@@ -14,6 +14,11 @@ namespace Ralmevik.Core.Tools.Helpers
         public readonly Action<DevicePaymentToken> OnPlatformAuthorizationResult;
 
         /// <summary>
+        /// Set when the basket has items to ship, so the platform sheet asks for a shipping address.
+        /// </summary>
+        public bool NeedsShippingInfo { get; set; }
+
+        /// <summary>
         /// The callback is stored once and can not be replaced later.
         /// </summary>
         public PlatformPaymentAuthorizationArgs(Action<DevicePaymentToken> successCallback)

@@ -51,8 +51,8 @@ namespace Ralmevik.Core.ViewModels.Cells
                             else
                             {
                                 await _aggregatedServices.UserDialogs.AlertAsync(
-                                    Ralmevik.Core.Tools.Strings.Please_add_a_valid_order_contact,
-                                    Ralmevik.Core.Tools.Strings.PickupPerson
+                                    GetLanguageForSelectedKey("text_ShopCheckout_MessagesModal_AddAdditionalPickupPersonNameMessage"),
+                                    GetLanguageForSelectedKey("text_ShopCheckout_MessagesModal_AddAdditionalPickupPersonNameTitle")
                                 );
                             }
 
@@ -82,12 +82,26 @@ namespace Ralmevik.Core.ViewModels.Cells
         public bool AdditionalPickUpButtonVisibility { get => _additionalPickUpButtonVisibility; set => RaiseAndSetIfChanged(ref _additionalPickUpButtonVisibility, value); }
         public bool AdditionalPickUpFormVisibility { get => _additionalPickUpFormVisibility; set => RaiseAndSetIfChanged(ref _additionalPickUpFormVisibility, value); }
 
+        /// <summary>The add button's tint: the app's link blue.</summary>
+        public System.Drawing.Color HeaderTextColor => Ralmevik.Core.Tools.Constants.Colors.PeacockBlue;
+
         public string AdditionalPickupButtonTitle
         {
-            get => Ralmevik.Core.Tools.Strings.Add;
+            get => GetLanguageForSelectedKey("text_ShopCheckout_AdditionalPickupPerson_Add_Button");
         }
 
         public TaskCompletionSource<object> CloseCompletionSource { get; set; }
+
+        /// <summary>
+        /// The app's text for a checkout language key; a key without one reads as itself.
+        /// </summary>
+        private static string GetLanguageForSelectedKey(string key) => key switch
+        {
+            "text_ShopCheckout_MessagesModal_AddAdditionalPickupPersonNameMessage" => Ralmevik.Core.Tools.Strings.Please_add_a_valid_order_contact,
+            "text_ShopCheckout_MessagesModal_AddAdditionalPickupPersonNameTitle" => Ralmevik.Core.Tools.Strings.PickupPerson,
+            "text_ShopCheckout_AdditionalPickupPerson_Add_Button" => Ralmevik.Core.Tools.Strings.Add,
+            _ => key,
+        };
 
         public AdditionPickupPersonCellViewModel(
             IAggregatedServices services,

@@ -59,6 +59,12 @@ namespace Ralmevik.Core.ViewModels.Cells
             get => _applyCommand ?? (_applyCommand = new MvxAsyncCommand(DoApplyCode, CouponCodeIsValid));
         }
 
+        /// <summary>What a promo code may hold: letters, digits and dashes.</summary>
+        public static readonly string validationPattern = "^[A-Za-z0-9-]*$";
+
+        private PromoCodeApplyCommand _applyCodeOnEditCommand;
+        public PromoCodeApplyCommand ApplyCommand => _applyCodeOnEditCommand ?? (_applyCodeOnEditCommand = new PromoCodeApplyCommand(this));
+
         private bool _applyButtonEnabled;
         public bool ApplyButtonEnabled
         {

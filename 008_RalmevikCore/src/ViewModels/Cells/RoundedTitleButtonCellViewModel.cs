@@ -23,6 +23,17 @@ namespace Ralmevik.Core.ViewModels.Cells
             set => SetProperty(ref _showSeperator, value);
         }
 
+        /// <summary>The row's tint and the button's text in the app's link blue, on a clear button.</summary>
+        public System.Drawing.Color HeaderTextColor => Ralmevik.Core.Tools.Constants.Colors.PeacockBlue;
+        public System.Drawing.Color ButtonColor => Ralmevik.Core.Tools.Constants.Colors.PeacockBlue;
+        public System.Drawing.Color ButtonBackGroundColor => Ralmevik.Core.Tools.Constants.Colors.Clear;
+
+        /// <summary>
+        /// Read through the cell's inverse converter, so true shows the button: it holds while the
+        /// row offers its button (has a button title).
+        /// </summary>
+        public bool ButtonHidden => !string.IsNullOrEmpty(ButtonTitle);
+
         public RoundedTitleButtonCellViewModel(string title, string buttonTitle, Func<Task> onButtonClicked, bool showSeperator = true)
             : base(title, buttonTitle, onButtonClicked)
         {

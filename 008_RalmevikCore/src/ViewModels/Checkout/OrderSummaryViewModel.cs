@@ -30,7 +30,7 @@ using Order = Ralmevik.DTO.Salesforce.Order;
 
 namespace Ralmevik.Core.ViewModels.Checkout
 {
-    public class OrderSummaryViewModel : BaseListViewModel, ICheckoutViewModel
+    public partial class OrderSummaryViewModel : BaseListViewModel, ICheckoutViewModel
     {
         private const int _maxNumberOfGiftCardsAllowedPerOrder = 2;
 
@@ -128,6 +128,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             _storeId = SessionProvider.Session?.Customer.CDefaultPickupStore;
             TableBackgroundColor = Colors.LightGrayBackgroundColor;
             _checkoutState = checkoutState;
+            _authorizePaymentInPlatform.Requested += OnAuthorizePaymentRequested;
         }
 
         public override async Task Initialize()

@@ -25,23 +25,3 @@ namespace Ralmevik.iOS.Views.Cells
         protected override bool Convert(bool value, Type targetType, object parameter, CultureInfo culture) => value;
     }
 }
-
-namespace Ralmevik.iOS.Views.Cells
-{
-    /// <summary>
-    /// A hex colour text ("#RRGGBB" or "#AARRGGBB") as a view's colour; no text leaves the view's own.
-    /// </summary>
-    public class StringToCGColorValueConverter : IMvxValueConverter
-    {
-        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            if (!(value is string text) || string.IsNullOrWhiteSpace(text))
-                return MvxBindingConstant.DoNothing;
-            var hex = text.TrimStart('#');
-            var argb = uint.Parse(hex.Length == 6 ? "FF" + hex : hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
-            return System.Drawing.Color.FromArgb((int)argb).ToNativeColor();
-        }
-
-        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => MvxBindingConstant.DoNothing;
-    }
-}

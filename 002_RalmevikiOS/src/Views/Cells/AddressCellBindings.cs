@@ -78,14 +78,14 @@ namespace Ralmevik.iOS.Views.Cells
     }
 
     /// <summary>
-    /// The same colour as a layer's CGColor.
+    /// The same colour as a layer's CGColor, or as the view's colour where the target is a UIColor.
     /// </summary>
     public class StringToCGColorValueConverter : MvxValueConverter
     {
         public static readonly StringToCGColorValueConverter Instance = new StringToCGColorValueConverter();
 
         public override object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
-            => StringToUIColorValueConverter.ToUIColor(value)?.CGColor;
+            => targetType == typeof(UIColor) ? StringToUIColorValueConverter.ToUIColor(value) : StringToUIColorValueConverter.ToUIColor(value)?.CGColor;
     }
 
     /// <summary>

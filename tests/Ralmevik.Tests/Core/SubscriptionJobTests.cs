@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Ralmevik.Backend;
 using Ralmevik.Core.ViewModels.Account;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO.Enums;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.Tests.Backend;
@@ -12,7 +13,8 @@ namespace Ralmevik.Tests.Core
 {
     /// <summary>
     /// Job 25: subscriptions (autoship): pause, reactivate and skip one of the signed-in customer's
-    /// subscriptions through the subscription action screens, against the backend stand-in.
+    /// subscriptions through the subscription action screens, also as the detail screen opens them,
+    /// against the backend stand-in.
     /// </summary>
     [Collection("Backend")]
     public class SubscriptionJobTests
@@ -109,6 +111,53 @@ namespace Ralmevik.Tests.Core
             Assert.Contains(skip, app.Presenter.Stack);
             Assert.Single(app.Dialogs.Shown.Where(d => d.StartsWith("Confirm")));
             Assert.Equal(SubscriptionStatusEnum.Canceled, Held(email, subscription.SubscriptionId).Status);
+        }
+
+        [Fact]
+        public async Task The_detail_screen_pauses_its_subscription_through_the_pause_screen_and_shows_it_paused()
+        {
+            var app = CoreApp.Start();
+            var email = await app.SignedInCustomerAsync("autoship-detail");
+            var subscription = Subscribe(email);
+
+            var detail = await app.ShowAsync<SubscriptionDetailViewModel, SorSubscription>(subscription);
+            await CoreApp.WaitUntilAsync(() => detail.ListItems?.OfType<SubscriptionDetailCellViewModel>().Any() == true);
+            var row = detail.ListItems.OfType<SubscriptionDetailCellViewModel>().Single();
+            Assert.False(row.Paused);
+            Assert.Equal(RalmevikConstantStrings.PauseSubscription, row.ActionTitle);
+            Assert.Equal(subscription.Products.Count, row.Options.Count);
+
+            var tapped = row.ActionCommand.ExecuteAsync();
+            var pause = await app.TopAsync<SubscriptionPauseViewModel>();
+            await CoreApp.WaitUntilAsync(() => pause.Title != null);
+            await pause.ActionCommand.ExecuteAsync();
+            await tapped;
+
+            Assert.Same(detail, app.Presenter.Top);
+            var paused = detail.ListItems.OfType<SubscriptionDetailCellViewModel>().Single();
+            Assert.True(paused.Paused);
+            Assert.Equal(RalmevikConstantStrings.ReactivateSubscription, paused.ActionTitle);
+        }
+
+        [Fact]
+        public async Task Closing_the_cancel_screen_without_cancelling_leaves_the_subscription_as_it_was()
+        {
+            var app = CoreApp.Start();
+            var email = await app.SignedInCustomerAsync("autoship-detail-keep");
+            var subscription = Subscribe(email);
+
+            var detail = await app.ShowAsync<SubscriptionDetailViewModel, SorSubscription>(subscription);
+            await CoreApp.WaitUntilAsync(() => detail.ListItems?.OfType<SubscriptionDetailCellViewModel>().Any() == true);
+            var tapped = detail.ListItems.OfType<SubscriptionDetailCellViewModel>().Single().CancelCommand.ExecuteAsync();
+            var cancel = await app.TopAsync<SubscriptionCancelViewModel>();
+            await CoreApp.WaitUntilAsync(() => cancel.Title != null);
+            await cancel.CancelCommand.ExecuteAsync();
+            await tapped;
+
+            Assert.Same(detail, app.Presenter.Top);
+            var row = detail.ListItems.OfType<SubscriptionDetailCellViewModel>().Single();
+            Assert.False(row.CancellationScheduled);
+            Assert.NotEqual(SubscriptionStatusEnum.Canceled, row.SorSubscription.Status);
         }
     }
 }

@@ -2,6 +2,7 @@ using Ralmevik.DTO.Enums;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Ralmevik.DTO.Salesforce
 {
@@ -211,6 +212,33 @@ namespace Ralmevik.DTO.Salesforce
 
         [JsonProperty("c_storePickupContactPhone")]
         public string StorePickupPersonPhone { get; set; }
+
+        /// <summary>
+        /// Gift-card payments on the basket: the Clutch total is what its gift-certificate payment
+        /// instruments pay; ABH and non-ABH store cards are served as custom attributes (0 when absent).
+        /// </summary>
+        [JsonIgnore]
+        public double ClutchGiftTotal => PaymentInstruments?.Where(p => p.PaymentMethodId == PaymentMethodIdEnum.GiftCertificate).Sum(p => p.Amount) ?? 0;
+
+        [JsonProperty("c_abhGiftTotal")]
+        public double ABHGiftTotal { get; set; }
+
+        [JsonProperty("c_nonAbhGiftTotal")]
+        public double NonABHGiftTotal { get; set; }
+
+        /// <summary>
+        /// The merchandise total after the loyalty calculation; set by the client, never sent.
+        /// </summary>
+        [JsonIgnore]
+        public double AdjustedMerchandizeTotalPrice { get; set; }
+
+        /// <summary>True once a reward amount has been redeemed on the basket (a bound coupon).</summary>
+        [JsonIgnore]
+        public bool IsAmountAlreadyReedemed => CouponItems?.Any(c => c.IsBound) ?? false;
+
+        /// <summary>Points and rewards can be redeemed while no gift card pays part of the basket.</summary>
+        [JsonIgnore]
+        public bool IsUserRedemptionOfPointsAndRewardsPossible => ABHGiftTotal == 0 && ClutchGiftTotal == 0 && NonABHGiftTotal == 0;
 
         /// <summary>
         /// Copies only perk codes and pickup contacts. Totals, items, payment data and the shipping

@@ -20,6 +20,10 @@ namespace Ralmevik.DTO.Salesforce
         [JsonProperty("c_perkCoupon")]
         public bool IsPerkCoupon { get; set; }
 
+        /// <summary>True once the coupon is bound to a price adjustment (its discount is applied).</summary>
+        [JsonProperty("c_bound")]
+        public bool IsBound { get; set; }
+
 
         public bool Equals(CouponItem other)
         {

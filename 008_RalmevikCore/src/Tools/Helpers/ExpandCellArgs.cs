@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Ralmevik.Core.Tools.Helpers
 {
@@ -23,6 +25,21 @@ namespace Ralmevik.Core.Tools.Helpers
         {
             Index = index;
             UpdateCell = updateCell;
+        }
+
+        /// <summary>The list's cells and the child cells to show under them (none collapses).</summary>
+        public IEnumerable<Ralmevik.Core.ViewModels.Cells.BaseCellViewModel> Items { get; private set; }
+
+        public IEnumerable<Ralmevik.Core.ViewModels.Cells.BaseCellViewModel> Children { get; private set; }
+
+        /// <summary>
+        /// Shows the children under the list's cells, or takes them away when there are none.
+        /// </summary>
+        public ExpandCellArgs(IEnumerable<Ralmevik.Core.ViewModels.Cells.BaseCellViewModel> items, IEnumerable<Ralmevik.Core.ViewModels.Cells.BaseCellViewModel> children)
+            : base(null, children != null && children.Any())
+        {
+            Items = items;
+            Children = children;
         }
     }
 }

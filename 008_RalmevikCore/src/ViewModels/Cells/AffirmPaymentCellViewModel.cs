@@ -25,5 +25,11 @@ namespace Ralmevik.Core.ViewModels.Cells
             : base(paymentInstrument, deleteCardFunction, isSelectedPaymentMethod, selectedPaymentmethodVisible)
         {
         }
+
+        /// <summary>The Affirm option checkout lists: choosing it runs the checkout command.</summary>
+        public AffirmPaymentCellViewModel(Ralmevik.DTO.Salesforce.CustomerPaymentInstrument paymentInstrument, IMvxAsyncCommand checkoutCommand)
+            : this(paymentInstrument, _ => checkoutCommand.ExecuteAsync(), _ => false, false)
+        {
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
@@ -590,6 +591,27 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             SetSelected(!_isSelected);
             SetSelectionImage(_isSelected);
+        }
+
+        /// <summary>The card is the chosen payment (checkout's card list toggles it).</summary>
+        public bool IsChecked
+        {
+            get => _isSelected;
+            set => SetSelected(value);
+        }
+
+        /// <summary>Subscriptions this card pays, kept with the card being edited.</summary>
+        public string SubscriptionId { get; set; }
+
+        /// <summary>
+        /// Shows the card's child rows under its row at index: children gives how many rows each
+        /// child group takes; the entry rows are built first if they are not there yet.
+        /// </summary>
+        public void UpdateChildren(int index, int[] children)
+        {
+            SetPropertyValues();
+            ItemCount = Math.Min(_listItems?.Count ?? 0, children?.Sum() ?? 0);
+            IsExpanded = ItemCount > 0;
         }
 
         public bool IsExpired

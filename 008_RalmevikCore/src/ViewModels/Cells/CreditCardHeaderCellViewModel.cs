@@ -69,5 +69,18 @@ namespace Ralmevik.Core.ViewModels.Cells
             _isSelected = isSelected;
             ShowSelectedImage = isSelected;
         }
+
+        /// <summary>The header's new-card option is the chosen payment.</summary>
+        public bool IsChecked
+        {
+            get => _isSelected;
+            set => SetSelected(value);
+        }
+
+        /// <summary>The new-card entries show under the header.</summary>
+        public bool IsExpanded { get; set; }
+
+        /// <summary>The header shows the plus sign to add a new card.</summary>
+        public bool IsAdd { get; set; }
     }
 }

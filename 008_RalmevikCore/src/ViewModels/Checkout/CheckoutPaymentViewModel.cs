@@ -328,10 +328,8 @@ namespace Ralmevik.Core.ViewModels.Checkout {
                     if (_result.Data.Count > 0) {
                         IsSavedCreditCardExists = true;
                         _giftCards = _result.Data.ToList();
-                        // Keeps only instruments whose payment method id, or whose card type
-                        // mapped to a method id, equals Strings.CardName. An instrument matching
-                        // either test is kept.
-                        _giftCards = _giftCards.Where(x => x.PaymentMethodId == Strings.CardName || PaymentTools.MapDisplayNameToPaymentMethodId(x.CreditCardType) == Strings.CardName).ToList();
+                        // Keeps only the credit-card instruments.
+                        _giftCards = _giftCards.Where(x => x.PaymentMethodId == DTO.Enums.PaymentMethodIdEnum.CreditCard).ToList();
                     }
                 }
             }
@@ -437,10 +435,10 @@ namespace Ralmevik.Core.ViewModels.Checkout {
 
             }
 
-            // Apple Pay is offered only if the cached profile has at least one US address. A
-            // profile that is null or has no address list makes the comparison false, so that case
+            // Apple Pay is offered only if the customer's addresses hold at least one US address. A
+            // missing address list makes the comparison false, so that case
             // falls through to the platform check.
-            if (AuthenticationService.GetCachedCustomerProfile()?.Addresses.Any(x => x.Country == Models.Country.US) == false) {
+            if (AddInfoList1?.Any(x => x.CountryCode == CountryCodeEnum.US) == false) {
                 isApplePaySupport = false;
             }
 
@@ -464,7 +462,7 @@ namespace Ralmevik.Core.ViewModels.Checkout {
             var newItem = new AffirmPaymentCellViewModel(logo, CheckoutCommand);
             // When a shipping-method cell is present the new option goes one position lower, at
             // index 3 instead of 2. The list must already hold that many cells, or Insert throws.
-            if (items.FirstOrDefault(q => q.GetType() == typeof(CheckoutShippingMethodCellViewModel)) != null) {
+            if (items.FirstOrDefault(q => q.GetType() == typeof(ShippingMethodCellViewModel)) != null) {
                 items.Insert(3, newItem);
             }
             else {
@@ -474,7 +472,7 @@ namespace Ralmevik.Core.ViewModels.Checkout {
         }
         private void AddPayPalCell(List<BaseCellViewModel> items) {
             var newItem = new PayPalCheckoutCellViewModel();
-            if (items.FirstOrDefault(q => q.GetType() == typeof(CheckoutShippingMethodCellViewModel)) != null) {
+            if (items.FirstOrDefault(q => q.GetType() == typeof(ShippingMethodCellViewModel)) != null) {
                 items.Insert(3, newItem);
             }
             else {

@@ -14,6 +14,12 @@ namespace Ralmevik.DTO.Salesforce
         public List<BundledProduct> BundledProducts { get; set; }
 
         /// <summary>
+        /// The delivery intervals a subscription of this product may repeat at.
+        /// </summary>
+        [JsonProperty("c_availableFrequencies")]
+        public List<FrequencyInterval> AvailableFrequencies { get; set; }
+
+        /// <summary>
         /// Catalog flag. In-store availability for a chosen store is given by Availability.
         /// </summary>
         public bool CAvailableForInStorePickup { get; set; }

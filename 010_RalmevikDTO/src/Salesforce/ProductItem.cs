@@ -77,6 +77,18 @@ namespace Ralmevik.DTO.Salesforce
         public string ShipToLocationId { get; set; }
         [JsonProperty("c_shippingDate")]
         public string ShippingDate { get; set; }
+        [JsonProperty("c_subscriptionDeliverySchedule")]
+        public SubscriptionDeliverySchedule SubscriptionDeliverySchedule { get; set; }
+        /// <summary>
+        /// The line can be delivered later or repeatedly: it carries a delivery schedule.
+        /// </summary>
+        [JsonIgnore]
+        public bool IsFutureDeliveryEnabled => SubscriptionDeliverySchedule != null;
+        /// <summary>
+        /// The loyalty rewards the line earned, by rule id.
+        /// </summary>
+        [JsonProperty("c_reward")]
+        public List<KeyValuePair<string, ProductItemReward>> Reward { get; set; }
         #endregion
 
         #region IEquatable

@@ -174,6 +174,8 @@ namespace Ralmevik.Backend
                     FindShipment(basket, update.ShipmentId);
                     item.ShipmentId = update.ShipmentId;
                 }
+                if (body["c_subscriptionDeliverySchedule"] != null)
+                    item.SubscriptionDeliverySchedule = update.SubscriptionDeliverySchedule;
             });
         }
 

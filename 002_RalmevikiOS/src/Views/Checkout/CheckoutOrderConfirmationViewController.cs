@@ -26,7 +26,7 @@ namespace Ralmevik.iOS.Views.Checkout
             NavigationItem.SetHidesBackButton(true, false);
             // The field keeps the button so it can be reached after load; tapping it calls
             // OnPopBack.
-            _backButton = new UIBarButtonItem(AppAssets.NavBarBackEnabledIcon, UIBarButtonItemStyle.Plain, OnPopBack);
+            _backButton = new UIBarButtonItem(UIImage.FromBundle("arrow-left-black"), UIBarButtonItemStyle.Plain, OnPopBack);
             NavigationItem.LeftBarButtonItem = _backButton;
         }
 
@@ -39,6 +39,7 @@ namespace Ralmevik.iOS.Views.Checkout
         #region Methods
         private void OnPopBack(object sender, EventArgs e)
         {
+            ViewModel.BackCommand.Execute(null);
         }
         #endregion
     }

@@ -32,7 +32,7 @@ namespace Ralmevik.iOS.Views.Checkout
 			// Sits 16 pt above the bottom safe area, is 50 pt tall and has 16 pt side margins. For
 			// example, on an 844 pt view with a 34 pt safe area, y = 844 - 34 - 16 - 50 = 744.
 			_anchorButton.Frame = new CoreGraphics.CGRect(16,
-				View.Frame.Height - ViewExtensions.BottomSafeArea - 16 - 50,
+				View.Frame.Height - View.SafeAreaInsets.Bottom - 16 - 50,
 				View.Frame.Width - 32,
 				50);
 
@@ -53,8 +53,8 @@ namespace Ralmevik.iOS.Views.Checkout
 		{
 			var set = this.CreateBindingSet<ModifySubscriptionViewController, ModifySubscriptionViewModel>();
 
-			set.Bind(_anchorButton.TitleLabel).For(v => v.AttributedText).To(vm => vm.ButtonCaption);
-			set.Bind(_anchorButton).To(vm => vm.ContinueCommand);
+			set.Bind(_anchorButton.TitleLabel).For(v => v.Text).To(vm => vm.AnchorButtonTitle);
+			set.Bind(_anchorButton).To(vm => vm.AnchorButtonCommand);
 
 			set.Apply();
 		}

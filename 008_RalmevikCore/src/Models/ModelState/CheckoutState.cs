@@ -16,5 +16,10 @@ namespace Ralmevik.Core.Models.ModelState
         public CustomerAddress UserPreferredAddress { get; set; }
 
         public OrderPaymentInstrumentRequest SelectedPayment { get; set; }
+
+        /// <summary>
+        /// The basket line change being made on the modify-subscription screen.
+        /// </summary>
+        public ModifyRequestParameter ModifyBasketItem { get; set; }
     }
 }

@@ -11,7 +11,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// A selectable delivery option row; the row itself does not change selection, the owner
     /// decides through the callback.
     /// </summary>
-    public class BaseSubscriptionDeliverCellViewModel : BaseCellViewModel
+    public class BaseSubscriptionDeliverCellViewModel : BaseCellViewModel, ICellViewModel
     {
 		#region Fields
 
@@ -78,6 +78,12 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// The day of the week a day row stands for.
         /// </summary>
         public DayOfWeek DayOfWeek { get; set; }
+
+        public int TopMargin { get; set; }
+
+        public int BottomMargin { get; set; }
+
+        public int HorizontalPadding { get; set; }
 
         #endregion
     }

@@ -109,6 +109,20 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public IMvxAsyncCommand TimePeriodSelectionCommand => _timePeriodSelectionCommand;
 
+        public List<FrequencyInterval> AvailableFrequencies { get; set; }
+
+        public IMvxAsyncCommand ContinueCommand { get; set; }
+
+        /// <summary>
+        /// The chosen count of weeks or months.
+        /// </summary>
+        public int PerPeriod => Frequency;
+
+        /// <summary>
+        /// Days in the chosen time period: 7 for weeks, 30 for months.
+        /// </summary>
+        public int Point => _timePeriod == "week(s)" ? 7 : 30;
+
         /// <summary>
         /// Starts at every 3 months, then applies the saved frequency if it matches an entry in
         /// either list.

@@ -26,7 +26,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
     /// cells. The navigation parameter carries a string, the order and a flag that is passed on to
     /// every item cell.
     /// </summary>
-    public class CheckoutOrderConfirmationViewModel : BaseListViewModel<Tuple<string, Ralmevik.DTO.Salesforce.Order, bool>>
+    public partial class CheckoutOrderConfirmationViewModel : BaseListViewModel<Tuple<string, Ralmevik.DTO.Salesforce.Order, bool>>
     {
         readonly IAggregatedServices _aggregatedServices;
         Ralmevik.DTO.Salesforce.Order _order;
@@ -51,11 +51,11 @@ namespace Ralmevik.Core.ViewModels.Checkout
             IsBusy = true;
             // Checkout does not go on until the basket is validated. The loader is not switched
             // off here, so it stays visible while payment method selection opens.
-            await _slingShot.Basket.ValidateBasket(_text);
+            await BasketService.GetCurrentBasketAsync();
 
             // Listeners of the basket are told about the change before the view is left.
-            this.PublishMessage(new BasketUpdatedMessage(this));
-            await NavigationService.Navigate<CheckoutSelectPaymentMethodViewModel, Ralmevik.DTO.Salesforce.Order>(_order);
+            Messenger.Publish(new Ralmevik.Core.Tools.Messages.BasketStoreMessage(this));
+            await NavigationService.Navigate<CheckoutPaymentMethodsViewModel, Ralmevik.Core.Routing.Parameters.CheckoutPaymentMethodParameter>(new Ralmevik.Core.Routing.Parameters.CheckoutPaymentMethodParameter { CheckoutStep = CheckoutStep.PaymentMethod });
         }));
 
         private async Task ProcessPoolRegistration()
@@ -69,13 +69,13 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 if (localProfilesUploaded)
                 {
                     //Refresh the session if the user was logged in, to drop any local state information
-                    if (_appSettings.UserDetails != null)
-                        await _slingShot.Sessions.RequestSession(true, session.Email, true);
+                    if (IsUserLoggedIn)
+                        await AuthenticationService.RefreshTokenAsync();
                     else
                     {
                         // Guests have no user details to refresh, so they are asked about an
                         // account instead, with a null parameter.
-                        await NavigationService.Navigate<CheckoutAccountPromptViewModel, Tuple<string, Ralmevik.DTO.Salesforce.Order, bool>?>(null);
+                        await NavigationService.Navigate<Ralmevik.Core.ViewModels.Account.CreateAccountViewModel>();
                     }
                 }
             }
@@ -85,7 +85,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
 
         private async Task<bool> UploadLocalWaterTestState()
         {
-            var localWaterTestStates = _appSettings.GetLocalWaterTestStates();
+            var localWaterTestStates = await _appSettings.GetLocalWaterTestStates();
 
             if (localWaterTestStates.Any())
             {
@@ -93,7 +93,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 // before the clear, so no state is lost.
                 foreach (var waterTestState in localWaterTestStates)
                 {
-                    var poolProfile = await _aggregatedServices.PoolProfileService.UploadTestState(waterTestState);
+                    var poolProfile = await _aggregatedServices.UploadTestState(waterTestState);
                     int id = 0;
 
                     // A profile is only flagged completed when TestedBy parses as an integer. Any
@@ -104,7 +104,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
 
                 // Stored states are cleared only after every upload has returned, so the same
                 // states are not uploaded twice.
-                _appSettings.LocalWaterTestStatesClear();
+                await _appSettings.LocalWaterTestStatesClear();
             }
 
             // The result is always true, including when there were no local states to upload.
@@ -119,11 +119,11 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 {
                     // This blocks on the session task inside a property setter. A false value does
                     // nothing.
-                    var registeredGuestUser = _slingShot.Sessions.WaitForSession().Result;
+                    var registeredGuestUser = RequestSession().Result;
 
                     if (registeredGuestUser != null)
                     {
-                        _appSettings.UserId = registeredGuestUser.Customer.Id;
+                        _appSettings.UserId = registeredGuestUser.Customer.CustomerId;
                         _appSettings.E2ESession = registeredGuestUser;
                     }
                 }
@@ -157,17 +157,17 @@ namespace Ralmevik.Core.ViewModels.Checkout
             // decimals, so 12.5 shows as "12.50".
             _estimatedRewardValue = _appSettings.RewardDollars.ToString("N2");
 
-            _addressCell.Prepare((name: _order.ContactDetails.Name,
-                 address: _order.ContactDetails.ToHumanReadableString(),
-                 phone: _order.ContactDetails.Phone,
+            _addressCell.Prepare((name: _order.BillingAddress.FullName,
+                 address: _order.BillingAddress.ToHumanReadableString(),
+                 phone: _order.BillingAddress.Phone,
                  () =>
                  {
                      // Anonymous checkouts cannot change delivery options, so tapping the address
                      // does nothing for them.
-                     return _order.IsAnonymousCheckout ? Task.CompletedTask : NavigationService.Navigate(new CheckoutDeliveryOptionsViewModel(), cartOnly: false);
+                     return !IsUserLoggedIn ? Task.CompletedTask : NavigationService.Navigate<ShippingViewModel, CheckoutStep, bool>(CheckoutStep.ShippingAddress);
                  }));
 
-            _paymentCell.Prepare(_order.PaymentMethod.ToPaymentMethodString());
+            _paymentCell.Prepare(_order.PaymentInstruments.ToPaymentMethodString());
         }
 
         /// <inheritdoc />
@@ -251,12 +251,11 @@ namespace Ralmevik.Core.ViewModels.Checkout
             // finishes.
             await ProcessPoolRegistration();
 
-            if (_appSettings.UserDetails != null)
+            if (IsUserLoggedIn)
             {
                 // For signed-in users, cached pool profiles are dropped so that the uploaded
                 // results are queried again.
-                _slingShot.Pool.ClearUserProfilesQueryCache();
-                _slingShot.BPGPool.ClearUserProfilesQueryCache();
+                await PoolProfileService.ClearUserProfilesQueryCache();
             }
 
             IsBusy = false;

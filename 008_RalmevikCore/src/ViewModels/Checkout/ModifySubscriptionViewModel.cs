@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
@@ -8,6 +10,7 @@ using Ralmevik.Core.Services;
 using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO.Salesforce;
+using Ralmevik.Core.Tools;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using DotNetABHApi.Extensions;
@@ -27,8 +30,27 @@ namespace Ralmevik.Core.ViewModels.Checkout
         SubscriptionDeliverOneTimeCellViewModel _subscriptionDeliverOneTimeCellViewModel;
         SubscriptionDeliverFrequencyCellViewModel _subscriptionDeliverFrequencyCellViewModel;
         private IMvxAsyncCommand _anchorButtonCommand;
-        public string AnchorButtonTitle => base.Strings.AddToCart_Button_LowerCase_Text;
-        public ButtonStyle AnchorButtonStyle => ButtonStyle.OrangeFill;
+        readonly List<ICellViewModel> _items = new List<ICellViewModel>();
+        TaskCompletionSource<object> _completionSource => CloseCompletionSource;
+
+        public ModifySubscriptionViewModel(IAggregatedServices services, IModelState<CheckoutState> checkoutState) : base(services)
+        {
+            _checkoutState = checkoutState;
+        }
+
+        /// <summary>
+        /// Shows the cells Prepare laid out, in their order.
+        /// </summary>
+        public override void ViewAppearing()
+        {
+            base.ViewAppearing();
+            ListItems = new ObservableCollection<BaseCellViewModel>(_items.OfType<BaseCellViewModel>());
+        }
+
+        void ReloadItemChanged(object sender, EventArgs e) => RaisePropertyChanged(() => ListItems);
+
+        public string AnchorButtonTitle => Strings.Update;
+        public ButtonStyle AnchorButtonStyle => ButtonStyle.Primary;
         public IMvxAsyncCommand AnchorButtonCommand => this._anchorButtonCommand;
         public bool CancelButtonVisible => false;
         public override void Prepare(Tuple<ProductItem, Product> parameter)
@@ -36,7 +58,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             // Item1 is read directly, so a null parameter throws here, while later reads of Item2
             // are null-guarded.
             this.productItem = parameter.Item1;
-            this._checkoutState = ServiceContainer.CheckoutState;
+            this._checkoutState.State.ModifyBasketItem = new ModifyRequestParameter { PartNumber = this.productItem.ProductId, Quantity = this.productItem.Quantity, UniqueItemId = this.productItem.ItemId, SubscriptionDeliverySchedule = new SubscriptionDeliverySchedule() };
             int topMargin = 0;
             int horizantialMargin = 0;
 
@@ -62,11 +84,11 @@ namespace Ralmevik.Core.ViewModels.Checkout
                     // On the one-time cell, this selects the frequency cell and then navigates
                     // using the item's current frequency values.
                     DoToggle(_subscriptionDeliverFrequencyCellViewModel);
-                   await NavigationService.ChangeFrequency(productItem.SubscriptionDeliverySchedule.Frequency, productItem.SubscriptionDeliverySchedule.FrequencyPeriod);
+                   await _subscriptionDeliverFrequencyCellViewModel.FrequencySelectionCommand.ExecuteAsync();
                 }),
                 AvailableFrequencies= parameter.Item2?.AvailableFrequencies
             };
-            // This handler is passed to the frequency cell while it is still null.
+            // This handler stays null; the frequency cell is toggled through DoToggle.
             Func<ICellViewModel, bool> viewChangeHandler = null;
             EventHandler selectedCellChangedHandler = delegate (object s, EventArgs e)
             {
@@ -83,13 +105,13 @@ namespace Ralmevik.Core.ViewModels.Checkout
             // This is created after the one-time cell's command, which reads this field only when
             // it runs, so by then the field is set.
             _subscriptionDeliverFrequencyCellViewModel =
-                    new SubscriptionDeliverFrequencyCellViewModel(viewChangeHandler, selectedCellChangedHandler,
-                    productItem.SubscriptionDeliverySchedule.Frequency, productItem.SubscriptionDeliverySchedule.FrequencyPeriod, productItem.SubscriptionDeliveryDays)
+                    new SubscriptionDeliverFrequencyCellViewModel(Strings.Update, false, DoToggle,
+                    parameter.Item2?.AvailableFrequencies, null, SorPeriodicityEnum.Month, productItem.SubscriptionDeliverySchedule?.Frequency ?? 0, NavigationService)
                     {TopMargin = topMargin, BottomMargin = topMargin, HorizontalPadding = horizantialMargin, AvailableFrequencies = parameter.Item2?.AvailableFrequencies,
                     ContinueCommand = new MvxAsyncCommand(async () =>
                        {
                            DoToggle(_subscriptionDeliverFrequencyCellViewModel);
-                           await NavigationService.ChangeFrequency(productItem.SubscriptionDeliverySchedule.Frequency, productItem.SubscriptionDeliverySchedule.FrequencyPeriod);
+                           await _subscriptionDeliverFrequencyCellViewModel.FrequencySelectionCommand.ExecuteAsync();
                        })
 
                     };
@@ -104,12 +126,11 @@ namespace Ralmevik.Core.ViewModels.Checkout
                     productItem.SubscriptionDeliverySchedule.Frequency > 0 && productItem.SubscriptionDeliverySchedule.FrequencyPeriod > 0)
                 {
                     var subscription = productItem.SubscriptionDeliverySchedule;
-                    Basket result = await NetworkService.UpdateBasketItem(
-                        this._checkoutState.State.Basket.Id,
+                    Basket result = await BasketService.UpdateBasketItem(
+                        this._checkoutState.State.Basket.BasketId,
                            new DTO.Salesforce.ModifyRequestParameter
                            {
-                               CatalogId = productItem.CatalogId,
-                               PartNumber = productItem.PartNumber,
+                               PartNumber = productItem.ProductId,
                                Quantity = productItem.Quantity,
                                SubscriptionDeliverySchedule = new DTO.Salesforce.SubscriptionDeliverySchedule
                                {
@@ -117,30 +138,29 @@ namespace Ralmevik.Core.ViewModels.Checkout
                                    FrequencyPeriod = subscription.FrequencyPeriod,                                   
                                    IsOneTime = false,
                                },
-                               UniqueItemId = productItem.UniqueId
+                               UniqueItemId = productItem.ItemId
                            }
                         );
-                    // The result replaces the checkout state while keeping the existing order
-                    // detail states.
-                    this._checkoutState.Set(new CheckoutState(result, this._checkoutState.State.OrderDetailStates));
+                    // The result replaces the checkout state's basket.
+                    this._checkoutState.State.Basket = result;
 
                     await (this._completionSource?.TrySetResultAsync(true) ?? Task.CompletedTask);
                 }
                 else
                 {
-                    await ShowProgress(async () =>
+                    await GetFromApi(async () =>
                     {
                         // Period is set to PerPeriod and then multiplied by Point, for example 2 ×
                         // 7 = 14. These two lines must stay in this order.
-                        _stateController.CheckoutState.ModifyBasketItem.SubscriptionDeliverySchedule.FrequencyPeriod = _subscriptionDeliverFrequencyCellViewModel.PerPeriod;
-                        _stateController.CheckoutState.ModifyBasketItem.SubscriptionDeliverySchedule.FrequencyPeriod *= _subscriptionDeliverFrequencyCellViewModel.Point;
-                        Basket result = await NetworkService.UpdateBasketItem(
-                            this._checkoutState.State.Basket.Id,
-                            _stateController.CheckoutState.ModifyBasketItem);
-                        this._checkoutState.Set(new CheckoutState(result, this._checkoutState.State.OrderDetailStates));
+                        _checkoutState.State.ModifyBasketItem.SubscriptionDeliverySchedule.FrequencyPeriod = _subscriptionDeliverFrequencyCellViewModel.PerPeriod;
+                        _checkoutState.State.ModifyBasketItem.SubscriptionDeliverySchedule.FrequencyPeriod *= _subscriptionDeliverFrequencyCellViewModel.Point;
+                        Basket result = await BasketService.UpdateBasketItem(
+                            this._checkoutState.State.Basket.BasketId,
+                            _checkoutState.State.ModifyBasketItem);
+                        this._checkoutState.State.Basket = result;
                         // The pending modify item is cleared only after the update succeeds, so a
                         // failed call leaves it in place.
-                        _stateController.CheckoutState.ModifyBasketItem = null;
+                        _checkoutState.State.ModifyBasketItem = null;
                         await (this._completionSource?.TrySetResultAsync(true) ?? Task.CompletedTask);
                     });
                 }

@@ -14,7 +14,7 @@ namespace Ralmevik.Tests.Core
     /// narrows the list once applied.
     /// </summary>
     [Collection("Backend")]
-    public class ShopBrowseJobTests
+    public class ProductFilterJobTests
     {
         [Fact]
         public async Task A_brand_picked_in_the_filter_narrows_the_search_results()

@@ -14,7 +14,7 @@ namespace Ralmevik.Tests.Core
     /// asks for the Affirm promotion of its first product result, once per first product.
     /// </summary>
     [Collection("Backend")]
-    public class ShopBrowse2JobTests
+    public class ZipCodeAndSearchPromotionJobTests
     {
         [Fact]
         public async Task The_zip_code_page_takes_only_a_valid_zip_and_then_closes()

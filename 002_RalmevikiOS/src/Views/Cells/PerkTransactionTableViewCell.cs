@@ -35,6 +35,15 @@ namespace Ralmevik.iOS.Views.Cells
             bindingSet.Bind(PerksValue).For(v => v.Text).To(vm => vm.PerksValue);
             bindingSet.Bind(PointsValue).For(v => v.Text).To(vm => vm.PointsValue);
 
+            // These one-time bindings target the same labels as the plain bindings above and run
+            // the values through NullableValueConverter.
+            bindingSet.Bind(ExpiryDate).For(v => v.Text).To(vm => vm.Subtitle).Mode(MvvmCross.Binding.MvxBindingMode.OneTime)
+                .WithConversion(Core.Managers.Converter.LTSConverterManager.NullableValueConverter);
+            bindingSet.Bind(PerksValue).For(v => v.Text).To(vm => vm.PerksValue).Mode(MvvmCross.Binding.MvxBindingMode.OneTime)
+                .WithConversion(Core.Managers.Converter.LTSConverterManager.NullableValueConverter);
+            bindingSet.Bind(PointsValue).For(v => v.Text).To(vm => vm.PointsValue).Mode(MvvmCross.Binding.MvxBindingMode.OneTime)
+                .WithConversion(Core.Managers.Converter.LTSConverterManager.NullableValueConverter);
+
             // Points are hidden on redemptions.
             bindingSet.Bind(PointsContainer).For(v => v.Hidden).To(vm => vm.ShowPoints).WithConversion(new Ralmevik.iOS.Views.Cells.InvertedBoolConverter());
 
@@ -42,12 +51,21 @@ namespace Ralmevik.iOS.Views.Cells
             bindingSet.Bind(PerksTitle).For(v => v.Text).To(vm => vm.Perks);
 
             // Bind data
-            bindingSet.Bind(Title).For(v => v.Text).To(vm => vm.Title);
+            bindingSet.Bind(Title).For(v => v.Text).To(vm => vm.Title).Mode(MvvmCross.Binding.MvxBindingMode.OneTime)
+                .WithConversion(Core.Managers.Converter.LTSConverterManager.UpperCaseText);
 
             // The perks badge is pink for a redemption and blue otherwise.
             bindingSet.Bind(PerksContainer).For(v => v.BackgroundColor).To(vm => vm.PerksBackground).WithConversion(new MvvmCross.Plugin.Color.Platforms.Ios.MvxNativeColorValueConverter());
 
             bindingSet.Apply();
+
+            // The color is chosen from the label text after Apply, so it follows the value bound
+            // at that moment. For example, "-20" is drawn in the error color and "20" in the
+            // primary text color. A later change to the text does not recolor the label.
+            PerksValue.TextColor =
+                (PerksValue.Text != null && PerksValue.Text.StartsWith("-"))
+                    ? Resources.iOS.Utils.UIColorHelper.ToUIColor(Core.Managers.Style.LTSStyleManager.Error)
+                    : Resources.iOS.Utils.UIColorHelper.ToUIColor(Core.Managers.Style.LTSStyleManager.TextPrimary);
         }
         #endregion
 

@@ -22,11 +22,11 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<TitleHeaderWithCrossTableViewCell, ViewModels.Base.CollectionLoadingWithHeaderTemplateData>();
-            set.Bind(Title).To(vm => vm.Info);
+            var set = this.CreateBindingSet<TitleHeaderWithCrossTableViewCell, Ralmevik.Core.ViewModels.Cells.TitleHeaderWithCrossViewModel>();
+            set.Bind(Title).To(vm => vm.TitleText);
             // Binding a button straight to a command runs it on touch and can follow the command's
             // CanExecute.
-            set.Bind(CrossButton).To(vm => vm.NavigateBackCommand);
+            set.Bind(CrossButton).To(vm => vm.CrossButtonCommand);
             set.Apply();
         }
 

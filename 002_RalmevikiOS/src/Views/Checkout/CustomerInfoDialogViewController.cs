@@ -42,11 +42,12 @@ namespace Ralmevik.iOS.Views.Checkout
             get
             {
 
-                // Only form and button cells can be shown in this dialog.
+                // Only header, form and button cells can be shown in this dialog.
                 return new List<ICellMapping>
                 {
                     this.CustomemrInfoFormCell,
                     this.ButtonCell,                    
+                    new CellMapping<Core.ViewModels.Cells.TitleHeaderWithCrossViewModel, Ralmevik.iOS.Views.Cells.TitleHeaderWithCrossTableViewCell>(),
                 };
             }
         }

@@ -50,12 +50,14 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             get
             {
-                // The rows the view model lists: its entries, the apt link and the save button.
+                // The rows the view model lists: its header, its entries, the apt link and the save button.
                 yield return new ViewModelToCellMapping<Core.ViewModels.Cells.EntryCheckoutCellViewModel, Ralmevik.iOS.Views.Cells.EntryCheckoutTableViewCell>();
 
                 yield return new ViewModelToCellMapping<Core.ViewModels.Cells.TextWithUnderlineCellViewModel, Ralmevik.iOS.Views.Cells.TextWithUnderlineTableViewCell>();
 
                 yield return new ViewModelToCellMapping<Core.ViewModels.Cells.CenterButtonCellViewModel, Ralmevik.iOS.Views.Cells.CenterButtonTableViewCell>();
+
+                yield return new ViewModelToCellMapping<Core.ViewModels.Cells.TitleHeaderWithCrossViewModel, Ralmevik.iOS.Views.Cells.TitleHeaderWithCrossTableViewCell>();
             }
         }
 

@@ -69,12 +69,33 @@ namespace Ralmevik.iOS
             if (this.DataContext is ErrorPopupDialogViewModel vm)
             {
                 ErrorMsgLabel.Text = vm.ErrorMsg;
-                // The view model says which buttons show: a single dismiss button, or reload plus
-                // cancel. Dismiss is untouchable while it is hidden.
-                DismissButton.Hidden = !vm.DismissTitleVisibility;
-                DismissButton.UserInteractionEnabled = vm.DismissTitleVisibility;
-                ReloadButton.Hidden = !vm.ReloadVisibility;
-                CancelButton.Hidden = !vm.CancelVisibility;
+                // Dismiss starts hidden and untouchable on every pass, and only None and Dismiss
+                // turn it back on.
+                DismissButton.Hidden = true;
+                DismissButton.UserInteractionEnabled = false;
+
+                // None and Dismiss both show a single dismiss button, Refresh shows reload plus
+                // cancel, and any other value leaves Dismiss hidden. Reload and Cancel are never
+                // hidden here, so their starting visibility comes from the nib.
+                switch (vm.ActionType)
+                {
+                    case Core.Enums.DialogueActionsEnum.None:
+                        DismissButton.Hidden = false;
+                        DismissButton.UserInteractionEnabled = true;
+                        break;
+                    case Core.Enums.DialogueActionsEnum.Dismiss:
+                        DismissButton.Hidden = false;
+                        DismissButton.UserInteractionEnabled = true;
+                        break;
+                    case Core.Enums.DialogueActionsEnum.Refresh:
+                        ReloadButton.Hidden = false;
+                        CancelButton.Hidden = false;
+                        DismissButton.Hidden = true;
+                        DismissButton.UserInteractionEnabled = false;
+                        break;
+                    default:
+                        break;
+                }
             }
         }
 

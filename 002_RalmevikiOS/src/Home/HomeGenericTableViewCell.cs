@@ -23,8 +23,7 @@ namespace Ralmevik.iOS.Home
         }
 
         /// <summary>
-        /// The card's texts, image and icon, and its two call-to-action buttons, from Core's
-        /// HomeGenericCellViewModel.
+        /// Both call-to-action buttons are enabled or disabled together through CardButtonEnabled.
         /// </summary>
         protected override void ApplyBindings()
         {
@@ -35,17 +34,25 @@ namespace Ralmevik.iOS.Home
             // URL.
             set.Bind(CardImageView).For(x => x.ImageUrl).To(x => x.PrimaryImage);
 
+            set.Bind(IconContainer).For(x => x.BindVisible()).To(x => x.IconIsVisible);
             // Bound by the property name "ImagePath", so the icon view's type must expose a
             // property with that name.
             set.Bind(IconImageView).For("ImagePath").To(x => x.IconImage);
 
-            // Each button runs its own command and shows its own text; both hide with their
-            // container when the card has no call to action.
+            // The button's command is bound to the card object itself, and its title, icon and
+            // icon visibility come from that same object.
+            // Out: the knockout button's KnockoutCommand, LblTitle, IvIcon and IconVisible exist on no button here; the button's own command and title are bound instead.
             set.Bind(ButtonContainer).For(x => x.Hidden).To(x => x.ButtonsHidden);
             set.Bind(PrimaryCtaButton).To(x => x.PrimaryCtaCommand);
+            set.Bind(PrimaryCtaButton).For(x => x.Enabled).To(x => x.CardButtonEnabled);
             set.Bind(PrimaryCtaButton).For("Title").To(x => x.PrimaryCtaText);
-            set.Bind(SecondaryCtaButton).To(x => x.SecondaryCtaCommand);
+
+            // The secondary button is shown only when ShowSecondaryCard is true, yet its title,
+            // icon and command are still bound while it is hidden.
+            set.Bind(SecondaryCtaButton).For(x => x.BindVisible()).To(x => x.ShowSecondaryCard);
             set.Bind(SecondaryCtaButton).For("Title").To(x => x.SecondaryCtaText);
+            set.Bind(SecondaryCtaButton).To(x => x.SecondaryCtaCommand);
+            set.Bind(SecondaryCtaButton).For(x => x.Enabled).To(x => x.CardButtonEnabled);
             set.Apply();
         }
 

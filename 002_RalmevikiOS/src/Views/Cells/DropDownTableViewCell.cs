@@ -25,15 +25,15 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void Setup()
         {
             base.Setup();
-            ActionButton.Layer.BorderColor = UIColor.LightGray.CGColor;
+            ActionButton.Layer.BorderColor = AppStyle.LightGrayColor.CGColor;
             ActionButton.Layer.CornerRadius = 5;
             ActionButton.Layer.BorderWidth = 1;
             ActionButton.Layer.MasksToBounds = true;
 
             EntryTextField.Font = UIFont.SystemFontOfSize(16);
-            EntryTextField.TextColor = UIColor.DarkGray;
+            EntryTextField.TextColor = AppStyle.DarkGrayColor;
             // Clear background so the title view's colour shows through behind the text.
-            EntryTextField.BackgroundColor = UIColor.Clear;
+            EntryTextField.BackgroundColor = AppStyle.ClearColor;
 
             ChevronView.Layer.MasksToBounds = true;
 
@@ -45,8 +45,8 @@ namespace Ralmevik.iOS.Views.Cells
         {
             NSAttributedString attributedPlaceHolder = new NSAttributedString(
                                                                     PlaceHolderText,
-                                                                    foregroundColor: UIColor.LightGray,
-                                                                    strokeColor: UIColor.LightGray);
+                                                                    foregroundColor: AppStyle.LightGrayColor,
+                                                                    strokeColor: AppStyle.LightGrayColor);
             EntryTextField.AttributedPlaceholder = attributedPlaceHolder;
             
         }
@@ -67,6 +67,7 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(DisclaimerLabel).To(x => x.DisclaimerText);
             set.Bind(this).For(v => v.PlaceHolderText).To(vm => vm.HintText);
             set.Bind(ChevronView).For(v => v.Hidden).To(vm => vm.IsChevronVisible).WithConversion(new InvertedBoolConverter());
+            // Out: the ViewState/FormState and Chevron bindings; neither side exists anywhere.
             
             set.Apply();
         }
@@ -76,10 +77,10 @@ namespace Ralmevik.iOS.Views.Cells
             // Runs only when the cell's frame begins at y 0.
             if (this.Frame.GetMinY() == 0)
             {
-                UIView.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseIn, () =>
+                UIViewAnimationExtensions.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseIn, () =>
                 {
                     ChevronView.Transform = CGAffineTransform.MakeRotation(0);
-                    TitleView.BackgroundColor = UIColor.Clear;
+                    TitleView.BackgroundColor = AppStyle.ClearColor;
                     EntryTextField.Enabled = true;
                     EntryTextField.BecomeFirstResponder();
                     ActionButton.Layer.CornerRadius = 5;
@@ -128,7 +129,7 @@ namespace Ralmevik.iOS.Views.Cells
             // Does nothing unless the cell's top is at y 0.
             if (this.Frame.GetMinY() == 0)
             {
-                UIView.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseOut, () =>
+                UIViewAnimationExtensions.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseOut, () =>
                 {
                     EntryTextField.Enabled = false;
 
@@ -137,10 +138,13 @@ namespace Ralmevik.iOS.Views.Cells
                     ActionButton.Layer.CornerRadius = 0;
 
                     ChevronView.Transform = CGAffineTransform.MakeRotation((nfloat)(Math.PI));
-                    TitleView.BackgroundColor = UIColor.White;
+                    AppStyle.LightShadow(TitleView);
+                    TitleView.BackgroundColor = AppStyle.WhiteColor;
                 }, () => {
                     this.LayoutIfNeeded();
                     this.SetStateStyle();
+
+                    // Out: the stop-keyboard-handling broadcast; it is declared nowhere, even in the first commit.
 
                     // The options are offered once the field is open; a pick sets the index and
                     // the value.

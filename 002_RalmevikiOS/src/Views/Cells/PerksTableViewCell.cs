@@ -7,13 +7,17 @@ using Ralmevik.Core.Managers.Config;
 using Ralmevik.Resources.Utils;
 using UIKit;
 using CoreAnimation;
+using Ralmevik.Core.Extensions;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.Core.Managers.Analytics;
+using Ralmevik.Core.ViewModels.Rewards;
+// Out: using Ralmevik.DTO.Order.Points; that namespace exists nowhere.
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.Managers.PerksCard;
 using Ralmevik.iOS.View.Base;
 using PassKit;
+// Out: the Network alias; Ralmevik.Core.Extensions.Network exists nowhere.
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -35,6 +39,7 @@ namespace Ralmevik.iOS.Views.Cells
             {
                 WalletButton.Hidden = false;
             }
+            // Out: the info button's form-footer icon; the image asset manager and style manager that give it exist nowhere.
         }
 
         /// <summary>
@@ -45,21 +50,35 @@ namespace Ralmevik.iOS.Views.Cells
             this.ClearBindings();
             var set = this.CreateBindingSet<PerksTableViewCell, PerksCellViewModel>();
 
+            // Out: the barcode image; the view model holds the barcode as text, and the byte-array converter exists nowhere.
             set.Bind(BarcodeValue).To(vm => vm.BarcodeValue);
+            // Out: the tier title (CurrentInfo); the view model holds only the next-tier text.
             set.Bind(CurrentNextInfo).To(vm => vm.CurrentNextInfo);
+            // Out: the expiration caption placeholder; PerksText and its placeholders exist nowhere.
             set.Bind(Expiration).To(vm => vm.ExpirationInformation);
+            // Out: the free-shipping bonus text; the loyalty response carries no bonus description.
             set.Bind(Name).To(vm => vm.Name);
+            // Out: the points balance and its caption; the view model holds no points, and PerksText exists nowhere.
             set.Bind(Progress).For("Percentage").To(vm => vm.ProgressValue);
             set.Bind(Progress).For("GradientColorStart").To(vm => vm.GradientColorStart);
             set.Bind(Progress).For("GradientColorEnd").To(vm => vm.GradientColorEnd);
             set.Bind(ProgressText).To(vm => vm.ProgressText);
             set.Bind(RewardsBalance).To(vm => vm.AvailableRewards);
+            // Out: the "your rewards" caption; PerksText exists nowhere.
             set.Bind(WalletButton).For(v => v.BindTouchUpInside()).To(vm => vm.AddToWalletCommand);
             set.Bind(InfoButton).For(v => v.BindTouchUpInside()).To(vm => vm.ShowRewardInfoDialogCommand);
 
             set.Apply();
 
+            // Out: the progress bar's background and fill colours; the style manager that gives them exists nowhere (the gradient is bound above).
             CurrentInfo.LineBreakMode = UILineBreakMode.TailTruncation;
+
+            // These four events are logged every time bindings are applied, so a reused or rebound
+            // cell logs them again.
+            AnalyticsManager.LogEvent(AnalyticEvents.PerksView);
+            AnalyticsManager.LogEvent(AnalyticEvents.PerksChosenRepsView);
+            AnalyticsManager.LogEvent(AnalyticEvents.PerksPageView);
+            AnalyticsManager.LogEvent(AnalyticEvents.RepsMainPage);
         }
         #endregion
 

@@ -23,7 +23,11 @@ namespace Ralmevik.iOS.Views.Cells
             this.ClearBindings();
             var bindingSet = this.CreateBindingSet<PickupStoreTableViewCell, PickupStoreCellViewModel>();
 
+            // Out: the top separator's colour from IsFirst; its converter (LTSConverterManager) and StyleColorManager's border colour exist nowhere.
+            
             bindingSet.Bind(StoreName).To(vm => vm.StoreName);
+            // Out: this.AddBindings(), which has no overload without bindings to add.
+
             bindingSet.Bind(SelectedRadioImageView).For(v => v.Image).To(vm => vm.RadioButtonImage).WithConversion<StringToImageConvertor>();
             bindingSet.Bind(Street1Label).To(vm => vm.AddressLine1);
             bindingSet.Bind(Address2Label).To(vm => vm.AddressLine2);
@@ -31,7 +35,8 @@ namespace Ralmevik.iOS.Views.Cells
             // The availability notice shows only while there is an availability text.
             bindingSet.Bind(StoreAvailabilityContainerView).For(v => v.Hidden).To(vm => vm.StoreAvailabilityText).WithConversion<StringToVisibilityConvertor>();
             bindingSet.Bind(StoreAvailabilityLabel).For(v => v.Text).To(vm => vm.StoreAvailabilityText);
-            bindingSet.Bind(StoreAvailabilityLabel).For(v => v.TextColor).ToConstant(UIColor.FromRGB(174, 10, 0));
+            bindingSet.Bind(StoreAvailabilityLabel).For(v => v.TextColor).ToConstant(StyleColorManager.RedBase500);
+            // Out: the radio image's tint from the store's map pin colour; the cell view model holds no map pin colour.
 
             bindingSet.Apply();
         }

@@ -17,16 +17,41 @@ namespace Ralmevik.iOS.Views.Cells
   [Register("ProductTableViewCell")]
   public class ProductTableViewCell : BaseTableViewCell, IAffirmPrequalDelegate
   {
+    protected override void Setup()
+    {
+      base.Setup();
+
+      // Five taps on the name run the product's debug HTML modal command; this assumes the data
+      // context is a ProductSearchItemCellViewModel.
+      var tapGesture = new UITapGestureRecognizer(() =>
+      {
+        // Out: the debug HTML modal command and its HTML page exist nowhere in Core or the SDKs.
+      })
+      { NumberOfTapsRequired = 5 };
+      NameLabel.UserInteractionEnabled = true;
+      NameLabel.AddGestureRecognizer(tapGesture);
+    }
+
     protected override void ApplyBindings()
     {
       var set = this.CreateBindingSet<ProductTableViewCell, ProductCellViewModel>();
       set.Bind(NameLabel).To(vm => vm.ProductName);
       set.Bind(PriceLabel).To(vm => vm.ProductPrice);
-      set.Bind(InStockLabel).To(vm => vm.InStockLabel);
+      set.Bind(InStockLabel).For(b => b.BindInStockOnline()).To(vm => vm.InStockLabel);
       set.Bind(InStockLabel).For(b => b.BindVisible()).To(vm => vm.IsInStockAtMyStore);
+      // Out: the subscription-eligibility binding; a search hit carries no subscription flag.
       set.Bind(ProductImage)
         .For(v => v.ImageUrl)
         .To(vm => vm.ProductImage);
+      set.Bind(ProductImage)
+        .For(v => v.BindTap())
+        .To(vm => vm.SelectProductCommand);
+      set.Bind(InStockLabel)
+        .For(v => v.BindTap())
+        .To(vm => vm.SelectProductCommand);
+      set.Bind(AffirmPromoLabel)
+        .For(v => v.BindTap())
+        .To(vm => vm.SelectProductCommand);
       set.Apply();
 
       BindingContext.DataContextChanged += BindingContext_DataContextChanged;
@@ -42,10 +67,12 @@ namespace Ralmevik.iOS.Views.Cells
         return;
       }
 
-      // The search hit carries no financing promo, subscription flag or strike price: those
-      // stay hidden or empty.
+      // Out: the Affirm promotion hook; a search hit carries no financing promo, so it stays hidden.
       AffirmPromoLabel.Hidden = true;
       SubscriptionEligibilityContainerView.Hidden = true;
+
+      // Out: the strike price parse and its strikethrough label; a search hit carries no strike
+      // price, so the label is always emptied, as below, so that reused cells keep no old value.
       StrikeDownPriceLabel.AttributedText = new NSAttributedString(string.Empty);
     }
 

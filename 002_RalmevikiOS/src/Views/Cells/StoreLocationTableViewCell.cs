@@ -48,6 +48,7 @@ public class StoreLocationTableViewCell : BaseTableViewCell
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void Setup()
     {
+        // Out: AddBottomBorder = false and AddTopBorder = false; the base cell has no border flags (it draws no borders).
         // Setup draws the map before any coordinates are bound. With null coordinates the map is
         // centred on 0,0.
         UpdateMap();
@@ -56,6 +57,8 @@ public class StoreLocationTableViewCell : BaseTableViewCell
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void ApplyBindings()
     {
+        // Out: the inline binding chain (CreateInlineBinding, TouchUpInside(), GetTapGestureRecognizer) exists nowhere and
+        // its lambdas name no view-model type; the set below binds the same fields. Out: the BOPIS label (no IsInStore/BopisNotAvailableText).
         // Tapping the directions image runs GetDirectionsCommand; the make-my-store button shows
         // while the store is not the user's own.
         var set = this.CreateBindingSet<StoreLocationTableViewCell, StoreLocationCellViewModel>();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using AffirmCartSDK;
 using ValvoDor;
 using CoreAnimation;
 using CoreGraphics;
@@ -127,6 +128,7 @@ public partial class ProductDetailViewController : BaseListViewController<Produc
     /// </summary>
     public IMvxInteraction<ExpandCellArgs> ExpandCellAnimation
     {
+        get => _expandCellAnimation;
         set
         {
             if (_expandCellAnimation != null)
@@ -149,6 +151,7 @@ public partial class ProductDetailViewController : BaseListViewController<Produc
     /// </summary>
     public IMvxInteraction<double> AffirmPromotionDisplay
     {
+        get => _affirmPromotionDisplay;
         set
         {
             if (_affirmPromotionDisplay != null)
@@ -167,6 +170,7 @@ public partial class ProductDetailViewController : BaseListViewController<Produc
 
     public IMvxInteraction<double> AffirmPromotionDisplayRecentView
     {
+        get => _affirmPromotionDisplayRecentView;
         set
         {
             if (_affirmPromotionDisplayRecentView != null)
@@ -258,9 +262,9 @@ public partial class ProductDetailViewController : BaseListViewController<Produc
         set.Bind(AffirmContainer).For(v => v.BindVisibility()).To(vm => vm.ShowAddToCart);
         set.Bind(AddToCartView).For(v => v.BindVisibility()).To(vm => vm.ShowAddToCart);
         set.Bind(MemberShipProgramLabel).For(v => v.AttributedText).To(vm => vm.MemberLabelTitleFormatted).WithConversion(new TextToHtmlConverter());
-        set.Bind(this).For(nameof(ExpandCellAnimation)).To(vm => vm.ExpandAnimation).OneWay();
-        set.Bind(this).For(nameof(AffirmPromotionDisplay)).To(vm => vm.AffirmPromotionDisplay).OneWay();
-        set.Bind(this).For(nameof(AffirmPromotionDisplayRecentView)).To(vm => vm.AffirmPromotionDisplayRecentView).OneWay();
+        set.Bind(this).For(v => v.ExpandCellAnimation).To(vm => vm.ExpandAnimation).OneWay();
+        set.Bind(this).For(v => v.AffirmPromotionDisplay).To(vm => vm.AffirmPromotionDisplay).OneWay();
+        set.Bind(this).For(v => v.AffirmPromotionDisplayRecentView).To(vm => vm.AffirmPromotionDisplayRecentView).OneWay();
 
         // Sets the title right away so the button is not blank until the binding pushes its first
         // value; ViewModel may still be null here.
@@ -334,7 +338,7 @@ public partial class ProductDetailViewController : BaseListViewController<Produc
         _promoController.NavigationItem.LeftBarButtonItem = barButton;
         var promotionNavigation = new UINavigationController(_promoController);
         promotionNavigation.NavigationBar.SetBackgroundImage(UIImage.FromBundle("NavigationBackground"), UIBarMetrics.Default);
-        PresentViewController(promotionNavigation, true, null);
+        ViewModel.ShareText(promotionNavigation);
     }
 
     /// <summary>
@@ -358,7 +362,7 @@ public partial class ProductDetailViewController : BaseListViewController<Produc
         _promoController.NavigationItem.LeftBarButtonItem = barButton;
         var promotionNavigation = new UINavigationController(_promoController);
         promotionNavigation.NavigationBar.SetBackgroundImage(UIImage.FromBundle("NavigationBackground"), UIBarMetrics.Default);
-        PresentViewController(promotionNavigation, true, null);
+        ViewModel.ShareText(promotionNavigation);
     }
 
     private void OnAffirmPromotionSuccessRecentView(NSAttributedString attrPromoString, NSString promoString, UIViewController controller, NSError error)

@@ -39,12 +39,15 @@ public class ProductFilterViewController : BaseListViewController<ProductFilterV
                 new CellMapping<TotalProductsCellViewModel>(nameof(TotalProductsTableViewCell), UINib.FromName(nameof(TotalProductsTableViewCell), NSBundle.MainBundle)),
                 new CellMapping<ExpandableFilterCellViewModel>(nameof(ExpandableFilterTableViewCell), UINib.FromName(nameof(ExpandableFilterTableViewCell), NSBundle.MainBundle))
             };
+            // Extra cell mappings come from the theme, after the two built-in ones.
+            mapping.AddRange(Theme.ProductFilterViewCellMappingValue);
             return mapping;
         }
     }
 
     public IMvxInteraction<ExpandCellArgs> ExpandCellAnimation
     {
+        get => _expandCellAnimation;
         set
         {
             if (_expandCellAnimation != null)
@@ -81,18 +84,25 @@ public class ProductFilterViewController : BaseListViewController<ProductFilterV
 
         var set = this.CreateBindingSet<ProductFilterViewController, ProductFilterViewModel>();
 
-        set.Bind(this).For(nameof(ExpandCellAnimation)).To(vm => vm.ExpandCellAnimation);
+        // Out: the reset bar item; it came with the page-sheet base, which this (no bottom-sheet) view model cannot take.
+
+        set.Bind(this).For(v => v.ExpandCellAnimation).To(vm => vm.ExpandCellAnimation);
         set.Bind(this).For(v => v.NavigationItemTitle).To(vm => vm.ViewTitle);
 
-        // Sets the titles before binding so the buttons are not empty on first show; the reset
-        // button always reads "Clear all".
+        // Sets the titles before binding so the buttons are not empty on first show.
         _anchorButton.SetTitle(ViewModel?.AnchorButtonTitle, UIControlState.Normal);
-        _anchorResetButton.SetTitle(Strings.ClearAll, UIControlState.Normal);
+        _anchorResetButton.SetTitle(ViewModel?.ResetButtonTitle, UIControlState.Normal);
 
         set.Bind(_anchorButton).For("Title").To(vm => vm.AnchorButtonTitle);
+        set.Bind(_anchorResetButton).For("Title").To(vm => vm.ResetButtonTitle);
 
-        set.Bind(_anchorButton).For(v => v.BindTouchUpInside()).To(vm => vm.AnchorButtonCommand);
-        set.Bind(_anchorResetButton).For(v => v.BindTouchUpInside()).To(vm => vm.ClearAllComand);
+        set.Bind(_anchorButton).For(v => v.BindTap()).To(vm => vm.AnchorButtonCommand);
+        set.Bind(_anchorResetButton).For(v => v.BindTap()).To(vm => vm.ClearAllComand);
+
+
+        // The reset button shows only when the converter accepts the reset title; the right bar
+        // item uses the same rule.
+        set.Bind(_anchorResetButton).For(v => v.BindVisible()).To(vm => vm.ResetButtonTitle).WithConversion(new ShowResetButtonValueConverter());
 
         set.Apply();
     }
@@ -108,8 +118,10 @@ public class ProductFilterViewController : BaseListViewController<ProductFilterV
         Action updateAction = () =>
         {
             TableView.BeginUpdates();
+            // Out: the cell's own expanded height; the args carry no cell, only its update (UpdateCell).
             var oldSize = TableView.ContentSize;
 
+            // Out: the cell's Update(newHeight); the row's update and reload below do it.
             args.UpdateCell?.Invoke();
             TableView.ReloadRows(new[] { NSIndexPath.FromRowSection(args.Index, 0) }, UITableViewRowAnimation.Automatic);
 

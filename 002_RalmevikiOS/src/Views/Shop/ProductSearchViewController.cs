@@ -55,6 +55,7 @@ public class ProductSearchViewController : BaseListViewController<ProductSearchV
 
     public IMvxInteraction<double> AffirmPromotionDisplay
     {
+        get => _affirmPromotionDisplay;
         set
         {
             if (_affirmPromotionDisplay != null)
@@ -121,10 +122,12 @@ public class ProductSearchViewController : BaseListViewController<ProductSearchV
                 ViewModel.SearchButtonCommand.Execute(_searchText);
             }
         }
-        // With HideKeyboard set, the keyboard is closed.
+        // With HideKeyboard set, the keyboard is closed and the search bar is pinned into its
+        // parent's margins.
         if (_hideKeyboard)
         {
             SearchBar.ResignFirstResponder();
+            SearchBar.PinConstraintToParent().MarginConstraints();
         }
 
         base.ViewDidAppear(animated);
@@ -142,13 +145,17 @@ public class ProductSearchViewController : BaseListViewController<ProductSearchV
 
         var set = this.CreateBindingSet<ProductSearchViewController, ProductSearchViewModel>();
 
-        set.Bind(SearchBar).For(nameof(UISearchBar.CancelButtonClicked)).To(vm => vm.CloseCommand);
+        set.Bind(SearchBar.SearchTextField).For("Text").To(vm => vm.SearchText);
+        set.Bind(SearchBar.SearchTextField).For(v => v.BindTouchUpInside()).To(vm => vm.SearchButtonCommand);
+        set.Bind(SearchBar).For(v => v.BindCancelButtonClicked()).To(vm => vm.CloseCommand);
+
+        set.Bind(this).For(v => v.AffirmPromotionDisplay).To(vm => vm.AffirmPromotionDisplay).OneWay();
 
         set.Bind(this).For("SearchText").To(vm => vm.SearchText);
+        set.Bind(this).For("HideKeyboard").To(vm => vm.HideKeyboard);
 
-        set.Bind(this).For(nameof(AffirmPromotionDisplay)).To(vm => vm.AffirmPromotionDisplay).OneWay();
-
-        // The bar's text is bound to SearchText.
+        // The bar's text and its inner text field are both bound, to SearchText and to the filter
+        // text.
         set.Bind(SearchBar).For(v => v.Text).To(vm => vm.SearchText);
 
         set.Apply();
@@ -177,7 +184,7 @@ public class ProductSearchViewController : BaseListViewController<ProductSearchV
         var promotionNavigation = new UINavigationController(promoController);
         promotionNavigation.NavigationBar.SetBackgroundImage(UIImage.FromBundle("NavigationBackground"), UIBarMetrics.Default);
 
-        PresentViewController(promotionNavigation, true, null);
+        ViewModel.ShareText(promotionNavigation);
     }
     /// <summary>
     /// Dismisses the controller Affirm passes back, not one held by this class.

@@ -53,6 +53,7 @@ public class ProductsListViewController : BaseListViewController<ProductsListVie
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings =>
         [
+            // Out: the badge, product-list and tile rows (BadgesCell, ProductListCell, SpacedProductTileCell) exist nowhere.
             new CellMapping<CategoryCollectionCellViewModel>("CategoryCollectionTableViewCell", UINib.FromName("CategoryCollectionTableViewCell", NSBundle.MainBundle)),
             new CellMapping<TotalProductsCellViewModel>("TotalProductsTableViewCell", UINib.FromName("TotalProductsTableViewCell", NSBundle.MainBundle))
         ];
@@ -88,12 +89,13 @@ public class ProductsListViewController : BaseListViewController<ProductsListVie
         // safe-area insets, the width is 330. Otherwise it is half the screen width, for example
         // 195 on a 390-point screen.
         FilterButton.WidthAnchor.ConstraintEqualTo(UITraitCollection.CurrentTraitCollection.HorizontalSizeClass == UIUserInterfaceSizeClass.Regular ? 320 :
-            UIDevice.CurrentDevice.CheckSystemVersion(26, 0) && (View.Window == null || !(View.Window?.SafeAreaInsets.Left > 0 || View.Window?.SafeAreaInsets.Right > 0)) ? (nfloat)330.0 : (nfloat)UIScreen.MainScreen.Bounds.Width / 2).Active = true;
+            UIDevice.CurrentDevice.CheckSystemVersion(26, 0) && (View.Window == null || !(View.Window?.SafeAreaInsets.Left > 0 || View.Window?.SafeAreaInsets.Right > 0)) ? (nfloat)330.0 : (nfloat)ScreenSize.Width / 2).Active = true;
 
         SearchBar.AccessibilityLabel = "SearchBar";
 
-        // The source (set by ApplyBindings, which base.ViewDidLoad runs) registers each mapping's
-        // nib as it first dequeues that cell.
+        // Out: the carousel CollectionViewSource cannot feed a table; the table source set by
+        // ApplyBindings (which base.ViewDidLoad runs) registers each mapping's nib as it first
+        // dequeues that cell. Out: the badge, list and tile nibs, which exist nowhere.
 
         Title = Strings.Shop;
 
@@ -140,9 +142,11 @@ public class ProductsListViewController : BaseListViewController<ProductsListVie
 
         // The base binds the table (ProductsTableView) to ListItems through the mappings above.
         base.ApplyBindings();
+        set.Bind(ProductsTableView).To(vm => vm.ListItems).WithMappings(ViewModelMappings);
 
         set.Bind(YourStoreLabel).To(vm => vm.SelectedStoreName);
 
+        set.Bind(SearchBar).For(v => v.Text).To(vm => vm.SearchText).TwoWay();
         // Tapping the bar opens the product search, as on the Shop tab.
         set.Bind(SearchBar).For(nameof(SearchBar.OnEditingStarted)).To(vm => vm.OnEditingStartedCommand);
         set.Bind(FilterButton).To(vm => vm.FilterCommand);
@@ -151,8 +155,10 @@ public class ProductsListViewController : BaseListViewController<ProductsListVie
         // Set here so ViewWillAppear only deselects rows after the bindings exist.
         LoadDone = true;
 
-        // The item count is the list's own row (TotalProductsCellViewModel), so the count view
-        // above the list stays hidden.
+        // Out: the item-count label binding; the count is the list's own row (TotalProductsCellViewModel).
+
+        // Out: the tooltip counter and its converter exist nowhere, so the count view above the
+        // list stays hidden.
         TotalProductsView.Hidden = true;
 
         set.Apply();
@@ -241,6 +247,7 @@ public class ReviewsListViewController : BaseListViewController<ReviewsListViewM
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings =>
         [
+        // Out: the product-list and tile rows (ProductListCell, SpacedProductTileCell) exist nowhere.
         new CellMapping<ReviewCellViewModel>("ReviewTableViewCell", UINib.FromName("ReviewTableViewCell", NSBundle.MainBundle)),
         new CellMapping<ReviewsSummaryHeaderCellViewModel>("ReviewsSummaryHeaderTableViewCell", UINib.FromName("ReviewsSummaryHeaderTableViewCell", NSBundle.MainBundle))
         ];
@@ -248,6 +255,8 @@ public class ReviewsListViewController : BaseListViewController<ReviewsListViewM
     public override void ViewDidLoad()
     {
         base.ViewDidLoad();
+
+        // Out: the product-list and tile nibs exist nowhere; the table source registers the review nibs.
     }
 
     public override void ViewWillAppear(bool animated)

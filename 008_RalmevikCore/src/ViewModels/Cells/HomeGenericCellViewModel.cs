@@ -67,6 +67,15 @@ namespace Ralmevik.Core.ViewModels.Cells
             set => SetProperty(ref _buttonsHidden, value);
         }
 
+        /// <summary>The icon shows only when the card has one.</summary>
+        public bool IconIsVisible => !string.IsNullOrEmpty(IconImage);
+
+        /// <summary>The secondary button shows only when the card has a second call to action.</summary>
+        public bool ShowSecondaryCard => !string.IsNullOrWhiteSpace(SecondaryCtaText);
+
+        /// <summary>Both buttons are enabled while the card's buttons are shown.</summary>
+        public bool CardButtonEnabled => !ButtonsHidden;
+
         public IMvxAsyncCommand PrimaryCtaCommand
             => _primaryCtaCommand ??= new MvxAsyncCommand(HandlePrimaryCtaClick);
 

@@ -57,6 +57,12 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public Func<Task> OnCellSelected => OnSelected;
 
+        private MvvmCross.Commands.IMvxAsyncCommand _selectProductCommand;
+        /// <summary>
+        /// Tapping the image or the labels of the cell opens the product, as selecting the row does.
+        /// </summary>
+        public MvvmCross.Commands.IMvxAsyncCommand SelectProductCommand => _selectProductCommand ??= new MvvmCross.Commands.MvxAsyncCommand(OnSelected);
+
         private string _productId;
 
         private readonly IMvxNavigationService _navigationService;

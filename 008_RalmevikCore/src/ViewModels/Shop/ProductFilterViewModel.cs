@@ -50,6 +50,9 @@ namespace Ralmevik.Core.ViewModels.Shop
         public IMvxAsyncCommand AnchorButtonCommand
             => _anchorButtonCommand ?? (_anchorButtonCommand = new MvxAsyncCommand(ApplyFilter));
 
+        /// <summary>The reset button's title: it clears all filters.</summary>
+        public string ResetButtonTitle => Tools.Strings.ClearAll;
+
         public IMvxAsyncCommand ClearAllComand
             => _clearAllComand ??= new MvxAsyncCommand(ClearAllFilters);
 

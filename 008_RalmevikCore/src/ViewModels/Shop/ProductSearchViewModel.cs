@@ -49,6 +49,11 @@ namespace Ralmevik.Core.ViewModels.Shop
         public IObserver<string> TextChangedObserver { get; private set; }
 
         /// <summary>
+        /// A search opened with a text runs at once, so the keyboard is not needed.
+        /// </summary>
+        public bool HideKeyboard => !string.IsNullOrEmpty(SearchText);
+
+        /// <summary>
         /// Asks the view to open the Affirm promotion for the price of the results' first product;
         /// results without a product ask for none.
         /// </summary>

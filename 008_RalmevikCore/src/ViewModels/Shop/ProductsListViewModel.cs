@@ -89,6 +89,14 @@ namespace Ralmevik.Core.ViewModels.Shop
 
         public string SearchHintText => Strings.Search;
 
+        private string _searchText;
+        /// <summary>The text in the list's search bar: a text search's query until the shopper types.</summary>
+        public string SearchText
+        {
+            get => _searchText ?? (_productSearch?.SearchType == SearchSuggestionEnum.Text ? _productSearch.Query : null);
+            set => SetProperty(ref _searchText, value);
+        }
+
         /// <summary>
         /// Prepare must run before Initialize, since the refresh reads the search type and query
         /// from this parameter.

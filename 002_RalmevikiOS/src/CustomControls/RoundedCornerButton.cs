@@ -119,5 +119,22 @@ namespace Ralmevik.iOS.CustomControls
                     break;
             }
         }
+
+        /// <summary>A button with its title and colours given (background, border, title).</summary>
+        public RoundedCornerButton(string title, UIColor backgroundColor, UIColor borderColor, UIColor titleColor) : this()
+        {
+            SetTitle(title, UIControlState.Normal);
+            BackgroundColor = backgroundColor;
+            Layer.BorderColor = borderColor.CGColor;
+            Layer.BorderWidth = 1;
+            TitleColor = titleColor;
+        }
+
+        /// <summary>The title's colour in the normal state.</summary>
+        public new UIColor TitleColor
+        {
+            get => base.TitleColor(UIControlState.Normal);
+            set => SetTitleColor(value, UIControlState.Normal);
+        }
     }
 }

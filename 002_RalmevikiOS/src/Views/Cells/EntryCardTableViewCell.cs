@@ -6,12 +6,15 @@ using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.Core.Resources;
 using Ralmevik.Core.ViewModels.Cells;
+// using Ralmevik.UIKit; left out: a namespace Ralmevik.UIKit would hide UIKit for every file under Ralmevik, and nothing here uses it
 using MvvmCross;
 using MvvmCross.Platforms.Ios;
 using MvvmCross.Commands;
 using Ralmevik.Core.Entities;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Helper;
+using Ralmevik.iOS.Converters;
+using EntryCardTableViewCellModel = Ralmevik.Core.ViewModels.Cells.EntryCardCellViewModel;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -62,7 +65,7 @@ namespace Ralmevik.iOS.Views.Cells
             this.LeadingConstraints.Constant = this.NeedMargin;
             this.TrailingConstraints.Constant = -this.NeedMargin;
 
-            var set = this.CreateBindingSet<EntryCardTableViewCell, EntryCardCellViewModel>();
+            var set = this.CreateBindingSet<EntryCardTableViewCell, EntryCardTableViewCellModel>();
             set.Bind(this.TitleLabel).To(vm => vm.Title);
             set.Bind(this.EntryTextField).To(vm => vm.Value);
             // The error highlight is bound to the constant false, so it always shows the non-error
@@ -71,13 +74,19 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(this.EntryTextField).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
             // The scan button runs the card scan.
             set.Bind(this.ScanButton).To(vm => vm.ScanCommand);
-            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequiredVisibile);
+            // Hidden is the inverse of ShowScanButton, hence the InverseBoolConverter.
+            set.Bind(this.ScanButton).For(v => v.Hidden).To(vm => vm.ShowScanButton).WithConversion<InverseBoolConverter>();
+            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequired);
+            // Set the default image path before the URL so the fallback is known when the URL
+            // binding loads.
+            set.Bind(this.CardImage).For(i => i.DefaultImagePath).To(vm => vm.DefaultCardImagePath);
 
 
             set.Bind(this.CardImage)
                .For(i => i.ImageUrl)
-               .To(vm => vm.CardImage);
+               .To(vm => vm.CardImageUrl);
 
+            set.Bind(this.EntryTextField).For(v => v.EditingEnded).To(vm => vm.EditingEndedCommand);
             set.Apply();
 
         }

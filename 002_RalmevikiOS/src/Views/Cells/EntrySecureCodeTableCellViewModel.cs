@@ -6,11 +6,13 @@ using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.Core.Resources;
 using Ralmevik.Core.ViewModels.Cells;
+// using Ralmevik.UIKit; left out: a namespace Ralmevik.UIKit would hide UIKit for every file under Ralmevik, and nothing here uses it
 using MvvmCross;
 using MvvmCross.Platforms.Ios;
 using MvvmCross.Commands;
 using Ralmevik.Core.Entities;
 using Ralmevik.iOS.CustomControls;
+using SecureCodeEntryTableCellVM = Ralmevik.Core.ViewModels.Cells.EntrySecureCodeCellViewModel;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -41,13 +43,16 @@ namespace Ralmevik.iOS.Views.Cells
             this.LeadingConstraints.Constant = this.NeedMargin;
             this.TrailingConstraints.Constant = -this.NeedMargin;
 
-            var set = this.CreateBindingSet<EntrySecureCodeTableCellViewModel, EntrySecureCodeCellViewModel>();
+            var set = this.CreateBindingSet<EntrySecureCodeTableCellViewModel, SecureCodeEntryTableCellVM>();
             set.Bind(this.TitleLabel).To(vm => vm.Title);
-            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequiredVisibile);
+            set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequired);
 
             set.Bind(this.SecurityCodeField).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
-            // The text is bound two-way to the code.
+            // Value is bound two-way, and EditingEnded fires the view model command when editing
+            // finishes.
             set.Bind(this.SecurityCodeField).To(vm => vm.Value);
+            set.Bind(this.SecurityCodeField).For(v => v.Value).To(vm => vm.Value).TwoWay();
+            set.Bind(this.SecurityCodeField).For(v => v.EditingEnded).To(vm => vm.EditingEndedCommand);
             set.Apply();
         }
 

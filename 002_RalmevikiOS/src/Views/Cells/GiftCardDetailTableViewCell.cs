@@ -8,6 +8,7 @@ using Ralmevik.iOS.Util;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
+using GiftCardTender = Ralmevik.Core.ViewModels.Cells.GiftCardDetailCellViewModel;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -24,20 +25,25 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            var set = this.CreateBindingSet<GiftCardDetailTableViewCell, Ralmevik.Core.ViewModels.Cells.GiftCardDetailCellViewModel>();
+            var set = this.CreateBindingSet<GiftCardDetailTableViewCell, GiftCardTender>();
 
+            // If the delete button content gives no title, the button falls back to the localized
+            // RemoveTitle string.
+            set.Bind(Remove).For(v => v.BindTitle()).To(vm => vm.DeleteButtonContent.Title)
+               .WithGetLocalizationFallback(this.GetLocalizedString(nameof(Resources.MyCartTermsCellResources.RemoveTitle)));
             // The remove button takes the gift card off the order.
-            set.Bind(Remove).For(v => v.BindTitle()).To(vm => vm.RemoveTitle);
             set.Bind(Remove).To(vm => vm.RemoveCommand);
 
             set.Bind(CardIssuer).For(v => v.Text).To(vm => vm.CardIssuer);
             set.Bind(Balance).For(v => v.Text).To(vm => vm.Balance);
             set.Bind(Applied).For(v => v.Text).To(vm => vm.Applied);
 
-            // The view model gives the expiry date already formatted for display.
+            // The expiry date is a nested path through GiftCardInfo, and a converter formats it
+            // for display.
             set.Bind(ExpirationDate)
                .For(v => v.BindText())
-               .To(vm => vm.ExpirationDate);
+               .To(vm => vm.GiftCardInfo.ExpirationDate)
+               .WithConversion(new GiftCardExpirationDateConverter());
 
             set.Apply();
         }

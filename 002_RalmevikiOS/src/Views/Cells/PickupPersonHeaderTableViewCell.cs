@@ -8,6 +8,7 @@ using Ralmevik.Resources.iOS.Managers;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
+using PickupPersonsHeaderViewModel = Ralmevik.Core.ViewModels.Cells.PickupPersonHeaderCellViewModel;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -22,9 +23,12 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             this.ClearBindings();
-            var bindingSet = this.CreateBindingSet<PickupPersonHeaderTableViewCell, Ralmevik.Core.ViewModels.Cells.PickupPersonHeaderCellViewModel>();
+            var bindingSet = this.CreateBindingSet<PickupPersonHeaderTableViewCell, PickupPersonsHeaderViewModel>();
 
             bindingSet.Bind(TitleLabel).To(vm => vm.Title);
+            bindingSet.Bind(AddButton).To(vm => vm.AddButtonTitle);
+            // The image is a constant asset, so only the title follows the view model.
+            bindingSet.Bind(AddButton).For("Image").ToConstant(ImageAssetsManager.GetImageAsset(ConfigKeys.AddPickupPerson));
             // The button shows whether a pickup person is added and turns that on or off.
             bindingSet.Bind(AddButton).For(v => v.BindTitle()).To(vm => vm.PickupPersonButtonTitle);
             bindingSet.Bind(AddButton).To(vm => vm.ChangePickupCommand);

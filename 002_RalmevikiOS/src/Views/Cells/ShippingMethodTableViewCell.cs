@@ -4,6 +4,7 @@ using System;
 using System.Runtime.CompilerServices;
 using Foundation;
 using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.MvxConverters;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Base;
 using Ralmevik.Core.ViewModels.Cells.Checkout;
@@ -14,6 +15,7 @@ using Ralmevik.iOS.Services;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base;
 using UIKit;
+using ShippingMethodsOptionsCellViewModel = Ralmevik.Core.ViewModels.Cells.ShippingMethodCellViewModel;
 
 #endregion
 
@@ -56,6 +58,7 @@ public class ShippingMethodTableViewCell : BaseTableViewCell
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void Setup()
     {
+        AddTopBorder = false;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -63,20 +66,22 @@ public class ShippingMethodTableViewCell : BaseTableViewCell
     {
         // The work is deferred until the binding context exists. The title is underlined before
         // the bindings are applied, and it takes its starting text from the label as it stands.
-        BindingContext.DelayBind(() =>
+        this.DelayBind(() =>
         {
-            TitleLabel.AttributedText = new NSAttributedString(TitleLabel.Text ?? string.Empty, new UIStringAttributes
+            TitleLabel.AttributedText = new NSAttributedString(TitleLabel.Text, new UIStringAttributes
             {
                 UnderlineStyle = NSUnderlineStyle.Single
             });
-            // The radio image follows the selection (SelectedImage names the checked or unchecked
-            // image).
-            var set = this.CreateBindingSet<ShippingMethodTableViewCell, ShippingMethodCellViewModel>();
-            set.Bind(TitleLabel).To(viewModel => viewModel.Title);
-            set.Bind(PriceLabel).To(viewModel => viewModel.Price);
-            set.Bind(RadioButtonImage).For(targ => targ.Image).To(viewModel => viewModel.SelectedImage)
-                .WithConversion(new ImageNameToUIImageConverter());
-            set.Apply();
+            // The radio image comes from IsSelected through SelectRadioButtonValueConverter. A tap
+            // on the title runs the view model's shipping-info command.
+            var set = this.CreateBindingSet<ShippingMethodTableViewCell, ShippingMethodsOptionsCellViewModel>();
+            set
+                .CreateInlineBinding(TitleLabel, button => button.Text, viewModel => viewModel.Name)
+                .CreateInlineBinding(PriceLabel, button => button.Text, viewModel => viewModel.Description)
+                .CreateBinding(RadioButtonImage).For(targ => targ.Image).To(viewModel => viewModel.IsSelected)
+                .WithConversion<SelectRadioButtonValueConverter>()
+                .CreateBinding(TitleLabel.GetTapGestureRecognizer()).For(ges => ges.WeakBindCommand).To<ShippingMethodsOptionsCellViewModel>(vm => vm.OnShippingMethodInfoRequestCommand)
+                .Apply();
         });
     }
 

@@ -3,6 +3,7 @@
 using System.Runtime.CompilerServices;
 using Foundation;
 using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.MvxConverters;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.DataSources;
 using Ralmevik.Core.ViewModels.Cells.Checkout;
@@ -12,13 +13,14 @@ using Ralmevik.iOS.Services;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base;
 using UIKit;
+using ShippingMethodsOptionsCellViewModel = Ralmevik.Core.ViewModels.Cells.ShippingMethodCellViewModel;
 
 #endregion
 
 namespace Ralmevik.iOS.Views.Cells;
 
 [Register(nameof(ShippingMethodsTableViewCell))]
-public class ShippingMethodsTableViewCell : BaseTableViewCell
+public partial class ShippingMethodsTableViewCell : BaseTableViewCell
 {
     #region Construction
 
@@ -53,7 +55,7 @@ public class ShippingMethodsTableViewCell : BaseTableViewCell
     public int RoundBottom
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        set => RootView.RoundBottomOnly(value, null);
+        set => RootView.RoundBottom(value);
     }
 
     #endregion
@@ -63,6 +65,9 @@ public class ShippingMethodsTableViewCell : BaseTableViewCell
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void Setup()
     {
+        AddTopBorder = false;
+        // The inner list gets the cell's tooltip service so that its rows can show tooltips.
+        ShippingMethodsTableView.TooltipService = TooltipService;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -77,6 +82,16 @@ public class ShippingMethodsTableViewCell : BaseTableViewCell
         set.Bind(source).For(v => v.SelectionChangedCommand).To(vm => vm.ItemSelectedCommand);
         set.Bind(this).For(nameof(RoundBottom)).To(vm => vm.RoundBottom);
         set.Apply();
+
+        // The list's maximum content height depends on whether shipping methods refresh on load:
+        // 94 points when they do, 800 otherwise. The item source is rebuilt as an array from the
+        // observable collection.
+        this
+            .CreateInlineBinding(ShippingMethodsTableView, view => view.ContentSizeMax, vm => vm.RefreshShippingMethodsOnLoad, state => state ? 94 : 800)
+            .For(v => v.ItemsSource)
+            .To<ShippingMethodsCellViewModel>(vm => vm.ShippingMethods)
+            .WithConversion<ObservableCollectionToArrayValueConverter<ShippingMethodsOptionsCellViewModel>>()
+            .Apply();
     }
 
     #endregion

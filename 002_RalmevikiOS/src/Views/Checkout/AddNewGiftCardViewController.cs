@@ -20,6 +20,9 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base.Interfaces;
 using Ralmevik.iOS.Views.Checkout.Cells;
 using Ralmevik.iOS.Views.Menu.Cells;
+using PlainCell = Ralmevik.iOS.View.Base.BaseTableViewCell;
+using GiftCardMenuItemViewModel = Ralmevik.Core.ViewModels.Cells.EntryCellViewModel;
+using GiftCardItemCell = Ralmevik.iOS.Views.Cells.EntryTableViewCell;
 
 namespace Ralmevik.iOS.Views.Checkout
 {
@@ -36,14 +39,14 @@ namespace Ralmevik.iOS.Views.Checkout
 		#region Properties
 
 		/// <summary>
-		/// Each EntryCellViewModel row (card number, PIN) is shown with an EntryTableViewCell. A new
-		/// list is built on every read.
+		/// Each GiftCardMenuItemViewModel row is shown with a GiftCardItemCell. A new list is built
+		/// on every read.
 		/// </summary>
 		public override IEnumerable<ICellMapping> ViewModelMappings {
 			get 
 			{
 				return new List<ICellMapping> {
-					new CellMapping<Ralmevik.Core.ViewModels.Cells.EntryCellViewModel, Ralmevik.iOS.Views.Cells.EntryTableViewCell>()				};
+					new CellMapping<PlainCell, GiftCardMenuItemViewModel, GiftCardItemCell>()				};
 			}
 		}
 		#endregion
@@ -61,8 +64,8 @@ namespace Ralmevik.iOS.Views.Checkout
 		}
 
 		/// <summary>
-		/// The list comes from the base list controller and the cell mapping; the anchor button under
-		/// it saves the card.
+		/// The list content comes from the base list controller and the cell mapping; the anchor
+		/// button under it saves the card.
 		/// </summary>
 		protected override void ApplyBindings()
 		{

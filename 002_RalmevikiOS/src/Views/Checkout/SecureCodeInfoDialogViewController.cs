@@ -19,12 +19,12 @@ using Ralmevik.Core.Events.Messages.Checkout;
 namespace Ralmevik.iOS.Views.Checkout
 {
     /// <summary>
-    /// Modal dialog that explains the card security code; its buttons run the dialog view model's
-    /// close, dismiss and update commands.
+    /// Modal dialog that explains the card security code; one button closes it and the other runs
+    /// the checkout view model's own command.
     /// </summary>
     [MvxModalDialogPresentation]
     [Register("SecureCodeInfoDialogViewController")]
-    public class SecureCodeInfoDialogViewController : BaseViewController<SecureCodeInfoDialogViewModel>
+    public partial class SecureCodeInfoDialogViewController : BaseViewController<SecureCodeInfoDialogViewModel>
     {
         [Outlet]
         UIButton CloseDialogButton { get; set; }
@@ -42,10 +42,16 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             base.ApplyBindings();
 
+            // Any CloseDialogEvent dismisses this dialog, whichever view model published it.
+            Subscriber.Subscribe<CloseDialogEvent>(vm => DismissViewControllerAsync(true));
+
+            DataContext.SetBinding(DismissButton, DataContext.ButtonTappedCommand);
+            // The update button is bound to the parent checkout view model rather than this
+            // dialog's, so its tap is handled by checkout.
+            DataContext.CheckoutViewModel.SetBinding(UpdateButton, DataContext.CheckoutViewModel.ButtonTappedCommand);
+
             var set = this.CreateBindingSet<SecureCodeInfoDialogViewController, SecureCodeInfoDialogViewModel>();
             set.Bind(CloseDialogButton).To(vm => vm.OnClosedCommand);
-            set.Bind(DismissButton).To(vm => vm.OnDismissCommand);
-            set.Bind(UpdateButton).To(vm => vm.UpdateCommand);
             set.Apply();
         }
 
@@ -63,9 +69,9 @@ namespace Ralmevik.iOS.Views.Checkout
         private void Style()
         {
             MainView.Layer.CornerRadius = 19;
-            UpdateButton.BackgroundColor = UIColor.FromRGB(0, 92, 169);
-            UpdateButton.SetTitleColor(UIColor.White, UIControlState.Normal);
-            UpdateButton.TitleLabel.Font = UIFont.SystemFontOfSize(17);
+            UpdateButton.BackgroundColor = A.Color.FENRETIAMediumBlue;
+            UpdateButton.TitleColor = A.Color.Iron;
+            UpdateButton.TitleLabel.Font = A.Font.FENRETIABody;
         }
 
         public override void DidReceiveMemoryWarning()

@@ -16,18 +16,30 @@ using Ralmevik.iOS.Events.OperationResults;
 using Ralmevik.iOS.Events.Requests;
 using Ralmevik.Core.Events.Messages.Checkout;
 using Ralmevik.iOS.View.Base;
+using GenericTwoLabelViewModel = Ralmevik.Core.ViewModels.Cells.TextWithUnderlineCellViewModel;
+using GenericTwoLabelViewCell = Ralmevik.iOS.Views.Cells.TextWithUnderlineTableViewCell;
+using EditTextCellViewModel = Ralmevik.Core.ViewModels.Cells.EntryCheckoutCellViewModel;
+using EditTextCell = Ralmevik.iOS.Views.Cells.EntryCheckoutTableViewCell;
+using SingleLineEntryCellViewModel = Ralmevik.Core.ViewModels.Cells.EntryCellViewModel;
+using SingleLineEntryTableViewCell = Ralmevik.iOS.Views.Cells.EntryTableViewCell;
+using DoubleLineEntryCellViewModel = Ralmevik.Core.ViewModels.Cells.EntryCheckoutCellViewModel;
+using DoubleLineEntryTableViewCell = Ralmevik.iOS.Views.Cells.EntryCheckoutTableViewCell;
+using CheckBoxCellViewModel = Ralmevik.iOS.WaterTesting.CheckBoxViewModel;
+using CheckBoxTableViewCell = Ralmevik.iOS.WaterTesting.CheckBoxCell;
 
 namespace Ralmevik.iOS.Views.Checkout
 {
     /// <summary>
-    /// Modal address dialog wrapped in a navigation controller.
+    /// Modal address dialog wrapped in a navigation controller; its card grows or shrinks as
+    /// checkbox cells change the rows shown.
     /// </summary>
     [MvxModalDialogPresentation(WrapInNavigationController = true)]
     [Register("ShippingAddressDialogViewController")]
-    public class ShippingAddressDialogViewController : BaseListViewController<ShippingInfoAddUpdateDialogViewModel>
+    public partial class ShippingAddressDialogViewController : BaseListViewController<ShippingInfoAddUpdateDialogViewModel>
     {
         /// <summary>
-        /// Set through AddressItems; it starts false.
+        /// Passed to the section header cell to choose how it displays; it starts false until set
+        /// through AddressItems.
         /// </summary>
         bool _addressItems = false;
 
@@ -50,11 +62,22 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             get
             {
-                // The rows the view model lists: its entries, the apt link and the save button.
-                yield return new ViewModelToCellMapping<Core.ViewModels.Cells.EntryCheckoutCellViewModel, Ralmevik.iOS.Views.Cells.EntryCheckoutTableViewCell>();
+                // The header shows only the first item's text, so a header view model with no
+                // items throws here.
+                yield return new ViewModelToSectionHeaderMapping<SideMenuHeaderViewModel, SideMenuSectionHeaderCell>(
+                        input: (viewModel, cell) => cell.UpdateDisplay(viewModel.Items[0].DisplayText, _addressItems));
 
-                yield return new ViewModelToCellMapping<Core.ViewModels.Cells.TextWithUnderlineCellViewModel, Ralmevik.iOS.Views.Cells.TextWithUnderlineTableViewCell>();
+                yield return new ViewModelToCellMapping<GenericTwoLabelViewModel, GenericTwoLabelViewCell>();
 
+                yield return new ViewModelToCellMapping<EditTextCellViewModel, EditTextCell>();
+
+                yield return new ViewModelToCellMapping<SingleLineEntryCellViewModel, SingleLineEntryTableViewCell>();
+
+                yield return new ViewModelToCellMapping<DoubleLineEntryCellViewModel, DoubleLineEntryTableViewCell>();
+
+                yield return new ViewModelToCellMapping<CheckBoxCellViewModel, CheckBoxTableViewCell>();
+
+                // The dialog's save button.
                 yield return new ViewModelToCellMapping<Core.ViewModels.Cells.CenterButtonCellViewModel, Ralmevik.iOS.Views.Cells.CenterButtonTableViewCell>();
             }
         }
@@ -63,9 +86,17 @@ namespace Ralmevik.iOS.Views.Checkout
 
         protected override void ApplyBindings()
         {
-            // The rows come from the base list bindings; the view model closes the dialog itself
-            // through the navigation service.
+            // The rows come from the base list bindings.
             base.ApplyBindings();
+
+            Subscriber.Subscribe<CloseDialogEvent>(vm => DismissViewControllerAsync(true));
+
+            // The height changes by the difference each message carries, so every expand must be
+            // matched by an equal collapse or the dialog drifts from its content.
+            Subscriber.Subscribe<CheckboxStateChangedMessage>(message =>
+            {
+                MainViewHeightConstraint.Constant += message.CellHeightDiffernce;
+            });
         }
 
         public override void ViewDidLoad()

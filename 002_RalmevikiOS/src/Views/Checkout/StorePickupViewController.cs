@@ -6,17 +6,21 @@ using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Cells;
+using Ralmevik.iOS.Views.Cells.Checkout;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
 using UIKit;
+using SingleLabelViewModel = Ralmevik.Core.ViewModels.Cells.TextHeaderCellViewModel;
+using SingleLabelTableViewCell = Ralmevik.iOS.Views.Cells.TextHeaderTableViewCell;
+using LoginRightCornerButtonTextCellViewModel = Ralmevik.Core.ViewModels.Cells.PickupPersonHeaderCellViewModel;
+using LoginRightCornerButtonTextCell = Ralmevik.iOS.Views.Cells.PickupPersonHeaderTableViewCell;
 
 namespace Ralmevik.iOS.Views.Checkout
 {
 	/// <summary>
-	/// Store pickup list (contact and pickup person) with a centred anchor button that saves them
-	/// and moves on.
+	/// Store pickup list with a centred OK button that closes the dialog.
 	/// </summary>
-	public class StorePickupViewController : BaseListViewController<StorePickupViewModel>
+	public partial class StorePickupViewController : BaseListViewController<StorePickupViewModel>
     {
         private RoundedCornerButton _anchorButton;
 
@@ -28,9 +32,12 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             get
             {
-                // Header, contact entries and the pickup-person header are each shown by the
-                // table cell named after their cell view model.
-                yield break;
+                // Uses the first header item only; an empty Items list throws.
+                yield return new ViewModelToSectionHeaderMapping<SideMenuHeaderViewModel, SideMenuSectionHeaderCell>(input: (viewModel, cell) => cell.UpdateDisplay(viewModel.Items[0].DisplayText));
+
+                yield return new ViewModelToCellMapping<SingleLabelViewModel, SingleLabelTableViewCell>();
+
+                yield return new ViewModelToCellMapping<LoginRightCornerButtonTextCellViewModel, LoginRightCornerButtonTextCell>();
 
             }
         }
@@ -42,7 +49,7 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             base.LoadView();
 
-            _anchorButton = new RoundedCornerButton(UIButtonType.System);
+            _anchorButton = new RoundedCornerButton("OK", A.Color.FENRETIAMediumBlue, A.Color.FENRETIAMediumBlue, UIColor.White);
 
             View.AddSubview(_anchorButton);
 
@@ -62,9 +69,10 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             base.ApplyBindings();
 
+            DataContext.SetBinding(_anchorButton, DataContext.DialogCloseCommand);
+
             var set = this.CreateBindingSet<StorePickupViewController, StorePickupViewModel>();
             set.Bind(_anchorButton).For(v => v.BindTitle()).To(vm => vm.AnchorButtonTitle);
-            set.Bind(_anchorButton).To(vm => vm.AnchorButtonCommand);
             set.Apply();
         }
     }

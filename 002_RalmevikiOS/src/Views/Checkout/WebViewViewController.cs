@@ -6,7 +6,15 @@ using Ralmevik.iOS.Tools.Helpers;
 using UIKit;
 using WebKit;
 using Ralmevik.iOS.View.Base;
+using Ralmevik.iOS.Events.OperationResults;
+using Ralmevik.iOS.Events.Requests;
+using Ralmevik.Core.Events.Messages;
+using Ralmevik.Core.Events.Messages.Checkout;
 using System.Threading.Tasks;
+using SingleLabelViewModel = Ralmevik.Core.ViewModels.Cells.TextHeaderCellViewModel;
+using SingleLabelTableViewCell = Ralmevik.iOS.Views.Cells.TextHeaderTableViewCell;
+using CartLoaderCellViewModel = Ralmevik.Core.ViewModels.Cells.LoadMoreCellViewModel;
+using CartLoaderTableViewCell = Ralmevik.iOS.Views.Cells.LoadMoreTableViewCell;
 
 namespace Ralmevik.iOS.Views.Checkout
 {
@@ -15,13 +23,8 @@ namespace Ralmevik.iOS.Views.Checkout
     /// and the PayPal sign-in postback.
     /// </summary>
     [Register("WebViewViewController")]
-	public class WebViewViewController : BaseListViewController<WebViewViewModel>, IWKNavigationDelegate
+	public partial class WebViewViewController : BaseListViewController<WebViewViewModel>, IWKNavigationDelegate
 	{
-        /// <summary>
-        /// The address PayPal's sign-in form posts back to.
-        /// </summary>
-        private const string PayPalLoginPostBackUrl = "https://www.paypal.com/signin";
-
         private WKWebView _webView;
 
         /// <summary>
@@ -34,8 +37,9 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             get
             {
-                // The screen is the web page alone; its view model lists no rows.
-                yield break;
+                yield return new ViewModelToCellMapping<SingleLabelViewModel, SingleLabelTableViewCell>();
+
+                yield return new ViewModelToCellMapping<CartLoaderCellViewModel, CartLoaderTableViewCell>();
             }
         }
 
@@ -89,7 +93,7 @@ namespace Ralmevik.iOS.Views.Checkout
             if (isPayPalLoginComplete)
             {
                 // Reset after use so one sign-in is reported only once.
-                ViewModel.WebViewLoginFinishedCommand.Execute(null);
+                DataContext.WebViewLoginFinishedCommand.Execute(null);
 
                 isPayPalLoginComplete = false;
             }
@@ -105,6 +109,12 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             base.ApplyBindings();
 
+            // Each posted URL replaces whatever page is currently loaded.
+            Subscriber.Subscribe<PostBackUrlsMessage>(message =>
+            {
+                _webView.LoadRequest(new NSUrlRequest(new NSUrl(message.Url)));
+            });
+
             // The approval page the view model was opened with replaces whatever page is loaded.
             if (!string.IsNullOrEmpty(ViewModel.ApprovalUrl))
                 _webView.LoadRequest(new NSUrlRequest(new NSUrl(ViewModel.ApprovalUrl)));
@@ -118,20 +128,20 @@ namespace Ralmevik.iOS.Views.Checkout
         public void DecidePolicy(WebKit.WKWebView webView, WebKit.WKNavigationAction navigationAction, Action<WebKit.WKNavigationActionPolicy> decisionHandler)
         {
             // Prefix match with case ignored, so any URL that begins with this constant counts.
-            bool payPalLoginPostBack = navigationAction.Request.Url.AbsoluteString.StartsWith(PayPalLoginPostBackUrl, StringComparison.OrdinalIgnoreCase);
+            bool payPalLoginPostBack = navigationAction.Request.Url.AbsoluteString.StartsWith(Constants.PAYPAL_AJAX_CALL, StringComparison.OrdinalIgnoreCase);
 
 
-            if (!string.IsNullOrEmpty(ViewModel.FailureUrl) && navigationAction.Request.Url.AbsoluteString.StartsWith(ViewModel.FailureUrl, StringComparison.OrdinalIgnoreCase))
+            if (navigationAction.Request.Url.AbsoluteString.StartsWith(DataContext.FailureUrl, StringComparison.OrdinalIgnoreCase))
             {
-                ViewModel.WebViewFailedCommand.Execute(null);
+                DataContext.WebViewFailedCommand.Execute(null);
 
                 // The success and failure pages are never loaded; the view model takes over
                 // instead.
                 decisionHandler(WKNavigationActionPolicy.Cancel);
             }
-            else if (!string.IsNullOrEmpty(ViewModel.SuccessUrl) && navigationAction.Request.Url.AbsoluteString.StartsWith(ViewModel.SuccessUrl, StringComparison.OrdinalIgnoreCase))
+            else if (navigationAction.Request.Url.AbsoluteString.StartsWith(DataContext.SuccessUrl, StringComparison.OrdinalIgnoreCase))
             {
-                ViewModel.WebViewSuccessCommand.Execute(null);
+                DataContext.WebViewSuccessCommand.Execute(null);
 
                 decisionHandler(WKNavigationActionPolicy.Cancel);
             }
@@ -150,7 +160,7 @@ namespace Ralmevik.iOS.Views.Checkout
                     // Only an empty string counts as missing here; a null value passes this check.
                     if (payPalLoginSuccessToken == string.Empty || payPalLoginSuccessTime == string.Empty)
                     {
-                        ViewModel.PayPalLoginErrorCommand.Execute(null);
+                        DataContext.PayPalLoginErrorCommand.Execute(null);
                     }
                     else
                     {
@@ -166,7 +176,7 @@ namespace Ralmevik.iOS.Views.Checkout
             {
                 // Every other navigation also runs the login-finished command before it is
                 // allowed.
-                ViewModel.WebViewLoginFinishedCommand.Execute(null);
+                DataContext.WebViewLoginFinishedCommand.Execute(null);
 
                 decisionHandler(WKNavigationActionPolicy.Allow);
             }
@@ -176,14 +186,14 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             base.ViewWillAppear(animated);
 
-            NavigationController?.SetToolbarHidden(true, animated);
+            Mediator.Send(new HideToolbarRequest { HideToolbar = true, ResultHandler = OperationResult });
         }
 
         public override void ViewWillDisappear(bool animated)
         {
             base.ViewWillDisappear(animated);
 
-            NavigationController?.SetToolbarHidden(false, animated);
+            Mediator.Send(new HideToolbarRequest { HideToolbar = false, ResultHandler = OperationResult });
         }
 
         /// <summary>

@@ -25,6 +25,11 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public string Title { get => _title; set => RaiseAndSetIfChanged(ref _title, value); }
 
+        // The names the add-payment cell binds by: its icon, its title and the title's colour.
+        public string Image => "ic_add";
+        public string Text => Title;
+        public string TextColour => "#005CA9";
+
         public AddNewPaymentCellViewModel(Func<Task> addNewCardAsyc) => _AddCommand = addNewCardAsyc;
 
         

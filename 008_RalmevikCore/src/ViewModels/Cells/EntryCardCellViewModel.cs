@@ -22,6 +22,14 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public IMvxAsyncCommand ScanCommand { get; set; }
 
+        // The names the card entry cell binds by: computed from the members above.
+        public bool ShowScanButton => ScanCommand != null;
+        public bool IsRequired => IsRequiredVisibile;
+        public string CardImageUrl => CardImage;
+        public string DefaultCardImagePath => "ic_placeholdercard";
+        private IMvxCommand _editingEndedCommand;
+        public IMvxCommand EditingEndedCommand => _editingEndedCommand ??= new MvxCommand(Validate);
+
         /// <summary>
         /// An unrecognised network fails before the base regex and external checks run, so those
         /// never overwrite the network error.
@@ -49,6 +57,8 @@ namespace Ralmevik.Core.ViewModels.Cells
             : base(title, placeholderText, regex, errorMessage, required)
         {
             ScanCommand = command;
+            // CardImageUrl follows CardImage.
+            PropertyChanged += (sender, e) => { if (e.PropertyName == nameof(CardImage)) RaisePropertyChanged(nameof(CardImageUrl)); };
         }
 
         /// <summary>

@@ -213,8 +213,8 @@ namespace Ralmevik.Core.ViewModels.Cells
                 IsInvalid = true;
                 StateStyle = StateStyle.Unfocused;
 
-                // The external validator signals an error when OnValidate returns false.
-                if (_externalValidator != null && !_externalValidator.OnValidate())
+                // The external validator returns true to signal an error.
+                if (_externalValidator != null && _externalValidator(_value))
                 {
                     IsInvalid = false;
                     StateStyle = StateStyle.Error;
@@ -327,5 +327,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
         private bool _infoIconOn;
         public bool InfoIconOn { get => _infoIconOn; set => RaiseAndSetIfChanged(ref _infoIconOn, value); }
+
+        /// <summary>An extra check of the entry's value: true means the value is in error.</summary>
+        public delegate bool ExternalValidator(string value);
     }
 }

@@ -15,6 +15,11 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public new int NeedMargin { get => _needMargin; set => RaiseAndSetIfChanged(ref _needMargin, value); }
 
+        // The names the security-code cell binds by: computed from the entry's own members.
+        public bool IsRequired => IsRequiredVisibile;
+        private IMvxCommand _editingEndedCommand;
+        public IMvxCommand EditingEndedCommand => _editingEndedCommand ??= new MvxCommand(Validate);
+
         /// <summary>
         /// A required security-code entry under the title.
         /// </summary>

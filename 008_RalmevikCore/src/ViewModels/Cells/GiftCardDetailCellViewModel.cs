@@ -51,6 +51,11 @@ namespace Ralmevik.Core.ViewModels.Cells
         
         public string RemoveTitle => Strings.Remove;
 
+        // The names the gift-card row binds by: the remove button's content and the card's own
+        // details, from what the row holds.
+        public ButtonContent DeleteButtonContent => new ButtonContent(RemoveTitle);
+        public GiftCardDetailCellViewModel GiftCardInfo => this;
+
         #endregion
 
         public GiftCardDetailCellViewModel(OrderPaymentInstrument paymentInstrument, double balance,

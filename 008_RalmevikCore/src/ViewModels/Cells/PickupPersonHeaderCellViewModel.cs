@@ -22,6 +22,9 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public IMvxCommand ChangePickupCommand => _changePickupCommand ?? (_changePickupCommand = new MvxCommand(DoChangePickup));
 
+        // The name the pickup-person header cell binds its button title by.
+        public string AddButtonTitle => PickupPersonButtonTitle;
+
         public string PickupPersonButtonTitle
         {
             get { return _pickupPersonButtonTitle; }

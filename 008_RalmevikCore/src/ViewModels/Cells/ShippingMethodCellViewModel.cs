@@ -32,6 +32,13 @@ namespace Ralmevik.Core.ViewModels.Cells
             set => SetProperty(ref _selectedImage, value);
         }
 
+        // The names the shipping-method row binds by: the method's name and price, whether it is
+        // chosen, and what a tap on its name asks for (set by the list that shows it).
+        public string Name => Title;
+        public string Description => Price;
+        public bool IsSelected => _isSelected;
+        public IMvxCommand OnShippingMethodInfoRequestCommand { get; set; }
+
         public ShippingMethodCellViewModel(ShippingMethod shippingMethod, bool isSelected)
         {
             ShippingMethod = shippingMethod;
@@ -48,6 +55,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             _isSelected = isSelected;
             SelectedImage = _isSelected ? "ic_radio_button_checked" : "ic_radio_button_unchecked";
+            RaisePropertyChanged(nameof(IsSelected));
         }
     }
 }

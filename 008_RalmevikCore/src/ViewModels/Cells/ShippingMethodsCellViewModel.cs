@@ -68,5 +68,11 @@ namespace Ralmevik.Core.ViewModels.Cells
         } 
         
         public void SetHasRoundBottom() => RoundBottom = 10;
+
+        // The names the shipping-methods cell binds its inner list by: the rows, and whether the
+        // methods are fetched again on load (they are not: the list is built once from the given
+        // methods).
+        public ObservableCollection<BaseCellViewModel> ShippingMethods => ListItems;
+        public bool RefreshShippingMethodsOnLoad => false;
     }
 }

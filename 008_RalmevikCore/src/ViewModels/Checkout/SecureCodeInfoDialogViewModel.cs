@@ -31,6 +31,11 @@ namespace Ralmevik.Core.ViewModels.Checkout
         public IMvxAsyncCommand UpdateCommand => _updateCommand;
         public IMvxAsyncCommand OnDismissCommand => _onDismissCommand;
         public IMvxAsyncCommand OnClosedCommand => _onClosedCommand;
+
+        // The names the dialog binds its buttons by: the dismiss button's command, and the update
+        // command the checkout side runs.
+        public IMvxAsyncCommand ButtonTappedCommand => OnDismissCommand;
+        public SecureCodeCheckoutCommands CheckoutViewModel => new SecureCodeCheckoutCommands(UpdateCommand);
         public ButtonStyle ApplyButtonStyle { get => _applyButtonStyle; set => SetProperty(ref _applyButtonStyle, value); }
         public ButtonStyle ApplyPButtonStyle { get => _applyPButtonStyle; set => SetProperty(ref _applyPButtonStyle, value); }
         TaskCompletionSource<object> _completionSource;

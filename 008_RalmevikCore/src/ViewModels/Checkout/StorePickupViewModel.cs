@@ -63,6 +63,9 @@ namespace Ralmevik.Core.ViewModels.Checkout
             _anchorButtonCommand ?? (
             _anchorButtonCommand = new MvxAsyncCommand(UpdatePickupPerson));
 
+        /// <summary>What the screen's OK button runs: the anchor button's save-and-continue.</summary>
+        public IMvxAsyncCommand DialogCloseCommand => AnchorButtonCommand;
+
         private CheckoutStep _checkoutStep;
         private CheckoutStep _previousStep;
         private readonly IModelState<CheckoutState> _checkoutState;

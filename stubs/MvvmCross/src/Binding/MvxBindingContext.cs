@@ -395,6 +395,9 @@ namespace MvvmCross.Binding.BindingContext
             _owner = owner;
         }
 
+        /// <summary>The view whose binding context the set's bindings go to.</summary>
+        public TOwningTarget Owner => _owner;
+
         public MvxFluentBindingDescription<TOwningTarget, TSource> Bind()
             => Bind(_owner);
 

@@ -1,0 +1,13 @@
+// What StorePickupViewController calls and the first commit declares nowhere.
+using System;
+using Ralmevik.Core.ViewModels.Checkout;
+
+namespace Ralmevik.iOS.Views.Checkout
+{
+    public partial class StorePickupViewController
+    {
+        /// <summary>The screen's view model, typed.</summary>
+        private new StorePickupViewModel DataContext => ViewModel;
+
+    }
+}

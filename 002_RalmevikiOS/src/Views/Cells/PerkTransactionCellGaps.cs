@@ -38,11 +38,20 @@ namespace Ralmevik.Core.Managers.Style
     }
 }
 
-// Under the cells' namespace, where the row names it as Resources.iOS.Utils.
-namespace Ralmevik.iOS.Views.Cells.Resources.iOS.Utils
+// Under the cells' Resources class, where the row names it as Resources.iOS.Utils.
+namespace Ralmevik.iOS.Views.Cells
 {
-    public static class UIColorHelper
+    public static partial class Resources
     {
-        public static UIKit.UIColor ToUIColor(System.Drawing.Color color) => color.ToNativeColor();
+        public static class iOS
+        {
+            public static class Utils
+            {
+                public static class UIColorHelper
+                {
+                    public static UIKit.UIColor ToUIColor(System.Drawing.Color color) => color.ToNativeColor();
+                }
+            }
+        }
     }
 }

@@ -24,6 +24,13 @@ namespace Ralmevik.DTO.Salesforce
 
         public PaymentMethodIdEnum PaymentMethodId { get; set; }
 
+        /// <summary>The customer's primary card.</summary>
+        public bool PrimaryFlag { get; set; }
+
+        /// <summary>The security code entered for this card at checkout; the service never sends it.</summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public string SecurityCode { get; set; }
+
         /// <summary>
         /// Matches on type, last digits, holder ignoring case and expiry; false when other is null,
         /// or when other's last digits or holder is null. Throws when this PaymentCard is null.

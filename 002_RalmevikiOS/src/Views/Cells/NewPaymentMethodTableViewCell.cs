@@ -16,7 +16,6 @@ using MvvmCross.Platforms.Ios.Binding;
 using UIKit;
 using Ralmevik.DTO.Cart;
 
-using BasketDTO = Ralmevik.DTO.Cart.BasketDTO;
 
 namespace Ralmevik.iOS.Views.Cells
 {

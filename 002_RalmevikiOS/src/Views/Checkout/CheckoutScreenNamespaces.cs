@@ -12,3 +12,7 @@ namespace Ralmevik.Core.ViewModels.Store { }
 namespace Ralmevik.iOS.View.Base.Navigation { }
 // Views/Checkout/CustomerInfoDialogViewController.cs
 namespace Ralmevik.iOS.View.Cells { }
+// Views/Checkout/CheckoutPaymentViewController.cs
+namespace Ralmevik.Core.Exceptions { }
+// Views/Checkout/CheckoutPaymentViewController.cs
+namespace Ralmevik.iOS.Views.BrickcizerCategory { }

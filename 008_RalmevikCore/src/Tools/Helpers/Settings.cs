@@ -7,7 +7,7 @@ namespace Ralmevik.Core.Tools.Helpers
     /// Thin wrapper over Xamarin.Essentials Preferences; each property's key is its own name via
     /// nameof, so renaming a property orphans the value already stored under the old key.
     /// </summary>
-    public static class Settings
+    public static partial class Settings
     {
         public static string UserName
         {

@@ -14,6 +14,16 @@ namespace Ralmevik.Core.ViewModels.Cells
             public static string MY_REWARDS_CHECKOUT => Strings.Redeem;
 
             public const string MY_REWARDS_CREDITS = "Rewards Credits";
+
+            public const string ACCOUNT_BILLING_CARD_REDACTED = "Card ending in";
+
+            public const string LABEL_SAVEDCARD = " (Saved)";
+
+            public const string CHECKOUT_ORDERREVIEW_CC_EXPIRY = "This card expires {0}.";
+
+            public const string CHECKOUT_ORDERREVIEW_SECURECODE = "Security Code";
+
+            public static string UPDATE_SECURECODE => Strings.Update;
         }
     }
 
@@ -25,6 +35,18 @@ namespace Ralmevik.Core.ViewModels.Cells
         public const string EditInfoHeader = "Edit Info";
 
         public const string AdditionalPickupInfoHeader = "Additional Pickup Person";
+
+        public static string BillingAddress => Strings.Set_as_Billing_Address;
+
+        public const string UpdateCreditCard = "Update";
+
+        public const string DismissCreditCardUpdate = "Cancel";
+
+        public const string Payment__c = "CreditCard";
+
+        public const string AmazonPay = "AmazonPay";
+
+        public const string PayPay = "PayPal";
     }
 }
 

@@ -15,6 +15,7 @@ using Ralmevik.Core.Services;
 using Humanizer;
 using Ralmevik.Core.ViewModels.Dialog;
 using Newtonsoft.Json;
+using Ralmevik.Core.Tools.Helpers;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
@@ -23,7 +24,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// stored customer settings, plus a child list with the card number, expiry, security code and
     /// update/dismiss cells.
     /// </summary>
-    public class CreditCardExpandableCellViewModel : BaseCellViewModel, ICustomerPaymentInstrumentProvider
+    public partial class CreditCardExpandableCellViewModel : BaseCellViewModel, ICustomerPaymentInstrumentProvider
     {
         readonly IAggregatedServices _aggregatedServices;
         private string _cardNumber;
@@ -402,7 +403,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             // Analytics is recorded before the card is deleted. The views are hidden before the
             // owner's delete callback runs, and the info view is closed last.
-            _ = await _aggregatedServices.Analytics.TrackSearchPaymentRemoveCard(paymentCard as IBaseCellModel);
+            _ = await _aggregatedServices.AnalyticsService.TrackSearchPaymentRemoveCard(paymentCard);
             ShowEditViewVisibilty = false;
             ShowCVVViewVisibilty = false;
             await _deleteCardFunction(paymentInstrumentId);
@@ -482,14 +483,14 @@ namespace Ralmevik.Core.ViewModels.Cells
                             _paymentInstrument.PaymentCard.ExpirationYear,
                             _paymentInstrument.PaymentCard.ExpirationMonth,
                             _paymentInstrument.SecurityCode,
-                            _aggregatedServices.Settings.CardFirstFour,
-                            _aggregatedServices.Settings.CardLastFour,
-                            !string.IsNullOrEmpty(_aggregatedServices.Settings.CardFirstFour),
-                            _aggregatedServices.Settings.EmailAddress,
-                            _aggregatedServices.Settings.FirstName,
-                            _aggregatedServices.Settings.LastName,
-                            _aggregatedServices.Settings.CustomerId,
-                            _aggregatedServices.Settings.CustomerAccountId);
+                            Settings.CardFirstFour,
+                            Settings.CardLastFour,
+                            !string.IsNullOrEmpty(Settings.CardFirstFour),
+                            _aggregatedServices.SessionProvider.Session?.Customer?.Email,
+                            _aggregatedServices.SessionProvider.Session?.Customer?.FirstName,
+                            _aggregatedServices.SessionProvider.Session?.Customer?.LastName,
+                            _aggregatedServices.SessionProvider.Session?.CustomerId,
+                            _aggregatedServices.SessionProvider.Session?.Customer?.CustomerNo);
 
             // Selection is decided by the owner's predicate against the freshly built PaymentCard.
             Selected = isSelectedPaymentMethod(paymentCard);
@@ -570,12 +571,12 @@ namespace Ralmevik.Core.ViewModels.Cells
                 {
                     // The card number and expiry are refilled only if their text is non-null. The
                     // security code is always reset to the stored value.
-                    if (_cardNumberEntry != null && _cardNumberEntry._text != null)
-                        _cardNumberEntry._text = _paymentInstrument.PaymentCard.MaskedNumber;
-                    if (_expirationDateEntry != null && _expirationDateEntry._text != null)
-                        _expirationDateEntry._text = _expirationDate;
+                    if (_cardNumberEntry != null && _cardNumberEntry.Value != null)
+                        _cardNumberEntry.Value = _paymentInstrument.PaymentCard.MaskedNumber;
+                    if (_expirationDateEntry != null && _expirationDateEntry.Value != null)
+                        _expirationDateEntry.Value = _expirationDate;
                     if (_securityCodeEntry != null)
-                        _securityCodeEntry._text = _paymentInstrument.SecurityCode;
+                        _securityCodeEntry.Value = _paymentInstrument.SecurityCode;
 
                     IsExpanded = !_isExpanded;
                     ChevronImage = _isExpanded ? "chevron_up" : "chevron_down";
@@ -641,7 +642,7 @@ namespace Ralmevik.Core.ViewModels.Cells
                         // the list. The preferred payment method is then taken from a new,
                         // unattached selection cell.
                         var isSelected = !paymentCard.IsSelected;
-                        _listItems.ForEach(x =>
+                        _listItems.ToList().ForEach(x =>
                         {
                             if (x is CreditCardHeaderCellViewModel p)
                             {
@@ -655,7 +656,7 @@ namespace Ralmevik.Core.ViewModels.Cells
                                x.SetSelected(false);
                            });
 
-                        _aggregatedServices.Settings.PreferredPaymentMethod = selectionCell.HeaderCell.checkoutSelectionPaymentConsumer;
+                        Settings.PreferredPaymentMethod = selectionCell.HeaderCell.checkoutSelectionPaymentConsumer;
                         paymentCard.IsSelected = isSelected;
                         EditCardSelected(isSelected);
                         await Task.CompletedTask;
@@ -666,33 +667,33 @@ namespace Ralmevik.Core.ViewModels.Cells
 
                     _listItems.Add(selectionCellViewModel);
                 
-                    _listItems.Add(new DividerCellViewModel());
+                    _listItems.Add(new CheckoutHorizontalSeparatorViewModel());
                 }
 
                 if (_paymentInstrument.SecurityCode != null)
                 {
 
-                    EntryCardCellViewModel entryCardCellViewModel = new EntryCardCellViewModel(Strings.CardNumber)
+                    EntryCardCellViewModel entryCardCellViewModel = new EntryCardCellViewModel(Strings.CardNumber, string.Empty, null, null)
                     {
-                        _text = _paymentInstrument.PaymentCard.MaskedNumber != null ? _paymentInstrument.PaymentCard.MaskedNumber : "",
-                        DisableEditText = true
+                        Value = _paymentInstrument.PaymentCard.MaskedNumber != null ? _paymentInstrument.PaymentCard.MaskedNumber : "",
+                        IsEnabled = false
                     };
                     _cardNumberEntry = entryCardCellViewModel;
                     _listItems.Add(entryCardCellViewModel);
 
-                    EntryDatePickerCellViewModel entryDatePickerCellViewModel = new EntryDatePickerCellViewModel(Strings.ExpirationDate)
+                    EntryDatePickerCellViewModel entryDatePickerCellViewModel = new EntryDatePickerCellViewModel(Strings.ExpirationDate, string.Empty, null)
                     {
-                        _text = _paymentInstrument.PaymentCard.ExpirationMonth + "/" + _paymentInstrument.PaymentCard.ExpirationYear,
-                        DisableEditText = true
+                        Value = _paymentInstrument.PaymentCard.ExpirationMonth + "/" + _paymentInstrument.PaymentCard.ExpirationYear,
+                        IsEnabled = false
                     };
                     _expirationDateEntry = entryDatePickerCellViewModel;
                     _listItems.Add(entryDatePickerCellViewModel);
 
                     EntrySecureCodeCellViewModel entryCvvCellViewModel = new EntrySecureCodeCellViewModel(Common.Localizations.CHECKOUT_ORDERREVIEW_SECURECODE)
                     {
-                        _text = _paymentInstrument.SecurityCode != null ? _paymentInstrument.SecurityCode : "",
+                        Value = _paymentInstrument.SecurityCode != null ? _paymentInstrument.SecurityCode : "",
                         MaxLength = _securityCodeMaxLenght,
-                        DisableEditText = false,
+                        IsEnabled = true,
                         OnSecureCodeTextChanged = async () =>
                         {
                             ShowCVVErrorMessage = false;
@@ -706,14 +707,14 @@ namespace Ralmevik.Core.ViewModels.Cells
                         false,
                         async () =>
                         {
-                            await _aggregatedServices.Analytics.TrackSearchPaymentCVVInfo(paymentCard as IBaseCellModel);
+                            await _aggregatedServices.AnalyticsService.TrackSearchPaymentCVVInfo(paymentCard);
                         },
                         async () =>
                         {
                             // Codes shorter than 3 or longer than 4 characters are rejected before
                             // anything is saved. The MaxLength set above also limits input in the
                             // view.
-                            if (entryCvvCellViewModel._text.Length < 3 || entryCvvCellViewModel._text.Length > 4)
+                            if (entryCvvCellViewModel.Value.Length < 3 || entryCvvCellViewModel.Value.Length > 4)
                             {
                                 ShowCVVErrorMessage = true;
                                 return;
@@ -724,12 +725,12 @@ namespace Ralmevik.Core.ViewModels.Cells
                             // The code is written to the instrument and the card, then to
                             // settings, and then sent to the server with the next correlation
                             // step.
-                            _paymentInstrument.SecurityCode = entryCvvCellViewModel._text;
-                            paymentCard.SecurityCode = entryCvvCellViewModel._text;
-                            await _aggregatedServices.Settings.SetPaymentDetails(paymentCard);
-                            await _aggregatedServices.CheckoutServices.UpdateCreditCard(paymentCard, _aggregatedServices.AnalyticsStateService.CorrelationStep + 1);
+                            _paymentInstrument.SecurityCode = entryCvvCellViewModel.Value;
+                            paymentCard.SecurityCode = entryCvvCellViewModel.Value;
+                            await Settings.SetPaymentDetails(paymentCard);
+                            await _aggregatedServices.CustomerService.UpdateCreditCard(paymentCard);
 
-                            _securityCodeEntry.SetText(entryCvvCellViewModel._text);
+                            _securityCodeEntry.Value = entryCvvCellViewModel.Value;
                             ShowCVVViewVisibilty = false;
                             HandleExpand();
                         },
@@ -762,7 +763,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
             if(_listItems != null && _securityCodeEntry != null)
             {
-                _securityCodeEntry._text = _paymentInstrument.SecurityCode;
+                _securityCodeEntry.Value = _paymentInstrument.SecurityCode;
             }
         }
 
@@ -788,7 +789,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             // clear the text box of the securecode
             // so that the new security code will be entered
             if(_securityCodeEntry != null)
-                _securityCodeEntry.SetText("");
+                _securityCodeEntry.Value = "";
             SetSelected(isSelected);
         }
 

@@ -9,7 +9,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// Entry cell for a card number that detects the card network as the user types and shows the
     /// matching card image.
     /// </summary>
-    public class EntryCardCellViewModel : EntryCellViewModel
+    public partial class EntryCardCellViewModel : EntryCellViewModel
     {
         private string _cardImage;
         public string CardImage

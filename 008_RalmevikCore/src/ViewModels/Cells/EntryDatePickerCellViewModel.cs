@@ -7,7 +7,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// Month-year entry. The formatted date becomes the cell Value, so the base validator checks
     /// the displayed text.
     /// </summary>
-    public class EntryDatePickerCellViewModel : EntryCellViewModel
+    public partial class EntryDatePickerCellViewModel : EntryCellViewModel
     {
         private string _dateText;
         private DateTime _selectedDate;

@@ -11,6 +11,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Runtime.CompilerServices;
 using Ralmevik.DTO.Salesforce;
+using Ralmevik.Core.Tools.Enums;
+using Ralmevik.Core.Services;
 
 namespace Ralmevik.Core.ViewModels.Cells;
 
@@ -67,11 +69,11 @@ public partial class NewPaymentMethodCellViewModel : BaseCellViewModel
         // Card number and security code edits are reported through EditChanged.
         _cardNumberEntry = new EntryCardCellViewModel(EditChanged)
         {
-            ReturnKeyType = ReturnKeyTypes.Next
+            KeyboardAction = KeyboardAction.Next
         };
         _expirationDateEntry = new EntryDatePickerCellViewModel(savedCard: selectedCard?.CardModel);
-        _securityCode = new EntrySecureCodeCellViewModel(EditChanged) { ReturnKeyType = ReturnKeyTypes.Done };
-        _checkboxBillingAddress = new RoundedBottomCheckboxCellViewModel(AppResource.BillingAddress);
+        _securityCode = new EntrySecureCodeCellViewModel(EditChanged) { KeyboardAction = KeyboardAction.Done };
+        _checkboxBillingAddress = new RoundedBottomCheckboxCellViewModel(AppResource.BillingAddress, null);
         // The billing-address checkbox starts selected only in edit mode.
         _checkboxBillingAddress.Selected = isCardEdit;
         _isUserLoggedIn = false;
@@ -87,7 +89,7 @@ public partial class NewPaymentMethodCellViewModel : BaseCellViewModel
         // The header captures the entry value and date string as they are now; later edits do not
         // update it.
         var expandableItem = new CreditCardExpandableCellViewModel(_cardNumberEntry.Value,
-            _expirationDateEntry.Date.ToShortDateString(), _checkboxBillingAddress.Selected);
+            _expirationDateEntry.SelectedDate.ToShortDateString(), _checkboxBillingAddress.Selected);
 
         expandableItem.CardModel = selectedCard?.CardModel;
 
@@ -168,13 +170,13 @@ public partial class NewPaymentMethodCellViewModel : BaseCellViewModel
     /// </summary>
     private async void GetCutomerProfileData()
     {
-        var customerProfile = await _aggregatedServices.CheckoutService.GetPaymentCustomer();
+        var customerProfile = await _aggregatedServices.CustomerService.GetPaymentCustomer();
         
         if(customerProfile?.payments?.Length>0)
         {
             var exsitingCardDetails = new SelectedCustomerPaymentInstruments();
-            CustomerPaymentInstrument masterCard = customerProfile.payments.Where(x => x.primary == true).FirstOrDefault();
-            foreach (CustomerPaymentInstrument cards in  customerProfile.payments)
+            PaymentCardModel masterCard = customerProfile.payments.Where(x => x.primary == true).FirstOrDefault();
+            foreach (PaymentCardModel cards in  customerProfile.payments)
             {
                 if (cards.primary == false)
                 {
@@ -182,7 +184,7 @@ public partial class NewPaymentMethodCellViewModel : BaseCellViewModel
                     // masterCard.Id throws.
                     exsitingCardDetails.MasterInstrumentId = masterCard.Id;
 
-                    exsitingCardDetails.PaymentInstrumentList.Add(new CustomerPaymentInstrument()
+                    exsitingCardDetails.PaymentInstrumentList.Add(new PaymentCardModel()
                     {
                         expirationDate = cards.expirationDate,
                         maskedCardNumber =cards.maskedCardNumber,
@@ -208,7 +210,7 @@ public partial class NewPaymentMethodCellViewModel : BaseCellViewModel
 
         NewPaymentCell newPaymentCell = new NewPaymentCell()
         {
-            CardExpDate = _expirationDateEntry.Date.ToShortDateString(),
+            CardExpDate = _expirationDateEntry.SelectedDate.ToShortDateString(),
             CardNumber = _cardNumberEntry.Value,
             SecureCode = _securityCode.Value,
             IsBillingAddressChecked = _checkboxBillingAddress.Selected
@@ -225,13 +227,13 @@ public partial class NewPaymentMethodCellViewModel : BaseCellViewModel
         await this.creditCardDetailAddCallback(new SelectedCustomerPaymentInstruments()
         {
             IsAmazonPay = false,
-            PaymentInstrumentList = new List<CustomerPaymentInstrument>()
+            PaymentInstrumentList = new List<PaymentCardModel>()
                 {
-                    new CustomerPaymentInstrument()
+                    new PaymentCardModel()
                     {
                         // The expiry is sent as a two-digit month, a hyphen and a four-digit year.
                         cardType = string.Empty,
-                        expirationDate = _expirationDateEntry.Date.ToString("MM-yyyy"),
+                        expirationDate = _expirationDateEntry.SelectedDate.ToString("MM-yyyy"),
                         maskedCardNumber = _cardNumberEntry.Value,
                         primary = true,
                         saveAccount = _buttonEntry.ButtonVisibility ? _checkboxBillingAddress.Selected : saveChkBoxValue ,

@@ -3,7 +3,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// <summary>
     /// Row with a title and a checkbox (multi-select) or radio button (single-select) image.
     /// </summary>
-    public class SelectionCellViewModel : BaseCellViewModel
+    public partial class SelectionCellViewModel : BaseCellViewModel
     {
         /// <summary>
         /// Only SetSelected changes the state; SelectedImage must be kept in step with it.

@@ -8,7 +8,7 @@ namespace Ralmevik.Core.ViewModels.Cells
     /// <summary>
     /// Row with a dismiss button styled Secondary and an update button styled Main.
     /// </summary>
-    public class UpdateDismissCellViewModel : BaseCellViewModel
+    public partial class UpdateDismissCellViewModel : BaseCellViewModel
     {
         /// <summary>
         /// The margin defaults to 16 and is passed on unchanged through NeedMargin.

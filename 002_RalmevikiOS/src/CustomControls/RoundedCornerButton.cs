@@ -32,6 +32,13 @@ namespace Ralmevik.iOS.CustomControls
             }
         }
 
+        /// <summary>The corner rounding in points (the Spin Lite water-test screen sets it).</summary>
+        public nfloat RoundRadius
+        {
+            get => Layer.CornerRadius;
+            set { Layer.CornerRadius = value; Layer.MasksToBounds = true; }
+        }
+
         public RoundedCornerButton() : base() { SetupButton(); }
         public RoundedCornerButton(UIButtonType type) : base(type) { SetupButton(); }
         public RoundedCornerButton(NSCoder coder) : base(coder) { SetupButton(); }

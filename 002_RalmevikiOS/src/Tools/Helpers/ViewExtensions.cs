@@ -98,6 +98,8 @@ namespace MvvmCross.ViewModels
     /// <summary>A message box a screen shows and waits on: title, message and its buttons' texts.</summary>
     public class MvxMessageBoxRequest
     {
+        public MvxMessageBoxRequest() { }
+
         public MvxMessageBoxRequest(string title, string message, string okText, string cancelText = null)
         {
             Title = title;
@@ -106,10 +108,16 @@ namespace MvvmCross.ViewModels
             CancelText = cancelText;
         }
 
-        public string Title { get; }
-        public string Message { get; }
-        public string OkText { get; }
-        public string CancelText { get; }
+        public string Title { get; set; }
+        public string Message { get; set; }
+        public string OkText { get; set; }
+        public string CancelText { get; set; }
+
+        /// <summary>The OK button's text under the name the water-test screens set.</summary>
+        public string PositiveButtonText { get => OkText; set => OkText = value; }
+
+        /// <summary>The cancel button's text under the name the water-test screens set.</summary>
+        public string NegativeButtonText { get => CancelText; set => CancelText = value; }
     }
 }
 

@@ -30,6 +30,11 @@ namespace Ralmevik.iOS.Views.Cells
             // precedence over any plain title for the Normal state.
             var underlineAttributedString = new NSAttributedString("create account", underlineStyle: NSUnderlineStyle.Single);
             CreateAccountButton.SetAttributedTitle(underlineAttributedString, UIControlState.Normal);
+
+            // A tap runs the row's command (the login screen's create-account step).
+            var set = MvvmCross.Binding.BindingContext.MvxBindingContextOwnerExtensions.CreateBindingSet<MessageButtonTableViewCell, Ralmevik.Core.ViewModels.Cells.MessageButtonCellViewModel>(this);
+            set.Bind(CreateAccountButton).To(vm => vm.ActionCommand);
+            set.Apply();
         }
 
         [Outlet]

@@ -1,5 +1,7 @@
 using Ralmevik.Core.Tools.Extensions;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.WaterTesting;
+using Ralmevik.iOS.Views.Cells;
 using Ralmevik.iOS.Extensions;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
@@ -15,30 +17,30 @@ namespace Ralmevik.iOS.Views.WaterTesting
     /// Full-screen modal flow for creating a pool profile; its steps are shown as table cells.
     /// </summary>
     [MvvmCross.Platforms.Ios.Presenters.Attributes.MvxModalPresentation(ModalPresentationStyle = UIModalPresentationStyle.FullScreen, WrapInNavigationController = true)]
-    public class SpinLiteCreatePoolProfileViewController : BaseListViewController<SpinLiteCreatePoolProfileViewModel>
+    public partial class SpinLiteCreatePoolProfileViewController : BaseListViewController<SpinLiteCreatePoolProfileViewModel>
     {
         public override IEnumerable<ICellMapping> ViewModelMappings
         {
             get
             {
-                yield return new CellMapping<WaterTestDeviceRegistryCellViewModel, WaterTestDeviceRegistryCell>();
-                yield return new CellMapping<WaterTestAccountCellViewModel, WaterTestAccountCell>();
-                yield return new CellMapping<WaterTestPoolTypeCellViewModel, WaterTestPoolTypeCell>();
-                yield return new CellMapping<WaterTestRegistry1CellViewModel, WaterTestRegistry1Cell>();
-                yield return new CellMapping<AddPoolWaterTypeCellViewModel, AddPoolWaterTypeCell>();
-                yield return new CellMapping<WaterTestRegistry2CellViewModel, WaterTestRegistry2Cell>();
-                yield return new CellMapping<WaterTestServicesCellViewModel, WaterTestServicesCell>();
-                yield return new CellMapping<WaterTestRegistry3CellViewModel, WaterTestRegistry3Cell>();
-                yield return new CellMapping<WaterTestColesNetSoakingCellViewModel, WaterTestColesNetSoakingCell>();
-                yield return new CellMapping<WaterTestRegistry4CellViewModel, WaterTestRegistry4Cell>();
-                yield return new CellMapping<WaterTestFilterRecommendationCellViewModel, WaterTestFilterRecommendationCell>();
-                yield return new CellMapping<WaterTestRegistry5CellViewModel, WaterTestRegistry5Cell>();
-                yield return new CellMapping<WaterTestLabelCellViewModel, WaterTestLabelCell>();
-                yield return new CellMapping<WaterTestComplaintTextSearchCellViewModel, WaterTestComplaintTextSearchCell>();
-                yield return new CellMapping<WaterTestCaptionedInputCellViewModel, WaterTestCaptionedInputCell>();
-                yield return new CellMapping<WaterTestTowelsCellViewModel, WaterTestTowelsCell>();
-                yield return new CellMapping<WaterTestRegistry6CellViewModel, WaterTestRegistry6Cell>();
-                yield return new CellMapping<WaterTestFilterChangeCellViewModel, WaterTestFilterChangeCell>();
+                yield return new CellMapping<EditFormHeaderCellViewModel, EditFormHeaderTableViewCell>();
+                yield return new CellMapping<MessageCellViewModel, MessageTableViewCell>();
+                yield return new CellMapping<PoolTypeSelectionCellViewModel, PoolTypeSelectionTableViewCell>();
+                yield return new CellMapping<EditFormHeaderCellViewModel, EditFormHeaderTableViewCell>();
+                yield return new CellMapping<DropDownCellViewModel, DropDownTableViewCell>();
+                yield return new CellMapping<EditFormHeaderCellViewModel, EditFormHeaderTableViewCell>();
+                yield return new CellMapping<DropDownCellViewModel, DropDownTableViewCell>();
+                yield return new CellMapping<EditFormHeaderCellViewModel, EditFormHeaderTableViewCell>();
+                yield return new CellMapping<ToggleCellViewModel, ToggleTableViewCell>();
+                yield return new CellMapping<EditFormHeaderCellViewModel, EditFormHeaderTableViewCell>();
+                yield return new CellMapping<DropDownCellViewModel, DropDownTableViewCell>();
+                yield return new CellMapping<EditFormHeaderCellViewModel, EditFormHeaderTableViewCell>();
+                yield return new CellMapping<MessageCellViewModel, MessageTableViewCell>();
+                yield return new CellMapping<EntryNavigationCellViewModel, EntryNavigationTableViewCell>();
+                yield return new CellMapping<EntryCellViewModel, EntryTableViewCell>();
+                yield return new CellMapping<ToggleCellViewModel, ToggleTableViewCell>();
+                yield return new CellMapping<EditFormHeaderCellViewModel, EditFormHeaderTableViewCell>();
+                yield return new CellMapping<ButtonCellViewModel, ButtonTableViewCell>();
             }
         }
 
@@ -51,7 +53,7 @@ namespace Ralmevik.iOS.Views.WaterTesting
             base.ViewDidLoad();
             // Hooks the navigation bar button; the handler clears the data before closing.
             clearDataButton.TouchUpInside += CancelButton_TouchUpInside;
-            this.SetTextForBarButtonItem(ViewModel.CancelDisplayText);
+            this.SetTextForBarButtonItem(ViewModel.CancelButtonText);
             NavigationItem.RightBarButtonItem = new UIBarButtonItem(clearDataButton);
             // The 48-point bottom inset keeps the last row from ending up under content at the
             // bottom edge.
@@ -68,7 +70,7 @@ namespace Ralmevik.iOS.Views.WaterTesting
         {
             ViewModel.ClearPoolProfile();
             ClearCustomer();
-            ViewModel.ClosePoolProfile.Execute();
+            ViewModel.CloseCommand.Execute();
         }
     }
 }

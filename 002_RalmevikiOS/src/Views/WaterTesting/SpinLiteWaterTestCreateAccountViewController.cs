@@ -1,6 +1,8 @@
 using CoreGraphics;
 using Foundation;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.WaterTesting;
+using Ralmevik.iOS.Views.Cells;
 using Ralmevik.iOS.Extensions;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
@@ -29,21 +31,21 @@ namespace Ralmevik.iOS.Views.WaterTesting
             get
             {
                 yield return new CellMapping<CaptionedHeaderCellViewModel, CaptionedHeaderCell>();
-                yield return new CellMapping<WaterTestDropDownCellViewModel, WaterTestDropDownCell>();
-                yield return new CellMapping<WaterTestCaptionedInputCellViewModel, WaterTestCaptionedInputCell>();
-                yield return new CellMapping<WaterTestCaptionedPasswordCellViewModel, WaterTestCaptionedPasswordCell>();
-                yield return new CellMapping<WaterTestCustomerParticipationHeaderCellViewModel, WaterTestCustomerParticipationHeaderCell>();
-                yield return new CellMapping<WaterTestCaptionedCheckboxCellViewModel,WaterTestCaptionedCheckboxCell>();
+                yield return new CellMapping<DropDownCellViewModel, DropDownTableViewCell>();
+                yield return new CellMapping<EntryCellViewModel, EntryTableViewCell>();
+                yield return new CellMapping<PasswordEntryCellViewModel, PasswordEntryTableViewCell>();
+                yield return new CellMapping<CreateAccountHeaderCellViewModel, CreateAccountHeaderTableViewCell>();
+                yield return new CellMapping<ToggleCellViewModel,ToggleTableViewCell>();
                 yield return new CellMapping<AforeHeadingCellViewModel, AforeHeadingCell>();
                 yield return new CellMapping<AforeSubheadingCellViewModel, AforeSubheadingCell>();
-                yield return new CellMapping<WaterTestHorizontalSliderWithLabelCellViewModel, WaterTestHorizontalSliderWithLabelCell>();
-                yield return new CellMapping<WaterTestLCTextCellViewModel, WaterTestLCTextCell>();
-                yield return new CellMapping<PoolCareClassCellViewModel, PoolCareClassCell>();
-                yield return new CellMapping<CustomerParticipationCellViewModel, CustomerParticipationCell>();
-                yield return new CellMapping<WaterTestLabelWithUnderlineCellViewModel, WaterTestLabelWithUnderlineCell>();
-                yield return new CellMapping<YouParticipatedCellViewModel, YouParticipatedCell>();
-                yield return new CellMapping<WaterTestHeadingAndSubHeadingCellViewModel, WaterTestHeadingAndSubHeadingCell>();
-                yield return new CellMapping<WaterTestHtmlCellViewModel, WaterTestHtmlCell>();
+                yield return new CellMapping<ToggleCellViewModel, ToggleTableViewCell>();
+                yield return new CellMapping<PasswordRequirementCellViewModel, PasswordRequirementTableViewCell>();
+                yield return new CellMapping<ToggleCellViewModel, ToggleTableViewCell>();
+                yield return new CellMapping<ToggleCellViewModel, ToggleTableViewCell>();
+                yield return new CellMapping<PrivacyPolicyCellViewModel, PrivacyPolicyTableViewCell>();
+                yield return new CellMapping<MessageCellViewModel, MessageTableViewCell>();
+                yield return new CellMapping<CreateAccountHeaderCellViewModel, CreateAccountHeaderTableViewCell>();
+                yield return new CellMapping<PrivacyPolicyCellViewModel, PrivacyPolicyTableViewCell>();
             }
         }
 
@@ -117,7 +119,8 @@ namespace Ralmevik.iOS.Views.WaterTesting
                     _ = new TaskFactory().StartNew(async () =>
                     {
                         await Task.Delay(1);
-                        await this.ShowMessageBoxAndWaitForSelection(installRequest);
+                        // The positive button keeps editing; the negative one accepts leaving.
+                        ViewModel.AcceptBackNavigation = !await this.ShowMessageBoxAndWaitForSelection(installRequest);
                         if(ViewModel.AcceptBackNavigation) ViewModel.CloseVC();
 
                     });

@@ -1,5 +1,7 @@
 using CoreGraphics;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.WaterTesting;
+using Ralmevik.iOS.Views.Cells;
 using Ralmevik.iOS.Constants;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Tools.Helpers;
@@ -15,7 +17,7 @@ namespace Ralmevik.iOS.Views.WaterTesting
     /// add button at the bottom.
     /// </summary>
     [MvvmCross.Platforms.Ios.Presenters.Attributes.MvxModalPresentation(ModalPresentationStyle = UIModalPresentationStyle.FullScreen, WrapInNavigationController = true)]
-    public class SpinLiteWaterTestViewController : BaseListViewController<SpinLiteWaterTestViewModel>
+    public partial class SpinLiteWaterTestViewController : BaseListViewController<SpinLiteWaterTestViewModel>
     {
         private RoundedCornerButton _anchorButton;
         public SpinLiteWaterTestViewController()
@@ -26,21 +28,21 @@ namespace Ralmevik.iOS.Views.WaterTesting
         {
             get
             {
-                yield return new CellMapping<WaterTestRangeCellViewModel, WaterTestRangeCell>();
-                yield return new CellMapping<ChemicalCellViewModel, ChemicalCell>();
-                yield return new CellMapping<TreatmentPlanStepCellViewModel, TreatmentPlanStepCell>();
-                yield return new CellMapping<TreatmentStepWithInputCellViewModel, TreatmentStepWithInputCell>();
-                yield return new CellMapping<WaterTestRecommendationsCellViewModel, WaterTestRecommendationsCell>();
-                yield return new CellMapping<WaterTestNSFRequirementCellViewModel, WaterTestNSFRequirementCell>();
-                yield return new CellMapping<WaterDatesListCellViewModel, WaterDatesListCell>();
-                yield return new CellMapping<WaterDatesListHeaderCellViewModel, WaterDatesListHeaderCell>();
-                yield return new CellMapping<WaterDatesListLabelsCellViewModel, WaterDatesListLabelsCell>();
-                yield return new CellMapping<SuggestedProductCellViewModel, SuggestedProductCell>();
-                yield return new CellMapping<ShareWaterReportCellViewModel, ShareWaterReportCell>();
-                yield return new CellMapping<AforeSectionLabelCellViewModel, AforeSectionLabelCell>();
-                yield return new CellMapping<TreatmentStepWithBGCellViewModel, TreatmentStepWithBGCell>();
-                yield return new CellMapping<WaterStepsIntroductionCellViewModel, WaterStepsIntroductionCell>();
-                yield return new CellMapping<WaterStepsIntroductionHeaderCellViewModel, WaterStepsIntroductionHeaderCell>();                
+                yield return new CellMapping<DropDownCellViewModel, DropDownTableViewCell>();
+                yield return new CellMapping<WaterLinkConnectionStatusCellViewModel, WaterLinkConnectionStatusTableViewCell>();
+                yield return new CellMapping<TreatmentDetailCellViewModel, TreatmentDetailTableViewCell>();
+                yield return new CellMapping<TreatmentDetailCellViewModel, TreatmentDetailTableViewCell>();
+                yield return new CellMapping<TreatmentDetailCellViewModel, TreatmentDetailTableViewCell>();
+                yield return new CellMapping<PlainTextCellViewModel, PlainTextTableViewCell>();
+                yield return new CellMapping<PlainTextCellViewModel, PlainTextTableViewCell>();
+                yield return new CellMapping<TextHeaderCellViewModel, TextHeaderTableViewCell>();
+                yield return new CellMapping<PlainTextCellViewModel, PlainTextTableViewCell>();
+                yield return new CellMapping<ProductCellViewModel, ProductTableViewCell>();
+                yield return new CellMapping<ButtonCellViewModel, ButtonTableViewCell>();
+                yield return new CellMapping<TextHeaderCellViewModel, TextHeaderTableViewCell>();
+                yield return new CellMapping<TreatmentDetailCellViewModel, TreatmentDetailTableViewCell>();
+                yield return new CellMapping<MessageCellViewModel, MessageTableViewCell>();
+                yield return new CellMapping<TextHeaderCellViewModel, TextHeaderTableViewCell>();                
             }
         }
 
@@ -87,7 +89,7 @@ namespace Ralmevik.iOS.Views.WaterTesting
             // Each tap adds the current water test; repeated taps are not blocked here.
             _anchorButton.TouchUpInside += (sender, args) =>
             {
-                ViewModel.AddCurrentWaterTest();
+                ViewModel.AnchorButtonCommand.Execute();
             };
 
             View.AddSubview(_anchorButton);
@@ -107,7 +109,7 @@ namespace Ralmevik.iOS.Views.WaterTesting
 
         private void CancelButton_TouchUpInside(object sender, EventArgs e)
         {
-            ViewModel.CloseSpinLiteWaterTestViewController();               
+            ViewModel.CloseCommand.Execute();               
         }
     }
 }

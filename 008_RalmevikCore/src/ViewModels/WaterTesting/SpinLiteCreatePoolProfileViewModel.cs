@@ -27,6 +27,17 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
             }
         }
 
+        // The iOS screen turns creating off each time it loads.
+        private bool _createPoolProfileEnabled;
+        public bool CreatePoolProfileEnabled
+        {
+            get => _createPoolProfileEnabled;
+            set => SetProperty(ref _createPoolProfileEnabled, value);
+        }
+
+        /// <summary>Drops the profile held in the water-test state (cancelling the screen).</summary>
+        public void ClearPoolProfile() => WaterTestState.State.PoolProfile = null;
+
         protected override async Task SavePoolProfileAsync(bool isNewProfile, LPoolProfile poolProfile)
         {
             TrackEvent("Click", AnalyticsHelper.SpinLitePoolProfileCreated);

@@ -6,6 +6,7 @@ using Ralmevik.Core.Routing.Presentation;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels.Account;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.DTO;
 using Ralmevik.DTO.Salesforce;
 using MvvmCross.ViewModels;
@@ -25,6 +26,25 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
         /// Used to signal the ViewModel caller that we are returning a result from Close callback.
         /// </summary>
         public TaskCompletionSource<object> CloseCompletionSource { get; set; }
+
+        /// <summary>The drop-down the screen's selection popup offers (the first one of the list, if any).</summary>
+        public DropDownCellViewModel DropDownList => ListItems?.OfType<DropDownCellViewModel>().FirstOrDefault();
+
+        private Address _addressRef;
+        /// <summary>The address picked for the account; the screen scrolls to the form when it changes.</summary>
+        public Address AddressRef
+        {
+            get => _addressRef;
+            set => SetProperty(ref _addressRef, value);
+        }
+
+        /// <summary>Asks the screen to close; true has it confirm abandoning the registration first.</summary>
+        public event System.EventHandler<bool> CloseRequested;
+
+        /// <summary>Set by the screen once the user chose to leave.</summary>
+        public bool AcceptBackNavigation { get; set; }
+
+        public void CloseVC() => NavigationService.Close(this);
 
         public SpinLiteWaterTestCreateAccountViewModel(IAggregatedServices services, IRootStore rootStore) : base(services, rootStore)
         {

@@ -47,6 +47,9 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
             }
         }
 
+        /// <summary>Whether a pool profile is chosen for the test (the iOS run button then shows a tick).</summary>
+        public bool ArchiveSelectedProductShow => _waterTestState.State?.PoolProfile != null;
+
         private DropDownCellViewModel _poolProfileDropDown;
         private DropDownCellViewModel _diskTypeDropDown;
         private WaterLinkConnectionStatusCellViewModel _waterLinkStatusCell;

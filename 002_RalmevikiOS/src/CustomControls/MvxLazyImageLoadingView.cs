@@ -19,6 +19,24 @@ namespace Ralmevik.iOS.CustomControls
         public MvxLazyImageLoadingView(CGRect frame) : base(frame){}
 
         #endregion
+
+        /// <summary>When set, the image sits on a white ground (product pictures with clear edges).</summary>
+        public bool UpdateBackgroundColor
+        {
+            set => BackgroundColor = value ? UIColor.White : null;
+        }
+
+        /// <summary>The rounding of the image's corners, which clip it.</summary>
+        public float CornerRadius
+        {
+            get => (float)Layer.CornerRadius;
+            set
+            {
+                Layer.CornerRadius = value;
+                ClipsToBounds = true;
+            }
+        }
+
         #region Methods        
 
         void ReleaseDesignerOutlets()

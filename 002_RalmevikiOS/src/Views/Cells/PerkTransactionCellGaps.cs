@@ -7,7 +7,7 @@ using MvvmCross.Plugin.Color.Platforms.Ios;
 // first commit declares them nowhere), and the colour helper it draws them with.
 namespace Ralmevik.Core.Managers.Converter
 {
-    public static class LTSConverterManager
+    public static partial class LTSConverterManager
     {
         /// <summary>A missing value is shown as an empty text.</summary>
         public static readonly IMvxValueConverter NullableValueConverter = new NullableValueToTextConverter();
@@ -31,7 +31,7 @@ namespace Ralmevik.Core.Managers.Converter
 
 namespace Ralmevik.Core.Managers.Style
 {
-    public static class LTSStyleManager
+    public static partial class LTSStyleManager
     {
         public static System.Drawing.Color Error => Ralmevik.Core.Tools.Constants.Colors.StatusRed;
         public static System.Drawing.Color TextPrimary => Ralmevik.Core.Tools.Constants.Colors.Black;

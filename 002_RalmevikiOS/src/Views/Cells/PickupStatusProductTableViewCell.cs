@@ -7,6 +7,7 @@ using Ralmevik.Core.Managers.Style;
 using Ralmevik.Core.ViewModels.Shopping;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
+using PickupStatusProductViewModel = Ralmevik.Core.ViewModels.Cells.PickupStatusProductCellViewModel;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -91,19 +92,19 @@ namespace Ralmevik.iOS.Views.Cells
             this.ClearBindings();
             var set = this.CreateBindingSet<PickupStatusProductTableViewCell, PickupStatusProductViewModel>();
 
-            set.Bind(ProductImage).For(v => v.ImageUrl).To(vm => vm.ProductInfo.Value.ImageUrl);
+            set.Bind(ProductImage).For(v => v.ImageUrl).To(vm => vm.ProductImage);
             // This binds the image's corner radius to 4, which replaces the 8 from Setup once
             // bindings apply.
             set.Bind(ProductImage).For(v => v.CornerRadius).ToConstant(4);
-            set.Bind(ProductNameLabel).For(v => v.Text).To(vm => vm.ProductInfo.Value.Name);
+            set.Bind(ProductNameLabel).For(v => v.Text).To(vm => vm.ProductName);
             // The product name drives the text color through ColorByKeyConverter, with
             // TextSecondary as the parameter.
-            set.Bind(ProductNameLabel).For(v => v.TextColor).To(vm => vm.ProductInfo.Value.Name).WithConversion(LTSConverterManager.ColorByKeyConverter, LTSStyleManager.TextSecondary);
-            set.Bind(PickupStatusLabel).For(v => v.Text).To(vm => vm.ProductPickupStatus.Text);
-            set.Bind(PickupStatusLabel).For(v => v.TextColor).To(vm => vm.ProductPickupStatus.TextColor);
-            // CanShowSeparator picks the separator color. Setup clears it first so nothing shows
+            set.Bind(ProductNameLabel).For(v => v.TextColor).To(vm => vm.ProductName).WithConversion(LTSConverterManager.ColorByKeyConverter, LTSStyleManager.TextSecondary);
+            set.Bind(PickupStatusLabel).For(v => v.Text).To(vm => vm.PickupStatus);
+            set.Bind(PickupStatusLabel).For(v => v.TextColor).To(vm => vm.PickupStatusColor).WithConversion(LTSConverterManager.ColorByKeyConverter);
+            // ShowSeparator picks the separator color. Setup clears it first so nothing shows
             // before binding.
-            set.Bind(SeparatorView).For(v => v.BackgroundColor).To(vm => vm.CanShowSeparator).WithConversion(LTSConverterManager.ColorByKeyConverter, LTSStyleManager.BorderSecondary);
+            set.Bind(SeparatorView).For(v => v.BackgroundColor).To(vm => vm.ShowSeparator).WithConversion(LTSConverterManager.ColorByKeyConverter, LTSStyleManager.BorderSecondary);
 
             set.Apply();
         }

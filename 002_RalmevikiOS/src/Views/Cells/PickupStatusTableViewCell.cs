@@ -12,6 +12,9 @@ using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
+using Ralmevik.Resources.iOS.Managers;
+using PickupStatusStoreViewModel = Ralmevik.Core.ViewModels.Cells.PickupStatusCellViewModel;
+using PickupStatusProductViewModel = Ralmevik.Core.ViewModels.Cells.PickupStatusProductCellViewModel;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -59,27 +62,27 @@ namespace Ralmevik.iOS.Views.Cells
             var set = this.CreateBindingSet<PickupStatusTableViewCell, PickupStatusStoreViewModel>();
 
             set.Bind(TableView).For(v => v.ItemsSource).To(vm => vm.PickupStatusProductCellModels);
-            set.Bind(AddressLine1Label).For(v => v.Text).To(vm => vm.Store.Address.Line1);
-            set.Bind(AddressLine2Label).For(v => v.Text).To(vm => vm.Store.Address.Line2);
-            set.Bind(ItemsForPickupLabel).For(v => v.Text).To(vm => vm.PickupItemsTitleLabel.Text);
+            set.Bind(AddressLine1Label).For(v => v.Text).To(vm => vm.AddressLine1);
+            set.Bind(AddressLine2Label).For(v => v.Text).To(vm => vm.AddressLine2);
+            set.Bind(ItemsForPickupLabel).For(v => v.Text).To(vm => vm.ItemsForPickupText);
             set.Bind(ItemsForPickupLabel).For(v => v.TextColor).ToConstant(StyleColorManager.TextTertiary);
-            set.Bind(OrderPickupLabel).For(v => v.Text).To(vm => vm.OrderStatus.Text);
+            set.Bind(OrderPickupLabel).For(v => v.Text).To(vm => vm.OrderStatusText);
             set.Bind(OrderPickupLabel).For(v => v.TextColor).Mode(MvvmCross.Binding.MvxBindingMode.OneTime).ToConstant(StyleColorManager.TextPrimary);
             // The enabled state and commands are bound once. The Hidden bindings are one-way, so
             // the buttons can still hide later while staying enabled from first data.
-            set.Bind(GetDirectionsButton).For(v => v.Enabled).To(vm => vm.IsReadyForPickup).Mode(MvvmCross.Binding.MvxBindingMode.OneTime);
+            set.Bind(GetDirectionsButton).For(v => v.Enabled).To(vm => vm.IsReady).Mode(MvvmCross.Binding.MvxBindingMode.OneTime);
             set.Bind(GetDirectionsButton).For(v => v.BackgroundColor).ToConstant(StyleColorManager.Primary);
             set.Bind(GetDirectionsButton).For("TouchUpInside").To(vm => vm.GetDirectionsCommand).Mode(MvvmCross.Binding.MvxBindingMode.OneTime);
-            // NotConverter inverts IsReadyForPickup, so the button is hidden while the order is
+            // NotConverter inverts IsReady, so the button is hidden while the order is
             // not ready for pickup.
-            set.Bind(GetDirectionsButton).For(v => v.Hidden).To(vm => vm.IsReadyForPickup).Mode(MvvmCross.Binding.MvxBindingMode.OneWay).WithConversion(LTSConverterManager.NotConverter);
-            set.Bind(GetDirectionsButton).For("TitleColor").To(vm => vm.Store.MapPinColor).Mode(MvvmCross.Binding.MvxBindingMode.OneTime).WithConversion(LTSConverterManager.ColorByKeyConverter);
-            set.Bind(CallStoreButton).For(v => v.Enabled).To(vm => vm.IsReadyForPickup).Mode(MvvmCross.Binding.MvxBindingMode.OneTime);
-            set.Bind(CallStoreButton).For("Image").To(vm => vm.IsReadyForPickup).Mode(MvvmCross.Binding.MvxBindingMode.OneTime).WithConversion(LTSConverterManager.ReadyForPickupCallStoreImageConverter);
+            set.Bind(GetDirectionsButton).For(v => v.Hidden).To(vm => vm.IsReady).Mode(MvvmCross.Binding.MvxBindingMode.OneWay).WithConversion(LTSConverterManager.NotConverter);
+            set.Bind(GetDirectionsButton).For("TitleColor").To(vm => vm.MapPinColor).Mode(MvvmCross.Binding.MvxBindingMode.OneTime).WithConversion(LTSConverterManager.ColorByKeyConverter);
+            set.Bind(CallStoreButton).For(v => v.Enabled).To(vm => vm.IsReady).Mode(MvvmCross.Binding.MvxBindingMode.OneTime);
+            set.Bind(CallStoreButton).For("Image").To(vm => vm.IsReady).Mode(MvvmCross.Binding.MvxBindingMode.OneTime).WithConversion(LTSConverterManager.ReadyForPickupCallStoreImageConverter);
             set.Bind(CallStoreButton).For("TouchUpInside").To(vm => vm.CallStoreCommand).Mode(MvvmCross.Binding.MvxBindingMode.OneTime);
             set.Bind(CallStoreButton).For(v => v.BackgroundColor).ToConstant(StyleColorManager.Secondary);
-            set.Bind(CallStoreButton).For(v => v.Hidden).To(vm => vm.IsReadyForPickup).Mode(MvvmCross.Binding.MvxBindingMode.OneWay).WithConversion(LTSConverterManager.NotConverter);
-            set.Bind(StoreNameLabel).For(v => v.Text).To(vm => vm.Store.Name);
+            set.Bind(CallStoreButton).For(v => v.Hidden).To(vm => vm.IsReady).Mode(MvvmCross.Binding.MvxBindingMode.OneWay).WithConversion(LTSConverterManager.NotConverter);
+            set.Bind(StoreNameLabel).For(v => v.Text).To(vm => vm.StoreName);
 
             set.Apply();
 

@@ -56,6 +56,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
             OrderDetailsCommand = new MvxAsyncCommand(OrderDetailsAsync);
             GetDirectionsCommand = new MvxAsyncCommand(GetDirectionsAsync);
+            CallStoreCommand = new MvxAsyncCommand(() => Tools.Helpers.PhoneCallHelper.MakePhoneCall(_store?.Phone));
         }
 
         public ButtonStyle ButtonStyle { get; }
@@ -94,6 +95,27 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public IMvxAsyncCommand OrderDetailsCommand { get; }
         public IMvxAsyncCommand GetDirectionsCommand { get; }
+        public IMvxAsyncCommand CallStoreCommand { get; }
+
+        /// <summary>The ready-for-pickup text when ready, the processing text otherwise.</summary>
+        public string OrderStatusText => IsReady ? Strings.ReadyForPickup : Strings.ProcessingOrder;
+
+        /// <summary>The colour of the card's directions text: the store map pin's blue.</summary>
+        public System.Drawing.Color MapPinColor => Tools.Constants.Colors.PeacockBlue;
+
+        /// <summary>
+        /// One row per product for pickup, each paired with its line of the order and carrying the
+        /// order's pickup status; the last row has no separator.
+        /// </summary>
+        public List<PickupStatusProductCellViewModel> PickupStatusProductCellModels => _productItems
+            .Select((product, index) => new PickupStatusProductCellViewModel(new KeyValuePair<ProductItem, Product>(
+                _order?.ProductItems?.FirstOrDefault(item => item.ProductId == product.Id), product))
+            {
+                PickupStatus = OrderStatusText,
+                PickupStatusColor = IsReady ? Tools.Constants.Colors.DarkGrassGreen : Tools.Constants.Colors.WarmGrey,
+                ShowSeparator = index < _productItems.Count - 1
+            })
+            .ToList();
 
         private Task OrderDetailsAsync()
         {

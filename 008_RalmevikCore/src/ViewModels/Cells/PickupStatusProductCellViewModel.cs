@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using Ralmevik.Core.Models;
+using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.DTO.Salesforce;
 
 namespace Ralmevik.Core.ViewModels.Cells {
@@ -25,26 +26,30 @@ namespace Ralmevik.Core.ViewModels.Cells {
     /// </summary>
     private Color _fillColor;
 
-    public SearchSuggestion Suggestion { private get; set; }
-    public string ProductName { private get; set; }
-    public string ProductImage { private get; set; }
-    public string PickupStatus { private get; set; }
-    public Color PickupStatusColor { private get; set; }
-    public string ProductId { private get; set; }
+    public SearchSuggestion Suggestion { get; set; }
+    public string ProductName { get; set; }
+    public string ProductImage { get; set; }
+    public string PickupStatus { get; set; }
+    public Color PickupStatusColor { get; set; }
+    public string ProductId { get; set; }
 
 
-    public bool ShowSeparator { private get; set; }
+    public bool ShowSeparator { get; set; }
 
 
-    public int BottomCornerRadius { private get; set; }
+    public int BottomCornerRadius { get; set; }
 
-    public int TopCornerRadius { private get; set; }
+    public int TopCornerRadius { get; set; }
 
-    public int NeedMargin { private get; set; }
+    public int NeedMargin { get; set; }
 
-    public Color FillColor { private get; set; }
+    public Color FillColor { get; set; }
 
     public PickupStatusProductCellViewModel(KeyValuePair<ProductItem, Product> pair) {
+      ProductName = pair.Value?.Name ?? pair.Key?.ProductName;
+      ProductImage = pair.Value?.ToImageLink();
+      ProductId = pair.Key?.ProductId ?? pair.Value?.Id;
+      ShowSeparator = true;
 
     }
 
@@ -53,6 +58,13 @@ namespace Ralmevik.Core.ViewModels.Cells {
     /// callers only pass them for the first or last row of a group.
     /// </summary>
     public PickupStatusProductCellViewModel(SearchSuggestion searchSuggestion, SuggestedProduct suggestedProduct, bool showSeparator = true, int topCornerRadius = 0, int bottomCornerRadius = 0) {
+      Suggestion = searchSuggestion;
+      ProductName = suggestedProduct?.ProductName;
+      ProductImage = suggestedProduct?.Image?.Link;
+      ProductId = suggestedProduct?.ProductId;
+      ShowSeparator = showSeparator;
+      TopCornerRadius = topCornerRadius;
+      BottomCornerRadius = bottomCornerRadius;
 
     }
 

@@ -148,7 +148,7 @@ namespace Ralmevik.iOS.Views.Cells
 namespace Ralmevik.iOS.Config
 {
     /// <summary>The app colours the pdf and variation cells import statically (they read none yet).</summary>
-    public static class AppColors
+    public static partial class AppColors
     {
     }
 }

@@ -4,6 +4,7 @@ using Foundation;
 using Ralmevik.Core.Constants.Monitoring;
 using Ralmevik.Core.Logging.Serilog;
 using Ralmevik.Core.ViewModels;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Helpers;
 using Ralmevik.iOS.Views.Base;
@@ -47,10 +48,10 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings()
 		{
-			var set = this.CreateBindingSet<NewPaymentMethodTableViewCell, NewPaymentMethodViewModel>();
+			var set = this.CreateBindingSet<NewPaymentMethodTableViewCell, NewPaymentMethodCellViewModel>();
 
-			set.Bind(SecurityCodeEntry).To(vm => vm.SecurityCode);
-			set.Bind(SecurityCodeErrorMessage).To(vm => vm.SecurityCodeErrorMessage);
+			set.Bind(SecurityCodeEntry).To(vm => vm._securityCode.Value);
+			set.Bind(SecurityCodeErrorMessage).To(vm => vm._securityCode.ErrorMessage);
 
 			// The checkbox is an image, not a control; a true SaveCardChecked shows the checked
 			// icon, anything else the empty one.
@@ -67,7 +68,7 @@ namespace Ralmevik.iOS.Views.Cells
 
 			// The nested table sizes itself to CreditCardItems, so the outer cell grows as that
 			// list grows.
-			set.Bind(TableView).For(v => v.ItemsSource).To(vm => vm.CreditCardItems);
+			set.Bind(TableView).For(v => v.ItemsSource).To(vm => vm.ListItems);
 
 			set.Apply();
 		}

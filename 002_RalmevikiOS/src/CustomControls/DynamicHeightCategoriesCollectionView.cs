@@ -12,6 +12,9 @@ namespace Ralmevik.iOS.CustomControls
     [Register("DynamicHeightCategoriesCollectionView")]
 	public class DynamicHeightCategoriesCollectionView : UICollectionView
 	{
+        /// <summary>The items the collection shows (its source holds them too).</summary>
+        public System.Collections.IEnumerable ItemsSource { get; set; }
+
         [MethodImpl (MethodImplOptions.NoInlining)]
         public override void AwakeFromNib()
 		{

@@ -9,6 +9,7 @@ using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding.Views;
 using System;
 using UIKit;
+using ProductCollectionTableViewCellModel = Ralmevik.Core.ViewModels.Cells.ProductCollectionCellViewModel;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -16,7 +17,7 @@ namespace Ralmevik.iOS.Views.Cells
     /// Default cell for showing products
     /// </summary>
     [Register("ProductCollectionTableViewCell")]
-    public class ProductCollectionTableViewCell : BaseTableViewCell
+    public partial class ProductCollectionTableViewCell : BaseTableViewCell
     {
         /// <summary>
         /// Reuse identifier; it must match the registered name and the nib name.
@@ -36,6 +37,7 @@ namespace Ralmevik.iOS.Views.Cells
         {
             base.Setup();
             CollectionView.Layer.DisableFocusEffect();
+            CollectionView.RegisterNibForCell(ProductCollectionViewCell.Nib, ProductCollectionViewCell.Key);
         }
 
         /// <summary>

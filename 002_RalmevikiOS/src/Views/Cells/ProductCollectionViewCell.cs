@@ -9,6 +9,8 @@ using Ralmevik.iOS.Helpers;
 using MvvmCross.Commands;
 using Ralmevik.iOS.CustomControls;
 using MvvmCross.Binding.BindingContext;
+using Ralmevik.iOS.Converters;
+using ProductCollectionViewCellModel = Ralmevik.Core.ViewModels.Cells.ProductCellViewModel;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -49,18 +51,18 @@ namespace Ralmevik.iOS.Views.Cells
 
             // The background color comes from the view model as a string and is turned into a
             // color by StringToColor.
-            set.Bind(this).For(c => c.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion<Ralmevik.iOS.Source.StringToColor>();
-            set.Bind(InStockLabel).To(vm => vm.InStockLabelData).WithConversion<ProductInStockTextConverter>();
-            set.Bind(NameLabel).To(vm => vm.Name);
-            // Both price labels bind to BasePrice; the two converters decide what each label
+            set.Bind(this).For(c => c.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion<Ralmevik.iOS.Converters.StringToColor>();
+            set.Bind(InStockLabel).To(vm => vm.InStockLabel).WithConversion<ProductInStockTextConverter>();
+            set.Bind(NameLabel).To(vm => vm.ProductName);
+            // Both price labels bind to ProductPrice; the two converters decide what each label
             // shows.
-            set.Bind(PriceLabel).To(vm => vm.BasePrice).WithConversion<ProductDefaultPriceConverter>();
-            set.Bind(StrikeDownPriceLabel).To(vm => vm.BasePrice).WithConversion<ProductStrikedownPriceConverter>();
+            set.Bind(PriceLabel).To(vm => vm.ProductPrice).WithConversion<ProductDefaultPriceConverter>();
+            set.Bind(StrikeDownPriceLabel).To(vm => vm.ProductPrice).WithConversion<ProductStrikedownPriceConverter>();
             // The struck-through price is hidden through the custom "Transparency" target from
             // HideStrokeDownPriceLabel, apart from its text binding.
             set.Bind(StrikeDownPriceLabel).For("Transparency").To(vm => vm.HideStrokeDownPriceLabel);
             set.Bind(SubscriptionAvailableLabel).To(vm => vm.SubscriptionEligibilityText).WithConversion<SubscriptionEligibilityTextConverter>();
-            set.Bind(ProductImage).To(vm => vm.DefaultImageUrl).WithConversion<UrlToImage>();
+            set.Bind(ProductImage).To(vm => vm.ProductImage).WithConversion<UrlToImage>();
             // Visibility of the subscription and financing stacks is bound through the custom
             // "Visibility" target.
             set.Bind(SubscriptionEligibilityContainerView).For("Visibility").To(vm => vm.SubscriptionStackVisibility);

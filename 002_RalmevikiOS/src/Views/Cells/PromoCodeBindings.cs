@@ -29,6 +29,24 @@ namespace Ralmevik.iOS.Views.Cells
                     View.Alpha = enabled ? 1f : 0.5f;
             }
         }
+
+        /// <summary>The button's tap command (the view is a RoundedCornerButton).</summary>
+        public System.Windows.Input.ICommand TouchUpCommand
+        {
+            get => (View as Ralmevik.iOS.CustomControls.RoundedCornerButton)?.Command;
+            set { if (View is Ralmevik.iOS.CustomControls.RoundedCornerButton button) button.Command = value; }
+        }
+
+        /// <summary>Shows the view when the (converted) bound value is true, hides it when false.</summary>
+        public object Visible
+        {
+            set
+            {
+                var result = Conversion == null ? value : Conversion(value);
+                if (result is bool visible)
+                    View.Hidden = !visible;
+            }
+        }
     }
 
     /// <summary>

@@ -9,6 +9,7 @@ using Ralmevik.iOS.Views.Base;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Binding;
 using UIKit;
+using PurchasedProductItemViewModel = Ralmevik.Core.ViewModels.Cells.PurchasedProductCellViewModel;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -38,28 +39,28 @@ namespace Ralmevik.iOS.Views.Cells
 			set.Bind(ProductImage).For(v => v.BindTap()).To(vm => vm.ProductSelectCommand);
 			set.Bind(ProductNameLabel).For(l => l.BindTap()).To(vm => vm.ProductSelectCommand);
 			set.Bind(ProductPriceLabel).For(l => l.BindTap()).To(vm => vm.ProductSelectCommand);
-			set.Bind(ProductNameLabel).To(vm => vm.ProductModel);
-			set.Bind(ProductPriceLabel).To(vm => vm.Price);
-			set.Bind(AddToCartButton).For(v => v.TouchUpCommand).To(vm => vm.AddToCartCommand);
-			set.Bind(SecondProductImage).For(v => v.ImageUrl).To(vm => vm.SecondImage);
+			set.Bind(ProductNameLabel).To(vm => vm.ProductName);
+			set.Bind(ProductPriceLabel).To(vm => vm.ProductPrice);
+			set.Bind(AddToCartButton).For(v => v.Command).To(vm => vm.AddToCartCommand);
+			set.Bind(SecondProductImage).For(v => v.ImageUrl).To(vm => vm.SecondProductImage);
 			set.Bind(SecondProductImage).For(v => v.BindTap()).To(vm => vm.SecondImageSelectCommand);
 			set.Bind(SecondProductName).For(l => l.BindTap()).To(vm => vm.SecondImageSelectCommand);
 			set.Bind(SecondProductPrice).For(l => l.BindTap()).To(vm => vm.SecondImageSelectCommand);
-			set.Bind(SecondProductName).To(vm => vm.SecondProduct);
+			set.Bind(SecondProductName).To(vm => vm.SecondProductName);
 			set.Bind(SecondProductPrice).To(vm => vm.SecondProductPrice);
-			// Both add-to-cart buttons run the same AddToCartCommand.
-			set.Bind(AddToCartSecondButton.Binding()).For(v => v.TouchUpCommand).To(vm => vm.AddToCartCommand);
+			// The second add-to-cart button adds the second product.
+			set.Bind(AddToCartSecondButton.Binding()).For(v => v.TouchUpCommand).To(vm => vm.AddToCartSecondButtonCommand);
 			// FulfillButtonState, with null treated as false, is converted into the second
 			// button's state.
 			set.Bind(AddToCartSecondButton.Binding()).For(v => v.BindConversion(x => switchConverter.Convert(x ?? false, null, "", null))).To(vm => vm.FulfillButtonState);
 			// The whole view model is passed so the converter can decide from it whether the
 			// second button is visible.
 			set.Bind(AddToCartSecondButton.Binding()).For(v => v.BindVisibilityWithConversion(converter)).To(vm => vm);
-			// An inverted conversion on SecondProductPrice drives the second product container's
+			// An inverted conversion on HideSecondProduct drives the second product container's
 			// visibility.
 			set.Bind(SecondProductContainer.Binding())
 				.For(v => v.BindVisibility())
-				.To(vm => vm.SecondProductPrice)
+				.To(vm => vm.HideSecondProduct)
 				.WithConversion(new MvxInvertedValueConverter());
 			set.Apply();
 		}

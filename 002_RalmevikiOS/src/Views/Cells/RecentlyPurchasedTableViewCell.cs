@@ -28,6 +28,14 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
+            var set = MvvmCross.Binding.BindingContext.MvxBindingContextOwnerExtensions.CreateBindingSet<RecentlyPurchasedTableViewCell, Ralmevik.Core.ViewModels.Cells.RecentlyPurchasedCellViewModel>(this);
+            set.Bind(CardTitleLabel).To(vm => vm.RecentlyPurchasedTitle);
+            // Each page of two purchased products is a PurchasedProductCollectionViewCell.
+            var source = new Ralmevik.iOS.DataSources.PolymorphicCollectionViewSource(ProductsCollectionView);
+            ProductsCollectionView.Source = source;
+            set.Bind(source).For(s => s.ItemsSource).To(vm => vm.ListItems);
+            set.Bind(PageControlContainer).For("Visibility").To(vm => vm.IsPagingVisible).WithConversion("Visibility");
+            set.Apply();
 
 
 

@@ -53,6 +53,17 @@ namespace Ralmevik.Core.ViewModels.Cells
             set => SetProperty(ref _isInStockAtMyStore, value);
         }
 
+        // What the product tile shows beside name, price and stock: a search hit holds no struck
+        // price, subscription or financing offer, so those parts stay hidden.
+        public string BackgroundColor => "#FFFFFF";
+        public bool HideStrokeDownPriceLabel => true;
+        public string SubscriptionEligibilityText => null;
+        public bool SubscriptionStackVisibility => false;
+        public string Text => null;
+        public string HtmlText => null;
+        public string TagName => null;
+        public bool AffirmStackVisibility => false;
+
         public bool HandleSelection => true;
 
         public Func<Task> OnCellSelected => OnSelected;

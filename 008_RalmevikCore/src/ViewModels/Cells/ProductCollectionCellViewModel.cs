@@ -43,6 +43,14 @@ public class ProductCollectionCellViewModel : BaseCellViewModel {
 
     public ObservableCollection<BaseCellViewModel> ListItems { private get; set; }
 
+    /// <summary>The product items shown (the list addItems fills).</summary>
+    public ObservableCollection<BaseCellViewModel> Products => _listItems;
+
+    public IMvxAsyncCommand<BaseCellViewModel> ProductSelectedCommand => ItemSelectedCommand;
+
+    /// <summary>A featured list is drawn with tighter spacing; nothing marks a list featured yet.</summary>
+    public bool IsFeatured { get; set; }
+
     /// <summary>
     /// Holds a separate list of the built item cells apart from the collection shown on screen.
     /// </summary>

@@ -80,6 +80,18 @@ namespace Ralmevik.Core.ViewModels.Cells
             get => _addToCartSecondButtonTCommand ?? (_addToCartSecondButtonTCommand = new MvxAsyncCommand(AddToCartButtonTwoClicked));
         }
 
+        /// <summary>Tapping a product's image, name or price opens its detail page.</summary>
+        public IMvxAsyncCommand ProductSelectCommand => new MvxAsyncCommand(() => OpenProduct(_product));
+
+        public IMvxAsyncCommand SecondImageSelectCommand => new MvxAsyncCommand(() => OpenProduct(_secondProduct));
+
+        /// <summary>Whether the second add-to-cart button can be used: only with a second product.</summary>
+        public bool FulfillButtonState => _secondProduct != null;
+
+        private Task OpenProduct(Product product) => product == null ? Task.CompletedTask
+            : MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Navigation.IMvxNavigationService>().Navigate<Shop.ProductDetailViewModel, Routing.Parameters.ProductDetailParameter>(
+                new Routing.Parameters.ProductDetailParameter { ProductId = product.Id, ShowCartButton = true });
+
         private readonly Func<Product, Task> _doAddToCart;
         private readonly Product _product;
         private readonly Product _secondProduct;

@@ -64,4 +64,14 @@ public class DevicePaymentData
     public string PaymentSignature { set => _paymentSignature = value; }
     public string PaymentPublicKeyHash { set => _paymentPublicKeyHash = value; }
     #endregion
+
+    /// <summary>The wallet token as the iOS payment screen hands it over.</summary>
+    public object Data { get; set; }
+    public string DisplayName { get; set; }
+    public string Network { get; set; }
+    public PaymentMethodType SourceType { get; set; }
+    public PaymentMethodDetailType PaymentMethodDetail { get; set; }
+    public bool IsCreditCard { get; set; }
+    [JsonIgnore]
+    public DevicePaymentBodyRequest BodyRequest { get; } = new DevicePaymentBodyRequest();
 }

@@ -48,7 +48,7 @@ namespace Ralmevik.iOS.Views.Checkout
 {
     [MvxModalPresentation(WrapInNavigationController = true)]
     [Register("CheckoutPaymentViewController")]
-    public class CheckoutPaymentViewController : BaseListViewController<CheckoutPaymentViewModel>, IPKPaymentAuthorizationViewControllerDelegate, IAffirmCheckoutDelegate
+    public partial class CheckoutPaymentViewController : BaseListViewController<CheckoutPaymentViewModel>, IPKPaymentAuthorizationViewControllerDelegate, IAffirmCheckoutDelegate
     {
         #region HELPERS
         /// <summary>
@@ -120,6 +120,7 @@ namespace Ralmevik.iOS.Views.Checkout
         /// </summary>
         public IMvxInteraction<ExpandCellArgs> ExpandCellAnimation
         {
+            get => _expandCellAnimation;
             set
             {
                 if (CheckoutTableView != null && this.CheckoutTableView.Superview != null)
@@ -138,6 +139,8 @@ namespace Ralmevik.iOS.Views.Checkout
         /// </summary>
         public IMvxInteraction<PlatformPaymentAuthorizationArgs> AuthorizePayment
         {
+            // Only named by the binding; the interaction is not kept.
+            get => null;
             set
             {
                 value.Requested += AuthorizeApplePay;
@@ -146,6 +149,7 @@ namespace Ralmevik.iOS.Views.Checkout
 
         public IMvxInteraction<PlatformPaymentAffirmAuthorizationArgs> AuthorizeAffirmPayment
         {
+            get => null;
             set
             {
                 value.Requested += AuthorizeAffirmPay;
@@ -298,7 +302,7 @@ namespace Ralmevik.iOS.Views.Checkout
                 {
                     var shippingTax = ViewModel.SelectedShippingOption.TaxRate.Value * ViewModel.SelectedShippingOption.Cost;
                     tax = ((tax ?? 0) + shippingTax).ToCurrencyAmountBy2DecimalPlaces();
-                    subtotal -= ViewModel.SelectedShippingOption.Cost.GetValueOrDefault();
+                    subtotal -= ViewModel.SelectedShippingOption.Cost;
                 }
             }
 

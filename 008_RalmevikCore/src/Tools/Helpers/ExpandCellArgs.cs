@@ -16,6 +16,9 @@ namespace Ralmevik.Core.Tools.Helpers
 
         public Action UpdateCell { get; set; }
 
+        /// <summary>Section and row of the component cell to expand.</summary>
+        public (int Section, int Row) ComponentIndex { get; set; }
+
         /// <summary>
         /// UpdateCell runs the cell change; the base class receives the animation-end callback and
         /// direction.

@@ -15,6 +15,9 @@ public class PlatformPaymentAffirmAuthorizationArgs
     /// </summary>
     public readonly Action<OrderPaymentCardRequest> OnPlatformAffirmAuthorizationResult;
 
+    /// <summary>The Affirm checkout page to open.</summary>
+    public string ActionUrl { get; set; }
+
     public PlatformPaymentAffirmAuthorizationArgs(Action<OrderPaymentCardRequest> successCallback)
     {
         OnPlatformAffirmAuthorizationResult = successCallback;

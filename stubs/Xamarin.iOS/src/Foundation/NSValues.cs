@@ -89,6 +89,8 @@ namespace Foundation
 
 		public decimal NSDecimalValue => number;
 
+		public static explicit operator decimal (NSDecimalNumber d) => d.number;
+
 		public override double DoubleValue => (double) number;
 
 		public override string StringValue => number.ToString (CultureInfo.InvariantCulture);

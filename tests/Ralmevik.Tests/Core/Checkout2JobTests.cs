@@ -1,0 +1,69 @@
+using System.Linq;
+using System.Threading.Tasks;
+using Ralmevik.Core.Models;
+using Ralmevik.Core.Routing.Parameters;
+using Ralmevik.Core.Tools.Enums;
+using Ralmevik.Core.ViewModels.Checkout;
+using Ralmevik.Core.ViewModels.Shop;
+using Ralmevik.DTO.Enums;
+using Xunit;
+
+namespace Ralmevik.Tests.Core
+{
+    /// <summary>
+    /// The checkout payment screen's device payment step: the sheet's totals come from the basket,
+    /// an authorized payment goes on to the order summary, a cancelled one stays.
+    /// </summary>
+    [Collection("Backend")]
+    public class Checkout2JobTests
+    {
+        private static async Task<(CoreApp app, CheckoutPaymentViewModel payment)> PaymentScreenAsync(string name)
+        {
+            var app = CoreApp.Start();
+            await app.SignedInCustomerAsync(name);
+            var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1101" });
+            await detail.AddToCartCommand.ExecuteAsync();
+            // The cart starts the checkout state the payment screen reads.
+            var cart = await app.ShowAsync<CartViewModel>();
+            await CoreApp.WaitUntilAsync(() => cart.CanCheckOut && !cart.IsBusy);
+
+            var payment = await app.ShowAsync<CheckoutPaymentViewModel, CheckoutStep>(CheckoutStep.PaymentMethod);
+            payment.ViewAppearing();
+            await CoreApp.WaitUntilAsync(() => payment.Basket != null);
+            await payment.CalculateOrderSummary();
+            return (app, payment);
+        }
+
+        [Fact]
+        public async Task An_authorized_device_payment_goes_on_to_the_order_summary_with_the_basket_totals()
+        {
+            var (app, payment) = await PaymentScreenAsync("devicepay");
+
+            var basket = payment.Basket;
+            Assert.Equal((decimal)basket.ProductSubTotal, payment.PriceSubTotal);
+            Assert.Equal(System.Math.Round((decimal)basket.OrderTotal, 2), payment.PriceTotal);
+            Assert.Equal("Subtotal", payment.PaymentLineItems.First().Name);
+
+            payment.AuthorizePayment(new DevicePaymentData { DisplayName = "Visa 1111", IsCreditCard = true });
+
+            var summary = await app.TopAsync<OrderSummaryViewModel>();
+            // The summary shows the device payment the step put on the basket.
+            await CoreApp.WaitUntilAsync(() => summary.ListItems?.Any() == true && !summary.IsBusy);
+            Assert.Contains(payment.Basket.PaymentInstruments, p => p.PaymentMethodId == PaymentMethodIdEnum.ApplePay);
+            Assert.NotNull(payment.LastAuthorizedPayment);
+        }
+
+        [Fact]
+        public async Task A_cancelled_device_payment_stays_on_the_payment_screen()
+        {
+            var (app, payment) = await PaymentScreenAsync("devicecancel");
+
+            payment.AuthorizationErrors.Add("CANCELLED");
+            payment.NoticeToProceed(ReferenceType.ApplePay, payment.PriceTotal.GetValueOrDefault());
+
+            await Task.Delay(300);
+            Assert.Same(payment, app.Presenter.Top);
+            Assert.Empty(payment.AuthorizationErrors);
+        }
+    }
+}

@@ -41,7 +41,8 @@ namespace Ralmevik.Core.Services
         }
 
         /// <summary>
-        /// Scans for the tester; a test is pending once one is found.
+        /// Scans for the tester; a test is pending once one is found. With none in reach it throws
+        /// DeviceNotFoundException, which the callers offer to try again.
         /// </summary>
         public async Task<bool> PrepareForWaterTestAsync()
         {
@@ -49,7 +50,9 @@ namespace Ralmevik.Core.Services
             _device = await FindDeviceAsync();
             IsPendingWaterTest = _device != null;
             Status = IsPendingWaterTest ? AccuBlueServiceStatus.Connected : AccuBlueServiceStatus.Disconnected;
-            return IsPendingWaterTest;
+            if (!IsPendingWaterTest)
+                throw new DeviceNotFoundException(Ralmevik.Core.Tools.Strings.Unable_to_connect_to_the_AccuBlue_Home, Ralmevik.Core.Tools.Strings.Make_sure_the_device_is_close_by_or_the_power_on_);
+            return true;
         }
 
         /// <summary>

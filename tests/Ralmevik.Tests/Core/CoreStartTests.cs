@@ -192,7 +192,8 @@ namespace Ralmevik.Tests.Core
             public Task<DateTime> GetNextTriggerDate(MaintenanceReminder reminder) => Task.FromResult(DateTime.MinValue);
             public Task RemoveAllReminders() => Task.CompletedTask;
             public bool CanMakeDevicePayments() => false;
-            public Task OpenFileInBrowserAsync(string filePath) => Task.CompletedTask;
+            public static string OpenedFile { get; set; }
+            public Task OpenFileInBrowserAsync(string filePath) { OpenedFile = filePath; return Task.CompletedTask; }
         }
 
         private class TestNotificationService : INotificationService

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Models.ModelState;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.ViewModels;
 using Ralmevik.Core.ViewModels.Cells;
@@ -61,15 +62,9 @@ namespace Ralmevik.Tests.Core
             Assert.True(pool.IsDefault);
         }
 
-        [Fact]
-        public async Task A_manual_water_test_gives_a_treatment_plan_and_shows_in_the_history()
+        /// <summary>A manual test of the pool the picker shows: readings, summary, no visible problems, the plan.</summary>
+        private static async Task<TreatmentPlanViewModel> TreatmentPlanAsync(CoreApp app, WaterTestInputViewModel input)
         {
-            var app = CoreApp.Start();
-            await app.SignedInCustomerAsync("watertest");
-            await CreatePoolAsync(app, "Spa");
-
-            var input = await app.ShowAsync<WaterTestInputViewModel>();
-            await CoreApp.WaitUntilAsync(() => input.ListItems?.OfType<WaterTestingInputCellViewModel>().Any() == true && !input.IsBusy);
             var readings = input.ListItems.OfType<WaterTestingInputCellViewModel>().ToList();
             readings[0].Value = "8.2";  // pH, high
             readings[1].Value = "0.5";  // free chlorine, low
@@ -83,6 +78,24 @@ namespace Ralmevik.Tests.Core
 
             var plan = await app.TopAsync<TreatmentPlanViewModel>();
             await CoreApp.WaitUntilAsync(() => plan.ListItems?.OfType<TreatmentCellViewModel>().Any() == true && !plan.IsBusy);
+            return plan;
+        }
+
+        private static async Task<WaterTestInputViewModel> WaterTestInputAsync(CoreApp app)
+        {
+            var input = await app.ShowAsync<WaterTestInputViewModel>();
+            await CoreApp.WaitUntilAsync(() => input.ListItems?.OfType<WaterTestingInputCellViewModel>().Any() == true && !input.IsBusy);
+            return input;
+        }
+
+        [Fact]
+        public async Task A_manual_water_test_gives_a_treatment_plan_and_shows_in_the_history()
+        {
+            var app = CoreApp.Start();
+            await app.SignedInCustomerAsync("watertest");
+            await CreatePoolAsync(app, "Spa");
+
+            await TreatmentPlanAsync(app, await WaterTestInputAsync(app));
 
             var history = await app.ShowAsync<WaterTestHistoryListViewModel>();
             await CoreApp.WaitUntilAsync(() => history.ListItems?.OfType<WaterTestCardCellViewModel>().Any() == true && !history.IsBusy);
@@ -90,6 +103,30 @@ namespace Ralmevik.Tests.Core
             var cards = history.ListItems.OfType<WaterTestCardCellViewModel>().ToList();
             Assert.Equal(3, cards.Count);
             Assert.All(cards, c => Assert.Contains("Spa", c.PoolNameTitle));
+        }
+
+        [Fact]
+        public async Task A_test_of_a_pool_that_is_not_the_default_is_that_pools_and_its_pdf_opens()
+        {
+            var app = CoreApp.Start();
+            await app.SignedInCustomerAsync("otherpool");
+            await CreatePoolAsync(app, "Spa");
+            await CreatePoolAsync(app, "Pond");
+
+            // The newest pool is the default; the user picks the first one, as the picker does.
+            var input = await WaterTestInputAsync(app);
+            var pool = input.ListItems.OfType<DropDownCellViewModel>().Single();
+            Assert.Equal("Pond", pool.Value);
+            pool.Value = "Spa";
+            pool.SelectedIndex = pool.Options.IndexOf("Spa");
+            var state = app.Resolve<IModelState<WaterTestState>>();
+            await CoreApp.WaitUntilAsync(() => state.State.PoolProfile?.PoolName == "Spa" && !input.IsBusy);
+            Assert.Equal("Spa", state.State.PoolProfile?.PoolName);
+
+            var plan = await TreatmentPlanAsync(app, input);
+            CoreStartTests.TestPlatformService.OpenedFile = null;
+            await plan.ViewPdfCommand.ExecuteAsync();
+            Assert.True(System.IO.File.Exists(CoreStartTests.TestPlatformService.OpenedFile), string.Join("; ", app.Dialogs.Shown));
         }
     }
 }

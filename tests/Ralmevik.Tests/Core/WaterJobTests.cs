@@ -22,7 +22,13 @@ namespace Ralmevik.Tests.Core
             Settings.HasBluetoothDeviceBeenOnboarded = false;
 
             var onboarding = await app.ShowAsync<AccuBlueOnboardingViewModel>();
+            // No tester found: the user is offered Try Again; the second answer is Cancel.
+            var asked = 0;
+            app.Dialogs.Confirm = message => ++asked == 1;
             await ((MvvmCross.Commands.IMvxAsyncCommand)onboarding.NextCommand).ExecuteAsync();
+
+            Assert.Equal(2, asked);
+            Assert.Contains(app.Dialogs.Shown, d => d.Contains("Unable to connect to the AccuBlue Home"));
 
             Assert.Same(onboarding, app.Presenter.Stack.Last());
             Assert.DoesNotContain(app.Presenter.Stack, vm => vm is SpinLiteWaterTestViewModel);

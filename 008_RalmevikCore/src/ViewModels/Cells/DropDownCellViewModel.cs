@@ -74,6 +74,18 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         }
 
+        /// <summary>
+        /// A value found among the options also selects its index, so listeners of SelectedIndex
+        /// see the option the cell shows.
+        /// </summary>
+        public override void TextChanged()
+        {
+            base.TextChanged();
+            var index = Options?.IndexOf(Value) ?? -1;
+            if (index >= 0)
+                SelectedIndex = index;
+        }
+
         public static DropDownCellViewModel RequiredDropdown(string title, IEnumerable<string> options, string value = null)
         {
             // The pattern needs at least one non-whitespace character. The title is upper-cased

@@ -110,9 +110,10 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
             {
                 var poolProfileStateState = _waterTestState.State;
                 var isUserLoggedIn = SessionProvider.IsUserLoggedIn;
-                // Logged-in owners use their default pool from the server; guests fall back to the
-                // pool held in the water test state, which may itself be null.
-                _currentPool = isUserLoggedIn ? await HomeService.GetDefaultPoolProfileAsync() : poolProfileStateState?.PoolProfile;
+                // Inside the test flow the plan is the tested pool's, held in the water test state;
+                // otherwise logged-in owners use their default pool from the server, and guests the
+                // pool held in the state, which may itself be null.
+                _currentPool = isUserLoggedIn && !IsShownWithinWaterTestFlow ? await HomeService.GetDefaultPoolProfileAsync() : poolProfileStateState?.PoolProfile;
 
                 // Inside the test flow the plan arrives with the navigation parameter, so nothing
                 // is fetched here.

@@ -29,6 +29,10 @@ namespace Ralmevik.iOS
             set
             {
                 _waterTestingModel = value;
+                // The marker shows the reading (or "not entered") on the model's scale, over its
+                // ideal band.
+                PositionMarkerView(value?.CurrentValue);
+                SetIdealRange(value);
             }
         }
 

@@ -23,7 +23,7 @@ namespace Ralmevik.iOS.Account
 
         public override IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
         {
-            new CellMapping<AddressSuggestionCell, AddressSuggestionCellModel>()
+            new CellMapping<Ralmevik.Core.ViewModels.Cells.LocationSuggestionCellViewModel, Ralmevik.iOS.Views.Cells.LocationSuggestionTableViewCell>()
         };
 
         public AddressSuggestionViewController()
@@ -40,6 +40,9 @@ namespace Ralmevik.iOS.Account
             base.ViewDidLoad();
 
             _searchController.SearchBar.SearchBarStyle = UISearchBarStyle.Default;
+            // The search bar heads the suggestions; each change of its text searches again.
+            TableView.TableHeaderView = _searchController.SearchBar;
+            _searchController.SearchBar.TextChanged += (sender, e) => HandleUpdateSearchResultsForSearchController();
         }
 
         public override void ViewWillAppear(bool animated)
@@ -81,12 +84,12 @@ namespace Ralmevik.iOS.Account
 
         /// <summary>
         /// Exported under the Objective-C selector name so the search controller can call it; the
-        /// body is empty.
+        /// search bar's text is searched for.
         /// </summary>
         [Export("updateSearchResultsForSearchController:")]
         public virtual void UpdateSearchResultsForSearchController(UISearchController searchController)
         {
-            
+            ViewModel.PerformSearchCommand.Execute(searchController.SearchBar.Text);
         }
 
         private async void HandleUpdateSearchResultsForSearchController()

@@ -30,7 +30,8 @@ public class PoolVolumeCalculatorViewController : Ralmevik.iOS.View.Base.BaseLis
     #region ViewModelMappings
 
     /// <summary>
-    /// The measure cell lives in the Contact namespace, so the full name is needed here.
+    /// The pool shape choice is laid out by the pool type cell, as on Android; the other rows are
+    /// shown by the cells named after them.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings
     {
@@ -39,7 +40,7 @@ public class PoolVolumeCalculatorViewController : Ralmevik.iOS.View.Base.BaseLis
         {
             return new[]
             {
-                ViewModelMapping.Create<PoolVolumeItemViewModel, Ralmevik.iOS.Contact.PoolsMeasureCell>()
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.PoolShapeSelectionCellViewModel, Ralmevik.iOS.Views.Cells.PoolTypeSelectionTableViewCell>()
             };
         }
     }

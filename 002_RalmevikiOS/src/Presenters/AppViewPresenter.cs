@@ -66,7 +66,9 @@ public class AppViewPresenter : MvxIosViewPresenter
             return false;
         var first = ModalViewControllers[0];
         ModalViewControllers.Clear();
-        await first.DismissViewControllerAsync(true);
+        // Asked of the first modal itself, a dismissal would close only what it presents; its
+        // presenter closes it together with every modal above it.
+        await (first.PresentingViewController ?? first).DismissViewControllerAsync(true);
         return true;
     }
 

@@ -45,12 +45,14 @@ namespace Ralmevik.iOS.Services
             return Task.FromResult(NavigationResult.Failure);
         }
 
-        public Task OpenFileInBrowserAsync(string url)
+        /// <summary>Opens the downloaded file (a path, not a URL) in the app that shows its kind.</summary>
+        public Task OpenFileInBrowserAsync(string filePath)
         {
-            var nsUrl = NSUrl.FromString(url);
-            if (nsUrl != null)
-                UIApplication.SharedApplication.OpenUrl(nsUrl);
-            return Task.CompletedTask;
+            return Xamarin.Essentials.Launcher.OpenAsync(
+                new Xamarin.Essentials.OpenFileRequest
+                {
+                    File = new Xamarin.Essentials.ReadOnlyFile(filePath)
+                });
         }
 
         /// <summary>The device stand-in has no App Store to rate the app in.</summary>

@@ -30,7 +30,8 @@ public class TreatmentPlanDetailViewController : Ralmevik.iOS.View.Base.BaseList
     #region ViewModelMappings
 
     /// <summary>
-    /// Only these two view model types can be shown in the list.
+    /// The step's details and its alternate products; the header and the help row are shown by
+    /// the cells named after them.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings
     {
@@ -39,8 +40,8 @@ public class TreatmentPlanDetailViewController : Ralmevik.iOS.View.Base.BaseList
         {
             return new[]
             {
-                ViewModelMapping.Create<LabelCTAViewModel, LabelCTACell>(),
-                ViewModelMapping.Create<LinksViewModel, LinksCell>()
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.TreatmentDetailCellViewModel, Ralmevik.iOS.Views.Cells.TreatmentDetailTableViewCell>(),
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.AlternateProductCellViewModel, Ralmevik.iOS.Views.Cells.AlternateProductTableViewCell>()
             };
         }
     }

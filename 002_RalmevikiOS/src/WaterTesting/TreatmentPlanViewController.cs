@@ -32,7 +32,8 @@ public class TreatmentPlanViewController : Ralmevik.iOS.View.Base.BaseListViewCo
     #region ViewModelMappings
 
     /// <summary>
-    /// Chemical rows and label rows. Any other item type has no cell.
+    /// Treatment steps, the PDF row and the empty states; any other item type is shown by the cell
+    /// named after it.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings
     {
@@ -41,8 +42,9 @@ public class TreatmentPlanViewController : Ralmevik.iOS.View.Base.BaseListViewCo
         {
             return new[]
             {
-                ViewModelMapping.Create<ChemicalItemViewModel, ChemicalsCell>(),
-                ViewModelMapping.Create<LabelCTAViewModel, LabelCTACell>()
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.TreatmentCellViewModel, Ralmevik.iOS.Views.Cells.TreatmentStepTableViewCell>(),
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.TreatmentPlanPdfCellViewModel, Ralmevik.iOS.Views.Cells.TreatmentPlanPdfTableViewCell>(),
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.TreatmentPlanEmptyStateViewModel, Ralmevik.iOS.Views.Cells.TreatmentPlanEmptyStateCell>()
             };
         }
     }

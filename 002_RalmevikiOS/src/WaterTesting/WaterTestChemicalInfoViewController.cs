@@ -35,7 +35,8 @@ public class WaterTestChemicalInfoViewController : Ralmevik.iOS.View.Base.BaseLi
     #region ViewModelMappings
 
     /// <summary>
-    /// Both cells live in the Contact namespace and are mapped to one view model type each.
+    /// The chemical's text rows and its range graph; the header is shown by the cell named after
+    /// it.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings
     {
@@ -44,8 +45,8 @@ public class WaterTestChemicalInfoViewController : Ralmevik.iOS.View.Base.BaseLi
         {
             return new[]
             {
-                ViewModelMapping.Create<WaterTestChemicalTypeViewModel, Ralmevik.iOS.Contact.WaterTestResultChemicalTypesCell>(),
-               ViewModelMapping.Create<WaterTestCellViewModel, Ralmevik.iOS.Contact.WaterTestResultCell>()
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.TitleTextCellViewModel, Ralmevik.iOS.Views.Cells.TitleTextTableViewCell>(),
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.WaterTestSummaryCellViewModel, WaterTestSummaryTableViewCell>()
             };
         }
     }

@@ -82,17 +82,15 @@ public class WaterTestCreateAccountViewController : Ralmevik.iOS.View.Base.BaseL
     #region ViewModelMappings
 
     /// <summary>
-    /// Every row is a text entry cell, so the form is built only from TextEntryCTA items.
+    /// No mapping of its own: every row (the entries of several kinds among them) is shown by the
+    /// cell named after its view model, which a mapping of the entry base type would hide.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings
     {
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
         get
         {
-            return new[]
-            {
-                ViewModelMapping.Create<TextEntryCTAViewModel, Ralmevik.iOS.InputText.TextEntryCTACell>(),
-            };
+            return System.Array.Empty<ICellMapping>();
         }
     }
 

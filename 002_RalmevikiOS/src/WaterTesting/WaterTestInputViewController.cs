@@ -56,7 +56,7 @@ public class WaterTestInputViewController : Ralmevik.iOS.View.Base.BaseListViewC
     #region ViewModelMappings
 
     /// <summary>
-    /// Ten cell kinds for the test form, and the chemical input row. Each view model type can map
+    /// The text line, the pool picker and the chemical input rows. Each view model type can map
     /// to only one cell; an unmapped type is shown by the cell named after it, if there is one.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings
@@ -66,16 +66,8 @@ public class WaterTestInputViewController : Ralmevik.iOS.View.Base.BaseListViewC
         {
             return new[]
             {
-                ViewModelMapping.Create<LabelCTAViewModel, LabelCTACell>(),
-                ViewModelMapping.Create<WaterTestInputDateViewModel, Ralmevik.iOS.InputText.WaterTestInputDateCell>(),
-                ViewModelMapping.Create<TextEntryCTAViewModel, Ralmevik.iOS.InputText.TextEntryCTACell>(),
-                ViewModelMapping.Create<ExpandListViewModel, ExpandListCell>(),
-                ViewModelMapping.Create<CheckBoxViewModel, CheckBoxCell>(),
-                ViewModelMapping.Create<PickerCTAViewModel, PickerCTACell>(),
-                ViewModelMapping.Create<TextCTAViewModel, TextCTACell>(),
-                ViewModelMapping.Create<WaterTestResultNotesViewModel, WaterTestResultNotesCell>(),
-                ViewModelMapping.Create<TipViewModel, TipCell>(),
-                ViewModelMapping.Create<InfoCTAViewModel, InfoCTACell>(),
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.PlainTextCellViewModel, Ralmevik.iOS.Views.Cells.PlainTextTableViewCell>(),
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.DropDownCellViewModel, Ralmevik.iOS.Views.Cells.DropDownTableViewCell>(),
                 ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.WaterTestingInputCellViewModel, Ralmevik.iOS.Views.Cells.WaterTestInputTableViewCell>()
             };
         }

@@ -33,17 +33,15 @@ public class WaterTestLoginViewController : Ralmevik.iOS.View.Base.BaseListViewC
     #region ViewModelMappings
 
     /// <summary>
-    /// The text entry cell lives in the InputText namespace, so the full name is needed.
+    /// No mapping of its own: every row (the entries of several kinds among them) is shown by the
+    /// cell named after its view model, which a mapping of the entry base type would hide.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings
     {
         [System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
         get
         {
-            return new[]
-            {
-                ViewModelMapping.Create<TextEntryCTAViewModel, Ralmevik.iOS.InputText.TextEntryCTACell>()
-            };
+            return System.Array.Empty<ICellMapping>();
         }
     }
 

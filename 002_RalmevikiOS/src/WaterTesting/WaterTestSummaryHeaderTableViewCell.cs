@@ -18,11 +18,12 @@ namespace Ralmevik.iOS.WaterTesting
         {
         }
 
-        /// <summary>
-        /// Nothing is bound, so the date and name labels show only what the layout file sets.
-        /// </summary>
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<WaterTestSummaryHeaderTableViewCell, Ralmevik.Core.ViewModels.Cells.WaterTestSummaryHeaderCellViewModel>();
+            set.Bind(WaterTestNameLabel).To(vm => vm.WaterTestName);
+            set.Bind(WaterTestDateLabel).To(vm => vm.WaterTestDate);
+            set.Apply();
         }
 
         #region Outlets

@@ -108,10 +108,10 @@ public partial class WaterTestSummaryViewController : Ralmevik.iOS.View.Base.Bas
         {
             return new[]
             {
-                ViewModelMapping.Create<ExpandListViewModel, ExpandListCell>(),
-                ViewModelMapping.Create<ChemicalItemViewModel, ChemicalsCell>(),
-                ViewModelMapping.Create<LabelCTAViewModel, LabelCTACell>(),
-                ViewModelMapping.Create<InfoCTAViewModel, InfoCTACell>()
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.WaterTestSummaryHeaderCellViewModel, WaterTestSummaryHeaderTableViewCell>(),
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.WaterTestSummaryCellViewModel, WaterTestSummaryTableViewCell>(),
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.PlainTextCellViewModel, Ralmevik.iOS.Views.Cells.PlainTextTableViewCell>(),
+                ViewModelMapping.Create<Ralmevik.Core.ViewModels.Cells.ErrorCellViewModel, Ralmevik.iOS.Reusable.ErrorTableViewCell>()
             };
         }
     }

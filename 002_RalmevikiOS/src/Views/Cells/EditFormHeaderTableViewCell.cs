@@ -1,4 +1,7 @@
 using Foundation;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.View.Base;
 using UIKit;
 
@@ -18,6 +21,12 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
+
+            var set = this.CreateBindingSet<EditFormHeaderTableViewCell, EditFormHeaderCellViewModel>();
+            set.Bind(HeaderTextLabel).To(vm => vm.HeaderText);
+            set.Bind(SubTextLabel).To(vm => vm.SubText);
+            set.Bind(SubTextLabel).For(v => v.BindVisible()).To(vm => vm.IsSubTextVisible);
+            set.Apply();
         }
 
         [Outlet]

@@ -61,6 +61,10 @@ namespace Ralmevik.iOS.Views.Cells
             // through ErrorHighlightConverter.
             set.Bind(this.ActionView).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
             set.Bind(this.TitleTextLabel).To(vm => vm.Title);
+            set.Bind(this.EntryTextField).To(vm => vm.Value);
+            set.Bind(this).For(c => c.PlaceHolderText).To(vm => vm.HintText);
+            set.Bind(this.ActionButton).To(vm => vm.ActionCommand);
+            set.Bind(this.ErrorLabel).To(vm => vm.ErrorMessage);
             set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequiredVisibile);
             set.Bind(this.TitleView).For(v => v.BindVisible()).To(vm => vm.IsTitleVisible);
             set.Bind(this.EntryTextField).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();

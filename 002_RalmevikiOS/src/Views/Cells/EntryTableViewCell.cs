@@ -73,6 +73,10 @@ namespace Ralmevik.iOS.Views.Cells
             var set = this.CreateBindingSet<EntryTableViewCell, EntryCellViewModel>();
             set.Bind(this.TitleLabel).To(vm => vm.Title);
             set.Bind(this.EntryTextField).To(vm => vm.Value);
+            // Focusing the field runs the view model's focus command (the address entry opens its
+            // suggestions this way).
+            set.Bind(this.EntryTextField).For(nameof(UITextField.Started)).To(vm => vm.OnReceivedFocus);
+            set.Bind(this.ErrorMessageLabel).To(vm => vm.ErrorMessage);
             set.Bind(this).For(c => c.PlaceHolderText).To(vm => vm.HintText);
             set.Bind(this.BackgroundView).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
             set.Bind(this.EntryTextField).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();

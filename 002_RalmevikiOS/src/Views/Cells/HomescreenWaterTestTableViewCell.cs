@@ -13,6 +13,9 @@ using Ralmevik.iOS.Resources;
 using Ralmevik.iOS.Views.Base;
 using Ralmevik.iOS.Views.Controllers;
 using System.Collections.Generic;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using Ralmevik.Core.ViewModels.Cells;
 using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -21,10 +24,19 @@ namespace Ralmevik.iOS.Views.Cells
     public partial class HomescreenWaterTestTableViewCell : BaseCardTableViewCell
     {
         /// <summary>
-        /// Chemical results for the graphs; nothing in this class reads it, and it may be null
-        /// until assigned.
+        /// Chemical results for the graphs: setting them draws one graph per chemical, in order.
         /// </summary>
-        public List<WaterTestSummaryChemicalModel> WaterTestingModels { set; get; }
+        public List<WaterTestSummaryChemicalModel> WaterTestingModels
+        {
+            set
+            {
+                _waterTestingModels = value;
+                SetGraphModels();
+            }
+            get => _waterTestingModels;
+        }
+
+        private List<WaterTestSummaryChemicalModel> _waterTestingModels;
 
         #region DesignerOutlets
 
@@ -90,6 +102,15 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<HomescreenWaterTestTableViewCell, HomescreenWaterTestCellViewModel>();
+            set.Bind(PoolNameLabel).To(vm => vm.PoolNameText);
+            set.Bind(WaterTestLocationLabel).To(vm => vm.WaterTestLocationText);
+            set.Bind(BalanceText).For(v => v.BindVisible()).To(vm => vm.IsBalanced);
+            set.Bind(this).For(v => v.WaterTestingModels).To(vm => vm.PresentingWaterTestingModels);
+            set.Bind(TreatmentPlanButton).For(v => v.BindTitle()).To(vm => vm.ViewTreatmentPlan);
+            set.Bind(TreatmentPlanButton).To(vm => vm.OpenTreatmentPlanCommand);
+            set.Bind(BackgroundButton).To(vm => vm.OpenTreatmentPlanCommand);
+            set.Apply();
         }
 
         /// <summary>
@@ -97,12 +118,21 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         private void CreateGraphView(int index)
         {
-            
+            var graph = (HomeWaterTestSummaryView)UINib.FromName(nameof(HomeWaterTestSummaryView), null).Instantiate(null, null)[0];
+            graph.WaterTestingModel = WaterTestingModels[index];
+            GraphHolderStackView.AddArrangedSubview(graph);
         }
 
         private void SetGraphModels()
         {
-           
+            foreach (var graph in GraphHolderStackView.ArrangedSubviews)
+            {
+                GraphHolderStackView.RemoveArrangedSubview(graph);
+                graph.RemoveFromSuperview();
+            }
+
+            for (var i = 0; i < (WaterTestingModels?.Count ?? 0); i++)
+                CreateGraphView(i);
         }
         #endregion
 

@@ -2,6 +2,9 @@ using Foundation;
 using UIKit;
 
 using Ralmevik.iOS.Views.Base;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells;
 
@@ -19,6 +22,12 @@ public class PoolProfilesDropdownTableViewCell : BaseCardTableViewCell
 
     protected override void ApplyBindings()
     {
+        var set = this.CreateBindingSet<PoolProfilesDropdownTableViewCell, PoolProfilesDropdownCellViewModel>();
+        set.Bind(TitleLabel).To(vm => vm.Title);
+        set.Bind(PrimaryProfileLabel).To(vm => vm.PrimaryTitle);
+        set.Bind(SelectedProfileTitle).To(vm => vm.SelectedPoolProfileName);
+        set.Bind(DropdownButton).For(v => v.BindTap()).To(vm => vm.ShowPoolProfilesCommand);
+        set.Apply();
     }
 
     [Outlet]

@@ -2,6 +2,9 @@ using CoreGraphics;
 using Foundation;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.iOS.Converters;
 using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -23,6 +26,15 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<TreatmentPlanEmptyStateCell, TreatmentPlanEmptyStateViewModel>();
+            set.Bind(TitleLabel).To(vm => vm.TitleLabelText);
+            set.Bind(SubtitleLabel).To(vm => vm.SubTextLabelText);
+            set.Bind(MvxImageView).For(v => v.Image).To(vm => vm.BackgroundImageViewSource).WithConversion<StringToImageConvertor>();
+            set.Bind(ActionButton).For(v => v.BindTitle()).To(vm => vm.ActionButtonText);
+            set.Bind(ActionButton).To(vm => vm.ActionButtonCommand);
+            set.Bind(ActionButton).For(v => v.BindVisible()).To(vm => vm.IsActionButtonVisible);
+            set.Bind(ActionButtonDescriptionLabel).To(vm => vm.ButtonDescription);
+            set.Apply();
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
 using Foundation;
 using Ralmevik.iOS.View.Base;
+using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.ViewModels.Cells;
 using UIKit;
 using Ralmevik.iOS.Helpers;
 using static Ralmevik.iOS.Config.AppColors;
@@ -23,6 +25,9 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<TreatmentPlanPdfTableViewCell, TreatmentPlanPdfCellViewModel>();
+            set.Bind(Title).To(vm => vm.Title);
+            set.Apply();
         }
 
         /// <summary>

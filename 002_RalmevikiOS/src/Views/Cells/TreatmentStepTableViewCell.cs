@@ -4,6 +4,9 @@ using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Helpers;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.iOS.Converters;
 using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -23,6 +26,7 @@ namespace Ralmevik.iOS.Views.Cells
         {
             set
             {
+                ShortDescriptionLabel.AttributedText = (NSAttributedString)new TextToHtmlConverter().Convert(value, typeof(NSAttributedString), null, System.Globalization.CultureInfo.CurrentUICulture);
             }
         }
         /// <summary>
@@ -33,6 +37,7 @@ namespace Ralmevik.iOS.Views.Cells
         {
             set
             {
+                MarkAsDoneButton.Selected = value;
             }
         }
 
@@ -46,6 +51,23 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<TreatmentStepTableViewCell, TreatmentCellViewModel>();
+            set.Bind(TitleLabel).To(vm => vm.TitleLabelText);
+            set.Bind(this).For(nameof(HtmlDescription)).To(vm => vm.DescriptionText);
+            set.Bind(StepImageView).For(v => v.ImageUrl).To(vm => vm.ProductImageUrl);
+            set.Bind(ImageContainer).For(v => v.BindVisible()).To(vm => vm.ImageVisible);
+            set.Bind(TimeEstimateLabel).To(vm => vm.EstimatedTimeLabelText);
+            set.Bind(TimeEstimateContainer).For(v => v.BindVisible()).To(vm => vm.EstimatedTimeVisible);
+            set.Bind(WarningLabel).To(vm => vm.WarningLabelText);
+            set.Bind(WarningContainer).For(v => v.BindVisible()).To(vm => vm.WarningVisible);
+            set.Bind(this).For(nameof(StepCompleted)).To(vm => vm.StepCompleted);
+            set.Bind(MarkAsDoneButton).For(v => v.BindTitle()).To(vm => vm.MarkAsDone);
+            set.Bind(MarkAsDoneButton).To(vm => vm.StepToggledCommand);
+            set.Bind(SeeDetailsButton).For(v => v.BindTitle()).To(vm => vm.SeeDetails);
+            set.Bind(SeeDetailsButton).To(vm => vm.SeeDetailsCommand);
+            set.Bind(AddToCartButton).For(v => v.BindTitle()).To(vm => vm.AddToCart);
+            set.Bind(AddToCartButton).To(vm => vm.AddToCartCommand);
+            set.Apply();
         }
 
         /// <summary>

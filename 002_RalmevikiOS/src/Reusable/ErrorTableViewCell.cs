@@ -22,12 +22,11 @@ namespace Ralmevik.iOS.Reusable
         {
         }
 
-        /// <summary>
-        /// No bindings are made, so the error label and icon keep whatever the layout file gives
-        /// them.
-        /// </summary>
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<ErrorTableViewCell, Ralmevik.Core.ViewModels.Cells.ErrorCellViewModel>();
+            set.Bind(ErrorLabel).To(vm => vm.Error);
+            set.Apply();
         }
 
         #region Outlets

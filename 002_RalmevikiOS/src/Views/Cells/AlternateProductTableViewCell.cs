@@ -11,6 +11,8 @@ using Ralmevik.iOS.Views.Fragments;
 using CoreGraphics;
 using Ralmevik.iOS.Views.Fragments.Product;
 using Ralmevik.Core.Tools;
+using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -30,6 +32,13 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<AlternateProductTableViewCell, AlternateProductCellViewModel>();
+            set.Bind(ProductNameLabel).To(vm => vm.ProductName);
+            set.Bind(ProductPriceLabel).To(vm => vm.ProductPrice);
+            set.Bind(ProductImage).For(v => v.ImageUrl).To(vm => vm.ProductImage);
+            set.Bind(AddToCartButton).For("Title").To(vm => vm.ButtonTitle);
+            set.Bind(AddToCartButton).To(vm => vm.AddToCartCommand);
+            set.Apply();
         }
 
         /// <summary>

@@ -3,6 +3,9 @@ using Foundation;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.iOS.Interfaces;
 using Ralmevik.iOS.View.Base;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using Ralmevik.Core.ViewModels.Cells;
 using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -25,14 +28,36 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void Setup()
         {
+            // The chemical's range graph, made from its nib, sits in the holder view.
+            SummaryView = (WaterTestSummaryView)UINib.FromName(nameof(WaterTestSummaryView), null).Instantiate(null, null)[0];
+            SummaryViewHolder.AddSubview(SummaryView);
         }
 
         public override void LayoutSubviews()
         {
+            base.LayoutSubviews();
+            SummaryView.Frame = SummaryViewHolder.Bounds;
         }
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<TreatmentPlanDetailHeaderTableViewCell, TreatmentPlanDetailHeaderCellViewModel>();
+            set.Bind(TitleLabel).To(vm => vm.Title);
+            set.Bind(SubtitleLabel).To(vm => vm.Subtitle);
+            set.Bind(ReadMoreButton).For(v => v.BindTitle()).To(vm => vm.Buttontitle);
+            set.Bind(ReadMoreButton).To(vm => vm.SeeDetailsCommand);
+            set.Bind(SummaryView).For(v => v.WaterTestingModel).To(vm => vm.GraphViewModel.WaterTestingModel);
+            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.GradientBeginingColor)).To(vm => vm.GraphViewModel.GradientBeginingColor);
+            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.GradientEndColor)).To(vm => vm.GraphViewModel.GradientEndColor);
+            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.InfoIconVisible)).To(vm => vm.GraphViewModel.InfoIconVisible);
+            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.SampleValue)).To(vm => vm.GraphViewModel.WaterTestingModel.CurrentValue);
+            set.Bind(SummaryView.MyAbbreviationLabel).For(v => v.Text).To(vm => vm.GraphViewModel.Abbreviation);
+            set.Bind(SummaryView.MyIdealLabel).For(v => v.Text).To(vm => vm.GraphViewModel.IdealText);
+            set.Bind(SummaryView.MyMinRangeLabel).For(v => v.Text).To(vm => vm.GraphViewModel.MinRange);
+            set.Bind(SummaryView.MyMaxRangeLabel).For(v => v.Text).To(vm => vm.GraphViewModel.MaxRange);
+            set.Bind(SummaryView.MyNotEnteredLabel).For(v => v.Text).To(vm => vm.GraphViewModel.NotEnteredText);
+            set.Bind(SummaryView.MyNotEnteredLabel).For("Visible").To(vm => vm.GraphViewModel.NotEnteredVisible);
+            set.Apply();
         }
 
         /// <summary>

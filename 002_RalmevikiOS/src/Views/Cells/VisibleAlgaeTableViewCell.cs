@@ -25,6 +25,18 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<VisibleAlgaeTableViewCell, Ralmevik.Core.ViewModels.Cells.VisibleAlgaeCellViewModel>();
+            set.Bind(Title).To(vm => vm.Title);
+            set.Bind(TopLabel).To(vm => vm.GreenYellowBrownTitle);
+            set.Bind(TopImage).For(v => v.Image).To(vm => vm.GreenYellowBrownImage).WithConversion(ImageNameValueConverter.Instance);
+            set.Bind(TopContainer).For(v => v.BindTap()).To(vm => vm.GreenYellowBrownCommand);
+            set.Bind(BottomLabel).To(vm => vm.BlackTitle);
+            set.Bind(BottomImage).For(v => v.Image).To(vm => vm.BlackImage).WithConversion(ImageNameValueConverter.Instance);
+            set.Bind(BottomContainer).For(v => v.BindTap()).To(vm => vm.BlackCommand);
+            set.Bind(NoneLabel).To(vm => vm.NoneLabel);
+            set.Bind(NoneImage).For(v => v.Image).To(vm => vm.NoneImage).WithConversion(ImageNameValueConverter.Instance);
+            set.Bind(NoneContainer).For(v => v.BindTap()).To(vm => vm.NoneCommand);
+            set.Apply();
         }
 
         /// <summary>

@@ -320,7 +320,8 @@ namespace UIKit
 			var chain = new List<UIViewController> ();
 			for (var c = target; c is not null; c = c.presented)
 				chain.Add (c);
-			bool shown = target.appearState == AppearState.Appeared || target.appearState == AppearState.Appearing;
+			// Shown while any controller of the chain is (the topmost one, when the target is covered).
+			bool shown = chain.Any (c => c.appearState == AppearState.Appeared || c.appearState == AppearState.Appearing);
 			bool covered = chain.Any (c => Covers (c.ModalPresentationStyle));
 			foreach (var c in chain) {
 				c.IsBeingDismissed = true;

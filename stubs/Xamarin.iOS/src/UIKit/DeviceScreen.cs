@@ -156,10 +156,16 @@ namespace UIKit
 					Tree (sb, over, 0);
 				}
 			}
+			// A field whose input view takes the keyboard's place shows it, with its accessory bar.
+			var responder = UIResponder.FirstResponder;
+			if (responder is UITextField { InputView: UIView input } field && field.Window is not null) {
+				sb.AppendLine ("---------------- keyboard ----------------");
+				Tree (sb, field.InputAccessoryView, 0);
+				Tree (sb, input, 0);
+			}
 			foreach (var alert in alerts.ToArray ())
 				AlertView (sb, alert);
-			var responder = UIResponder.FirstResponder;
-			if (responder is UIView editing)
+			if (responder is UIView editing && editing.Window is not null)
 				sb.AppendLine ("(editing: " + Describe (editing) + ")");
 			sb.AppendLine ("================================================");
 			return sb.ToString ();

@@ -383,7 +383,7 @@ namespace UIKit
 			case UIPageControl pc:
 				return pc.Pages > 1 ? "page " + (pc.CurrentPage + 1) + "/" + pc.Pages : null;
 			case UIImageView iv:
-				return iv.Image is null ? null : "(image " + iv.Image.Name + ")";
+				return iv.Image?.Name is null ? null : "(image " + iv.Image.Name + ")";
 			case UIRefreshControl r:
 				return r.Refreshing ? "(refreshing...)" : null;
 			case UITableViewCell cell:

@@ -1,7 +1,7 @@
 // Stand-in for UIKit.UINib and nib loading. The device has no .xib files: loading a nib makes
 // the object of the class the nib is named after and fills the [Outlet]/[Connect] properties
-// of the owner with new views of their declared types, added to the root view in order, then
-// wakes them with AwakeFromNib, as a nib load does.
+// of the owner with new views of their declared types (image views with a blank placeholder
+// image), added to the root view in order, then wakes them with AwakeFromNib, as a nib load does.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -219,7 +219,11 @@ namespace UIKit
 			if (typeof (UIViewController).IsAssignableFrom (type) && type == owner.GetType ())
 				return null;
 			try {
-				return (NSObject) CreateObject (type);
+				var made = (NSObject) CreateObject (type);
+				// The image a nib gives its image view: a blank placeholder, as the nib's own is not here.
+				if (made is UIImageView iv && iv.Image is null)
+					iv.Image = new UIImage (null, new CoreGraphics.CGSize (24, 24));
+				return made;
 			} catch (MissingMethodException) {
 				return null;
 			}

@@ -233,7 +233,31 @@ namespace MvvmCross.Platforms.Ios.Presenters
             var presenter = ModalViewControllers.LastOrDefault() ?? Window.RootViewController;
             ModalViewControllers.Add(presented);
             presenter.PresentViewController(presented, attribute.Animated, null);
+            if (presented.PresentationController != null)
+                presented.PresentationController.Delegate = new MvxModalPresentationControllerDelegate(this, presented);
             return Task.FromResult(true);
+        }
+
+        /// <summary>A modal the user dismissed himself (swiped down) leaves the list of modals, with those above it.</summary>
+        protected virtual void ModalDismissed(UIViewController viewController)
+        {
+            var index = ModalViewControllers.IndexOf(viewController);
+            if (index >= 0)
+                ModalViewControllers.RemoveRange(index, ModalViewControllers.Count - index);
+        }
+
+        private class MvxModalPresentationControllerDelegate : Foundation.NSObject, IUIAdaptivePresentationControllerDelegate
+        {
+            private readonly MvxIosViewPresenter _presenter;
+            private readonly UIViewController _viewController;
+
+            public MvxModalPresentationControllerDelegate(MvxIosViewPresenter presenter, UIViewController viewController)
+            {
+                _presenter = presenter;
+                _viewController = viewController;
+            }
+
+            public void DidDismiss(UIPresentationController presentationController) => _presenter.ModalDismissed(_viewController);
         }
 
         protected virtual Task<bool> ShowTabViewController(UIViewController viewController, MvxTabPresentationAttribute attribute, MvxViewModelRequest request)

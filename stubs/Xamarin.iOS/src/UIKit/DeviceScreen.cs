@@ -5,7 +5,8 @@
 //   tap <n|text>     tap element n, or the first one showing that text
 //   type <text>      type into the field being edited (or the one last tapped)
 //   clear            empty that field;  return   press the return key
-//   back             the navigation bar's back button
+//   back             the navigation bar's back button, or a swipe down of a presented screen
+//                    that has no back or close control
 //   tab <n|title>    select a tab;      pick <n> <row>   choose a row of picker n
 //   scroll <n>       scroll view n down a page;  refresh <n>   pull to refresh
 //   date <n> <date>  set date picker n;  background / foreground   leave and return to the app
@@ -664,8 +665,36 @@ namespace UIKit
 			foreach (var nav in Navigations (top))
 				if (nav.GoBack ())
 					return true;
-			return false;
+			// A presented screen with no back or close control of its own: the user swipes it down.
+			return window.Presented.Count > 0 && !(top is UIAlertController) && !HasWayOut (top) && top.SwipeDown ();
 		}
+
+		// Whether a presented screen shows its own way out: a bar button or control named for
+		// closing, cancelling, going back or dismissing.
+		static bool HasWayOut (UIViewController vc)
+		{
+			foreach (var nav in Navigations (vc)) {
+				var item = nav.TopViewController?.NavigationItem;
+				if (nav.NavigationBarHidden || item is null)
+					continue;
+				if (item.LeftBarButtonItems.Concat (item.RightBarButtonItems).Any (b => !b.IsSpace && !b.Hidden && NamesWayOut (b.Caption)))
+					return true;
+			}
+			return vc.IsViewLoaded && HasWayOut (vc.View);
+		}
+
+		static bool HasWayOut (UIView view)
+		{
+			if (view is null || view.Hidden || view.Alpha <= 0.01f)
+				return false;
+			if (TapAction (view) is not null && NamesWayOut (Element (view) + " " + view.AccessibilityIdentifier))
+				return true;
+			return view.SubviewList.ToArray ().Any (HasWayOut);
+		}
+
+		static bool NamesWayOut (string caption) => caption is not null &&
+			System.Text.RegularExpressions.Regex.IsMatch (System.Text.RegularExpressions.Regex.Replace (caption, "([a-z])([A-Z])", "$1 $2").Replace ('_', ' '),
+				@"\b(close|cancel|back|dismiss)\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
 		// The navigation controllers on screen, innermost first.
 		static IEnumerable<UINavigationController> Navigations (UIViewController vc)

@@ -24,6 +24,7 @@ namespace UIKit
 		readonly List<UIViewController> children = new List<UIViewController> ();
 		WeakReference<UIViewController> parent, presenting;
 		UIViewController presented;
+		UIPresentationController presentationController;
 		AppearState appearState;
 		bool loadingView;
 
@@ -149,7 +150,7 @@ namespace UIKit
 		public virtual UIUserInterfaceStyle OverrideUserInterfaceStyle { get; set; }
 		public virtual UITraitCollection TraitCollection => UITraitCollection.CurrentTraitCollection;
 		public virtual IUIViewControllerTransitioningDelegate TransitioningDelegate { get; set; }
-		public virtual UIPresentationController PresentationController => presenting is null ? null : new UIPresentationController (this);
+		public virtual UIPresentationController PresentationController => presenting is null ? null : presentationController ??= new UIPresentationController (this);
 		public virtual UIPopoverPresentationController PopoverPresentationController => ModalPresentationStyle == UIModalPresentationStyle.Popover ? new UIPopoverPresentationController (this) : null;
 		public virtual UISheetPresentationController SheetPresentationController => new UISheetPresentationController (this);
 		public virtual NSExtensionContext ExtensionContext => null;
@@ -334,6 +335,7 @@ namespace UIKit
 				window?.HidePresented (c);
 				c.presenting = null;
 				c.presented = null;
+				c.presentationController = null;
 			}
 			presenter.presented = null;
 			foreach (var c in chain) {
@@ -346,6 +348,18 @@ namespace UIKit
 			DeviceScreen.Invalidate ();
 			if (completionHandler is not null)
 				MainLoop.Post (completionHandler);
+		}
+
+		// The user swiping a presented controller down, as on a phone: unless it is modal in
+		// presentation it is dismissed, and its presentation controller's delegate hears of it.
+		internal bool SwipeDown ()
+		{
+			if (presenting is null || ModalInPresentation)
+				return false;
+			var pc = PresentationController;
+			DismissViewController (true, null);
+			Protocol.Send (pc.WeakDelegate, "presentationControllerDidDismiss:", pc);
+			return true;
 		}
 
 		UIViewController PresentationRootUp ()

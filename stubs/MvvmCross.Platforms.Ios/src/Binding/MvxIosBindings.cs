@@ -28,6 +28,7 @@ namespace MvvmCross.Platforms.Ios.Binding
         public const string UISwitch_On = "On";
         public const string UISlider_Value = "Value";
         public const string UISegmentedControl_SelectedSegment = "SelectedSegment";
+        public const string UIPageControl_CurrentPage = "CurrentPage";
         public const string UIBarButtonItem_Clicked = "Clicked";
     }
 
@@ -79,6 +80,7 @@ namespace MvvmCross.Platforms.Ios.Binding
             registry.RegisterCustomBindingFactory<UISwitch>(MvxIosPropertyBinding.UISwitch_On, uiSwitch => new MvxUISwitchOnTargetBinding(uiSwitch));
             registry.RegisterCustomBindingFactory<UISlider>(MvxIosPropertyBinding.UISlider_Value, slider => new MvxUISliderValueTargetBinding(slider));
             registry.RegisterCustomBindingFactory<UISegmentedControl>(MvxIosPropertyBinding.UISegmentedControl_SelectedSegment, control => new MvxUISegmentedControlSelectedSegmentTargetBinding(control));
+            registry.RegisterCustomBindingFactory<UIPageControl>(MvxIosPropertyBinding.UIPageControl_CurrentPage, control => new MvxUIPageControlCurrentPageTargetBinding(control));
             registry.RegisterCustomBindingFactory<UIControl>(MvxIosPropertyBinding.UIControl_TouchUpInside, control => new MvxUIControlEventCommandTargetBinding(control, UIControlEvent.TouchUpInside));
             registry.RegisterCustomBindingFactory<UIControl>(MvxIosPropertyBinding.UIControl_ValueChanged, control => new MvxUIControlEventCommandTargetBinding(control, UIControlEvent.ValueChanged));
         }
@@ -94,6 +96,7 @@ namespace MvvmCross.Platforms.Ios.Binding
             registry.AddOrOverwrite(typeof(UISwitch), MvxIosPropertyBinding.UISwitch_On);
             registry.AddOrOverwrite(typeof(UISlider), MvxIosPropertyBinding.UISlider_Value);
             registry.AddOrOverwrite(typeof(UISegmentedControl), MvxIosPropertyBinding.UISegmentedControl_SelectedSegment);
+            registry.AddOrOverwrite(typeof(UIPageControl), MvxIosPropertyBinding.UIPageControl_CurrentPage);
             registry.AddOrOverwrite(typeof(UIImageView), "Image");
             registry.AddOrOverwrite(typeof(MvvmCross.Platforms.Ios.Views.MvxUIRefreshControl), "IsRefreshing");
             registry.AddOrOverwrite(typeof(UITableViewSource), "ItemsSource");
@@ -397,6 +400,22 @@ namespace MvvmCross.Platforms.Ios.Binding
         }
 
         protected override int ReadValue() => (int)View.SelectedSegment;
+    }
+
+    /// <summary>A page control's current page, both ways.</summary>
+    public class MvxUIPageControlCurrentPageTargetBinding : MvxUIControlValueTargetBinding<UIPageControl, int>
+    {
+        public MvxUIPageControlCurrentPageTargetBinding(UIPageControl view) : base(view)
+        {
+        }
+
+        protected override void SetValue(int value)
+        {
+            if (View != null)
+                View.CurrentPage = value;
+        }
+
+        protected override int ReadValue() => (int)View.CurrentPage;
     }
 }
 

@@ -382,7 +382,8 @@ namespace UIKit
 			case UIProgressView p:
 				return "progress " + (int) (p.Progress * 100) + "%";
 			case UIPageControl pc:
-				return pc.Pages > 1 ? "page " + (pc.CurrentPage + 1) + "/" + pc.Pages : null;
+				// A nib's page count is not known here: the current page shows without it.
+				return pc.Pages > 1 ? "page " + (pc.CurrentPage + 1) + "/" + pc.Pages : pc.CurrentPage > 0 ? "page " + (pc.CurrentPage + 1) : null;
 			case UIImageView iv:
 				return iv.Image?.Name is null ? null : "(image " + iv.Image.Name + ")";
 			case UIRefreshControl r:

@@ -464,8 +464,10 @@ namespace UIKit
 		public UIPageControl (NSCoder coder) : base (coder) { }
 		protected internal UIPageControl (NativeHandle handle) : base (handle) { }
 
-		public virtual nint Pages { get; set; }
-		public virtual nint CurrentPage { get; set; }
+		nint pages, currentPage;
+
+		public virtual nint Pages { get => pages; set { pages = value; DeviceScreen.Invalidate (); } }
+		public virtual nint CurrentPage { get => currentPage; set { currentPage = value; DeviceScreen.Invalidate (); } }
 		public virtual bool HidesForSinglePage { get; set; }
 		public virtual UIColor PageIndicatorTintColor { get; set; }
 		public virtual UIColor CurrentPageIndicatorTintColor { get; set; }

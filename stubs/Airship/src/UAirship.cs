@@ -21,7 +21,19 @@ namespace Airship.Net
     {
         public string DeviceToken { get; set; }
 
-        public bool UserPushNotificationsEnabled { get; set; }
+        private bool _userPushNotificationsEnabled;
+
+        /// <summary>Turning user notifications on asks the device for permission to notify (alert, badge, sound), as Airship does.</summary>
+        public bool UserPushNotificationsEnabled
+        {
+            get => _userPushNotificationsEnabled;
+            set
+            {
+                _userPushNotificationsEnabled = value;
+                if (value)
+                    UNUserNotificationCenter.Current.RequestAuthorization(UNAuthorizationOptions.Alert | UNAuthorizationOptions.Badge | UNAuthorizationOptions.Sound, (granted, error) => { });
+            }
+        }
 
         /// <summary>A notification arriving in the foreground shows as a banner with sound and badge when pushes are on.</summary>
         public void PresentationOptionsForNotification(UNNotification notification, Action<UNNotificationPresentationOptions> completionHandler)

@@ -1,6 +1,7 @@
 // Stand-in for UserNotifications: the notification center keeps pending requests and, when a
 // calendar or interval trigger comes due on the main loop, delivers the notification to its
-// delegate (WillPresentNotification) and shows it on the device screen.
+// delegate (WillPresentNotification) and shows it on the device screen. Asked for permission, the
+// user allows; the answer is kept with the device's data from one launch to the next.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -159,7 +160,21 @@ namespace UserNotifications
 		readonly List<UNNotification> delivered = new List<UNNotification> ();
 		UNAuthorizationStatus status = UNAuthorizationStatus.NotDetermined;
 
-		UNUserNotificationCenter () { }
+		// The device keeps the user's answer for the app from one launch to the next.
+		static string AnswerFile {
+			get {
+				var dir = Environment.GetEnvironmentVariable ("IOS_STANDIN_DATA")
+					?? System.IO.Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), "ios-standin", NSBundle.MainBundle.BundleIdentifier);
+				System.IO.Directory.CreateDirectory (dir);
+				return System.IO.Path.Combine (dir, "notifications.authorization");
+			}
+		}
+
+		UNUserNotificationCenter ()
+		{
+			if (System.IO.File.Exists (AnswerFile) && Enum.TryParse (System.IO.File.ReadAllText (AnswerFile).Trim (), out UNAuthorizationStatus kept))
+				status = kept;
+		}
 
 		public static UNUserNotificationCenter Current { get; } = new UNUserNotificationCenter ();
 
@@ -171,6 +186,7 @@ namespace UserNotifications
 		public void RequestAuthorization (UNAuthorizationOptions options, Action<bool, NSError> completionHandler)
 		{
 			status = UNAuthorizationStatus.Authorized;
+			System.IO.File.WriteAllText (AnswerFile, status.ToString ());
 			MainLoop.Post (() => completionHandler?.Invoke (true, null));
 		}
 

@@ -64,7 +64,15 @@ namespace AndroidX.Fragment.App
 
         public FragmentManager ParentFragmentManager => Host;
 
-        public FragmentManager ChildFragmentManager => _childManager ??= new FragmentManager(null, this);
+        public FragmentManager ChildFragmentManager => _childManager ??= NewChildManager();
+
+        /// <summary>A child manager starts at the fragment's own state, also when first asked for after it resumed.</summary>
+        FragmentManager NewChildManager()
+        {
+            var manager = new FragmentManager(null, this);
+            manager.DispatchState(State);
+            return manager;
+        }
 
         internal FragmentManager Host { get; set; }
 

@@ -973,6 +973,10 @@ namespace Android.Views
                 var hint = (string)element.Attribute(android + "hint");
                 if (hint != null)
                     text.Hint = hint;
+                // The keyboard's action key: "actionSearch" (flags after "|" change only its look).
+                var ime = ((string)element.Attribute(android + "imeOptions"))?.Split('|').FirstOrDefault(o => o.StartsWith("action", StringComparison.Ordinal));
+                if (ime != null && Enum.TryParse<Android.Views.InputMethods.ImeAction>(ime.Substring("action".Length), out var action))
+                    text.ImeOptions = action;
             }
             if (view is Android.Widget.CompoundButton compound && (string)element.Attribute(android + "checked") == "true")
                 compound.Checked = true;

@@ -536,6 +536,7 @@ namespace Android.Widget
         public int Progress { get; set; }
         public int Max { get; set; } = 100;
         public bool Indeterminate { get; set; }
+        internal override string Describe() => Indeterminate ? "(loading...)" : null;
     }
 
     public class SeekBar : ProgressBar

@@ -17,7 +17,7 @@ namespace Ralmevik.Droid.Account
     [Register(nameof(EditProfileFragment))]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ModalViewModel),
-        FragmentContentId = Resource.Id.main_content
+        FragmentContentId = Resource.Id.content_frame
     )]
     public class EditProfileFragment : BaseRecyclerViewFragment<EditProfileViewModel>
     {

@@ -20,7 +20,7 @@ namespace Ralmevik.Droid.Account
     )]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ModalViewModel),
-        FragmentContentId = Resource.Id.main_content,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = true
     )]
     public class ForgotPasswordFragment : BaseRecyclerViewFragment<ForgotPasswordViewModel>

@@ -14,7 +14,7 @@ namespace Ralmevik.Droid.Account
     [Register(nameof(NotificationSettingsFragment))]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ModalViewModel),
-        FragmentContentId = Resource.Id.main_content
+        FragmentContentId = Resource.Id.content_frame
     )]
     public class NotificationSettingsFragment : BaseRecyclerViewFragment<NotificationSettingsViewModel>
     {

@@ -25,7 +25,7 @@ namespace Ralmevik.Droid.Account
     [Register(nameof(PushNotificationPrimerFragment))]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ModalViewModel),
-        FragmentContentId = Resource.Id.main_content,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = false
     )]
     public class PushNotificationPrimerFragment : BaseFragment<PushNotificationPrimerViewModel>

@@ -14,7 +14,7 @@ namespace Ralmevik.Droid.Account
     [Register(nameof(ResetPasswordFragment))]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ModalViewModel),
-        FragmentContentId = Resource.Id.main_content,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = true
     )]
     public class ResetPasswordFragment : BaseRecyclerViewFragment<ResetPasswordViewModel>

@@ -12,7 +12,7 @@ namespace Ralmevik.Droid.Rewards
     /// </summary>
     [Register(nameof(BarcodeDetailFragment))]
     [MvxFragmentPresentation(typeof(ModalViewModel),
-        Resource.Id.ModalContent,
+        Resource.Id.content_frame,
         addToBackStack: true
     )]
     public class BarcodeDetailFragment : BaseSwipeRecyclerViewFragment<BarcodeDetailViewModel>

@@ -12,7 +12,7 @@ namespace Ralmevik.Droid.Rewards
     /// </summary>
     [Register(nameof(CheckBalanceFragment))]
     [MvxFragmentPresentation(typeof(ModalViewModel),
-        Resource.Id.ModalContent,
+        Resource.Id.content_frame,
         addToBackStack: true
     )]
     public class CheckBalanceFragment : BaseRecyclerViewFragment<CheckBalanceViewModel>

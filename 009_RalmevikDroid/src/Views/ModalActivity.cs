@@ -30,7 +30,7 @@ namespace Ralmevik.Droid.Views
         {
             base.OnBackStackChanged(sender, e);
 
-            var frag = (SupportFragmentManager.FindFragmentById(Resource.Id.contentFrame) as BaseFragment);
+            var frag = (SupportFragmentManager.FindFragmentById(Resource.Id.content_frame) as BaseFragment);
 
             // Fragments that manage their own back button keep it unchanged here.
             if (frag?.UpdatesBackButton == true)
@@ -52,7 +52,7 @@ namespace Ralmevik.Droid.Views
             // other results are dropped.
             if (data != null && data.HasExtra("io.card.payment.scanResult"))
             {
-                var frag = (SupportFragmentManager.FindFragmentById(Resource.Id.contentFrame) as BaseFragment);
+                var frag = (SupportFragmentManager.FindFragmentById(Resource.Id.content_frame) as BaseFragment);
                 frag.OnActivityResult(requestCode, (int)resultCode, data);
                 return;
             }

@@ -25,7 +25,7 @@ namespace Ralmevik.Droid.Views
     [Register("SolveVisibleProblemsFragment")]
 
     [MvxFragmentPresentation(typeof(ModalViewModel),
-        Resource.Id.contentFrame,
+        Resource.Id.content_frame,
         AddToBackStack = true)]
     public class SolveVisibleProblemsFragment: BaseRecyclerViewFragment<SolveVisibleProblemsViewModel>
     {

@@ -14,7 +14,7 @@ namespace Ralmevik.Droid.WaterTesting
     [Register(nameof(SpinLiteCreatePoolProfileFragment))]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ModalViewModel),
-        FragmentContentId = Resource.Id.main_content
+        FragmentContentId = Resource.Id.content_frame
     )]
     public class SpinLiteCreatePoolProfileFragment : BaseRecyclerViewFragment<SpinLiteCreatePoolProfileViewModel>
     {

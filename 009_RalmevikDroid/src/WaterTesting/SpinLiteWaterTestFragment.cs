@@ -17,7 +17,7 @@ namespace Ralmevik.Droid.WaterTesting
     [Register(nameof(SpinLiteWaterTestFragment))]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ModalViewModel),
-        FragmentContentId = Resource.Id.main_content,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = true
     )]
     public class SpinLiteWaterTestFragment : BaseRecyclerViewFragment<SpinLiteWaterTestViewModel>

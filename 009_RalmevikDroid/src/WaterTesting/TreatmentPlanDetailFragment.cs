@@ -21,7 +21,7 @@ namespace Ralmevik.Droid.WaterTesting
     )]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ModalViewModel),
-        FragmentContentId = Resource.Id.main_content,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = true
     )]
     public class TreatmentPlanDetailFragment : BaseRecyclerViewFragment<TreatmentPlanDetailViewModel>

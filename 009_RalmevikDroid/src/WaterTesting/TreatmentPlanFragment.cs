@@ -22,7 +22,7 @@ namespace Ralmevik.Droid.WaterTesting
     [Register(nameof(TreatmentPlanFragment))]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ModalViewModel),
-        FragmentContentId = Resource.Id.main_content,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = true
     )]
     public class TreatmentPlanFragment : BaseRecyclerViewFragment<TreatmentPlanViewModel>

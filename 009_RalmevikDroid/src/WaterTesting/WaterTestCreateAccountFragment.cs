@@ -14,7 +14,7 @@ namespace Ralmevik.Droid.WaterTesting
     [Register(nameof(WaterTestCreateAccountFragment))]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ModalViewModel),
-        FragmentContentId = Resource.Id.main_content,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = true
     )]
     public class WaterTestCreateAccountFragment : BaseRecyclerViewFragment<WaterTestCreateAccountViewModel>

@@ -16,7 +16,7 @@ namespace Ralmevik.Droid.WaterTesting
     [Register(nameof(WaterTestInputFragment))]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ModalViewModel),
-        FragmentContentId = Resource.Id.main_content,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = false
     )]
     public class WaterTestInputFragment : BaseRecyclerViewFragment<WaterTestInputViewModel>

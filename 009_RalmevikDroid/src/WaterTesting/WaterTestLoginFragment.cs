@@ -14,7 +14,7 @@ namespace Ralmevik.Droid.WaterTesting
     [Register(nameof(WaterTestLoginFragment))]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ModalViewModel),
-        FragmentContentId = Resource.Id.main_content,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = true
     )]
     public class WaterTestLoginFragment : BaseRecyclerViewFragment<WaterTestLoginViewModel>

@@ -11,7 +11,7 @@ namespace Ralmevik.Droid.WaterTesting
     [Register(nameof(WaterTestSummaryFragment))]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ModalViewModel),
-        FragmentContentId = Resource.Id.main_content,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = true
     )]
     public class WaterTestSummaryFragment : BaseRecyclerViewFragment<WaterTestSummaryViewModel>

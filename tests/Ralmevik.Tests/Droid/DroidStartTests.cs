@@ -18,7 +18,8 @@ namespace Ralmevik.Tests.Droid
     /// Starts the Android app on the device stand-in as its launcher does (the manifest's package,
     /// MainApplication created and its OnCreate called, SplashActivity started) against the
     /// backend stand-in, and walks a first run by the screen's own input lines: the tour's Get
-    /// Started, back out of the onboarding modal, to the main screen with its five tabs.
+    /// Started, back out of the onboarding modal, to the main screen with its five tabs; then the
+    /// modal screens one on another (product detail, its pickup store list).
     /// </summary>
     [Collection("Backend")]
     public class DroidStartTests
@@ -53,6 +54,20 @@ namespace Ralmevik.Tests.Droid
                 Assert.Equal(0, await OnMainAsync(() => tabs.SelectedTabPosition));
                 // The home list of a guest: welcome and the sign-in card.
                 Assert.Contains("Welcome", main);
+
+                // Product detail: the pickup store list takes the modal's one content frame, and a
+                // store chosen goes back to the product detail, not out of the modal.
+                input.Send("tap Shop");
+                await ScreenWhenAsync(s => s.Contains("Pool Chemicals"));
+                input.Send("tap Pool Chemicals");
+                await ScreenWhenAsync(s => s.Contains("pH Increaser"));
+                input.Send("tap AquaBasics - pH Increaser 10 lb");
+                await ScreenWhenAsync(s => s.Contains("==== ModalActivity") && s.Contains("[ Change ]"));
+                input.Send("tap Change");
+                var stores = await ScreenWhenAsync(s => s.Contains("RadioButtonSelected"));
+                Assert.DoesNotContain("Sodium carbonate", stores);
+                input.Send("tap RadioButtonSelected");
+                await ScreenWhenAsync(s => s.Contains("==== ModalActivity") && s.Contains("Sodium carbonate"));
                 Assert.DoesNotContain("!! ", output.ToString());
             }
             finally

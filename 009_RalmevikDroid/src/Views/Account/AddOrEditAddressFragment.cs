@@ -22,7 +22,7 @@ namespace Ralmevik.Droid.Views.Account
     [Register("AddOrEditAddressFragment")]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel),
-        FragmentContentId = Resource.Id.mainFragmentFrameLayout,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = false)]
     public class AddOrEditAddressFragment : BaseRecyclerViewFragment<AddOrEditAddressViewModel>
     {

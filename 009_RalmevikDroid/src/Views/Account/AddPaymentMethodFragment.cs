@@ -16,7 +16,7 @@ namespace Ralmevik.Droid.Views.Account
     [Register("AddPaymentMethodFragment")]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel),
-        FragmentContentId = Resource.Id.mainFragmentFrameLayout,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = false)]
     public class AddPaymentMethodFragment : BaseAddPaymentMethodFragment<AddPaymentMethodViewModel>
     {

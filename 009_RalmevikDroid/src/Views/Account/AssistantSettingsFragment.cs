@@ -12,7 +12,7 @@ namespace Ralmevik.Droid.Views.Account
     /// </summary>
     [Register("AssistantSettingsFragment")]
     [MvxFragmentPresentation(ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel),
-                             FragmentContentId = Resource.Id.mainFragmentFrameLayout,
+                             FragmentContentId = Resource.Id.content_frame,
                              AddToBackStack = false)]
     public class AssistantSettingsFragment : BaseRecyclerViewFragment<AssistantSettingsViewModel>
     {

@@ -27,7 +27,7 @@ namespace Ralmevik.Droid.Views.Account
     [Register("EditPoolProfileFragment")]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel),
-        FragmentContentId = Resource.Id.mainFragmentFrameLayout,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = false)]
     public class EditPoolProfileFragment : BaseRecyclerViewFragment<EditPoolProfileViewModel>
     {

@@ -18,7 +18,7 @@ namespace Ralmevik.Droid.Views.Account
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel),
         FragmentHostViewType = typeof(PerksTabFragment),
-        FragmentContentId = Resource.Id.mainFragmentFrameLayout,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = true)]
     public class PerkTransactionDetailListFragment : BaseRecyclerViewFragment<PerkTransactionDetailListViewModel>
     {

@@ -13,7 +13,7 @@ namespace Ralmevik.Droid.Views.Account
     /// </summary>
     [Register("PerksTransactionHistoryListFragment")]
     [MvxFragmentPresentation(ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel),
-                             FragmentContentId = Resource.Id.mainFragmentFrameLayout)]
+                             FragmentContentId = Resource.Id.content_frame)]
     public class PerksTransactionHistoryListFragment : BaseRecyclerViewFragment<PerksTransactionHistoryListViewModel>
     {
         /// <summary>

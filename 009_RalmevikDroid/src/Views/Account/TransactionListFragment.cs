@@ -16,7 +16,7 @@ namespace Ralmevik.Droid.Views.Account
     /// </summary>
     [Register("TransactionListFragment")]
     [MvxFragmentPresentation(FragmentHostViewType = typeof(PerksTabFragment),
-                             FragmentContentId = Resource.Id.mainFragmentFrameLayout,
+                             FragmentContentId = Resource.Id.content_frame,
                              AddToBackStack = true,
                              ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel))]
     public class TransactionListFragment : BaseRecyclerViewFragment<TransactionListViewModel>

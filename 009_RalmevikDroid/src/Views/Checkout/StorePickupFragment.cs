@@ -12,7 +12,7 @@ namespace Ralmevik.Droid.Views.Checkout
     /// fragment, only the layout is chosen here.
     /// </summary>
     [Register(nameof(StorePickupFragment))]
-    [MvxFragmentPresentation(typeof(ModalViewModel), Resource.Id.frag_container, true)]
+    [MvxFragmentPresentation(typeof(ModalViewModel), Resource.Id.content_frame, true)]
     public class StorePickupFragment : BaseRecyclerViewFragment<StorePickupViewModel>
     {
         protected override int FragmentId => Resource.Layout.store_list_fragment;

@@ -29,7 +29,7 @@ using System;
 
 namespace Ralmevik.Droid.Views.Shop
 {
-    [MvxFragmentPresentation(typeof(ModalViewModel), Resource.Id.frag_container, true)]
+    [MvxFragmentPresentation(typeof(ModalViewModel), Resource.Id.content_frame, true)]
     public class ProductDetailFragment : BaseRecyclerViewFragment<ProductDetailViewModel>
     {
         /// <summary>

@@ -26,7 +26,7 @@ namespace Ralmevik.Droid.Views.Shop
     /// inside the modal activity's main frame.
     /// </summary>
     [Register("ProductFilterFragment")]
-    [MvxFragmentPresentation(FragmentContentId = Resource.Id.mainFragmentFrameLayout, ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel))]
+    [MvxFragmentPresentation(FragmentContentId = Resource.Id.content_frame, ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel))]
     public class ProductFilterFragment : BaseRecyclerViewFragment<ProductFilterViewModel>
     {
         /// <summary>

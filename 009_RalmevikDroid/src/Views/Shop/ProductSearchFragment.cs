@@ -19,7 +19,7 @@ using View = Android.Views.View;
 namespace Ralmevik.Droid.Views.Shop
 {
     [Register(nameof(ProductSearchFragment))]
-    [MvxFragmentPresentation(typeof(ModalViewModel), Resource.Id.frag_container, false)]
+    [MvxFragmentPresentation(typeof(ModalViewModel), Resource.Id.content_frame, false)]
     public class ProductSearchFragment : BaseRecyclerViewFragment<ProductSearchViewModel>, TextView.IOnEditorActionListener
     {
         [InjectView(Resource.Id.search_field)]

@@ -21,7 +21,7 @@ using Android.Widget;
 
 namespace Ralmevik.Droid.Views.Shop
 {
-    [MvxFragmentPresentation(typeof(ModalViewModel), Resource.Id.frag_container, true)]
+    [MvxFragmentPresentation(typeof(ModalViewModel), Resource.Id.content_frame, true)]
     public class ReviewsListFragment : BaseRecyclerViewFragment<ReviewsListViewModel>
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace Ralmevik.Droid.Views.StoreLocator
     [Register("PickupLocatorFragment")]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ViewModels.ModalViewModel),
-        FragmentContentId = Resource.Id.ModalFragmentLayout, AddToBackStack = true)]
+        FragmentContentId = Resource.Id.content_frame, AddToBackStack = true)]
     public class PickupLocatorFragment: BaseStoreLocatorFragment<PickupLocatorViewModel>
     {
         protected override int FragmentId { get { return Resource.Layout.PickupLocatorFragment; } }

@@ -10,7 +10,7 @@ namespace Ralmevik.Droid.Views.StoreLocator
     [Register("SelectMyStoreLocatorFragment")]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ViewModels.ModalViewModel),
-        FragmentContentId = Resource.Id.ModalFragmentLayout, AddToBackStack = true)]
+        FragmentContentId = Resource.Id.content_frame, AddToBackStack = true)]
     public class SelectMyStoreLocatorFragment : BaseMappedStoreLocatorFragment<SelectMyStoreLocatorViewModel>
     {
     }

@@ -12,7 +12,7 @@ namespace Ralmevik.Droid.Views.StoreLocator
     [Register("StoreDetailFragment")]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ViewModels.ModalViewModel),
-        FragmentContentId = Resource.Id.ModalFragmentLayout, 
+        FragmentContentId = Resource.Id.content_frame, 
         AddToBackStack = false)]
     public class StoreDetailFragment : BaseRecyclerViewFragment<StoreDetailViewModel>
     {

@@ -13,7 +13,7 @@ namespace Ralmevik.Droid.Views.WaterTesting
     /// recycler layout unchanged.
     /// </summary>
     [Register("SpinLiteWaterTestLoginFragment")]
-    [MvxFragmentPresentation(FragmentContentId = Resource.Id.mainFragmentFrameLayout, 
+    [MvxFragmentPresentation(FragmentContentId = Resource.Id.content_frame, 
                              ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel),
                              AddToBackStack = true)]
     public class SpinLiteWaterTestLoginFragment : BaseRecyclerViewFragment<SpinLiteWaterTestLoginViewModel>

@@ -13,7 +13,7 @@ namespace Ralmevik.Droid.Views.WaterTesting
     /// returns to the previous screen.
     /// </summary>
     [Register("TreatmentPlanListFragment")]
-    [MvxFragmentPresentation(FragmentContentId = Resource.Id.mainFragmentFrameLayout, 
+    [MvxFragmentPresentation(FragmentContentId = Resource.Id.content_frame, 
                              ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel),
                              AddToBackStack = true)]
     public class TreatmentPlanListFragment : BaseFragment<TreatmentPlanListViewModel>

@@ -14,7 +14,7 @@ namespace Ralmevik.Droid.Views.WaterTesting
     /// returns to the prior step.
     /// </summary>
     [Register("VisibleProblemsWaterTestFragment")]
-    [MvxFragmentPresentation(FragmentContentId = Resource.Id.mainFragmentFrameLayout, 
+    [MvxFragmentPresentation(FragmentContentId = Resource.Id.content_frame, 
                              ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel),
                              AddToBackStack = true)]
     public class VisibleProblemsWaterTestFragment : BaseRecyclerViewFragment<VisibleProblemsWaterTestViewModel>

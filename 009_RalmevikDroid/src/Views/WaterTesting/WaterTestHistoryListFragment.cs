@@ -12,7 +12,7 @@ namespace Ralmevik.Droid.Views.WaterTesting
     /// back stack.
     /// </summary>
     [Register("WaterTestHistoryListFragment")]
-    [MvxFragmentPresentation(FragmentContentId = Resource.Id.mainFragmentFrameLayout, ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel))]
+    [MvxFragmentPresentation(FragmentContentId = Resource.Id.content_frame, ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel))]
     public class WaterTestHistoryListFragment : BaseFragment<WaterTestHistoryListViewModel>
     {
         /// <summary>

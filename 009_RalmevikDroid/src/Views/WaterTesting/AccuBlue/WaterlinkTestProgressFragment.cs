@@ -13,7 +13,7 @@ namespace Ralmevik.Droid.Views.WaterTesting.AccuBlue
     /// Progress screen during a running test, pushed onto the back stack of the modal activity.
     /// </summary>
     [Register("WaterlinkTestProgressFragment")]
-    [MvxFragmentPresentation(FragmentContentId = Resource.Id.mainFragmentFrameLayout, 
+    [MvxFragmentPresentation(FragmentContentId = Resource.Id.content_frame, 
                              ActivityHostViewModelType = typeof(Droid.ViewModels.ModalViewModel),
                              AddToBackStack = true)]
     public class WaterlinkTestProgressFragment : BaseFragment<WaterlinkTestProgressViewModel>

@@ -44,7 +44,10 @@ namespace Ralmevik.Tests.Droid
             {
                 Assert.Contains("Get Started", await ScreenWhenAsync(s => s.Contains("==== TourActivity") && s.Contains("Get Started")));
                 input.Send("tap Get Started");
-                await ScreenWhenAsync(s => s.Contains("==== ModalActivity") && s.Contains("Ready to dive in?"));
+                var onboarding = await ScreenWhenAsync(s => s.Contains("==== ModalActivity") && s.Contains("Ready to dive in?"));
+                // Each page's bullets print their texts, up to the sixth.
+                Assert.Contains("Earn 5% back in Perks Rewards", onboarding);
+                Assert.Contains("My Store", onboarding);
                 input.Send("back");
                 var main = await ScreenWhenAsync(s => s.Contains("==== MainActivity") && s.Contains("Sign In"));
 

@@ -412,21 +412,27 @@ namespace Ralmevik.Backend
                     OfferDescriptionText = d.Description,
                     OfferImageUrl = d.Image,
                     OfferExpirationDate = today.AddDays(d.Days),
-                    OfferBarcodeNumber = "4" + member.RelateId.Substring(1) + d.OfferId.Substring(1)
+                    OfferBarcodeNumber = DealBarcode(member, d)
                 }).ToList();
                 return Wire.Json(new MemberDealsData { OffersTotal = deals.Count, Available = deals.Skip(start).Take(size).ToList() });
             }
         }
 
-        /// <summary>Every full 100 points is a $5 perk, good for 90 days after the points were reached.</summary>
-        private static List<Perk> Perks(MemberRecord member)
+        /// <summary>A member's barcode for a deal, which the basket takes as a coupon code.</summary>
+        public static string DealBarcode(MemberRecord member, SeedDeal deal) => "4" + member.RelateId.Substring(1) + deal.OfferId.Substring(1);
+
+        /// <summary>
+        /// Every full 100 points is $5 of perks, good for 90 days after the points were reached;
+        /// each perk code is one dollar, as the app's checkout counts them.
+        /// </summary>
+        public static List<Perk> Perks(MemberRecord member)
         {
-            var count = member.Points / PointsPerPerk;
+            var count = member.Points / PointsPerPerk * PerkValue;
             var reached = member.PerkHistory.Count > 0 ? member.PerkHistory.Max(t => t.Date) : DateTime.UtcNow.Date;
             return Enumerable.Range(1, count).Select(i => new Perk
             {
                 Code = "PK" + (member.RelateId ?? "0").TrimStart('R') + i.ToString("D2", CultureInfo.InvariantCulture),
-                Amount = PerkValue,
+                Amount = 1,
                 Expiration = reached.Date.AddDays(90),
                 SortOrder = i
             }).ToList();

@@ -73,6 +73,8 @@ namespace Ralmevik.Backend
         public string Id { get; set; }
         public string Name { get; set; }
         public string Parent { get; set; }
+        /// <summary>Products assigned to the category besides those whose own category it is.</summary>
+        public List<string> Products { get; set; } = new List<string>();
     }
 
     public sealed class SeedProduct
@@ -219,6 +221,9 @@ namespace Ralmevik.Backend
         public string Description { get; set; }
         public string Image { get; set; }
         public int Days { get; set; }
+        /// <summary>Percent off the basket's items in this category (and its subcategories).</summary>
+        public double PercentOff { get; set; }
+        public string Category { get; set; }
     }
 
     public sealed class SeedHomeCard

@@ -56,10 +56,10 @@ namespace Ralmevik.Backend
                     {
                         if (!string.IsNullOrWhiteSpace(coupon.Code))
                         {
-                            AddCoupon(basket, coupon.Code);
+                            AddCoupon(basket, coupon.Code, caller);
                         }
                     }
-                    ApplyCustomFields(basket, body);
+                    ApplyCustomFields(basket, body, caller);
                 }
                 Recalculate(basket);
                 _state.Baskets[basket.BasketId] = new BasketRecord { Basket = basket, OwnerId = caller.Customer.CustomerId };
@@ -127,7 +127,7 @@ namespace Ralmevik.Backend
         {
             _customers.CheckClient(context);
             var body = await Wire.ReadAsync<Basket>(context) ?? new Basket();
-            return Change(context, basketId, basket => ApplyCustomFields(basket, body));
+            return Change(context, basketId, (basket, caller) => ApplyCustomFields(basket, body, caller));
         }
 
         public async Task<IResult> AddItems(HttpContext context, string basketId)
@@ -167,13 +167,12 @@ namespace Ralmevik.Backend
                 CheckQuantity(quantity);
                 CheckStock(item.ProductId, quantity, method, store);
                 item.Quantity = quantity;
-                item.DeliveryMethod = method;
-                item.FromStoreId = method == DeliveryMethod.PickUpAtStore ? store : null;
                 if (body["shipment_id"] != null)
                 {
                     FindShipment(basket, update.ShipmentId);
                     item.ShipmentId = update.ShipmentId;
                 }
+                SetDelivery(basket, item, method, store);
                 if (body["c_subscriptionDeliverySchedule"] != null)
                     item.SubscriptionDeliverySchedule = update.SubscriptionDeliverySchedule;
             });
@@ -189,7 +188,7 @@ namespace Ralmevik.Backend
         {
             _customers.CheckClient(context);
             var body = await Wire.ReadAsync<CouponItem>(context) ?? new CouponItem();
-            return Change(context, basketId, basket => AddCoupon(basket, body.Code));
+            return Change(context, basketId, (basket, caller) => AddCoupon(basket, body.Code, caller));
         }
 
         public IResult DeleteCoupon(HttpContext context, string basketId, string couponItemId)
@@ -488,13 +487,15 @@ namespace Ralmevik.Backend
                 foreach (var item in basket.ProductItems)
                 {
                     var quantity = (int)item.Quantity;
-                    if (item.DeliveryMethod == DeliveryMethod.PickUpAtStore && item.FromStoreId != null)
+                    if (item.DeliveryMethod == DeliveryMethod.PickUpAtStore && _state.PickupFromShelf(item.FromStoreId, item.ProductId, quantity))
                     {
                         _state.StoreStock[item.FromStoreId][item.ProductId] = _state.AvailableInStore(item.FromStoreId, item.ProductId) - quantity;
+                        item.InventoryId = BackendState.StoreInventoryId(item.FromStoreId);
                     }
                     else
                     {
                         _state.Stock[item.ProductId] = _state.AvailableOnline(item.ProductId) - quantity;
+                        item.InventoryId = _state.Settings.InventoryId;
                     }
                 }
                 foreach (var gift in basket.PaymentInstruments.Where(p => p.PaymentMethodId == PaymentMethodIdEnum.GiftCertificate))
@@ -554,6 +555,22 @@ namespace Ralmevik.Backend
                 if (!caller.Guest && caller.Customer.CRelateCustomerID != null)
                 {
                     var member = _state.Member(caller.Customer.CRelateCustomerID);
+                    // Each perk used is a dollar of the member's points.
+                    var perks = order.CouponItems.Count(c => c.IsPerkCoupon && c.StatusCode == StatusCodeEnum.Applied);
+                    if (perks > 0)
+                    {
+                        member.Points -= perks * Integration.PointsPerPerk / Integration.PerkValue;
+                        member.PerkHistory.Add(new PerkTransaction
+                        {
+                            Date = now,
+                            TransactionType = PerkTransactionType.Redemption,
+                            TransactionTypeId = "R",
+                            TransactionValue = perks,
+                            PointsValue = -perks * Integration.PointsPerPerk / Integration.PerkValue,
+                            ReferenceNumber = order.Id,
+                            EventName = "Perks used on order " + order.Id
+                        });
+                    }
                     var points = (int)Math.Floor(order.OrderTotal);
                     member.Points += points;
                     member.PerkHistory.Add(new PerkTransaction
@@ -603,7 +620,7 @@ namespace Ralmevik.Backend
                     {
                         foreach (var item in order.ProductItems)
                         {
-                            if (item.DeliveryMethod == DeliveryMethod.PickUpAtStore && item.FromStoreId != null)
+                            if (item.DeliveryMethod == DeliveryMethod.PickUpAtStore && item.InventoryId == BackendState.StoreInventoryId(item.FromStoreId))
                                 _state.StoreStock[item.FromStoreId][item.ProductId] = _state.AvailableInStore(item.FromStoreId, item.ProductId) + (int)item.Quantity;
                             else
                                 _state.Stock[item.ProductId] = _state.AvailableOnline(item.ProductId) + (int)item.Quantity;
@@ -778,7 +795,7 @@ namespace Ralmevik.Backend
                 PaymentInstruments = new List<OrderPaymentInstrument>(),
                 Shipments = new List<Shipment>
                 {
-                    new Shipment { ShipmentId = DefaultShipmentId, ShipmentNo = _state.Next().ToString("D8", CultureInfo.InvariantCulture), ShippingMethod = MethodView(FindMethod("standard"), 0) }
+                    new Shipment { ShipmentId = DefaultShipmentId, ShipmentNo = _state.Next().ToString("D8", CultureInfo.InvariantCulture), ShippingMethod = MethodView(FindMethod("standard"), 0), DeliveryMethod = DeliveryMethod.ShipToAddress }
                 },
                 OrderPriceAdjustments = new List<PriceAdjustment>(),
                 ShippingItems = new List<ShippingItem>()
@@ -814,8 +831,7 @@ namespace Ralmevik.Backend
             FindShipment(basket, shipmentId);
             var same = basket.ProductItems.FirstOrDefault(i => string.Equals(i.ProductId, product.Id, StringComparison.OrdinalIgnoreCase)
                                                                && i.DeliveryMethod == deliveryMethod
-                                                               && (deliveryMethod != DeliveryMethod.PickUpAtStore || i.FromStoreId == storeId)
-                                                               && i.ShipmentId == shipmentId);
+                                                               && (deliveryMethod == DeliveryMethod.PickUpAtStore ? i.FromStoreId == storeId : i.ShipmentId == shipmentId));
             var wanted = quantity + (same?.Quantity ?? 0);
             CheckStock(product.Id, wanted, deliveryMethod, storeId);
             if (same != null)
@@ -823,7 +839,7 @@ namespace Ralmevik.Backend
                 same.Quantity = wanted;
                 return;
             }
-            basket.ProductItems.Add(new ProductItem
+            var added = new ProductItem
             {
                 ItemId = BackendState.NewId(26),
                 ProductId = product.Id,
@@ -831,11 +847,55 @@ namespace Ralmevik.Backend
                 ItemText = product.Name,
                 Quantity = quantity,
                 ShipmentId = shipmentId,
-                InventoryId = deliveryMethod == DeliveryMethod.PickUpAtStore ? "inventory_" + storeId : _state.Settings.InventoryId,
-                TaxClassId = "standard",
-                DeliveryMethod = deliveryMethod,
-                FromStoreId = deliveryMethod == DeliveryMethod.PickUpAtStore ? storeId : null
-            });
+                InventoryId = _state.Settings.InventoryId,
+                TaxClassId = "standard"
+            };
+            basket.ProductItems.Add(added);
+            SetDelivery(basket, added, deliveryMethod, storeId);
+        }
+
+        /// <summary>
+        /// A pickup item goes into its store's pickup shipment (made on first use, with the
+        /// pickup method and the store's address) and names the store it ships to; any other
+        /// item leaves a pickup shipment for the default one.
+        /// </summary>
+        private void SetDelivery(Basket basket, ProductItem item, DeliveryMethod? method, string storeId)
+        {
+            var pickup = method == DeliveryMethod.PickUpAtStore;
+            item.DeliveryMethod = method;
+            item.FromStoreId = pickup ? storeId : null;
+            item.ShipToLocationId = item.FromStoreId;
+            if (pickup)
+            {
+                var shipment = basket.Shipments.FirstOrDefault(s => s.DeliveryMethod == DeliveryMethod.PickUpAtStore && s.FromStoreId == storeId);
+                if (shipment == null)
+                {
+                    var store = _state.FindStore(storeId);
+                    shipment = new Shipment
+                    {
+                        ShipmentId = "s" + _state.Next(),
+                        ShipmentNo = _state.Next().ToString("D8", CultureInfo.InvariantCulture),
+                        ShippingMethod = MethodView(_state.Seed.ShippingMethods.First(m => m.StorePickup), 0),
+                        DeliveryMethod = DeliveryMethod.PickUpAtStore,
+                        FromStoreId = store.Id,
+                        ShippingAddress = new OrderAddress
+                        {
+                            Id = BackendState.NewId(26),
+                            Address1 = store.Address1,
+                            City = store.City,
+                            StateCode = store.StateCode,
+                            PostalCode = store.PostalCode,
+                            CountryCode = CountryCodeEnum.US
+                        }
+                    };
+                    basket.Shipments.Add(shipment);
+                }
+                item.ShipmentId = shipment.ShipmentId;
+            }
+            else if (basket.Shipments.Any(s => s.ShipmentId == item.ShipmentId && s.DeliveryMethod == DeliveryMethod.PickUpAtStore))
+            {
+                item.ShipmentId = DefaultShipmentId;
+            }
         }
 
         private static void CheckQuantity(decimal quantity)
@@ -848,7 +908,8 @@ namespace Ralmevik.Backend
 
         private void CheckStock(string productId, decimal quantity, DeliveryMethod? deliveryMethod, string storeId)
         {
-            var available = deliveryMethod == DeliveryMethod.PickUpAtStore ? _state.AvailableInStore(storeId, productId) : _state.AvailableOnline(productId);
+            var available = deliveryMethod != DeliveryMethod.PickUpAtStore ? _state.AvailableOnline(productId)
+                : _state.Products.TryGetValue(productId, out var product) ? _state.AvailableForPickup(storeId, product) : 0;
             if (quantity > available)
             {
                 var name = _state.Products.TryGetValue(productId, out var p) ? p.Name : productId;
@@ -857,7 +918,8 @@ namespace Ralmevik.Backend
             }
         }
 
-        private void AddCoupon(Basket basket, string code)
+        /// <summary>A coupon code is a live promotion's, or the caller's member-deal barcode or perk code.</summary>
+        private void AddCoupon(Basket basket, string code, CustomerRecord caller)
         {
             if (string.IsNullOrWhiteSpace(code))
             {
@@ -865,6 +927,17 @@ namespace Ralmevik.Backend
             }
             var now = DateTime.UtcNow;
             var promotion = _state.Seed.Promotions.FirstOrDefault(p => string.Equals(p.CouponCode, code.Trim(), StringComparison.OrdinalIgnoreCase));
+            var member = MemberOf(caller);
+            var perk = member != null && Integration.Perks(member).Any(p => p.Code == code.Trim());
+            if (perk || member != null && _state.Seed.MemberDeals.Any(d => Integration.DealBarcode(member, d) == code.Trim()))
+            {
+                if (basket.CouponItems.Any(c => c.Code == code.Trim()))
+                {
+                    throw new ShopFault(400, "InvalidCouponCodeException", "The coupon code '" + code + "' is already in the basket.", new Arguments { CouponCode = code });
+                }
+                basket.CouponItems.Add(new CouponItem { Code = code.Trim(), CouponItemId = BackendState.NewId(26), IsPerkCoupon = perk });
+                return;
+            }
             if (promotion == null || promotion.Start > now || promotion.End < now)
             {
                 throw new ShopFault(400, "InvalidCouponCodeException", "The coupon code '" + code + "' is not valid.", new Arguments { CouponCode = code });
@@ -876,9 +949,35 @@ namespace Ralmevik.Backend
             basket.CouponItems.Add(new CouponItem { Code = promotion.CouponCode, CouponItemId = BackendState.NewId(26) });
         }
 
-        private static void ApplyCustomFields(Basket basket, Basket body)
+        private MemberRecord MemberOf(CustomerRecord caller)
+            => caller.Guest || caller.Customer.CRelateCustomerID == null ? null : _state.Member(caller.Customer.CRelateCustomerID);
+
+        /// <summary>
+        /// The perk codes sent become the basket's perk coupons; a code that is not one of the
+        /// caller's perks is left out and flashed as not existing.
+        /// </summary>
+        private void ApplyCustomFields(Basket basket, Basket body, CustomerRecord caller)
         {
-            if (body.PerkCouponCodes != null) basket.PerkCouponCodes = body.PerkCouponCodes;
+            if (body.PerkCouponCodes != null)
+            {
+                var owned = MemberOf(caller) is MemberRecord member ? Integration.Perks(member).Select(p => p.Code).ToHashSet() : new HashSet<string>();
+                var codes = body.PerkCouponCodes.Distinct().ToList();
+                basket.CouponItems.RemoveAll(c => c.IsPerkCoupon && !codes.Contains(c.Code));
+                foreach (var code in codes.Where(c => !basket.CouponItems.Any(i => i.Code == c)))
+                {
+                    var coupon = new CouponItem { Code = code, CouponItemId = BackendState.NewId(26), IsPerkCoupon = true };
+                    if (owned.Contains(code))
+                    {
+                        basket.CouponItems.Add(coupon);
+                    }
+                    else
+                    {
+                        basket.Flash ??= new List<Flash>();
+                        basket.Flash.Add(new Flash { Type = "COUPON_CODE_NOT_EXISTS", Path = "$.c_perkCouponCodes", Message = "Perk code '" + code + "' does not exist.", Details = new FlashDetails { CouponItem = coupon } });
+                    }
+                }
+                basket.PerkCouponCodes = basket.CouponItems.Where(c => c.IsPerkCoupon).Select(c => c.Code).ToList();
+            }
             if (body.AuthorizedPickupPersonEmail != null) basket.AuthorizedPickupPersonEmail = body.AuthorizedPickupPersonEmail;
             if (body.AuthorizedPickupPersonFirstName != null) basket.AuthorizedPickupPersonFirstName = body.AuthorizedPickupPersonFirstName;
             if (body.AuthorizedPickupPersonLastName != null) basket.AuthorizedPickupPersonLastName = body.AuthorizedPickupPersonLastName;
@@ -896,6 +995,7 @@ namespace Ralmevik.Backend
         /// </summary>
         public void Recalculate(Basket basket)
         {
+            basket.Shipments.RemoveAll(s => s.DeliveryMethod == DeliveryMethod.PickUpAtStore && basket.ProductItems.All(i => i.ShipmentId != s.ShipmentId));
             foreach (var item in basket.ProductItems)
             {
                 var product = _state.Products[item.ProductId];
@@ -912,6 +1012,31 @@ namespace Ralmevik.Backend
             var discount = 0.0;
             foreach (var coupon in basket.CouponItems)
             {
+                var deal = coupon.IsPerkCoupon ? null : _state.DealOf(coupon.Code);
+                if (coupon.IsPerkCoupon || deal != null)
+                {
+                    // A perk takes a dollar off; a deal its percent off the items in its category.
+                    var off = coupon.IsPerkCoupon ? 1.0
+                        : Wire.Money(basket.ProductItems.Where(i => _state.InCategory(_state.Products[i.ProductId], deal.Category)).Sum(i => i.Price) * deal.PercentOff / 100.0);
+                    var taken = Wire.Money(Math.Min(off, subTotal - discount));
+                    coupon.Valid = true;
+                    coupon.StatusCode = taken > 0 ? StatusCodeEnum.Applied : StatusCodeEnum.NoApplicablePromotion;
+                    if (taken <= 0)
+                    {
+                        continue;
+                    }
+                    discount += taken;
+                    adjustments.Add(new PriceAdjustment
+                    {
+                        PriceAdjustmentId = "pa-" + coupon.CouponItemId,
+                        PromotionId = coupon.IsPerkCoupon ? "pool-perk" : "deal-" + deal.OfferId,
+                        CouponCode = coupon.Code,
+                        ItemText = coupon.IsPerkCoupon ? "Pool Perk" : deal.Title,
+                        Price = (float)-taken,
+                        AppliedDiscount = new Discount { Type = TypeEnum.Amount, Amount = taken }
+                    });
+                    continue;
+                }
                 var promotion = _state.Seed.Promotions.FirstOrDefault(p => string.Equals(p.CouponCode, coupon.Code, StringComparison.OrdinalIgnoreCase));
                 var applies = promotion != null && (!promotion.Threshold.HasValue || subTotal >= promotion.Threshold.Value) && subTotal > 0;
                 coupon.Valid = promotion != null;
@@ -1001,6 +1126,7 @@ namespace Ralmevik.Backend
                 var basket = Own(context, basketId);
                 // Work on a copy so a refused change leaves the basket as it was.
                 var copy = JsonConvert.DeserializeObject<Basket>(JsonConvert.SerializeObject(basket, Wire.Settings), Wire.Settings);
+                copy.Flash = null;
                 change(copy, caller);
                 Recalculate(copy);
                 _state.Baskets[basketId].Basket = copy;

@@ -169,10 +169,10 @@ namespace Ralmevik.Backend
                 if (refinements.TryGetValue("cgid", out var cgid))
                 {
                     FindCategory(cgid, true);
-                    var inTree = _state.CategoryAndDescendants(cgid).ToHashSet(StringComparer.OrdinalIgnoreCase);
-                    hits = hits.Where(p => inTree.Contains(p.Category));
+                    hits = hits.Where(p => _state.InCategory(p, cgid));
                 }
-                if (refinements.TryGetValue("brand", out var brands))
+                // The app's brand listing refines on the manufacturer attribute.
+                if (refinements.TryGetValue("brand", out var brands) || refinements.TryGetValue("c_manufacturer", out brands))
                 {
                     var wanted = brands.Split('|');
                     hits = hits.Where(p => wanted.Contains(p.Brand, StringComparer.OrdinalIgnoreCase));
@@ -249,8 +249,8 @@ namespace Ralmevik.Backend
             if (part == null || part == "prices")
             {
                 hit.Currency = _state.Settings.Currency;
+                // PriceMax marks a range of variant prices; no seed product has variants.
                 hit.Price = p.Price;
-                hit.PriceMax = p.Price;
                 hit.Prices = new Dictionary<string, double?> { ["list-prices"] = p.Price };
             }
             if (part == null || part == "images")
@@ -266,10 +266,10 @@ namespace Ralmevik.Backend
                 hit.RepresentedProduct = new ProductRef { Id = p.Id, Link = "products/" + p.Id };
                 hit.RepresentedProducts = new List<ProductRef> { hit.RepresentedProduct };
             }
-            if (!string.IsNullOrEmpty(storeId) && _state.FindStore(storeId) != null)
+            var store = string.IsNullOrEmpty(storeId) ? null : _state.FindStore(storeId);
+            if (store != null)
             {
-                var qty = _state.AvailableInStore(storeId, p.Id);
-                hit.StoreAvailability = new StoreAvailability { AvailableInStore = qty > 0, LocationAvailability = BackendState.Availability(qty) };
+                hit.StoreAvailability = _state.StoreAvailabilityOf(store, p);
             }
             return hit;
         }
@@ -280,8 +280,7 @@ namespace Ralmevik.Backend
             var children = _state.Seed.Categories.Where(c => string.Equals(c.Parent, categoryId, StringComparison.OrdinalIgnoreCase)).ToList();
             var categoryValues = children.Select(c =>
             {
-                var tree = _state.CategoryAndDescendants(c.Id).ToHashSet(StringComparer.OrdinalIgnoreCase);
-                return new ProductSearchRefinementValue { Value = c.Id, Label = c.Name, HitCount = matched.Count(p => tree.Contains(p.Category)) };
+                return new ProductSearchRefinementValue { Value = c.Id, Label = c.Name, HitCount = matched.Count(p => _state.InCategory(p, c.Id)) };
             }).Where(v => v.HitCount > 0).ToList();
             var brandValues = matched.GroupBy(p => p.Brand).OrderBy(g => g.Key)
                 .Select(g => new ProductSearchRefinementValue { Value = g.Key, Label = g.Key, HitCount = g.Count() }).ToList();

@@ -224,7 +224,7 @@ namespace Ralmevik.Backend
         {
             var volumeKnown = gallons > 0;
             var units = (volumeKnown ? gallons : DefaultGallons) / 10000.0;
-            var salt = sanitizer == "Salt";
+            var salt = sanitizer.StartsWith("Salt", StringComparison.Ordinal);
             var prescriptions = new List<Prescription>();
             var score = 100;
 
@@ -276,11 +276,12 @@ namespace Ralmevik.Backend
                 Add(WaterTestType.Alkalinity, 10, "Lower Total Alkalinity", "Total alkalinity is high (" + ta + " ppm; ideal 80-120).",
                     "Add " + Lb((ta.Value - 100) / 10.0 * 1.6 * units) + " of pH Decreaser in the deep end; retest in 6 hours.", "Add acid slowly and never mix it with chlorine.", "ph_down");
 
+            // Readings are floats: the limits are too, so a reading at a limit is in range.
             var ph = Value(WaterTestType.pH);
-            if (ph < 7.2)
+            if (ph < 7.2f)
                 Add(WaterTestType.pH, 15, "Raise pH", "pH is low (" + ph + "; ideal 7.2-7.8).",
                     "Add " + Oz((7.5 - ph.Value) / 0.2 * 6 * units) + " of pH Increaser, dissolved in a bucket of pool water.", null, "ph_up");
-            else if (ph > 7.8)
+            else if (ph > 7.8f)
                 Add(WaterTestType.pH, 15, "Lower pH", "pH is high (" + ph + "; ideal 7.2-7.8).",
                     "Add " + Oz((ph.Value - 7.5) / 0.2 * 16 * units) + " of pH Decreaser near a return jet.", "Wait 4 hours before swimming.", "ph_down");
 
@@ -311,7 +312,7 @@ namespace Ralmevik.Backend
                 else if (br > 10)
                     Add(WaterTestType.Bromine, 10, "Lower Bromine", "Bromine is high (" + br + " ppm).", "Turn the feeder down and let bromine fall below 5 ppm.", "Do not swim above 10 ppm.");
             }
-            else if (sanitizer == "Biguanide")
+            else if (sanitizer == "Biguanides")
             {
                 var bg = Value(WaterTestType.Biguanides);
                 if (bg < 30)
@@ -338,12 +339,17 @@ namespace Ralmevik.Backend
 
             if (salt)
             {
+                // The pool's salt band ("Salt 3000-4500 ppm") gives the ideal range.
+                var band = System.Text.RegularExpressions.Regex.Match(sanitizer, @"(\d+)-(\d+)");
+                var low = band.Success ? int.Parse(band.Groups[1].Value, CultureInfo.InvariantCulture) : 2700;
+                var high = band.Success ? int.Parse(band.Groups[2].Value, CultureInfo.InvariantCulture) : 3400;
+                var ideal = "ideal " + low + "-" + high + ")";
                 var s = Value(WaterTestType.Salt);
-                if (s < 2700)
-                    Add(WaterTestType.Salt, 10, "Raise Salt", "Salt is low (" + s + " ppm; ideal 2700-3400).",
-                        "Add " + Lb((3200 - s.Value) * (volumeKnown ? gallons : DefaultGallons) * 8.34 / 1000000.0) + " of Pool Salt; brush until dissolved.", "Turn the chlorine generator off for 24 hours while salt dissolves.", "salt");
-                else if (s > 3600)
-                    Add(WaterTestType.Salt, 10, "Lower Salt", "Salt is high (" + s + " ppm; ideal 2700-3400).", "Drain part of the water and refill with fresh water.", null);
+                if (s < low)
+                    Add(WaterTestType.Salt, 10, "Raise Salt", "Salt is low (" + s + " ppm; " + ideal + ".",
+                        "Add " + Lb((Math.Min(low + 500, high) - s.Value) * (volumeKnown ? gallons : DefaultGallons) * 8.34 / 1000000.0) + " of Pool Salt; brush until dissolved.", "Turn the chlorine generator off for 24 hours while salt dissolves.", "salt");
+                else if (s > high + 200)
+                    Add(WaterTestType.Salt, 10, "Lower Salt", "Salt is high (" + s + " ppm; " + ideal + ".", "Drain part of the water and refill with fresh water.", null);
             }
 
             var phosphates = Value(WaterTestType.Phosphates);
@@ -353,8 +359,8 @@ namespace Ralmevik.Backend
 
             var copper = Value(WaterTestType.Copper);
             var iron = Value(WaterTestType.Iron);
-            if (copper > 0.2 || iron > 0.2)
-                Add(copper > 0.2 ? WaterTestType.Copper : WaterTestType.Iron, 10, "Control Metals", "Metals are present (copper " + (copper ?? 0) + " ppm, iron " + (iron ?? 0) + " ppm).",
+            if (copper > 0.2f || iron > 0.2f)
+                Add(copper > 0.2f ? WaterTestType.Copper : WaterTestType.Iron, 10, "Control Metals", "Metals are present (copper " + (copper ?? 0) + " ppm, iron " + (iron ?? 0) + " ppm).",
                     "Add " + Oz(16 * units) + " of Metal Sequestrant, then " + Oz(4 * units) + " weekly.", "Metals can stain surfaces.", "metal_out");
 
             var tds = Value(WaterTestType.DissolvedSolids);

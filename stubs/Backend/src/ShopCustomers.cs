@@ -257,7 +257,8 @@ namespace Ralmevik.Backend
                 }
                 if (record.Password != body.CurrentPassword)
                 {
-                    throw new ShopFault(400, "InvalidPasswordException", "The current password is not correct.");
+                    // A refused current password is forbidden, the answer the app's change-password screen looks for.
+                    throw new ShopFault(403, "InvalidPasswordException", "The current password is not correct.");
                 }
                 if (string.IsNullOrEmpty(body.Password))
                 {

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Flurl.Http;
 using Ralmevik.DTO;
 using Ralmevik.DTO.Constants;
+using Ralmevik.DTO.Enums;
 using Ralmevik.DTO.Requests;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.SAL;
@@ -141,6 +143,81 @@ namespace Ralmevik.Tests.Backend
             Assert.Equal(WaterTestType.pH, prescription.WaterTestType);
             Assert.Contains("42 oz", prescription.PrescriptionText);
             Assert.Equal(85, response.WaterTreatmentPlan.WaterTestScore);
+
+            // Sanitizer "2" is bromine, as the app numbers it; readings at a limit are in range.
+            var spa = await pools.CreatePoolProfileAsync(new PoolProfile { PoolName = "Spa", PoolType = PoolType.PoolOnly, SizeInGallons = 10000, Sanitization = "2" });
+            response = await water.SubmitWaterTestAsync(new WaterTestRequest { PoolProfileId = spa.Id, Ph = 7.2f, Bromine = 1f, TotalAlkalinity = 100f, Copper = 0.2f });
+            Assert.Equal(WaterTestType.Bromine, Assert.Single(response.WaterTreatmentPlan.Prescriptions).WaterTestType);
+        }
+
+        [Fact]
+        public async Task StorePickupGoesIntoAShipmentPerStoreThatNamesTheStore()
+        {
+            var (storage, _) = await SignUpAsync("pickup");
+            var baskets = new BasketsClient(Environment, storage, new Online());
+            var products = new ProductsClient(Environment, storage, new Online());
+
+            var basket = await baskets.PostBasketsAsync(null);
+            basket = await baskets.PostBasketsByIdItemsAsync(basket.BasketId, new ProductItem { ProductId = "1001", Quantity = 1 }, DeliveryMethod.PickUpAtStore, "S101");
+            basket = await baskets.PostBasketsByIdItemsAsync(basket.BasketId, new ProductItem { ProductId = "1101", Quantity = 1 });
+
+            var pickup = basket.ProductItems.Single(i => i.ProductId == "1001");
+            var store = basket.Shipments.Single(s => s.ShipmentId == pickup.ShipmentId);
+            Assert.Equal((DeliveryMethod.PickUpAtStore, "S101", "120 W Camelback Rd"), (store.DeliveryMethod.Value, store.FromStoreId, store.ShippingAddress.Address1));
+            Assert.Equal("S101", pickup.ShipToLocationId);
+            var shipped = basket.ProductItems.Single(i => i.ProductId == "1101");
+            Assert.Equal(DeliveryMethod.ShipToAddress, basket.Shipments.Single(s => s.ShipmentId == shipped.ShipmentId).DeliveryMethod);
+
+            // Off the store's shelf today; from online stock, sent to a store without it, later.
+            Assert.Equal("Today", (await products.GetProductByIdAsync("1001", "S101")).Availability.PickupDate);
+            Assert.Equal("Later", (await products.GetProductByIdAsync("2001", "S101")).Availability.PickupDate);
+
+            basket = await baskets.PatchBasketsByIdItemsByIdAsync(basket.BasketId, pickup.ItemId, pickup, DeliveryMethod.ShipToAddress);
+            Assert.Single(basket.Shipments);
+        }
+
+        [Fact]
+        public async Task SearchHitsCarryStoreStockAndRefineByManufacturerAndAssignedCategory()
+        {
+            var search = new ProductSearchClient(Environment, new MemorySecureStorage(), new Online());
+
+            var brand = await search.GetProductSearchAsync(refine: new Dictionary<string, List<string>> { ["c_manufacturer"] = new List<string> { "FlowMax" } }, storeId: "S102");
+            Assert.Equal(new[] { "2001", "2101" }, brand.Hits.Select(h => h.ProductId).OrderBy(id => id));
+            Assert.All(brand.Hits, h => Assert.False(h.StoreAvailability.IsAvailable()));
+
+            var cleaner = Assert.Single((await search.GetProductSearchAsync("robotic", storeId: "S102")).Hits);
+            Assert.True(cleaner.StoreAvailability.IsAvailable());
+            Assert.Equal(0, cleaner.PriceMax);
+
+            var bestSellers = await search.GetProductSearchAsync(refine: new Dictionary<string, List<string>> { ["cgid"] = new List<string> { "best-sellers" } });
+            Assert.Equal(5, bestSellers.Total);
+        }
+
+        [Fact]
+        public async Task MemberDealBarcodesAndPerkCodesArePricedAsCoupons()
+        {
+            var (storage, _) = await SignUpAsync("deals");
+            var baskets = new BasketsClient(Environment, storage, new Online());
+            var rewards = new RewardsClient(Environment, storage, new Online());
+
+            // An order over $100 earns the points for $5 of perks, a code per dollar.
+            var basket = await baskets.PostBasketsAsync(null);
+            basket = await baskets.PostBasketsByIdItemsAsync(basket.BasketId, new ProductItem { ProductId = "1001", Quantity = 1 });
+            await new OrdersClient(Environment, storage, new Online()).PostOrderAsync(basket);
+            var perks = (await rewards.GetRewardsAsync()).Rewards.Rewards.Select(r => r.RewardsBarcodeNumber).ToList();
+            Assert.Equal(5, perks.Count);
+
+            basket = await baskets.PostBasketsAsync(null);
+            basket = await baskets.PostBasketsByIdItemsAsync(basket.BasketId, new ProductItem { ProductId = "2201", Quantity = 1 });
+            var deal = (await rewards.GetMemberDealsAsync()).Available.Single(d => d.OfferTitle == "20% off cleaners");
+            basket = await baskets.PostBasketsByIdCouponsAsync(basket.BasketId, new CouponItem { Code = deal.OfferBarcodeNumber });
+            basket.PerkCouponCodes = perks.Take(2).Append("PK0").ToList();
+            basket = await baskets.PatchBasketsByIdAsync(basket);
+
+            // 20% of $649.00 and two dollars of perks; a code that is no perk of the member is flashed.
+            Assert.Equal(649.00 - 129.80 - 2, basket.ProductTotal, 2);
+            Assert.Equal(2, basket.CouponItems.Count(c => c.IsPerkCoupon));
+            Assert.Contains(basket.Flash, f => f.Type == "COUPON_CODE_NOT_EXISTS" && f.Details.CouponItem.IsPerkCoupon);
         }
     }
 }

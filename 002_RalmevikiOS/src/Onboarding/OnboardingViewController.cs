@@ -23,7 +23,7 @@ public class OnboardingViewController : BaseSwipeListViewController<OnboardingVi
 
     public override IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
     {
-        new CollectionCellMapping<OnboardingCell, OnboardingCellModel>()
+        new CollectionCellMapping<Views.Cells.OnboardingHomeCollectionViewCell, Core.ViewModels.Cells.OnboardingHomeCellViewModel>()
     };
 
     /// <summary>
@@ -38,8 +38,11 @@ public class OnboardingViewController : BaseSwipeListViewController<OnboardingVi
 
         var set = this.CreateBindingSet<OnboardingViewController, OnboardingViewModel>();
 
-        // The page control follows the view model's PageNumber, and NextButton runs NextButtonCommand (which closes the modal on the last page).
-        set.Bind(MyPageControl).To(v => v.CurrentIndex);
+        // The page control follows the view model's CurrentIndex, and NextButton runs NextButtonCommand (which closes the modal on the last page).
+        set.Bind(MyPageControl).For(v => v.Pages).To(v => v.ListItems.Count);
+        set.Bind(MyPageControl).For(v => v.CurrentPage).To(v => v.CurrentIndex);
+        set.Bind(MyPageControl).For("Visible").To(v => v.IsPagingVisible);
+        set.Bind(NextButton).For("Title").To(v => v.NextButtonText);
         set.Bind(NextButton).To(v => v.NextButtonCommand);
 
         set.Apply();

@@ -28,6 +28,12 @@ namespace Ralmevik.Core.ViewModels
             set { SetProperty(ref _title, value); }
         }
 
+        /// <summary>What the reminders bring, under the title.</summary>
+        public string Subtitle => Strings.Get_pool_maintenance_reminders_on_Vellatra_s_recommended_schedule_;
+
+        /// <summary>The opt-in button's text.</summary>
+        public string SubscribeText => Strings.Continue;
+
         readonly INotificationService _notificationService;
 
         public PushNotificationPrimerViewModel(IAggregatedServices services, INotificationService notificationService) : base(services) {

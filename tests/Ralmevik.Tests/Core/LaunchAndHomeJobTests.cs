@@ -11,7 +11,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 9 (home tab) and the app-version gate the launch rests on.
+    /// Job 1 (onboarding), job 9 (home tab) and the app-version gate the launch rests on.
     /// </summary>
     [Collection("Backend")]
     public class LaunchAndHomeJobTests
@@ -36,6 +36,22 @@ namespace Ralmevik.Tests.Core
             Assert.Contains(home.ListItems.OfType<HomeGenericCellViewModel>(), c => c.Title == "Spring opening");
             Assert.Single(home.ListItems.OfType<AccountHeaderCellViewModel>());
             Assert.Empty(home.ListItems.OfType<HomeGuestCellViewModel>());
+        }
+
+        [Fact]
+        public async Task Onboarding_pages_on_with_next_to_get_started()
+        {
+            var app = CoreApp.Start();
+            var onboarding = await app.ShowAsync<OnboardingViewModel>();
+            Assert.Equal(6, onboarding.ListItems.OfType<OnboardingHomeCellViewModel>().Count());
+            Assert.Equal(Strings.ReadyToDiveIn, onboarding.ViewTitle);
+
+            for (var page = 1; page < 6; page++)
+                await onboarding.NextButtonCommand.ExecuteAsync();
+
+            Assert.Equal(5, onboarding.CurrentIndex);
+            Assert.Equal(Strings.Product_Detail, onboarding.ViewTitle);
+            Assert.Equal(Strings.GetStarted, onboarding.NextButtonText);
         }
 
         [Fact]

@@ -9,6 +9,7 @@ using Ralmevik.Core.Util;
 using Ralmevik.Core.Control.Button;
 using Ralmevik.Core.Control.Label;
 using Ralmevik.Core.Util;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -28,11 +29,31 @@ namespace Ralmevik.iOS.Views.Cells
         }
 
         /// <summary>
-        /// There are no bindings yet, so the outlets keep whatever the nib sets on them.
+        /// The page's top image and text, and each bullet's image and text; bullets four to six show
+        /// only where the page has them.
         /// </summary>
         protected override void ApplyBindings()
         {
-
+            var set = this.CreateBindingSet<OnboardingHomeCollectionViewCell, Ralmevik.Core.ViewModels.Cells.OnboardingHomeCellViewModel>();
+            set.Bind(TopImage).For(v => v.ImageUrl).To(vm => vm.TopImage);
+            set.Bind(TopText).To(vm => vm.TopText);
+            set.Bind(BoldTopText).To(vm => vm.TopBoldText);
+            set.Bind(FirstBullet).For(v => v.ImageUrl).To(vm => vm.FirstBullet);
+            set.Bind(FirstBulletText).To(vm => vm.FirstBulletText);
+            set.Bind(SecondBullet).For(v => v.ImageUrl).To(vm => vm.SecondBullet);
+            set.Bind(SecondBulletText).To(vm => vm.SecondBulletText);
+            set.Bind(ThirdBullet).For(v => v.ImageUrl).To(vm => vm.ThirdBullet);
+            set.Bind(ThirdBulletText).To(vm => vm.ThirdBulletText);
+            set.Bind(FourthBullet).For(v => v.ImageUrl).To(vm => vm.FourthBullet);
+            set.Bind(FourthBulletText).To(vm => vm.FourthBulletText);
+            set.Bind(FourthBulletContainer).For("Visible").To(vm => vm.ShowBulletFour);
+            set.Bind(FifthBullet).For(v => v.ImageUrl).To(vm => vm.FifthBullet);
+            set.Bind(FifthBulletText).To(vm => vm.FifthBulletText);
+            set.Bind(FifthBulletContainer).For("Visible").To(vm => vm.ShowBulletFive);
+            set.Bind(SixthBullet).For(v => v.ImageUrl).To(vm => vm.SixthBullet);
+            set.Bind(SixthBulletText).To(vm => vm.SixthBulletText);
+            set.Bind(SixthBulletContainer).For("Visible").To(vm => vm.ShowBulletSix);
+            set.Apply();
         }
 
         /// <summary>

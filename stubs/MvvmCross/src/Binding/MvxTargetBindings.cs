@@ -154,6 +154,9 @@ namespace MvvmCross.Binding.Bindings.Target
                     return System.Convert.ToString(value, System.Globalization.CultureInfo.CurrentUICulture);
                 if (underlying.IsEnum)
                     return value is string name ? Enum.Parse(underlying, name, true) : Enum.ToObject(underlying, value);
+                // The device's native integers (nint: page numbers, counts) take any whole number.
+                if (underlying == typeof(nint) && value is IConvertible)
+                    return (nint)System.Convert.ToInt64(value, System.Globalization.CultureInfo.CurrentUICulture);
                 if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(underlying))
                     return System.Convert.ChangeType(value, underlying, System.Globalization.CultureInfo.CurrentUICulture);
             }

@@ -268,6 +268,14 @@ namespace Foundation
 				d ["CFBundleDisplayName"] = new NSString (name?.Name ?? "app");
 				d ["CFBundleShortVersionString"] = new NSString (name?.Version is Version v ? v.ToString (3) : "1.0.0");
 				d ["CFBundleVersion"] = new NSString (name?.Version?.Revision.ToString () ?? "1");
+				// The app's own Info.plist beside it, when it has one: a dict of keys, each followed by its value.
+				var plist = System.IO.Path.Combine (path, "Info.plist");
+				if (System.IO.File.Exists (plist)) {
+					var items = System.Xml.Linq.XDocument.Load (plist).Descendants ("dict").FirstOrDefault ()?.Elements ().ToList ();
+					for (int i = 0; items is not null && i + 1 < items.Count; i++)
+						if (items [i].Name == "key" && items [i + 1].Name == "string")
+							d [items [i].Value] = new NSString (items [i + 1].Value);
+				}
 				return d;
 			}
 		}

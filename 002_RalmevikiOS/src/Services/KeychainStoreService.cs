@@ -19,11 +19,12 @@ namespace Ralmevik.iOS.Services
         [MethodImpl(MethodImplOptions.NoInlining)]
         public async Task<bool> ClearAsync(string key)
         {
-            // The lock serialises all keychain access across the background tasks.
+            // The lock serialises all keychain access across the background tasks. The _Bkup
+            // copy SetAsync writes goes too, or GetAsync would still find it.
             return await Task<bool>.Factory.StartNew(delegate()
             {
                 lock (this.keychainLock)
-                    return this.DeleteRecord(key);
+                    return this.DeleteRecord(key) & this.DeleteRecord(key + "_Bkup");
             });
         }
 

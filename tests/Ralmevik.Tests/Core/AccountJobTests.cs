@@ -52,6 +52,23 @@ namespace Ralmevik.Tests.Core
         }
 
         [Fact]
+        public async Task Signing_out_on_iOS_leaves_no_session_in_the_keychain()
+        {
+            Environment.SetEnvironmentVariable("IOS_STANDIN_DATA",
+                System.IO.Directory.CreateTempSubdirectory("ralmevik-ios-keychain-").FullName);
+            var app = CoreApp.Start();
+            app.Ioc.RegisterSingleton<ISecureStore>(new Ralmevik.iOS.Services.KeychainStoreService());
+            await app.SignedInCustomerAsync("keychain");
+            Assert.NotNull(await app.Resolve<ISecureStore>().RetrieveAsync<Ralmevik.SAL.Models.Session>("Session"));
+
+            await app.Resolve<IAuthenticationService>().LogoutAsync();
+
+            // What the app reads at its next start.
+            var kept = new Ralmevik.iOS.Services.KeychainStoreService();
+            Assert.Null(await kept.RetrieveAsync<Ralmevik.SAL.Models.Session>("Session"));
+        }
+
+        [Fact]
         public async Task A_wrong_password_asks_to_verify_and_leaves_the_user_signed_out()
         {
             var app = CoreApp.Start();

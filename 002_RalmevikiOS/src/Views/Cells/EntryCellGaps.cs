@@ -78,6 +78,8 @@ namespace Ralmevik.iOS.ViewModels.Entries
     {
         EntryState State { get; }
         string Value { get; set; }
+        string HintText { get; }
+        Ralmevik.Core.Tools.Enums.TextInputType InputType { get; }
         int MaxLength { get; }
         int NeedMargin { get; }
         MvvmCross.ViewModels.IMvxInteraction<bool> SecureTextEntryInteraction { get; }

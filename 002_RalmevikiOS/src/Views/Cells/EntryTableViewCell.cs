@@ -74,8 +74,12 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(this.TitleLabel).To(vm => vm.Title);
             set.Bind(this.EntryTextField).To(vm => vm.Value);
             set.Bind(this).For(c => c.PlaceHolderText).To(vm => vm.HintText);
-            set.Bind(this.BackgroundView).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
-            set.Bind(this.EntryTextField).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();
+            set.Bind(this.BackgroundView).For(c => c.BindLayerColor()).To(vm => vm.IsInvalid).WithConversion<ErrorHighlightConverter>();
+            set.Bind(this.EntryTextField).For(c => c.BindLayerColor()).To(vm => vm.IsInvalid).WithConversion<ErrorHighlightConverter>();
+            set.Bind(this.ErrorMessageLabel).To(vm => vm.ErrorMessage);
+            set.Bind(this.ErrorMessageLabel).For(v => v.BindVisible()).To(vm => vm.IsInvalid);
+            set.Bind(this.DisclaimerLabel).To(vm => vm.DisclaimerText);
+            set.Bind(this.EntryTextField).For(BindingNames.InputType).To(vm => vm.InputType);
 
             set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequiredVisibile);
             set.Bind(this.TitleView).For(v => v.BindVisible()).To(vm => vm.IsTitleVisible);

@@ -45,7 +45,12 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         public IMvxInteraction<bool> SecureTextEntryInteraction
         {
-            set => value.Requested += ToggleSecureEntry;
+            set
+            {
+                // Null until the cell is given its view model.
+                if (value != null)
+                    value.Requested += ToggleSecureEntry;
+            }
         }
 
         /// <summary>
@@ -119,6 +124,10 @@ namespace Ralmevik.iOS.Views.Cells
 
             bindingSet.Bind(EntryTextField).For(nameof(FormatTextField.MaxLength)).To(x => x.MaxLength);
             bindingSet.Bind(EntryTextField).To(x => x.Value);
+            // A password input type makes the field secure from the start; the title row is hidden,
+            // so the placeholder names the field.
+            bindingSet.Bind(EntryTextField).For(BindingNames.InputType).To(x => x.InputType);
+            bindingSet.Bind(this).For(nameof(PlaceHolderText)).To(x => x.HintText);
             bindingSet.Bind(this).For(nameof(NeedMargin)).To(x => x.NeedMargin);
             bindingSet.Bind(this).For(nameof(SecureTextEntryInteraction)).To(x => x.SecureTextEntryInteraction);
             // The disclaimer and the error message share ErrorColor, so both labels change colour

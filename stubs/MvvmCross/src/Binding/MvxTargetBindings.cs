@@ -154,9 +154,11 @@ namespace MvvmCross.Binding.Bindings.Target
                     return System.Convert.ToString(value, System.Globalization.CultureInfo.CurrentUICulture);
                 if (underlying.IsEnum)
                     return value is string name ? Enum.Parse(underlying, name, true) : Enum.ToObject(underlying, value);
-                // The device's native integers (nint: page numbers, counts) take any whole number.
+                // The device's native numbers (nint: page numbers, counts; nfloat: sizes) take any number.
                 if (underlying == typeof(nint) && value is IConvertible)
                     return (nint)System.Convert.ToInt64(value, System.Globalization.CultureInfo.CurrentUICulture);
+                if (underlying == typeof(System.Runtime.InteropServices.NFloat) && value is IConvertible)
+                    return new System.Runtime.InteropServices.NFloat(System.Convert.ToDouble(value, System.Globalization.CultureInfo.CurrentUICulture));
                 if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(underlying))
                     return System.Convert.ChangeType(value, underlying, System.Globalization.CultureInfo.CurrentUICulture);
             }

@@ -23,8 +23,9 @@ public class CreateAccountViewController : BaseListViewController<CreateAccountV
 
     public override IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
     {
-        new CellMapping<HeaderCell, HeaderCellModel>(),
-        new CellMapping<FormCell, FormCellModel>(),
+        new CellMapping<Core.ViewModels.Cells.CreateAccountHeaderCellViewModel, Views.Cells.CreateAccountHeaderTableViewCell>(),
+        new CellMapping<Core.ViewModels.Cells.EntryCellViewModel, Views.Cells.EntryTableViewCell>(),
+        new CellMapping<Core.ViewModels.Cells.PasswordEntryCellViewModel, Views.Cells.PasswordEntryTableViewCell>(),
     };
 
     public override void LoadView()
@@ -46,6 +47,8 @@ public class CreateAccountViewController : BaseListViewController<CreateAccountV
 
         // The converter parameter is "Next", which differs from the check-balance screen.
         set.Bind(_anchorButton).For(v => v.BindVisible()).To(vm => vm.ListItems).WithConversion<KeyboardVisibilityConverter>("Next");
+        set.Bind(_anchorButton).For(v => v.BindTitle()).To(vm => vm.AnchorButtonTitle);
+        set.Bind(_anchorButton).To(vm => vm.AnchorButtonCommand);
 
         set.Apply();
     }

@@ -22,7 +22,7 @@ public class EditProfileViewController : BaseListViewController<EditProfileViewM
 
     public override IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
     {
-        new CellMapping<FormCell, FormCellModel>()
+        new CellMapping<Core.ViewModels.Cells.EntryCellViewModel, Views.Cells.EntryTableViewCell>()
     };
 
     public override void ViewWillAppear(bool animated)

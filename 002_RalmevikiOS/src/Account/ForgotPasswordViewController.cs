@@ -15,14 +15,13 @@ public class ForgotPasswordViewController : BaseListViewController<ForgotPasswor
     public ForgotPasswordViewController() { }
 
     /// <summary>
-    /// Each model type may appear only once; the four model types here each map to their own cell.
+    /// Each model type may appear only once; the three model types here each map to their own cell.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
     {
-        new CellMapping<HeaderCell, HeaderCellModel>(),
-        new CellMapping<FormCell, FormCellModel>(),
-        new CellMapping<ButtonCell, ButtonCellModel>(),
-        new CellMapping<MessageCell, MessageCellModel>(),
+        new CellMapping<Core.ViewModels.Cells.EntryCellViewModel, Views.Cells.EntryTableViewCell>(),
+        new CellMapping<Core.ViewModels.Cells.ButtonCellViewModel, Views.Cells.ButtonTableViewCell>(),
+        new CellMapping<Core.ViewModels.Cells.PlainTextCellViewModel, Views.Cells.PlainTextTableViewCell>(),
     };
 
     public override void ViewWillAppear(bool animated)

@@ -14,12 +14,12 @@ public class ResetPasswordViewController : BaseListViewController<ResetPasswordV
     public ResetPasswordViewController() { }
 
     /// <summary>
-    /// Only header and form cells are mapped, so any other model type in the list has no matching
-    /// cell.
+    /// The password rows and the requirement row are mapped; the button row is shown by the cell
+    /// named after its view model.
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
     {
-        new CellMapping<HeaderCell, HeaderCellModel>(),
-        new CellMapping<FormCell, FormCellModel>(),
+        new CellMapping<Core.ViewModels.Cells.PasswordRequirementCellViewModel, Views.Cells.PasswordRequirementTableViewCell>(),
+        new CellMapping<Core.ViewModels.Cells.PasswordEntryCellViewModel, Views.Cells.PasswordEntryTableViewCell>(),
     };
 }

@@ -26,8 +26,8 @@ public class CheckBalanceViewController : BaseListViewController<CheckBalanceVie
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
     {
-        new CellMapping<HeaderCell, HeaderCellModel>(),
-        new CellMapping<FormCell, FormCellModel>()
+        new CellMapping<Core.ViewModels.Cells.EntryCellViewModel, Views.Cells.EntryTableViewCell>(),
+        new CellMapping<Core.ViewModels.Cells.PasswordEntryCellViewModel, Views.Cells.PasswordEntryTableViewCell>()
     };
 
     public override void LoadView()

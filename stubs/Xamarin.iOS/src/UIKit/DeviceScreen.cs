@@ -5,7 +5,8 @@
 //   tap <n|text>     tap element n, or the first one showing that text
 //   type <text>      type into the field being edited (or the one last tapped)
 //   clear            empty that field;  return   press the return key
-//   back             the navigation bar's back button
+//   back             the navigation bar's back button, or a swipe down of a presented screen
+//                    that has no back or close control
 //   tab <n|title>    select a tab;      pick <n> <row>   choose a row of picker n
 //   scroll <n>       scroll view n down a page;  refresh <n>   pull to refresh
 //   date <n> <date>  set date picker n;  background / foreground   leave and return to the app
@@ -156,10 +157,16 @@ namespace UIKit
 					Tree (sb, over, 0);
 				}
 			}
+			// A field whose input view takes the keyboard's place shows it, with its accessory bar.
+			var responder = UIResponder.FirstResponder;
+			if (responder is UITextField { InputView: UIView input } field && field.Window is not null) {
+				sb.AppendLine ("---------------- keyboard ----------------");
+				Tree (sb, field.InputAccessoryView, 0);
+				Tree (sb, input, 0);
+			}
 			foreach (var alert in alerts.ToArray ())
 				AlertView (sb, alert);
-			var responder = UIResponder.FirstResponder;
-			if (responder is UIView editing)
+			if (responder is UIView editing && editing.Window is not null)
 				sb.AppendLine ("(editing: " + Describe (editing) + ")");
 			sb.AppendLine ("================================================");
 			return sb.ToString ();
@@ -375,9 +382,10 @@ namespace UIKit
 			case UIProgressView p:
 				return "progress " + (int) (p.Progress * 100) + "%";
 			case UIPageControl pc:
-				return pc.Pages > 1 ? "page " + (pc.CurrentPage + 1) + "/" + pc.Pages : null;
+				// A nib's page count is not known here: the current page shows without it.
+				return pc.Pages > 1 ? "page " + (pc.CurrentPage + 1) + "/" + pc.Pages : pc.CurrentPage > 0 ? "page " + (pc.CurrentPage + 1) : null;
 			case UIImageView iv:
-				return iv.Image is null ? null : "(image " + iv.Image.Name + ")";
+				return iv.Image?.Name is null ? null : "(image " + iv.Image.Name + ")";
 			case UIRefreshControl r:
 				return r.Refreshing ? "(refreshing...)" : null;
 			case UITableViewCell cell:
@@ -658,8 +666,36 @@ namespace UIKit
 			foreach (var nav in Navigations (top))
 				if (nav.GoBack ())
 					return true;
-			return false;
+			// A presented screen with no back or close control of its own: the user swipes it down.
+			return window.Presented.Count > 0 && !(top is UIAlertController) && !HasWayOut (top) && top.SwipeDown ();
 		}
+
+		// Whether a presented screen shows its own way out: a bar button or control named for
+		// closing, cancelling, going back or dismissing.
+		static bool HasWayOut (UIViewController vc)
+		{
+			foreach (var nav in Navigations (vc)) {
+				var item = nav.TopViewController?.NavigationItem;
+				if (nav.NavigationBarHidden || item is null)
+					continue;
+				if (item.LeftBarButtonItems.Concat (item.RightBarButtonItems).Any (b => !b.IsSpace && !b.Hidden && NamesWayOut (b.Caption)))
+					return true;
+			}
+			return vc.IsViewLoaded && HasWayOut (vc.View);
+		}
+
+		static bool HasWayOut (UIView view)
+		{
+			if (view is null || view.Hidden || view.Alpha <= 0.01f)
+				return false;
+			if (TapAction (view) is not null && NamesWayOut (Element (view) + " " + view.AccessibilityIdentifier))
+				return true;
+			return view.SubviewList.ToArray ().Any (HasWayOut);
+		}
+
+		static bool NamesWayOut (string caption) => caption is not null &&
+			System.Text.RegularExpressions.Regex.IsMatch (System.Text.RegularExpressions.Regex.Replace (caption, "([a-z])([A-Z])", "$1 $2").Replace ('_', ' '),
+				@"\b(close|cancel|back|dismiss)\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
 
 		// The navigation controllers on screen, innermost first.
 		static IEnumerable<UINavigationController> Navigations (UIViewController vc)

@@ -83,6 +83,24 @@ namespace Ralmevik.iOS.Views
             navigation.Navigate<Ralmevik.Core.ViewModels.Shop.ShopTabViewModel>();
             navigation.Navigate<Ralmevik.Core.ViewModels.MyPool.MyPoolTabViewModel>();
         }
+
+        /// <summary>
+        /// A tab's view model shown again (the home Best Seller card opens the shop tab) selects
+        /// the tab that shows it, back at its first screen, rather than adding a second one.
+        /// </summary>
+        public override void ShowTabView(UIViewController viewController, MvvmCross.Platforms.Ios.Presenters.Attributes.MvxTabPresentationAttribute attribute)
+        {
+            var type = (viewController as IMvxIosView)?.ViewModel?.GetType();
+            var existing = type == null ? null : System.Linq.Enumerable.FirstOrDefault(ViewControllers ?? new UIViewController[0],
+                tab => (System.Linq.Enumerable.FirstOrDefault((tab as UINavigationController)?.ViewControllers ?? new[] { tab }) as IMvxIosView)?.ViewModel?.GetType() == type);
+            if (existing == null)
+            {
+                base.ShowTabView(viewController, attribute);
+                return;
+            }
+            (existing as UINavigationController)?.PopToRootViewController(false);
+            SelectedViewController = existing;
+        }
     }
 
     /// <summary>The user tab the main tab bar's container map names.</summary>

@@ -34,8 +34,13 @@ namespace Ralmevik.Tests.Core
 
             Assert.Equal(Strings.Welcome, home.WelcomeText);
             Assert.Contains(home.ListItems.OfType<HomeGenericCellViewModel>(), c => c.Title == "Spring opening");
-            Assert.Single(home.ListItems.OfType<AccountHeaderCellViewModel>());
+            var header = Assert.Single(home.ListItems.OfType<AccountHeaderCellViewModel>());
             Assert.Empty(home.ListItems.OfType<HomeGuestCellViewModel>());
+            Assert.Single(home.ListItems.OfType<BestSellerCellViewModel>());
+
+            // The header's "View Perks Rewards History" opens the history.
+            await header.ViewHistoryCommand.ExecuteAsync();
+            await app.TopAsync<Ralmevik.Core.ViewModels.Account.PerksTransactionHistoryListViewModel>();
         }
 
         [Fact]

@@ -25,6 +25,7 @@ namespace Ralmevik.iOS.Views.Cells
             var set = this.CreateBindingSet<AccountHeaderTableViewCell, AccountHeaderCellViewModel>();
 
             set.Bind(ViewMyPerkButton).TitleForStateNormal(vm => vm.ViewPerksRewardsHistoryText);
+            set.Bind(ViewMyPerkButton).To(vm => vm.ViewHistoryCommand);
             set.Bind(AvailablePerks).For(v => v.Text).To(vm => vm.AvailableRewards);
             // Expiry text goes to CurrentInfoLabel; the ExpirationInfo and RewardsBalance outlets
             // get no bindings in this cell.

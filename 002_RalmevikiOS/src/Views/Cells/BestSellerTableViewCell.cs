@@ -13,6 +13,7 @@ using MvvmCross.ViewModels;
 using Ralmevik.iOS.ViewModels.ContentManagement;
 using static Ralmevik.SAL.Constants;
 using MvvmCross.Platforms.Ios.Binding.Views.Gestures;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -25,7 +26,13 @@ namespace Ralmevik.iOS.Views.Cells
     {
         protected override void ApplyBindings()
         {
-
+            var set = this.CreateBindingSet<BestSellerTableViewCell, Ralmevik.Core.ViewModels.Cells.BestSellerCellViewModel>();
+            set.Bind(TitleLabel).For(v => v.Text).To(vm => vm.Title);
+            set.Bind(DescriptionLabel).For(v => v.Text).To(vm => vm.Description);
+            set.Bind(ProductsImage).For(v => v.Image).To(vm => vm.ProductsImage).WithConversion(StringToUIImageValueConverter.Instance);
+            set.Bind(ShopNowButton).For(v => v.BindTitle()).To(vm => vm.ButtonTitle);
+            set.Bind(ShopNowButton).To(vm => vm.ShopNowCommand);
+            set.Apply();
         }
 
         [Outlet]

@@ -33,6 +33,17 @@ namespace Ralmevik.iOS.DataSources
 		}
 
 		/// <summary>
+		/// A load-more row coming into view asks a paginated list for its next page (as the
+		/// Android PagedAdapter does when it binds that row).
+		/// </summary>
+		public override void WillDisplay(UITableView tableView, UITableViewCell cell, NSIndexPath indexPath)
+		{
+			base.WillDisplay(tableView, cell, indexPath);
+			if (GetItemAt(indexPath) is Ralmevik.Core.ViewModels.Cells.LoadMoreCellViewModel)
+				(ItemsSource as IPaginatedObservableCollection)?.LoadMoreAsync();
+		}
+
+		/// <summary>
 		/// The cell of the first mapping whose cell view model type the item is, made from the
 		/// mapping's nib and reused under the cell type's full name.
 		/// </summary>

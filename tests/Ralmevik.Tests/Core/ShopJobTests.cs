@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Tools;
+using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Checkout;
 using Ralmevik.Core.ViewModels.Shop;
@@ -51,6 +52,23 @@ namespace Ralmevik.Tests.Core
         }
 
         [Fact]
+        public async Task A_list_longer_than_a_page_loads_the_next_page_at_its_load_more_row()
+        {
+            var app = CoreApp.Start();
+            await app.Resolve<IAuthenticationService>().LoginGuestAsync();
+
+            var list = await app.ShowAsync<ProductsListViewModel, ProductSearchParamter>(ProductSearchParamter.QuerySearch("a"));
+            await CoreApp.WaitUntilAsync(() => list.ListItems?.OfType<ProductCellViewModel>().Any() == true);
+            Assert.Equal(15, list.ListItems.OfType<ProductCellViewModel>().Count());
+            Assert.IsType<LoadMoreCellViewModel>(list.ListItems.Last());
+
+            // What the list screens do when that row comes into view.
+            await ((IPaginatedObservableCollection)list.ListItems).LoadMoreAsync();
+            Assert.Equal(17, list.ListItems.OfType<ProductCellViewModel>().Select(p => p.ProductName).Distinct().Count());
+            Assert.Empty(list.ListItems.OfType<LoadMoreCellViewModel>());
+        }
+
+        [Fact]
         public async Task Adding_a_product_to_the_cart_shows_it_in_the_cart_with_its_subtotal()
         {
             var app = CoreApp.Start();
@@ -89,6 +107,41 @@ namespace Ralmevik.Tests.Core
 
             Assert.False(detail.AddToCartEnabled);
             Assert.Contains(detail.AddToCartText, new[] { Strings.OutOfStock, Strings.InStoreOnly });
+            // The button stays, telling why (only a pre-order product hides it).
+            Assert.True(detail.ItemNotOnPreOrder);
+            Assert.Equal(detail.AddToCartText, detail.ButtonTitle);
+        }
+
+        [Fact]
+        public async Task A_store_picked_for_pickup_shows_on_the_fulfilment_row_and_shipping_can_be_chosen_again()
+        {
+            var app = CoreApp.Start();
+            await app.Resolve<IAuthenticationService>().LoginGuestAsync();
+            var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1101" });
+            var row = detail.ProductInventoryInfo;
+            var raised = new System.Collections.Generic.List<string>();
+            row.PropertyChanged += (_, e) => { lock (raised) raised.Add(e.PropertyName); };
+            Assert.Equal(Strings.SelectAStore, row.ChangeLocationText);
+
+            var picking = row.ChangeLocation;
+            picking.Execute(null);
+            var locator = await app.TopAsync<Ralmevik.Core.ViewModels.StoreLocator.PickupLocatorViewModel>();
+            await locator.FindStoresCommand.ExecuteAsync("85013");
+            await CoreApp.WaitUntilAsync(() => locator.ListItems?.OfType<Ralmevik.Core.ViewModels.StoreLocator.PickupStoreCellViewModel>().Any() == true);
+            var store = locator.ListItems.OfType<Ralmevik.Core.ViewModels.StoreLocator.PickupStoreCellViewModel>().First();
+            await store.RadioButtonSelected.ExecuteAsync();
+            await CoreApp.WaitUntilAsync(() => { lock (raised) return raised.Contains(nameof(row.StoreLocation)); });
+
+            // The row's own names for the store and its button follow the pick.
+            lock (raised)
+                Assert.Contains(nameof(row.ChangeLocationText), raised);
+            Assert.Contains(store.Store.Name, row.StoreLocation);
+            Assert.NotEqual(Strings.SelectAStore, row.ChangeLocationText);
+            Assert.True(row.IsPickup);
+
+            await row.ToggleShipCommand.ExecuteAsync();
+            Assert.True(row.IsShipToHome);
+            Assert.True(detail.AddToCartEnabled);
         }
 
         [Fact]

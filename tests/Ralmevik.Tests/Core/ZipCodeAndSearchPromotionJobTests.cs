@@ -11,7 +11,7 @@ namespace Ralmevik.Tests.Core
     /// <summary>
     /// The ZIP code page the checkout's address dialog opens when the ZIP is out of service: a
     /// ZIP of the wrong form is marked and keeps the page open, a valid one closes it. The search
-    /// asks for the Affirm promotion of its first product result, once per first product.
+    /// lists its suggestions with no promotion page over them.
     /// </summary>
     [Collection("Backend")]
     public class ZipCodeAndSearchPromotionJobTests
@@ -38,7 +38,7 @@ namespace Ralmevik.Tests.Core
         }
     
         [Fact]
-        public async Task The_search_asks_once_for_the_promotion_of_its_first_product()
+        public async Task The_search_lists_its_suggestions_and_asks_for_no_promotion_over_them()
         {
             var app = CoreApp.Start();
             await app.Resolve<IAuthenticationService>().LoginGuestAsync();
@@ -48,13 +48,9 @@ namespace Ralmevik.Tests.Core
             search.AffirmPromotionDisplay.Requested += (_, e) => asked.Add(e.Value);
 
             await search.PerformSearchCommand.ExecuteAsync("chlor");
-            await CoreApp.WaitUntilAsync(() => asked.Count == 1);
-            Assert.Equal(119.99, asked.Single(), 2);
-
-            // The same results again ask for nothing more.
-            await search.PerformSearchCommand.ExecuteAsync("chlor");
+            Assert.Contains(search.ListItems.OfType<SuggestionCellViewModel>(), s => s.Suggestion.Name == "Chlorine Tabs 3in 25 lb");
             await Task.Delay(300);
-            Assert.Single(asked);
+            Assert.Empty(asked);
         }
     }
 }

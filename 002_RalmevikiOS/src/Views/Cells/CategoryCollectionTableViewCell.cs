@@ -19,7 +19,7 @@ namespace Ralmevik.iOS.Views.Cells
 
     {
         /// <summary>
-        /// Setup and ApplyBindings are intentionally empty overrides of the base hooks.
+        /// Setup is an intentionally empty override of the base hook.
         /// </summary>
         static CategoryCollectionTableViewCell() { }
         protected override void Setup()
@@ -28,7 +28,13 @@ namespace Ralmevik.iOS.Views.Cells
         }
         protected override void ApplyBindings()
         {
-
+            var set = MvvmCross.Binding.BindingContext.MvxBindingContextOwnerExtensions.CreateBindingSet<CategoryCollectionTableViewCell, Ralmevik.Core.ViewModels.Cells.CategoryCollectionCellViewModel>(this);
+            // Each subcategory is a CategoryCollectionViewCell; a tap opens its products.
+            var source = new Ralmevik.iOS.DataSources.PolymorphicCollectionViewSource(CollectionView);
+            CollectionView.Source = source;
+            set.Bind(source).For(s => s.ItemsSource).To(vm => vm.ListItems);
+            set.Bind(source).For(s => s.SelectionChangedCommand).To(vm => vm.ItemSelectedCommand);
+            set.Apply();
         }
         /// <summary>
         /// Write-only; passes the scroll direction straight to the inner collection view, which

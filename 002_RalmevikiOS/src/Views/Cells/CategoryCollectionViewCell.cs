@@ -3,6 +3,7 @@ using Ralmevik.DTO;
 using Ralmevik.iOS.CustomControls;
 using Foundation;
 using MvvmCross.Platforms.Ios.Binding;
+using MvvmCross.Binding.BindingContext;
 using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -30,7 +31,10 @@ namespace Ralmevik.iOS.Views.Cells
         }
         protected override void ApplyBindings()
         {
-
+            var set = this.CreateBindingSet<CategoryCollectionViewCell, Ralmevik.Core.ViewModels.Cells.CategoryCellViewModel>();
+            set.Bind(TitleLabel).For(v => v.Text).To(vm => vm.Title);
+            set.Bind(DetailImage).For(v => v.ImageUrl).To(vm => vm.ImageSource);
+            set.Apply();
         }
         #region private properties
 

@@ -33,6 +33,9 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = MvvmCross.Binding.BindingContext.MvxBindingContextOwnerExtensions.CreateBindingSet<LoadMoreTableViewCell, Ralmevik.Core.ViewModels.Cells.LoadMoreCellViewModel>(this);
+            set.Bind(this).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion<MvvmCross.Plugin.Color.Platforms.Ios.MvxNativeColorValueConverter>();
+            set.Apply();
         }
 
         [Outlet]

@@ -1,6 +1,7 @@
 using Foundation;
 using UIKit;
 using MvvmCross.Platforms.Ios.Binding.Views;
+using MvvmCross.Binding.BindingContext;
 using Ralmevik.iOS.Views.Base;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -15,7 +16,10 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings ()
 		{
-                                   }
+			var set = this.CreateBindingSet<TextHeaderCollectionViewCell, Ralmevik.Core.ViewModels.Cells.TextHeaderCellViewModel> ();
+			set.Bind (TextHeaderLabel).For (v => v.Text).To (vm => vm.HeaderText);
+			set.Apply ();
+		}
 
 		#endregion
 

@@ -8,6 +8,7 @@ using Ralmevik.iOS.Tools.Helpers.Mapping;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.Views.Base;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.iOS.Views.Cells.Shop.ProductsListView;
 using UIKit;
 
@@ -68,11 +69,13 @@ public class ShopTabViewController : BaseViewController<ShopTabViewModel>
 
     protected override void ApplyBindings()
     {
+        base.ApplyBindings();
         var set = this.CreateBindingSet<ShopTabViewController, ShopTabViewModel>();
 
         set.Bind(CategoriesCollectionView).To(vm => vm.ListItems);
 
         set.Bind(YourStoreLabel).To(vm => vm.SelectedStoreName);
+        set.Bind(ChangeButton).For(v => v.BindTitle()).To(vm => vm.ChangeButtonText);
         set.Bind(ChangeButton).To(vm => vm.SelectStoreCommand);
 
         set.Bind(SearchBar).For(nameof(SearchBar.OnEditingStarted)).To(vm => vm.OnEditingStartedCommand);

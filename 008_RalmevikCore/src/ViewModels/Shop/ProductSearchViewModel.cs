@@ -30,7 +30,6 @@ namespace Ralmevik.Core.ViewModels.Shop
         private bool _handleTextChanged = true;
         private readonly MvxInteraction<double> _affirmPromotionDisplay = new MvxInteraction<double>();
         private string _affirmProductPromoCode;
-        private string _promotedProductId;
 
         public string SearchText
         {
@@ -54,8 +53,7 @@ namespace Ralmevik.Core.ViewModels.Shop
         public bool HideKeyboard => !string.IsNullOrEmpty(SearchText);
 
         /// <summary>
-        /// Asks the view to open the Affirm promotion for the price of the results' first product;
-        /// results without a product ask for none.
+        /// The view's Affirm promotion for a price; the suggestions the search builds ask for none.
         /// </summary>
         public IMvxInteraction<double> AffirmPromotionDisplay => _affirmPromotionDisplay;
 
@@ -197,14 +195,6 @@ namespace Ralmevik.Core.ViewModels.Shop
             }
             
             ListItems = new ObservableCollection<BaseCellViewModel>(view);
-
-            // The promotion follows the first product result, once for each new first product.
-            var firstProduct = searchSuggestion.Suggestions?.ProductSuggestions?.Products?.FirstOrDefault();
-            if (searchSuggestion.RecentSearches == null && firstProduct != null && firstProduct.ProductId != _promotedProductId)
-            {
-                _promotedProductId = firstProduct.ProductId;
-                _affirmPromotionDisplay.Raise(firstProduct.Price);
-            }
         }
 
         /// <summary>

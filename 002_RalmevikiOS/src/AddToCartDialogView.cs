@@ -2,6 +2,7 @@ using System;
 using Foundation;
 using Ralmevik.Core.ViewModels.Dialog;
 using Ralmevik.iOS.CustomControls;
+using MvvmCross.Binding.BindingContext;
 using UIKit;
 
 namespace Ralmevik.iOS;
@@ -36,8 +37,6 @@ public class AddToCartDialogView : BaseView
 
         // One chained assignment gives both buttons the same 8-point radius.
         DismissButton.Layer.CornerRadius = ViewCartButton.Layer.CornerRadius = 8;
-
-        DismissButton.TouchUpInside += (sender, e) => { RemoveFromSuperview(); };
     }
 
     protected override void ApplyBindings()
@@ -46,6 +45,16 @@ public class AddToCartDialogView : BaseView
         _ = BindingBuilder.BindSet(ViewCartButton)
             .For(v => v.Command)
             .To<AddToCartDialogViewModel>(vm => vm.ViewCartButtonCommand);
+
+        // Dismiss closes the whole dialog (its dim background too) through the view model.
+        var set = this.CreateBindingSet<AddToCartDialogView, AddToCartDialogViewModel>();
+        set.Bind(ViewCartButton).For("Title").To(vm => vm.ViewCartButtonTitle);
+        set.Bind(DismissButton).For(nameof(UIButton.TouchUpInside)).To(vm => vm.DismissCommand);
+        set.Bind(DismissButton).For("Title").To(vm => vm.DismissButtonTitle);
+        set.Bind(IconImageView).For(v => v.Image).To(vm => vm.ImageSource).WithConversion(StringToUIImageValueConverter.Instance);
+        if (!Constant.HasNewOrder)
+            set.Bind(DiscriptionLabel).For(v => v.Text).To(vm => vm.DescriptionText);
+        set.Apply();
     }
 
     #region Designer

@@ -177,6 +177,14 @@ namespace Ralmevik.iOS.Views.Cells
             // reads a populated DataContext.
             set.Apply();
 
+            // The two radios show the chosen way (ship or pick up); a tap on either switches.
+            var choice = this.CreateBindingSet<FulfilmentOptionsTableViewCell, FulfilmentOptionsCellViewModel>();
+            choice.Bind(ShipRadioImageView).For(v => v.Image).To(vm => vm.IsShipToHome).WithConversion<Ralmevik.Core.MvxConverters.SelectRadioButtonValueConverter>();
+            choice.Bind(PickupRadioImageView).For(v => v.Image).To(vm => vm.IsPickup).WithConversion<Ralmevik.Core.MvxConverters.SelectRadioButtonValueConverter>();
+            choice.Bind(ShipRadioImageView).For(v => v.BindTap()).To(vm => vm.ToggleShipCommand);
+            choice.Bind(PickupRadioImageView).For(v => v.BindTap()).To(vm => vm.ToggleShipCommand);
+            choice.Apply();
+
             // A tap anywhere picks the item under the collection view's centre, not the item under
             // the finger, treating the view as a centred picker. Note that Center is in the
             // superview's coordinates, while IndexPathForItemAtPoint expects the collection view's
@@ -279,8 +287,7 @@ namespace Ralmevik.iOS.Views.Cells
         UILabel ZipCodeLabel { get; set; }
 
         /// <summary>
-        /// Disposes and clears every fulfilment outlet, the radio image views included, even though
-        /// none of them are bound here.
+        /// Disposes and clears every fulfilment outlet, the radio image views included.
         /// </summary>
         void ReleaseDesignerOutlets()
         {

@@ -16,9 +16,10 @@ namespace Ralmevik.iOS.Views.Cells
 		protected override void ApplyBindings()
 		{
 			var set = this.CreateBindingSet<QuantityOptionTableViewCell, QuantityOptionCellViewModel>();
-			set.Bind(Title).To(vm => vm.Quantity);
-			// The "BackgroundColor" converter turns IsSelected into the row's background color.
-			set.Bind(CellRoot).To(vm => vm.BackgroundColor).WithConversion("BackgroundColor");
+			set.Bind(Title).To(vm => vm.Title);
+			// The selected quantity is drawn inverted (its text and background colours).
+			set.Bind(Title).For(v => v.TextColor).To(vm => vm.TextColor).WithConversion<MvxNativeColorValueConverter>();
+			set.Bind(CellRoot).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion<MvxNativeColorValueConverter>();
 
 			set.Apply();
 		}

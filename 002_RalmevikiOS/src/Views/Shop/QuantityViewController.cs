@@ -26,7 +26,7 @@ namespace Ralmevik.iOS.Views.Shop
             }
 
             // The quantities fill the table; picking one, or cancelling, closes the dialog.
-            var source = new MvxSimpleTableViewSource(Table, typeof(QuantityOptionTableViewCell), nameof(QuantityOptionTableViewCell));
+            var source = new MvxSimpleTableViewSource(Table, nameof(QuantityOptionTableViewCell), nameof(QuantityOptionTableViewCell));
             Table.Source = source;
             var set = this.CreateBindingSet<QuantityViewController, QuantityViewModel>();
             set.Bind(source).For(s => s.ItemsSource).To(vm => vm.ListItems);

@@ -48,6 +48,11 @@ namespace Ralmevik.Core.ViewModels.Cells
                 nameof(ShouldHideShipToHomeContainer), nameof(ShipToHomeNotAvailableText),
                 nameof(ShouldHideShipToHomeNotAvailableContainer), nameof(ShouldHideShipToHomeDeliveryInfo)
             },
+            [nameof(PickUpDetailsText)] = new[]
+            {
+                nameof(StoreLocation), nameof(ShouldHidePickUpTodayContainer), nameof(PickupTodayText), nameof(BOPISNotAvailableText)
+            },
+            [nameof(ChangeStoreText)] = new[] { nameof(ChangeLocationText) },
         };
 
         public override async Task RaisePropertyChanged(PropertyChangedEventArgs changedArgs)

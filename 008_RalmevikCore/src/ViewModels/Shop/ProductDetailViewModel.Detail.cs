@@ -75,7 +75,9 @@ namespace Ralmevik.Core.ViewModels.Shop
 
         public IMvxAsyncCommand AddItemToCart => AddToCartCommand;
 
-        public bool ItemNotOnPreOrder => AddToCartEnabled;
+        // The button stays on show while the product can't be added, its title telling why; only a
+        // pre-order product has none.
+        public bool ItemNotOnPreOrder => _currentProduct?.Inventory?.Preorderable != true;
 
         public IMvxInteraction<ExpandCellArgs> ExpandAnimation => ExpandCellAnimation;
 
@@ -101,13 +103,13 @@ namespace Ralmevik.Core.ViewModels.Shop
             [nameof(Price)] = new[] { nameof(ActualPrice), nameof(PreviousPrice) },
             [nameof(ShowPrice)] = new[] { nameof(ActualPrice) },
             [nameof(AddToCartText)] = new[] { nameof(ButtonTitle) },
-            [nameof(AddToCartEnabled)] = new[] { nameof(ItemNotOnPreOrder) },
             [nameof(ListItems)] = new[]
             {
                 nameof(ProductDescriptionTitle), nameof(ProductDescription), nameof(ProductAttributes), nameof(ProductQuantity),
                 nameof(ProductInventoryInfo), nameof(ProductDisclaimers), nameof(ProductSpecification), nameof(ProductReviews),
                 nameof(ProductImageDescriptions), nameof(ProductImageDescriptions2), nameof(ProductTextDescriptions), nameof(ProductBullets),
-                nameof(AccessoryHeaderText), nameof(Accessories), nameof(ProductDownloadableLinks), nameof(ProductWarranty), nameof(ProductManual)
+                nameof(AccessoryHeaderText), nameof(Accessories), nameof(ProductDownloadableLinks), nameof(ProductWarranty), nameof(ProductManual),
+                nameof(ItemNotOnPreOrder)
             },
         };
 

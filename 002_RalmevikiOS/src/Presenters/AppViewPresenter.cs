@@ -66,7 +66,9 @@ public class AppViewPresenter : MvxIosViewPresenter
             return false;
         var first = ModalViewControllers[0];
         ModalViewControllers.Clear();
-        await first.DismissViewControllerAsync(true);
+        // Dismissed by what presented it, which takes every modal above it too (the modal itself
+        // would dismiss only what it presents).
+        await (first.PresentingViewController ?? first).DismissViewControllerAsync(true);
         return true;
     }
 

@@ -10,8 +10,8 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 13: the cart lists what was added, with its subtotal, and removing the last item
-    /// leaves the empty cart, which can no longer check out.
+    /// Job 13: the cart lists what was added, with its subtotal, a changed quantity reaches the
+    /// basket, and removing the last item leaves the empty cart, which can no longer check out.
     /// </summary>
     [Collection("Backend")]
     public class CheckoutCartJobTests
@@ -38,6 +38,27 @@ namespace Ralmevik.Tests.Core
             Assert.False(cart.CanCheckOut);
             Assert.False(cart.CheckoutCommand.CanExecute(null));
             Assert.Equal(Strings.ZeroSubtotal, cart.Subtotal);
+        }
+
+        [Fact]
+        public async Task A_quantity_picked_while_the_basket_reloads_reaches_the_basket()
+        {
+            var app = CoreApp.Start();
+            await app.SignedInCustomerAsync("quantity");
+            var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1102" });
+            await detail.AddToCartCommand.ExecuteAsync();
+            var cart = await app.ShowAsync<CartViewModel>();
+            await CoreApp.WaitUntilAsync(() => cart.CanCheckOut && !cart.IsBusy);
+
+            // Closing the picker makes the cart appear again, which clears its cached basket.
+            var change = cart.ListItems.OfType<CartProductCellViewModel>().Single().ChangeQuantityCommand.ExecuteAsync();
+            var picker = await app.TopAsync<QuantityViewModel>();
+            picker.ItemSelectedCommand.Execute(picker.ListItems.OfType<QuantityOptionCellViewModel>().Single(o => o.Quantity == 3));
+            await change;
+            await CoreApp.WaitUntilAsync(() => !cart.IsBusy && cart.SubtotalTitle.Contains("(3 "));
+
+            Assert.StartsWith(Strings.CartSubtotal + " (3 ", cart.SubtotalTitle);
+            Assert.Empty(app.Dialogs.Shown);
         }
     }
 }

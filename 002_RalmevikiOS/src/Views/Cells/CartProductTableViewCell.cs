@@ -91,6 +91,11 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(SelectedStorePickupImage).For(v => v.Image).To(vm => vm.StorePickupSelectedImage).WithConversion(new ImageNameToUIImageConverter());
             set.Bind(Change).For(v => v.BindTitle()).To(vm => vm.ChangeButtonTitle);
             set.Bind(Change).To(vm => vm.ChangeStoreCommand);
+            // The product's image and name open its details; the cart row has no add-to-cart.
+            set.Bind(ProductItemButton).To(vm => vm.ViewProductDetailCommand);
+            set.Bind(bName).To(vm => vm.ViewProductDetailCommand);
+            set.Bind(AddToCartContainer).For(v => v.BindVisible()).To(vm => vm.IsAddToCartVisible);
+            set.Bind(AddToCartButton).For(v => v.BindVisible()).To(vm => vm.IsAddToCartVisible);
             set.Apply();
         }
         /// <summary>

@@ -83,7 +83,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
         /// </summary>
         private Basket _initialBasket;
         /// <summary>
-        /// Set while the store picker is open, so that coming back to this view does not start a
+        /// Set while the store or quantity picker is open, so that coming back to this view does not start a
         /// second reload alongside the one the picker flow runs.
         /// </summary>
         private bool _skipViewAppearingReload;
@@ -352,11 +352,21 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 maxQuantity = (int)item.Product.Inventory.Ats;
             }
 
+            _skipViewAppearingReload = true;
+
+            // Captured before the picker opens, because ViewAppearing clears the cached basket
+            // when it closes.
+            var basketId = _checkoutState.State.Basket.BasketId;
             var quantity = await NavigationService.Navigate<QuantityViewModel, Tuple<decimal, int>, decimal>(new Tuple<decimal, int>(item.ProductItem.Quantity, maxQuantity));
             // A result of 0 is treated as cancel. Removing an item goes through
             // RemoveItemFromBasketAsync instead.
             if (quantity == 0)
+            {
+                _skipViewAppearingReload = false;
+                _checkoutState.State.Basket = null;
+                await ReloadDataAsync();
                 return;
+            }
 
             // The new quantity is written to the local item before the server call, so it stays
             // changed locally even if the call fails.
@@ -364,9 +374,11 @@ namespace Ralmevik.Core.ViewModels.Checkout
 
             await GetFromApi(async () =>
             {
-                _checkoutState.State.Basket = await BasketService.UpdateItemInBasketAsync(_checkoutState.State.Basket.BasketId, item.ProductItem, null);
+                _checkoutState.State.Basket = await BasketService.UpdateItemInBasketAsync(basketId, item.ProductItem, null);
                 await ReloadDataAsync();
             }, true, onUnauthorized: HandleUnauthorized);
+
+            _skipViewAppearingReload = false;
         }
 
         private async Task<bool> HandleUnauthorized(UnauthorizedException arg)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -43,9 +44,18 @@ namespace Ralmevik.Tests.Core
 
             var account = await app.ShowAsync<ManageMyAccountViewModel>();
             app.Dialogs.Confirm = message => message == Strings.Are_you_sure_you_want_to_sign_out_;
+            // The busy state ends before the screen closes, while its view still hears it.
+            var busyAfterClose = new List<bool>();
+            account.PropertyChanged += (_, e) =>
+            {
+                if (e.PropertyName == nameof(account.IsBusy) && !app.Presenter.Stack.Contains(account))
+                    busyAfterClose.Add(account.IsBusy);
+            };
             await account.LogoutCommand.ExecuteAsync();
 
             Assert.DoesNotContain(account, app.Presenter.Stack);
+            Assert.Empty(busyAfterClose);
+            Assert.False(account.IsBusy);
             Assert.False(app.Session.HasSession);
             Assert.False(Settings.IsStaySignedIn);
             Assert.Null(await app.Resolve<IStoreUserCredentialsService>().GetStoredRalmevikCredentialsAsync());

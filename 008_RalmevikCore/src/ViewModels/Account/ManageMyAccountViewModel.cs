@@ -158,7 +158,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
         /// <summary>
         /// Returns without any network call if the user declines. On confirm, logout runs first,
-        /// then the event is tracked and the screen closes.
+        /// then the event is tracked and, the busy state over, the screen closes.
         /// </summary>
         private async Task DoLogoutAsync()
         {
@@ -171,12 +171,16 @@ namespace Ralmevik.Core.ViewModels.Account
                 return;
             }
 
+            var loggedOut = false;
             await GetFromApi(async () =>
             {
                 await AuthenticationService.LogoutAsync();
                 TrackEvent("Click", AnalyticsHelper.LogoutEvent);
-                await NavigationService.Close(this);
+                loggedOut = true;
             });
+            // Closed once the busy state has ended: a closed screen's view no longer hears it.
+            if (loggedOut)
+                await NavigationService.Close(this);
         }
 
         /// <summary>

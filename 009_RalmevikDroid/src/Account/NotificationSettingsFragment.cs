@@ -9,12 +9,14 @@ using Ralmevik.Droid.ViewModels;
 namespace Ralmevik.Droid.Account
 {
     /// <summary>
-    /// Notification settings screen in the modal activity with its own layout.
+    /// Notification settings screen in the modal activity with its own layout; on the back stack,
+    /// so back returns to the screen that opened it.
     /// </summary>
     [Register(nameof(NotificationSettingsFragment))]
     [MvxFragmentPresentation(
         ActivityHostViewModelType = typeof(ModalViewModel),
-        FragmentContentId = Resource.Id.content_frame
+        FragmentContentId = Resource.Id.content_frame,
+        AddToBackStack = true
     )]
     public class NotificationSettingsFragment : BaseRecyclerViewFragment<NotificationSettingsViewModel>
     {

@@ -126,6 +126,35 @@ namespace MvvmCross.Platforms.Android.Binding.Target
             => target.Visibility = value != _inverted ? ViewStates.Visible : ViewStates.Gone;
     }
 
+    /// <summary>"FocusReceived": runs the bound command when the view takes focus, not when it loses it.</summary>
+    public class MvxViewFocusReceivedTargetBinding : MvxAndroidTargetBinding<View, ICommand>
+    {
+        private ICommand _command;
+
+        public MvxViewFocusReceivedTargetBinding(View target)
+            : base(target)
+        {
+            target.FocusChange += OnFocusChange;
+        }
+
+        public override MvxBindingMode DefaultMode => MvxBindingMode.OneWay;
+
+        protected override void SetValueImpl(View target, ICommand value) => _command = value;
+
+        private void OnFocusChange(object sender, View.FocusChangeEventArgs e)
+        {
+            if (e.HasFocus && _command?.CanExecute(null) == true)
+                _command.Execute(null);
+        }
+
+        protected override void Dispose(bool isDisposing)
+        {
+            if (isDisposing && Target != null)
+                Target.FocusChange -= OnFocusChange;
+            base.Dispose(isDisposing);
+        }
+    }
+
     /// <summary>A view's background colour.</summary>
     public class MvxViewBackgroundColorTargetBinding : MvxAndroidTargetBinding<View, Color>
     {
@@ -259,6 +288,7 @@ namespace MvvmCross.Platforms.Android.Binding
             registry.RegisterCustomBindingFactory<CompoundButton>("Checked", view => new MvxCompoundButtonCheckedTargetBinding(view));
             registry.RegisterCustomBindingFactory<View>("Visible", view => new MvxViewVisibleTargetBinding(view));
             registry.RegisterCustomBindingFactory<View>("Hidden", view => new MvxViewVisibleTargetBinding(view, true));
+            registry.RegisterCustomBindingFactory<View>("FocusReceived", view => new MvxViewFocusReceivedTargetBinding(view));
             registry.RegisterCustomBindingFactory<View>("BackgroundColor", view => new MvxViewBackgroundColorTargetBinding(view));
             registry.RegisterCustomBindingFactory<TextView>("TextColor", view => new MvxTextViewTextColorTargetBinding(view));
             registry.RegisterCustomBindingFactory<ImageView>("DrawableName", view => new MvxImageViewDrawableTargetBinding(view, true));

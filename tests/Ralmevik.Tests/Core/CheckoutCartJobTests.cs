@@ -28,6 +28,8 @@ namespace Ralmevik.Tests.Core
             await CoreApp.WaitUntilAsync(() => cart.CanCheckOut && !cart.IsBusy);
             var row = cart.ListItems.OfType<CartProductCellViewModel>().Single();
             Assert.Equal("1102", row.ProductItem.ProductId);
+            // The basket's decimal quantity reads as the row shows it: "1", not "1.0".
+            Assert.Equal("1", row.Quantity);
             Assert.StartsWith(Strings.CartSubtotal + " (1 ", cart.SubtotalTitle);
             Assert.True(cart.CheckoutCommand.CanExecute(null));
 

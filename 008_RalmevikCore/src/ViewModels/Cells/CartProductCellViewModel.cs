@@ -211,7 +211,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             ShipToAddress = shipToAddress;
 
-            Quantity = item.Quantity.ToString();
+            Quantity = item.Quantity.ToString("0.##");
             ProductItem = item;
 
             // A missing delivery method counts as ship to address.

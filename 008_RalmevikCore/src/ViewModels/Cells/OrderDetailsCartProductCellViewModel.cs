@@ -129,7 +129,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             // With no brand the bare name is shown, otherwise "Brand - Name".
             Name = string.IsNullOrEmpty(product.Brand) ? product.Name : $"{product.Brand} - {product.Name}";
             Price = $"${product.Price:F}";
-            Quantity = item.Quantity.ToString();
+            Quantity = item.Quantity.ToString("0.##");
             ProductItem = item;
             CanShowProductDetail = false;
             // The detail label shows only for the two store pickup methods.

@@ -189,6 +189,16 @@ namespace Ralmevik.Droid.Presenter
 
                     return Task.FromResult(true);
                 }
+                // A tab's pages stack in its container's one frame, where CurrentlyVisibleFragment
+                // and the title look for the top page; the shared attribute keeps its own frame.
+                if (fragment is TabRootContainerFragment)
+                {
+                    var contentId = attribute.FragmentContentId;
+                    attribute.FragmentContentId = Resource.Id.childFragmentContainer;
+                    var shown = base.ShowFragment(view, attribute, request);
+                    attribute.FragmentContentId = contentId;
+                    return shown;
+                }
             }
             return base.ShowFragment(view, attribute, request);
         }

@@ -13,8 +13,8 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 14 and 15: a signed-in customer checks out the cart (shipping address, card, place
-    /// order), and the order then shows in the order history.
+    /// Jobs 14 and 15: a signed-in customer checks out the cart (shipping address, card, shipping
+    /// method, place order), and the order then shows in the order and perks histories.
     /// </summary>
     [Collection("Backend")]
     public class CheckoutJobTests
@@ -57,19 +57,35 @@ namespace Ralmevik.Tests.Core
 
             var summary = await app.TopAsync<OrderSummaryViewModel>();
             await CoreApp.WaitUntilAsync(() => summary.ListItems?.Any() == true && !summary.IsBusy);
+            // Express chosen on the shipping methods row is what the totals charge.
+            var methods = summary.ListItems.OfType<ShippingMethodsCellViewModel>().Single();
+            var express = methods.ListItems.OfType<ShippingMethodCellViewModel>().Single(m => m.Title == "Express Shipping");
+            await methods.ItemSelectedCommand.ExecuteAsync(express);
+            await CoreApp.WaitUntilAsync(() => summary.ListItems.OfType<OrderSummaryTotalCellViewModel>().SingleOrDefault()?.Shipping == express.Price && !summary.IsBusy);
+            Assert.Equal(express.Price, summary.ListItems.OfType<OrderSummaryTotalCellViewModel>().Single().Shipping);
             // The card's security code is typed on the summary.
             summary.ListItems.OfType<OrderSummaryPaymentMethodCellViewModel>().Single().SecurityCode = "123";
             var grandTotal = summary.GrandTotal;
             await summary.PlaceOrderButtonCommand.ExecuteAsync();
             Assert.True(app.Presenter.Top is OrderConfirmationViewModel, app.Presenter.Top?.GetType().Name + ": " + string.Join("; ", app.Dialogs.Shown));
-            await app.TopAsync<OrderConfirmationViewModel>();
+            var confirmation = await app.TopAsync<OrderConfirmationViewModel>();
 
             var history = await app.ShowAsync<TransactionListViewModel>();
             await CoreApp.WaitUntilAsync(() => history.ListItems?.OfType<TransactionCellViewModel>().Any() == true && !history.IsBusy);
             var order = history.ListItems.OfType<TransactionCellViewModel>().Single();
+            Assert.Equal(Strings.OrderNumber + " " + order.TransactionId, confirmation.ViewTitle);
+            Assert.Equal(1, order.ItemCount);
+            Assert.False(string.IsNullOrEmpty(order.TransactionStatus));
             // The paid total (item, shipping and tax) the summary showed.
             Assert.StartsWith("$" + order.TransactionItemTotal, grandTotal);
             Assert.NotEqual("$24.99", grandTotal.Substring(0, 6));
+
+            // The order's points show in the perks history, whose detail names the order.
+            var perks = await app.ShowAsync<PerksTransactionHistoryListViewModel>();
+            await CoreApp.WaitUntilAsync(() => perks.ListItems?.OfType<PerksTransactionCellViewModel>().Any() == true && !perks.IsBusy);
+            await perks.ListItems.OfType<PerksTransactionCellViewModel>().First().OnCellSelected();
+            var perkDetail = await app.TopAsync<PerkTransactionDetailListViewModel>();
+            Assert.Equal(order.TransactionId, perkDetail.ListItems.OfType<PerkTransactionDetailCellViewModel>().Single().OrderNumberValue);
         }
     }
 }

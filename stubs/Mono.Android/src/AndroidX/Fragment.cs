@@ -391,6 +391,8 @@ namespace AndroidX.Fragment.App
         {
             _activity = activity;
             ParentFragment = parent;
+            // A child manager made after its parent moved up starts at the parent's state.
+            _hostState = parent?.State ?? 0;
         }
 
         internal Fragment ParentFragment { get; }
@@ -414,7 +416,9 @@ namespace AndroidX.Fragment.App
             => _added.LastOrDefault(f => !f.Removing && f.ContainerId == id && id != 0)
                ?? _added.LastOrDefault(f => !f.Removing && f.View != null && f.View.Id == id);
 
-        public Fragment FindFragmentByTag(string tag) => tag == null ? null : _added.LastOrDefault(f => !f.Removing && f.Tag == tag);
+        /// <summary>An added fragment with the tag, else one the back stack keeps, as on the platform.</summary>
+        public Fragment FindFragmentByTag(string tag) => tag == null ? null
+            : _added.LastOrDefault(f => !f.Removing && f.Tag == tag) ?? _added.LastOrDefault(f => f.Tag == tag);
 
         internal ViewGroup FindContainer(int containerId)
         {

@@ -11,3 +11,4 @@ using Ralmevik.Core.Tools.Constants;
 [assembly: MvxNavigation(typeof(ProductsRoutingFacade), NavigationUrls.PRODUCT_BRAND)]
 [assembly: MvxNavigation(typeof(ProductsRoutingFacade), NavigationUrls.PRODUCT_CATEGORY)]
 [assembly: MvxNavigation(typeof(AccublueWaterTestRoutingFacade), NavigationUrls.ACCUBLU_WATER_TEST)]
+[assembly: MvxNavigation(typeof(AccublueWaterTestRoutingFacade), NavigationUrls.TEST_WATER)]

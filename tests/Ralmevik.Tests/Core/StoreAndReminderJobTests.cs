@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using MvvmCross.Commands;
 using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Tools.Helpers;
+using Ralmevik.Core.ViewModels.Account;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.MyPool;
 using Ralmevik.Core.ViewModels.StoreLocator;
@@ -28,6 +29,9 @@ namespace Ralmevik.Tests.Core
             await CoreApp.WaitUntilAsync(() => locator.ListItems?.OfType<StoreCellViewModel>().Any() == true && !locator.IsBusy);
             var nearest = locator.ListItems.OfType<StoreCellViewModel>().First();
             Assert.Equal("S101", nearest.Store.Id);
+            // The label's number is miles, as it says.
+            var here = locator.CurrentLocation;
+            Assert.Equal(GeolocationHelpers.Distance(here.Latitude, here.Longitude, nearest.Latitude, nearest.Longitude, GeolocationHelpers.Unit.Miles).ToString("F1") + " mi.", nearest.DistanceInMiles);
 
             await nearest.OnCellSelected();
             var detail = await app.TopAsync<StoreDetailViewModel>();
@@ -39,6 +43,14 @@ namespace Ralmevik.Tests.Core
             Assert.Equal("S101", app.Session.Session.Customer.CDefaultPickupStore);
             var customer = await app.Resolve<Ralmevik.SAL.Salesforce.ISalesforceApi>().CustomerClient.GetCustomerAsync(app.Session.Session.CustomerId);
             Assert.Equal("S101", customer.CDefaultPickupStore);
+
+            // Remove My Store clears it on the customer.
+            app.Dialogs.Confirm = message => true;
+            var account = await app.ShowAsync<ManageMyAccountViewModel>();
+            await CoreApp.WaitUntilAsync(() => account.ListItems?.OfType<TextRightArrowCellViewModel>().Any() == true && !account.IsBusy);
+            await account.ListItems.OfType<TextRightArrowCellViewModel>().Single(c => c.ItemText == Ralmevik.Core.Tools.Strings.Remove_My_Store).OnCellSelected();
+            customer = await app.Resolve<Ralmevik.SAL.Salesforce.ISalesforceApi>().CustomerClient.GetCustomerAsync(app.Session.Session.CustomerId);
+            Assert.True(string.IsNullOrEmpty(customer.CDefaultPickupStore), customer.CDefaultPickupStore);
         }
 
         [Fact]
@@ -63,6 +75,13 @@ namespace Ralmevik.Tests.Core
             var kept = again.ListItems.OfType<ReminderNotificationSettingsCellViewModel>().Single(c => c.ReminderType == type);
             Assert.True(kept.Enabled);
             Assert.Equal(Ralmevik.Core.Tools.Enums.ReminderFrequency.Every2Weeks, kept.Frequency);
+
+            // A water-test reminder opens the app on lesl://testwater: a customer without a pool
+            // profile starts by creating one.
+            var main = await app.ShowAsync<Ralmevik.Core.ViewModels.MainViewModel>();
+            Settings.DeepLinkUrl = Ralmevik.Core.Tools.Constants.NavigationUrls.TEST_WATER;
+            await main.OpenDeepLinkCommand.ExecuteAsync();
+            await app.TopAsync<Ralmevik.Core.ViewModels.WaterTesting.SpinLiteCreatePoolProfileViewModel>();
         }
     }
 }

@@ -239,7 +239,7 @@ namespace Ralmevik.Core.ViewModels.Account
                     if (SessionProvider.IsUserLoggedIn)
                     {
                         var customer = SessionProvider.Session.Customer;
-                        customer.CDefaultPickupStore = null;
+                        customer.CDefaultPickupStore = string.Empty;
                         customer = await CustomerService.UpdateCustomerAsync(customer);
                         await SessionProvider.UpdateSessionCustomer(customer);
                     }

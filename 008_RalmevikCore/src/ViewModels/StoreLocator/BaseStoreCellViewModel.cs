@@ -127,14 +127,12 @@ namespace Ralmevik.Core.ViewModels.StoreLocator
             }
             else
             {
-                // The distance is computed in kilometres, but the label below appends " mi." to
-                // that same number.
                 Distance = GeolocationHelpers.Distance(
                     currentLocation.Latitude,
                     currentLocation.Longitude,
                     storeListing.Latitude,
                     storeListing.Longitude,
-                    GeolocationHelpers.Unit.Kilometers);
+                    GeolocationHelpers.Unit.Miles);
 
                 // One decimal place, for example 3.456 becomes "3.5 mi.".
                 DistanceInMiles = Distance.ToString("F1") + " mi.";

@@ -66,8 +66,8 @@ public class AppViewPresenter : MvxIosViewPresenter
             return false;
         var first = ModalViewControllers[0];
         ModalViewControllers.Clear();
-        // Asked of the first modal itself, a dismissal would close only what it presents; its
-        // presenter closes it together with every modal above it.
+        // Dismissed by what presented it, which takes every modal above it too (the modal itself
+        // would dismiss only what it presents).
         await (first.PresentingViewController ?? first).DismissViewControllerAsync(true);
         return true;
     }

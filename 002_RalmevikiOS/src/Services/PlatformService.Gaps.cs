@@ -58,10 +58,10 @@ namespace Ralmevik.iOS.Services
         /// <summary>The device stand-in has no App Store to rate the app in.</summary>
         public Task PromptReviewAppAsync() => Task.CompletedTask;
 
-        /// <summary>A local notification with the reminder's title, due on its next trigger date.</summary>
+        /// <summary>A local notification with the reminder's title, due on its first date from now (as on Android).</summary>
         public Task ScheduleReminder(MaintenanceReminder reminder)
         {
-            var due = reminder.NextTriggerDate;
+            var due = Ralmevik.Core.Tools.Helpers.MaintenanceReminderHelpers.GetFirstReminderDate(reminder);
             var content = new UNMutableNotificationContent
             {
                 Title = reminder.Title ?? string.Empty,

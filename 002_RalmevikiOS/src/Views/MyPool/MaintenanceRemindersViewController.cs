@@ -71,6 +71,11 @@ namespace Ralmevik.iOS.Views.MyPool
 			base.ViewDidLoad();
 			Title = _preferenceKit.GetValue("CreatePoolMaintenanceReminders");
 
+			// The base list controller makes the table the whole view, so the button that sets the
+			// reminders is shown below the rows, as the table's footer.
+			ButtonContainer.AddSubview(SetRemindersButton);
+			TableView.TableFooterView = ButtonContainer;
+
 			UIImageView logo = new UIImageView(UIImage.FromBundle("logo"))
 			{
 				Frame = new CoreGraphics.CGRect(0, 0, 60, 40),

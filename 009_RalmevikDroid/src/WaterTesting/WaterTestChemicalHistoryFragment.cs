@@ -17,10 +17,10 @@ namespace Ralmevik.Droid.WaterTesting
     /// </summary>
     [Register(nameof(WaterTestChemicalHistoryFragment))]
     [MvxFragmentPresentation(
-        FragmentContentId = Resource.Id.main_content,
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = true
     )]
-    public class WaterTestChemicalHistoryFragment : BaseFragment<WaterTestHistoryViewModel>
+    public class WaterTestChemicalHistoryFragment : BaseFragment<WaterTestChemicalHistoryViewModel>
     {
         protected override int FragmentId => Resource.Layout.fragment_water_test_report_html_view;
     }

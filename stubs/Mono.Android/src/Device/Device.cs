@@ -132,6 +132,16 @@ namespace Android.App
                 {
                     if (_dirty)
                     {
+                        // What is shown is drawn first, as a device draws before it is seen; what
+                        // drawing invalidates is already on this frame.
+                        try
+                        {
+                            Screen.DrawShown();
+                        }
+                        catch (Exception e)
+                        {
+                            Crash(e);
+                        }
                         _dirty = false;
                         Screen.PrintIfChanged();
                     }

@@ -106,6 +106,19 @@ namespace Android.App
             }
         }
 
+        /// <summary>Draws the shown views (the top activity's and the open dialogs'), so views
+        /// that set themselves up while drawing show it.</summary>
+        internal static void DrawShown()
+        {
+            var top = Device.TopActivity;
+            if (InBackground || top == null)
+                return;
+            var canvas = new Android.Graphics.Canvas();
+            var roots = new[] { top.Window.DecorView }.Concat(Device.Dialogs.Select(d => d.Window.DecorView));
+            foreach (var view in roots.SelectMany(Visible).ToList())
+                view.Draw(canvas);
+        }
+
         /// <summary>Carries out one input line on the main loop.</summary>
         public static void Execute(string line)
         {

@@ -103,6 +103,12 @@ namespace Ralmevik.Tests.Core
             var cards = history.ListItems.OfType<WaterTestCardCellViewModel>().ToList();
             Assert.Equal(3, cards.Count);
             Assert.All(cards, c => Assert.Contains("Spa", c.PoolNameTitle));
+
+            // The reported-problems card opens its history; a month with no test shows it empty.
+            await cards.Last().OnCellSelected();
+            var problems = await app.TopAsync<WaterTestVisibleProblemsHistoryViewModel>();
+            await problems.DateChangedCommand.ExecuteAsync(DateTime.Today.AddMonths(-2));
+            Assert.Single(problems.ListItems.OfType<WaterTestCardCellViewModel>());
         }
 
         [Fact]

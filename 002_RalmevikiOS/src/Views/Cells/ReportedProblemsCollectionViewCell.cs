@@ -1,6 +1,7 @@
 using System;
 
 using Foundation;
+using MvvmCross.Binding.BindingContext;
 using Ralmevik.iOS.Views.Base;
 using UIKit;
 
@@ -32,6 +33,10 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<ReportedProblemsCollectionViewCell, Ralmevik.Core.ViewModels.Cells.ReportedProblemsCellViewModel>();
+            set.Bind(this).For(nameof(ProblemString)).To(vm => vm.Problems);
+            set.Bind(Date).To(vm => vm.Date);
+            set.Apply();
         }
 
         /// <summary>

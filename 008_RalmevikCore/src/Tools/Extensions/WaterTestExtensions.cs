@@ -531,7 +531,8 @@ namespace Ralmevik.Core.Tools.Extensions
                 if (test.IsNumericTest())
                     continue;
 
-                foreach (var value in test.WaterTestValues)
+                // A blank test (no history yet) has no values, as in ToWaterTestGraphViewModel.
+                foreach (var value in test.WaterTestValues ?? new List<WaterTestValue>())
                 {
                     if (value.LocalTime.Month != date.Month)
                         continue;

@@ -11,6 +11,9 @@ using ZXing.Common;
 using ZXing.QrCode;
 using Ralmevik.iOS.RewardAndDeal.CollectionView.CollectionViewSources;
 using System.Collections.Generic;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using MvvmCross.Plugin.Color.Platforms.Ios;
 
 namespace Ralmevik.iOS.RewardAndDeal
 {
@@ -27,9 +30,12 @@ namespace Ralmevik.iOS.RewardAndDeal
         public override UICollectionView CollectionView => MyCollectionView;
 
         /// <summary>
-        /// Returns an empty list, so the base class gets no cell mappings from here.
+        /// Each page is a reward's or deal's barcode card.
         /// </summary>
-        public override IEnumerable<ICellMapping> ViewModelMappings => new List<ICellMapping>();
+        public override IEnumerable<ICellMapping> ViewModelMappings => new List<ICellMapping>
+        {
+            new CollectionCellMapping<Views.Cells.RewardBarcodeDetailCollectionViewCell, Core.ViewModels.Cells.RewardBarcodeDetailCellViewModel>()
+        };
 
         [Outlet]
         UIImageView IconImageView { get; set; }
@@ -50,11 +56,19 @@ namespace Ralmevik.iOS.RewardAndDeal
         UIView StripImageView { get; set; }
 
         /// <summary>
-        /// Adds no bindings of its own beyond the base class's.
+        /// The mode's icon, strip colour and "n of m" label, and the two slide buttons.
         /// </summary>
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
+
+            var set = this.CreateBindingSet<BarcodeDetailViewController, BarcodeDetailViewModel>();
+            set.Bind(IconImageView).For(v => v.Image).To(vm => vm.ImagePath).WithConversion<Views.Cells.StringToImageConvertor>();
+            set.Bind(StripImageView).For(v => v.BackgroundColor).To(vm => vm.StripColor).WithConversion<MvxNativeColorValueConverter>();
+            set.Bind(PadingLabel).To(vm => vm.PagingLabel);
+            set.Bind(SlideBackButton).To(vm => vm.PrevCommand);
+            set.Bind(SlideForwardButton).To(vm => vm.NextCommand);
+            set.Apply();
         }
 
         /// <summary>

@@ -26,8 +26,8 @@ public class CheckBalanceViewController : BaseListViewController<CheckBalanceVie
     /// </summary>
     public override IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
     {
-        new CellMapping<HeaderCell, HeaderCellModel>(),
-        new CellMapping<FormCell, FormCellModel>()
+        new CellMapping<Ralmevik.Core.ViewModels.Cells.EntryCellViewModel, Ralmevik.iOS.Views.Cells.EntryTableViewCell>(),
+        new CellMapping<Ralmevik.Core.ViewModels.Cells.PasswordEntryCellViewModel, Ralmevik.iOS.Views.Cells.PasswordEntryTableViewCell>()
     };
 
     public override void LoadView()
@@ -52,6 +52,8 @@ public class CheckBalanceViewController : BaseListViewController<CheckBalanceVie
         // Visibility follows FormFields through KeyboardVisibilityConverter, which is given
         // "Submit" as its parameter.
         set.Bind(_anchorButton).For(v => v.BindVisible()).To(vm => vm.ListItems).WithConversion<KeyboardVisibilityConverter>("Submit");
+        set.Bind(_anchorButton).For(v => v.BindTitle()).To(vm => vm.AnchorButtonTitle);
+        set.Bind(_anchorButton).To(vm => vm.AnchorButtonCommand);
 
         set.Apply();
     }

@@ -7,11 +7,6 @@ namespace Ralmevik.iOS.Views.Account
     }
 
     /// <summary>A cell view model PerksTabViewController maps a cell to; it holds nothing the screen reads.</summary>
-    public class MyPerksSummaryCellViewModel : Ralmevik.Core.ViewModels.Cells.BaseCellViewModel
-    {
-    }
-
-    /// <summary>A cell view model PerksTabViewController maps a cell to; it holds nothing the screen reads.</summary>
     public class MyPerksPersonalizedCellViewModel : Ralmevik.Core.ViewModels.Cells.BaseCellViewModel
     {
     }
@@ -35,19 +30,6 @@ namespace Ralmevik.iOS.Views.Account
         }
 
         public ManageMyAccountHeaderTableViewCell(System.IntPtr handle) : base(handle)
-        {
-        }
-    }
-
-    /// <summary>The cell PerksTabViewController names for its rows; it binds nothing.</summary>
-    [Foundation.Register(nameof(MyPerksSummaryTableViewCell))]
-    public class MyPerksSummaryTableViewCell : Ralmevik.iOS.View.Base.BaseTableViewCell
-    {
-        public MyPerksSummaryTableViewCell()
-        {
-        }
-
-        public MyPerksSummaryTableViewCell(System.IntPtr handle) : base(handle)
         {
         }
     }

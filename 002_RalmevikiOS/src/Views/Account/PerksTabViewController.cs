@@ -38,7 +38,7 @@ namespace Ralmevik.iOS.Views.Account
             get
             {
                 yield return new CellMapping<ManageMyAccountHeaderCellViewModel>(CoreConstants.CellKeys.ManageMyAccountHeaderCell, UINib.FromName(nameof(ManageMyAccountHeaderTableViewCell), NSBundle.MainBundle));
-                yield return new CellMapping<MyPerksSummaryCellViewModel>(CoreConstants.CellKeys.MyPerksSummaryCell, UINib.FromName(nameof(MyPerksSummaryTableViewCell), NSBundle.MainBundle));
+                yield return new CellMapping<Ralmevik.Core.ViewModels.Cells.PerksCellViewModel>(CoreConstants.CellKeys.MyPerksSummaryCell, UINib.FromName(nameof(Ralmevik.iOS.Views.Cells.PerksTableViewCell), NSBundle.MainBundle));
                 yield return new CellMapping<MyPerksPersonalizedCellViewModel>(CoreConstants.CellKeys.MyPertsPersonalizedCell, UINib.FromName(nameof(MyPerksPersonalizedTableViewCell), NSBundle.MainBundle));
                 yield return new CellMapping<MyPerksEarnHowToCellViewModel>(CoreConstants.CellKeys.MyPerksEarnHowToCell, UINib.FromName(nameof(MyPerksEarnHowToTableViewCell), NSBundle.MainBundle));
                 yield return new CellMapping<MyPerksOptInCellViewModel>(CoreConstants.CellKeys.MyPerksOptInCell, UINib.FromName(nameof(MyPerksOptInTableViewCell), NSBundle.MainBundle));

@@ -25,6 +25,16 @@ namespace Ralmevik.iOS.Views.Account
         }
 
         /// <summary>
+        /// Shown full screen with nothing under it to go back to, so it carries a close button;
+        /// the base controller sets the bar's left button on every appearance, so it goes after.
+        /// </summary>
+        public override void ViewWillAppear(bool animated)
+        {
+            base.ViewWillAppear(animated);
+            AddNavigationBarItem(UIImage.FromBundle("ic_close"), ApplicationNavigationBarSide.Left, OnBackButtonClicked);
+        }
+
+        /// <summary>
         /// Perk transaction rows; the load-more and empty-state rows use the cells named after them.
         /// </summary>
         public override IEnumerable<ICellMapping> ViewModelMappings

@@ -92,6 +92,8 @@ public abstract partial class BaseSwipeListViewController<TViewModel> : BaseView
 
     protected override void ApplyBindings()
     {
+        base.ApplyBindings();
+
         var set = this.CreateBindingSet<BaseSwipeListViewController<TViewModel>, TViewModel>();
 
         var source = new CollectionViewSource { TableView = CollectionView, Mappings = ViewModelMappings };

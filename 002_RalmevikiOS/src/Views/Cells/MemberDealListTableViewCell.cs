@@ -4,6 +4,7 @@ using Ralmevik.Core.Intefaces.ViewModel.AppShortcutOffer;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -15,6 +16,14 @@ namespace Ralmevik.iOS.Views.Cells
     {
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<MemberDealListTableViewCell, Ralmevik.Core.ViewModels.Cells.MemberDealListCellViewModel>();
+            set.Bind(TitleLabel).To(vm => vm.TitleLabelText);
+            set.Bind(DescriptionLabel).To(vm => vm.DescriptionLabelText);
+            set.Bind(ExpirationDateLabel).To(vm => vm.ExpirationLabelText);
+            set.Bind(MvxImageView).For(v => v.ImageUrl).To(vm => vm.IconImageViewSource);
+            set.Bind(Chevron).For(v => v.BindVisible()).To(vm => vm.ChevronVisible);
+            set.Apply();
+
             // An 18-point radius with MasksToBounds clips the loaded image to rounded corners.
             MvxImageView.Layer.CornerRadius = 18f;
             MvxImageView.Layer.MasksToBounds = true;

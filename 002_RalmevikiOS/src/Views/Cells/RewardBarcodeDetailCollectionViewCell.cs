@@ -1,4 +1,7 @@
 using Foundation;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using Ralmevik.Core.ViewModels.Cells;
 using UIKit;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Views.Base;
@@ -19,6 +22,17 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<RewardBarcodeDetailCollectionViewCell, RewardBarcodeDetailCellViewModel>();
+            set.Bind(TitleLabel).To(vm => vm.Title);
+            set.Bind(ExpirationLabel).To(vm => vm.SubTitle);
+            set.Bind(DisclaimerLabel).To(vm => vm.DisclaimerText);
+            set.Bind(RewardImageView).For(v => v.ImageUrl).To(vm => vm.ImagePath);
+            set.Bind(BarcodeImageView).For(BindingNames.Barcode).To(vm => vm.BarcodeValue);
+            set.Bind(BarcodeImageView).For(v => v.BindVisible()).To(vm => vm.IsBarcodeVisible);
+            set.Bind(BarcodeLabel).To(vm => vm.BarcodeValue);
+            set.Bind(LoadingView).For(v => v.BindVisible()).To(vm => vm.LoadingVisible);
+            set.Bind(LoadingSpinner).For(v => v.BindVisible()).To(vm => vm.LoadingVisible);
+            set.Apply();
         }
 
         #region PrepareForReuse

@@ -321,7 +321,8 @@ namespace UIKit
 			var chain = new List<UIViewController> ();
 			for (var c = target; c is not null; c = c.presented)
 				chain.Add (c);
-			bool shown = target.appearState == AppearState.Appeared || target.appearState == AppearState.Appearing;
+			// The chain is on screen when any of it is (the top one; those under it have disappeared).
+			bool shown = chain.Any (c => c.IsShown);
 			bool covered = chain.Any (c => Covers (c.ModalPresentationStyle));
 			foreach (var c in chain) {
 				c.IsBeingDismissed = true;

@@ -77,13 +77,15 @@ public class Setup : MvxIosSetup<Ralmevik.Core.App>
 
     /// <summary>
     /// The pause, skip, reactivate and cancel screens share one view, which shows their abstract
-    /// base, so the lookup by view model type is told of each.
+    /// base, so the lookup by view model type is told of each; of the two views of the checkout
+    /// address list, the one pushed in the checkout's navigation is taken.
     /// </summary>
     protected override void InitializeViewLookup(MvvmCross.Views.IMvxViewsContainer viewsContainer)
     {
         base.InitializeViewLookup(viewsContainer);
         foreach (var viewModelType in new[] { typeof(Core.ViewModels.Account.SubscriptionPauseViewModel), typeof(Core.ViewModels.Account.SubscriptionSkipViewModel), typeof(Core.ViewModels.Account.SubscriptionReactivateViewModel), typeof(Core.ViewModels.Account.SubscriptionCancelViewModel) })
             viewsContainer.Add(viewModelType, typeof(Views.Account.SubscriptionActionViewController));
+        viewsContainer.Add(typeof(Core.ViewModels.Checkout.CheckoutAddressListViewModel), typeof(Views.Checkout.CheckoutAddressListViewController));
     }
 
     protected override void InitializeLastChance(IMvxIoCProvider iocProvider)

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.ViewModels;
@@ -14,7 +15,8 @@ namespace Ralmevik.Tests.Core
 {
     /// <summary>
     /// Jobs 14 and 15: a signed-in customer checks out the cart (shipping address, card, shipping
-    /// method, place order), and the order then shows in the order and perks histories.
+    /// method, a bad promo code told once, place order; a shipment naming no delivery method is
+    /// confirmed as shipped), and the order then shows in the order and perks histories.
     /// </summary>
     [Collection("Backend")]
     public class CheckoutJobTests
@@ -65,6 +67,12 @@ namespace Ralmevik.Tests.Core
             Assert.Equal(express.Price, summary.ListItems.OfType<OrderSummaryTotalCellViewModel>().Single().Shipping);
             // The card's security code is typed on the summary.
             summary.ListItems.OfType<OrderSummaryPaymentMethodCellViewModel>().Single().SecurityCode = "123";
+            // A bad promo code is told once: no retry and no second "Try Again" dialog after it.
+            var shown = app.Dialogs.Shown.Count;
+            var promo = summary.ListItems.OfType<PromoCodeCellViewModel>().Single();
+            promo.Code = "NOSUCHCODE";
+            await promo.ApplyCodeCommand.ExecuteAsync();
+            Assert.Equal(new[] { "Alert: " + Strings.Oops_Server + " | " + string.Format(Strings.PromocodeNotValid, "NOSUCHCODE") }, app.Dialogs.Shown.Skip(shown));
             var grandTotal = summary.GrandTotal;
             await summary.PlaceOrderButtonCommand.ExecuteAsync();
             Assert.True(app.Presenter.Top is OrderConfirmationViewModel, app.Presenter.Top?.GetType().Name + ": " + string.Join("; ", app.Dialogs.Shown));
@@ -79,6 +87,12 @@ namespace Ralmevik.Tests.Core
             // The paid total (item, shipping and tax) the summary showed.
             Assert.StartsWith("$" + order.TransactionItemTotal, grandTotal);
             Assert.NotEqual("$24.99", grandTotal.Substring(0, 6));
+
+            // A shipment that names no delivery method was shipped, as the summary takes it.
+            var placed = await app.Resolve<IOrdersService>().GetOrderAsync(order.TransactionId);
+            placed.Shipments.ForEach(shipment => shipment.DeliveryMethod = null);
+            var shipped = await app.ShowAsync<OrderConfirmationViewModel, Ralmevik.DTO.Salesforce.Order>(placed);
+            Assert.Equal(Strings.ShippedTo, shipped.ListItems.OfType<OrderConfirmationAddressDetailCellViewModel>().Single().Title);
 
             // The order's points show in the perks history, whose detail names the order.
             var perks = await app.ShowAsync<PerksTransactionHistoryListViewModel>();

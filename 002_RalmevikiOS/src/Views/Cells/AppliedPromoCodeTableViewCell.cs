@@ -6,6 +6,10 @@ using Ralmevik.iOS.View.Base;
 using static Ralmevik.SAL.Constants;
 using MvvmCross.Commands;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using MvvmCross.Plugin.Color.Platforms.Ios;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -37,6 +41,14 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<AppliedPromoCodeTableViewCell, AppliedPromoCodeCellViewModel>();
+            set.Bind(Title).To(vm => vm.Title);
+            set.Bind(Title).For(v => v.TextColor).To(vm => vm.TextColor).WithConversion<MvxNativeColorValueConverter>();
+            set.Bind(RemoveLabel).To(vm => vm.RemoveTitle);
+            set.Bind(Remove).To(vm => vm.RemoveCommand);
+            set.Bind(Seperator).For(v => v.BindVisible()).To(vm => vm.ShowSeperator);
+            set.Bind(this).For(nameof(CornerRadius)).To(vm => vm.RoundBottom);
+            set.Apply();
         }
 
         [Outlet]

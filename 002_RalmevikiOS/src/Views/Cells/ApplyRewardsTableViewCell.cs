@@ -26,6 +26,13 @@ namespace Ralmevik.iOS.Views.Cells
     {
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<ApplyRewardsTableViewCell, Ralmevik.Core.ViewModels.Cells.ApplyRewardsCellViewModel>();
+            set.Bind(EntryTitle).To(vm => vm.EntryTitle);
+            set.Bind(AmountEntry).To(vm => vm.Amount);
+            set.Bind(AmountEntry).For(v => v.Placeholder).To(vm => vm.PlaceHolder);
+            set.Bind(ApplyButton).For(MvvmCross.Platforms.Ios.Binding.MvxIosPropertyBinding.UIButton_Title).To(vm => vm.AddTitle);
+            set.Bind(ApplyButton).To(vm => vm.ApplyRewardsCommand);
+            set.Apply();
         }
 
         /// <summary>

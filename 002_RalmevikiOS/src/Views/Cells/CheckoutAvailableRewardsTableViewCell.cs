@@ -1,18 +1,25 @@
 using Ralmevik.iOS.View.Base;
 using Foundation;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
+using Ralmevik.Core.ViewModels.Cells;
 
 namespace Ralmevik.iOS.Views.Cells;
 
 /// <summary>
-/// Rewards row in checkout; no bindings are applied, so the labels and info button show only what
-/// the layout or the owner sets.
+/// Rewards row in checkout: the member's available perks rewards and the info button that explains
+/// them.
 /// </summary>
 [Register(nameof(CheckoutAvailableRewardsTableViewCell))]
 public class CheckoutAvailableRewardsTableViewCell : BaseTableViewCell
 {
     protected override void ApplyBindings()
     {
+        var set = this.CreateBindingSet<CheckoutAvailableRewardsTableViewCell, CheckoutAvailableRewardsCellViewModel>();
+        set.Bind(Title).To(vm => vm.RedeemRewards);
+        set.Bind(Available).To(vm => vm.RewardDollars);
+        set.Bind(Info).To(vm => vm.ShowRewardInfoDialogCommand);
+        set.Apply();
     }
 
     [Outlet]

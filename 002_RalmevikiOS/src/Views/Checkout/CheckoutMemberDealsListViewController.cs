@@ -17,6 +17,12 @@ namespace Ralmevik.iOS.Views.Checkout
         {
         }
 
+        /// <summary>A deal offered in checkout is shown by the member deal row.</summary>
+        public override System.Collections.Generic.IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
+        {
+            new ViewModelToCellMapping<Ralmevik.Core.ViewModels.Cells.MemberDealListCellViewModel, Ralmevik.iOS.Views.Cells.MemberDealListTableViewCell>()
+        };
+
         public override void ViewDidLoad()
         {
             base.ViewDidLoad();

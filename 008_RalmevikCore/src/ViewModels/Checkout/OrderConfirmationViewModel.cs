@@ -99,8 +99,8 @@ namespace Ralmevik.Core.ViewModels.Checkout
 
             foreach (var shipment in _order.Shipments)
             {
-                // A shipment without a delivery method is shown as curbside pickup.
-                result.Add(new OrderConfirmationAddressDetailCellViewModel(shipment.ShippingAddress, shipment.DeliveryMethod ?? DTO.Enums.DeliveryMethod.PickUpAtStore));
+                // A shipment without a delivery method is shipped, as the order summary takes it.
+                result.Add(new OrderConfirmationAddressDetailCellViewModel(shipment.ShippingAddress, shipment.DeliveryMethod ?? DTO.Enums.DeliveryMethod.ShipToAddress));
             }
 
             // Rounds the bottom of the status card. Last() throws when the order has no shipments,

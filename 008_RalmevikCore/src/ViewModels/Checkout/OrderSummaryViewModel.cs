@@ -709,7 +709,8 @@ namespace Ralmevik.Core.ViewModels.Checkout
                         Message = string.Format(Strings.PromocodeNotValid, invalidCouponCodeException.Code)
                     });
 
-                    return true;
+                    // Shown: false, so GetFromApi does not retry and report it again.
+                    return false;
                 }
 
                 return false;

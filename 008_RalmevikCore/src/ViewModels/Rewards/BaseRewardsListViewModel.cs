@@ -96,8 +96,8 @@ namespace Ralmevik.Core.ViewModels.Rewards
         }
 
         /// <summary>
-        /// Returns true when the error has been shown to the user, so the caller does not report it
-        /// again.
+        /// Returns false, which GetFromApi reads as "no retry", once the error has been shown, so
+        /// it is not reported again.
         /// </summary>
         public async Task<bool> HandleApiErrorAsync(Exception ex)
         {
@@ -108,7 +108,7 @@ namespace Ralmevik.Core.ViewModels.Rewards
                     Title = Strings.Oops_Server,
                     Message = string.Format(Strings.PromocodeNotValid, couponEx.Code)
                 });
-                return true;
+                return false;
             }
 
             return false;

@@ -36,8 +36,10 @@ namespace Ralmevik.iOS.Views.Account
             get
             {
                 // Core's order detail rows are shown by the cells named after their view models;
-                // only the separator's view model is named otherwise.
+                // the separator's view model is named otherwise, and the payment and shipping
+                // details share the confirmation's detail cell.
                 yield return new CellMapping<Ralmevik.Core.ViewModels.Cells.CustomHorizontalSeparatorViewModel>(nameof(Ralmevik.Core.ViewModels.Cells.CustomHorizontalSeparatorViewModel), UINib.FromName("CustomHorizontalSeparatorTableViewCell", NSBundle.MainBundle));
+                yield return new CellMapping<Ralmevik.Core.ViewModels.Cells.OrderConfirmationDetailCellViewModel, Ralmevik.iOS.Views.Cells.OrderConfirmationDetailTableViewCell>();
             }
         }
 

@@ -25,7 +25,15 @@ namespace Ralmevik.iOS.Views.Cells
             this.Root.Round(true, true, radius: (int)BaseDimensions.BoxCornerRadius, color: MaterialDesign.Tertiary20.ToPlatformColor());
         }
 
-        protected override void ApplyBindings() { }
+        protected override void ApplyBindings()
+        {
+            var set = this.CreateBindingSet<RoundedTitleTextTableViewCell, Ralmevik.Core.ViewModels.Cells.RoundedTitleTextCellViewModel>();
+            set.Bind(TitleLabel).To(vm => vm.Title);
+            set.Bind(TitleLabel).For(v => v.TextColor).To(vm => vm.TitleColor).WithConversion<MvvmCross.Plugin.Color.Platforms.Ios.MvxNativeColorValueConverter>();
+            set.Bind(DescriptionLabel).To(vm => vm.Text);
+            set.Bind(DescriptionLabel).For(v => v.TextColor).To(vm => vm.TextColor).WithConversion<MvvmCross.Plugin.Color.Platforms.Ios.MvxNativeColorValueConverter>();
+            set.Apply();
+        }
 
         [Outlet]
         private UILabel DescriptionLabel { get; set; }

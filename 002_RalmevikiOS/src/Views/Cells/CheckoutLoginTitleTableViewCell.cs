@@ -1,17 +1,21 @@
 using Ralmevik.iOS.View.Base;
 using Foundation;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells;
 
 /// <summary>
-/// Sign-in title row in checkout, with only a title label and no bindings.
+/// Sign-in title row in checkout: its title label.
 /// </summary>
 [Register(nameof(CheckoutLoginTitleTableViewCell))]
 public class CheckoutLoginTitleTableViewCell : BaseTableViewCell
 {
     protected override void ApplyBindings()
     {
+        var set = this.CreateBindingSet<CheckoutLoginTitleTableViewCell, Ralmevik.Core.ViewModels.Cells.CheckoutLoginTitleCellViewModel>();
+        set.Bind(Title).To(vm => vm.Title);
+        set.Apply();
     }
 
     [Outlet]

@@ -27,6 +27,8 @@ namespace Ralmevik.Tests.Core
         public async Task The_home_tab_welcomes_the_customer_with_the_servers_cards()
         {
             var app = CoreApp.Start();
+            // A customer who has seen the onboarding: the home opens none over itself.
+            Ralmevik.Core.Tools.Helpers.Settings.OnboardingVersionHasViewed = int.MaxValue;
             await app.SignedInCustomerAsync("home");
 
             var home = await app.ShowAsync<HomeTabViewModel>();

@@ -41,7 +41,9 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-
+            var set = this.CreateBindingSet<ImageCollectionViewCell, Ralmevik.Core.ViewModels.Cells.ImageCollectionViewCellViewModel>();
+            set.Bind(Image).For(v => v.ImageUrl).To(vm => vm.ImageUrl);
+            set.Apply();
         }
 
         #region DesignerOutlets

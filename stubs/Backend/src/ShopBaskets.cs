@@ -870,7 +870,7 @@ namespace Ralmevik.Backend
                 var shipment = basket.Shipments.FirstOrDefault(s => s.DeliveryMethod == DeliveryMethod.PickUpAtStore && s.FromStoreId == storeId);
                 if (shipment == null)
                 {
-                    var store = _state.FindStore(storeId);
+                    var store = _state.FindStore(storeId) ?? throw new ShopFault(400, "StoreNotFoundException", "Store pickup needs a known store id.");
                     shipment = new Shipment
                     {
                         ShipmentId = "s" + _state.Next(),

@@ -49,7 +49,8 @@ public class NotificationSettingsViewController : BaseListViewController<Notific
 
     public override IEnumerable<ICellMapping> ViewModelMappings => new ICellMapping[]
     {
-        new CellMapping<NotificationSettingsCell, NotificationSettingsCellModel>()
+        new CellMapping<Core.ViewModels.Cells.NotificationToggleCellViewModel, Views.Cells.NotificationToggleTableViewCell>(),
+        new CellMapping<Core.ViewModels.Cells.NotificationDisabledCellViewModel, Views.Cells.NotificationsDisabledTableViewCell>()
     };
 
     private void ReleaseDesignerOutlets ()

@@ -166,7 +166,7 @@ namespace Ralmevik.Tests.Core
             await change.SubmitCommand.ExecuteAsync();
 
             Assert.Same(change, app.Presenter.Top);
-            Assert.Contains(app.Dialogs.Shown, d => d.StartsWith("Confirm: " + Strings.Oops_Server));
+            Assert.Contains("Confirm: " + Strings.Oops_Server + " | " + Strings.Your_current_password_does_not_match_our_records__Please_try_again_, app.Dialogs.Shown);
             var session = await app.Resolve<IAuthenticationService>().LoginAsync(email, CoreApp.Password, CancellationToken.None);
             Assert.Equal(email, session.Customer.Email);
         }

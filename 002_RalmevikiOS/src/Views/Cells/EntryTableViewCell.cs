@@ -73,6 +73,7 @@ namespace Ralmevik.iOS.Views.Cells
             var set = this.CreateBindingSet<EntryTableViewCell, EntryCellViewModel>();
             set.Bind(this.TitleLabel).To(vm => vm.Title);
             set.Bind(this.EntryTextField).To(vm => vm.Value);
+            set.Bind(this.EntryTextField).For(v => v.Enabled).To(vm => vm.IsEnabled);
             set.Bind(this).For(c => c.PlaceHolderText).To(vm => vm.HintText);
             set.Bind(this.BackgroundView).For(c => c.BindLayerColor()).To(vm => vm.IsInvalid).WithConversion<ErrorHighlightConverter>();
             set.Bind(this.EntryTextField).For(c => c.BindLayerColor()).To(vm => vm.IsInvalid).WithConversion<ErrorHighlightConverter>();

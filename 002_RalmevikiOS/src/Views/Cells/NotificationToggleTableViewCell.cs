@@ -6,6 +6,7 @@ using Ralmevik.iOS.View.Base;
 using MvvmCross.Binding.BindingContext;
 using UIKit;
 using Ralmevik.Core.ViewModels.Cells;
+using MvvmCross.Platforms.Ios.Binding;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -50,6 +51,8 @@ namespace Ralmevik.iOS.Views.Cells
 			// The switch and IsOpen update each other, so flipping the switch writes straight to
 			// the view model.
 			set.Bind(ToggleSwitch).For(v => v.On).To(vm => vm.Enabled);
+			// Then the flip is saved: the toggle command hands the row to the screen's callback.
+			set.Bind(ToggleSwitch).For(v => v.BindValueChanged()).To(vm => vm.ToggleCommand);
 
 			set.Apply();
 		}

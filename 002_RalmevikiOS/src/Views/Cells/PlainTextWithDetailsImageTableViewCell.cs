@@ -1,4 +1,5 @@
 using Foundation;
+using MvvmCross.Binding.BindingContext;
 using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -15,6 +16,10 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<PlainTextWithDetailsImageTableViewCell, Ralmevik.Core.ViewModels.Cells.PlainTextWithDetailsImageCellViewModel>();
+            set.Bind(TitleLabel).To(vm => vm.Title);
+            set.Bind(DetailsImage).For(v => v.ImageUrl).To(vm => vm.DetailsImage);
+            set.Apply();
         }
 
         [Outlet]

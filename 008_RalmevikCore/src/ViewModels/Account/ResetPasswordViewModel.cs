@@ -155,9 +155,11 @@ namespace Ralmevik.Core.ViewModels.Account
 
             switch (e)
             {
-                // A forbidden response on this call means the current password was rejected, so
-                // the generic alert text is replaced.
+                // A forbidden response on this call, which the shop API's client raises as an
+                // invalid password, means the current password was rejected, so the generic alert
+                // text is replaced.
                 case ForbiddenExeption exception:
+                case Ralmevik.SAL.Salesforce.InvalidPasswordException:
                     config.Message = Strings.Your_current_password_does_not_match_our_records__Please_try_again_;
                     config.Title = Strings.Oops_Server;
                     break;

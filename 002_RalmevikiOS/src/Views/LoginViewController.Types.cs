@@ -1,12 +1,13 @@
-// Types LoginViewController.cs names that the first commit declares nowhere.
+// Types LoginViewController.cs (its header nibs) and the water-test screens (their cell
+// mappings) name that the first commit declares nowhere.
 namespace Ralmevik.iOS.Views
 {
-    /// <summary>A cell view model LoginViewController maps a cell to; it holds nothing the screen reads.</summary>
+    /// <summary>A cell view model the water-test screens map a cell to; it holds nothing the screen reads.</summary>
     public class AforeHeadingCellViewModel : Ralmevik.Core.ViewModels.Cells.BaseCellViewModel
     {
     }
 
-    /// <summary>The cell LoginViewController names for its rows; it binds nothing.</summary>
+    /// <summary>The cell the water-test screens name for their rows; it binds nothing.</summary>
     [Foundation.Register(nameof(AforeHeadingCell))]
     public class AforeHeadingCell : Ralmevik.iOS.View.Base.BaseTableViewCell
     {
@@ -19,12 +20,12 @@ namespace Ralmevik.iOS.Views
         }
     }
 
-    /// <summary>A cell view model LoginViewController maps a cell to; it holds nothing the screen reads.</summary>
+    /// <summary>A cell view model the water-test screens map a cell to; it holds nothing the screen reads.</summary>
     public class AforeSubheadingCellViewModel : Ralmevik.Core.ViewModels.Cells.BaseCellViewModel
     {
     }
 
-    /// <summary>The cell LoginViewController names for its rows; it binds nothing.</summary>
+    /// <summary>The cell the water-test screens name for their rows; it binds nothing.</summary>
     [Foundation.Register(nameof(AforeSubheadingCell))]
     public class AforeSubheadingCell : Ralmevik.iOS.View.Base.BaseTableViewCell
     {
@@ -37,12 +38,12 @@ namespace Ralmevik.iOS.Views
         }
     }
 
-    /// <summary>A cell view model LoginViewController maps a cell to; it holds nothing the screen reads.</summary>
+    /// <summary>A cell view model the water-test screens map a cell to; it holds nothing the screen reads.</summary>
     public class AforeTextCellViewModel : Ralmevik.Core.ViewModels.Cells.BaseCellViewModel
     {
     }
 
-    /// <summary>The cell LoginViewController names for its rows; it binds nothing.</summary>
+    /// <summary>The cell the water-test screens name for their rows; it binds nothing.</summary>
     [Foundation.Register(nameof(AforeTextCell))]
     public class AforeTextCell : Ralmevik.iOS.View.Base.BaseTableViewCell
     {
@@ -55,12 +56,12 @@ namespace Ralmevik.iOS.Views
         }
     }
 
-    /// <summary>A cell view model LoginViewController maps a cell to; it holds nothing the screen reads.</summary>
+    /// <summary>A cell view model the water-test screens map a cell to; it holds nothing the screen reads.</summary>
     public class AforeInputCellViewModel : Ralmevik.Core.ViewModels.Cells.BaseCellViewModel
     {
     }
 
-    /// <summary>The cell LoginViewController names for its rows; it binds nothing.</summary>
+    /// <summary>The cell the water-test screens name for their rows; it binds nothing.</summary>
     [Foundation.Register(nameof(AforeTextInputCell))]
     public class AforeTextInputCell : Ralmevik.iOS.View.Base.BaseTableViewCell
     {
@@ -73,61 +74,7 @@ namespace Ralmevik.iOS.Views
         }
     }
 
-    /// <summary>A cell view model LoginViewController maps a cell to; it holds nothing the screen reads.</summary>
-    public class AforeLiteralHTMLCellViewModel : Ralmevik.Core.ViewModels.Cells.BaseCellViewModel
-    {
-    }
-
-    /// <summary>The cell LoginViewController names for its rows; it binds nothing.</summary>
-    [Foundation.Register(nameof(AforeLiteralHTMLCell))]
-    public class AforeLiteralHTMLCell : Ralmevik.iOS.View.Base.BaseTableViewCell
-    {
-        public AforeLiteralHTMLCell()
-        {
-        }
-
-        public AforeLiteralHTMLCell(System.IntPtr handle) : base(handle)
-        {
-        }
-    }
-
-    /// <summary>A cell view model LoginViewController maps a cell to; it holds nothing the screen reads.</summary>
-    public class MessageBoxCellViewModel : Ralmevik.Core.ViewModels.Cells.BaseCellViewModel
-    {
-    }
-
-    /// <summary>The cell LoginViewController names for its rows; it binds nothing.</summary>
-    [Foundation.Register(nameof(MessageBoxCell))]
-    public class MessageBoxCell : Ralmevik.iOS.View.Base.BaseTableViewCell
-    {
-        public MessageBoxCell()
-        {
-        }
-
-        public MessageBoxCell(System.IntPtr handle) : base(handle)
-        {
-        }
-    }
-
-    /// <summary>A cell view model LoginViewController maps a cell to; it holds nothing the screen reads.</summary>
-    public class LoginCaptionedCheckBoxViewModel : Ralmevik.Core.ViewModels.Cells.BaseCellViewModel
-    {
-    }
-
-    /// <summary>The cell LoginViewController names for its rows; it binds nothing.</summary>
-    [Foundation.Register(nameof(LoginCaptionedCheckBoxCell))]
-    public class LoginCaptionedCheckBoxCell : Ralmevik.iOS.View.Base.BaseTableViewCell
-    {
-        public LoginCaptionedCheckBoxCell()
-        {
-        }
-
-        public LoginCaptionedCheckBoxCell(System.IntPtr handle) : base(handle)
-        {
-        }
-    }
-
-    /// <summary>The cell LoginViewController names for its rows; it binds nothing.</summary>
+    /// <summary>The header LoginViewController registers; it binds nothing.</summary>
     [Foundation.Register(nameof(LoginHeadingAndSubheadingHeader))]
     public class LoginHeadingAndSubheadingHeader : Ralmevik.iOS.View.Base.BaseTableViewCell
     {
@@ -140,7 +87,7 @@ namespace Ralmevik.iOS.Views
         }
     }
 
-    /// <summary>The cell LoginViewController names for its rows; it binds nothing.</summary>
+    /// <summary>The header LoginViewController registers; it binds nothing.</summary>
     [Foundation.Register(nameof(NewToRalmevikHeader))]
     public class NewToRalmevikHeader : Ralmevik.iOS.View.Base.BaseTableViewCell
     {

@@ -33,14 +33,11 @@ namespace Ralmevik.iOS.Views
         {
             get
             {
-                yield return new CellMapping<AforeHeadingCellViewModel, AforeHeadingCell>();
-                yield return new CellMapping<AforeSubheadingCellViewModel, AforeSubheadingCell>();
-                yield return new CellMapping<AforeTextCellViewModel, AforeTextCell>();
-                yield return new CellMapping<AforeInputCellViewModel, AforeTextInputCell>();
-                yield return new CellMapping<FindYourLocationCellViewModel, FindYourLocationCell>();
-                yield return new CellMapping<AforeLiteralHTMLCellViewModel, AforeLiteralHTMLCell>();
-                yield return new CellMapping<MessageBoxCellViewModel, MessageBoxCell>();
-                yield return new CellMapping<LoginCaptionedCheckBoxViewModel, LoginCaptionedCheckBoxCell>();
+                yield return new CellMapping<Core.ViewModels.Cells.PasswordResetPromptCellViewModel, Cells.PasswordResetPromptTableViewCell>();
+                yield return new CellMapping<Core.ViewModels.Cells.EntryCellViewModel, Cells.EntryTableViewCell>();
+                yield return new CellMapping<Core.ViewModels.Cells.PasswordEntryCellViewModel, Cells.PasswordEntryTableViewCell>();
+                yield return new CellMapping<Core.ViewModels.Cells.StaySignedInCellViewModel, Cells.StaySignedInTableViewCell>();
+                yield return new CellMapping<Core.ViewModels.Cells.ButtonCellViewModel, Cells.ButtonTableViewCell>();
             }
         }
 

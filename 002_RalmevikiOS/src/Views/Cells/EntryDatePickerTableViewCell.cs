@@ -27,6 +27,8 @@ namespace Ralmevik.iOS.Views.Cells
             base.AwakeFromNib();
             // Done in AwakeFromNib because outlets are only connected once the nib has loaded.
             this.EntryDatePickerField.KeyboardType = UIKeyboardType.Default;
+            // A card's expiry: the year wheel runs from this year on.
+            this.EntryDatePickerField.OnlyFutureDates = true;
         }
 
         #endregion

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -43,12 +44,38 @@ namespace Ralmevik.Tests.Core
 
             var account = await app.ShowAsync<ManageMyAccountViewModel>();
             app.Dialogs.Confirm = message => message == Strings.Are_you_sure_you_want_to_sign_out_;
+            // The busy state ends before the screen closes, while its view still hears it.
+            var busyAfterClose = new List<bool>();
+            account.PropertyChanged += (_, e) =>
+            {
+                if (e.PropertyName == nameof(account.IsBusy) && !app.Presenter.Stack.Contains(account))
+                    busyAfterClose.Add(account.IsBusy);
+            };
             await account.LogoutCommand.ExecuteAsync();
 
             Assert.DoesNotContain(account, app.Presenter.Stack);
+            Assert.Empty(busyAfterClose);
+            Assert.False(account.IsBusy);
             Assert.False(app.Session.HasSession);
             Assert.False(Settings.IsStaySignedIn);
             Assert.Null(await app.Resolve<IStoreUserCredentialsService>().GetStoredRalmevikCredentialsAsync());
+        }
+
+        [Fact]
+        public async Task Signing_out_on_iOS_leaves_no_session_in_the_keychain()
+        {
+            Environment.SetEnvironmentVariable("IOS_STANDIN_DATA",
+                System.IO.Directory.CreateTempSubdirectory("ralmevik-ios-keychain-").FullName);
+            var app = CoreApp.Start();
+            app.Ioc.RegisterSingleton<ISecureStore>(new Ralmevik.iOS.Services.KeychainStoreService());
+            await app.SignedInCustomerAsync("keychain");
+            Assert.NotNull(await app.Resolve<ISecureStore>().RetrieveAsync<Ralmevik.SAL.Models.Session>("Session"));
+
+            await app.Resolve<IAuthenticationService>().LogoutAsync();
+
+            // What the app reads at its next start.
+            var kept = new Ralmevik.iOS.Services.KeychainStoreService();
+            Assert.Null(await kept.RetrieveAsync<Ralmevik.SAL.Models.Session>("Session"));
         }
 
         [Fact]
@@ -149,7 +176,7 @@ namespace Ralmevik.Tests.Core
             await change.SubmitCommand.ExecuteAsync();
 
             Assert.Same(change, app.Presenter.Top);
-            Assert.Contains(app.Dialogs.Shown, d => d.StartsWith("Confirm: " + Strings.Oops_Server));
+            Assert.Contains("Confirm: " + Strings.Oops_Server + " | " + Strings.Your_current_password_does_not_match_our_records__Please_try_again_, app.Dialogs.Shown);
             var session = await app.Resolve<IAuthenticationService>().LoginAsync(email, CoreApp.Password, CancellationToken.None);
             Assert.Equal(email, session.Customer.Email);
         }

@@ -11,7 +11,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 9 (home tab) and the app-version gate the launch rests on.
+    /// Job 1 (onboarding), job 9 (home tab) and the app-version gate the launch rests on.
     /// </summary>
     [Collection("Backend")]
     public class LaunchAndHomeJobTests
@@ -27,6 +27,8 @@ namespace Ralmevik.Tests.Core
         public async Task The_home_tab_welcomes_the_customer_with_the_servers_cards()
         {
             var app = CoreApp.Start();
+            // A customer who has seen the onboarding: the home opens none over itself.
+            Ralmevik.Core.Tools.Helpers.Settings.OnboardingVersionHasViewed = int.MaxValue;
             await app.SignedInCustomerAsync("home");
 
             var home = await app.ShowAsync<HomeTabViewModel>();
@@ -34,8 +36,29 @@ namespace Ralmevik.Tests.Core
 
             Assert.Equal(Strings.Welcome, home.WelcomeText);
             Assert.Contains(home.ListItems.OfType<HomeGenericCellViewModel>(), c => c.Title == "Spring opening");
-            Assert.Single(home.ListItems.OfType<AccountHeaderCellViewModel>());
+            var header = Assert.Single(home.ListItems.OfType<AccountHeaderCellViewModel>());
             Assert.Empty(home.ListItems.OfType<HomeGuestCellViewModel>());
+            Assert.Single(home.ListItems.OfType<BestSellerCellViewModel>());
+
+            // The header's "View Perks Rewards History" opens the history.
+            await header.ViewHistoryCommand.ExecuteAsync();
+            await app.TopAsync<Ralmevik.Core.ViewModels.Account.PerksTransactionHistoryListViewModel>();
+        }
+
+        [Fact]
+        public async Task Onboarding_pages_on_with_next_to_get_started()
+        {
+            var app = CoreApp.Start();
+            var onboarding = await app.ShowAsync<OnboardingViewModel>();
+            Assert.Equal(6, onboarding.ListItems.OfType<OnboardingHomeCellViewModel>().Count());
+            Assert.Equal(Strings.ReadyToDiveIn, onboarding.ViewTitle);
+
+            for (var page = 1; page < 6; page++)
+                await onboarding.NextButtonCommand.ExecuteAsync();
+
+            Assert.Equal(5, onboarding.CurrentIndex);
+            Assert.Equal(Strings.Product_Detail, onboarding.ViewTitle);
+            Assert.Equal(Strings.GetStarted, onboarding.NextButtonText);
         }
 
         [Fact]

@@ -235,7 +235,7 @@ namespace Ralmevik.Backend
                 {
                     throw new ShopFault(400, "DuplicateShipmentIdException", "Shipment id '" + id + "' is already in use.");
                 }
-                var method = body.ShippingMethod?.Id ?? (body.DeliveryMethod == DeliveryMethod.PickUpAtStore ? "pickup" : "standard");
+                var method = body.ShippingMethod?.Id ?? (body.DeliveryMethod == DeliveryMethod.PickUpAtStore ? "005" : "standard");
                 basket.Shipments.Add(new Shipment
                 {
                     ShipmentId = id,
@@ -566,6 +566,7 @@ namespace Ralmevik.Backend
                             TransactionType = PerkTransactionType.Redemption,
                             TransactionTypeId = "R",
                             TransactionValue = perks,
+                            Perks = -perks,
                             PointsValue = -perks * Integration.PointsPerPerk / Integration.PerkValue,
                             ReferenceNumber = order.Id,
                             EventName = "Perks used on order " + order.Id

@@ -102,10 +102,14 @@ namespace MapKit
 		public virtual void SetCoordinate (CLLocationCoordinate2D value) => coordinate = value;
 	}
 
-	public class MKPointAnnotation : MKAnnotation
+	public class MKPointAnnotation : MKAnnotation, IMKAnnotation
 	{
 		public new string Title { get; set; }
 		public new string Subtitle { get; set; }
+
+		// The map reads the title and subtitle it was given (the "title" selector).
+		string IMKAnnotation.Title => Title;
+		string IMKAnnotation.Subtitle => Subtitle;
 	}
 
 	[Register ("MKUserLocation", true)]

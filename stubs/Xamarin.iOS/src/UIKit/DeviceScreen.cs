@@ -385,7 +385,10 @@ namespace UIKit
 				// A nib's page count is not known here: the current page shows without it.
 				return pc.Pages > 1 ? "page " + (pc.CurrentPage + 1) + "/" + pc.Pages : pc.CurrentPage > 0 ? "page " + (pc.CurrentPage + 1) : null;
 			case UIImageView iv:
-				return iv.Image?.Name is null ? null : "(image " + iv.Image.Name + ")";
+				// A tappable image with no image of its own (a nib's icon) shows by its name.
+				if (iv.Image?.Name is null)
+					return iv.GestureRecognizers is null ? null : "[" + (iv.AccessibilityLabel ?? iv.AccessibilityIdentifier ?? name) + "]";
+				return "(image " + iv.Image.Name + ")";
 			case UIRefreshControl r:
 				return r.Refreshing ? "(refreshing...)" : null;
 			case UITableViewCell cell:
@@ -639,6 +642,14 @@ namespace UIKit
 				}
 				action ();
 				return;
+			}
+			// A segmented control's segment is tapped by its title.
+			if (elements [i] is UISegmentedControl seg && seg.Enabled) {
+				int segment = seg.Segments.ToList ().FindIndex (t => string.Equals (t, arg, StringComparison.OrdinalIgnoreCase));
+				if (segment >= 0) {
+					seg.SelectSegment (segment);
+					return;
+				}
 			}
 			targets [i] ();
 		}

@@ -421,6 +421,8 @@ namespace UIKit
 		// Selecting a segment from the device: tap <segment title> on the control.
 		internal void SelectSegment (int index)
 		{
+			if (index == selected)
+				return;
 			SelectedSegment = index;
 			SendActionForControlEvents (UIControlEvent.ValueChanged);
 		}

@@ -9,23 +9,27 @@ namespace Ralmevik.iOS.StoreLocator
 {
     /// <summary>
     /// Shown full screen inside its own navigation controller, so NavigationController is not null
-    /// in ViewDidLoad.
+    /// when it appears.
     /// </summary>
     [MvxModalPresentation(ModalPresentationStyle = UIModalPresentationStyle.FullScreen, WrapInNavigationController = true)]
     public class StoreDetailViewController : BaseListViewController<StoreDetailViewModel>
     {
         /// <summary>
-        /// No cell mappings are registered, so the base list has no cell types to map.
+        /// The phone and hours rows; the location row is shown by the cell named after its view model.
         /// </summary>
-        public override IEnumerable<ICellMapping> ViewModelMappings => new List<ICellMapping>();
-
-        public override void ViewDidLoad()
+        public override IEnumerable<ICellMapping> ViewModelMappings => new List<ICellMapping>
         {
-            base.ViewDidLoad();
+            new CellMapping<Ralmevik.Core.ViewModels.Cells.ContactStoreCellViewModel, Ralmevik.iOS.Views.Cells.ContactUsTableViewCell>(),
+            new CellMapping<Ralmevik.Core.ViewModels.Cells.HoursCollectionCellViewModel, Ralmevik.iOS.Views.Cells.CollectionTableViewCell>(),
+        };
+
+        public override void ViewWillAppear(bool animated)
+        {
+            base.ViewWillAppear(animated);
 
             NavigationController.NavigationBar.TintColor = UIColor.White;
             // The back button is added by hand, because a modal root controller has no system back
-            // item.
+            // item; added after the base has set the bar's items on appearing.
             AddNavigationBarItem(UIImage.FromFile("baseline_arrow_back_white_24"), ApplicationNavigationBarSide.Left, OnBackButtonClicked);
         }
     }

@@ -38,24 +38,6 @@ namespace Ralmevik.iOS.Views
     }
 
     /// <summary>A cell view model StoreLocatorTabViewController maps a cell to; it holds nothing the screen reads.</summary>
-    public class StoreLocatorCellViewModel : Ralmevik.Core.ViewModels.Cells.BaseCellViewModel
-    {
-    }
-
-    /// <summary>The cell StoreLocatorTabViewController names for its rows; it binds nothing.</summary>
-    [Foundation.Register(nameof(StoreLocatorCell))]
-    public class StoreLocatorCell : Ralmevik.iOS.View.Base.BaseTableViewCell
-    {
-        public StoreLocatorCell()
-        {
-        }
-
-        public StoreLocatorCell(System.IntPtr handle) : base(handle)
-        {
-        }
-    }
-
-    /// <summary>A cell view model StoreLocatorTabViewController maps a cell to; it holds nothing the screen reads.</summary>
     public class FindYourLocationCellViewModel : Ralmevik.Core.ViewModels.Cells.BaseCellViewModel
     {
     }

@@ -51,7 +51,7 @@ namespace Ralmevik.iOS.Views
             {
                 yield return new CellMapping<StoreLocatorIntroductionCellViewModel, StoreLocatorIntroductionCell>();
                 yield return new CellMapping<StoreLocatorIntroductionHeaderCellViewModel, StoreLocatorIntroductionHeaderCell>();
-                yield return new CellMapping<StoreLocatorCellViewModel, StoreLocatorCell>();
+                yield return new CellMapping<StoreCellViewModel, Ralmevik.iOS.Views.Cells.StoreTableViewCell>();
                 yield return new CellMapping<FindYourLocationCellViewModel, FindYourLocationCell>();
                 yield return new CellMapping<StoreLocatorHeaderCellViewModel, StoreLocatorHeaderCell>();
             }

@@ -48,6 +48,8 @@ namespace Ralmevik.Tests.Core
             app.Dialogs.Confirm = message => true;
             var account = await app.ShowAsync<ManageMyAccountViewModel>();
             await CoreApp.WaitUntilAsync(() => account.ListItems?.OfType<TextRightArrowCellViewModel>().Any() == true && !account.IsBusy);
+            // The account's store card is a store cell with the store's address lines.
+            Assert.Equal(nearest.AddressLine2, account.ListItems.OfType<StoreDetailHeaderCellViewModel>().Single().AddressLine2);
             await account.ListItems.OfType<TextRightArrowCellViewModel>().Single(c => c.ItemText == Ralmevik.Core.Tools.Strings.Remove_My_Store).OnCellSelected();
             customer = await app.Resolve<Ralmevik.SAL.Salesforce.ISalesforceApi>().CustomerClient.GetCustomerAsync(app.Session.Session.CustomerId);
             Assert.True(string.IsNullOrEmpty(customer.CDefaultPickupStore), customer.CDefaultPickupStore);

@@ -11,7 +11,8 @@ namespace Ralmevik.iOS.Tools.Bindings
     /// <summary>
     /// The map delegate of a store locator (the first commit names it and declares it nowhere):
     /// a pin per store of the view model's list that is shown on the map, titled with the store's
-    /// name and distance; selecting a pin runs the view model's annotation command with its store.
+    /// name and distance, the map moved to show them; selecting a pin runs the view model's
+    /// annotation command with its store.
     /// </summary>
     public class StoreLocatorMapViewDelegateSource : MKMapViewDelegate
     {
@@ -37,6 +38,8 @@ namespace Ralmevik.iOS.Tools.Bindings
                 _stores[annotation] = store;
                 map.AddAnnotation(annotation);
             }
+            // The map moves to show the listed stores' pins.
+            map.ShowAnnotations(map.Annotations, false);
         }
 
         /// <summary>The map view in the controller's view tree.</summary>

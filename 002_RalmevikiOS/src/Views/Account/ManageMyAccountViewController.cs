@@ -7,7 +7,8 @@ namespace Ralmevik.iOS.Views.Account
 {
     /// <summary>
     /// Account management list; all behaviour comes from the base list controller. Its link rows
-    /// are icon cards and its button rows (find a store, sign out) button cells.
+    /// are icon cards, its button rows (find a store, sign out) button cells and its store card a
+    /// store cell.
     /// </summary>
     public class ManageMyAccountViewController : BaseListViewController<ManageMyAccountViewModel>
     {
@@ -18,6 +19,7 @@ namespace Ralmevik.iOS.Views.Account
                 yield return new ViewModelToCellMapping<Ralmevik.Core.ViewModels.Cells.TextRightArrowCellViewModel, Ralmevik.iOS.Views.Cells.IconCardTableViewCell>();
                 yield return new ViewModelToCellMapping<Ralmevik.Core.ViewModels.Cells.TextCenterCellViewModel, Ralmevik.iOS.Views.Cells.CenterButtonTableViewCell>();
                 yield return new ViewModelToCellMapping<Ralmevik.Core.ViewModels.Cells.LabelButtonCellViewModel, Ralmevik.iOS.Views.Cells.ButtonTableViewCell>();
+                yield return new ViewModelToCellMapping<Ralmevik.Core.ViewModels.Cells.StoreDetailHeaderCellViewModel, Ralmevik.iOS.Views.Cells.StoreTableViewCell>();
             }
         }
 

@@ -53,6 +53,16 @@ public abstract partial class BaseMappedStoreLocatorViewController<TViewModel> :
     StoreLocatorMapViewDelegateSource _manager;
     bool _initialScaleSet;
 
+    /// <summary>The listed stores: the map shows their pins again whenever the list changes.</summary>
+    object Stores
+    {
+        set
+        {
+            if (MapView != null)
+                UpdateMap();
+        }
+    }
+
     /// <summary>
     /// Replaces the map delegate on every call; the new delegate is kept in _manager so it stays
     /// referenced while the map uses it.
@@ -70,11 +80,12 @@ public abstract partial class BaseMappedStoreLocatorViewController<TViewModel> :
         set.Bind(RedoSearchBarButton)
            .For(v => v.BindTouch())
            .To(vm => vm.FindStoresInRegionCommand);
+        set.Bind(RedoSearchBarButton).For(v => v.Visible()).To(vm => vm.SearchButtonVisible);
 
-        // SearchView and SearchBarView are bound to the same flag with one inverted, so exactly
-        // one of them shows at a time.
-        set.Bind(SearchView).For(v => v.Visible()).To("IsSearching");
-        set.Bind(SearchBarView).For(v => v.Visible()).To("IsSearching").WithConversion("Inverted");
+        // SearchView and SearchBarView are bound to the same flag (a search is on while there is
+        // search text) with one inverted, so exactly one of them shows at a time.
+        set.Bind(SearchView).For(v => v.Visible()).To(vm => vm.SearchText).WithConversion("Visibility");
+        set.Bind(SearchBarView).For(v => v.Visible()).To(vm => vm.SearchText).WithConversion("InvertedVisibility");
 
         // The bottom constraint is toggled with ShowRedoSearch, so the centre button sits
         // differently while the redo-search button shows.
@@ -86,24 +97,23 @@ public abstract partial class BaseMappedStoreLocatorViewController<TViewModel> :
            .For(v => v.BindTouch())
            .To(vm => vm.CenterToMyLocationCommand);
 
-        set.Bind(StoreSegmentedControl)
-           .For(v => v.SelectedItem())
-           .To("ListSelected")
-           .WithConversion("Store");
+        set.Bind(this).For(nameof(Stores)).To(vm => vm.ListItems);
 
+        // The map/list switch shows while there are stores to list; the empty state otherwise.
         set.Bind(StoreSegmentedView)
            .For(v => v.Visible())
-           .To("ShowList");
+           .To(vm => vm.IsEmpty)
+           .WithConversion(Ralmevik.iOS.Converters.InverseBoolConverter.Name);
 
         set.Bind(EmptyStateSegmentedView)
            .For(v => v.Visible())
-           .To("ShowList")
-           .WithConversion("Inverted");
+           .To(vm => vm.IsEmpty);
     }
 
     void SegmentedControl_ValueChanged(object sender, EventArgs e)
     {
         SwitchView((int)StoreSegmentedControl.SelectedSegment);
+        ViewModel.TrackSegmentedControlValueChange((Ralmevik.Core.Tools.Enums.StoreLocatorSegment)(int)StoreSegmentedControl.SelectedSegment);
     }
 
     /// <summary>
@@ -134,10 +144,24 @@ public abstract partial class BaseMappedStoreLocatorViewController<TViewModel> :
         EmptyStateSegmentedView.Hidden = EmptyStateVisibility;
     }
 
+    /// <summary>
+    /// The nib's root, which holds the map, the map/list switch and the search views beside the
+    /// table, stays the screen's view (the list base makes the table the view).
+    /// </summary>
+    public override void LoadView()
+    {
+        base.LoadView();
+        View = TableView.Superview ?? View;
+    }
+
     public override void ViewDidLoad()
     {
         base.ViewDidLoad();
 
+        // The switch's Map and List segments (the nib's), the map first.
+        StoreSegmentedControl.InsertSegment(Ralmevik.Core.Tools.Strings.Map, _mapSegment, false);
+        StoreSegmentedControl.InsertSegment(Ralmevik.Core.Tools.Strings.List, _listSegment, false);
+        StoreSegmentedControl.SelectedSegment = _mapSegment;
         SearchView.Hidden = !ViewModel.IsSearching;
         RedoSearchBarButton.TouchUpInside += RedoSearchButton_TouchUpInside;
         StoreSegmentedControl.ValueChanged += SegmentedControl_ValueChanged;

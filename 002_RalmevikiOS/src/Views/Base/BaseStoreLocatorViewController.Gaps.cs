@@ -66,8 +66,6 @@ namespace Ralmevik.iOS.Tools.Bindings
 
         /// <summary>A constraint that is "visible" takes part in the layout.</summary>
         public static string ConstraintVisible(this NSLayoutConstraint constraint) => nameof(NSLayoutConstraint.Active);
-
-        public static string SelectedItem(this UISegmentedControl control) => nameof(UISegmentedControl.SelectedSegment);
     }
 }
 

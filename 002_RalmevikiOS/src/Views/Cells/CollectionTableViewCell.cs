@@ -3,7 +3,9 @@ using Ralmevik.iOS.Constants;
 using Ralmevik.iOS.DataSources;
 using Ralmevik.iOS.Interfaces;
 using Ralmevik.iOS.Utils;
+using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
+using MvvmCross.Binding.BindingContext;
 using ObjCRuntime;
 using System.Drawing;
 using Foundation;
@@ -43,6 +45,16 @@ public class CollectionTableViewCell : BaseTableViewCell
 
     protected override void ApplyBindings()
     {
+        // The inner table lists the card's rows (store hours: a day and its hours each).
+        var source = new PolymorphicTableViewSource(InfoTable, new TableViewCellFactory(InfoTable, new ICellMapping[]
+        {
+            new CellMapping<Ralmevik.Core.ViewModels.Cells.HoursViewModel, HoursTableViewCell>(),
+        }));
+        Source = source;
+        var set = this.CreateBindingSet<CollectionTableViewCell, Ralmevik.Core.ViewModels.Cells.StoreCollectionCellViewModelBase>();
+        set.Bind(Title).To(vm => vm.Title);
+        set.Bind(source).For(v => v.ItemsSource).To(vm => vm.ListItems);
+        set.Apply();
     }
 
     /// <summary>

@@ -36,7 +36,11 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-           
+            var set = this.CreateBindingSet<HoursTableViewCell, Ralmevik.Core.ViewModels.Cells.HoursViewModel>();
+            set.Bind(DayLabel).To(vm => vm.Day);
+            set.Bind(HourLabel).To(vm => vm.Hours);
+            set.Bind(this).For(nameof(IsBold)).To(vm => vm.IsBold);
+            set.Apply();
         }
 
         private void SetAttributedText(bool isBold)

@@ -23,6 +23,8 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(Street1Label).To(vm => vm.AddressLine1);
             set.Bind(Address2Label).To(vm => vm.AddressLine2);
             set.Bind(DistanceLabel).To(vm => vm.DistanceInMiles);
+            // The account's store card (StoreDetailHeaderCellViewModel) has the store's phone.
+            set.Bind(PhoneNumberLabel).To(nameof(Ralmevik.Core.ViewModels.Cells.StoreDetailHeaderCellViewModel.Phone));
             set.Bind(MyStoreContainerView).For(v => v.BindVisible()).To(vm => vm.IsMyStore);
             set.Apply();
         }

@@ -51,17 +51,17 @@ namespace Ralmevik.Core.ViewModels.Cells
 
     /// <summary>
     /// Header of the customer's store: name, street, city line, phone and, when asked for, the
-    /// distance. The flags say which of the optional parts show.
+    /// distance. The flags say which of the optional parts show. A store cell, so the store
+    /// cells show it.
     /// </summary>
-    public class StoreDetailHeaderCellViewModel : BaseCellViewModel
+    public class StoreDetailHeaderCellViewModel : StoreLocator.BaseStoreCellViewModel
     {
         public StoreDetailHeaderCellViewModel(Store store, bool showDistance, bool isSelected, int index,
             string distanceText, string hoursText, bool showAddress, bool showHours, bool showPhone)
+            : base(store, null)
         {
-            Store = store;
             Index = index;
             IsSelected = isSelected;
-            StoreName = store?.Name;
             Street = showAddress ? store?.GetFullStreet : null;
             CityStateZip = showAddress ? store?.GetCityStateZip : null;
             Phone = showPhone ? store?.Phone : null;
@@ -69,9 +69,9 @@ namespace Ralmevik.Core.ViewModels.Cells
             DistanceText = showDistance ? distanceText : null;
         }
 
-        public Store Store { get; }
+        /// <summary>The card opens nothing itself; its own row below opens the store's details.</summary>
+        public override Func<Task> OnCellSelected => null;
         public bool IsSelected { get; }
-        public string StoreName { get; }
         public string Street { get; }
         public string CityStateZip { get; }
         public string Phone { get; }

@@ -18,7 +18,7 @@ namespace Ralmevik.iOS.Views.Account
             {
                 yield return new ViewModelToCellMapping<Ralmevik.Core.ViewModels.Cells.TextRightArrowCellViewModel, Ralmevik.iOS.Views.Cells.IconCardTableViewCell>();
                 yield return new ViewModelToCellMapping<Ralmevik.Core.ViewModels.Cells.TextCenterCellViewModel, Ralmevik.iOS.Views.Cells.CenterButtonTableViewCell>();
-                yield return new ViewModelToCellMapping<Ralmevik.Core.ViewModels.Cells.LabelButtonCellViewModel, Ralmevik.iOS.Views.Cells.ButtonTableViewCell>();
+                yield return new ViewModelToCellMapping<Ralmevik.Core.ViewModels.Cells.LabelButtonCellViewModel, Ralmevik.iOS.Views.Cells.TitleButtonTableViewCell>();
                 yield return new ViewModelToCellMapping<Ralmevik.Core.ViewModels.Cells.StoreDetailHeaderCellViewModel, Ralmevik.iOS.Views.Cells.StoreTableViewCell>();
             }
         }

@@ -1,6 +1,9 @@
 using Foundation;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using MvvmCross.Platforms.Ios.Binding.Views;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.View.Base;
 
 namespace Ralmevik.iOS.Views.Cells
@@ -17,6 +20,11 @@ namespace Ralmevik.iOS.Views.Cells
 
 		protected override void ApplyBindings ()
 		{
+			var set = this.CreateBindingSet<TitleButtonTableViewCell, LabelButtonCellViewModel>();
+			set.Bind(Title).To(vm => vm.LabelText);
+			set.Bind(Button).For(v => v.BindTitle()).To(vm => vm.Title);
+			set.Bind(Button).To(vm => vm.ActionCommand);
+			set.Apply();
                                    }
 
 

@@ -32,6 +32,8 @@ namespace Ralmevik.iOS.Home
             set.Bind(CreateAccountButton).For(x => x.BindTouchUpInside()).To(x => x.CreateAccountCommand);
             set.Bind(DescriptionLabel).For(x => x.Text).To(x => x.CardDescription);
             set.Bind(SignInButton).For(x => x.BindTouchUpInside()).To(x => x.SignInCommand);
+            set.Bind(CreateAccountButton).For(x => x.BindTitle()).To(x => x.CreateAccountButtonTitle);
+            set.Bind(SignInButton).For(x => x.BindTitle()).To(x => x.SignUpButtonTitle);
             set.Bind(TitleLabel).For(x => x.Text).To(x => x.CardTitle);
             set.Apply();
         }

@@ -34,6 +34,16 @@ namespace Ralmevik.Tests.Core
             var product = list.ListItems.OfType<ProductCellViewModel>().Single();
             Assert.Equal("AquaBasics - Test Strips 50 ct", product.ProductName);
             Assert.Contains("11.99", product.ProductPrice);
+
+            // A text searched from the list's search bar lists its products, and the bar shows it.
+            var searchTextChanged = false;
+            list.PropertyChanged += (_, e) => searchTextChanged |= e.PropertyName == nameof(list.SearchText);
+            list.OnEditingStartedCommand.Execute(null);
+            var search = await app.TopAsync<ProductSearchViewModel>();
+            await search.SearchButtonCommand.ExecuteAsync("Increaser");
+            await CoreApp.WaitUntilAsync(() => list.ListItems?.OfType<ProductCellViewModel>().Count() == 3);
+            Assert.Equal("Increaser", list.SearchText);
+            Assert.True(searchTextChanged);
         }
 
         [Fact]

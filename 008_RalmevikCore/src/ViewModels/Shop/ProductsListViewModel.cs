@@ -162,6 +162,7 @@ namespace Ralmevik.Core.ViewModels.Shop
                 totalProductsCell.SetCount(items.TotalCount);
 
                 ViewTitle = _productSearch.Title;
+                RaisePropertyChanged(nameof(SearchText));
                 ListItems = items;
 
                 await BindStoreName();

@@ -37,7 +37,8 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
 
     /// <summary>
     /// Keeps a fragment's view model in step with the fragment's life cycle: created, appearing,
-    /// appeared, disappearing, disappeared, destroyed; the bindings of its view go with the view.
+    /// appeared, disappearing, disappeared, destroyed (finishing when the fragment is removed or its
+    /// activity finishes); the bindings of its view go with the view.
     /// </summary>
     internal static class MvxFragmentLifecycle
     {
@@ -132,7 +133,7 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
 
         public override void OnDestroy()
         {
-            MvxFragmentLifecycle.Destroyed(this, IsRemoving);
+            MvxFragmentLifecycle.Destroyed(this, IsRemoving || Activity == null || Activity.IsFinishing);
             base.OnDestroy();
         }
     }
@@ -237,7 +238,7 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
 
         public override void OnDestroy()
         {
-            MvxFragmentLifecycle.Destroyed(this, IsRemoving);
+            MvxFragmentLifecycle.Destroyed(this, IsRemoving || Activity == null || Activity.IsFinishing);
             base.OnDestroy();
         }
     }

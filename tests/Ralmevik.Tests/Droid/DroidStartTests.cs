@@ -65,12 +65,16 @@ namespace Ralmevik.Tests.Droid
                 input.Send("tap Pool Chemicals");
                 await ScreenWhenAsync(s => s.Contains("pH Increaser"));
                 input.Send("tap AquaBasics - pH Increaser 10 lb");
-                await ScreenWhenAsync(s => s.Contains("==== ModalActivity") && s.Contains("[ Change ]"));
+                await ScreenWhenAsync(s => s.Contains("==== ModalActivity") && s.Contains("#Change"));
                 input.Send("tap Change");
                 var stores = await ScreenWhenAsync(s => s.Contains("RadioButtonSelected"));
                 Assert.DoesNotContain("Sodium carbonate", stores);
+                Assert.Contains("Phoenix Central - Store: S101", stores);
+                Assert.Contains("Pickup Today", stores);
                 input.Send("tap RadioButtonSelected");
-                await ScreenWhenAsync(s => s.Contains("==== ModalActivity") && s.Contains("Sodium carbonate"));
+                var detail = await ScreenWhenAsync(s => s.Contains("==== ModalActivity") && s.Contains("Sodium carbonate"));
+                Assert.Contains("Pickup TODAY at Phoenix Central", detail);
+                Assert.Contains("(o) Store Pickup", detail);
                 Assert.DoesNotContain("!! ", output.ToString());
             }
             finally

@@ -62,6 +62,23 @@ namespace Ralmevik.Tests.Core
         }
 
         [Fact]
+        public async Task Signing_out_on_iOS_leaves_no_session_in_the_keychain()
+        {
+            Environment.SetEnvironmentVariable("IOS_STANDIN_DATA",
+                System.IO.Directory.CreateTempSubdirectory("ralmevik-ios-keychain-").FullName);
+            var app = CoreApp.Start();
+            app.Ioc.RegisterSingleton<ISecureStore>(new Ralmevik.iOS.Services.KeychainStoreService());
+            await app.SignedInCustomerAsync("keychain");
+            Assert.NotNull(await app.Resolve<ISecureStore>().RetrieveAsync<Ralmevik.SAL.Models.Session>("Session"));
+
+            await app.Resolve<IAuthenticationService>().LogoutAsync();
+
+            // What the app reads at its next start.
+            var kept = new Ralmevik.iOS.Services.KeychainStoreService();
+            Assert.Null(await kept.RetrieveAsync<Ralmevik.SAL.Models.Session>("Session"));
+        }
+
+        [Fact]
         public async Task A_wrong_password_asks_to_verify_and_leaves_the_user_signed_out()
         {
             var app = CoreApp.Start();
@@ -159,7 +176,7 @@ namespace Ralmevik.Tests.Core
             await change.SubmitCommand.ExecuteAsync();
 
             Assert.Same(change, app.Presenter.Top);
-            Assert.Contains(app.Dialogs.Shown, d => d.StartsWith("Confirm: " + Strings.Oops_Server));
+            Assert.Contains("Confirm: " + Strings.Oops_Server + " | " + Strings.Your_current_password_does_not_match_our_records__Please_try_again_, app.Dialogs.Shown);
             var session = await app.Resolve<IAuthenticationService>().LoginAsync(email, CoreApp.Password, CancellationToken.None);
             Assert.Equal(email, session.Customer.Email);
         }

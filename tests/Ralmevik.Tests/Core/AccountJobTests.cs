@@ -87,15 +87,23 @@ namespace Ralmevik.Tests.Core
 
             var login = await app.ShowAsync<LoginViewModel, string>(email);
             login.PasswordEntry.Value = "Not" + CoreApp.Password;
-            // "Try again" on the first question; then give up.
-            var asked = 0;
-            app.Dialogs.Confirm = message => message == Strings.VerifyEmailAndPassword && asked++ == 0;
+            // "Try Again" lets the user type the password again: the wrong one is not sent twice.
+            app.Dialogs.Confirm = message => message == Strings.VerifyEmailAndPassword;
             await login.SubmitCommand.ExecuteAsync();
 
-            Assert.Contains(app.Dialogs.Shown, d => d.Contains(Strings.VerifyEmailAndPassword) || d.Contains(Strings.Invalid_Password_Message));
+            Assert.Single(app.Dialogs.Shown);
+            Assert.Contains(Strings.VerifyEmailAndPassword, app.Dialogs.Shown[0]);
             Assert.Same(login, app.Presenter.Top);
             Assert.False(app.Session.HasSession && !app.Session.IsGuestLoggedIn);
             Assert.Equal(string.Empty, login.PasswordEntry.Value);
+
+            // "Reset Password" opens the reset form, with no second error over it.
+            login.PasswordEntry.Value = "Not" + CoreApp.Password;
+            app.Dialogs.Confirm = message => false;
+            await login.SubmitCommand.ExecuteAsync();
+
+            Assert.Equal(2, app.Dialogs.Shown.Count);
+            await app.TopAsync<ForgotPasswordViewModel>();
         }
 
         [Fact]

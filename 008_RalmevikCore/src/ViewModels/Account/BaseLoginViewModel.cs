@@ -168,9 +168,10 @@ namespace Ralmevik.Core.ViewModels.Account
                     true,
                     async (UnauthorizedException ex) =>
                     {
-                        // Clears the busy state so the dialog can show. Returning true here marks
-                        // the unauthorized error as handled, and "Reset Password" (false) opens
-                        // the reset flow.
+                        // Clears the busy state so the dialog can show. "Try Again" leaves the
+                        // user to type the password again and "Reset Password" (false) opens the
+                        // reset flow; returning false keeps the same wrong password from being
+                        // sent again.
                         IsBusy = false;
                         bool result =
                             await UserDialogs.ConfirmAsync(Strings.VerifyEmailAndPassword, Strings.Oops_Server,
@@ -181,7 +182,7 @@ namespace Ralmevik.Core.ViewModels.Account
                             await DoForgotPassword();
                         }
 
-                        return true;
+                        return false;
                     },
                     (SALException ex) =>
                     {

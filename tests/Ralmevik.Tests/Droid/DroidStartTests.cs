@@ -19,7 +19,8 @@ namespace Ralmevik.Tests.Droid
     /// MainApplication created and its OnCreate called, SplashActivity started) against the
     /// backend stand-in, and walks a first run by the screen's own input lines: the tour's Get
     /// Started, back out of the onboarding modal, to the main screen with its five tabs; then the
-    /// modal screens one on another (product detail, its pickup store list).
+    /// modal screens one on another (product detail, its pickup store list), signing in, and the
+    /// shop's search opened twice.
     /// </summary>
     [Collection("Backend")]
     public class DroidStartTests
@@ -75,6 +76,31 @@ namespace Ralmevik.Tests.Droid
                 var detail = await ScreenWhenAsync(s => s.Contains("==== ModalActivity") && s.Contains("Sodium carbonate"));
                 Assert.Contains("Pickup TODAY at Phoenix Central", detail);
                 Assert.Contains("(o) Store Pickup", detail);
+
+                // Sign in with Stay Signed In switched on: the home header greets the customer.
+                input.Send("back");
+                input.Send("tap Home");
+                await ScreenWhenAsync(s => s.Contains("[ SignIn ]"));
+                input.Send("tap SignIn");
+                await ScreenWhenAsync(s => s.Contains("Stay Signed In"));
+                input.Send("type example@email.com demo@example.com");
+                input.Send("type Password PoolDemo2026");
+                input.Send("tap toggle");
+                await ScreenWhenAsync(s => s.Contains("(on)   #toggle"));
+                input.Send("tap Action");
+                var home = await ScreenWhenAsync(s => s.Contains("Hi, Dana Demo"));
+                Assert.Contains("Available Perks Rewards", home);
+                Assert.True(Ralmevik.Core.Tools.Helpers.Settings.IsStaySignedIn);
+
+                // The shop's search opens again after it was closed.
+                input.Send("tap Shop");
+                await ScreenWhenAsync(s => s.Contains("Pool Chemicals"));
+                input.Send("tap search_field");
+                await ScreenWhenAsync(s => s.Contains("#back_btn"));
+                input.Send("tap back_btn");
+                await ScreenWhenAsync(s => s.Contains("==== MainActivity") && s.Contains("Pool Chemicals"));
+                input.Send("tap search_field");
+                await ScreenWhenAsync(s => s.Contains("#back_btn"));
                 Assert.DoesNotContain("!! ", output.ToString());
             }
             finally

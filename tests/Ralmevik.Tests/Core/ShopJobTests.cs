@@ -110,6 +110,9 @@ namespace Ralmevik.Tests.Core
             // The button stays, telling why (only a pre-order product hides it).
             Assert.True(detail.ItemNotOnPreOrder);
             Assert.Equal(detail.AddToCartText, detail.ButtonTitle);
+            // It is sold in store only: the fulfilment row offers pickup alone.
+            Assert.True(detail.ProductInventoryInfo.IsInStoreOnly);
+            Assert.False(detail.ProductInventoryInfo.IsShipToHome);
         }
 
         [Fact]

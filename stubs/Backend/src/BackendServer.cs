@@ -1,5 +1,5 @@
 // Stand-in for the app's servers: one Kestrel host (HTTPS with a certificate per requested host,
-// and plain HTTP) behind the CONNECT proxy, routing by path whatever the host.
+// and plain HTTP) behind the CONNECT proxy, routing by path whatever the host (but the image host).
 using System;
 using System.IO;
 using System.Linq;
@@ -262,7 +262,13 @@ namespace Ralmevik.Backend
             app.MapGet("/v2/checkout/orders/{id}", (HttpContext c, string id) => paypal.GetOrder(c, id));
             app.MapPost("/v2/checkout/orders/{id}/capture", (HttpContext c, string id) => paypal.Capture(c, id));
             app.MapGet("/checkoutnow", H(c => paypal.Approve(c)));
+
+            // the image host of products, categories, promotions and deals: one plain picture for every path
+            app.MapGet("/{**path}", H(c => Wire.Bytes(PlainImage, "image/png"))).RequireHost("images.example");
         }
+
+        /// <summary>A PNG of one grey pixel.</summary>
+        private static readonly byte[] PlainImage = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGO4e/cuAAUyApjDDfqPAAAAAElFTkSuQmCC");
 
         // A handler taking only the context would bind as a RequestDelegate and drop its result;
         // these keep it a Delegate whose IResult is written.

@@ -74,6 +74,8 @@ namespace Ralmevik.Backend
                 ShowInMobileAppMenu = true,
                 Image = "https://images.example/categories/" + c.Id + ".png",
                 Thumbnail = "https://images.example/categories/" + c.Id + "-thumb.png",
+                // The app shows the image host's i/shop/<link> picture.
+                CAmplienceLink = c.Id,
                 Categories = levels > 0 && children.Count > 0 ? children.Select(x => CategoryView(x, levels - 1)).ToList() : null
             };
         }

@@ -88,6 +88,11 @@ namespace Ralmevik.Backend
         public bool InStoreOnly { get; set; }
         public string Chemical { get; set; }
         public string Description { get; set; }
+        /// <summary>A master's variants (id, size, price, stock): each is sold as a product of its own.</summary>
+        public List<SeedProduct> Variants { get; set; } = new List<SeedProduct>();
+        public string Size { get; set; }
+        /// <summary>The master of a variant, set at load.</summary>
+        public string Master { get; set; }
     }
 
     public sealed class SeedShippingMethod

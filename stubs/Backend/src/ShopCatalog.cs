@@ -124,7 +124,7 @@ namespace Ralmevik.Backend
                                 .ToList()
                         });
                     case "variations":
-                        return Wire.Json(new SfProduct { Id = full.Id, Type = full.Type, Variants = new List<Variant>(), VariationAttributes = new List<VariationAttribute>() });
+                        return Wire.Json(new SfProduct { Id = full.Id, Type = full.Type, Master = full.Master, Variants = full.Variants ?? new List<Variant>(), VariationAttributes = full.VariationAttributes ?? new List<VariationAttribute>(), VariationValues = full.VariationValues });
                     case "shipping_methods":
                         return Wire.Json(new ShippingMethodResult
                         {
@@ -246,13 +246,14 @@ namespace Ralmevik.Backend
                 Brand = p.Brand,
                 Link = "products/" + p.Id,
                 HitType = "product",
-                ProductType = new ProductType { Item = true }
+                ProductType = new ProductType { Item = p.Variants.Count == 0, Master = p.Variants.Count > 0 }
             };
             if (part == null || part == "prices")
             {
                 hit.Currency = _state.Settings.Currency;
-                // PriceMax marks a range of variant prices; no seed product has variants.
+                // PriceMax marks a range of variant prices.
                 hit.Price = p.Price;
+                hit.PriceMax = p.Variants.Count > 0 ? p.Variants.Max(v => v.Price) : 0;
                 hit.Prices = new Dictionary<string, double?> { ["list-prices"] = p.Price };
             }
             if (part == null || part == "images")

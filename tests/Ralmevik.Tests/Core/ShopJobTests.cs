@@ -64,7 +64,7 @@ namespace Ralmevik.Tests.Core
 
             // What the list screens do when that row comes into view.
             await ((IPaginatedObservableCollection)list.ListItems).LoadMoreAsync();
-            Assert.Equal(17, list.ListItems.OfType<ProductCellViewModel>().Select(p => p.ProductName).Distinct().Count());
+            Assert.Equal(18, list.ListItems.OfType<ProductCellViewModel>().Select(p => p.ProductName).Distinct().Count());
             Assert.Empty(list.ListItems.OfType<LoadMoreCellViewModel>());
         }
 
@@ -95,6 +95,26 @@ namespace Ralmevik.Tests.Core
             Assert.IsType<EmptyStateCellViewModel>(cart.ListItems.Single());
             Assert.False(cart.CanCheckOut);
             Assert.Equal(Strings.ZeroSubtotal, cart.Subtotal);
+        }
+
+        [Fact]
+        public async Task A_size_picked_of_a_product_sets_the_price_and_the_cart_line()
+        {
+            var app = CoreApp.Start();
+
+            // The master shows as its first size.
+            var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1010" });
+            await CoreApp.WaitUntilAsync(() => detail.ProductAttributes != null);
+            Assert.StartsWith("$24.99", detail.Price);
+            var tenPounds = detail.ProductAttributes.Options.Single(o => o.Title == "10 lb");
+            await detail.ProductAttributes.ItemSelectedCommand.ExecuteAsync(tenPounds);
+            await CoreApp.WaitUntilAsync(() => detail.Price.StartsWith("$44.99"));
+            await detail.AddToCartCommand.ExecuteAsync();
+
+            var basket = await app.Resolve<IBasketService>().GetCurrentBasketAsync();
+            var line = basket.ProductItems.Single();
+            Assert.Equal("1012", line.ProductId);
+            Assert.Equal(44.99, line.Price, 2);
         }
 
         [Fact]

@@ -40,6 +40,12 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<VariationOptionCollectionViewCell, Ralmevik.Core.ViewModels.Cells.VariationOptionCellViewModel>();
+            set.Bind(Title).To(vm => vm.Title);
+            // The selected option and those that cannot be ordered are told apart by their colours.
+            set.Bind(Title).For(v => v.TextColor).To(vm => vm.TextColor).WithConversion<MvvmCross.Plugin.Color.Platforms.Ios.MvxNativeColorValueConverter>();
+            set.Bind(Root).For(v => v.BackgroundColor).To(vm => vm.BackgroundColor).WithConversion<MvvmCross.Plugin.Color.Platforms.Ios.MvxNativeColorValueConverter>();
+            set.Apply();
         }
 
         /// <summary>

@@ -14,12 +14,18 @@ namespace Ralmevik.iOS.Views.Cells
     [Register(nameof(VariationSelectionTableViewCell))]
     public class VariationSelectionTableViewCell : BaseTableViewCell
     {
+        private Ralmevik.iOS.DataSources.PolymorphicCollectionViewSource _source;
+
         static VariationSelectionTableViewCell()
         {
         }
 
         protected override void Setup()
         {
+            // One attribute (the size) is offered: its values are the first row's options.
+            _source = new Ralmevik.iOS.DataSources.PolymorphicCollectionViewSource(FirstCollectionView);
+            FirstCollectionView.Source = _source;
+            SecondVariantView.Hidden = true;
         }
 
         /// <summary>
@@ -32,6 +38,12 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
+            var set = this.CreateBindingSet<VariationSelectionTableViewCell, Ralmevik.Core.ViewModels.Cells.VariationSelectionCellViewModel>();
+            set.Bind(FirstVariantLabel).To(vm => vm.Title);
+            set.Bind(_source).For(v => v.ItemsSource).To(vm => vm.Options);
+            // A tapped option loads its variant.
+            set.Bind(_source).For(v => v.SelectionChangedCommand).To(vm => vm.ItemSelectedCommand);
+            set.Apply();
         }
 
         /// <summary>

@@ -52,6 +52,8 @@ public class CheckBalanceViewController : BaseListViewController<CheckBalanceVie
         // Visibility follows FormFields through KeyboardVisibilityConverter, which is given
         // "Submit" as its parameter.
         set.Bind(_anchorButton).For(v => v.BindVisible()).To(vm => vm.ListItems).WithConversion<KeyboardVisibilityConverter>("Submit");
+        set.Bind(_anchorButton).For(v => v.BindTitle()).To(vm => vm.AnchorButtonTitle);
+        set.Bind(_anchorButton).To(vm => vm.AnchorButtonCommand);
 
         set.Apply();
     }

@@ -35,6 +35,16 @@ namespace Ralmevik.Tests.Core
             var product = list.ListItems.OfType<ProductCellViewModel>().Single();
             Assert.Equal("AquaBasics - Test Strips 50 ct", product.ProductName);
             Assert.Contains("11.99", product.ProductPrice);
+
+            // A text searched from the list's search bar lists its products, and the bar shows it.
+            var searchTextChanged = false;
+            list.PropertyChanged += (_, e) => searchTextChanged |= e.PropertyName == nameof(list.SearchText);
+            list.OnEditingStartedCommand.Execute(null);
+            var search = await app.TopAsync<ProductSearchViewModel>();
+            await search.SearchButtonCommand.ExecuteAsync("Increaser");
+            await CoreApp.WaitUntilAsync(() => list.ListItems?.OfType<ProductCellViewModel>().Count() == 3);
+            Assert.Equal("Increaser", list.SearchText);
+            Assert.True(searchTextChanged);
         }
 
         [Fact]
@@ -64,7 +74,7 @@ namespace Ralmevik.Tests.Core
 
             // What the list screens do when that row comes into view.
             await ((IPaginatedObservableCollection)list.ListItems).LoadMoreAsync();
-            Assert.Equal(17, list.ListItems.OfType<ProductCellViewModel>().Select(p => p.ProductName).Distinct().Count());
+            Assert.Equal(18, list.ListItems.OfType<ProductCellViewModel>().Select(p => p.ProductName).Distinct().Count());
             Assert.Empty(list.ListItems.OfType<LoadMoreCellViewModel>());
         }
 
@@ -98,6 +108,26 @@ namespace Ralmevik.Tests.Core
         }
 
         [Fact]
+        public async Task A_size_picked_of_a_product_sets_the_price_and_the_cart_line()
+        {
+            var app = CoreApp.Start();
+
+            // The master shows as its first size.
+            var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1010" });
+            await CoreApp.WaitUntilAsync(() => detail.ProductAttributes != null);
+            Assert.StartsWith("$24.99", detail.Price);
+            var tenPounds = detail.ProductAttributes.Options.Single(o => o.Title == "10 lb");
+            await detail.ProductAttributes.ItemSelectedCommand.ExecuteAsync(tenPounds);
+            await CoreApp.WaitUntilAsync(() => detail.Price.StartsWith("$44.99"));
+            await detail.AddToCartCommand.ExecuteAsync();
+
+            var basket = await app.Resolve<IBasketService>().GetCurrentBasketAsync();
+            var line = basket.ProductItems.Single();
+            Assert.Equal("1012", line.ProductId);
+            Assert.Equal(44.99, line.Price, 2);
+        }
+
+        [Fact]
         public async Task A_product_sold_out_online_cannot_be_added_to_the_cart()
         {
             var app = CoreApp.Start();
@@ -110,6 +140,9 @@ namespace Ralmevik.Tests.Core
             // The button stays, telling why (only a pre-order product hides it).
             Assert.True(detail.ItemNotOnPreOrder);
             Assert.Equal(detail.AddToCartText, detail.ButtonTitle);
+            // It is sold in store only: the fulfilment row offers pickup alone.
+            Assert.True(detail.ProductInventoryInfo.IsInStoreOnly);
+            Assert.False(detail.ProductInventoryInfo.IsShipToHome);
         }
 
         [Fact]

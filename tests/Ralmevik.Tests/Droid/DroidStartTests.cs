@@ -80,14 +80,14 @@ namespace Ralmevik.Tests.Droid
                 // Sign in with Stay Signed In switched on: the home header greets the customer.
                 input.Send("back");
                 input.Send("tap Home");
-                await ScreenWhenAsync(s => s.Contains("[ SignIn ]"));
-                input.Send("tap SignIn");
+                await ScreenWhenAsync(s => s.Contains("[ Sign In ]"));
+                input.Send("tap Sign In");
                 await ScreenWhenAsync(s => s.Contains("Stay Signed In"));
                 input.Send("type example@email.com demo@example.com");
                 input.Send("type Password PoolDemo2026");
                 input.Send("tap toggle");
                 await ScreenWhenAsync(s => s.Contains("(on)   #toggle"));
-                input.Send("tap Action");
+                input.Send("tap Sign In #2");
                 var home = await ScreenWhenAsync(s => s.Contains("Hi, Dana Demo"));
                 Assert.Contains("Available Perks Rewards", home);
                 Assert.True(Ralmevik.Core.Tools.Helpers.Settings.IsStaySignedIn);

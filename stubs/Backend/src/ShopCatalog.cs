@@ -621,12 +621,15 @@ namespace Ralmevik.Backend
             lock (_state.Gate)
             {
                 var card = _state.Seed.GiftCertificates.FirstOrDefault(g => g.Code == code);
+                var response = new ClutchResponse { RequestRef = BackendState.NewId(12), Cards = new List<Card>() };
+                // An unknown number is answered in the reply, as a wrong PIN is: the app's
+                // balance client reads only the reply's body.
                 if (card == null)
                 {
-                    throw new ShopFault(404, "GiftCertificateNotFoundException", "No gift card with number " + Payments.Mask(code) + ".");
+                    response.Success = false;
+                    response.ErrorMessage = "No gift card with number " + Payments.Mask(code) + ".";
                 }
-                var response = new ClutchResponse { RequestRef = BackendState.NewId(12), Cards = new List<Card>() };
-                if (card.Pin != pin)
+                else if (card.Pin != pin)
                 {
                     response.Success = false;
                     response.ErrorMessage = "The card number and PIN do not match.";

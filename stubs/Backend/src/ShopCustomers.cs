@@ -285,7 +285,9 @@ namespace Ralmevik.Backend
             {
                 var record = _state.FindByLogin(identification)
                     ?? _state.Customers.Values.FirstOrDefault(c => !c.Guest && string.Equals(c.Customer.Email, identification, StringComparison.OrdinalIgnoreCase))
-                    ?? throw new ShopFault(404, "CustomerNotFoundException", "No customer with login '" + identification + "'.");
+                    // The site's reset hook answers an unknown login with its own 404 status, which
+                    // the app shows.
+                    ?? throw Payments.HookFault(404, "No account uses " + identification + ".");
                 record.ResetToken = BackendState.NewId(32);
                 return Wire.NoContent();
             }

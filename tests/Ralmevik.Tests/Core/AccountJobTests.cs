@@ -141,6 +141,10 @@ namespace Ralmevik.Tests.Core
 
             var forgot = await app.ShowAsync<ForgotPasswordViewModel>();
             await CoreApp.WaitUntilAsync(() => forgot.ListItems?.OfType<EntryCellViewModel>().Any() == true);
+            // An address with no account is told once: no retry and no second dialog after it.
+            forgot.ListItems.OfType<EntryCellViewModel>().Single().Value = "nobody-" + email;
+            await forgot.SendEmailCommand.ExecuteAsync();
+            Assert.Equal(new[] { "Alert: " + Strings.Oops_Server + " | No account uses nobody-" + email + "." }, app.Dialogs.Shown);
             forgot.ListItems.OfType<EntryCellViewModel>().Single().Value = email;
             var sending = forgot.SendEmailCommand.ExecuteAsync();
             await CoreApp.WaitUntilAsync(() => forgot.ListItems.Count == 1);
@@ -148,7 +152,7 @@ namespace Ralmevik.Tests.Core
             Assert.Equal(Strings.Thanks_We_just_sent_you_an_email, ((PlainTextCellViewModel)forgot.ListItems.Single()).Title);
             await sending;
             Assert.DoesNotContain(forgot, app.Presenter.Stack);
-            Assert.Empty(app.Dialogs.Shown);
+            Assert.Single(app.Dialogs.Shown);
         }
 
         [Fact]

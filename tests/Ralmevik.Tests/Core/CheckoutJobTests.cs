@@ -52,7 +52,16 @@ namespace Ralmevik.Tests.Core
             var number = card.ListItems.OfType<EntryCardCellViewModel>().Single();
             number.Value = "4111111111111111";
             number.TextChanged();
-            card.ListItems.OfType<EntryDatePickerCellViewModel>().Single().SelectedDate = new DateTime(DateTime.Today.Year + 2, 5, 1);
+            var expiry = card.ListItems.OfType<EntryDatePickerCellViewModel>().Single();
+            // An expired card is refused and told once: the cleared card is not sent again.
+            expiry.SelectedDate = new DateTime(DateTime.Today.Year - 1, 5, 1);
+            Entry(card, Strings.NameOnCard).Value = "Pat Swimmer";
+            var before = app.Dialogs.Shown.Count;
+            await card.AnchorButtonCommand.ExecuteAsync();
+            Assert.Equal(new[] { "Alert:  | " + Strings.Something_Went_Wrong }, app.Dialogs.Shown.Skip(before));
+            number.Value = "4111111111111111";
+            number.TextChanged();
+            expiry.SelectedDate = new DateTime(DateTime.Today.Year + 2, 5, 1);
             Entry(card, Strings.NameOnCard).Value = "Pat Swimmer";
             await card.AnchorButtonCommand.ExecuteAsync();
             Assert.True(!(app.Presenter.Top is CheckoutAddPaymentMethodViewModel), string.Join("; ", app.Dialogs.Shown));

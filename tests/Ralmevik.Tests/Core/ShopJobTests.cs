@@ -191,6 +191,13 @@ namespace Ralmevik.Tests.Core
             await CoreApp.WaitUntilAsync(() => reviews.ListItems?.OfType<ReviewCellViewModel>().Any() == true);
             Assert.NotEmpty(reviews.ListItems.OfType<ReviewCellViewModel>());
             Assert.True(header.AverageReviewScore > 0);
+
+            // A product with no reviews lists its summary row, not an empty (null) row.
+            var unreviewed = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1011" });
+            await unreviewed.OpenReviewsCommand.ExecuteAsync();
+            var none = await app.TopAsync<ReviewsListViewModel>();
+            await CoreApp.WaitUntilAsync(() => none.ListItems?.Count == 1 && none.ListItems[0] != null);
+            Assert.IsType<ReviewsSummaryHeaderCellViewModel>(none.ListItems.Single());
         }
 
         [Fact]

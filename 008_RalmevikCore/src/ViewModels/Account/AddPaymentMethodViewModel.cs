@@ -172,12 +172,13 @@ namespace Ralmevik.Core.ViewModels.Account
         }
 
         /// <summary>
-        /// Returning true tells GetFromApi the error has been handled here.
+        /// Returns false, which GetFromApi reads as "no retry", once the error has been shown, so
+        /// the cleared card is not sent again.
         /// </summary>
         private async Task<bool> OnApiError(SALException arg)
         {
             await ResetEntryValues();
-            return true;
+            return false;
         }
 
         #endregion

@@ -106,8 +106,8 @@ namespace Ralmevik.Core.ViewModels.Account
         }
 
         /// <summary>
-        /// Returns true only for the two not-found cases it shows itself; false leaves the error to
-        /// the default handling.
+        /// Shows the two not-found cases itself; returns false, which GetFromApi reads as "no
+        /// retry", so the same request is not sent and reported again.
         /// </summary>
         private async Task<bool> OnApiError(Exception e)
         {
@@ -117,7 +117,7 @@ namespace Ralmevik.Core.ViewModels.Account
                 alertConfig.Message = Strings.The_email_address_provided_is_not_registered__Please_create_an_account_;
                 alertConfig.Title = Strings.Error;
                 await UserDialogs.AlertAsync(alertConfig);
-                return true;
+                return false;
             }
             // A 404 carried in a HookStatusException shows the server's status message rather than
             // a fixed string.
@@ -126,7 +126,7 @@ namespace Ralmevik.Core.ViewModels.Account
                 alertConfig.Message = ((HookStatusException)e).Fault.Arguments.StatusMessage;
                 alertConfig.Title = Strings.Oops_Server;
                 await UserDialogs.AlertAsync(alertConfig);
-                return true;
+                return false;
             }
             return false;
         }

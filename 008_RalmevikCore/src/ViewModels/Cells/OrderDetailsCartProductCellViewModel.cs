@@ -97,8 +97,10 @@ namespace Ralmevik.Core.ViewModels.Cells
             _addToCartCommand ?? (_addToCartCommand =
                 new MvxAsyncCommand(DoAddToCart, () => AddToCartEnabled));
 
+        // A row made without an edit callback (order detail) gets a command that does nothing,
+        // so reading it for a binding does not throw.
         public IMvxAsyncCommand EditCommand => 
-            _editBasketCommand ?? (_editBasketCommand = new MvxAsyncCommand(_editItem));
+            _editBasketCommand ?? (_editBasketCommand = new MvxAsyncCommand(_editItem ?? (() => Task.CompletedTask)));
         
         public bool AddToCartEnabled
         {

@@ -83,6 +83,8 @@ namespace Ralmevik.Core.ViewModels.Shop
                 // The summary is added before the first page loads, so it stays at the top of the
                 // list.
                 items.Add(new ReviewsSummaryHeaderCellViewModel(bottomline));
+                // With no reviews the list is replaced by this row: the summary alone.
+                NoDataCellViewModel = new ReviewsSummaryHeaderCellViewModel(bottomline);
 
                 await items.LoadMoreAsync();
 

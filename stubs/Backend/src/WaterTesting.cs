@@ -92,7 +92,11 @@ namespace Ralmevik.Backend
                 var member = _integration.Member(context);
                 Integration.FindPool(member, poolProfileId);
                 var tests = member.WaterTests.Where(t => t.PoolProfileId == poolProfileId && t.Timestamp >= from && t.Timestamp <= until).OrderBy(t => t.Timestamp).ToList();
-                var waterTests = tests.SelectMany(AsWaterTests).ToList();
+                // One entry per test type, holding that type's values from every test in the range (the history's series).
+                var waterTests = tests.SelectMany(AsWaterTests).GroupBy(w => w.WaterTestType).Select(g => new WaterTest
+                {
+                    WaterTestType = g.Key, ResultId = g.Last().ResultId, PoolProfileId = poolProfileId, WaterTestValues = g.SelectMany(w => w.WaterTestValues).ToList()
+                }).ToList();
                 var scores = tests.Select(t => new WaterTestScore { TimeStamp = t.Timestamp, ResultsId = int.Parse(t.ResultsId, CultureInfo.InvariantCulture), Score = t.Plan.WaterTestScore }).ToList();
                 var response = new WaterTestHistoryResponse
                 {

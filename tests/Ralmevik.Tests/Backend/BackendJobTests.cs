@@ -144,6 +144,11 @@ namespace Ralmevik.Tests.Backend
             Assert.Contains("42 oz", prescription.PrescriptionText);
             Assert.Equal(85, response.WaterTreatmentPlan.WaterTestScore);
 
+            // The history holds one pH entry with both tests' readings, as its graph card shows them.
+            await water.SubmitWaterTestAsync(new WaterTestRequest { PoolProfileId = pool.Id, Ph = 7.4f });
+            var history = await water.GetWaterTestHistoryAsync(pool.Id, DateTime.UtcNow.AddDays(-1), DateTime.UtcNow.AddDays(1));
+            Assert.Equal(new float?[] { 6.8f, 7.4f }, history.WaterTestHistory.WaterTests.Single(w => w.WaterTestType == WaterTestType.pH).WaterTestValues.Select(v => v.Value));
+
             // Sanitizer "2" is bromine, as the app numbers it; readings at a limit are in range.
             var spa = await pools.CreatePoolProfileAsync(new PoolProfile { PoolName = "Spa", PoolType = PoolType.PoolOnly, SizeInGallons = 10000, Sanitization = "2" });
             response = await water.SubmitWaterTestAsync(new WaterTestRequest { PoolProfileId = spa.Id, Ph = 7.2f, Bromine = 1f, TotalAlkalinity = 100f, Copper = 0.2f });

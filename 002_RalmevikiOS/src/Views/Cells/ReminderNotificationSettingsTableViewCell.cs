@@ -32,7 +32,7 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(EnabledSwitch).To(vm => vm.Enabled);
             set.Bind(DaySegmentedControl).To(vm => vm.DayOfWeek);
             set.Bind(SelectedTimeLabel).To(vm => vm.TimeOfDayText);
-            set.Bind(SelectedFrequencyLabel).To(vm => vm.Frequency);
+            set.Bind(SelectedFrequencyLabel).To(vm => vm.Frequency).WithConversion("ReminderFrequencyText");
             set.Bind(TimeSelectionView).For("Tap").To(vm => vm.OnTimeSelectedCommand);
             set.Bind(FrequencySelectionView).For("Tap").To(vm => vm.OnFrequencySelectedCommand);
             set.Bind(EditIconImageView).For("Tap").To(vm => vm.ChangeReminderTitleCommand);

@@ -44,12 +44,11 @@ namespace Ralmevik.iOS.Views.MyPool
 		{
 			base.ApplyBindings();
 
-			// Header image and button title come from _preferenceKit rather than from bindings, so
-			// they are set once and never refreshed.
+			// The header image comes from _preferenceKit; the button's title is the view model's.
 			ImageHeader.Image = _preferenceKit.GetUIImage("icon_remind_large");
 			ImageHeader.ContentMode = UIViewContentMode.ScaleAspectFill;
 
-			SetRemindersButton.SetTitle(_preferenceKit.GetValue("AddNewReminder"), UIControlState.Normal);
+			SetRemindersButton.SetTitle(ViewModel.SubmitButtonTitle, UIControlState.Normal);
 
 			var set = this.CreateBindingSet<MaintenanceRemindersViewController, MaintenanceRemindersViewModel>();
 			set.Bind(SetRemindersButton).To(o => o.SubmitCommand);
@@ -69,7 +68,7 @@ namespace Ralmevik.iOS.Views.MyPool
 		public override void ViewDidLoad()
 		{
 			base.ViewDidLoad();
-			Title = _preferenceKit.GetValue("CreatePoolMaintenanceReminders");
+			Title = ViewModel.ViewTitle;
 
 			// The base list controller makes the table the whole view, so the button that sets the
 			// reminders is shown below the rows, as the table's footer.

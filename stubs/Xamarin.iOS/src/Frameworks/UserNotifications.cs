@@ -1,7 +1,8 @@
 // Stand-in for UserNotifications: the notification center keeps pending requests and, when a
 // calendar or interval trigger comes due on the main loop, delivers the notification to its
 // delegate (WillPresentNotification) and shows it on the device screen. Asked for permission, the
-// user allows; the answer is kept with the device's data from one launch to the next.
+// user allows; the answer and the pending requests (their texts and triggers) are kept with the
+// device's data from one launch to the next.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -54,7 +55,7 @@ namespace UserNotifications
 	public class UNTimeIntervalNotificationTrigger : UNNotificationTrigger
 	{
 		public double TimeInterval { get; private set; }
-		DateTime created = DateTime.Now;
+		internal DateTime created = DateTime.Now;
 
 		public static UNTimeIntervalNotificationTrigger CreateTrigger (double timeInterval, bool repeats) =>
 			new UNTimeIntervalNotificationTrigger { TimeInterval = timeInterval, Repeats = repeats };
@@ -170,10 +171,46 @@ namespace UserNotifications
 			}
 		}
 
+		static string PendingFile => System.IO.Path.Combine (System.IO.Path.GetDirectoryName (AnswerFile), "notifications.pending.json");
+
 		UNUserNotificationCenter ()
 		{
 			if (System.IO.File.Exists (AnswerFile) && Enum.TryParse (System.IO.File.ReadAllText (AnswerFile).Trim (), out UNAuthorizationStatus kept))
 				status = kept;
+			if (System.IO.File.Exists (PendingFile))
+				foreach (var e in System.Text.Json.JsonSerializer.Deserialize<List<Dictionary<string, string>>> (System.IO.File.ReadAllText (PendingFile)) ?? new ()) {
+					var content = new UNMutableNotificationContent { Title = e ["title"], Subtitle = e ["subtitle"], Body = e ["body"] };
+					UNNotificationTrigger trigger = null;
+					if (e.TryGetValue ("interval", out var interval))
+						{
+						var t = UNTimeIntervalNotificationTrigger.CreateTrigger (double.Parse (interval, System.Globalization.CultureInfo.InvariantCulture), e ["repeats"] == "True");
+						t.created = DateTime.Parse (e ["created"], System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind);
+						trigger = t;
+					}
+					else if (e.TryGetValue ("calendar", out var calendar)) {
+						var c = new NSDateComponents ();
+						var v = calendar.Split (',').Select (long.Parse).ToArray ();
+						(c.Year, c.Month, c.Day, c.Hour, c.Minute, c.Second, c.Weekday) = ((nint) v [0], (nint) v [1], (nint) v [2], (nint) v [3], (nint) v [4], (nint) v [5], (nint) v [6]);
+						trigger = UNCalendarNotificationTrigger.CreateTrigger (c, e ["repeats"] == "True");
+					}
+					var request = UNNotificationRequest.FromIdentifier (e ["id"], content, trigger);
+					pending [request.Identifier] = (request, Schedule (request));
+				}
+		}
+
+		// Called with the pending list locked.
+		void SavePending ()
+		{
+			var list = pending.Values.Select (p => p.request).Select (r => {
+				var e = new Dictionary<string, string> { ["id"] = r.Identifier, ["title"] = r.Content?.Title, ["subtitle"] = r.Content?.Subtitle, ["body"] = r.Content?.Body, ["repeats"] = (r.Trigger?.Repeats == true).ToString () };
+				if (r.Trigger is UNTimeIntervalNotificationTrigger i) {
+					e ["interval"] = i.TimeInterval.ToString ("R", System.Globalization.CultureInfo.InvariantCulture);
+					e ["created"] = i.created.ToString ("O", System.Globalization.CultureInfo.InvariantCulture);
+				} else if (r.Trigger is UNCalendarNotificationTrigger t && t.DateComponents is NSDateComponents c)
+					e ["calendar"] = string.Join (",", new [] { c.Year, c.Month, c.Day, c.Hour, c.Minute, c.Second, c.Weekday }.Select (n => ((long) n).ToString (System.Globalization.CultureInfo.InvariantCulture)));
+				return e;
+			}).ToList ();
+			System.IO.File.WriteAllText (PendingFile, System.Text.Json.JsonSerializer.Serialize (list));
 		}
 
 		public static UNUserNotificationCenter Current { get; } = new UNUserNotificationCenter ();
@@ -219,6 +256,7 @@ namespace UserNotifications
 				if (pending.TryGetValue (request.Identifier, out var old))
 					MainLoop.Cancel (old.timer);
 				pending [request.Identifier] = (request, Schedule (request));
+				SavePending ();
 			}
 			MainLoop.Post (() => completionHandler?.Invoke (null));
 		}
@@ -248,6 +286,7 @@ namespace UserNotifications
 					pending [request.Identifier] = (request, Schedule (request));
 				else
 					pending.Remove (request.Identifier);
+				SavePending ();
 			}
 			var notification = new UNNotification (request);
 			lock (delivered)
@@ -277,6 +316,8 @@ namespace UserNotifications
 				foreach (var id in identifiers ?? Array.Empty<string> ())
 					if (pending.Remove (id, out var p))
 						MainLoop.Cancel (p.timer);
+			lock (pending)
+				SavePending ();
 		}
 
 		public void RemoveAllPendingNotificationRequests ()
@@ -285,6 +326,7 @@ namespace UserNotifications
 				foreach (var p in pending.Values)
 					MainLoop.Cancel (p.timer);
 				pending.Clear ();
+				SavePending ();
 			}
 		}
 

@@ -135,7 +135,7 @@ namespace Ralmevik.Backend
                 };
                 lines.AddRange(test.Values.Select(v => Label(v.Key) + ": " + v.Value.ToString("0.##", CultureInfo.InvariantCulture)));
                 lines.Add(string.Empty);
-                foreach (var p in test.Plan.Prescriptions)
+                foreach (var p in test.Plan.Prescriptions.Where(p => !string.IsNullOrEmpty(p.PrescriptionText)))
                 {
                     lines.Add(p.Header + ": " + p.PrescriptionTitle);
                     lines.Add("  " + p.PrescriptionText);
@@ -402,6 +402,9 @@ namespace Ralmevik.Backend
             {
                 prescriptions[0].WarningText = ((prescriptions[0].WarningText ?? string.Empty) + " Doses assume " + DefaultGallons.ToString("N0", CultureInfo.InvariantCulture) + " gallons; set your pool size for exact amounts.").Trim();
             }
+            // A reading in range gets a prescription with no text: the app reads a plan whose
+            // prescriptions are all blank as balanced water, and an empty one as no test.
+            prescriptions.AddRange(test.Values.Where(v => prescriptions.All(p => p.WaterTestType != v.Key)).Select(v => new Prescription { WaterTestType = v.Key, WaterTestValue = v.Value, BooleanTestValue = false }));
             return new WaterTreatmentPlan
             {
                 ResultsId = test.ResultsId,

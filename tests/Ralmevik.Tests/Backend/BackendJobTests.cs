@@ -139,20 +139,22 @@ namespace Ralmevik.Tests.Backend
             var response = await water.SubmitWaterTestAsync(new WaterTestRequest { PoolProfileId = pool.Id, Ph = 6.8f, FreeAvailableChlorine = 2f, TotalAlkalinity = 100f });
 
             // Only pH is out of range: (7.5 - 6.8) / 0.2 x 6 oz per 10,000 gallons, for 20,000 gallons.
-            var prescription = Assert.Single(response.WaterTreatmentPlan.Prescriptions);
+            var prescription = Assert.Single(response.WaterTreatmentPlan.Prescriptions, p => p.PrescriptionText != null);
             Assert.Equal(WaterTestType.pH, prescription.WaterTestType);
             Assert.Contains("42 oz", prescription.PrescriptionText);
             Assert.Equal(85, response.WaterTreatmentPlan.WaterTestScore);
 
             // The history holds one pH entry with both tests' readings, as its graph card shows them.
-            await water.SubmitWaterTestAsync(new WaterTestRequest { PoolProfileId = pool.Id, Ph = 7.4f });
+            // A test in range is answered with blank prescriptions, which the app shows as balanced water.
+            response = await water.SubmitWaterTestAsync(new WaterTestRequest { PoolProfileId = pool.Id, Ph = 7.4f });
+            Assert.Null(Assert.Single(response.WaterTreatmentPlan.Prescriptions).PrescriptionText);
             var history = await water.GetWaterTestHistoryAsync(pool.Id, DateTime.UtcNow.AddDays(-1), DateTime.UtcNow.AddDays(1));
             Assert.Equal(new float?[] { 6.8f, 7.4f }, history.WaterTestHistory.WaterTests.Single(w => w.WaterTestType == WaterTestType.pH).WaterTestValues.Select(v => v.Value));
 
             // Sanitizer "2" is bromine, as the app numbers it; readings at a limit are in range.
             var spa = await pools.CreatePoolProfileAsync(new PoolProfile { PoolName = "Spa", PoolType = PoolType.PoolOnly, SizeInGallons = 10000, Sanitization = "2" });
             response = await water.SubmitWaterTestAsync(new WaterTestRequest { PoolProfileId = spa.Id, Ph = 7.2f, Bromine = 1f, TotalAlkalinity = 100f, Copper = 0.2f });
-            Assert.Equal(WaterTestType.Bromine, Assert.Single(response.WaterTreatmentPlan.Prescriptions).WaterTestType);
+            Assert.Equal(WaterTestType.Bromine, Assert.Single(response.WaterTreatmentPlan.Prescriptions, p => p.PrescriptionText != null).WaterTestType);
         }
 
         [Fact]

@@ -58,14 +58,14 @@ namespace Ralmevik.iOS.Services
         /// <summary>The device stand-in has no App Store to rate the app in.</summary>
         public Task PromptReviewAppAsync() => Task.CompletedTask;
 
-        /// <summary>A local notification with the reminder's title, due on its first date from now (as on Android).</summary>
+        /// <summary>A local notification with the reminder's title and message, due on its first date from now (as on Android).</summary>
         public Task ScheduleReminder(MaintenanceReminder reminder)
         {
             var due = Ralmevik.Core.Tools.Helpers.MaintenanceReminderHelpers.GetFirstReminderDate(reminder);
             var content = new UNMutableNotificationContent
             {
                 Title = reminder.Title ?? string.Empty,
-                Body = "Your maintenance reminder is due.",
+                Body = reminder.Body ?? string.Empty,
             };
             var components = new NSDateComponents { Year = due.Year, Month = due.Month, Day = due.Day, Hour = due.Hour, Minute = due.Minute };
             var request = UNNotificationRequest.FromIdentifier(reminder.Id, content, UNCalendarNotificationTrigger.CreateTrigger(components, false));

@@ -61,6 +61,8 @@ public class TreatmentPlanViewController : Ralmevik.iOS.View.Base.BaseListViewCo
     public override void ViewWillAppear(bool animated)
     {
         base.ViewWillAppear(animated);
+        // The base controller resets the left bar button on every appearance; Close runs OnClick.
+        NavigationItem.SetLeftBarButtonItem(new UIBarButtonItem(UIBarButtonSystemItem.Close, OnClick), false);
     }
 
     #endregion

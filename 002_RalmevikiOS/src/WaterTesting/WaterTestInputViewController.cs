@@ -124,6 +124,7 @@ public class WaterTestInputViewController : Ralmevik.iOS.View.Base.BaseListViewC
         // The base list controller makes the table the whole view, so the validation message and
         // the save button are shown below the rows, as the table's footer.
         ButtonContainer.AddSubviews(ValidationErrorLabel, SaveButton);
+        SaveButton.SetTitle(Ralmevik.Core.Tools.Strings.Next, UIControlState.Normal);
         TableView.TableFooterView = ButtonContainer;
     }
 

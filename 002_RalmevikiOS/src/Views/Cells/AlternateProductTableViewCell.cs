@@ -25,14 +25,12 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void Setup()
         {
-            // The title is set once in Setup rather than through a binding, so it stays fixed when
-            // the cell is reused for another item.
-            TitleLabel.Text = Strings.ItemOutOfStock;
         }
 
         protected override void ApplyBindings()
         {
             var set = this.CreateBindingSet<AlternateProductTableViewCell, AlternateProductCellViewModel>();
+            set.Bind(TitleLabel).To(vm => vm.CardTitle);
             set.Bind(ProductNameLabel).To(vm => vm.ProductName);
             set.Bind(ProductPriceLabel).To(vm => vm.ProductPrice);
             set.Bind(ProductImage).For(v => v.ImageUrl).To(vm => vm.ProductImage);

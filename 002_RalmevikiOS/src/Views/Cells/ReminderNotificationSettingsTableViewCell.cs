@@ -46,6 +46,9 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void Setup()
         {
             base.Setup();
+            // The day picker's seven segments, Sunday first as the view model's DayOfWeek counts.
+            foreach (var day in System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortestDayNames)
+                DaySegmentedControl.InsertSegment(day, DaySegmentedControl.NumberOfSegments, false);
             EnabledSwitch.ValueChanged += EnabledSwitch_ValueChanged;
             CustomReminderTextView.Delegate = this;
         }

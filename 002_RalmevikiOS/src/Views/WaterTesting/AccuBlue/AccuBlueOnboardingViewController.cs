@@ -54,6 +54,9 @@ public partial class AccuBlueOnboardingViewController : BaseViewController<AccuB
 
     protected override void ApplyBindings()
     {
+        // The base binds the screen's title (ViewTitle), cart count and busy state.
+        base.ApplyBindings();
+
         // Returns without binding when there is no view model, leaving the labels and button
         // empty.
         if (_viewModel is null) return;

@@ -92,7 +92,11 @@ namespace Ralmevik.Backend
                 var member = _integration.Member(context);
                 Integration.FindPool(member, poolProfileId);
                 var tests = member.WaterTests.Where(t => t.PoolProfileId == poolProfileId && t.Timestamp >= from && t.Timestamp <= until).OrderBy(t => t.Timestamp).ToList();
-                var waterTests = tests.SelectMany(AsWaterTests).ToList();
+                // One entry per test type, holding that type's values from every test in the range (the history's series).
+                var waterTests = tests.SelectMany(AsWaterTests).GroupBy(w => w.WaterTestType).Select(g => new WaterTest
+                {
+                    WaterTestType = g.Key, ResultId = g.Last().ResultId, PoolProfileId = poolProfileId, WaterTestValues = g.SelectMany(w => w.WaterTestValues).ToList()
+                }).ToList();
                 var scores = tests.Select(t => new WaterTestScore { TimeStamp = t.Timestamp, ResultsId = int.Parse(t.ResultsId, CultureInfo.InvariantCulture), Score = t.Plan.WaterTestScore }).ToList();
                 var response = new WaterTestHistoryResponse
                 {
@@ -131,7 +135,7 @@ namespace Ralmevik.Backend
                 };
                 lines.AddRange(test.Values.Select(v => Label(v.Key) + ": " + v.Value.ToString("0.##", CultureInfo.InvariantCulture)));
                 lines.Add(string.Empty);
-                foreach (var p in test.Plan.Prescriptions)
+                foreach (var p in test.Plan.Prescriptions.Where(p => !string.IsNullOrEmpty(p.PrescriptionText)))
                 {
                     lines.Add(p.Header + ": " + p.PrescriptionTitle);
                     lines.Add("  " + p.PrescriptionText);
@@ -398,6 +402,9 @@ namespace Ralmevik.Backend
             {
                 prescriptions[0].WarningText = ((prescriptions[0].WarningText ?? string.Empty) + " Doses assume " + DefaultGallons.ToString("N0", CultureInfo.InvariantCulture) + " gallons; set your pool size for exact amounts.").Trim();
             }
+            // A reading in range gets a prescription with no text: the app reads a plan whose
+            // prescriptions are all blank as balanced water, and an empty one as no test.
+            prescriptions.AddRange(test.Values.Where(v => prescriptions.All(p => p.WaterTestType != v.Key)).Select(v => new Prescription { WaterTestType = v.Key, WaterTestValue = v.Value, BooleanTestValue = false }));
             return new WaterTreatmentPlan
             {
                 ResultsId = test.ResultsId,

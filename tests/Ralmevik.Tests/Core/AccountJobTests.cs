@@ -146,12 +146,20 @@ namespace Ralmevik.Tests.Core
             await forgot.SendEmailCommand.ExecuteAsync();
             Assert.Equal(new[] { "Alert: " + Strings.Oops_Server + " | No account uses nobody-" + email + "." }, app.Dialogs.Shown);
             forgot.ListItems.OfType<EntryCellViewModel>().Single().Value = email;
+            // The busy state ends before the screen closes, while its view still hears it.
+            var busyAfterClose = new List<bool>();
+            forgot.PropertyChanged += (_, e) =>
+            {
+                if (e.PropertyName == nameof(forgot.IsBusy) && !app.Presenter.Stack.Contains(forgot))
+                    busyAfterClose.Add(forgot.IsBusy);
+            };
             var sending = forgot.SendEmailCommand.ExecuteAsync();
             await CoreApp.WaitUntilAsync(() => forgot.ListItems.Count == 1);
 
             Assert.Equal(Strings.Thanks_We_just_sent_you_an_email, ((PlainTextCellViewModel)forgot.ListItems.Single()).Title);
             await sending;
             Assert.DoesNotContain(forgot, app.Presenter.Stack);
+            Assert.Empty(busyAfterClose);
             Assert.Single(app.Dialogs.Shown);
         }
 

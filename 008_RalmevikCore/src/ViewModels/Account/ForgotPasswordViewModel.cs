@@ -78,7 +78,7 @@ namespace Ralmevik.Core.ViewModels.Account
             return Task.CompletedTask;
         }
 
-        private Task DoSendEmailAsync()
+        private async Task DoSendEmailAsync()
         {
             // Validate first so IsInvalid reflects the current input; an invalid e-mail makes no
             // request.
@@ -86,7 +86,8 @@ namespace Ralmevik.Core.ViewModels.Account
 
             if (!_entryCell.IsInvalid)
             {
-                return GetFromApi(async () =>
+                var sent = false;
+                await GetFromApi(async () =>
                 {
                     
                     await AuthenticationService.ForgotPasswordAsync(_entryCell.Value);
@@ -97,11 +98,12 @@ namespace Ralmevik.Core.ViewModels.Account
 
                     ListItems.Add(new PlainTextCellViewModel(Strings.Thanks_We_just_sent_you_an_email) { Alignment = TextAlignment.Center });
                     await Task.Delay(2000);
-                    await NavigationService.Close(this);
+                    sent = true;
                 }, true, null, e => OnApiError(e));
+                // Closed once the busy state has ended: a closed screen's view no longer hears it.
+                if (sent)
+                    await NavigationService.Close(this);
             }
-
-            return Task.CompletedTask;
 
         }
 

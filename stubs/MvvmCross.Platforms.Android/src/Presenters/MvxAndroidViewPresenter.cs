@@ -273,7 +273,9 @@ namespace MvvmCross.Platforms.Android.Presenters
 
         /// <summary>
         /// Pops the back stack down to and including the fragment's entry when it is on the back
-        /// stack, else removes the fragment; false when neither applies.
+        /// stack, else removes the fragment; false when neither applies. An activity's only
+        /// fragment is not removed (it closes with its activity); a fragment nested in a host
+        /// fragment is removed from the host, as MvvmCross closes a nested fragment first.
         /// </summary>
         protected virtual bool TryPerformCloseFragmentTransaction(FragmentManager fragmentManager, MvxFragmentPresentationAttribute fragmentAttribute)
         {
@@ -282,7 +284,7 @@ namespace MvvmCross.Platforms.Android.Presenters
                 return fragmentManager.PopBackStackImmediate(fragmentName, FragmentManager.PopBackStackInclusive);
 
             var fragment = fragmentManager.FindFragmentByTag(fragmentName);
-            if (fragment == null || fragmentManager.Fragments.Count <= 1)
+            if (fragment == null || (fragmentManager.Fragments.Count <= 1 && fragmentAttribute.FragmentHostViewType == null))
                 return false;
             fragmentManager.BeginTransaction().Remove(fragment).CommitAllowingStateLoss();
             fragmentManager.ExecutePendingTransactions();

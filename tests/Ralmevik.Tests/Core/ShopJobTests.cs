@@ -178,6 +178,28 @@ namespace Ralmevik.Tests.Core
         }
 
         [Fact]
+        public async Task Another_size_picked_after_a_pickup_store_can_be_added_as_its_row_ships()
+        {
+            var app = CoreApp.Start();
+            await app.Resolve<IAuthenticationService>().LoginGuestAsync();
+            var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1010" });
+            await CoreApp.WaitUntilAsync(() => detail.ProductAttributes != null);
+
+            detail.ProductInventoryInfo.ChangeLocation.Execute(null);
+            var locator = await app.TopAsync<Ralmevik.Core.ViewModels.StoreLocator.PickupLocatorViewModel>();
+            await locator.FindStoresCommand.ExecuteAsync("85013");
+            await CoreApp.WaitUntilAsync(() => locator.ListItems?.OfType<Ralmevik.Core.ViewModels.StoreLocator.PickupStoreCellViewModel>().Any() == true);
+            await locator.ListItems.OfType<Ralmevik.Core.ViewModels.StoreLocator.PickupStoreCellViewModel>().First().RadioButtonSelected.ExecuteAsync();
+            await CoreApp.WaitUntilAsync(() => detail.ProductInventoryInfo.IsPickup);
+
+            // The new size's row starts on shipping, and the button is judged for shipping too.
+            await detail.ProductAttributes.ItemSelectedCommand.ExecuteAsync(detail.ProductAttributes.Options.Single(o => o.Title == "10 lb"));
+            await CoreApp.WaitUntilAsync(() => detail.Price.StartsWith("$44.99"));
+            Assert.True(detail.ProductInventoryInfo.IsShipToHome);
+            Assert.True(detail.AddToCartEnabled);
+        }
+
+        [Fact]
         public async Task Reviews_of_a_product_are_listed()
         {
             var app = CoreApp.Start();

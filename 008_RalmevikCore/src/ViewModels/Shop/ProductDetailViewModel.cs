@@ -185,13 +185,8 @@ namespace Ralmevik.Core.ViewModels.Shop
                 ViewTitle = TruncateProductNameIfNeeded(_currentProduct.Name);
                 Price = $"${_currentProduct.Price:F}";
 
-                // Before the fulfilment cell exists, which is always the case on first load, stock
-                // is judged for shipping. On a reload the shopper's current ship or pickup choice
-                // is kept.
-                var mode = _fulfilmentOptionsCellViewModel?.IsShipToHome ?? true
-                    ? DeliveryMethod.ShipToAddress
-                    : DeliveryMethod.PickUpAtStore;
-
+                // Stock is judged for shipping, the way the fulfilment cell made below starts (a
+                // product sold in store only is judged again for its store further down).
                 // The order of these checks sets which label wins: online-only first, then out of
                 // stock, then in-store only, and only then is the button enabled. Online-only also
                 // hides the price.
@@ -200,7 +195,7 @@ namespace Ralmevik.Core.ViewModels.Shop
                     SetAddToCartButtonState(Strings.OnlineOnly, false);
                     ShowPrice = false;
                 }
-                else if (_currentProduct.IsOutOfStock(mode))
+                else if (_currentProduct.IsOutOfStock())
                 {
                     SetAddToCartButtonState(Strings.OutOfStock, false);
                 }

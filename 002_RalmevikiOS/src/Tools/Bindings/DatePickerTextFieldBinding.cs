@@ -24,11 +24,11 @@ namespace Ralmevik.iOS.Tools.Bindings
 
         public override void SetValue(object value)
         {
-            if (this.Target != null)
+            // Only a date is shown; the null a binding sends before its cell has a view model
+            // leaves the field as it is.
+            if (this.Target != null && value is DateTime date)
             {
-                // The cast needs a non-null DateTime. A null value or any other type throws an
-                // exception here.
-                this.Target.SelectedDate = (DateTime)value;
+                this.Target.SelectedDate = date;
             }
         }
 

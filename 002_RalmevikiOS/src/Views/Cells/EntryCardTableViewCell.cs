@@ -68,6 +68,10 @@ namespace Ralmevik.iOS.Views.Cells
             var set = this.CreateBindingSet<EntryCardTableViewCell, EntryCardTableViewCellModel>();
             set.Bind(this.TitleLabel).To(vm => vm.Title);
             set.Bind(this.EntryTextField).To(vm => vm.Value);
+            // The hint shows in the empty field and the check's message under it.
+            set.Bind(this).For(c => c.PlaceHolderText).To(vm => vm.HintText);
+            set.Bind(this.ErrorMessageLabel).To(vm => vm.ErrorMessage);
+            set.Bind(this.ErrorMessageLabel).For(v => v.BindVisible()).To(vm => vm.IsInvalid);
             // The error highlight is bound to the constant false, so it always shows the non-error
             // colour through the converter.
             set.Bind(this.CardEntryView).For(c => c.BindLayerColor()).ToConstant(false).WithConversion<ErrorHighlightConverter>();

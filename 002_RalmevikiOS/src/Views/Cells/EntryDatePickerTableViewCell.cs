@@ -51,6 +51,10 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(this.EntryDatePickerField).To(vm => vm.Value);
             set.Bind(this.EntryDatePickerField).For(v => v.SelectedDate).To(vm => vm.SelectedDate).TwoWay();
             set.Bind(this.RequiredLabel).For(v => v.BindVisible()).To(vm => vm.IsRequiredVisibile);
+            // The hint shows in the empty field and the check's message under it.
+            set.Bind(this).For(c => c.PlaceHolderText).To(vm => vm.HintText);
+            set.Bind(this.ErrorMessageLabel).To(vm => vm.ErrorMessage);
+            set.Bind(this.ErrorMessageLabel).For(v => v.BindVisible()).To(vm => vm.IsInvalid);
 
             set.Apply();
         }

@@ -1,6 +1,7 @@
 using Foundation;
 using UIKit;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using Ralmevik.Core.Models;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.Core.ViewModels.Cells;
@@ -40,6 +41,11 @@ namespace Ralmevik.iOS.Views.Cells
             b.Bind(NameLabel).To(x => x.PickupPersonNameLabel);
             b.Bind(PhoneLabel).To(x => x.PickupPersonPhoneLabel);
             b.Bind(TitleLabel).To(x => x.PickupPersonTitle);
+            // Edit (or Add) changes the pickup person; HideEditButton holds the showEditButton
+            // argument as passed, so it is the button's visibility.
+            b.Bind(EditButton).For(v => v.BindTitle()).To(x => x.EditButtonTitle);
+            b.Bind(EditButton).To(x => x.ChangePickupPersonCommand);
+            b.Bind(EditButton).For(v => v.BindVisible()).To(x => x.HideEditButton);
             b.Apply();
         }
         #region Designer Outlets

@@ -97,8 +97,9 @@ namespace Ralmevik.Core.ViewModels.Cells
             _addToCartCommand ?? (_addToCartCommand =
                 new MvxAsyncCommand(DoAddToCart, () => AddToCartEnabled));
 
+        // A row made without an edit callback (order history) has no edit command.
         public IMvxAsyncCommand EditCommand => 
-            _editBasketCommand ?? (_editBasketCommand = new MvxAsyncCommand(_editItem));
+            _editBasketCommand ?? (_editBasketCommand = _editItem == null ? null : new MvxAsyncCommand(_editItem));
         
         public bool AddToCartEnabled
         {

@@ -73,6 +73,7 @@ public class Setup : MvxIosSetup<Ralmevik.Core.App>
         Tools.Bindings.UIButtonImageBinding.Register(registry);
         Tools.Bindings.UIButtonUnderlinedBinding.Register(registry);
         Tools.Bindings.UITextFieldInputTypeBinding.Register(registry);
+        Tools.Bindings.UIImageViewPathBinding.Register(registry);
     }
 
     /// <summary>

@@ -20,8 +20,8 @@ namespace Ralmevik.Backend
 {
     public sealed class Integration
     {
-        public const int PointsPerPerk = 100;
-        public const int PerkValue = 5;
+        public const int PointsPerPerk = 20;
+        public const int PerkValue = 1;
         private const int HistoryPageSize = 5;
 
         private readonly BackendState _state;
@@ -422,7 +422,8 @@ namespace Ralmevik.Backend
         public static string DealBarcode(MemberRecord member, SeedDeal deal) => "4" + member.RelateId.Substring(1) + deal.OfferId.Substring(1);
 
         /// <summary>
-        /// Every full 100 points is $5 of perks, good for 90 days after the points were reached;
+        /// Every full 20 points is a $1 perk (the app's reward dialog: $20 spent = $1, its progress
+        /// reads points of 20), good for 90 days after the points were reached;
         /// each perk code is one dollar, as the app's checkout counts them.
         /// </summary>
         public static List<Perk> Perks(MemberRecord member)

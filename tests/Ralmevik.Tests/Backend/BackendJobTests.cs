@@ -200,12 +200,12 @@ namespace Ralmevik.Tests.Backend
             var baskets = new BasketsClient(Environment, storage, new Online());
             var rewards = new RewardsClient(Environment, storage, new Online());
 
-            // An order over $100 earns the points for $5 of perks, a code per dollar.
+            // Every $20 of an order earns a $1 perk, a code per dollar.
             var basket = await baskets.PostBasketsAsync(null);
             basket = await baskets.PostBasketsByIdItemsAsync(basket.BasketId, new ProductItem { ProductId = "1001", Quantity = 1 });
-            await new OrdersClient(Environment, storage, new Online()).PostOrderAsync(basket);
+            var order = await new OrdersClient(Environment, storage, new Online()).PostOrderAsync(basket);
             var perks = (await rewards.GetRewardsAsync()).Rewards.Rewards.Select(r => r.RewardsBarcodeNumber).ToList();
-            Assert.Equal(5, perks.Count);
+            Assert.Equal((int)order.OrderTotal / 20, perks.Count);
 
             basket = await baskets.PostBasketsAsync(null);
             basket = await baskets.PostBasketsByIdItemsAsync(basket.BasketId, new ProductItem { ProductId = "2201", Quantity = 1 });

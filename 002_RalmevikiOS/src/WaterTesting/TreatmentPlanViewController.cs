@@ -61,8 +61,9 @@ public class TreatmentPlanViewController : Ralmevik.iOS.View.Base.BaseListViewCo
     public override void ViewWillAppear(bool animated)
     {
         base.ViewWillAppear(animated);
-        // The base controller resets the left bar button on every appearance; Close runs OnClick.
-        NavigationItem.SetLeftBarButtonItem(new UIBarButtonItem(UIBarButtonSystemItem.Close, OnClick), false);
+        // The base controller resets the left bar button on every appearance. Close runs the view
+        // model's close (as Android's back does), which closes the modals through the presenter.
+        NavigationItem.SetLeftBarButtonItem(new UIBarButtonItem(UIBarButtonSystemItem.Close, (s, e) => ViewModel.CloseCommand.Execute(null)), false);
     }
 
     #endregion

@@ -5,6 +5,7 @@ using Ralmevik.iOS.DataSources;
 using Ralmevik.iOS.Settings;
 using Ralmevik.iOS.Views.Base;
 using UIKit;
+using MvvmCross.Binding.BindingContext;
 
 namespace Ralmevik.iOS.Views.Cells
 {
@@ -17,6 +18,12 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
+
+            // The button shows the chosen month; a month picked in the field goes to the view model.
+            var set = this.CreateBindingSet<DateDropdownTableViewCell, Ralmevik.Core.ViewModels.Cells.DateDropdownCellViewModel>();
+            set.Bind(PickerButton).For("Title").To(vm => vm.DateText);
+            set.Bind(DateTextField).For(v => v.SelectedDate).To(vm => vm.SelectedDate);
+            set.Apply();
         }
 
         /// <summary>

@@ -81,20 +81,28 @@ namespace Ralmevik.iOS.Views.MyPool
 				ContentMode = UIViewContentMode.ScaleAspectFit
 			};
 
-			// Close dismisses through the presenting controller directly, bypassing the view
-			// model, so no view model command runs on close.
+			// Close runs the view model's close, which asks about unsaved changes and closes the
+			// modal through the presenter (a dismissal behind its back leaves it presenting from
+			// a closed screen).
 			var closeButton = new UIBarButtonItem(UIBarButtonSystemItem.Close);
 			closeButton.EnableAppThemeColour();
 
 			closeButton.Clicked += (sender, e) =>
 			{
-				// Null-conditional: if nothing is presenting this controller, tapping Close does
-				// nothing.
-				this.PresentingViewController?.DismissViewController(true, null);
+				ViewModel.CloseCommand.Execute(null);
 			};
 
 			this.NavigationItem.SetLeftBarButtonItem(new UIBarButtonItem(logo), true);
 			this.NavigationItem.SetRightBarButtonItem(closeButton, false);
+		}
+
+		public override void ViewWillAppear(bool animated)
+		{
+			// The base puts its own bar buttons on at every appearance; this screen keeps its logo and Close.
+			var (left, right) = (NavigationItem.LeftBarButtonItem, NavigationItem.RightBarButtonItem);
+			base.ViewWillAppear(animated);
+			NavigationItem.SetLeftBarButtonItem(left, false);
+			NavigationItem.SetRightBarButtonItem(right, false);
 		}
 
 		void ReleaseDesignerOutlets()

@@ -32,7 +32,7 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(EnabledSwitch).To(vm => vm.Enabled);
             set.Bind(DaySegmentedControl).To(vm => vm.DayOfWeek);
             set.Bind(SelectedTimeLabel).To(vm => vm.TimeOfDayText);
-            set.Bind(SelectedFrequencyLabel).To(vm => vm.Frequency);
+            set.Bind(SelectedFrequencyLabel).To(vm => vm.Frequency).WithConversion("ReminderFrequencyText");
             set.Bind(TimeSelectionView).For("Tap").To(vm => vm.OnTimeSelectedCommand);
             set.Bind(FrequencySelectionView).For("Tap").To(vm => vm.OnFrequencySelectedCommand);
             set.Bind(EditIconImageView).For("Tap").To(vm => vm.ChangeReminderTitleCommand);
@@ -46,6 +46,9 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void Setup()
         {
             base.Setup();
+            // The day picker's seven segments, Sunday first as the view model's DayOfWeek counts.
+            foreach (var day in System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortestDayNames)
+                DaySegmentedControl.InsertSegment(day, DaySegmentedControl.NumberOfSegments, false);
             EnabledSwitch.ValueChanged += EnabledSwitch_ValueChanged;
             CustomReminderTextView.Delegate = this;
         }

@@ -422,7 +422,8 @@ namespace Ralmevik.Backend
         public static string DealBarcode(MemberRecord member, SeedDeal deal) => "4" + member.RelateId.Substring(1) + deal.OfferId.Substring(1);
 
         /// <summary>
-        /// Every full 20 points (the goal the app's progress counts to) is $1 of perks, good for 90 days after the points were reached;
+        /// Every full 20 points (the goal the app's progress counts to) is $1 of perks, good for 90
+        /// days after the points were reached;
         /// each perk code is one dollar, as the app's checkout counts them.
         /// </summary>
         public static List<Perk> Perks(MemberRecord member)

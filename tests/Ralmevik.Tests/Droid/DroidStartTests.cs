@@ -68,11 +68,11 @@ namespace Ralmevik.Tests.Droid
                 input.Send("tap AquaBasics - pH Increaser 10 lb");
                 await ScreenWhenAsync(s => s.Contains("==== ModalActivity") && s.Contains("#Change"));
                 input.Send("tap Change");
-                var stores = await ScreenWhenAsync(s => s.Contains("RadioButtonSelected"));
+                var stores = await ScreenWhenAsync(s => s.Contains("[ Select ]"));
                 Assert.DoesNotContain("Sodium carbonate", stores);
                 Assert.Contains("Phoenix Central - Store: S101", stores);
                 Assert.Contains("Pickup Today", stores);
-                input.Send("tap RadioButtonSelected");
+                input.Send("tap Select");
                 var detail = await ScreenWhenAsync(s => s.Contains("==== ModalActivity") && s.Contains("Sodium carbonate"));
                 Assert.Contains("Pickup TODAY at Phoenix Central", detail);
                 Assert.Contains("(o) Store Pickup", detail);

@@ -137,7 +137,15 @@ namespace UIKit
 
 		internal bool IsSpace => SystemItem == UIBarButtonSystemItem.FlexibleSpace || SystemItem == UIBarButtonSystemItem.FixedSpace;
 
-		internal string Caption => Title ?? (CustomView is not null ? DeviceScreen.Describe (CustomView) : null) ?? (Image is not null ? "[" + Image.Name + "]" : null) ?? SystemItem?.ToString () ?? "item";
+		internal string Caption => (Title ?? (CustomView is not null ? DeviceScreen.Describe (CustomView) : null) ?? (Image is not null ? "[" + Image.Name + "]" : null) ?? SystemItem?.ToString () ?? "item") + Badge;
+
+		// The view UIKit draws the item in, which apps reach by key "view" to draw over it.
+		UIView itemView;
+
+		public override NSObject ValueForKey (NSString key) => key?.ToString () == "view" ? itemView ??= new UIView (new CGRect (0, 0, 30, 30)) : base.ValueForKey (key);
+
+		// The texts that text layers draw over the item's view, as a badge.
+		string Badge => string.Concat ((itemView?.Layer.Sublayers ?? Array.Empty<CoreAnimation.CALayer> ()).SelectMany (l => l.Sublayers ?? Array.Empty<CoreAnimation.CALayer> ()).OfType<CoreAnimation.CATextLayer> ().Select (t => " (" + t.String + ")"));
 
 		public virtual void SetBackButtonTitlePositionAdjustment (UIOffset adjustment, UIBarMetrics barMetrics) { }
 		public virtual void SetBackgroundImage (UIImage backgroundImage, UIControlState state, UIBarMetrics barMetrics) { }

@@ -40,21 +40,28 @@ namespace Ralmevik.iOS.WaterTesting
 
         protected override void ApplyBindings()
         {
-            // The summary view draws the row's graph view model: the model goes in before the
-            // sample value, which is placed on the model's scale.
             var set = this.CreateBindingSet<WaterTestSummaryTableViewCell, Ralmevik.Core.ViewModels.Cells.WaterTestSummaryCellViewModel>();
-            set.Bind(SummaryView).For(v => v.WaterTestingModel).To(vm => vm.GraphViewModel.WaterTestingModel);
-            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.GradientBeginingColor)).To(vm => vm.GraphViewModel.GradientBeginingColor);
-            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.GradientEndColor)).To(vm => vm.GraphViewModel.GradientEndColor);
-            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.InfoIconVisible)).To(vm => vm.GraphViewModel.InfoIconVisible);
-            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.SampleValue)).To(vm => vm.GraphViewModel.WaterTestingModel.CurrentValue);
-            set.Bind(SummaryView.MyAbbreviationLabel).For(v => v.Text).To(vm => vm.GraphViewModel.Abbreviation);
-            set.Bind(SummaryView.MyIdealLabel).For(v => v.Text).To(vm => vm.GraphViewModel.IdealText);
-            set.Bind(SummaryView.MyMinRangeLabel).For(v => v.Text).To(vm => vm.GraphViewModel.MinRange);
-            set.Bind(SummaryView.MyMaxRangeLabel).For(v => v.Text).To(vm => vm.GraphViewModel.MaxRange);
-            set.Bind(SummaryView.MyNotEnteredLabel).For(v => v.Text).To(vm => vm.GraphViewModel.NotEnteredText);
-            set.Bind(SummaryView.MyNotEnteredLabel).For("Visible").To(vm => vm.GraphViewModel.NotEnteredVisible);
+            BindGraph(set, SummaryView);
             set.Apply();
+        }
+
+        /// <summary>
+        /// Binds a summary view to the GraphViewModel of the set's view model: the model goes in
+        /// before the sample value, which is placed on the model's scale.
+        /// </summary>
+        internal static void BindGraph<TOwner, TSource>(MvxFluentBindingDescriptionSet<TOwner, TSource> set, WaterTestSummaryView view) where TOwner : class, IMvxBindingContextOwner
+        {
+            set.Bind(view).For(v => v.WaterTestingModel).To("GraphViewModel.WaterTestingModel");
+            set.Bind(view).For(nameof(WaterTestSummaryView.GradientBeginingColor)).To("GraphViewModel.GradientBeginingColor");
+            set.Bind(view).For(nameof(WaterTestSummaryView.GradientEndColor)).To("GraphViewModel.GradientEndColor");
+            set.Bind(view).For(nameof(WaterTestSummaryView.InfoIconVisible)).To("GraphViewModel.InfoIconVisible");
+            set.Bind(view).For(nameof(WaterTestSummaryView.SampleValue)).To("GraphViewModel.WaterTestingModel.CurrentValue");
+            set.Bind(view.MyAbbreviationLabel).For(v => v.Text).To("GraphViewModel.Abbreviation");
+            set.Bind(view.MyIdealLabel).For(v => v.Text).To("GraphViewModel.IdealText");
+            set.Bind(view.MyMinRangeLabel).For(v => v.Text).To("GraphViewModel.MinRange");
+            set.Bind(view.MyMaxRangeLabel).For(v => v.Text).To("GraphViewModel.MaxRange");
+            set.Bind(view.MyNotEnteredLabel).For(v => v.Text).To("GraphViewModel.NotEnteredText");
+            set.Bind(view.MyNotEnteredLabel).For("Visible").To("GraphViewModel.NotEnteredVisible");
         }
 
         #region Outlets

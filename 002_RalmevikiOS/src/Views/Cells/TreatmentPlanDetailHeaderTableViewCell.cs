@@ -46,17 +46,7 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(SubtitleLabel).To(vm => vm.Subtitle);
             set.Bind(ReadMoreButton).For(v => v.BindTitle()).To(vm => vm.Buttontitle);
             set.Bind(ReadMoreButton).To(vm => vm.SeeDetailsCommand);
-            set.Bind(SummaryView).For(v => v.WaterTestingModel).To(vm => vm.GraphViewModel.WaterTestingModel);
-            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.GradientBeginingColor)).To(vm => vm.GraphViewModel.GradientBeginingColor);
-            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.GradientEndColor)).To(vm => vm.GraphViewModel.GradientEndColor);
-            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.InfoIconVisible)).To(vm => vm.GraphViewModel.InfoIconVisible);
-            set.Bind(SummaryView).For(nameof(WaterTestSummaryView.SampleValue)).To(vm => vm.GraphViewModel.WaterTestingModel.CurrentValue);
-            set.Bind(SummaryView.MyAbbreviationLabel).For(v => v.Text).To(vm => vm.GraphViewModel.Abbreviation);
-            set.Bind(SummaryView.MyIdealLabel).For(v => v.Text).To(vm => vm.GraphViewModel.IdealText);
-            set.Bind(SummaryView.MyMinRangeLabel).For(v => v.Text).To(vm => vm.GraphViewModel.MinRange);
-            set.Bind(SummaryView.MyMaxRangeLabel).For(v => v.Text).To(vm => vm.GraphViewModel.MaxRange);
-            set.Bind(SummaryView.MyNotEnteredLabel).For(v => v.Text).To(vm => vm.GraphViewModel.NotEnteredText);
-            set.Bind(SummaryView.MyNotEnteredLabel).For("Visible").To(vm => vm.GraphViewModel.NotEnteredVisible);
+            Ralmevik.iOS.WaterTesting.WaterTestSummaryTableViewCell.BindGraph(set, SummaryView);
             set.Apply();
         }
 

@@ -33,6 +33,13 @@ public class AppDelegate : MvvmCross.Platforms.Ios.Core.MvxApplicationDelegate<S
         Console.WriteLine($"Error. Failed to register device token with SNS: {error.Description}");
     }
 
+    /// <summary>Local notifications (the maintenance reminders) are handed to this delegate when they fire.</summary>
+    public override bool FinishedLaunching(UIApplication application, NSDictionary launchOptions)
+    {
+        UNUserNotificationCenter.Current.Delegate = this;
+        return base.FinishedLaunching(application, launchOptions);
+    }
+
     void HandleDidLaunchFromLocalNotification(NSDictionary launchOptions)
     {
         var notification = launchOptions[UIApplication.LaunchOptionsLocalNotificationKey] as UILocalNotification;
@@ -76,7 +83,11 @@ public class AppDelegate : MvvmCross.Platforms.Ios.Core.MvxApplicationDelegate<S
     [Export("userNotificationCenter:willPresentNotification:withCompletionHandler:")]
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Usage", "CA1502:Avoid excessive complexity", Justification = "Needed due to Apple API design")]
     public void WillPresentNotification(UNUserNotificationCenter center, UNNotification notification, Action<UNNotificationPresentationOptions> completionHandler)
-        => UAirship.PushManager.PresentationOptionsForNotification(notification, completionHandler);
+    {
+        // A maintenance reminder's notification is one-shot: its next one is scheduled as it fires.
+        _ = (MvvmCross.Mvx.IoCProvider.Resolve<Core.Interfaces.IPlatformService>() as Services.PlatformService)?.RescheduleReminder(notification.Request);
+        UAirship.PushManager.PresentationOptionsForNotification(notification, completionHandler);
+    }
 
     [Export("userNotificationCenter:didReceiveNotificationResponse:withCompletionHandler:")]
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Usage", "CA1502:Avoid excessive complexity", Justification = "Needed due to Apple API design")]

@@ -59,9 +59,25 @@ namespace Ralmevik.iOS.Services
         public Task PromptReviewAppAsync() => Task.CompletedTask;
 
         /// <summary>A local notification with the reminder's title and message, due on its first date from now (as on Android).</summary>
-        public Task ScheduleReminder(MaintenanceReminder reminder)
+        public Task ScheduleReminder(MaintenanceReminder reminder) => ScheduleReminder(reminder, Ralmevik.Core.Tools.Helpers.MaintenanceReminderHelpers.GetFirstReminderDate(reminder));
+
+        /// <summary>
+        /// When a reminder's notification fires, schedules its next one from the date it was due
+        /// (as Android's AlarmNotificationReceiver.Reschedule).
+        /// </summary>
+        public async Task RescheduleReminder(UNNotificationRequest request)
         {
-            var due = Ralmevik.Core.Tools.Helpers.MaintenanceReminderHelpers.GetFirstReminderDate(reminder);
+            var reminder = await MvvmCross.Mvx.IoCProvider.Resolve<IRootStore>().MaintenanceReminderStore.GetById(request.Identifier);
+            if (reminder != null && request.Trigger is UNCalendarNotificationTrigger trigger)
+            {
+                var c = trigger.DateComponents;
+                var due = new DateTime((int)c.Year, (int)c.Month, (int)c.Day, (int)c.Hour, (int)c.Minute, 0);
+                await ScheduleReminder(reminder, Ralmevik.Core.Tools.Helpers.MaintenanceReminderHelpers.GetNextScheduleDate(reminder, due));
+            }
+        }
+
+        Task ScheduleReminder(MaintenanceReminder reminder, DateTime due)
+        {
             var content = new UNMutableNotificationContent
             {
                 Title = reminder.Title ?? string.Empty,

@@ -26,7 +26,7 @@ namespace Ralmevik.iOS.Services
         [DllImport("__Internal", EntryPoint = "exit")]
 
         public static extern void Exit(int status);
-        public bool IsGeolocationEnabled { get; }
+        public bool IsGeolocationEnabled => CLLocationManager.LocationServicesEnabled;
         public bool CanSendEmail { get; }
         public bool NearByPermissionAllowed { get; }
 

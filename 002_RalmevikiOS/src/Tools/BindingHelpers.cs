@@ -51,7 +51,7 @@ namespace Ralmevik.iOS.Tools
                 TextInputType.Decimal => UIKeyboardType.DecimalPad,
                 _ => UIKeyboardType.Default
             };
-            textField.SecureTextEntry = type == TextInputType.Password || type == TextInputType.NewPassword;
+            textField.SecureTextEntry = textField is CustomControls.PasswordTextField || type == TextInputType.Password || type == TextInputType.NewPassword;
             textField.AutocapitalizationType = type == TextInputType.CapSentences || type == TextInputType.Note || type == TextInputType.NoteNoCorrection
                 ? UITextAutocapitalizationType.Sentences
                 : UITextAutocapitalizationType.None;

@@ -4,6 +4,7 @@ using Ralmevik.iOS.Constants;
 using Ralmevik.iOS.CustomControls;
 using Ralmevik.iOS.Tools.Helpers;
 using Ralmevik.iOS.View.Base;
+using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Ios.Presenters.Attributes;
 using System.Collections.Generic;
 using UIKit;
@@ -48,6 +49,22 @@ namespace Ralmevik.iOS.Views
             // dequeued by name.
             LoginTableView.RegisterNibForHeaderFooterViewReuse(nameof(LoginHeadingAndSubheadingHeader));
             LoginTableView.RegisterNibForHeaderFooterViewReuse(nameof(NewToRalmevikHeader));
+
+            var set = this.CreateBindingSet<LoginViewController, LoginViewModel>();
+            set.Bind(NewToRalmevikLabel).To(vm => vm.NewToRalmevikText);
+            set.Bind(CreateAccountButton).For("Title").To(vm => vm.CreateAccountButtonText);
+            set.Bind(CreateAccountButton).To(vm => vm.CreateAccountCommand);
+            set.Apply();
+        }
+
+        public override void ViewDidLoad()
+        {
+            base.ViewDidLoad();
+            // The base list controller makes the table the whole view, so the "New to" label and the
+            // Create Account button are shown below the rows, as the table's footer.
+            var footer = new UIView();
+            footer.AddSubviews(NewToRalmevikLabel, CreateAccountButton);
+            LoginTableView.TableFooterView = footer;
         }
 
         public override void ViewWillAppear(bool animated)

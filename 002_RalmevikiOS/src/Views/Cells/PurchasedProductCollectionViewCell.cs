@@ -42,6 +42,8 @@ namespace Ralmevik.iOS.Views.Cells
 			set.Bind(ProductNameLabel).To(vm => vm.ProductName);
 			set.Bind(ProductPriceLabel).To(vm => vm.ProductPrice);
 			set.Bind(AddToCartButton).For(v => v.Command).To(vm => vm.AddToCartCommand);
+			set.Bind(AddToCartButton).For(v => v.BindTitle()).To(vm => vm.AddToCartTitle);
+			set.Bind(AddToCartSecondButton).For(v => v.BindTitle()).To(vm => vm.AddToCartTitle);
 			set.Bind(SecondProductImage).For(v => v.ImageUrl).To(vm => vm.SecondProductImage);
 			set.Bind(SecondProductImage).For(v => v.BindTap()).To(vm => vm.SecondImageSelectCommand);
 			set.Bind(SecondProductName).For(l => l.BindTap()).To(vm => vm.SecondImageSelectCommand);

@@ -34,11 +34,12 @@ namespace Ralmevik.iOS.Views.Checkout
 
 		#region Properties
 
-		public override void ViewDidLoad()
+		public override void ViewWillAppear(bool animated)
 		{
-			base.ViewDidLoad();
+			base.ViewWillAppear(animated);
 
-			// Replaces the default back item so closing always runs the view model's BackCommand.
+			// Replaces the default back item so closing always runs the view model's BackCommand;
+			// set after the base has set the bar's items on appearing.
 			_backButton = new CustomLeftCloseButton(delegate
 			{
 				ViewModel.BackCommand.Execute();
@@ -46,12 +47,6 @@ namespace Ralmevik.iOS.Views.Checkout
 
 			NavigationItem.SetLeftBarButtonItems(new[] { _backButton }, false);
 		}
-
-		public override void ViewWillAppear(bool animated)
-        {
-            base.ViewWillAppear(animated);
-
-        }
 
 		public override IEnumerable<ICellMapping> ViewModelMappings => OrderConfirmationViewMappings.Mappings;
 

@@ -1,6 +1,6 @@
-// Stand-in for CoreLocation's coordinate and MapKit's map view, annotations and delegate. The
-// map keeps its region and annotations and asks its delegate for annotation views, and a tap
-// on an annotation selects it as a touch does; there are no tiles.
+// Stand-in for CoreLocation's coordinate and location services' state, and MapKit's map view,
+// annotations and delegate. The map keeps its region and annotations and asks its delegate for
+// annotation views, and a tap on an annotation selects it as a touch does; there are no tiles.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,6 +46,16 @@ namespace CoreLocation
 			var a = Math.Sin (dLat / 2) * Math.Sin (dLat / 2) + Math.Cos (rad (Coordinate.Latitude)) * Math.Cos (rad (location.Coordinate.Latitude)) * Math.Sin (dLon / 2) * Math.Sin (dLon / 2);
 			return 2 * r * Math.Asin (Math.Min (1, Math.Sqrt (a)));
 		}
+	}
+}
+
+namespace CoreLocation
+{
+	public class CLLocationManager : NSObject
+	{
+		// Location services are on when the device has a position (RALMEVIK_DEVICE_LOCATION, as
+		// the Xamarin.Essentials stand-in reads it).
+		public static bool LocationServicesEnabled => !string.IsNullOrWhiteSpace (Environment.GetEnvironmentVariable ("RALMEVIK_DEVICE_LOCATION"));
 	}
 }
 

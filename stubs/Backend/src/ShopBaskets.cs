@@ -50,7 +50,7 @@ namespace Ralmevik.Backend
                 {
                     foreach (var item in body.ProductItems ?? new List<ProductItem>())
                     {
-                        AddItem(basket, item, item.DeliveryMethod, item.FromStoreId);
+                        AddItem(basket, new ProductItem { ProductId = item.ProductId, Quantity = item.Quantity }, item.DeliveryMethod, item.FromStoreId);
                     }
                     foreach (var coupon in body.CouponItems ?? new List<CouponItem>())
                     {
@@ -261,6 +261,7 @@ namespace Ralmevik.Backend
                 if (body["gift"] != null) shipment.Gift = update.Gift;
                 if (body["gift_message"] != null) shipment.GiftMessage = update.GiftMessage;
                 if (body["shipping_address"] != null) shipment.ShippingAddress = update.ShippingAddress;
+                if (update.ShippingAddress != null) update.ShippingAddress.FullName = (update.ShippingAddress.FirstName + " " + update.ShippingAddress.LastName).Trim();
                 if (body["c_deliveryMethod"] != null) shipment.DeliveryMethod = update.DeliveryMethod;
                 if (body["c_fromStoreId"] != null) shipment.FromStoreId = update.FromStoreId;
                 if (body["shipping_method"]?["id"] != null) shipment.ShippingMethod = MethodView(FindMethod(update.ShippingMethod.Id), 0);
@@ -528,7 +529,7 @@ namespace Ralmevik.Backend
                     ProductItems = basket.ProductItems,
                     CouponItems = basket.CouponItems,
                     OrderPriceAdjustments = basket.OrderPriceAdjustments,
-                    Shipments = basket.Shipments,
+                    Shipments = basket.Shipments.Where(s => basket.ProductItems.Any(i => i.ShipmentId == s.ShipmentId)).ToList(),
                     ShippingItems = basket.ShippingItems,
                     PaymentInstruments = basket.PaymentInstruments,
                     ProductSubTotal = basket.ProductSubTotal,
@@ -573,6 +574,7 @@ namespace Ralmevik.Backend
                         });
                     }
                     var points = (int)Math.Floor(order.OrderTotal);
+                    var earned = ((member.Points + points) / Integration.PointsPerPerk - member.Points / Integration.PointsPerPerk) * Integration.PerkValue;
                     member.Points += points;
                     member.PerkHistory.Add(new PerkTransaction
                     {
@@ -580,6 +582,7 @@ namespace Ralmevik.Backend
                         TransactionType = PerkTransactionType.Purchase,
                         TransactionTypeId = "P",
                         TransactionValue = order.OrderTotal,
+                        Perks = earned,
                         PointsValue = points,
                         ReferenceNumber = order.Id,
                         EventName = "Online order " + order.Id

@@ -166,13 +166,12 @@ namespace Ralmevik.Backend
                 var words = (q ?? string.Empty).Split(' ', StringSplitOptions.RemoveEmptyEntries);
                 IEnumerable<SeedProduct> hits = _state.Seed.Products.Where(p => words.All(w =>
                     (p.Name + " " + p.Brand + " " + p.Description + " " + p.Id).IndexOf(w, StringComparison.OrdinalIgnoreCase) >= 0));
-                var matchedByText = hits.ToList();
-
                 if (refinements.TryGetValue("cgid", out var cgid))
                 {
                     FindCategory(cgid, true);
                     hits = hits.Where(p => _state.InCategory(p, cgid));
                 }
+                var matched = hits.ToList();
                 // The app's brand listing refines on the manufacturer attribute.
                 if (refinements.TryGetValue("brand", out var brands) || refinements.TryGetValue("c_manufacturer", out brands))
                 {
@@ -219,7 +218,7 @@ namespace Ralmevik.Backend
                         new ProductSearchSortingOption { Id = "product-name-descending", Label = "Product Name Z - A" }
                     },
                     Hits = page.Select(p => Hit(p, part, storeId)).ToList(),
-                    Refinements = Refinements(matchedByText, refinements)
+                    Refinements = Refinements(matched, refinements)
                 };
                 if (start + page.Count < all.Count)
                 {

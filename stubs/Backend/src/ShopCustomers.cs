@@ -400,7 +400,10 @@ namespace Ralmevik.Backend
                 var merged = JObject.FromObject(address, Newtonsoft.Json.JsonSerializer.Create(Wire.Settings));
                 merged.Merge(body, new JsonMergeSettings { MergeNullValueHandling = MergeNullValueHandling.Ignore });
                 var updated = merged.ToObject<CustomerAddress>(Newtonsoft.Json.JsonSerializer.Create(Wire.Settings));
-                updated.AddressId = address.AddressId;
+                if (record.Addresses.Any(a => a != address && string.Equals(a.AddressId, updated.AddressId, StringComparison.OrdinalIgnoreCase)))
+                {
+                    throw new ShopFault(400, "AddressIdAlreadyInUseException", "The address id '" + updated.AddressId + "' is already in use.");
+                }
                 CheckAddress(updated);
                 if (updated.Preferred)
                 {

@@ -49,14 +49,14 @@ namespace Ralmevik.Backend
                     }
                     record = Readings(request);
                     record.PoolProfileId = pool.Id;
-                    record.Plan = Plan(record, pool.SizeInGallons, SanitizerOf(pool.Sanitization), pool);
+                    record.Plan = Plan(record, pool.SizeInGallons, SanitizerOf(pool.Sanitization), pool, pool.PoolType == PoolType.SpaOnly);
                 }
                 else
                 {
                     var request = body.ToObject<WaterTestGuestRequest>(Newtonsoft.Json.JsonSerializer.Create(Wire.Settings));
                     record = Readings(request);
                     var sanitizer = request.IsSalt == true ? "Salt" : SanitizerOf(request.PoolSanitizerNo);
-                    record.Plan = Plan(record, (int)(request.PoolVolume ?? 0), sanitizer, null);
+                    record.Plan = Plan(record, (int)(request.PoolVolume ?? 0), sanitizer, null, request.PoolTypeNo == (int)PoolType.SpaOnly);
                 }
                 member.WaterTests.Add(record);
                 return Wire.Json(new TreatmentPlanResponse { WaterTreatmentPlan = record.Plan });
@@ -222,9 +222,10 @@ namespace Ralmevik.Backend
         /// <summary>
         /// Each reading outside its range gives a prescription, in the order they should be
         /// applied (alkalinity, pH, hardness, stabilizer, sanitizer, then the rest), dosed for
-        /// the pool's volume. The score starts at 100 and loses points per problem.
+        /// the pool's volume. The score starts at 100 and loses points per problem. A spa's
+        /// calcium, free chlorine and bromine ranges are its own, as the app's ideal ranges are.
         /// </summary>
-        public WaterTreatmentPlan Plan(WaterTestRecord test, int gallons, string sanitizer, PoolProfile pool)
+        public WaterTreatmentPlan Plan(WaterTestRecord test, int gallons, string sanitizer, PoolProfile pool, bool spa)
         {
             var volumeKnown = gallons > 0;
             var units = (volumeKnown ? gallons : DefaultGallons) / 10000.0;
@@ -261,6 +262,9 @@ namespace Ralmevik.Backend
                             prescription.LiquidProductId = p.Id; prescription.LiquidProductName = p.Name; prescription.LiquidProductPrice = (float)p.Price;
                             prescription.LiquidImageUrl = BackendState.ImageOf(p).Link; prescription.PrescriptionTextLiquid = text;
                             break;
+                        case var _ when prescription.SolidProductId != null:
+                            // The step's first-named product is the one its text doses.
+                            break;
                         default:
                             prescription.SolidProductId = p.Id; prescription.SolidProductName = p.Name; prescription.SolidProductPrice = (float)p.Price;
                             prescription.SolidImageUrl = BackendState.ImageOf(p).Link; prescription.PrescriptionTextSolid = text;
@@ -290,12 +294,14 @@ namespace Ralmevik.Backend
                     "Add " + Oz((ph.Value - 7.5) / 0.2 * 16 * units) + " of pH Decreaser near a return jet.", "Wait 4 hours before swimming.", "ph_down");
 
             var calcium = Value(WaterTestType.CalciumHardness);
-            if (calcium < 200)
-                Add(WaterTestType.CalciumHardness, 10, "Raise Calcium Hardness", "Calcium hardness is low (" + calcium + " ppm; ideal 200-400).",
-                    "Add " + Lb((250 - calcium.Value) / 10.0 * 1.25 * units) + " of Calcium Hardness Increaser, pre-dissolved.", null, "calcium_up");
-            else if (calcium > 400)
-                Add(WaterTestType.CalciumHardness, 10, "Lower Calcium Hardness", "Calcium hardness is high (" + calcium + " ppm; ideal 200-400).",
-                    "Drain about " + Math.Round(Math.Min(0.5, (calcium.Value - 300) / calcium.Value) * 100) + "% of the water and refill with fresh water.", "High hardness can scale surfaces and heaters.", "metal_out");
+            var caLow = spa ? 150 : 200;
+            var caHigh = spa ? 250 : 400;
+            if (calcium < caLow)
+                Add(WaterTestType.CalciumHardness, 10, "Raise Calcium Hardness", "Calcium hardness is low (" + calcium + " ppm; ideal " + caLow + "-" + caHigh + ").",
+                    "Add " + Lb((caLow + 50 - calcium.Value) / 10.0 * 1.25 * units) + " of Calcium Hardness Increaser, pre-dissolved.", null, "calcium_up");
+            else if (calcium > caHigh)
+                Add(WaterTestType.CalciumHardness, 10, "Lower Calcium Hardness", "Calcium hardness is high (" + calcium + " ppm; ideal " + caLow + "-" + caHigh + ").",
+                    "Drain about " + Math.Round(Math.Min(0.5, (calcium.Value - (caLow + caHigh) / 2) / calcium.Value) * 100) + "% of the water and refill with fresh water.", "High hardness can scale surfaces and heaters.", "metal_out");
 
             var cya = Value(WaterTestType.CyanuricAcid);
             var cyaLow = salt ? 60 : 30;
@@ -310,8 +316,9 @@ namespace Ralmevik.Backend
             if (sanitizer == "Bromine")
             {
                 var br = Value(WaterTestType.Bromine);
-                if (br < 3)
-                    Add(WaterTestType.Bromine, 15, "Raise Bromine", "Bromine is low (" + br + " ppm; ideal 3-5).",
+                var brLow = spa ? 4 : 3;
+                if (br < brLow)
+                    Add(WaterTestType.Bromine, 15, "Raise Bromine", "Bromine is low (" + br + " ppm; ideal " + brLow + "-" + (brLow + 2) + ").",
                         "Shock with " + Lb(1 * units) + " of Shock Treatment, then keep the brominator filled.", null, "shock");
                 else if (br > 10)
                     Add(WaterTestType.Bromine, 10, "Lower Bromine", "Bromine is high (" + br + " ppm).", "Turn the feeder down and let bromine fall below 5 ppm.", "Do not swim above 10 ppm.");
@@ -327,15 +334,16 @@ namespace Ralmevik.Backend
             {
                 var fc = Value(WaterTestType.FreeAvailableChlorine);
                 var tc = Value(WaterTestType.AvailableChlorine);
-                if (fc < 1)
-                    Add(WaterTestType.FreeAvailableChlorine, 15, "Raise Free Chlorine", "Free chlorine is low (" + fc + " ppm; ideal 1-4).",
-                        salt ? "Raise the chlorine generator output and add " + Oz((3 - fc.Value) * 2 * units) + " of Shock Treatment to catch up."
-                             : "Add " + Oz((3 - fc.Value) * 2 * units) + " of Shock Treatment at dusk, then keep " + Math.Max(1, (int)Math.Ceiling(units)) + " chlorine tab(s) in the feeder.",
+                var fcLow = spa ? 2 : 1;
+                if (fc < fcLow)
+                    Add(WaterTestType.FreeAvailableChlorine, 15, "Raise Free Chlorine", "Free chlorine is low (" + fc + " ppm; ideal " + fcLow + "-" + (fcLow + 3) + ").",
+                        salt ? "Raise the chlorine generator output and add " + Oz((fcLow + 2 - fc.Value) * 2 * units) + " of Shock Treatment to catch up."
+                             : "Add " + Oz((fcLow + 2 - fc.Value) * 2 * units) + " of Shock Treatment at dusk, then keep " + Math.Max(1, (int)Math.Ceiling(units)) + " chlorine tab(s) in the feeder.",
                         null, "shock", "chlorine_tabs", "liquid_chlorine");
-                else if (fc > 5)
-                    Add(WaterTestType.FreeAvailableChlorine, 10, "Lower Free Chlorine", "Free chlorine is high (" + fc + " ppm; ideal 1-4).",
-                        salt ? "Turn the chlorine generator output down until chlorine is below 5 ppm." : "Remove tabs from the feeder and let sunlight lower chlorine below 5 ppm.",
-                        "Do not swim until free chlorine is below 5 ppm.");
+                else if (fc > fcLow + 4)
+                    Add(WaterTestType.FreeAvailableChlorine, 10, "Lower Free Chlorine", "Free chlorine is high (" + fc + " ppm; ideal " + fcLow + "-" + (fcLow + 3) + ").",
+                        salt ? "Turn the chlorine generator output down until chlorine is below " + (fcLow + 4) + " ppm." : "Remove tabs from the feeder and let sunlight lower chlorine below " + (fcLow + 4) + " ppm.",
+                        "Do not swim until free chlorine is below " + (fcLow + 4) + " ppm.");
                 if (fc.HasValue && tc.HasValue && tc.Value - fc.Value > 0.5)
                     Add(WaterTestType.AvailableChlorine, 10, "Break Combined Chlorine", "Combined chlorine is " + (tc.Value - fc.Value).ToString("0.#", CultureInfo.InvariantCulture) + " ppm.",
                         "Shock with " + Oz((tc.Value - fc.Value) * 10 * 2 * units) + " of Shock Treatment to reach breakpoint.", null, "shock");

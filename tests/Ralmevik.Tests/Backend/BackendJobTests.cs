@@ -60,6 +60,12 @@ namespace Ralmevik.Tests.Backend
             await storage.StoreAsync("Session", refreshed);
             var customer = await customers.GetCustomerAsync(refreshed.CustomerId);
             Assert.Equal(session.Customer.Email, customer.Email);
+
+            // Renaming an address gives it the new title.
+            var address = await customers.CreateAddressAsync(customer.CustomerId, new CustomerAddress { AddressId = "Lake House", FirstName = "Test", LastName = "Swimmer", Address1 = "1 Shore Rd", City = "Tempe", StateCode = "AZ", PostalCode = "85281" });
+            address.AddressId = "Lakeside";
+            await customers.UpdateAddressAsync(customer.CustomerId, "Lake House", address);
+            Assert.Equal("Lakeside", Assert.Single((await customers.GetAllAddressesAsync(customer.CustomerId, 0)).Data).AddressId);
         }
 
         [Fact]
@@ -155,6 +161,13 @@ namespace Ralmevik.Tests.Backend
             var spa = await pools.CreatePoolProfileAsync(new PoolProfile { PoolName = "Spa", PoolType = PoolType.PoolOnly, SizeInGallons = 10000, Sanitization = "2" });
             response = await water.SubmitWaterTestAsync(new WaterTestRequest { PoolProfileId = spa.Id, Ph = 7.2f, Bromine = 1f, TotalAlkalinity = 100f, Copper = 0.2f });
             Assert.Equal(WaterTestType.Bromine, Assert.Single(response.WaterTreatmentPlan.Prescriptions, p => p.PrescriptionText != null).WaterTestType);
+
+            // A spa's ranges are its own (free chlorine 2-5, calcium 150-250); a step's product is the one its text names.
+            var hotTub = await pools.CreatePoolProfileAsync(new PoolProfile { PoolName = "Hot tub", PoolType = PoolType.SpaOnly, SizeInGallons = 400, Sanitization = "1" });
+            response = await water.SubmitWaterTestAsync(new WaterTestRequest { PoolProfileId = hotTub.Id, FreeAvailableChlorine = 1.5f, Calcium = 180f, BlackAlgae = true });
+            var steps = response.WaterTreatmentPlan.Prescriptions.Where(p => p.PrescriptionText != null).ToList();
+            Assert.Equal(new[] { WaterTestType.FreeAvailableChlorine, WaterTestType.BlackAlgae }, steps.Select(p => p.WaterTestType));
+            Assert.Equal("Algaecide 60 1 qt", steps[1].SolidProductName);
         }
 
         [Fact]
@@ -179,8 +192,20 @@ namespace Ralmevik.Tests.Backend
             Assert.Equal("Today", (await products.GetProductByIdAsync("1001", "S101")).Availability.PickupDate);
             Assert.Equal("Later", (await products.GetProductByIdAsync("2001", "S101")).Availability.PickupDate);
 
+            // The pickup person's name is the store address's name line.
+            store.ShippingAddress.FirstName = "Pat";
+            store.ShippingAddress.LastName = "Swimmer";
+            basket = await baskets.PatchBasketsByIdShipmentsByIdAsync(basket.BasketId, store.ShipmentId, store);
+            Assert.Equal("Pat Swimmer", basket.Shipments.Single(s => s.ShipmentId == store.ShipmentId).ShippingAddress.FullName);
+
             basket = await baskets.PatchBasketsByIdItemsByIdAsync(basket.BasketId, pickup.ItemId, pickup, DeliveryMethod.ShipToAddress);
             Assert.Single(basket.Shipments);
+
+            // A basket posted whole (a guest's, merged at sign-in) keeps its pickup item; its order holds only the shipments holding items.
+            await baskets.DeleteBasketsByIdAsync(basket.BasketId);
+            basket = await baskets.PostBasketsAsync(new Basket { ProductItems = new List<ProductItem> { pickup } });
+            var order = await new OrdersClient(Environment, storage, new Online()).PostOrderAsync(basket);
+            Assert.Equal("S101", Assert.Single(order.Shipments).FromStoreId);
         }
 
         [Fact]
@@ -198,6 +223,7 @@ namespace Ralmevik.Tests.Backend
 
             var bestSellers = await search.GetProductSearchAsync(refine: new Dictionary<string, List<string>> { ["cgid"] = new List<string> { "best-sellers" } });
             Assert.Equal(5, bestSellers.Total);
+            Assert.Equal(new[] { "AquaBasics", "BotSwim", "ClearPool" }, bestSellers.Refinements.Single(r => r.AttributeId == "brand").Values.Select(v => v.Value));
         }
 
         [Fact]
@@ -213,6 +239,7 @@ namespace Ralmevik.Tests.Backend
             await new OrdersClient(Environment, storage, new Online()).PostOrderAsync(basket);
             var perks = (await rewards.GetRewardsAsync()).Rewards.Rewards.Select(r => r.RewardsBarcodeNumber).ToList();
             Assert.Equal(6, perks.Count);
+            Assert.Equal(6, (await rewards.GetPerksHistoryAsync()).PerksTransactions.Single(t => t.TransactionType == PerkTransactionType.Purchase).Perks);
 
             basket = await baskets.PostBasketsAsync(null);
             basket = await baskets.PostBasketsByIdItemsAsync(basket.BasketId, new ProductItem { ProductId = "2201", Quantity = 1 });

@@ -160,6 +160,22 @@ namespace Ralmevik.Droid.Presenter
                 // A view inside a tab resolves to its tab container, so visibility is checked on
                 // the container.
                 var fragment = GetFragmentByViewType(attribute.FragmentHostViewType);
+                // A tab's pages stack in its container's one frame, where CurrentlyVisibleFragment
+                // and the title look for the top page; the shared attribute keeps its own frame.
+                // The page goes in once the work at hand is done: a tab's view model may show its
+                // child while the tab itself is still being put in place (a deep link), when the
+                // container is not yet visible and its root page is still coming up.
+                if (fragment is TabRootContainerFragment)
+                {
+                    new Handler(Looper.MainLooper).Post(() =>
+                    {
+                        var contentId = attribute.FragmentContentId;
+                        attribute.FragmentContentId = Resource.Id.childFragmentContainer;
+                        base.ShowFragment(view, attribute, request);
+                        attribute.FragmentContentId = contentId;
+                    });
+                    return Task.FromResult(true);
+                }
                 //Check if host exists
                 if (fragment == null || !fragment.IsVisible)
                 {
@@ -188,16 +204,6 @@ namespace Ralmevik.Droid.Presenter
                         PerformShowFragmentTransaction(CurrentFragmentManager, attribute, request);
 
                     return Task.FromResult(true);
-                }
-                // A tab's pages stack in its container's one frame, where CurrentlyVisibleFragment
-                // and the title look for the top page; the shared attribute keeps its own frame.
-                if (fragment is TabRootContainerFragment)
-                {
-                    var contentId = attribute.FragmentContentId;
-                    attribute.FragmentContentId = Resource.Id.childFragmentContainer;
-                    var shown = base.ShowFragment(view, attribute, request);
-                    attribute.FragmentContentId = contentId;
-                    return shown;
                 }
             }
             return base.ShowFragment(view, attribute, request);

@@ -10,7 +10,7 @@ namespace Ralmevik.Droid.Views.StoreLocator
     /// </summary>
     [Register("LocationSuggestionsFragment")]
     [MvxFragmentPresentation(
-        FragmentContentId = Resource.Id.ModalFragmentLayout, 
+        FragmentContentId = Resource.Id.content_frame,
         AddToBackStack = true)]
     public class LocationSuggestionsFragment : BaseRecyclerViewFragment<LocationSuggestionsViewModel>
     {

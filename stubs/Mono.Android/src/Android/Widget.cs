@@ -580,6 +580,8 @@ namespace Android.Widget
 
         public event EventHandler<RatingBarChangeEventArgs> RatingBarChange;
 
+        internal override string Describe() => "(rating " + Rating.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + ")";
+
         public class RatingBarChangeEventArgs : EventArgs
         {
             public RatingBarChangeEventArgs(RatingBar ratingBar, float rating, bool fromUser)

@@ -211,7 +211,8 @@ namespace Android.App
         static ActivityAttribute AttributeOf(Type type) => type.GetCustomAttribute<ActivityAttribute>();
 
         /// <summary>Starts the activity an explicit intent names (creating it and running its life
-        /// cycle on top of the task); an implicit intent goes to another app, which the text device
+        /// cycle on top of the task); an implicit intent goes to the app's activity whose intent
+        /// filter takes its action and data scheme, else to another app, which the text device
         /// only reports.</summary>
         internal static void StartActivity(Intent intent, Activity from, int requestCode)
         {
@@ -221,6 +222,8 @@ namespace Android.App
 
         static void StartActivityNow(Intent intent, Activity from, int requestCode)
         {
+            intent.Component ??= AppAssembly?.GetTypes().FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t)
+                && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action) && f.DataScheme != null && f.DataScheme == intent.Data?.Scheme));
             if (intent.Component == null)
             {
                 OpenOutside(intent);

@@ -1,12 +1,13 @@
 // The Android device stand-in's screen: prints the top activity's view tree (type or text, id
-// name, text, hint, checked state; hidden views left out), its options menu and open dialogs
+// name, text, hint, checked, selected and disabled states; hidden views left out), its options menu and open dialogs
 // to standard output when it changes, and carries out the user's input lines:
 //   tap <id-name or text>[ #n] touch a view (a menu item, a tab, a list item...; #n: the n-th so named)
-//   type <id-name or hint>[ #n] <text>  type into a field (a number into a number picker, a date
+//   type <id-name or hint>[ #n] <text>  type into an enabled field (a number into a number picker, a date
 //                               yyyy-mm-dd into a date picker)
 //   enter <id-name or hint>     press the keyboard's action key (search, done) in a field
 //   back                        the back key
 //   open notification <n>       tap a posted notification
+//   open <url>                  open a link from outside the app (a VIEW intent with that data)
 //   (empty line)                print the screen again
 using System;
 using System.Collections.Generic;
@@ -14,6 +15,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using Android.Content;
 using Android.Views;
 using Android.Widget;
 
@@ -83,8 +85,10 @@ namespace Android.App
                 sb.Append(' ', depth * 2).Append(desc);
                 if (id != null)
                     sb.Append("  #").Append(id);
-                if (!view.Enabled && !(view is TextView))
+                if (!view.Enabled && !(view is Button))
                     sb.Append(" (disabled)");
+                if (view.Selected)
+                    sb.Append(" (selected)");
                 sb.AppendLine();
                 depth++;
             }
@@ -149,8 +153,12 @@ namespace Android.App
                 case "open" when rest.StartsWith("notification", StringComparison.OrdinalIgnoreCase):
                     OpenNotification(rest.Substring("notification".Length).Trim());
                     break;
+                case "open" when rest.Length > 0:
+                    InBackground = false;
+                    Device.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(rest)).AddFlags(ActivityFlags.NewTask), null, -1);
+                    break;
                 default:
-                    Output.WriteLine("(commands: tap <id or text> | type <id or hint> <text> | enter <id or hint> | back | open notification <n>)");
+                    Output.WriteLine("(commands: tap <id or text> | type <id or hint> <text> | enter <id or hint> | back | open notification <n> | open <url>)");
                     break;
             }
             Device.Invalidate();
@@ -276,6 +284,9 @@ namespace Android.App
             var field = candidates[nth - 1];
             switch (field)
             {
+                case EditText edit when !edit.Enabled:
+                    Output.WriteLine("(the field is disabled)");
+                    break;
                 case EditText edit:
                     edit.RequestFocus();
                     edit.Text = text;

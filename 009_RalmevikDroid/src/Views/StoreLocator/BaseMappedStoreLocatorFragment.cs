@@ -148,6 +148,9 @@ namespace Ralmevik.Droid.Views.StoreLocator
                 // callback rather than a user action.
                 ft.CommitAllowingStateLoss();
             }
+            // A view rebuilt from the back stack has a new map in the kept map fragment.
+            else
+                _mapFragment.GetMapAsync(_manager);
         }
 
         /// <summary>

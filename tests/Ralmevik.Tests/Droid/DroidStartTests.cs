@@ -19,8 +19,8 @@ namespace Ralmevik.Tests.Droid
     /// MainApplication created and its OnCreate called, SplashActivity started) against the
     /// backend stand-in, and walks a first run by the screen's own input lines: the tour's Get
     /// Started, back out of the onboarding modal, to the main screen with its five tabs; then the
-    /// modal screens one on another (product detail, its pickup store list), signing in, and the
-    /// shop's search opened twice.
+    /// modal screens one on another (product detail, its pickup store list, a city's
+    /// suggestions), signing in, a deep link, Check Balance, and the shop's search opened twice.
     /// </summary>
     [Collection("Backend")]
     public class DroidStartTests
@@ -72,9 +72,17 @@ namespace Ralmevik.Tests.Droid
                 Assert.DoesNotContain("Sodium carbonate", stores);
                 Assert.Contains("Phoenix Central - Store: S101", stores);
                 Assert.Contains("Pickup Today", stores);
+                // A city's suggestions take the same frame, and the city picked loads its stores.
+                input.Send("type SearchField Dallas");
+                input.Send("enter SearchField");
+                var suggestions = await ScreenWhenAsync(s => s.Contains("\"Did you mean\""));
+                Assert.DoesNotContain("Phoenix Central", suggestions);
+                input.Send("tap Dallas, TX 75205, USA");
+                stores = await ScreenWhenAsync(s => s.Contains("Dallas Preston - Store: S201"));
+                Assert.DoesNotContain("4200 Lemmon Ave", stores);
                 input.Send("tap Select");
                 var detail = await ScreenWhenAsync(s => s.Contains("==== ModalActivity") && s.Contains("Sodium carbonate"));
-                Assert.Contains("Pickup TODAY at Phoenix Central", detail);
+                Assert.Contains("Pickup TODAY at Dallas Preston", detail);
                 Assert.Contains("(o) Store Pickup", detail);
 
                 // Sign in with Stay Signed In switched on: the home header greets the customer.
@@ -91,6 +99,18 @@ namespace Ralmevik.Tests.Droid
                 var home = await ScreenWhenAsync(s => s.Contains("Hi, Dana Demo"));
                 Assert.Contains("Available Perks Rewards", home);
                 Assert.True(Ralmevik.Core.Tools.Helpers.Settings.IsStaySignedIn);
+
+                // A deep link opens its tab's page alone; Check Balance has its button.
+                input.Send("open lesl://memberdeals");
+                var deals = await ScreenWhenAsync(s => s.Contains("20% off cleaners"));
+                Assert.DoesNotContain("Check Balance", deals);
+                input.Send("back");
+                await ScreenWhenAsync(s => s.Contains("Check Balance"));
+                input.Send("tap Check Balance");
+                await ScreenWhenAsync(s => s.Contains("#anchorButton"));
+                input.Send("tap anchorButton");
+                await ScreenWhenAsync(s => s.Contains("Gift Card Number is required"));
+                input.Send("back");
 
                 // The shop's search opens again after it was closed.
                 input.Send("tap Shop");

@@ -262,8 +262,8 @@ namespace Ralmevik.Core.Services
             // Ids are requested in batches of 24; 50 ids give 3 batches of 24, 24 and 2. An empty
             // list gives no batches and an empty result.
             var cycles = items.Count / 24 + (items.Count % 24 == 0 ? 0 : 1);
-            // Batches run in parallel and push into a thread-safe stack, so the returned order
-            // does not follow the input order.
+            // Batches run in parallel and push into a thread-safe stack; the result is put back in
+            // the order the ids were given (a treatment step's first product is its prescription).
             var products = new ConcurrentStack<Product>();
 
             var tasks = new List<Task>();
@@ -280,7 +280,7 @@ namespace Ralmevik.Core.Services
                 }));
             }
             await Task.WhenAll(tasks);
-            return products.ToList();
+            return products.OrderBy(p => items.IndexOf(p.Id)).ToList();
         }
 
         public Task<ProductSearchResult> FilterProductsAsync(string query,

@@ -132,6 +132,8 @@ namespace Ralmevik.Core.Models
                         type.ToMvxColor(),
                         Colors.InStoreGradientBeginColor, Colors.InStoreGradientEndColor);
                     break;
+                case WaterTestType.Biguanides:
+                case WaterTestType.Bromine:
                 case WaterTestType.Salt:
                     model = new ChemicalModel(type.ToTitle(),
                         type.ToAbbreviation(), range.Start, range.End,

@@ -6,6 +6,7 @@ using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Tools.Helpers;
+using Ralmevik.Core.Tools.Messages;
 using Ralmevik.DTO.Requests;
 using Ralmevik.DTO.Salesforce;
 using Ralmevik.SAL;
@@ -139,6 +140,9 @@ namespace Ralmevik.Core.Services
         /// </summary>
         async Task OnLogoutAsync()
         {
+            // Read before the session goes: the reminders to take off are the leaving customer's.
+            var customer = _sessionProvider.Session?.Customer;
+
             await Task.WhenAll(new[] {
                 rootStore.TreatmentPlanStore.ClearCacheAsync(),
                 rootStore.TreatmentStepStore.ClearCacheAsync(),
@@ -150,6 +154,9 @@ namespace Ralmevik.Core.Services
 
             await _secureStore.RemoveAsync("Session");
             await _storeUserCredentialsService.RemoveAsync();
+
+            if (customer != null)
+                _messenger.Publish(new ResetRemindersMessage(this, customer));
 
             TrackSessionAnalytics();
         }

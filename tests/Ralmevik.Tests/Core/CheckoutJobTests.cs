@@ -104,6 +104,12 @@ namespace Ralmevik.Tests.Core
             Assert.Equal(Strings.ShippedTo, shipped.ListItems.OfType<OrderConfirmationAddressDetailCellViewModel>().Single().Title);
 
             // The order's points show in the perks history, whose detail names the order.
+            // Order detail's totals row opens the reward info, as the confirmation's does.
+            var orderDetail = await app.ShowAsync<TransactionDetailsViewModel, Ralmevik.DTO.Salesforce.Order>(placed);
+            shown = app.Dialogs.Shown.Count;
+            await orderDetail.ListItems.OfType<OrderSummaryTotalCellViewModel>().Single().RewardInfoCommand.ExecuteAsync();
+            Assert.Equal(new[] { "Alert: " + Strings.EstimatedPoolPerksEarned + " | " + Strings.EstimatedPerksRewardsText }, app.Dialogs.Shown.Skip(shown));
+
             var perks = await app.ShowAsync<PerksTransactionHistoryListViewModel>();
             await CoreApp.WaitUntilAsync(() => perks.ListItems?.OfType<PerksTransactionCellViewModel>().Any() == true && !perks.IsBusy);
             await perks.ListItems.OfType<PerksTransactionCellViewModel>().First().OnCellSelected();

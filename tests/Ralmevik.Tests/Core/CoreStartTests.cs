@@ -186,9 +186,11 @@ namespace Ralmevik.Tests.Core
             public void SetScreenBrightness(float brightness) { }
             public void RestoreScreenBrightness() { }
             public Task PromptReviewAppAsync() => Task.CompletedTask;
-            public Task ScheduleReminder(MaintenanceReminder reminder) => Task.CompletedTask;
+            /// <summary>The reminders the device has pending, by id.</summary>
+            public static ConcurrentDictionary<string, MaintenanceReminder> Pending { get; } = new ConcurrentDictionary<string, MaintenanceReminder>();
+            public Task ScheduleReminder(MaintenanceReminder reminder) { Pending[reminder.Id] = reminder; return Task.CompletedTask; }
             public Task UpdateReminder(MaintenanceReminder reminder) => Task.CompletedTask;
-            public Task RemoveReminder(MaintenanceReminder reminder) => Task.CompletedTask;
+            public Task RemoveReminder(MaintenanceReminder reminder) { Pending.TryRemove(reminder.Id, out _); return Task.CompletedTask; }
             public Task<DateTime> GetNextTriggerDate(MaintenanceReminder reminder) => Task.FromResult(DateTime.MinValue);
             public Task RemoveAllReminders() => Task.CompletedTask;
             public bool CanMakeDevicePayments() => false;

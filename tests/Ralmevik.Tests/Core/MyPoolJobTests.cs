@@ -22,7 +22,7 @@ namespace Ralmevik.Tests.Core
         private static T Cell<T>(BaseListViewModel screen, string title) where T : EntryCellViewModel
             => screen.ListItems.OfType<T>().First(e => string.Equals(e.Title, title, StringComparison.OrdinalIgnoreCase));
 
-        private static async Task CreatePoolAsync(CoreApp app, string name)
+        private static async Task CreatePoolAsync(CoreApp app, string name, string sanitizerName = null)
         {
             var edit = await app.ShowAsync<EditPoolProfileViewModel, string>(null);
             await CoreApp.WaitUntilAsync(() => edit.ListItems?.Any() == true && !edit.IsBusy);
@@ -34,7 +34,7 @@ namespace Ralmevik.Tests.Core
             var surface = Cell<DropDownCellViewModel>(edit, Strings.Surface);
             surface.Value = surface.Options.First();
             var sanitizer = Cell<DropDownCellViewModel>(edit, Strings.Sanitizer);
-            sanitizer.Value = sanitizer.Options.First();
+            sanitizer.Value = sanitizerName ?? sanitizer.Options.First();
             // Focusing the address opens the picker; the user types and taps a suggestion.
             var picking = ((MvvmCross.Commands.IMvxAsyncCommand)Cell<EntryCellViewModel>(edit, Strings.Address).OnReceivedFocus).ExecuteAsync();
             var picker = await app.TopAsync<Ralmevik.Core.ViewModels.Account.AddressSuggestionViewModel>();
@@ -68,6 +68,9 @@ namespace Ralmevik.Tests.Core
             var readings = input.ListItems.OfType<WaterTestingInputCellViewModel>().ToList();
             readings[0].Value = "8.2";  // pH, high
             readings[1].Value = "0.5";  // free chlorine, low
+            // Salt and bromine count only in pools with that sanitizer.
+            readings.Single(r => r.WaterTestType == Ralmevik.DTO.Constants.WaterTestType.Salt).Value = "2500";
+            readings.Single(r => r.WaterTestType == Ralmevik.DTO.Constants.WaterTestType.Bromine).Value = "1";
             await input.NextButtonClickedCommand.ExecuteAsync();
 
             var summary = await app.TopAsync<WaterTestSummaryViewModel>();
@@ -93,15 +96,16 @@ namespace Ralmevik.Tests.Core
         {
             var app = CoreApp.Start();
             await app.SignedInCustomerAsync("watertest");
-            await CreatePoolAsync(app, "Spa");
+            await CreatePoolAsync(app, "Spa", "Bromine");
 
             await TreatmentPlanAsync(app, await WaterTestInputAsync(app));
 
             var history = await app.ShowAsync<WaterTestHistoryListViewModel>();
             await CoreApp.WaitUntilAsync(() => history.ListItems?.OfType<WaterTestCardCellViewModel>().Any() == true && !history.IsBusy);
-            // One card per chemical tested (pH, free chlorine), and the reported-problems card.
+            // One card per chemical tested (pH, free chlorine, bromine), and the reported-problems card.
             var cards = history.ListItems.OfType<WaterTestCardCellViewModel>().ToList();
-            Assert.Equal(3, cards.Count);
+            Assert.Equal(4, cards.Count);
+            Assert.Contains(cards, c => c.WaterTestGraphVM.WaterTestTypeTitle == Strings.BromineTest);
             Assert.All(cards, c => Assert.Contains("Spa", c.PoolNameTitle));
 
             // The reported-problems card opens its history; a month with no test shows it empty.
@@ -116,7 +120,7 @@ namespace Ralmevik.Tests.Core
         {
             var app = CoreApp.Start();
             await app.SignedInCustomerAsync("otherpool");
-            await CreatePoolAsync(app, "Spa");
+            await CreatePoolAsync(app, "Spa", "Salt 3000-4500 ppm");
             await CreatePoolAsync(app, "Pond");
 
             // The newest pool is the default; the user picks the first one, as the picker does.
@@ -130,6 +134,8 @@ namespace Ralmevik.Tests.Core
             Assert.Equal("Spa", state.State.PoolProfile?.PoolName);
 
             var plan = await TreatmentPlanAsync(app, input);
+            // The salt pool's plan raises its salt, read in ppm.
+            Assert.Contains(plan.ListItems.OfType<TreatmentCellViewModel>(), t => t.TitleLabelText.EndsWith("Salt: 2500 PPM"));
             CoreStartTests.TestPlatformService.OpenedFile = null;
             await plan.ViewPdfCommand.ExecuteAsync();
             Assert.True(System.IO.File.Exists(CoreStartTests.TestPlatformService.OpenedFile), string.Join("; ", app.Dialogs.Shown));

@@ -105,6 +105,18 @@ namespace Ralmevik.Tests.Core
             Assert.IsType<EmptyStateCellViewModel>(cart.ListItems.Single());
             Assert.False(cart.CanCheckOut);
             Assert.Equal(Strings.ZeroSubtotal, cart.Subtotal);
+
+            // More than the stock (5 pumps) is refused and told once: no retry, no "Try Again".
+            var pump = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "2001" });
+            var picking = pump.ListItems.OfType<QuantitySelectionCellViewModel>().Single().QuantitySelectionCommand.ExecuteAsync();
+            var picker = await app.TopAsync<QuantityViewModel>();
+            picker.ItemSelectedCommand.Execute(picker.ListItems.OfType<QuantityOptionCellViewModel>().Single(o => o.Quantity == 5));
+            await picking;
+            await pump.AddToCartCommand.ExecuteAsync();
+            app.Dialogs.Confirm = _ => false;
+            var shown = app.Dialogs.Shown.Count;
+            await pump.AddToCartCommand.ExecuteAsync();
+            Assert.Equal(new[] { "Alert: " + Strings.Oops_Server + " | " + Strings.LimitedItemQty }, app.Dialogs.Shown.Skip(shown));
         }
 
         [Fact]

@@ -59,7 +59,7 @@ namespace Ralmevik.Tests.Core
         public async Task An_enabled_reminder_is_scheduled_and_shows_enabled_next_time()
         {
             var app = CoreApp.Start();
-            await app.SignedInCustomerAsync("reminders");
+            var email = await app.SignedInCustomerAsync("reminders");
             CoreStartTests.TestPlatformService.NotificationStatus = NotificationStatus.Authorized;
 
             var reminders = await app.ShowAsync<MaintenanceRemindersViewModel>();
@@ -84,6 +84,13 @@ namespace Ralmevik.Tests.Core
             Settings.DeepLinkUrl = Ralmevik.Core.Tools.Constants.NavigationUrls.TEST_WATER;
             await main.OpenDeepLinkCommand.ExecuteAsync();
             await app.TopAsync<Ralmevik.Core.ViewModels.WaterTesting.SpinLiteCreatePoolProfileViewModel>();
+
+            // Signing out takes the customer's reminders off the device.
+            var pending = CoreStartTests.TestPlatformService.Pending;
+            Assert.Contains(pending.Values, r => r.UserId == email);
+            await app.Resolve<IAuthenticationService>().LogoutAsync();
+            await CoreApp.WaitUntilAsync(() => !pending.Values.Any(r => r.UserId == email));
+            Assert.DoesNotContain(pending.Values, r => r.UserId == email);
         }
     }
 }

@@ -7,7 +7,7 @@ namespace Ralmevik.Core.Tools.Helpers
 	public static class WaterTestHelper
 	{
 		/// <summary>
-		/// pH has no unit (empty string) and mineral salts read in ppb; every other type falls
+		/// pH has no unit (empty string) and phosphates read in ppb; every other type falls
 		/// through to ppm, so a new ppb reading needs its own case.
 		/// </summary>
 		public static string GetWaterTestUnit(WaterTestType type)
@@ -16,7 +16,7 @@ namespace Ralmevik.Core.Tools.Helpers
 			{
 				case WaterTestType.pH:
 					return PHUnit;
-				case WaterTestType.Salt:
+				case WaterTestType.Phosphates:
 					return ppb;
 				default: return ppm;
 			}

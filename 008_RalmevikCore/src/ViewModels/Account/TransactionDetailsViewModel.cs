@@ -189,7 +189,8 @@ namespace Ralmevik.Core.ViewModels.Account
 
                 // The totals cell closes the section itself with a fixed corner radius instead of
                 // SetHasRoundBottom.
-                items.Add(new OrderSummaryTotalCellViewModel(_order, SessionProvider.IsUserLoggedIn, null)
+                items.Add(new OrderSummaryTotalCellViewModel(_order, SessionProvider.IsUserLoggedIn,
+                    new MvxAsyncCommand(() => Checkout.OrderConfirmationViewModel.ShowRewardInfoAlertAsync(UserDialogs)))
                 {
                     RoundBottom = 10
                 });
@@ -259,7 +260,7 @@ namespace Ralmevik.Core.ViewModels.Account
                 TrackAddToCartEvent();
                 await NavigationService.ChangePresentation(
                     new ShowDialogPresentationHint(_addToCartDialogViewModelLazy.Value));
-            }, true, null, e => HandleAddToBasketErrorsAsync(e));
+            }, true, null, async e => !await HandleAddToBasketErrorsAsync(e));
             
         }
 

@@ -47,7 +47,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
         {
             get
             {
-                return _showRewardInfoAlert ??= new MvxAsyncCommand(ShowRewardInfoAlertAsync);
+                return _showRewardInfoAlert ??= new MvxAsyncCommand(() => ShowRewardInfoAlertAsync(UserDialogs));
             }
         }
 
@@ -135,9 +135,12 @@ namespace Ralmevik.Core.ViewModels.Checkout
             ListItems = result.ToObservableCollection();
         }
 
-        private Task ShowRewardInfoAlertAsync()
+        /// <summary>
+        /// Also order detail's (TransactionDetailsViewModel) reward info, for the same totals row.
+        /// </summary>
+        internal static Task ShowRewardInfoAlertAsync(IUserDialogs userDialogs)
         {
-            return UserDialogs.AlertAsync(new AlertConfig { Title = Strings.EstimatedPoolPerksEarned, Message = Strings.EstimatedPerksRewardsText });
+            return userDialogs.AlertAsync(new AlertConfig { Title = Strings.EstimatedPoolPerksEarned, Message = Strings.EstimatedPerksRewardsText });
         }
 
         private async Task OnBackClicked()

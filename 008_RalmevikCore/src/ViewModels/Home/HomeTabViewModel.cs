@@ -351,7 +351,7 @@ namespace Ralmevik.Core.ViewModels.Home
                 // The badge shows the sum of item quantities, not the number of lines; with no
                 // items it is 0.
                 CartItemCount = basket.ProductItems?.Sum(x => (int)x.Quantity) ?? 0;
-            }, onApiError: HandleAddToBasketErrorsAsync, memberName: "DoAddToCart");
+            }, onApiError: async e => !await HandleAddToBasketErrorsAsync(e), memberName: "DoAddToCart");
         }
 
         /// <summary>

@@ -521,7 +521,7 @@ namespace Ralmevik.Core.ViewModels.Shop
                     new ShowDialogPresentationHint(_addToCartDialogViewModelLazy.Value));
             },
             memberName: nameof(DoAddToCart),
-            onApiError: HandleAddToBasketErrorsAsync);
+            onApiError: async e => !await HandleAddToBasketErrorsAsync(e));
         }
 
         /// <summary>

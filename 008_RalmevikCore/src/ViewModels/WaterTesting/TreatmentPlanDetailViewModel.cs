@@ -214,7 +214,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
 
                 await NavigationService.ChangePresentation(new ShowDialogPresentationHint(_addToCartDialogViewModelLazy.Value));
             },
-            onApiError: HandleAddToBasketErrorsAsync);
+            onApiError: async e => !await HandleAddToBasketErrorsAsync(e));
         }
 
         /// <summary>

@@ -107,7 +107,9 @@ namespace Ralmevik.Tests.Core
             // Order detail's totals row opens the reward info, as the confirmation's does.
             var orderDetail = await app.ShowAsync<TransactionDetailsViewModel, Ralmevik.DTO.Salesforce.Order>(placed);
             shown = app.Dialogs.Shown.Count;
-            await orderDetail.ListItems.OfType<OrderSummaryTotalCellViewModel>().Single().RewardInfoCommand.ExecuteAsync();
+            var totals = orderDetail.ListItems.OfType<OrderSummaryTotalCellViewModel>().Single();
+            Assert.True(totals.ShowEstimatedRewards);
+            await totals.RewardInfoCommand.ExecuteAsync();
             Assert.Equal(new[] { "Alert: " + Strings.EstimatedPoolPerksEarned + " | " + Strings.EstimatedPerksRewardsText }, app.Dialogs.Shown.Skip(shown));
 
             var perks = await app.ShowAsync<PerksTransactionHistoryListViewModel>();

@@ -221,8 +221,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         }      
 
         /// <summary>
-        /// Built from a placed order. Unlike the basket path it never sets ShowEstimatedRewards, so
-        /// it stays false.
+        /// Built from a placed order.
         /// </summary>
         public OrderSummaryTotalCellViewModel(Order order, bool userIsLoggedIn, IMvxAsyncCommand rewardInfoCommand)
         {
@@ -247,7 +246,10 @@ namespace Ralmevik.Core.ViewModels.Cells
             }
 
             // Same rounding-down rule as the basket path: subtotal divided by 20, cast to int.
-            EstimatedRewardsValue = $"${(int) (order.ProductSubTotal / _rewardsDenominator)}";
+            var rewardFund = (int) (order.ProductSubTotal / _rewardsDenominator);
+            EstimatedRewardsValue = $"${rewardFund}";
+            // Shown as on the basket path, with its reward info.
+            ShowEstimatedRewards = userIsLoggedIn && rewardFund > 0;
             UserIsLoggedIn = userIsLoggedIn;
             RewardInfoCommand = rewardInfoCommand;
 

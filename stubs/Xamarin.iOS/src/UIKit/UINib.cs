@@ -1,7 +1,8 @@
 // Stand-in for UIKit.UINib and nib loading. The device has no .xib files: loading a nib makes
 // the object of the class the nib is named after and fills the [Outlet]/[Connect] properties
 // of the owner with new views of their declared types (image views with a blank placeholder
-// image), added to the root view in order, then wakes them with AwakeFromNib, as a nib load does.
+// image), added to the root view in order (a view named after a container outlet inside that
+// container), then wakes them with AwakeFromNib, as a nib load does.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -185,6 +186,7 @@ namespace UIKit
 			if (owner is null)
 				return;
 			var made = new List<NSObject> ();
+			var placed = new Dictionary<string, UIView> ();
 			foreach (var p in Outlets (owner.GetType ())) {
 				if (!p.CanRead || !p.CanWrite || p.GetIndexParameters ().Length > 0)
 					continue;
@@ -199,10 +201,28 @@ namespace UIKit
 					(container is UITableViewCell cell ? cell.ContentView : container is UICollectionViewCell ccell ? ccell.ContentView : container).AddSubview (v);
 					if (string.IsNullOrEmpty (v.AccessibilityIdentifier))
 						v.AccessibilityIdentifier = p.Name;
+					placed [p.Name] = v;
 				}
+			}
+			// A nib's container holds the views named after it (SecondProductContainer holds
+			// SecondProductImage, ...), so hiding the container hides them; the longest name wins.
+			foreach (var (name, v) in placed.Where (n => Prefix (n.Key) is null)) {
+				var box = placed.Where (c => Prefix (c.Key) is { Length: > 0 } pre && name.Length > pre.Length && name.StartsWith (pre, StringComparison.Ordinal) && char.IsUpper (name [pre.Length]))
+					.OrderByDescending (c => c.Key.Length).Select (c => c.Value).FirstOrDefault ();
+				if (box is UIStackView stack)
+					stack.AddArrangedSubview (v);
+				else
+					box?.AddSubview (v);
 			}
 			foreach (var o in made)
 				o.AwakeFromNib ();
+		}
+
+		// What a container outlet's name starts with (null for a name that is not a container's).
+		static string Prefix (string name)
+		{
+			var at = name.LastIndexOf ("Container", StringComparison.Ordinal);
+			return at >= 0 && (name.EndsWith ("Container", StringComparison.Ordinal) || name.EndsWith ("ContainerView", StringComparison.Ordinal)) ? name.Substring (0, at) : null;
 		}
 
 		static NSObject MakeOutlet (Type type, NSObject owner, UIView container)

@@ -94,7 +94,7 @@ namespace Ralmevik.Tests.Droid
                 input.Send("type example@email.com demo@example.com");
                 input.Send("type Password PoolDemo2026");
                 input.Send("tap toggle");
-                await ScreenWhenAsync(s => s.Contains("(on)   #toggle"));
+                Assert.Contains("[\"••••••••••••\"]", await ScreenWhenAsync(s => s.Contains("(on)   #toggle")));
                 input.Send("tap Sign In #2");
                 var home = await ScreenWhenAsync(s => s.Contains("Hi, Dana Demo"));
                 Assert.Contains("Available Perks Rewards", home);

@@ -157,6 +157,7 @@ namespace Ralmevik.Core.Services
 
             if (customer != null)
                 _messenger.Publish(new ResetRemindersMessage(this, customer));
+            _messenger.Publish(new LogoutMessage(this));
 
             TrackSessionAnalytics();
         }

@@ -4,12 +4,14 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Services;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels;
 using Ralmevik.Core.ViewModels.Account;
 using Ralmevik.Core.ViewModels.Cells;
+using Ralmevik.Core.ViewModels.Shop;
 using Ralmevik.DTO.Salesforce;
 using Xunit;
 
@@ -41,6 +43,8 @@ namespace Ralmevik.Tests.Core
             Assert.True(Settings.IsStaySignedIn);
             var stored = await app.Resolve<IStoreUserCredentialsService>().GetStoredRalmevikCredentialsAsync();
             Assert.Equal(CoreApp.Password, stored.Password);
+            var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1102" });
+            await detail.AddToCartCommand.ExecuteAsync();
 
             var account = await app.ShowAsync<ManageMyAccountViewModel>();
             app.Dialogs.Confirm = message => message == Strings.Are_you_sure_you_want_to_sign_out_;
@@ -59,6 +63,8 @@ namespace Ralmevik.Tests.Core
             Assert.False(app.Session.HasSession);
             Assert.False(Settings.IsStaySignedIn);
             Assert.Null(await app.Resolve<IStoreUserCredentialsService>().GetStoredRalmevikCredentialsAsync());
+            // The cart badge no longer counts the member's basket.
+            Assert.Equal(0, detail.CartItemCount);
         }
 
         [Fact]

@@ -136,6 +136,10 @@ namespace Ralmevik.Tests.Core
             var plan = await TreatmentPlanAsync(app, input);
             // The salt pool's plan raises its salt, read in ppm.
             Assert.Contains(plan.ListItems.OfType<TreatmentCellViewModel>(), t => t.TitleLabelText.EndsWith("Salt: 2500 PPM"));
+            // A step's detail lists the products it can buy online in the order the step names them.
+            await plan.ListItems.OfType<TreatmentCellViewModel>().Single(t => t.TitleLabelText.Contains("Free Chlorine")).SeeDetailsCommand.ExecuteAsync();
+            var detail = await app.TopAsync<TreatmentPlanDetailViewModel>();
+            Assert.Equal(new[] { "Shock Treatment 1 lb (6 pack)", "Chlorine Tabs 3in 25 lb" }, detail.ListItems.OfType<AlternateProductCellViewModel>().Select(c => c.ProductName));
             CoreStartTests.TestPlatformService.OpenedFile = null;
             await plan.ViewPdfCommand.ExecuteAsync();
             Assert.True(System.IO.File.Exists(CoreStartTests.TestPlatformService.OpenedFile), string.Join("; ", app.Dialogs.Shown));

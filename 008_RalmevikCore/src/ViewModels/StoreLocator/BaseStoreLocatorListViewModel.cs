@@ -185,7 +185,10 @@ namespace Ralmevik.Core.ViewModels.StoreLocator
             return GetFromApi(async () =>
             {
                 var parsedStores = await DownloadStoreResultAsync(position, radiusInMiles);
-            
+                // A request made while this one ran (a place picked as the list reappeared) has the list.
+                if (!ReferenceEquals(position, LastRequestedPosition))
+                    return;
+
                 var stores = parsedStores.Data;
                 // A logged-in user's default pickup store takes precedence over the locally stored
                 // choice.

@@ -222,8 +222,8 @@ namespace Ralmevik.Backend
         /// <summary>
         /// Each reading outside its range gives a prescription, in the order they should be
         /// applied (alkalinity, pH, hardness, stabilizer, sanitizer, then the rest), dosed for
-        /// the pool's volume. The score starts at 100 and loses points per problem. A spa's
-        /// calcium, free chlorine and bromine ranges are its own, as the app's ideal ranges are.
+        /// the pool's volume. The score starts at 100 and loses points per problem. Each range
+        /// is the app's ideal range for the pool's type and sanitizer.
         /// </summary>
         public WaterTreatmentPlan Plan(WaterTestRecord test, int gallons, string sanitizer, PoolProfile pool, bool spa)
         {
@@ -304,33 +304,37 @@ namespace Ralmevik.Backend
                     "Drain about " + Math.Round(Math.Min(0.5, (calcium.Value - (caLow + caHigh) / 2) / calcium.Value) * 100) + "% of the water and refill with fresh water.", "High hardness can scale surfaces and heaters.", "metal_out");
 
             var cya = Value(WaterTestType.CyanuricAcid);
-            var cyaLow = salt ? 60 : 30;
-            var cyaHigh = salt ? 80 : 50;
+            // As the app's ranges: chlorine 30-100, salt 50-100, and none (0) with bromine or biguanide.
+            var cyaLow = salt ? 50 : sanitizer == "Chlorine" ? 30 : 0;
+            var cyaHigh = cyaLow > 0 ? 100 : 0;
             if (cya < cyaLow)
                 Add(WaterTestType.CyanuricAcid, 10, "Raise Stabilizer", "Stabilizer is low (" + cya + " ppm; ideal " + cyaLow + "-" + cyaHigh + ").",
                     "Add " + Oz((cyaLow + 10 - cya.Value) / 10.0 * 13 * units) + " of Stabilizer & Conditioner through the skimmer.", null, "stabilizer");
-            else if (cya > 100)
-                Add(WaterTestType.CyanuricAcid, 10, "Lower Stabilizer", "Stabilizer is very high (" + cya + " ppm).",
-                    "Drain about " + Math.Round(Math.Min(0.5, (cya.Value - cyaHigh) / cya.Value) * 100) + "% of the water and refill.", "Chlorine works poorly above 100 ppm stabilizer.");
+            else if (cya > cyaHigh)
+                Add(WaterTestType.CyanuricAcid, 10, "Lower Stabilizer", "Stabilizer is high (" + cya + " ppm; ideal " + cyaLow + "-" + cyaHigh + ").",
+                    "Drain about " + Math.Round(Math.Min(0.5, (cya.Value - (cyaLow + cyaHigh) / 2) / cya.Value) * 100) + "% of the water and refill.", "Chlorine works poorly above 100 ppm stabilizer.");
 
             if (sanitizer == "Bromine")
             {
                 var br = Value(WaterTestType.Bromine);
-                var brLow = spa ? 4 : 3;
+                var brLow = spa ? 4 : 2;
                 if (br < brLow)
                     Add(WaterTestType.Bromine, 15, "Raise Bromine", "Bromine is low (" + br + " ppm; ideal " + brLow + "-" + (brLow + 2) + ").",
                         "Shock with " + Lb(1 * units) + " of Shock Treatment, then keep the brominator filled.", null, "shock");
-                else if (br > 10)
-                    Add(WaterTestType.Bromine, 10, "Lower Bromine", "Bromine is high (" + br + " ppm).", "Turn the feeder down and let bromine fall below 5 ppm.", "Do not swim above 10 ppm.");
+                else if (br > brLow + 2)
+                    Add(WaterTestType.Bromine, 10, "Lower Bromine", "Bromine is high (" + br + " ppm; ideal " + brLow + "-" + (brLow + 2) + ").", "Turn the feeder down and let bromine fall to " + (brLow + 2) + " ppm.", "Do not swim above 10 ppm.");
             }
             else if (sanitizer == "Biguanides")
             {
                 var bg = Value(WaterTestType.Biguanides);
-                if (bg < 30)
-                    Add(WaterTestType.Biguanides, 15, "Raise Biguanide", "Biguanide is low (" + bg + " ppm; ideal 30-50).",
-                        "Add biguanide sanitizer to reach 40 ppm.", "Never use chlorine in a biguanide pool.");
+                if (bg < 40)
+                    Add(WaterTestType.Biguanides, 15, "Raise Biguanide", "Biguanide is low (" + bg + " ppm; ideal 40-50).",
+                        "Add biguanide sanitizer to reach 45 ppm.", "Never use chlorine in a biguanide pool.");
+                else if (bg > 50)
+                    Add(WaterTestType.Biguanides, 5, "Lower Biguanide", "Biguanide is high (" + bg + " ppm; ideal 40-50).", "Stop adding biguanide and let it fall to 50 ppm.", null);
             }
-            else
+            // The app ranges chlorine readings in a bromine pool too (chlorine shock also raises bromine).
+            if (sanitizer != "Biguanides")
             {
                 var fc = Value(WaterTestType.FreeAvailableChlorine);
                 var tc = Value(WaterTestType.AvailableChlorine);
@@ -340,13 +344,19 @@ namespace Ralmevik.Backend
                         salt ? "Raise the chlorine generator output and add " + Oz((fcLow + 2 - fc.Value) * 2 * units) + " of Shock Treatment to catch up."
                              : "Add " + Oz((fcLow + 2 - fc.Value) * 2 * units) + " of Shock Treatment at dusk, then keep " + Math.Max(1, (int)Math.Ceiling(units)) + " chlorine tab(s) in the feeder.",
                         null, "shock", "chlorine_tabs", "liquid_chlorine");
-                else if (fc > fcLow + 4)
+                else if (fc > fcLow + 3)
                     Add(WaterTestType.FreeAvailableChlorine, 10, "Lower Free Chlorine", "Free chlorine is high (" + fc + " ppm; ideal " + fcLow + "-" + (fcLow + 3) + ").",
-                        salt ? "Turn the chlorine generator output down until chlorine is below " + (fcLow + 4) + " ppm." : "Remove tabs from the feeder and let sunlight lower chlorine below " + (fcLow + 4) + " ppm.",
+                        salt ? "Turn the chlorine generator output down until chlorine is below " + (fcLow + 3) + " ppm." : "Remove tabs from the feeder and let sunlight lower chlorine below " + (fcLow + 3) + " ppm.",
                         "Do not swim until free chlorine is below " + (fcLow + 4) + " ppm.");
                 if (fc.HasValue && tc.HasValue && tc.Value - fc.Value > 0.5)
                     Add(WaterTestType.AvailableChlorine, 10, "Break Combined Chlorine", "Combined chlorine is " + (tc.Value - fc.Value).ToString("0.#", CultureInfo.InvariantCulture) + " ppm.",
                         "Shock with " + Oz((tc.Value - fc.Value) * 10 * 2 * units) + " of Shock Treatment to reach breakpoint.", null, "shock");
+                else if (tc < (spa ? 1.8f : 0.8f))
+                    Add(WaterTestType.AvailableChlorine, 10, "Raise Total Chlorine", "Total chlorine is low (" + tc + " ppm; ideal " + (spa ? "1.8-5.2" : "0.8-4.2") + ").",
+                        "Add " + Oz((fcLow + 2 - tc.Value) * 2 * units) + " of Shock Treatment at dusk.", null, "shock");
+                else if (tc > (spa ? 5.2f : 4.2f))
+                    Add(WaterTestType.AvailableChlorine, 10, "Lower Total Chlorine", "Total chlorine is high (" + tc + " ppm; ideal " + (spa ? "1.8-5.2" : "0.8-4.2") + ").",
+                        "Let sunlight lower chlorine below " + (spa ? "5.2" : "4.2") + " ppm before adding more.", null);
             }
 
             if (salt)
@@ -360,24 +370,24 @@ namespace Ralmevik.Backend
                 if (s < low)
                     Add(WaterTestType.Salt, 10, "Raise Salt", "Salt is low (" + s + " ppm; " + ideal + ".",
                         "Add " + Lb((Math.Min(low + 500, high) - s.Value) * (volumeKnown ? gallons : DefaultGallons) * 8.34 / 1000000.0) + " of Pool Salt; brush until dissolved.", "Turn the chlorine generator off for 24 hours while salt dissolves.", "salt");
-                else if (s > high + 200)
+                else if (s > high)
                     Add(WaterTestType.Salt, 10, "Lower Salt", "Salt is high (" + s + " ppm; " + ideal + ".", "Drain part of the water and refill with fresh water.", null);
             }
 
             var phosphates = Value(WaterTestType.Phosphates);
-            if (phosphates > 200)
-                Add(WaterTestType.Phosphates, 5, "Remove Phosphates", "Phosphates are " + phosphates + " ppb (ideal under 200).",
+            if (phosphates > 100)
+                Add(WaterTestType.Phosphates, 5, "Remove Phosphates", "Phosphates are " + phosphates + " ppb (ideal under 100).",
                     "Add " + Oz(Math.Ceiling(phosphates.Value / 1000.0 * 32 * units)) + " of Phosphate Remover, then clean the filter after 48 hours.", null, "phosphate_remover");
 
-            var copper = Value(WaterTestType.Copper);
-            var iron = Value(WaterTestType.Iron);
-            if (copper > 0.2f || iron > 0.2f)
-                Add(copper > 0.2f ? WaterTestType.Copper : WaterTestType.Iron, 10, "Control Metals", "Metals are present (copper " + (copper ?? 0) + " ppm, iron " + (iron ?? 0) + " ppm).",
-                    "Add " + Oz(16 * units) + " of Metal Sequestrant, then " + Oz(4 * units) + " weekly.", "Metals can stain surfaces.", "metal_out");
+            // Copper and iron are ranged apart (0-0.2 ppm each), so each gets its own step.
+            foreach (var metal in new[] { WaterTestType.Copper, WaterTestType.Iron })
+                if (Value(metal) > 0.2f)
+                    Add(metal, 10, "Control Metals", (metal == WaterTestType.Copper ? "Copper" : "Iron") + " is present (" + Value(metal) + " ppm; ideal 0-0.2).",
+                        "Add " + Oz(16 * units) + " of Metal Sequestrant, then " + Oz(4 * units) + " weekly.", "Metals can stain surfaces.", "metal_out");
 
             var tds = Value(WaterTestType.DissolvedSolids);
-            if (tds > (salt ? 6000 : 2500))
-                Add(WaterTestType.DissolvedSolids, 5, "Lower Total Dissolved Solids", "TDS is high (" + tds + " ppm).", "Drain about a third of the water and refill.", null);
+            if (tds > 2500)
+                Add(WaterTestType.DissolvedSolids, 5, "Lower Total Dissolved Solids", "TDS is high (" + tds + " ppm; ideal 0-2500).", "Drain about a third of the water and refill.", null);
 
             if (test.Problems.ContainsKey(WaterTestType.GreenYellowBrownAlgae))
                 Add(WaterTestType.GreenYellowBrownAlgae, 10, "Treat Algae", "Algae reported.",

@@ -168,6 +168,11 @@ namespace Ralmevik.Tests.Backend
             var steps = response.WaterTreatmentPlan.Prescriptions.Where(p => p.PrescriptionText != null).ToList();
             Assert.Equal(new[] { WaterTestType.FreeAvailableChlorine, WaterTestType.BlackAlgae }, steps.Select(p => p.WaterTestType));
             Assert.Equal("Algaecide 60 1 qt", steps[1].SolidProductName);
+
+            // A salt pool's ranges are the app's (stabilizer 50-100, phosphates under 100 ppb, TDS under 2500): a step per reading it flags.
+            var salt = await pools.CreatePoolProfileAsync(new PoolProfile { PoolName = "Salt", PoolType = PoolType.PoolOnly, SizeInGallons = 15000, Sanitization = "9" });
+            response = await water.SubmitWaterTestAsync(new WaterTestRequest { PoolProfileId = salt.Id, Ph = 7.4f, CyanuricAcid = 55f, Salt = 3200f, Phosphates = 150f, TDS = 4000f, Copper = 0.5f, Iron = 0.5f });
+            Assert.Equal(new[] { WaterTestType.Phosphates, WaterTestType.Copper, WaterTestType.Iron, WaterTestType.DissolvedSolids }, response.WaterTreatmentPlan.Prescriptions.Where(p => p.PrescriptionText != null).Select(p => p.WaterTestType));
         }
 
         [Fact]

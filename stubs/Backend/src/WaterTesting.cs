@@ -342,8 +342,9 @@ namespace Ralmevik.Backend
                 if (fc < fcLow)
                     Add(WaterTestType.FreeAvailableChlorine, 15, "Raise Free Chlorine", "Free chlorine is low (" + fc + " ppm; ideal " + fcLow + "-" + (fcLow + 3) + ").",
                         salt ? "Raise the chlorine generator output and add " + Oz((fcLow + 2 - fc.Value) * 2 * units) + " of Shock Treatment to catch up."
+                             : sanitizer == "Bromine" ? "Add " + Oz((fcLow + 2 - fc.Value) * 2 * units) + " of Shock Treatment at dusk."
                              : "Add " + Oz((fcLow + 2 - fc.Value) * 2 * units) + " of Shock Treatment at dusk, then keep " + Math.Max(1, (int)Math.Ceiling(units)) + " chlorine tab(s) in the feeder.",
-                        null, "shock", "chlorine_tabs", "liquid_chlorine");
+                        sanitizer == "Bromine" ? "Never put chlorine tabs in a brominator." : null, sanitizer == "Bromine" ? new[] { "shock" } : new[] { "shock", "chlorine_tabs", "liquid_chlorine" });
                 else if (fc > fcLow + 3)
                     Add(WaterTestType.FreeAvailableChlorine, 10, "Lower Free Chlorine", "Free chlorine is high (" + fc + " ppm; ideal " + fcLow + "-" + (fcLow + 3) + ").",
                         salt ? "Turn the chlorine generator output down until chlorine is below " + (fcLow + 3) + " ppm." : "Remove tabs from the feeder and let sunlight lower chlorine below " + (fcLow + 3) + " ppm.",

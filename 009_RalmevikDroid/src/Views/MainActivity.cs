@@ -82,7 +82,9 @@ namespace Ralmevik.Droid.Views
         private void UpdateTitle()
         {
             var tabFragment = VisibleChildContainerFragment;
-            // This throws if no tab container is visible.
+            // A page shown over the tabs (location suggestions) keeps its own title.
+            if (tabFragment == null)
+                return;
             var topChildFragment = tabFragment.ChildFragmentManager.FindFragmentById(Resource.Id.childFragmentContainer);
 
             if (topChildFragment is BaseFragment fragment && fragment.HasToolbarLogo)

@@ -157,7 +157,8 @@ namespace Ralmevik.Core.Services
 
             if (customer != null)
                 _messenger.Publish(new ResetRemindersMessage(this, customer));
-            _messenger.Publish(new LogoutMessage(this));
+            if (customer?.AuthType == AuthTypeEnum.Registered)
+                _messenger.Publish(new LogoutMessage(this));
 
             TrackSessionAnalytics();
         }

@@ -90,6 +90,10 @@ namespace Ralmevik.Tests.Core
             var app = CoreApp.Start();
             var email = await app.SignedInCustomerAsync("wrongpwd");
             await app.Resolve<IAuthenticationService>().LogoutAsync();
+            var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1102" });
+            await detail.AddToCartCommand.ExecuteAsync();
+            var guestCount = detail.CartItemCount;
+            Assert.True(guestCount > 0);
 
             var login = await app.ShowAsync<LoginViewModel, string>(email);
             login.PasswordEntry.Value = "Not" + CoreApp.Password;
@@ -102,6 +106,8 @@ namespace Ralmevik.Tests.Core
             Assert.Same(login, app.Presenter.Top);
             Assert.False(app.Session.HasSession && !app.Session.IsGuestLoggedIn);
             Assert.Equal(string.Empty, login.PasswordEntry.Value);
+            // The guest's cart badge keeps its count.
+            Assert.Equal(guestCount, detail.CartItemCount);
 
             // "Reset Password" opens the reset form, with no second error over it.
             login.PasswordEntry.Value = "Not" + CoreApp.Password;

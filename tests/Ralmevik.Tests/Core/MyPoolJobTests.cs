@@ -60,6 +60,9 @@ namespace Ralmevik.Tests.Core
             var pool = pools.ListItems.OfType<PoolProfileListCellViewModel>().Single();
             Assert.Equal("Backyard", pool.PoolProfileName);
             Assert.True(pool.IsDefault);
+            // Spa Only and Pool and Spa show their own icons, as the type picker does.
+            Assert.Equal("ic_spaonly", new PoolProfileListCellViewModel(new Ralmevik.DTO.PoolProfile { PoolType = Ralmevik.DTO.Constants.PoolType.SpaOnly, PoolAddress = new Ralmevik.DTO.Address() }, null).PoolImage);
+            Assert.Equal("ic_poolspa", new PoolProfileListCellViewModel(new Ralmevik.DTO.PoolProfile { PoolType = Ralmevik.DTO.Constants.PoolType.PoolAndSpa, PoolAddress = new Ralmevik.DTO.Address() }, null).PoolImage);
         }
 
         /// <summary>A manual test of the pool the picker shows: readings, summary, no visible problems, the plan.</summary>

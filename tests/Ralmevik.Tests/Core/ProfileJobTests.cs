@@ -71,19 +71,25 @@ namespace Ralmevik.Tests.Core
             Assert.True(cell.Preferred);
             Assert.True(book.AnchorViewVisible);
 
+            // The customer's other address: a rename to its title is refused, and Delete then
+            // removes the address opened.
+            await app.Resolve<Ralmevik.Core.Interfaces.ICustomerService>().CreateAddressAsync(new Ralmevik.DTO.Salesforce.CustomerAddress { AddressId = "Work", FirstName = "Pat", LastName = "Swimmer", Address1 = "1 Office Park", City = "Tempe", StateCode = "AZ", PostalCode = "85281" });
             // The list waits for the edit screen's result.
             var editing = cell.EditAddressCommand.ExecuteAsync();
             var edit = await app.TopAsync<AddOrEditAddressViewModel>();
             Assert.True(edit.CanDeleteAddress);
             Assert.Equal("Phoenix", Entry(edit, Strings.City).Value);
+            Entry(edit, Strings.AddressTitle).Value = "Work";
+            await edit.SaveCommand.ExecuteAsync();
+            Assert.Same(edit, app.Presenter.Top);
             app.Dialogs.Confirm = message => message == Strings.Are_you_sure_you_want_to_delete_this_address_;
             await edit.DeleteCommand.ExecuteAsync();
             await Task.WhenAny(editing, Task.Delay(5000));
             Assert.True(editing.IsCompleted);
 
             Assert.Same(book, app.Presenter.Top);
-            await CoreApp.WaitUntilAsync(() => !book.ListItems.OfType<AddressCellViewModel>().Any() && !book.IsBusy);
-            Assert.Same(book.NoDataCellViewModel, book.ListItems.Single());
+            await CoreApp.WaitUntilAsync(() => book.ListItems.OfType<AddressCellViewModel>().Count() == 1 && !book.IsBusy);
+            Assert.Equal("1 Office Park", book.ListItems.OfType<AddressCellViewModel>().Single().Address1);
         }
 
         [Fact]

@@ -237,7 +237,7 @@ namespace Ralmevik.Core.ViewModels.Account
 
             await GetFromApi(async () =>
             {
-                await CustomerService.DeleteAddressAsync(customerAddress.AddressId);
+                await CustomerService.DeleteAddressAsync(addressId);
 
                 // Closes without a result, unlike save, which hands back the address.
                 await NavigationService.Close(this);

@@ -80,7 +80,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             PoolCityStateZip = _poolProfile.PoolAddress.GetCityStateZip();
             // The icon is chosen from PoolType. Any value other than Pool or Spa takes the last
             // branch.
-            PoolImage = _poolProfile.PoolType == Constants.PoolType.PoolOnly ? "ic_poolprofile" : _poolProfile.PoolType == Constants.PoolType.SpaOnly ? "ic_poolspa" : "ic_spaonly";
+            PoolImage = _poolProfile.PoolType == Constants.PoolType.PoolOnly ? "ic_poolprofile" : _poolProfile.PoolType == Constants.PoolType.SpaOnly ? "ic_spaonly" : "ic_poolspa";
             // The badge text is always set. Whether it shows is governed by IsDefault, which the
             // caller sets.
             DefaultPoolText = Strings.Default_Pool;

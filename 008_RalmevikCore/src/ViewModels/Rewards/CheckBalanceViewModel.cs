@@ -97,7 +97,7 @@ namespace Ralmevik.Core.ViewModels.Rewards
                     // Formats with two decimals, for example 25 becomes "$25.00".
                     await UserDialogs.AlertAsync("$" + cardInfo.Balance.ToString("F"), BalanceTitle);
 
-                }, onApiError: OnApiError);
+                }, onApiError: async e => !await OnApiError(e));
             }
         }
 

@@ -318,9 +318,8 @@ namespace Ralmevik.Core.Services
             session.CartCount = basket?.ProductItems?.Sum(p => (int)p.Quantity) ?? 0;
             await _secureStorage.StoreAsync(nameof(_sessionProvider.Session), session);
 
-            // The published count is the number of line items, not the summed quantity, so the
-            // example above publishes 2.
-            _messageHub.Publish(new Tools.Messages.UpdateCartCountMessage(this, basket?.ProductItems?.Count ?? 0));
+            // The badge shows the same summed quantity.
+            _messageHub.Publish(new Tools.Messages.UpdateCartCountMessage(this, session.CartCount));
         }
 
         public Task<Basket> UpdateBasketCustomerEmailAsync(string basketId, CustomerInfo customerInfo, CancellationToken token = default)

@@ -92,8 +92,9 @@ namespace Ralmevik.Tests.Core
             await app.Resolve<IAuthenticationService>().LogoutAsync();
             var detail = await app.ShowAsync<ProductDetailViewModel, ProductDetailParameter>(new ProductDetailParameter { ProductId = "1102" });
             await detail.AddToCartCommand.ExecuteAsync();
+            await detail.AddToCartCommand.ExecuteAsync();
             var guestCount = detail.CartItemCount;
-            Assert.True(guestCount > 0);
+            Assert.Equal(2, guestCount);
 
             var login = await app.ShowAsync<LoginViewModel, string>(email);
             login.PasswordEntry.Value = "Not" + CoreApp.Password;

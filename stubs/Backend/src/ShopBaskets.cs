@@ -552,7 +552,7 @@ namespace Ralmevik.Backend
                 record.Order.Notes = new SimpleLink { Link = "orders/" + order.Id + "/notes" };
                 _state.Orders[order.Id] = record;
 
-                // Registered customers earn a point per whole dollar.
+                // Registered customers earn a point per whole dollar of the product subtotal, as the app estimates.
                 if (!caller.Guest && caller.Customer.CRelateCustomerID != null)
                 {
                     var member = _state.Member(caller.Customer.CRelateCustomerID);
@@ -573,7 +573,7 @@ namespace Ralmevik.Backend
                             EventName = "Perks used on order " + order.Id
                         });
                     }
-                    var points = (int)Math.Floor(order.OrderTotal);
+                    var points = (int)Math.Floor(order.ProductSubTotal);
                     var earned = ((member.Points + points) / Integration.PointsPerPerk - member.Points / Integration.PointsPerPerk) * Integration.PerkValue;
                     member.Points += points;
                     member.PerkHistory.Add(new PerkTransaction

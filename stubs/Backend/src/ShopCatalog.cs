@@ -296,7 +296,7 @@ namespace Ralmevik.Backend
             return new List<ProductSearchRefinement>
             {
                 new ProductSearchRefinement { AttributeId = "cgid", Label = "Category", Values = categoryValues },
-                new ProductSearchRefinement { AttributeId = "brand", Label = "Brand", Values = brandValues },
+                new ProductSearchRefinement { AttributeId = "c_manufacturer", Label = "Brand", Values = brandValues },
                 new ProductSearchRefinement { AttributeId = "price", Label = "Price", Values = priceValues }
             };
         }

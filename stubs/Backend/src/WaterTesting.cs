@@ -273,7 +273,7 @@ namespace Ralmevik.Backend
                 }
                 prescriptions.Add(prescription);
             }
-            string Lb(double pounds) => pounds.ToString("0.#", CultureInfo.InvariantCulture) + " lb";
+            string Lb(double pounds) => pounds < 1 ? Oz(pounds * 16) : pounds.ToString("0.#", CultureInfo.InvariantCulture) + " lb";
             string Oz(double ounces) => ounces.ToString("0.#", CultureInfo.InvariantCulture) + " oz";
 
             var ta = Value(WaterTestType.Alkalinity);

@@ -161,6 +161,10 @@ namespace Ralmevik.Tests.Backend
             var spa = await pools.CreatePoolProfileAsync(new PoolProfile { PoolName = "Spa", PoolType = PoolType.PoolOnly, SizeInGallons = 10000, Sanitization = "2" });
             response = await water.SubmitWaterTestAsync(new WaterTestRequest { PoolProfileId = spa.Id, Ph = 7.2f, Bromine = 1f, TotalAlkalinity = 100f, Copper = 0.2f });
             Assert.Equal(WaterTestType.Bromine, Assert.Single(response.WaterTreatmentPlan.Prescriptions, p => p.PrescriptionText != null).WaterTestType);
+            // A small spa's dose under a pound reads in ounces: 1 lb per 10,000 gallons, for 400 gallons.
+            var smallSpa = await pools.CreatePoolProfileAsync(new PoolProfile { PoolName = "Small spa", PoolType = PoolType.SpaOnly, SizeInGallons = 400, Sanitization = "2" });
+            response = await water.SubmitWaterTestAsync(new WaterTestRequest { PoolProfileId = smallSpa.Id, Bromine = 1f });
+            Assert.Contains("Shock with 0.6 oz", Assert.Single(response.WaterTreatmentPlan.Prescriptions, p => p.WaterTestType == WaterTestType.Bromine).PrescriptionText);
 
             // A spa's ranges are its own (free chlorine 2-5, calcium 150-250); a step's product is the one its text names.
             var hotTub = await pools.CreatePoolProfileAsync(new PoolProfile { PoolName = "Hot tub", PoolType = PoolType.SpaOnly, SizeInGallons = 400, Sanitization = "1" });
@@ -228,7 +232,7 @@ namespace Ralmevik.Tests.Backend
 
             var bestSellers = await search.GetProductSearchAsync(refine: new Dictionary<string, List<string>> { ["cgid"] = new List<string> { "best-sellers" } });
             Assert.Equal(5, bestSellers.Total);
-            Assert.Equal(new[] { "AquaBasics", "BotSwim", "ClearPool" }, bestSellers.Refinements.Single(r => r.AttributeId == "brand").Values.Select(v => v.Value));
+            Assert.Equal(new[] { "AquaBasics", "BotSwim", "ClearPool" }, bestSellers.Refinements.Single(r => r.AttributeId == "c_manufacturer").Values.Select(v => v.Value));
         }
 
         [Fact]
@@ -238,13 +242,13 @@ namespace Ralmevik.Tests.Backend
             var baskets = new BasketsClient(Environment, storage, new Online());
             var rewards = new RewardsClient(Environment, storage, new Online());
 
-            // The $119.99 tabs with tax earn the points for $6 of perks (a dollar for each 20), a code per dollar.
+            // The $119.99 tabs earn the points for $5 of perks (a dollar for each 20 of the subtotal, tax and shipping apart), a code per dollar.
             var basket = await baskets.PostBasketsAsync(null);
             basket = await baskets.PostBasketsByIdItemsAsync(basket.BasketId, new ProductItem { ProductId = "1001", Quantity = 1 });
             await new OrdersClient(Environment, storage, new Online()).PostOrderAsync(basket);
             var perks = (await rewards.GetRewardsAsync()).Rewards.Rewards.Select(r => r.RewardsBarcodeNumber).ToList();
-            Assert.Equal(6, perks.Count);
-            Assert.Equal(6, (await rewards.GetPerksHistoryAsync()).PerksTransactions.Single(t => t.TransactionType == PerkTransactionType.Purchase).Perks);
+            Assert.Equal(5, perks.Count);
+            Assert.Equal(5, (await rewards.GetPerksHistoryAsync()).PerksTransactions.Single(t => t.TransactionType == PerkTransactionType.Purchase).Perks);
 
             basket = await baskets.PostBasketsAsync(null);
             basket = await baskets.PostBasketsByIdItemsAsync(basket.BasketId, new ProductItem { ProductId = "2201", Quantity = 1 });

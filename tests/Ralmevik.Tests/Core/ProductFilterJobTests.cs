@@ -31,7 +31,7 @@ namespace Ralmevik.Tests.Core
             countRow.OnFilterClick.Execute(null);
             var filter = await app.TopAsync<ProductFilterViewModel>();
 
-            var brands = filter.ListItems.OfType<MultiSelectExpandableRefinementCellViewModel>().Single(r => r.Option.AttributeId == "brand");
+            var brands = filter.ListItems.OfType<MultiSelectExpandableRefinementCellViewModel>().Single(r => r.Option.AttributeId == "c_manufacturer");
             var clearPool = brands.ListItems.OfType<RefinementSelectionCellViewModel>().Single(v => v.Title == "ClearPool");
             brands.ItemSelectedCommand.Execute(clearPool);
             // The filter screen re-queries with the pick and shows the new count.

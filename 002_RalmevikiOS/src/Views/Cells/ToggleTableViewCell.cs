@@ -4,6 +4,7 @@ using Ralmevik.iOS.Utilities;
 using Ralmevik.iOS.View.Base;
 using Ralmevik.iOS.ViewModels;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
 using UIKit;
 using Ralmevik.Core.ViewModels.Cells;
 
@@ -13,14 +14,15 @@ namespace Ralmevik.iOS.Views.Cells
 	public class ToggleTableViewCell : BaseTableViewCell
 	{
 		/// <summary>
-		/// The switch only shows IsSelected; no tap or value change is bound here, so this row
-		/// cannot flip it.
+		/// The switch shows Enabled; flipping it runs ToggleCommand, which hands the row to the
+		/// screen's callback.
 		/// </summary>
 		protected override void ApplyBindings()
 		{
 			var set = this.CreateBindingSet<ToggleTableViewCell, ToggleCellViewModel>();
 			set.Bind(TitleLabel).To(vm => vm.Title);
 			set.Bind(ToggleSwitch).For(v => v.On).To(vm => vm.Enabled);
+			set.Bind(ToggleSwitch).For(v => v.BindValueChanged()).To(vm => vm.ToggleCommand);
 			set.Apply();
 		}
 

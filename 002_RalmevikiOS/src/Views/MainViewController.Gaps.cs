@@ -86,7 +86,8 @@ namespace Ralmevik.iOS.Views
 
         /// <summary>
         /// A tab's view model shown again (the home Best Seller card opens the shop tab) selects
-        /// the tab that shows it, back at its first screen, rather than adding a second one.
+        /// the tab that shows it, with the new view (whose view model carries any parameter, such as
+        /// a deep link's) as its only screen, rather than adding a second one.
         /// </summary>
         public override void ShowTabView(UIViewController viewController, MvvmCross.Platforms.Ios.Presenters.Attributes.MvxTabPresentationAttribute attribute)
         {
@@ -98,7 +99,7 @@ namespace Ralmevik.iOS.Views
                 base.ShowTabView(viewController, attribute);
                 return;
             }
-            (existing as UINavigationController)?.PopToRootViewController(false);
+            (existing as UINavigationController)?.SetViewControllers(new[] { viewController }, false);
             SelectedViewController = existing;
         }
     }

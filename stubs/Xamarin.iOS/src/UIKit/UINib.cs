@@ -206,8 +206,11 @@ namespace UIKit
 			}
 			// A nib's container holds the views named after it (SecondProductContainer holds
 			// SecondProductImage, ...), so hiding the container hides them; the longest name wins.
+			// A name that negates the container's (ShipToHomeNotAvailable) is the sibling shown in
+			// its stead, so it stays outside.
 			foreach (var (name, v) in placed.Where (n => Prefix (n.Key) is null)) {
-				var box = placed.Where (c => Prefix (c.Key) is { Length: > 0 } pre && name.Length > pre.Length && name.StartsWith (pre, StringComparison.Ordinal) && char.IsUpper (name [pre.Length]))
+				var box = placed.Where (c => Prefix (c.Key) is { Length: > 0 } pre && name.Length > pre.Length && name.StartsWith (pre, StringComparison.Ordinal) && char.IsUpper (name [pre.Length])
+						&& !(name.Length > pre.Length + 3 && name.Substring (pre.Length, 3) == "Not" && char.IsUpper (name [pre.Length + 3])))
 					.OrderByDescending (c => c.Key.Length).Select (c => c.Value).FirstOrDefault ();
 				if (box is UIStackView stack)
 					stack.AddArrangedSubview (v);

@@ -1,4 +1,7 @@
 using Foundation;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Ios.Binding;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModel.Analytics;
 using Ralmevik.iOS.View.Base;
 using UIKit;
@@ -14,6 +17,13 @@ namespace Ralmevik.iOS.Views.Cells
         protected override void ApplyBindings()
         {
             base.ApplyBindings();
+            var set = this.CreateBindingSet<DebugInfoTableViewCell, DebugInfoCellViewModel>();
+            set.Bind(ExplicitInfoLabel).To(vm => vm.ExplicitInfo);
+            set.Bind(ImplicitLabel).To(vm => vm.ImplicitInfo);
+            set.Bind(ImplicitLabel).For(v => v.BindVisible()).To(vm => vm.ShowImplicitInfo);
+            // The version row's hidden line shows from the fifth tap on.
+            set.Bind(DebugButton).To(vm => vm.ActionCommand);
+            set.Apply();
         }
 
         [Outlet]

@@ -92,7 +92,30 @@ public class AppDelegate : MvvmCross.Platforms.Ios.Core.MvxApplicationDelegate<S
     [Export("userNotificationCenter:didReceiveNotificationResponse:withCompletionHandler:")]
     [System.Diagnostics.CodeAnalysis.SuppressMessage("Usage", "CA1502:Avoid excessive complexity", Justification = "Needed due to Apple API design")]
     public void DidReceiveNotificationResponse(UNUserNotificationCenter center, UNNotificationResponse response, Action completionHandler)
-        => UAirship.PushManager.DidReceiveNotificationResponse(response, completionHandler);
+    {
+        // A reminder the user opened from the system's list (it fired with the app in the
+        // background) is scheduled again too.
+        _ = (MvvmCross.Mvx.IoCProvider.Resolve<Core.Interfaces.IPlatformService>() as Services.PlatformService)?.RescheduleReminder(response.Notification.Request);
+        UAirship.PushManager.DidReceiveNotificationResponse(response, completionHandler);
+    }
+
+    /// <summary>
+    /// As the app starts or comes back to the front, the signed-in customer's reminders whose
+    /// notification fired unseen (in the background or closed, so not handed to
+    /// WillPresentNotification) and is no longer pending are scheduled again.
+    /// </summary>
+    public override async void OnActivated(UIApplication application)
+    {
+        base.OnActivated(application);
+        var session = MvvmCross.Mvx.IoCProvider.Resolve<Core.Interfaces.ISessionProvider>();
+        var platform = MvvmCross.Mvx.IoCProvider.Resolve<Core.Interfaces.IPlatformService>();
+        if (!session.IsUserLoggedIn || await platform.GetNotificationStatusAsync() != Core.Interfaces.NotificationStatus.Authorized)
+            return;
+        var pending = (await UNUserNotificationCenter.Current.GetPendingNotificationRequestsAsync()).Select(r => r.Identifier).ToArray();
+        var reminders = await MvvmCross.Mvx.IoCProvider.Resolve<Core.Interfaces.IRootStore>().MaintenanceReminderStore.GetAllAsync();
+        foreach (var reminder in reminders.Where(r => r.UserId == session.Session.Customer.Email && !pending.Contains(r.Id)))
+            await platform.ScheduleReminder(reminder);
+    }
 
     public override void WillEnterForeground(UIApplication application)
     {

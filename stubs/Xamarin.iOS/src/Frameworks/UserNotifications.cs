@@ -1,8 +1,8 @@
 // Stand-in for UserNotifications: the notification center keeps pending requests and, when a
-// calendar or interval trigger comes due on the main loop, delivers the notification to its
-// delegate (WillPresentNotification) and shows it on the device screen. Asked for permission, the
-// user allows; the answer and the pending requests (their texts and triggers) are kept with the
-// device's data from one launch to the next.
+// calendar or interval trigger comes due on the main loop, shows it on the device screen and,
+// while the app is active, delivers it to its delegate (WillPresentNotification). Asked for
+// permission, the user allows; the answer and the pending requests (their texts and triggers) are
+// kept with the device's data from one launch to the next.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -193,6 +193,9 @@ namespace UserNotifications
 						(c.Year, c.Month, c.Day, c.Hour, c.Minute, c.Second, c.Weekday) = ((nint) v [0], (nint) v [1], (nint) v [2], (nint) v [3], (nint) v [4], (nint) v [5], (nint) v [6]);
 						trigger = UNCalendarNotificationTrigger.CreateTrigger (c, e ["repeats"] == "True");
 					}
+					// One that came due while the app was closed was shown by the system then, not now.
+					if (trigger?.NextFire (DateTime.Now) is null)
+						continue;
 					var request = UNNotificationRequest.FromIdentifier (e ["id"], content, trigger);
 					pending [request.Identifier] = (request, Schedule (request));
 				}
@@ -292,7 +295,9 @@ namespace UserNotifications
 			lock (delivered)
 				delivered.Add (notification);
 			DeviceScreen.Notify ("notification: " + request.Content.Title + (string.IsNullOrEmpty (request.Content.Body) ? "" : " - " + request.Content.Body));
-			Delegate?.WillPresentNotification (this, notification, _ => { });
+			// The delegate hears of it only while the app is in front; otherwise the system alone shows it.
+			if (UIApplication.SharedApplication?.ApplicationState == UIApplicationState.Active)
+				Delegate?.WillPresentNotification (this, notification, _ => { });
 		}
 
 		public void GetPendingNotificationRequests (Action<UNNotificationRequest []> completionHandler)

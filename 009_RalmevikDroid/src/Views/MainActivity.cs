@@ -118,6 +118,9 @@ namespace Ralmevik.Droid.Views
             {
                 return;
             }
+            // A page shown over the tabs (location suggestions) is popped, back to its tab.
+            if (currentTab == null && SupportFragmentManager.PopBackStackImmediate())
+                return;
             //Start as Home
             var homeIntent = new Intent();
             homeIntent.SetAction(Intent.ActionMain).AddCategory(Intent.CategoryHome);

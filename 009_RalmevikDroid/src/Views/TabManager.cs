@@ -155,6 +155,10 @@ namespace Ralmevik.Droid.Views
             // argument.
             var fragment = _containerCache.GetValueOrDefault(tab) ?? (_containerCache[tab] = CreateTabContainer(TabMapping[tab], MvxViewModelRequest.GetDefaultRequest(TabMapping[tab].GetBaseTypeGenericTypeParameter(typeof(BaseFragment<>)))));
 
+            // A page shown over the tabs (location suggestions) is closed first, so its caller's
+            // awaited navigation ends.
+            if (_tabsActivity.VisibleChildContainerFragment == null)
+                fragmentManager.PopBackStackImmediate();
             fragmentManager.BeginTransaction().Replace(Resource.Id.content_frame, fragment, tab.Text)
                 .AddToBackStack(tab.Text).CommitAllowingStateLoss();
             // Runs the replace now so the new container is in place before the tab visuals are

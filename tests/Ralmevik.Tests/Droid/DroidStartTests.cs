@@ -19,8 +19,10 @@ namespace Ralmevik.Tests.Droid
     /// MainApplication created and its OnCreate called, SplashActivity started) against the
     /// backend stand-in, and walks a first run by the screen's own input lines: the tour's Get
     /// Started, back out of the onboarding modal, to the main screen with its five tabs; then the
-    /// modal screens one on another (product detail, its pickup store list, a city's
-    /// suggestions), signing in, a deep link, Check Balance, and the shop's search opened twice.
+    /// Locations tab's suggestions left by back and by a tab switch, the reader set-up's sign-in,
+    /// the modal screens one on another (product detail, its pickup store list, a city's
+    /// suggestions), signing in, a deep link, Check Balance, Legal and Terms' hidden line, and the
+    /// shop's search opened twice.
     /// </summary>
     [Collection("Backend")]
     public class DroidStartTests
@@ -35,6 +37,8 @@ namespace Ralmevik.Tests.Droid
             Device.PackageName = (string)XDocument.Load(manifest).Root.Attribute("package");
             Device.AppAssembly = app;
             UserDialogsImpl.ReadsInput = false;
+            // The device's own dialogs, not the Core tests' answering stand-in.
+            UserDialogs.Instance = new UserDialogsImpl();
 
             var input = new LineFeed();
             var output = new StringWriter();
@@ -58,6 +62,35 @@ namespace Ralmevik.Tests.Droid
                 Assert.Equal(0, await OnMainAsync(() => tabs.SelectedTabPosition));
                 // The home list of a guest: welcome and the sign-in card.
                 Assert.Contains("Welcome", main);
+
+                // On the Locations tab, back leaves a city's suggestions for the store list, and a
+                // tab switch leaves none waiting: a later search finds its stores.
+                input.Send("tap Locations");
+                input.Send("tap List");
+                input.Send("type SearchField Dallas");
+                input.Send("enter SearchField");
+                await ScreenWhenAsync(s => s.Contains("\"Did you mean\""));
+                input.Send("back");
+                Assert.Contains("Phoenix Central", await ScreenWhenAsync(s => !s.Contains("\"Did you mean\"")));
+                input.Send("type SearchField Dallas");
+                input.Send("enter SearchField");
+                await ScreenWhenAsync(s => s.Contains("\"Did you mean\""));
+                input.Send("tap Shop");
+                await ScreenWhenAsync(s => s.Contains("Pool Chemicals"));
+                input.Send("tap Locations");
+                input.Send("type SearchField Orlando");
+                input.Send("enter SearchField");
+                await ScreenWhenAsync(s => s.Contains("Orlando South - Store: S301"));
+
+                // The reader set-up's sign-in: the message cell's button reads its title.
+                input.Send("tap My Pool");
+                input.Send("tap Get Started");
+                await ScreenWhenAsync(s => UserDialogsImpl.OpenDialogs.Count > 0);
+                input.Send("1");
+                var reader = await ScreenWhenAsync(s => s.Contains("\"New to Ralmevik Pool Supplies\""));
+                Assert.Contains("[ Create Account ]", reader);
+                Assert.DoesNotContain("[ Action ]", reader);
+                input.Send("back");
 
                 // Product detail: the pickup store list takes the modal's one content frame, and a
                 // store chosen goes back to the product detail, not out of the modal.
@@ -90,7 +123,9 @@ namespace Ralmevik.Tests.Droid
                 input.Send("tap Home");
                 await ScreenWhenAsync(s => s.Contains("[ Sign In ]"));
                 input.Send("tap Sign In");
-                await ScreenWhenAsync(s => s.Contains("Stay Signed In"));
+                var signIn = await ScreenWhenAsync(s => s.Contains("Stay Signed In"));
+                Assert.Contains("\"New to Ralmevik Pool Supplies\"", signIn);
+                Assert.Contains("[ Create Account ]", signIn);
                 input.Send("type example@email.com demo@example.com");
                 input.Send("type Password PoolDemo2026");
                 input.Send("tap toggle");
@@ -110,6 +145,14 @@ namespace Ralmevik.Tests.Droid
                 await ScreenWhenAsync(s => s.Contains("#anchorButton"));
                 input.Send("tap anchorButton");
                 await ScreenWhenAsync(s => s.Contains("Gift Card Number is required"));
+                input.Send("back");
+
+                // Legal and Terms: the debug cell's hidden line shows only after five taps.
+                input.Send("tap Legal and Terms");
+                Assert.DoesNotContain("\"Reminders\"", await ScreenWhenAsync(s => s.Contains("App Version")));
+                for (var i = 0; i < 5; i++)
+                    input.Send("tap Action");
+                await ScreenWhenAsync(s => s.Contains("\"Reminders\""));
                 input.Send("back");
 
                 // The shop's search opens again after it was closed.

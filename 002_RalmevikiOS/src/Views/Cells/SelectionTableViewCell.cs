@@ -36,7 +36,7 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(this.Title).To(vm => vm.Title);
             // Arrow image is shown or hidden by ShowArrow instead of being removed, so its space
             // in the layout is kept.
-            set.Bind(this.Image).For(v => v.BindVisible()).To(vm => vm.Selected);
+            set.Bind(this.Image).For(v => v.Image).To(vm => vm.SelectedImage).WithConversion<StringToImageConvertor>();
             set.Apply();
         }
 

@@ -110,20 +110,16 @@ namespace Ralmevik.Droid.Views
             var tab = tabPair.Key;
             var fragmentManager = _tabsActivity.SupportFragmentManager;
 
-            var tabFragment = _containerCache.GetValueOrDefault(tab) as TabRootContainerFragment;
+            // A new container replaces any cached one, so the tab shows the view model asked for
+            // (a deep link's carries its parameter) as its only page.
+            _containerCache[tab] = CreateTabContainer(fragmentType, request);
 
-            if (tabFragment == null)
-            {
-                // The request is used only when the container is first created; a cached container
-                // keeps the request it was built with.
-                _containerCache[tab] = CreateTabContainer(fragmentType, request);
-            }
-
-            // Skips re-selecting a tab whose container is already visible and selected.
-            if ((_tabsActivity.VisibleChildContainerFragment?.Equals(tabFragment) ?? false) && tab.IsSelected)
-                return;
-
-            tab.Select();
+            // Selecting a tab already selected would only reselect it, so its new container is put
+            // in place directly.
+            if (tab.IsSelected)
+                OnTabSelected(tab);
+            else
+                tab.Select();
         }
 
         private TabRootContainerFragment CreateTabContainer(Type fragmentType, MvxViewModelRequest request)

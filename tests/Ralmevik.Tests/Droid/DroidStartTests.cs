@@ -135,7 +135,10 @@ namespace Ralmevik.Tests.Droid
                 Assert.Contains("Available Perks Rewards", home);
                 Assert.True(Ralmevik.Core.Tools.Helpers.Settings.IsStaySignedIn);
 
-                // A deep link opens its tab's page alone; Check Balance has its button.
+                // A deep link opens its tab's page alone, also with that tab visited and on screen;
+                // Check Balance has its button.
+                input.Send("tap Perks Account");
+                await ScreenWhenAsync(s => s.Contains("Check Balance"));
                 input.Send("open lesl://memberdeals");
                 var deals = await ScreenWhenAsync(s => s.Contains("20% off cleaners"));
                 Assert.DoesNotContain("Check Balance", deals);

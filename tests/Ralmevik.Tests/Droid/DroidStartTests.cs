@@ -71,7 +71,7 @@ namespace Ralmevik.Tests.Droid
                 input.Send("enter SearchField");
                 await ScreenWhenAsync(s => s.Contains("\"Did you mean\""));
                 input.Send("back");
-                Assert.Contains("Phoenix Central", await ScreenWhenAsync(s => !s.Contains("\"Did you mean\"")));
+                await ScreenWhenAsync(s => s.Contains("Phoenix Central") && !s.Contains("\"Did you mean\""));
                 input.Send("type SearchField Dallas");
                 input.Send("enter SearchField");
                 await ScreenWhenAsync(s => s.Contains("\"Did you mean\""));

@@ -66,7 +66,9 @@ namespace Ralmevik.Tests.Droid
                 // On the Locations tab, back leaves a city's suggestions for the store list, and a
                 // tab switch leaves none waiting: a later search finds its stores.
                 input.Send("tap Locations");
+                await ScreenWhenAsync(s => s.Contains("#ListButton"));
                 input.Send("tap List");
+                await ScreenWhenAsync(s => s.Contains("Phoenix Central"));
                 input.Send("type SearchField Dallas");
                 input.Send("enter SearchField");
                 await ScreenWhenAsync(s => s.Contains("\"Did you mean\""));

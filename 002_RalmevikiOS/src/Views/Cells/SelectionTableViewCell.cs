@@ -34,8 +34,7 @@ namespace Ralmevik.iOS.Views.Cells
         {
             var set = this.CreateBindingSet<SelectionTableViewCell, SelectionCellViewModel>();
             set.Bind(this.Title).To(vm => vm.Title);
-            // Arrow image is shown or hidden by ShowArrow instead of being removed, so its space
-            // in the layout is kept.
+            // The image shows the option's checkbox or radio mark, checked when it is selected.
             set.Bind(this.Image).For(v => v.Image).To(vm => vm.SelectedImage).WithConversion<StringToImageConvertor>();
             set.Apply();
         }

@@ -55,8 +55,7 @@ namespace Ralmevik.Backend
                 {
                     var request = body.ToObject<WaterTestGuestRequest>(Newtonsoft.Json.JsonSerializer.Create(Wire.Settings));
                     record = Readings(request);
-                    var sanitizer = request.IsSalt == true ? "Salt" : SanitizerOf(request.PoolSanitizerNo);
-                    record.Plan = Plan(record, (int)(request.PoolVolume ?? 0), sanitizer, null, request.PoolTypeNo == (int)PoolType.SpaOnly);
+                    record.Plan = Plan(record, (int)(request.PoolVolume ?? 0), SanitizerOf(request.PoolSanitizerNo), null, request.PoolTypeNo == (int)PoolType.SpaOnly);
                 }
                 member.WaterTests.Add(record);
                 return Wire.Json(new TreatmentPlanResponse { WaterTreatmentPlan = record.Plan });

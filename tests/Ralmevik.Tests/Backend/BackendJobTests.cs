@@ -165,6 +165,9 @@ namespace Ralmevik.Tests.Backend
             var smallSpa = await pools.CreatePoolProfileAsync(new PoolProfile { PoolName = "Small spa", PoolType = PoolType.SpaOnly, SizeInGallons = 400, Sanitization = "2" });
             response = await water.SubmitWaterTestAsync(new WaterTestRequest { PoolProfileId = smallSpa.Id, Bromine = 1f });
             Assert.Contains("Shock with 0.6 oz", Assert.Single(response.WaterTreatmentPlan.Prescriptions, p => p.WaterTestType == WaterTestType.Bromine).PrescriptionText);
+            // A guest's bromine spa is sent with IsSalt set from the bromine check: its sanitizer is PoolSanitizerNo.
+            response = await water.SubmitWaterTestGuestAsync(new WaterTestGuestRequest { IsSalt = true, PoolSanitizerNo = "2", PoolTypeNo = (int)PoolType.SpaOnly, PoolVolume = 400, Bromine = 1f });
+            Assert.Contains("Shock with 0.6 oz", Assert.Single(response.WaterTreatmentPlan.Prescriptions, p => p.WaterTestType == WaterTestType.Bromine).PrescriptionText);
 
             // A spa's ranges are its own (free chlorine 2-5, calcium 150-250); a step's product is the one its text names.
             var hotTub = await pools.CreatePoolProfileAsync(new PoolProfile { PoolName = "Hot tub", PoolType = PoolType.SpaOnly, SizeInGallons = 400, Sanitization = "1" });

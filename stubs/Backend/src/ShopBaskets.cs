@@ -566,7 +566,7 @@ namespace Ralmevik.Backend
                             Date = now,
                             TransactionType = PerkTransactionType.Redemption,
                             TransactionTypeId = "R",
-                            TransactionValue = perks,
+                            TransactionValue = order.OrderTotal,
                             Perks = -perks,
                             PointsValue = -perks * Integration.PointsPerPerk / Integration.PerkValue,
                             ReferenceNumber = order.Id,

@@ -264,6 +264,8 @@ namespace Ralmevik.Tests.Backend
             Assert.Equal(649.00 - 129.80 - 2, basket.ProductTotal, 2);
             Assert.Equal(2, basket.CouponItems.Count(c => c.IsPerkCoupon));
             Assert.Contains(basket.Flash, f => f.Type == "COUPON_CODE_NOT_EXISTS" && f.Details.CouponItem.IsPerkCoupon);
+            var order = await new OrdersClient(Environment, storage, new Online()).PostOrderAsync(basket);
+            Assert.Equal(order.OrderTotal, (await rewards.GetPerksHistoryAsync()).PerksTransactions.Single(t => t.TransactionType == PerkTransactionType.Redemption).TransactionValue, 2);
         }
     }
 }

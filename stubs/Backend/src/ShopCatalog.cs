@@ -172,17 +172,19 @@ namespace Ralmevik.Backend
                     hits = hits.Where(p => _state.InCategory(p, cgid));
                 }
                 var matched = hits.ToList();
+                Func<SeedProduct, bool> byBrand = p => true, byPrice = p => true;
                 // The app's brand listing refines on the manufacturer attribute.
                 if (refinements.TryGetValue("brand", out var brands) || refinements.TryGetValue("c_manufacturer", out brands))
                 {
                     var wanted = brands.Split('|');
-                    hits = hits.Where(p => wanted.Contains(p.Brand, StringComparer.OrdinalIgnoreCase));
+                    byBrand = p => wanted.Contains(p.Brand, StringComparer.OrdinalIgnoreCase);
                 }
                 if (refinements.TryGetValue("price", out var range))
                 {
                     var (low, high) = PriceRange(range);
-                    hits = hits.Where(p => p.Price >= low && p.Price < high);
+                    byPrice = p => p.Price >= low && p.Price < high;
                 }
+                hits = hits.Where(byBrand).Where(byPrice);
                 if (refinements.TryGetValue("c_isInStoreOnly", out var inStore))
                 {
                     hits = hits.Where(p => p.InStoreOnly == string.Equals(inStore, "true", StringComparison.OrdinalIgnoreCase));
@@ -218,7 +220,7 @@ namespace Ralmevik.Backend
                         new ProductSearchSortingOption { Id = "product-name-descending", Label = "Product Name Z - A" }
                     },
                     Hits = page.Select(p => Hit(p, part, storeId)).ToList(),
-                    Refinements = Refinements(matched, refinements)
+                    Refinements = Refinements(matched, byBrand, byPrice, refinements)
                 };
                 if (start + page.Count < all.Count)
                 {
@@ -276,22 +278,23 @@ namespace Ralmevik.Backend
             return hit;
         }
 
-        private List<ProductSearchRefinement> Refinements(List<SeedProduct> matched, Dictionary<string, string> selected)
+        /// <summary>Each refinement's values count over the hits that the other chosen refinements leave.</summary>
+        private List<ProductSearchRefinement> Refinements(List<SeedProduct> matched, Func<SeedProduct, bool> byBrand, Func<SeedProduct, bool> byPrice, Dictionary<string, string> selected)
         {
             var categoryId = selected.TryGetValue("cgid", out var cgid) ? cgid : "root";
             var children = _state.Seed.Categories.Where(c => string.Equals(c.Parent, categoryId, StringComparison.OrdinalIgnoreCase)).ToList();
             var categoryValues = children.Select(c =>
             {
-                return new ProductSearchRefinementValue { Value = c.Id, Label = c.Name, HitCount = matched.Count(p => _state.InCategory(p, c.Id)) };
+                return new ProductSearchRefinementValue { Value = c.Id, Label = c.Name, HitCount = matched.Where(byBrand).Where(byPrice).Count(p => _state.InCategory(p, c.Id)) };
             }).Where(v => v.HitCount > 0).ToList();
-            var brandValues = matched.GroupBy(p => p.Brand).OrderBy(g => g.Key)
+            var brandValues = matched.Where(byPrice).GroupBy(p => p.Brand).OrderBy(g => g.Key)
                 .Select(g => new ProductSearchRefinementValue { Value = g.Key, Label = g.Key, HitCount = g.Count() }).ToList();
             var bands = new[] { (0.0, 25.0), (25.0, 50.0), (50.0, 100.0), (100.0, 500.0), (500.0, 100000.0) };
             var priceValues = bands.Select(b => new ProductSearchRefinementValue
             {
                 Value = "(" + b.Item1.ToString("F0", CultureInfo.InvariantCulture) + ".." + b.Item2.ToString("F0", CultureInfo.InvariantCulture) + ")",
                 Label = b.Item2 >= 100000 ? "$" + b.Item1 + " and above" : "$" + b.Item1 + " - $" + b.Item2,
-                HitCount = matched.Count(p => p.Price >= b.Item1 && p.Price < b.Item2)
+                HitCount = matched.Where(byBrand).Count(p => p.Price >= b.Item1 && p.Price < b.Item2)
             }).Where(v => v.HitCount > 0).ToList();
             return new List<ProductSearchRefinement>
             {

@@ -228,6 +228,7 @@ namespace Ralmevik.Tests.Backend
             var brand = await search.GetProductSearchAsync(refine: new Dictionary<string, List<string>> { ["c_manufacturer"] = new List<string> { "FlowMax" } }, storeId: "S102");
             Assert.Equal(new[] { "2001", "2101" }, brand.Hits.Select(h => h.ProductId).OrderBy(id => id));
             Assert.All(brand.Hits, h => Assert.False(h.StoreAvailability.IsAvailable()));
+            Assert.Equal(new[] { "(100..500)", "(500..100000)" }, brand.Refinements.Single(r => r.AttributeId == "price").Values.Select(v => v.Value));
 
             var cleaner = Assert.Single((await search.GetProductSearchAsync("robotic", storeId: "S102")).Hits);
             Assert.True(cleaner.StoreAvailability.IsAvailable());

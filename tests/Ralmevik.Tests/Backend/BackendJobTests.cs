@@ -165,6 +165,9 @@ namespace Ralmevik.Tests.Backend
             var smallSpa = await pools.CreatePoolProfileAsync(new PoolProfile { PoolName = "Small spa", PoolType = PoolType.SpaOnly, SizeInGallons = 400, Sanitization = "2" });
             response = await water.SubmitWaterTestAsync(new WaterTestRequest { PoolProfileId = smallSpa.Id, Bromine = 1f });
             Assert.Contains("Shock with 0.6 oz", Assert.Single(response.WaterTreatmentPlan.Prescriptions, p => p.WaterTestType == WaterTestType.Bromine).PrescriptionText);
+            // A guest's bromine spa is sent with IsSalt set from the bromine check: its sanitizer is PoolSanitizerNo.
+            response = await water.SubmitWaterTestGuestAsync(new WaterTestGuestRequest { IsSalt = true, PoolSanitizerNo = "2", PoolTypeNo = (int)PoolType.SpaOnly, PoolVolume = 400, Bromine = 1f });
+            Assert.Contains("Shock with 0.6 oz", Assert.Single(response.WaterTreatmentPlan.Prescriptions, p => p.WaterTestType == WaterTestType.Bromine).PrescriptionText);
 
             // A spa's ranges are its own (free chlorine 2-5, calcium 150-250); a step's product is the one its text names.
             var hotTub = await pools.CreatePoolProfileAsync(new PoolProfile { PoolName = "Hot tub", PoolType = PoolType.SpaOnly, SizeInGallons = 400, Sanitization = "1" });
@@ -225,6 +228,7 @@ namespace Ralmevik.Tests.Backend
             var brand = await search.GetProductSearchAsync(refine: new Dictionary<string, List<string>> { ["c_manufacturer"] = new List<string> { "FlowMax" } }, storeId: "S102");
             Assert.Equal(new[] { "2001", "2101" }, brand.Hits.Select(h => h.ProductId).OrderBy(id => id));
             Assert.All(brand.Hits, h => Assert.False(h.StoreAvailability.IsAvailable()));
+            Assert.Equal(new[] { "(100..500)", "(500..100000)" }, brand.Refinements.Single(r => r.AttributeId == "price").Values.Select(v => v.Value));
 
             var cleaner = Assert.Single((await search.GetProductSearchAsync("robotic", storeId: "S102")).Hits);
             Assert.True(cleaner.StoreAvailability.IsAvailable());
@@ -261,6 +265,8 @@ namespace Ralmevik.Tests.Backend
             Assert.Equal(649.00 - 129.80 - 2, basket.ProductTotal, 2);
             Assert.Equal(2, basket.CouponItems.Count(c => c.IsPerkCoupon));
             Assert.Contains(basket.Flash, f => f.Type == "COUPON_CODE_NOT_EXISTS" && f.Details.CouponItem.IsPerkCoupon);
+            var order = await new OrdersClient(Environment, storage, new Online()).PostOrderAsync(basket);
+            Assert.Equal(order.OrderTotal, (await rewards.GetPerksHistoryAsync()).PerksTransactions.Single(t => t.TransactionType == PerkTransactionType.Redemption).TransactionValue, 2);
         }
     }
 }

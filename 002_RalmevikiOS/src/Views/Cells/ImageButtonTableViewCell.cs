@@ -29,8 +29,15 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-
+            var set = this.CreateBindingSet<ImageButtonTableViewCell, Ralmevik.Core.ViewModels.Cells.ImageButtonCellViewModel>();
+            set.Bind(this).For(nameof(ButtonImage)).To(vm => vm.ImageName).WithConversion(ImageNameValueConverter.Instance);
+            set.Bind(ImageButton).For(v => v.BindTitle()).To(vm => vm.Title);
+            set.Bind(ImageButton).To(vm => vm.ActionCommand);
+            set.Apply();
         }
+
+        /// <summary>Binding target: the button's image.</summary>
+        public UIImage ButtonImage { set => ImageButton.SetImage(value, UIControlState.Normal); }
 
         #region DesignerOutlets
         void ReleaseDesignerOutlets()

@@ -7,7 +7,7 @@ using Ralmevik.Core.Tools.Constants;
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
-    /// Value-proposition message with a rounded create-account button.
+    /// Value-proposition message with a rounded button (Create Account, Store Locator).
     /// </summary>
     [Register("MessageButtonTableViewCell")]
     public class MessageButtonTableViewCell : BaseTableViewCell
@@ -26,16 +26,19 @@ namespace Ralmevik.iOS.Views.Cells
 
         protected override void ApplyBindings()
         {
-            // The title is set as a single-underlined attributed string. An attributed title takes
-            // precedence over any plain title for the Normal state.
-            var underlineAttributedString = new NSAttributedString("create account", underlineStyle: NSUnderlineStyle.Single);
-            CreateAccountButton.SetAttributedTitle(underlineAttributedString, UIControlState.Normal);
-
-            // A tap runs the row's command (the login screen's create-account step).
+            // A tap runs the row's command.
             var set = MvvmCross.Binding.BindingContext.MvxBindingContextOwnerExtensions.CreateBindingSet<MessageButtonTableViewCell, Ralmevik.Core.ViewModels.Cells.MessageButtonCellViewModel>(this);
+            set.Bind(this).For(nameof(UnderlinedTitle)).To(vm => vm.Title);
+            set.Bind(ValuePropLabel).To(vm => vm.ValuePropMessage);
             set.Bind(CreateAccountButton).To(vm => vm.ActionCommand);
             set.Apply();
         }
+
+        /// <summary>
+        /// Binding target: the row's title, set as a single-underlined attributed string. An
+        /// attributed title takes precedence over any plain title for the Normal state.
+        /// </summary>
+        public string UnderlinedTitle { set => CreateAccountButton.SetAttributedTitle(new NSAttributedString(value ?? string.Empty, underlineStyle: NSUnderlineStyle.Single), UIControlState.Normal); }
 
         [Outlet]
         private UIButton CreateAccountButton { get; set; }

@@ -102,7 +102,8 @@ public class AppDelegate : MvvmCross.Platforms.Ios.Core.MvxApplicationDelegate<S
     /// <summary>
     /// As the app starts or comes back to the front, the signed-in customer's reminders whose
     /// notification fired unseen (in the background or closed, so not handed to
-    /// WillPresentNotification) and is no longer pending are scheduled again.
+    /// WillPresentNotification) and is no longer pending are scheduled again: from the date it
+    /// was due when the system lists it as delivered, as a first date otherwise.
     /// </summary>
     public override async void OnActivated(UIApplication application)
     {
@@ -112,9 +113,13 @@ public class AppDelegate : MvvmCross.Platforms.Ios.Core.MvxApplicationDelegate<S
         if (!session.IsUserLoggedIn || await platform.GetNotificationStatusAsync() != Core.Interfaces.NotificationStatus.Authorized)
             return;
         var pending = (await UNUserNotificationCenter.Current.GetPendingNotificationRequestsAsync()).Select(r => r.Identifier).ToArray();
+        var delivered = await UNUserNotificationCenter.Current.GetDeliveredNotificationsAsync();
         var reminders = await MvvmCross.Mvx.IoCProvider.Resolve<Core.Interfaces.IRootStore>().MaintenanceReminderStore.GetAllAsync();
         foreach (var reminder in reminders.Where(r => r.UserId == session.Session.Customer.Email && !pending.Contains(r.Id)))
-            await platform.ScheduleReminder(reminder);
+        {
+            var fired = delivered.FirstOrDefault(n => n.Request.Identifier == reminder.Id);
+            await (fired != null ? ((Services.PlatformService)platform).RescheduleReminder(fired.Request) : platform.ScheduleReminder(reminder));
+        }
     }
 
     public override void WillEnterForeground(UIApplication application)

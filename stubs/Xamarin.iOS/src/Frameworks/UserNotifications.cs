@@ -1,8 +1,9 @@
 // Stand-in for UserNotifications: the notification center keeps pending requests and, when a
 // calendar or interval trigger comes due on the main loop, shows it on the device screen and,
-// while the app is active, delivers it to its delegate (WillPresentNotification). Asked for
-// permission, the user allows; the answer and the pending requests (their texts and triggers) are
-// kept with the device's data from one launch to the next.
+// while the app is active, delivers it to its delegate (WillPresentNotification); it stays among
+// the delivered ones (one per identifier), as one that came due while the app was closed does.
+// Asked for permission, the user allows; the answer and the pending and delivered requests (their
+// texts and triggers) are kept with the device's data from one launch to the next.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -116,7 +117,7 @@ namespace UserNotifications
 
 	public class UNNotification : NSObject
 	{
-		internal UNNotification (UNNotificationRequest request) { Request = request; Date = NSDate.Now; }
+		internal UNNotification (UNNotificationRequest request, DateTime? date = null) { Request = request; Date = (NSDate) (date ?? DateTime.Now); }
 		public UNNotificationRequest Request { get; }
 		public NSDate Date { get; }
 	}
@@ -173,47 +174,73 @@ namespace UserNotifications
 
 		static string PendingFile => System.IO.Path.Combine (System.IO.Path.GetDirectoryName (AnswerFile), "notifications.pending.json");
 
+		static string DeliveredFile => System.IO.Path.Combine (System.IO.Path.GetDirectoryName (AnswerFile), "notifications.delivered.json");
+
+		static List<Dictionary<string, string>> Read (string file) =>
+			System.IO.File.Exists (file) ? System.Text.Json.JsonSerializer.Deserialize<List<Dictionary<string, string>>> (System.IO.File.ReadAllText (file)) ?? new () : new ();
+
 		UNUserNotificationCenter ()
 		{
 			if (System.IO.File.Exists (AnswerFile) && Enum.TryParse (System.IO.File.ReadAllText (AnswerFile).Trim (), out UNAuthorizationStatus kept))
 				status = kept;
-			if (System.IO.File.Exists (PendingFile))
-				foreach (var e in System.Text.Json.JsonSerializer.Deserialize<List<Dictionary<string, string>>> (System.IO.File.ReadAllText (PendingFile)) ?? new ()) {
-					var content = new UNMutableNotificationContent { Title = e ["title"], Subtitle = e ["subtitle"], Body = e ["body"] };
-					UNNotificationTrigger trigger = null;
-					if (e.TryGetValue ("interval", out var interval))
-						{
-						var t = UNTimeIntervalNotificationTrigger.CreateTrigger (double.Parse (interval, System.Globalization.CultureInfo.InvariantCulture), e ["repeats"] == "True");
-						t.created = DateTime.Parse (e ["created"], System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind);
-						trigger = t;
-					}
-					else if (e.TryGetValue ("calendar", out var calendar)) {
-						var c = new NSDateComponents ();
-						var v = calendar.Split (',').Select (long.Parse).ToArray ();
-						(c.Year, c.Month, c.Day, c.Hour, c.Minute, c.Second, c.Weekday) = ((nint) v [0], (nint) v [1], (nint) v [2], (nint) v [3], (nint) v [4], (nint) v [5], (nint) v [6]);
-						trigger = UNCalendarNotificationTrigger.CreateTrigger (c, e ["repeats"] == "True");
-					}
-					// One that came due while the app was closed was shown by the system then, not now.
-					if (trigger?.NextFire (DateTime.Now) is null)
-						continue;
-					var request = UNNotificationRequest.FromIdentifier (e ["id"], content, trigger);
+			foreach (var e in Read (DeliveredFile))
+				delivered.Add (new UNNotification (FromEntry (e), DateTime.Parse (e ["date"], System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind)));
+			var saved = System.IO.File.GetLastWriteTime (PendingFile);
+			foreach (var e in Read (PendingFile)) {
+				var request = FromEntry (e);
+				// One that came due while the app was closed was shown by the system then, not now.
+				if (request.Trigger?.NextFire (DateTime.Now) is null) {
+					delivered.RemoveAll (n => n.Request.Identifier == request.Identifier);
+					delivered.Add (new UNNotification (request, request.Trigger?.NextFire (saved)));
+				} else
 					pending [request.Identifier] = (request, Schedule (request));
-				}
+			}
+			SavePending ();
+			SaveDelivered ();
+		}
+
+		static UNNotificationRequest FromEntry (Dictionary<string, string> e)
+		{
+			var content = new UNMutableNotificationContent { Title = e ["title"], Subtitle = e ["subtitle"], Body = e ["body"] };
+			UNNotificationTrigger trigger = null;
+			if (e.TryGetValue ("interval", out var interval))
+						{
+				var t = UNTimeIntervalNotificationTrigger.CreateTrigger (double.Parse (interval, System.Globalization.CultureInfo.InvariantCulture), e ["repeats"] == "True");
+				t.created = DateTime.Parse (e ["created"], System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind);
+				trigger = t;
+			}
+			else if (e.TryGetValue ("calendar", out var calendar)) {
+				var c = new NSDateComponents ();
+				var v = calendar.Split (',').Select (long.Parse).ToArray ();
+				(c.Year, c.Month, c.Day, c.Hour, c.Minute, c.Second, c.Weekday) = ((nint) v [0], (nint) v [1], (nint) v [2], (nint) v [3], (nint) v [4], (nint) v [5], (nint) v [6]);
+				trigger = UNCalendarNotificationTrigger.CreateTrigger (c, e ["repeats"] == "True");
+			}
+			return UNNotificationRequest.FromIdentifier (e ["id"], content, trigger);
 		}
 
 		// Called with the pending list locked.
 		void SavePending ()
 		{
-			var list = pending.Values.Select (p => p.request).Select (r => {
-				var e = new Dictionary<string, string> { ["id"] = r.Identifier, ["title"] = r.Content?.Title, ["subtitle"] = r.Content?.Subtitle, ["body"] = r.Content?.Body, ["repeats"] = (r.Trigger?.Repeats == true).ToString () };
-				if (r.Trigger is UNTimeIntervalNotificationTrigger i) {
-					e ["interval"] = i.TimeInterval.ToString ("R", System.Globalization.CultureInfo.InvariantCulture);
-					e ["created"] = i.created.ToString ("O", System.Globalization.CultureInfo.InvariantCulture);
-				} else if (r.Trigger is UNCalendarNotificationTrigger t && t.DateComponents is NSDateComponents c)
-					e ["calendar"] = string.Join (",", new [] { c.Year, c.Month, c.Day, c.Hour, c.Minute, c.Second, c.Weekday }.Select (n => ((long) n).ToString (System.Globalization.CultureInfo.InvariantCulture)));
+			System.IO.File.WriteAllText (PendingFile, System.Text.Json.JsonSerializer.Serialize (pending.Values.Select (p => ToEntry (p.request)).ToList ()));
+		}
+
+		// Called with the delivered list locked.
+		void SaveDelivered () =>
+			System.IO.File.WriteAllText (DeliveredFile, System.Text.Json.JsonSerializer.Serialize (delivered.Select (n => {
+				var e = ToEntry (n.Request);
+				e ["date"] = ((DateTime) n.Date).ToString ("O", System.Globalization.CultureInfo.InvariantCulture);
 				return e;
-			}).ToList ();
-			System.IO.File.WriteAllText (PendingFile, System.Text.Json.JsonSerializer.Serialize (list));
+			}).ToList ()));
+
+		static Dictionary<string, string> ToEntry (UNNotificationRequest r)
+		{
+			var e = new Dictionary<string, string> { ["id"] = r.Identifier, ["title"] = r.Content?.Title, ["subtitle"] = r.Content?.Subtitle, ["body"] = r.Content?.Body, ["repeats"] = (r.Trigger?.Repeats == true).ToString () };
+			if (r.Trigger is UNTimeIntervalNotificationTrigger i) {
+				e ["interval"] = i.TimeInterval.ToString ("R", System.Globalization.CultureInfo.InvariantCulture);
+				e ["created"] = i.created.ToString ("O", System.Globalization.CultureInfo.InvariantCulture);
+			} else if (r.Trigger is UNCalendarNotificationTrigger t && t.DateComponents is NSDateComponents c)
+				e ["calendar"] = string.Join (",", new [] { c.Year, c.Month, c.Day, c.Hour, c.Minute, c.Second, c.Weekday }.Select (n => ((long) n).ToString (System.Globalization.CultureInfo.InvariantCulture)));
+			return e;
 		}
 
 		public static UNUserNotificationCenter Current { get; } = new UNUserNotificationCenter ();
@@ -292,8 +319,11 @@ namespace UserNotifications
 				SavePending ();
 			}
 			var notification = new UNNotification (request);
-			lock (delivered)
+			lock (delivered) {
+				delivered.RemoveAll (n => n.Request.Identifier == request.Identifier);
 				delivered.Add (notification);
+				SaveDelivered ();
+			}
 			DeviceScreen.Notify ("notification: " + request.Content.Title + (string.IsNullOrEmpty (request.Content.Body) ? "" : " - " + request.Content.Body));
 			// The delegate hears of it only while the app is in front; otherwise the system alone shows it.
 			if (UIApplication.SharedApplication?.ApplicationState == UIApplicationState.Active)
@@ -343,16 +373,27 @@ namespace UserNotifications
 			MainLoop.Post (() => completionHandler?.Invoke (list));
 		}
 
+		public Task<UNNotification []> GetDeliveredNotificationsAsync ()
+		{
+			var tcs = new TaskCompletionSource<UNNotification []> ();
+			GetDeliveredNotifications (l => tcs.TrySetResult (l));
+			return tcs.Task;
+		}
+
 		public void RemoveDeliveredNotifications (string [] identifiers)
 		{
-			lock (delivered)
+			lock (delivered) {
 				delivered.RemoveAll (n => identifiers.Contains (n.Request.Identifier));
+				SaveDelivered ();
+			}
 		}
 
 		public void RemoveAllDeliveredNotifications ()
 		{
-			lock (delivered)
+			lock (delivered) {
 				delivered.Clear ();
+				SaveDelivered ();
+			}
 		}
 	}
 }

@@ -27,6 +27,11 @@ namespace Ralmevik.Droid.Services
         /// </summary>
         static readonly TimeSpan MaxAlarmWait = TimeSpan.FromDays(30);
 
+        /// <summary>
+        /// The file's own settings, as Bootstrap's defaults (snake_case), so it reads the same before Bootstrap runs.
+        /// </summary>
+        static readonly JsonSerializerSettings FileSettings = new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore, DateTimeZoneHandling = DateTimeZoneHandling.Utc, ContractResolver = new Ralmevik.SAL.ShouldSerializeContractResolver { NamingStrategy = new Newtonsoft.Json.Serialization.SnakeCaseNamingStrategy() } };
+
         static readonly SemaphoreSlim _lock = new SemaphoreSlim(1, 1);
         static readonly Dictionary<string, Timer> _alarms = new Dictionary<string, Timer>();
         static bool _bootReceiverEnabled;
@@ -188,7 +193,7 @@ namespace Ralmevik.Droid.Services
                 using (var stream = Android.App.Application.Context.OpenFileInput(RemindersFile))
                 using (var reader = new StreamReader(stream))
                 {
-                    return JsonConvert.DeserializeObject<List<MaintenanceReminder>>(reader.ReadToEnd()) ?? new List<MaintenanceReminder>();
+                    return JsonConvert.DeserializeObject<List<MaintenanceReminder>>(reader.ReadToEnd(), FileSettings) ?? new List<MaintenanceReminder>();
                 }
             }
             catch (Java.IO.FileNotFoundException)
@@ -202,7 +207,7 @@ namespace Ralmevik.Droid.Services
             using (var stream = Android.App.Application.Context.OpenFileOutput(RemindersFile, FileCreationMode.Private))
             using (var writer = new StreamWriter(stream))
             {
-                writer.Write(JsonConvert.SerializeObject(reminders));
+                writer.Write(JsonConvert.SerializeObject(reminders, FileSettings));
             }
         }
     }

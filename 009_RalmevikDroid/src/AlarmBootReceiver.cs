@@ -24,7 +24,7 @@ namespace Ralmevik.Droid
             var saved = await NotificationReminderManager.RetrieveReminders();
             // An async lambda passed to ForEach is fire-and-forget, so OnReceive returns before
             // the alarms are set and any failure goes unobserved.
-            saved.ForEach(async (saved) => await NotificationReminderManager.SetAlarm(context, saved));
+            saved.ForEach(async (saved) => await NotificationReminderManager.SetAlarm(context, saved, saved.NextTriggerDate.ToLocalTime()));
         }
     }
 }

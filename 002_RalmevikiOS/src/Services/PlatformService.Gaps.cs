@@ -63,7 +63,8 @@ namespace Ralmevik.iOS.Services
 
         /// <summary>
         /// When a reminder's notification fires, schedules its next one from the date it was due
-        /// (as Android's AlarmNotificationReceiver.Reschedule).
+        /// (as Android's AlarmNotificationReceiver.Reschedule): the first such date still to come,
+        /// so one that fired while the app stayed closed for longer than its cadence fires again.
         /// </summary>
         public async Task RescheduleReminder(UNNotificationRequest request)
         {
@@ -72,7 +73,8 @@ namespace Ralmevik.iOS.Services
             {
                 var c = trigger.DateComponents;
                 var due = new DateTime((int)c.Year, (int)c.Month, (int)c.Day, (int)c.Hour, (int)c.Minute, 0);
-                await ScheduleReminder(reminder, Ralmevik.Core.Tools.Helpers.MaintenanceReminderHelpers.GetNextScheduleDate(reminder, due));
+                do due = Ralmevik.Core.Tools.Helpers.MaintenanceReminderHelpers.GetNextScheduleDate(reminder, due); while (due <= DateTime.Now);
+                await ScheduleReminder(reminder, due);
             }
         }
 

@@ -52,7 +52,7 @@ public class AppDelegate : MvvmCross.Platforms.Ios.Core.MvxApplicationDelegate<S
     private static void SetupAppearance()
     {
         UINavigationBar.Appearance.BarTintColor = Constant.RalmevikGeorgianOne;
-        UINavigationBar.Appearance.TintColor = Constant.RalmevikGeorgianOne;
+        UINavigationBar.Appearance.TintColor = Constant.Yellow;
         // Moving the back-button title by int.MinValue on both axes pushes it off screen, so back
         // buttons show only the arrow.
         UIBarButtonItem.Appearance.SetBackButtonTitlePositionAdjustment(new UIOffset { Horizontal = int.MinValue, Vertical = int.MinValue }, UIBarMetrics.Default);

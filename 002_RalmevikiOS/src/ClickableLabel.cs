@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Foundation;
 using UIKit;
 
@@ -37,15 +38,13 @@ public partial class ClickableLabel : UILabel
 
     private void OnTapped()
     {
-        // This only finds a location when the first subscriber's target is a gesture recognizer;
-        // otherwise tapLocation is null and nothing fires.
-        var tapLocation = (emailTapped?.Target as UIGestureRecognizer)?.LocationInView(this);
+        // Locates the tap through the tap recognizer attached to this label.
+        var tapLocation = GestureRecognizers?.OfType<UITapGestureRecognizer>().FirstOrDefault()?.LocationInView(this);
         if (tapLocation != null && email != null)
         {
             var emailRange = Text.IndexOf(email, StringComparison.Ordinal);
-            // Compares a point X coordinate with a character index, so the two are in different
-            // units.
-            if (emailRange != -1 && tapLocation.Value.X >= emailRange && tapLocation.Value.X <= emailRange + email.Length)
+            // Checks whether the tap falls on the laid-out address.
+            if (emailRange != -1 && EmailRectContains(tapLocation.Value, emailRange))
             {
                 // Trigger the event
                 emailTapped?.Invoke(email);
@@ -54,6 +53,20 @@ public partial class ClickableLabel : UILabel
 
         // Trigger the Clicked event
         Clicked?.Invoke(this, EventArgs.Empty);
+    }
+    private bool EmailRectContains(CoreGraphics.CGPoint point, int emailRange)
+    {
+        var storage = new NSTextStorage();
+        storage.SetString(AttributedText);
+        var layout = new NSLayoutManager();
+        storage.AddLayoutManager(layout);
+        var container = new NSTextContainer(Bounds.Size) { LineFragmentPadding = 0, MaximumNumberOfLines = (nuint)Lines, LineBreakMode = LineBreakMode };
+        layout.AddTextContainer(container);
+        var used = layout.GetUsedRect(container);
+        var glyphRange = layout.GetGlyphRange(new NSRange(emailRange, email.Length), out _);
+        var emailRect = layout.GetBoundingRect(glyphRange, container);
+        emailRect.Y += (Bounds.Height - used.Height) / 2 - used.Y;
+        return emailRect.Contains(point);
     }
     public override void Draw(CoreGraphics.CGRect rect)
     {
@@ -77,7 +90,7 @@ public partial class ClickableLabel : UILabel
         if (email != null && Text.Contains(email))
         {
             var emailRange = Text.IndexOf(email, StringComparison.Ordinal);
-            if (emailRange != -1 && point.X >= emailRange && point.X <= emailRange + email.Length)
+            if (emailRange != -1 && EmailRectContains(point, emailRange))
             {
                 // Trigger the event
                 emailTapped?.Invoke(email);

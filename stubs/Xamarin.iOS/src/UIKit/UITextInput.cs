@@ -397,6 +397,9 @@ namespace UIKit
 
 	public class NSTextContainer : NSObject
 	{
+		public NSTextContainer () { }
+		public NSTextContainer (CGSize size) { Size = size; }
+		public CGSize Size { get; set; }
 		public NFloat LineFragmentPadding { get; set; } = 5;
 		public nuint MaximumNumberOfLines { get; set; }
 		public UILineBreakMode LineBreakMode { get; set; }

@@ -143,7 +143,7 @@ namespace Ralmevik.iOS.CustomControls
         {
             UIView.Animate(ANIMATION_DURATION, () =>
             {
-                BackgroundColor = show ? UIColor.Black : UIColor.Clear;
+                BackgroundColor = UIColor.Clear;
                 BackgroundView.BackgroundColor = show ? UIColor.Black.ColorWithAlpha(BACKGROUND_ALPHA) : UIColor.Clear;
                 Body.Alpha = show ? 1f : 0f;
 

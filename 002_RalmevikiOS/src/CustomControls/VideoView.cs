@@ -17,7 +17,9 @@ namespace Ralmevik.iOS.CustomControls
         AVPlayerLayer _avPlayerLayer;
         AVQueuePlayer _avQueuePlayer;
         AVPlayerLooper _avPlayerLayerLooper;
-        bool _loop;
+        bool _loop = true;
+        NSObject _didBecomeActiveObserver;
+        NSObject _willResignActiveObserver;
 
         public bool Loop
         {
@@ -48,12 +50,14 @@ namespace Ralmevik.iOS.CustomControls
         }
 
         /// <summary>
-        /// Each call adds a new layer and new observers, so it should run once per view.
+        /// Each call adds a new layer, so it should run once per view.
         /// </summary>
         public void Configure(string videoUrl)
         {
+            RemoveObservers();
             var playerItem = new AVPlayerItem(NSUrl.FromString(videoUrl));
             _avQueuePlayer = new AVQueuePlayer();
+            var player = _avQueuePlayer;
             _avPlayerLayer = AVPlayerLayer.FromPlayer(_avQueuePlayer);
             
             // Starting frame of screen width by 128 points; LayoutSubviews later resizes it to the
@@ -65,26 +69,45 @@ namespace Ralmevik.iOS.CustomControls
 
             // Resumes playback when the app becomes active again; exceptions from Play are
             // swallowed.
-            NSNotificationCenter.DefaultCenter.AddObserver(new NSString("didBecomeActiveNotification"), (arg) =>
+            _didBecomeActiveObserver = NSNotificationCenter.DefaultCenter.AddObserver(UIApplication.DidBecomeActiveNotification, (arg) =>
             {
                 try
                 {
-                    _avQueuePlayer.Play();
+                    player.Play();
                 }
                 catch (Exception ex) { }
             });
 
-            NSNotificationCenter.DefaultCenter.AddObserver(new NSString("willResignActiveNotification"), (arg) =>
+            _willResignActiveObserver = NSNotificationCenter.DefaultCenter.AddObserver(UIApplication.WillResignActiveNotification, (arg) =>
             {
-                _avQueuePlayer.Pause();
+                player.Pause();
             });
 
             this.Layer.AddSublayer(_avPlayerLayer);
             
             // An invalid time range makes the looper repeat the whole item, with no clipping.
-            _avPlayerLayerLooper = new AVPlayerLooper(_avQueuePlayer, playerItem, CMTimeRange.Invalid);
+            if (_loop)
+                _avPlayerLayerLooper = new AVPlayerLooper(_avQueuePlayer, playerItem, CMTimeRange.Invalid);
+            else
+                _avQueuePlayer.InsertItem(playerItem, null);
             
             _avQueuePlayer.Play();
+        }
+
+        void RemoveObservers()
+        {
+            if (_didBecomeActiveObserver != null)
+                NSNotificationCenter.DefaultCenter.RemoveObserver(_didBecomeActiveObserver);
+            if (_willResignActiveObserver != null)
+                NSNotificationCenter.DefaultCenter.RemoveObserver(_willResignActiveObserver);
+            _didBecomeActiveObserver = null;
+            _willResignActiveObserver = null;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            RemoveObservers();
+            base.Dispose(disposing);
         }
 
         /// <summary>

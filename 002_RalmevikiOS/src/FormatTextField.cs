@@ -63,12 +63,9 @@ public partial class FormatTextField : UITextField, IUITextFieldDelegate
 
     private void HandleFormat(object? sender, EventArgs e)
     {
-        // Only the three date formats pass this guard, so any other format leaves the text
+        // Only a field with a format passes this guard, so a field without one leaves the text
         // unchanged.
-        bool isDateField = (format == DateTimeFormats.DateFormat ||
-                                    format == DateTimeFormats.FullFormat ||
-                                    format == DateTimeFormats.ShortDateFormat);
-        if (!isDateField)
+        if (!HasFormat)
         {
             return;
         }

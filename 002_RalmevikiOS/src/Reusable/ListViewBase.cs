@@ -77,7 +77,7 @@ public class ListViewBase : UITableView
                 viewModelMappingList[0].ViewIdentifier,
                 NSBundle.MainBundle);
         else
-            MvxSource = new MvxStandardTableViewSource(this);
+            MvxSource = new MappedTableViewSource(this, _cellViewModelMap);
 
         // Source must be set before nibs are registered and data is reloaded, so the reload uses
         // this source.
@@ -98,6 +98,27 @@ public class ListViewBase : UITableView
     }
 
     #endregion
+
+    /// <summary>
+    /// Dequeues the cell registered for each item's view model type.
+    /// </summary>
+    private class MappedTableViewSource : MvxTableViewSource
+    {
+        private readonly Dictionary<Type, ICellMapping> _map;
+
+        public MappedTableViewSource(UITableView tableView, Dictionary<Type, ICellMapping> map)
+            : base(tableView)
+        {
+            _map = map;
+        }
+
+        protected override UITableViewCell GetOrCreateCellFor(UITableView tableView, NSIndexPath indexPath, object item)
+        {
+            return item != null && _map.TryGetValue(item.GetType(), out var mapping)
+                ? tableView.DequeueReusableCell(mapping.ViewIdentifier, indexPath)
+                : new UITableViewCell(UITableViewCellStyle.Default, (string)null);
+        }
+    }
 
     #region Disposal
 

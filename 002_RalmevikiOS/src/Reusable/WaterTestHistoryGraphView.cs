@@ -132,7 +132,7 @@ public partial class WaterTestHistoryGraphView : MvxView
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void DrawGridLine(CGContext context)
     {
-        context.SetStrokeColor(_graphLineColor.CGColor);
+        context.SetFillColor(_graphLineColor.CGColor);
 
         context.FillRect(new CGRect(_axisLength, _titleHeight, _outerPointRadius, _graphHeight));
 
@@ -141,6 +141,8 @@ public partial class WaterTestHistoryGraphView : MvxView
         // Needs at least two entries in the Y range, and the step is one third of the gap between
         // them.
         float yValueTemp = _yValueRange[0];
+
+        _horizontalGridLength = (_graphHeight + _titleHeight - (_titleHeight + _axisLength) - _outerPointRadius) / (HORIZONTAL_GRID_COUNT);
 
         int ycounter = 1;
         // Runs four times. The last pass, i == 1, only sets the buffer and draws nothing.
@@ -162,10 +164,6 @@ public partial class WaterTestHistoryGraphView : MvxView
                 context.FillRect(new CGRect(_axisLength, _horizontalGridBufferLength, _graphWidth, _innerPointRadius));
             }
         }
-
-        // Computed after the loop, so the loop always uses the value from the previous draw, which
-        // is zero on the first draw.
-        _horizontalGridLength = (_graphHeight + _titleHeight - (_titleHeight + _axisLength) - _outerPointRadius) / (HORIZONTAL_GRID_COUNT);
 
 
         for (int i = 1, count = _xValueRange.Count, j = 1; i <= count; i++, j++)

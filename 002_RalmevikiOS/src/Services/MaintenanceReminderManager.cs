@@ -45,15 +45,17 @@ namespace Ralmevik.iOS.Services
             var dateComp2 = ((DateTime)reminder.LastServicedDateAndTime).AddMonths((int)reminder.IntervalMonths).GetTriggerDateComponentsOfDateWithHour();
             var dateComp3 = ((DateTime)reminder.LastServicedDateAndTime).AddMonths(1).GetTriggerDateComponentsOfDateWithHour();
             var dateComp4 = ((DateTime)reminder.LastServicedDateAndTime).AddMonths((int)reminder.IntervalMonths + 1).GetTriggerDateComponentsOfDateWithHour();
-            // Candidate identifiers cover the serviced date, +1 month, +interval and +interval+1
-            // months. Only those that are still pending are removed.
+            var dateComp5 = ((DateTime)reminder.LastServicedDateAndTime).AddMonths((int)reminder.IntervalMonths).AddMonths(-1).AddMonths(-1).GetTriggerDateComponentsOfDateWithHour();
+            // Candidate identifiers cover the serviced date, +1 month, +interval, +interval+1
+            // and +interval-2 months. Only those that are still pending are removed.
             List<string> identifiersToRemove = new()
             {
                 reminder.Id,
                 reminder.Id+"-1WEEKBEFORE"+dateComp1.ToNsDateComponentsString(),
                 reminder.Id+"-1WEEKBEFORE"+dateComp2.ToNsDateComponentsString(),
                 reminder.Id+"-1WEEKBEFORE"+dateComp3.ToNsDateComponentsString(),
-                reminder.Id+"-1WEEKBEFORE"+dateComp4.ToNsDateComponentsString()
+                reminder.Id+"-1WEEKBEFORE"+dateComp4.ToNsDateComponentsString(),
+                reminder.Id+"-1WEEKBEFORE"+dateComp5.ToNsDateComponentsString()
             };
             var pendingRequests = await UNUserNotificationCenter.Current.GetPendingNotificationRequestsAsync();
             foreach (var identifier in identifiersToRemove)
@@ -214,9 +216,9 @@ namespace Ralmevik.iOS.Services
                     return;
                 }
                 var mtsRealmService = Mvx.IoCProvider.Resolve<IMTSRealmService>();
-                // Saves the reminder and then deletes it from the store, in that order.
-                await mtsRealmService.QuerySaveObjectByIdAsync(reminder, false);
+                // Deletes the stored reminder and then saves it again, in that order.
                 await mtsRealmService.QueryDeleteObjectAsync(reminder);
+                await mtsRealmService.QuerySaveObjectByIdAsync(reminder, false);
                 if (reminder.IsLocalNotification())
                 {
                     if (userInfo[TRIGGER_DATE_KEY].SetNSDictionaryValueInDictionary(TRIGGER_DATE_KEY, dict))
@@ -243,7 +245,8 @@ namespace Ralmevik.iOS.Services
                                 reminder.Id+"-1WEEKBEFORE"+triggerDate.GetTriggerDateComponentsOfDateWithHour().ToNsDateComponentsString(),
                                 reminder.Id+"-1WEEKBEFORE"+lastServicedDate.Value.AddMonths((int)reminder.IntervalMonths).GetTriggerDateComponentsOfDateWithHour().ToNsDateComponentsString(),
                                 reminder.Id+"-1WEEKBEFORE"+lastServicedDate.Value.AddMonths(1).GetTriggerDateComponentsOfDateWithHour().ToNsDateComponentsString(),
-                                reminder.Id+"-1WEEKBEFORE"+lastServicedDate.Value.AddMonths((int)reminder.IntervalMonths+1).GetTriggerDateComponentsOfDateWithHour().ToNsDateComponentsString()
+                                reminder.Id+"-1WEEKBEFORE"+lastServicedDate.Value.AddMonths((int)reminder.IntervalMonths+1).GetTriggerDateComponentsOfDateWithHour().ToNsDateComponentsString(),
+                                reminder.Id+"-1WEEKBEFORE"+lastServicedDate.Value.AddMonths((int)reminder.IntervalMonths).AddMonths(-1).AddMonths(-1).GetTriggerDateComponentsOfDateWithHour().ToNsDateComponentsString()
                             };
 
                             var pendingRequests = await UNUserNotificationCenter.Current.GetPendingNotificationRequestsAsync();
@@ -268,7 +271,7 @@ namespace Ralmevik.iOS.Services
                             };
 
                             var updatedTrigger = lastServicedDate.Value.AddMonths((int)reminder.IntervalMonths).GetTriggerDateComponentsOfDateWithHour();
-                            var notificationRequestId = Constants.PostNotificationReminderIdentifiers.REMINDER;
+                            var notificationRequestId = reminder.Id;
                             await MaintenanceReminderManager.AddCalendarNotification(queriedReminder, lastServicedDate.Value.AddMonths((int)reminder.IntervalMonths), updatedTrigger, notificationRequestId, true);
 
                             // The early reminder falls two months before last serviced + interval,

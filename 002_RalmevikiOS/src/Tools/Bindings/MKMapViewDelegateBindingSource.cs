@@ -100,18 +100,18 @@ namespace Ralmevik.iOS.Tools.Bindings
             //calculate latitude and longitude offset
             latDelta = latNorth > latSouth ? latNorth : latSouth;
 
-            // The east/west values are latitudes at bearings of 90° and 270°, not longitudes, and
-            // they are compared against the latitude.
-            float east = (float)Math.Asin(
-                    Math.Sin((float)Math.PI / 180 * latitude) * Math.Cos(500 / 6378137.0) +
-                    Math.Cos((float)Math.PI / 180 * latitude) * Math.Sin(500 / 6378137.0) * Math.Cos(0.5 * Math.PI)) *
+            // The east/west values are longitude offsets at bearings of 90° and 270°, measured
+            // from longitude 0.
+            float east = (float)Math.Atan2(
+                    Math.Sin(0.5 * Math.PI) * Math.Sin(500 / 6378137.0) * Math.Cos((float)Math.PI / 180 * latitude),
+                    Math.Cos(500 / 6378137.0) - Math.Sin((float)Math.PI / 180 * latitude) * Math.Sin((float)Math.PI / 180 * latitude) * Math.Cos(500 / 6378137.0)) *
                 180 / (float)Math.PI;
-            float west = (float)Math.Asin(
-                    Math.Sin((float)Math.PI / 180 * latitude) * Math.Cos(500 / 6378137.0) +
-                    Math.Cos((float)Math.PI / 180 * latitude) * Math.Sin(500 / 6378137.0) * Math.Cos(1.5 * Math.PI)) *
+            float west = (float)Math.Atan2(
+                    Math.Sin(1.5 * Math.PI) * Math.Sin(500 / 6378137.0) * Math.Cos((float)Math.PI / 180 * latitude),
+                    Math.Cos(500 / 6378137.0) - Math.Sin((float)Math.PI / 180 * latitude) * Math.Sin((float)Math.PI / 180 * latitude) * Math.Cos(500 / 6378137.0)) *
                 180 / (float)Math.PI;
-            float lngEast = 2 * (east - latitude);
-            float lngWest = 2 * (latitude - west);
+            float lngEast = 2 * east;
+            float lngWest = 2 * -west;
 
             //calculate latitude and longitude offset
             longDelta = lngEast > lngWest ? lngEast : lngWest;

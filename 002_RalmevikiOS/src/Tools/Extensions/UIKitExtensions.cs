@@ -147,7 +147,7 @@ namespace Ralmevik.iOS.Tools.Extensions
                     var backgroundLayer = new CAShapeLayer
                     {
                         Frame = layerFrame,
-                        Path = UIBezierPath.FromRoundedRect(button.Superview.Frame, 50 / 2).CGPath,
+                        Path = UIBezierPath.FromRoundedRect(button.Superview.Bounds, 50 / 2).CGPath,
                         FillColor = start.CGColor,
                         StrokeColor = UIColor.White.CGColor,
                         LineWidth = 5

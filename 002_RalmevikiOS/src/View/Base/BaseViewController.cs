@@ -100,8 +100,11 @@ namespace Ralmevik.iOS.View.Base
         {
             // Closes the keyboard and hides the network indicator before the base class tears down
             // the view.
-            View?.EndEditing(true);
-            ToggleNetworkActivityIndicator(false);
+            if (disposing)
+            {
+                if (IsViewLoaded) View.EndEditing(true);
+                ToggleNetworkActivityIndicator(false);
+            }
 
             base.Dispose(disposing);
         }

@@ -101,17 +101,25 @@ namespace Ralmevik.iOS.Views.Account
             stackView.AddArrangedSubview(CancelButton);
             stackView.AddArrangedSubview(SavelButton);
 
+            var footerSize = stackView.SystemLayoutSizeFittingSize(UIView.UILayoutFittingCompressedSize);
+            stackView.Frame = new CGRect(0, 0, footerSize.Width, footerSize.Height);
             this.TableView.TableFooterView = stackView;
         }
 
         public override void ViewWillAppear(bool animated)
         {
             base.ViewWillAppear(animated);
+
+            if (_expandCellAnimation != null)
+            {
+                _expandCellAnimation.Requested -= ExpandCell;
+                _expandCellAnimation.Requested += ExpandCell;
+            }
         }
 
         /// <summary>
         /// Unsubscribing here stops expand requests from reloading rows while the screen is hidden.
-        /// The subscription comes back only when the binding sets the property again.
+        /// The subscription comes back in ViewWillAppear or when the binding sets the property again.
         /// </summary>
         public override void ViewWillDisappear(bool animated)
         {

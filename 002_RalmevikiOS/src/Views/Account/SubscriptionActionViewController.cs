@@ -150,11 +150,12 @@ namespace Ralmevik.iOS.Views.Account
                 if (ActionTableViewHeightConstraint != null && ActionTableView != null)
                 {
                     ActionTableViewHeightConstraint.Active = _actionTableViewVisibility;
-                    // With no data source or no rows, count becomes -1, and ScrollToRow is still
-                    // called with that row.
+                    // With no data source or no rows, count becomes -1, and scrolling is
+                    // skipped.
                     var count = (ActionTableView.DataSource?.RowsInSection(ActionTableView, 0) ?? 0) - 1;
 
-                    ActionTableView.ScrollToRow(NSIndexPath.FromRowSection(count, 0), UITableViewScrollPosition.Bottom, false);
+                    if (count >= 0)
+                        ActionTableView.ScrollToRow(NSIndexPath.FromRowSection(count, 0), UITableViewScrollPosition.Bottom, false);
 
                     if (DialogRootView != null)
                     {

@@ -81,7 +81,7 @@ namespace Ralmevik.iOS.Views.Base
                         // Row 0 of section 0 holds no content item, so row n maps to ListItems[n -
                         // 1]. For example, row 3 picks ListItems[2]. Touches on other sections or on
                         // row 0 do nothing.
-                        if (selectedIndexPath.Section == 0 && selectedIndexPath.Row != 0)
+                        if (selectedIndexPath != null && selectedIndexPath.Section == 0 && selectedIndexPath.Row != 0)
                         {
                             var content = ViewModel.ListItems.ElementAt((int)selectedIndexPath.Row - 1);
                             this.ViewModel.ItemSelectedCommand.Execute(content);

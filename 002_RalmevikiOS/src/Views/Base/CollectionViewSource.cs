@@ -1,3 +1,4 @@
+using CoreGraphics;
 using Foundation;
 using Ralmevik.iOS.DataSources;
 using MvvmCross.Commands;
@@ -28,10 +29,12 @@ namespace Ralmevik.iOS.Views.Base
                 return;
             // Runs on a thread-pool thread and is not awaited, so DecelerationEnded returns at
             // once. Any exception from SlideTo is not seen here.
-            _ = Task.Run(async () => await listWallet.SlideTo(0));              // Ensures SlideTo(0) is executed at least on its own thread, i.e. not the main thread
+            var visible = listWallet.IndexPathForItemAtPoint(new CGPoint(listWallet.Bounds.GetMidX(), listWallet.Bounds.GetMidY()));
+            var page = visible?.Row ?? 0;
+            _ = Task.Run(async () => await listWallet.SlideTo(page));              // Ensures SlideTo is executed at least on its own thread, i.e. not the main thread
 
-            // Always sends 0, not the index of the visible page.
-            this.SwipeCommand?.Execute(0);
+            // Sends the index of the visible page.
+            this.SwipeCommand?.Execute(page);
         }
 
         public override void WillDisplayCell(UICollectionView collectionView, UICollectionViewCell cell, NSIndexPath indexPath)

@@ -53,9 +53,9 @@ namespace Ralmevik.iOS.Views.Cells
 
             var set = CreateBindingSet<AccountDetailHeaderTableViewCell, AccountDetailHeaderViewModel>();
             set.Bind(Name).For(v => v.Text).To(vm => vm.FullName);
-            // The converter's attributed output is assigned to Text here, unlike the other cells,
-            // which bind it to AttributedText.
-            set.Bind(ExpirationInfo).For(v => v.Text).To(vm => vm.ExpirationInfo).WithConversion(MutableAttributeHtmlStringValueConverter.Instance);
+            // The converter's attributed output is assigned to AttributedText here, as in the other
+            // cells.
+            set.Bind(ExpirationInfo).For(v => v.AttributedText).To(vm => vm.ExpirationInfo).WithConversion(MutableAttributeHtmlStringValueConverter.Instance);
             set.Bind(RewardsBalance).For(v => v.Text).To(vm => vm.RewardsAvailable);
             set.Bind(RewardsStackView).For(v => v.BackgroundColor).To(vm => vm.BackGroundColor).WithConversion(StringToUIColorValueConverter.Instance);
             set.Bind(ButtonsStackView).For(v => v.BackgroundColor).To(vm => vm.BackGroundColor).WithConversion(StringToUIColorValueConverter.Instance);
@@ -74,9 +74,13 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         private void ApplyGradientToButton(UIButton button, UIColor colorTop, UIColor colorBottom)
         {
-            // Clears every existing sublayer of the button, including any the system added; this
+            // Clears any gradient sublayers of the button, keeping the ones the system added; this
             // must happen before the new image is set.
-            button.Layer.Sublayers = new CALayer[] { };
+            foreach (CALayer layer in button.Layer.Sublayers ?? new CALayer[0])
+            {
+                if (layer is CAGradientLayer)
+                    layer.RemoveFromSuperLayer();
+            }
 
             CAGradientLayer gradient = new CAGradientLayer();
             gradient.Colors = new CGColor[] { colorTop.CGColor, colorBottom.CGColor };

@@ -49,8 +49,8 @@ public partial class ButtonTableViewCell : BaseTableViewCell
            .To(vm => vm.IsVisible)
            .WithConversion(new InvertedBoolToHiddenValueConverter(), null);
 
-        // Three targets share one source and each write the width, so the final width depends on
-        // the order MvvmCross applies them in Apply.
+        // Three targets share one source; the two that write the width derive it from the same
+        // flag, so the final width does not depend on the order MvvmCross applies them in Apply.
         set.Bind(this)
              .For(nameof(ReduseButtonSize))
              .To(vm => vm.ReduseButtonSize);
@@ -87,7 +87,7 @@ public partial class ButtonTableViewCell : BaseTableViewCell
     }
 
     /// <summary>
-    /// Only the active flag follows the value; the width becomes 164 points on every set, true or
+    /// The active flag follows the value; the width becomes 41 points when true, 164 points when
     /// false.
     /// </summary>
     public bool SetMargin
@@ -95,19 +95,19 @@ public partial class ButtonTableViewCell : BaseTableViewCell
         set
         {
             CenterHorizontalConstraint.Active = value;
-            WidthConstraint.Constant = 164f;
+            WidthConstraint.Constant = value ? 41f : 164f;
         }
     }
 
     /// <summary>
-    /// Ignores the value: any set forces centering on and a 41 point width.
+    /// Any set forces centering on; the width is 41 points when true, 164 points when false.
     /// </summary>
     public bool ReduseButtonSize
     {
         set
         {
             CenterHorizontalConstraint.Active = true;
-            WidthConstraint.Constant = 41f;
+            WidthConstraint.Constant = value ? 41f : 164f;
         }
     }
 }

@@ -27,9 +27,9 @@ namespace Ralmevik.iOS.Views.Cells
 
             set.Bind(Background).For(v => v.Hidden).To(vm => vm.BackgroundTransparent).WithConversion(new BoolToHiddenConverter());
 
-            // Binds to the cell's default target property; the RoundBottom setter below only
-            // stores its value in isRoundBottom.
-            set.Bind(this).To(vm => vm.RoundBottom);
+            // Binds to the RoundBottom property; its setter below stores the value in isRoundBottom
+            // and applies the rounded bottom.
+            set.Bind(this).For("RoundBottom").To(vm => vm.RoundBottom);
 
             set.Bind(this)
             .For("Margin")
@@ -89,6 +89,15 @@ namespace Ralmevik.iOS.Views.Cells
             set
             {
                 isRoundBottom = value;
+                if (isRoundBottom == 1)
+                {
+                    MarginLeading.Constant = 15;
+                    MarginTrailling.Constant = 15;
+
+                    Background.Layer.CornerRadius = 6;
+                    Background.ClipsToBounds = true;
+                    Background.Layer.MaskedCorners = CoreAnimation.CACornerMask.MinXMaxYCorner | CoreAnimation.CACornerMask.MaxXMaxYCorner;
+                }
             }
         }
     }

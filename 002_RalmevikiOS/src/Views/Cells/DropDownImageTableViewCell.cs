@@ -31,6 +31,7 @@ namespace Ralmevik.iOS.Views.Cells
         public PolymorphicTableViewSource Source { set; private get; }
         public bool Expanded { set; private get; }
         public string PlaceHolderText { set; private get; }
+        private nfloat? tableBaseHeight;
 
         protected override void Setup()
         {
@@ -220,9 +221,10 @@ namespace Ralmevik.iOS.Views.Cells
                                 RefreshTable();
 
                                 TitleView.Add(OptionTable);
-                                // Grows the table height constraint by the table's frame height,
-                                // which was set to the cell height.
-                                TableHeightConstraint.Constant = TableHeightConstraint.Constant + OptionTable.Frame.Height;
+                                // Sets the table height constraint to its starting value plus the
+                                // table's frame height, which was set to the cell height.
+                                tableBaseHeight = tableBaseHeight ?? TableHeightConstraint.Constant;
+                                TableHeightConstraint.Constant = tableBaseHeight.Value + OptionTable.Frame.Height;
                                 break;
                             }
                         case DropdownLocationStyle.Expanded:

@@ -74,8 +74,8 @@ namespace Ralmevik.iOS.Views.Cells
 
         void DoneButtonAction()
         {
-            // Runs only when the cell's frame begins at y 0.
-            if (this.Frame.GetMinY() == 0)
+            // Runs only while the dropdown is open.
+            if (TitleViewTopContraint.Constant != 0)
             {
                 UIViewAnimationExtensions.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseIn, () =>
                 {
@@ -126,31 +126,27 @@ namespace Ralmevik.iOS.Views.Cells
         [Action("DropdownButtonTapped:forEvent:")]
         void DropdownButtonTapped(UIButton sender, UIEvent @event)
         {
-            // Does nothing unless the cell's top is at y 0.
-            if (this.Frame.GetMinY() == 0)
+            UIViewAnimationExtensions.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseOut, () =>
             {
-                UIViewAnimationExtensions.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseOut, () =>
-                {
-                    EntryTextField.Enabled = false;
+                EntryTextField.Enabled = false;
 
-                    // Moves the title view down by its own height while the dropdown is open.
-                    TitleViewTopContraint.Constant = TitleView.Frame.GetHeight();
-                    ActionButton.Layer.CornerRadius = 0;
+                // Moves the title view down by its own height while the dropdown is open.
+                TitleViewTopContraint.Constant = TitleView.Frame.GetHeight();
+                ActionButton.Layer.CornerRadius = 0;
 
-                    ChevronView.Transform = CGAffineTransform.MakeRotation((nfloat)(Math.PI));
-                    AppStyle.LightShadow(TitleView);
-                    TitleView.BackgroundColor = AppStyle.WhiteColor;
-                }, () => {
-                    this.LayoutIfNeeded();
-                    this.SetStateStyle();
+                ChevronView.Transform = CGAffineTransform.MakeRotation((nfloat)(Math.PI));
+                AppStyle.LightShadow(TitleView);
+                TitleView.BackgroundColor = AppStyle.WhiteColor;
+            }, () => {
+                this.LayoutIfNeeded();
+                this.SetStateStyle();
 
-                    // Out: the stop-keyboard-handling broadcast; it is declared nowhere, even in the first commit.
+                // Out: the stop-keyboard-handling broadcast; it is declared nowhere, even in the first commit.
 
-                    // The options are offered once the field is open; a pick sets the index and
-                    // the value.
-                    ShowOptions();
-                });
-            }
+                // The options are offered once the field is open; a pick sets the index and
+                // the value.
+                ShowOptions();
+            });
         }
 
         /// <summary>

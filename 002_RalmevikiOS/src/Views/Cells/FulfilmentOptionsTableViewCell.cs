@@ -187,12 +187,12 @@ namespace Ralmevik.iOS.Views.Cells
 
             // A tap anywhere picks the item under the collection view's centre, not the item under
             // the finger, treating the view as a centred picker. Note that Center is in the
-            // superview's coordinates, while IndexPathForItemAtPoint expects the collection view's
-            // own.
+            // superview's coordinates, so it is converted into the collection view's own before
+            // IndexPathForItemAtPoint is called.
             FrequencyCollectionView.AddGestureRecognizer(
                 new UITapGestureRecognizer(() =>
                 {
-                    var index = FrequencyCollectionView.IndexPathForItemAtPoint(FrequencyCollectionView.Center);
+                    var index = FrequencyCollectionView.IndexPathForItemAtPoint(FrequencyCollectionView.ConvertPointFromView(FrequencyCollectionView.Center, FrequencyCollectionView.Superview));
                     // If no item is at that point, for example while the list is empty, the tap is
                     // ignored.
                     if (index == null)

@@ -23,6 +23,7 @@ namespace Ralmevik.iOS.Views.Cells
 
         public override void LayoutSubviews()
         {
+            base.LayoutSubviews();
             // Insets the selection highlight 10 points from the left. Its width is the content
             // width minus Constants.LeftContainerMargin on both sides.
             SelectedBackgroundView.Frame = new CoreGraphics.CGRect(10, 0, ContentView.Bounds.Width - (Constants.LeftContainerMargin * 2), ContentView.Bounds.Height);

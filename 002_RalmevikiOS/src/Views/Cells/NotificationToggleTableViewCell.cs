@@ -20,6 +20,10 @@ namespace Ralmevik.iOS.Views.Cells
 		{
 		}
 
+		protected NotificationToggleTableViewCell(System.IntPtr handle) : base(handle)
+		{
+		}
+
 		protected override void Setup()
 		{
 			base.Setup();

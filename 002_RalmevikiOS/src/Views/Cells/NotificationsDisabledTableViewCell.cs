@@ -1,3 +1,4 @@
+using System;
 using Foundation;
 using Ralmevik.iOS.Base;
 using Ralmevik.iOS.Helpers;
@@ -13,6 +14,10 @@ namespace Ralmevik.iOS.Views.Cells
 	public class NotificationsDisabledTableViewCell : BaseTableViewCell
 	{
 		static NotificationsDisabledTableViewCell()
+		{
+		}
+
+		protected NotificationsDisabledTableViewCell(IntPtr handle) : base(handle)
 		{
 		}
 

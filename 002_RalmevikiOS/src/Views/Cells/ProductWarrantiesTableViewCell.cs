@@ -48,6 +48,8 @@ namespace Ralmevik.iOS.Views.Cells
 			SelectionStyle = UITableViewCellSelectionStyle.None;
 		}
 
+		NSLayoutConstraint joinButtonHeightConstraint;
+
 		public IEnumerable<ProductWarrantyCellViewModel> Options
 		{
 			set
@@ -66,7 +68,12 @@ namespace Ralmevik.iOS.Views.Cells
 				bool joinButtonNeeded = value?.Any(o => o.IsSelected) ?? false;
 				JoinButton.Hidden = !joinButtonNeeded;
 				// The join button is shown, 60 points high, only while some option is selected.
-				JoinButton.HeightAnchor.ConstraintEqualTo(joinButtonNeeded ? 60 : 0).Active = true;
+				if (joinButtonHeightConstraint == null)
+				{
+					joinButtonHeightConstraint = JoinButton.HeightAnchor.ConstraintEqualTo(0);
+					joinButtonHeightConstraint.Active = true;
+				}
+				joinButtonHeightConstraint.Constant = joinButtonNeeded ? 60 : 0;
 				StopAnimatingLayoutChanges();
 				// The enclosing table row is re-laid out so that it grows or shrinks to match the
 				// new content.

@@ -86,7 +86,8 @@ public class StoreLocationTableViewCell : BaseTableViewCell
         Map.UserInteractionEnabled = false;
         // A new delegate is created every time the map is updated, and it draws the pin from the
         // image named by Pin.
-        Map.Delegate = new MKMapViewDelegateEx(Map, new UIImage(Pin));
+        if (Pin != null)
+            Map.Delegate = new MKMapViewDelegateEx(Map, new UIImage(Pin));
         Map.AddAnnotation(new StorePinAnnotation(
             new CLLocationCoordinate2D(Coordinates?.Latitude ?? 0, Coordinates?.Longitude ?? 0),
             string.Empty,

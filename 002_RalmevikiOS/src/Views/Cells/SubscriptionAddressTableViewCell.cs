@@ -20,8 +20,8 @@ namespace Ralmevik.iOS.Views.Cells
             world.Bind(AddressNameLabel, "Text", nameof(SelectAddressCellViewModel.Name));
             world.Bind(AddressLine1Label, "Text", nameof(SelectAddressCellViewModel.Line1));
             world.Bind(AddressLine2Label, "Text", nameof(SelectAddressCellViewModel.Line2));
-            // Binding the button's inner title label text lets the row supply the button caption.
-            world.Bind(EditButton, "TitleLabel.Text", nameof(SelectAddressCellViewModel.OptionText));
+            // Binding the button's title lets the row supply the button caption.
+            world.Bind(EditButton, "Title", nameof(SelectAddressCellViewModel.OptionText));
             world.Bind(EditButton, "Selected", nameof(SelectAddressCellViewModel.Selected));
         }
     }

@@ -34,6 +34,7 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            base.Dispose(disposing);
         }
 
         protected override void ApplyBindings()

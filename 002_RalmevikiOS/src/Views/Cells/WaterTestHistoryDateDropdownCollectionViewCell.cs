@@ -36,9 +36,10 @@ namespace Ralmevik.iOS.Views.Cells
             ViewTreatmentPlansButton.SetTitle(ButtonStringResource.ViewTreatmentPlansButton.Translate(), UIControlState.Normal);
             ViewTreatmentPlansButton.AccessibilityLabel = ButtonStringResource.ViewTreatmentPlansButton.Translate();
 
-            // The toolbar is created with no frame, so its size and position depend on how
-            // MonthPickerContainer lays out its subviews.
+            // The toolbar is created with no frame and is pinned by constraints to the top edge
+            // of MonthPickerContainer.
             toolbar = new UIToolbar();
+            toolbar.TranslatesAutoresizingMaskIntoConstraints = false;
             toolbar.TintColor = ColorResources.Primary;
             toolbar.BarStyle = UIBarStyle.Black;
             toolbar.TintAdjustmentMode = UIViewTintAdjustmentMode.Automatic;
@@ -52,6 +53,11 @@ namespace Ralmevik.iOS.Views.Cells
                 })
             };
             MonthPickerContainer.AddSubview(toolbar);
+            NSLayoutConstraint.ActivateConstraints(new[] {
+                toolbar.LeadingAnchor.ConstraintEqualTo(MonthPickerContainer.LeadingAnchor),
+                toolbar.TrailingAnchor.ConstraintEqualTo(MonthPickerContainer.TrailingAnchor),
+                toolbar.TopAnchor.ConstraintEqualTo(MonthPickerContainer.TopAnchor)
+            });
             // The handler is added each time the cell wakes from the nib, and nothing in this
             // class removes it.
             PickerButton.TouchUpInside += PickerButtonTouchUpInside;

@@ -184,11 +184,11 @@ namespace Ralmevik.iOS.Views.Cells
         /// </summary>
         class WebViewClickHandler : NSObject, IWKScriptMessageHandler
         {
-            WebViewTableCellView Cell;
+            WeakReference<WebViewTableCellView> Cell;
 
             public WebViewClickHandler(WebViewTableCellView cell) : base()
             {
-                Cell = cell;
+                Cell = new WeakReference<WebViewTableCellView>(cell);
             }
 
             public void DidReceiveScriptMessage(WKUserContentController userContentController, WKScriptMessage message)

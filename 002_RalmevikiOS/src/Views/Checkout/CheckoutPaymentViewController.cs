@@ -334,7 +334,7 @@ namespace Ralmevik.iOS.Views.Checkout
                 }).Append(new PKPaymentSummaryItem
                 {
                     Label = "Tax",
-                    Amount = (NSDecimalNumber)(decimal)tax,
+                    Amount = (NSDecimalNumber)(decimal)(tax ?? 0.00M),
                     Type = PKPaymentSummaryItemType.Final
                 }).Append(new PKPaymentSummaryItem
                 {
@@ -411,6 +411,8 @@ namespace Ralmevik.iOS.Views.Checkout
 
             //now call AuthorizePayment to finalize the order
             ViewModel.AuthorizePayment(deviceToken);
+
+            completion(PKPaymentAuthorizationStatus.Success);
         }
 
         //calculate shipping costs AFTER the user selects a new shipping method
@@ -500,7 +502,7 @@ namespace Ralmevik.iOS.Views.Checkout
                 //check if state, zip & country are valid - gate - if true proceed to check if they are serviceable
                 var checkedShippingOptions = await ViewModel.GetAvailableShippingOptions(contact.PostalAddress.Street, contact.PostalAddress.City, contact.PostalAddress.State, contact.PostalAddress.PostalCode, contact.PostalAddress.Country);
 
-                // An empty result shows an alert on the sheet; this branch never calls completion.
+                // An empty result shows an alert on the sheet and rejects the address.
                 if (checkedShippingOptions.Any())
                 {
                     //this is to bypass the logic in the viewmodel to simulate the SelectedShippingOption being nil so it force refreshes the shipping options
@@ -587,6 +589,8 @@ namespace Ralmevik.iOS.Views.Checkout
                     errorAlertController.AddAction(UIAlertAction.Create("Ok", UIAlertActionStyle.Cancel, (_) => { return; }));
 
                     controller.PresentViewController(errorAlertController, true, null);
+
+                    completion(PKPaymentAuthorizationStatus.InvalidShippingPostalAddress, new PKShippingMethod[] { }, new PKPaymentSummaryItem[] { });
                 }
             }
             else

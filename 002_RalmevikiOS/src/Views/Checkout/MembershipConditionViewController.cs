@@ -66,11 +66,11 @@ namespace Ralmevik.iOS.Views.Checkout
             // Disable long press on web view to get rid of magnifier
             foreach (var subview in GetGlobalWebView().ScrollView.Subviews)
             {
-                // Hides every scroll-view subview except image views; the existing comment gives
-                // the long-press magnifier as the reason.
-                subview.Hidden = true;
-                if (subview is UIImageView)
-                    subview.Hidden = false;
+                // Turns off long-press recognizers on each scroll-view subview so the magnifier
+                // never appears while the page content stays visible.
+                foreach (var recognizer in subview.GestureRecognizers ?? new UIGestureRecognizer[0])
+                    if (recognizer is UILongPressGestureRecognizer)
+                        recognizer.Enabled = false;
             }
             // Adds the shared web view to the container after the delegate and scroll settings
             // above are in place.
@@ -109,7 +109,8 @@ namespace Ralmevik.iOS.Views.Checkout
             base.ViewWillDisappear(animated);
 
             // Close up or we can get a crash when choosing payment
-            if (!IsMovingFromParentViewController)
+            if (!IsMovingFromParentViewController && !IsBeingDismissed &&
+                !(NavigationController?.IsBeingDismissed ?? false))
                 return;
 
             // Remove the message handler to prevent retain cycle

@@ -14,6 +14,11 @@ namespace ValvoDor {
 
 		// The amount comes as the event that asked for the page: its Value (a double).
 		public AffirmPromotionWebViewController (string promotionUrl, string publicKey, object environment, object runtimeEnvironment, string merchantCode, string currencyCode, EventArgs amount)
+			: this (promotionUrl, publicKey, environment, runtimeEnvironment, merchantCode, currencyCode, Convert.ToDouble (amount?.GetType ().GetProperty ("Value")?.GetValue (amount) ?? 0.0, CultureInfo.InvariantCulture))
+		{
+		}
+
+		public AffirmPromotionWebViewController (string promotionUrl, string publicKey, object environment, object runtimeEnvironment, string merchantCode, string currencyCode, double amount)
 		{
 			PromotionUrl = promotionUrl;
 			PublicKey = publicKey;
@@ -21,7 +26,7 @@ namespace ValvoDor {
 			RuntimeEnvironment = runtimeEnvironment?.ToString ();
 			MerchantCode = merchantCode;
 			CurrencyCode = currencyCode;
-			Amount = Convert.ToDouble (amount?.GetType ().GetProperty ("Value")?.GetValue (amount) ?? 0.0, CultureInfo.InvariantCulture);
+			Amount = amount;
 			webView = new WKWebView (Bounds, new WKWebViewConfiguration ()) { NavigationDelegate = this };
 			AddSubview (webView);
 			var url = PageUrl ();

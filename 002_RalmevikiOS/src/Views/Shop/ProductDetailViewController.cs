@@ -196,13 +196,10 @@ public partial class ProductDetailViewController : BaseListViewController<Produc
         // Kept as a reusable empty attributed string so one instance can be handed out instead of
         // building a new one each time.
         _emptyString = new NSAttributedString("");
-        // Replaces the table with a self-sizing one before base.ViewDidLoad runs, so the base
+        // Makes the layout table self-sizing before base.ViewDidLoad runs, so the base
         // class works with this instance. Rows use automatic height, estimated at 70 points.
-        Table = new UITableView()
-        {
-            EstimatedRowHeight = EstimatedRowHeight,
-            RowHeight = UITableView.AutomaticDimension,
-        };
+        Table.EstimatedRowHeight = EstimatedRowHeight;
+        Table.RowHeight = UITableView.AutomaticDimension;
         View.InsertSubview(Table, 0);
 
         // Closes the reveal drawer about 100 ms after load, on the main thread; the wait runs on a
@@ -323,7 +320,7 @@ public partial class ProductDetailViewController : BaseListViewController<Produc
     /// </summary>
     private void AffirmPromotionDisplay_Requested(object? sender, MvxValueEventArgs<double> e)
     {
-        var testWebView = new AffirmPromotionWebViewController(Theme.EnvironmentSettingValue(".AffirmUrl"), Theme.EnvironmentSettingValue(".AffirmPublicKey"), ConfigurationManager.AppSettings.AffirmEnvironment, Constants.RuntimeEnvironment, Constants.AffirmMerchantCode, SettingsStateManager.SessionCountrySettings.CurrencyCode, e);
+        var testWebView = new AffirmPromotionWebViewController(Theme.EnvironmentSettingValue(".AffirmUrl"), Theme.EnvironmentSettingValue(".AffirmPublicKey"), ConfigurationManager.AppSettings.AffirmEnvironment, Constants.RuntimeEnvironment, Constants.AffirmMerchantCode, SettingsStateManager.SessionCountrySettings.CurrencyCode, e.Value);
         _promoController = new UIViewController();
         _promoController.View.AddSubview(testWebView);
         testWebView.FillInParent(_promoController.View);
@@ -347,7 +344,7 @@ public partial class ProductDetailViewController : BaseListViewController<Produc
     /// </summary>
     private void AffirmPromotionDisplay_RecentView(object? sender, MvxValueEventArgs<double> e)
     {
-        var testWebView = new AffirmPromotionWebViewController(Theme.EnvironmentSettingValue(".AffirmUrl"), Theme.EnvironmentSettingValue(".AffirmPublicKey"), ConfigurationManager.AppSettings.AffirmEnvironment, Constants.RuntimeEnvironment, Constants.AffirmMerchantCode, SettingsStateManager.SessionCountrySettings.CurrencyCode, e);
+        var testWebView = new AffirmPromotionWebViewController(Theme.EnvironmentSettingValue(".AffirmUrl"), Theme.EnvironmentSettingValue(".AffirmPublicKey"), ConfigurationManager.AppSettings.AffirmEnvironment, Constants.RuntimeEnvironment, Constants.AffirmMerchantCode, SettingsStateManager.SessionCountrySettings.CurrencyCode, e.Value);
         _promoController = new UIViewController();
         _promoController.View.AddSubview(testWebView);
         testWebView.FillInParent(_promoController.View);

@@ -117,8 +117,8 @@ public class ProductListWithContentViewController : BaseListViewController<Produ
         // Subscribed here and removed in ViewWillDisappear, so each appearance adds exactly one
         // handler.
         ViewModel.ListItems.CollectionChanged += OnListItemsChanged;
-        FilterButton.Enabled = false;
-        ChangeButton.Enabled = false;
+        FilterButton.Enabled = true;
+        ChangeButton.Enabled = true;
     }
 
     public override void ViewWillDisappear(bool animated)

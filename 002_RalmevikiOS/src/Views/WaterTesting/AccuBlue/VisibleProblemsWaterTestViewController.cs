@@ -68,9 +68,9 @@ public partial class VisibleProblemsWaterTestViewController : BaseListViewContro
 
         _anchorButton.PinEdge(NSLayoutAttribute.Bottom, View, NSLayoutAttribute.Bottom, -HUD.PaddingMedium);
         _anchorButton.CenterInSuperview(View, RelativeDirection.Horizontal);
-        // The width is half of View's width as measured in LoadView. A view that has not been laid
-        // out yet can still report a zero or placeholder size here.
-        _anchorButton.SetWidthEqualTo(NSLayoutRelation.Equal, View.Width() / 2, NSLayoutDimensionRatio.ValidMultiple);
+        // The width is half of View's width, kept in step with View through a proportional
+        // constraint.
+        _anchorButton.WidthAnchor.ConstraintEqualTo(View.WidthAnchor, 0.5f).Active = true;
         _anchorButton.SetMinHeight(HUD.HeightXXXXLarge);
 
         // TableView Layout

@@ -15,10 +15,11 @@ namespace Ralmevik.Core.Models.Analytics
 
         public void Start()
         {
-            if (_startTime != null)
+            if (_startTime != default(DateTime))
             {
                 throw new InvalidOperationException();
             }
+            _startTime = DateTime.UtcNow;
         }
 
         public void End()

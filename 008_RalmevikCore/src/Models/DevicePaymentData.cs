@@ -34,6 +34,7 @@ public class DevicePaymentData
     /// </summary>
     public PaymentData PaymentData
     {
+        get => _paymentData;
         set
         {
             _paymentData = value;
@@ -41,6 +42,7 @@ public class DevicePaymentData
     }
     public PaymentMethod PaymentMethod
     {
+        get => _paymentMethod;
         set
         {
             _paymentMethod = value;
@@ -48,6 +50,7 @@ public class DevicePaymentData
     }
     public string TransactionIdentifier
     {
+        get => _transactionIdentifier;
         set
         {
             _transactionIdentifier = value;

@@ -62,7 +62,8 @@ namespace Ralmevik.Core.Services
         }
 
         /// <summary>
-        /// With stay-signed-in and stored credentials, signs in again instead of logging out.
+        /// With stay-signed-in and stored credentials, signs in again instead of logging out; logs
+        /// out when the stored credentials are refused.
         /// </summary>
         async Task HandleUnauthorizedAsync(CancellationToken token = default)
         {
@@ -71,8 +72,14 @@ namespace Ralmevik.Core.Services
                 var ralmevikCredentials = await _storeUserCredentialsService.GetStoredRalmevikCredentialsAsync();
                 if (ralmevikCredentials != null)
                 {
-                    await LoginAsync(ralmevikCredentials.Username, ralmevikCredentials.Password, token);
-                    return;
+                    try
+                    {
+                        await LoginAsync(ralmevikCredentials.Username, ralmevikCredentials.Password, token);
+                        return;
+                    }
+                    catch (UnauthorizedException)
+                    {
+                    }
                 }
             }
 
@@ -278,9 +285,14 @@ namespace Ralmevik.Core.Services
 
         protected async Task HandleApiErrorAsync(FlurlCall call)
         {
-            // With stay-signed-in, a 401 does not log the user out here.
-            if (call.Exception is UnauthorizedException && !Settings.IsStaySignedIn) {
-                await OnLogoutAsync();
+            // With stay-signed-in and stored credentials, a 401 signs in again instead of logging out.
+            // A refused sign-in or refresh is not signed in again, so stored credentials that no
+            // longer work do not loop; with stay-signed-in it does not log the user out here.
+            if (call.Exception is UnauthorizedException) {
+                if (call.Request?.Url?.ToUri()?.Segments?.Contains("auth") != true)
+                    await HandleUnauthorizedAsync();
+                else if (!Settings.IsStaySignedIn)
+                    await OnLogoutAsync();
             }
         }
     }

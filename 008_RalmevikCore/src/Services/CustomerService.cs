@@ -122,14 +122,16 @@ namespace Ralmevik.Core.Services
 
 			// Page 1 starts at 0; page 3 with a page size of 10 starts at 20.
 			var startIndex = (pageNumber - 1) * pageSize;
-			// The cache key holds only the customer id, not the page. Whichever page is fetched
-			// first is cached and returned for any page number or size until the entry expires or
-			// is cleared.
-			var result = await GetFromCacheOrRequestAsync(
-				CachingConfiguration.GetAddressListKey(_sessionProvider.Session.CustomerId),
-				() => _salesforceApi.CustomerClient.GetAllAddressesAsync(_sessionProvider.Session.CustomerId,
-					startIndex, pageSize),
-				CachingConfiguration.AddressListExpiration);
+			// The cache key holds only the customer id, not the page, so only the first page of the
+			// default size is cached; any other page or size is always requested.
+			var result = startIndex == 0 && pageSize == 10
+				? await GetFromCacheOrRequestAsync(
+					CachingConfiguration.GetAddressListKey(_sessionProvider.Session.CustomerId),
+					() => _salesforceApi.CustomerClient.GetAllAddressesAsync(_sessionProvider.Session.CustomerId,
+						startIndex, pageSize),
+					CachingConfiguration.AddressListExpiration)
+				: await _salesforceApi.CustomerClient.GetAllAddressesAsync(_sessionProvider.Session.CustomerId,
+					startIndex, pageSize);
 
 			return new PaginationInfo<CustomerAddress>()
 			{
@@ -162,14 +164,13 @@ namespace Ralmevik.Core.Services
 		}
 		
 		/// <summary>
-		/// This asks for page 1 with size 1, but because of the shared cache key it may get
-		/// whatever list is already cached. Returns null when no item in that list is marked
-		/// preferred.
+		/// This asks for the first page with the default size. Returns null when no item in that
+		/// list is marked preferred.
 		/// </summary>
 		public async Task<CustomerAddress> GetPreferredAddressOrDefaultAsync(
 			CancellationToken token = default)
 		{
-			return (await GetAllAddressesAsync(1, 1)).Items?.FirstOrDefault(a => a.Preferred);
+			return (await GetAllAddressesAsync()).Items?.FirstOrDefault(a => a.Preferred);
 		}
 
 		public Task<CustomerPaymentInstrument> GetPaymentCardByIdAsync(string paymentInstrumentId,

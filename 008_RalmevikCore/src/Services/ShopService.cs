@@ -166,6 +166,7 @@ namespace Ralmevik.Core.Services
             var start = (pageNumber - 1) * pageSize;
 
             return _salesforceApi.ProductSearchClient.GetProductSearchAsync(refine: refine,
+                                                                            sort: sort,
                                                                             start: start,
                                                                             count: pageSize,
                                                                             expand: _expandList,

@@ -17,10 +17,10 @@ namespace Ralmevik.Core.Tools.Constants
         public static Color AzureDark { get => Color.FromArgb(0, 136, 193); }
         /// <summary>
         /// The four-argument FromArgb takes red, green, blue and then alpha here? No:
-        /// System.Drawing's four-int overload is (alpha, red, green, blue), so this is alpha 0 with
-        /// R=174, G=231, B=64, which is fully transparent.
+        /// System.Drawing's four-int overload is (alpha, red, green, blue), so this is alpha 64 with
+        /// R=0, G=174, B=231, which is azure at about quarter opacity.
         /// </summary>
-        public static Color Azure25 { get => Color.FromArgb(0, 174, 231, 64); }
+        public static Color Azure25 { get => Color.FromArgb(64, 0, 174, 231); }
         public static Color White { get => Color.FromArgb(255, 255, 255); }
         public static Color Clear { get => Color.Transparent; }
         public static Color LightGrayBackgroundColor { get => Color.FromArgb(242, 243, 244); }
@@ -56,10 +56,10 @@ namespace Ralmevik.Core.Tools.Constants
         public static Color Cerulean { get => Color.FromArgb(0, 162, 215); }
         public static Color PaleGrey { get => Color.FromArgb(223, 227, 233); }
         /// <summary>
-        /// Four-argument FromArgb is (alpha, red, green, blue): alpha 255 with R=255, G=255, B=100,
-        /// an opaque colour rather than translucent white.
+        /// Four-argument FromArgb is (alpha, red, green, blue): alpha 100 with R=255, G=255, B=255,
+        /// a translucent white.
         /// </summary>
-        public static Color ProgressBackground { get => Color.FromArgb(255, 255, 255, 100); }
+        public static Color ProgressBackground { get => Color.FromArgb(100, 255, 255, 255); }
         public static Color DuskyRose { get => Color.FromArgb(185, 94, 140); }
         public static Color DarkGreyText { get => Color.FromArgb(142, 155, 159); }
 

@@ -228,7 +228,7 @@ namespace Ralmevik.Core.Tools.Extensions
 
         public static List<CouponItem> GetNonPerksCoupons(this Basket basket)
         {
-            return basket.CouponItems.Where(x => !x.IsPerkCoupon).ToList();
+            return basket.CouponItems?.Where(x => !x.IsPerkCoupon).ToList() ?? new List<CouponItem>();
         }
 
 

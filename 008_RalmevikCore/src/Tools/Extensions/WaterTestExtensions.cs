@@ -490,9 +490,9 @@ namespace Ralmevik.Core.Tools.Extensions
                 // A blank test (no history yet) has no values, as in the overload above.
                 foreach (var value in test.WaterTestValues ?? new List<WaterTestValue>())
                 {
-                    // Only the month is compared, not the year, so readings from the same month of
-                    // another year also pass this filter.
-                    if (value.LocalTime.Month != date.Month)
+                    // Both the month and the year are compared, so only readings from the selected
+                    // month pass this filter.
+                    if (value.LocalTime.Month != date.Month || value.LocalTime.Year != date.Year)
                         continue;
 
                     // The key is the timestamp to the millisecond, so problems reported in the
@@ -534,7 +534,7 @@ namespace Ralmevik.Core.Tools.Extensions
                 // A blank test (no history yet) has no values, as in ToWaterTestGraphViewModel.
                 foreach (var value in test.WaterTestValues ?? new List<WaterTestValue>())
                 {
-                    if (value.LocalTime.Month != date.Month)
+                    if (value.LocalTime.Month != date.Month || value.LocalTime.Year != date.Year)
                         continue;
 
                     var key =

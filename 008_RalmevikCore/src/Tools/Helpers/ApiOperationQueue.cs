@@ -59,6 +59,10 @@ namespace Ralmevik.Core.Tools.Helpers
                         {
                             await ProcessOperationsAsync(onCriticalError);
                         }
+                        else
+                        {
+                            return;
+                        }
                     }
                     else
                     {

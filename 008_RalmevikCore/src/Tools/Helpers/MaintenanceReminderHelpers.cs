@@ -118,9 +118,9 @@ namespace Ralmevik.Core.Tools.Helpers
 
                     int daysToAdd = 0;
 
-                    // An equal weekday adds a full 7 days, so the first matching weekday of the
-                    // month is skipped.
-                    if (targetDayOfWeek > firstDateDayOfWeek)
+                    // An equal weekday adds no days, so the first matching weekday of the
+                    // month is used.
+                    if (targetDayOfWeek >= firstDateDayOfWeek)
                     {
                         daysToAdd = targetDayOfWeek - firstDateDayOfWeek;
                     }

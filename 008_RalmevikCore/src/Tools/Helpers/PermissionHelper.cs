@@ -49,13 +49,18 @@ namespace Ralmevik.Core.Tools.Helpers
 
         static async Task<PermissionStatus> iOSRequestPermissionAsync(BasePermission permission)
         {
-            // Not awaited; completion is detected by the polling loop below.
-            permission.RequestAsync();
+            // Not awaited directly; completion is detected by the polling loop below.
+            var requestTask = permission.RequestAsync();
 
             PermissionStatus status;
-            // Checks every 50 ms with no upper limit while the status stays Unknown.
+            // Checks every 50 ms while the status stays Unknown and the request is still pending.
             while ((status = await permission.CheckStatusAsync()) == PermissionStatus.Unknown)
             {
+                if (requestTask.IsCompleted)
+                {
+                    return await requestTask;
+                }
+
                 await System.Threading.Tasks.Task.Delay(50);
             }
 

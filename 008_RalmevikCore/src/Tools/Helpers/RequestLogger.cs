@@ -31,7 +31,7 @@ public static class RequestLogger
                 sb.AppendLine($"Request Headers: \n{call.Request.Headers.ToDictionary(x => x.Name, x => string.Equals(x.Name, "Authorization", StringComparison.OrdinalIgnoreCase) ? "***" : x.Value).ToJson(true)}");
                 if (call.Response != null)
                 {
-                    sb.AppendLine($"Response Headers: \n{call.Response.Headers.ToDictionary(x => x.Name, x => x.Value).ToJson(true)}");
+                    sb.AppendLine($"Response Headers: \n{call.Response.Headers.GroupBy(x => x.Name).ToDictionary(g => g.Key, g => string.Join(", ", g.Select(x => x.Value))).ToJson(true)}");
                 }
                 if (call.RequestBody != null)
                 {

@@ -185,12 +185,11 @@ namespace Ralmevik.Core.ViewModels.Account
 
         #region - IMvxViewModelResult
         /// <summary>
-        /// The result argument is ignored: it closes without a result, so the caller receives no
-        /// instrument from this call.
+        /// Closes with the given result, so the caller receives the instrument from this call.
         /// </summary>
         public virtual Task CloseViewModel(SelectedCustomerPaymentInstruments result)
         {
-            return NavigationService.Close(this);
+            return NavigationService.Close(this, result);
         }
 
         /// <summary>

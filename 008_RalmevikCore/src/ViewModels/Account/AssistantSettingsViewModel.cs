@@ -87,7 +87,10 @@ namespace Ralmevik.Core.ViewModels.Account
         {
             TrackEvent("Click", AnalyticsHelper.WaterTestSelectPool);
             var profile = _profiles[_poolProfileDropDown.SelectedIndex];
-            await HomeService.SetAsDefaultAsync(profile.Id);
+            await GetFromApi(async () =>
+            {
+                await HomeService.SetAsDefaultAsync(profile.Id);
+            });
         }
 
         public override void ViewDestroy(bool viewFinishing = true)

@@ -35,13 +35,13 @@ namespace Ralmevik.Core.ViewModels.Account
         private async Task UpdateList()
         {
             var giftCards = await Customer.GetGiftCards();
-            // Cards are appended without clearing CellViewModels first, so earlier rows are kept.
+            // CellViewModels is cleared before cards are appended, so earlier rows are dropped.
+            CellViewModels.Clear();
             foreach (var giftCard in giftCards)
             {
                 CellViewModels.Add(new CustomerGiftCardCellViewModel(giftCard));
             }
-            // The check runs on the whole collection, so rows from an earlier load also count as
-            // non-empty.
+            // The check runs on the whole collection, which holds only rows from this load.
             if (!CellViewModels.Any())
             {
                 ButtonsVisible = false;

@@ -154,12 +154,12 @@ namespace Ralmevik.Core.ViewModels.Account
 							});
 
 							// The dismissal task is started first, then the hud is swapped after
-							// 400 ms; Wait() then blocks until the alert is closed.
-							var task = userDialogsInstance.WaitForDismissalAsync();
+							// 400 ms; the task is then awaited until the alert is closed.
+							var task = userDialogsInstance?.WaitForDismissalAsync() ?? Task.CompletedTask;
 							await Task.Delay(400);
 							NavigationService.CloseProgressHud();
 							NavigationService.ShowProgressHud();
-							task.Wait();
+							await task;
 							NavigationService.CloseProgressHud();
 						}
 						catch (Exception e)

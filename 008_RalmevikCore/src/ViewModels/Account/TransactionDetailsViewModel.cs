@@ -153,7 +153,7 @@ namespace Ralmevik.Core.ViewModels.Account
                 items.Add(new RoundedTextHeaderCellViewModel(Strings.PaymentMethod));
 
                 // Rewards-code payments are left out of the list. If every instrument is a rewards
-                // code, no payment cell exists and the Last call below throws.
+                // code, no payment cell exists and no cell is given a rounded bottom.
                 foreach (var orderPaymentInstrument in _order.PaymentInstruments)
                 {
                     if (orderPaymentInstrument.PaymentMethodId != PaymentMethodIdEnum.Zero)
@@ -162,7 +162,7 @@ namespace Ralmevik.Core.ViewModels.Account
                     }
                 }
 
-                items.OfType<OrderConfirmationPaymentDetailCellViewModel>().Last().SetHasRoundBottom();
+                items.OfType<OrderConfirmationPaymentDetailCellViewModel>().LastOrDefault()?.SetHasRoundBottom();
 
                 #endregion Payment
 

@@ -132,10 +132,12 @@ namespace Ralmevik.Core.ViewModels
             catch (RequestTimeoutException timeoutException)
             {
                 Logger.ErrorFormat(timeoutException, "{0}: Tiemout while requesting", memberName);
+                await HandleApiError(timeoutException);
             }
             catch (FlurlHttpException ex)
             {
                 Logger.Error("Flurl", ex);    
+                await HandleApiError(ex);
             }
             catch (SALException apiException)
             {

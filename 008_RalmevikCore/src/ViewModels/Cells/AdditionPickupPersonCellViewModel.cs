@@ -41,10 +41,8 @@ namespace Ralmevik.Core.ViewModels.Cells
                                 // Task, and awaiting it throws a NullReferenceException.
                                 await _additionalpickupCallback?.Invoke(this);
 
-                                // The backing field is set directly, so the form's visibility
-                                // binding is not notified. Only the button visibility setter
-                                // raises a change.
-                                _additionalPickUpFormVisibility = false;
+                                // Both visibility setters raise a change.
+                                AdditionalPickUpFormVisibility = false;
 
                                 AdditionalPickUpButtonVisibility = !_additionalPickUpFormVisibility;
                             }
@@ -59,13 +57,12 @@ namespace Ralmevik.Core.ViewModels.Cells
                             return;
                         }
 
-                        // The first tap switches from the button to the form. The backing field is
-                        // changed first so the setter below sees a different value and raises a
-                        // change.
-                        _additionalPickUpButtonVisibility = false;
-                        _additionalPickUpFormVisibility = true;
+                        // The first tap switches from the button to the form. The setters change
+                        // both values and raise a change.
+                        AdditionalPickUpButtonVisibility = false;
+                        AdditionalPickUpFormVisibility = true;
 
-                        AdditionalPickUpButtonVisibility = !_additionalPickUpButtonVisibility;
+                        AdditionalPickUpButtonVisibility = !_additionalPickUpFormVisibility;
                         AdditionalPickUpFormVisibility = _additionalPickUpFormVisibility;
                     });
                 }

@@ -67,7 +67,11 @@ namespace Ralmevik.Core.ViewModels.Cells
         public bool CanShowProductDetail
         {
             get => _canShowProductDetail;
-            set => SetProperty(ref _canShowProductDetail, value);
+            set
+            {
+                if (SetProperty(ref _canShowProductDetail, value))
+                    _viewProductDetail?.RaiseCanExecuteChanged();
+            }
         }
 
         /// <summary>

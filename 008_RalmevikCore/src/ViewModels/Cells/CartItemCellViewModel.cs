@@ -46,8 +46,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             ProductItem = item;
             Product = product;
-            // Only null falls back to the item's Id; the default empty string is kept as it is.
-            ProductItemId = productItemId ?? ProductItem.Id;
+            // A null or empty id falls back to the item's Id.
+            ProductItemId = string.IsNullOrEmpty(productItemId) ? ProductItem.Id : productItemId;
             ImageUrl = product?.CoverImageUrl;
             Name = product?.Name;
             ABHDetails = item.GetABHDescription();

@@ -162,8 +162,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
 
         /// <summary>
-        /// A null regex with no validator still builds the regex validator. Its rule then calls
-        /// Matches(null) on the value.
+        /// A null regex with no validator leaves the cell without a regex validator, so only the
+        /// external check, if any, applies.
         /// </summary>
         public EntryCellViewModel(string title, string value, string errorMessage, bool isRequired = false, string regex = null,
             AbstractValidator<EntryCellViewModel> validator = null)
@@ -173,7 +173,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             // messages, so it does not need the validator.
             Value = value;
             _errorMessageText = errorMessage;
-            _validator = validator ?? new EntryCellViewModelValidator(regex);
+            _validator = validator ?? (regex == null ? null : new EntryCellViewModelValidator(regex));
         }
 
         /// <summary>

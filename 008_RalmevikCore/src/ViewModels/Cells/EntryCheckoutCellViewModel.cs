@@ -152,7 +152,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
 
         /// <summary>
-        /// The regex and validator parameters are accepted but not used; no validator is assigned.
+        /// The validator is used when given; otherwise the regex, if given, builds one.
         /// </summary>
         public EntryCheckoutCellViewModel(string title, string value, string errorMessage, bool isRequired=false, string regex = null,
             AbstractValidator<EntryCheckoutCellViewModel> validator = null,int margin=16)
@@ -161,6 +161,8 @@ namespace Ralmevik.Core.ViewModels.Cells
             Value = value;
             if(isRequired) Title= title + "*"; else Title = title;
             IsRequiredField = isRequired;
+            _validator = validator ?? (regex == null ? null : new EntryCellViewModelValidator(regex == Regex.Email
+                ? "[a-zA-Z0-9!#$%&’*+=?^`\\{\\|}~._%+-]+@[a-zA-Z0-9.-]+\\.[a-zA-Z]{2,64}" : regex));
             _errorMessageText = errorMessage;
             TextChanged();
             OnReceivedFocus = new MvxCommand(() =>
@@ -261,17 +263,17 @@ namespace Ralmevik.Core.ViewModels.Cells
         {
             public NumberGreaterThanZeroValidator()
             {
-                // Convert.ToInt32 throws on digits beyond the int range, e.g. "3000000000".
+                // Digits beyond the int range, e.g. "3000000000", fail the rule.
                 RuleFor(x => x._value).Must(x => !string.IsNullOrEmpty(x)
                                            && x.RemoveSpecialCharactersForNumberText() != ""
-                                           && Convert.ToInt32(x.RemoveSpecialCharactersForNumberText()) > 0);
+                                           && int.TryParse(x.RemoveSpecialCharactersForNumberText(), out var n) && n > 0);
             }
 
             public NumberGreaterThanZeroValidator(Func<IRuleBuilder<EntryCheckoutCellViewModel, string>, IRuleBuilder<EntryCheckoutCellViewModel, string>> options)
             {
                 options(RuleFor(x => x._value).Must(x => !string.IsNullOrEmpty(x)
                                            && x.RemoveSpecialCharactersForNumberText() != ""
-                                           && Convert.ToInt32(x.RemoveSpecialCharactersForNumberText()) > 0));
+                                           && int.TryParse(x.RemoveSpecialCharactersForNumberText(), out var n) && n > 0));
             }
         }
 

@@ -28,9 +28,9 @@ namespace Ralmevik.Core.ViewModels.Cells
             var resultList = new List<(string, string)>();
             foreach (var item in tempList)
             {
-                // Only the text before the first ':' and the piece after it are kept. "Monday:
-                // 8:00-5:00" yields "8". An entry with no ':' throws.
-                var resultItem = item.Split(':').Select(i => i.Trim()).ToList();
+                // The text before the first ':' is the day and everything after it is the time.
+                // "Monday: 8:00-5:00" yields "8:00-5:00". An entry with no ':' throws.
+                var resultItem = item.Split(new[] { ':' }, 2).Select(i => i.Trim()).ToList();
                 resultList.Add((resultItem[0], resultItem[1]));
             }
 

@@ -203,7 +203,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             }
 
             this.IsProgressView1Visible = true;
-            var dateString1 = WaterTestUtil.AppendWaterTestResultDateSuffix("");
+            var dateString1 = WaterTestUtil.AppendWaterTestResultDateSuffix(testDate?.Count > 0 ? testDate[0].ToString("dd-MM-yyyy") : "");
 
             this.DateLabel1 = dateString1;
 

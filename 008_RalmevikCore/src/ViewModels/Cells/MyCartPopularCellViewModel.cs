@@ -4,7 +4,7 @@ using MvvmCross.Commands;
 namespace Ralmevik.Core.ViewModels.Cells;
 
 /// <summary>
-/// Cell for one suggested product. Its properties are write-only and each raises a change
+/// Cell for one suggested product. Setting each of its properties raises a change
 /// notification for the bound view.
 /// </summary>
 public class MyCartPopularCellViewModel : BaseCellViewModel

@@ -1,7 +1,7 @@
 namespace Ralmevik.Core.ViewModels.Cells;
 
 /// <summary>
-/// Holds the title and subtitle of help cells. Both are set-only and raise change notifications.
+/// Holds the title and subtitle of help cells. Both raise change notifications when set.
 /// </summary>
 public class NeedHelpBaseCellViewModel : BaseCellViewModel
 {

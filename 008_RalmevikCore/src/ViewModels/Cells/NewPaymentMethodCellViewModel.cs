@@ -180,9 +180,8 @@ public partial class NewPaymentMethodCellViewModel : BaseCellViewModel
             {
                 if (cards.primary == false)
                 {
-                    // Needs a primary card whenever a non-primary one exists, otherwise reading
-                    // masterCard.Id throws.
-                    exsitingCardDetails.MasterInstrumentId = masterCard.Id;
+                    // Without a primary card the master instrument Id stays null.
+                    exsitingCardDetails.MasterInstrumentId = masterCard?.Id;
 
                     exsitingCardDetails.PaymentInstrumentList.Add(new PaymentCardModel()
                     {

@@ -136,7 +136,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         /// <summary>
         /// bullets needs at least three entries or indexing throws; exactly four shows bullet four;
-        /// five or more is read as six.
+        /// five shows bullet five; six or more shows bullet six.
         /// </summary>
         public OnboardingHomeCellViewModel(string topImage, string topText, List<OnboardingBullet> bullets, string topBoldText = null)
         {
@@ -174,9 +174,12 @@ namespace Ralmevik.Core.ViewModels.Cells
                 ShowBulletFive = true;
                 FifthBullet = bullets[4].Image;
                 FifthBulletText = bullets[4].Text;
-                ShowBulletSix = true;
-                SixthBullet = bullets[5].Image;
-                SixthBulletText = bullets[5].Text;
+                ShowBulletSix = bullets.Count >= 6;
+                if (bullets.Count >= 6)
+                {
+                    SixthBullet = bullets[5].Image;
+                    SixthBulletText = bullets[5].Text;
+                }
             }
         }
     }

@@ -125,6 +125,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         private Task GetDirectionsAsync()
         {
             // Reads coordinates from the store captured at construction.
+            if (_store == null)
+                return Task.CompletedTask;
             return _platformService.NavigateToLocationAsync(_store.Latitude, _store.Longitude, Strings.Vellatra);
         }
 

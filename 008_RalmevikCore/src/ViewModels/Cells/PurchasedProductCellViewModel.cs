@@ -107,15 +107,14 @@ namespace Ralmevik.Core.ViewModels.Cells
             // Price is formatted with default ToString, not a fixed two-decimal format like the
             // search cell.
             ProductPrice = $"${product.Price}";
-            // First() throws if ImageGroups or Images is present but empty; only a null collection
-            // yields a null image.
-            ProductImage = product.ImageGroups?.First().Images?.First().Link;
+            // A null or empty ImageGroups or Images collection yields a null image.
+            ProductImage = product.ImageGroups?.FirstOrDefault()?.Images?.FirstOrDefault()?.Link;
             // With no second product the second slot is hidden; its price text then reads "$"
             // alone.
             HideSecondProduct = _secondProduct == null;
             SecondProductName = _secondProduct?.Name;
             SecondProductPrice = $"${_secondProduct?.Price}";
-            SecondProductImage = _secondProduct?.ImageGroups?.First().Images?.First().Link;
+            SecondProductImage = _secondProduct?.ImageGroups?.FirstOrDefault()?.Images?.FirstOrDefault()?.Link;
         }
 
         private Task AddToCartButtonClicked()

@@ -205,7 +205,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             // The message box is shown only for enabled custom reminders. RaisePropertyChanged
             // applies the same rule when Enabled changes.
             IsCustomMessageVisible = ReminderType == ReminderType.Custom && Enabled;
-            if (IsCustomMessageVisible && !string.IsNullOrWhiteSpace(reminder.Body))
+            if (ReminderType == ReminderType.Custom && !string.IsNullOrWhiteSpace(reminder.Body))
             {
                 CustomText = reminder.Body;
             }

@@ -50,8 +50,8 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         protected Task DoSelectItemAsync(BaseCellViewModel item)
         {
-            // Picking the method already held at construction does nothing; the stored choice is
-            // never updated here, so later taps compare against that first method.
+            // Picking the method that is currently selected does nothing; the stored choice is
+            // updated on each new selection, so later taps compare against the latest method.
             if (item is ShippingMethodCellViewModel method && _selectedMethod.Id != method.ShippingMethod.Id)
             {
                 // All rows are cleared before checking one, so at most one radio shows as checked.
@@ -61,6 +61,7 @@ namespace Ralmevik.Core.ViewModels.Cells
                 }
 
                 method.SetSelected(true);
+                _selectedMethod = method.ShippingMethod;
                 _selectShippingMethod?.Invoke(method.ShippingMethod);
             }
             

@@ -77,12 +77,11 @@ public class SubscriptionUpcomingOrderDetailCellViewModel : BaseCellViewModel
         _sorSubscriptionOrder = sorSubscriptionOrder;
         _skipCallback = skipCallback;
         _products = new List<Product>();
-        // Only the first product of the order is used for matching, and an order with no products
-        // makes sorProduct null and throws on the next line.
-        var sorProduct = sorSubscriptionOrder.SorProducts.FirstOrDefault();
+        // Products matching any product of the order are collected.
+        var sorProducts = sorSubscriptionOrder.SorProducts;
         foreach (var p in products)
         {
-            if (sorProduct.PackID.Equals(p.PackID))
+            if (sorProducts.Any(sorProduct => sorProduct.PackID.Equals(p.PackID)))
                 _products.Add(p);
         }
 

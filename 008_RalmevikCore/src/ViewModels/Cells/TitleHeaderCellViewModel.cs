@@ -50,8 +50,9 @@ public class TitleHeaderCellViewModel : TextHeaderCellViewModel
     public MvxAsyncCommand OnClickedCommand => _onClickedCommand ??= new MvxAsyncCommand(async () =>
         {
             // onClicked is set only through the private OnClicked setter, and nothing shown
-            // assigns it, so running the command with it still null throws.
-            await onClicked();
+            // assigns it, so running the command with it still null does nothing.
+            if (onClicked != null)
+                await onClicked();
     });
     
     private Func<Task> OnClicked

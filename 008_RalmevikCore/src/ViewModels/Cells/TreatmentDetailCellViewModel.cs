@@ -142,9 +142,8 @@ namespace Ralmevik.Core.ViewModels.Cells
             {
                 IsProductVisible = true;
 
-                // The null-conditionals cover missing lists only. First() still throws if a list
-                // is present but empty.
-                ProductImageUrl = product.ImageGroups?.First().Images?.First().Link;
+                // The null-conditionals cover missing or empty lists, leaving the URL null.
+                ProductImageUrl = product.ImageGroups?.FirstOrDefault()?.Images?.FirstOrDefault()?.Link;
                 ProductName = product.Name;
                 // A zero or negative price leaves the text null instead of showing "$0.00".
                 if (product.Price > 0)

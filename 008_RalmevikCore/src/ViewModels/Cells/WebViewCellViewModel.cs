@@ -48,7 +48,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
 
         /// <summary>
-        /// This overload stores the category callback but never assigns HtmlString to
+        /// This overload stores the category callback and assigns HtmlString to
         /// ProductDescription.
         /// </summary>
         public WebViewCellViewModel(IMvxNavigationService navigationService, IAggregatedServices aggregatedServices, string HtmlString, Func<Category, Task> onContentAssertSelected)
@@ -57,6 +57,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             _navigationService = navigationService;
             _aggregatedServices = aggregatedServices;
             _extractedParameters = new Dictionary<string, string>();
+            ProductDescription = HtmlString;
         }
     }
 }

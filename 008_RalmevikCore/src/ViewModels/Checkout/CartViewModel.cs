@@ -478,9 +478,12 @@ namespace Ralmevik.Core.ViewModels.Checkout
             }
 
             // The lookup runs once and is cached in the checkout state. If the fetch fails the
-            // value stays null, and .Value below throws.
+            // value stays null, and checkout stops here.
             if (_checkoutState.State.UserHasAddresses == null)
                 await GetFromApi(async () => _checkoutState.State.UserHasAddresses = await this.CustomerHasStoredAddressesAsync());
+
+            if (_checkoutState.State.UserHasAddresses == null)
+                return;
 
             if (_checkoutState.State.UserHasAddresses.Value)
             {

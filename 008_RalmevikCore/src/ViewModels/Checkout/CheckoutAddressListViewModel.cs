@@ -155,14 +155,14 @@ namespace Ralmevik.Core.ViewModels.Checkout
         /// <summary>
         /// The edit screen is opened without PreviousCheckoutStep, so a signed-in save there
         /// updates the basket and moves on by itself. The returned address is then applied again
-        /// here, and a second time when it is marked preferred.
+        /// here.
         /// </summary>
         public override async Task EditAddressAsync(CustomerAddress customerAddress)
         {
             var parameter = new CheckoutAddressParameter { CheckoutStep = _checkoutStep, CustomerAddress = customerAddress };
             var address = await NavigationService.Navigate<CheckoutAddOrEditAddressViewModel, CheckoutAddressParameter, CustomerAddress>(parameter);
 
-            if (address != null)
+            if (address != null && !address.Preferred)
             {
                 await Navigate(address, address.Preferred);
             }

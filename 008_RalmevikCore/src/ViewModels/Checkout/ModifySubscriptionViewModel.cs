@@ -74,7 +74,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
                 BottomMargin = topMargin,
                 HorizontalPadding = 0,
                 
-                Days= parameter.Item1?.SubscriptionDeliverySchedule != null && parameter.Item1.SubscriptionDeliverySchedule.IsFirstDelivery
+                Days= parameter.Item1?.SubscriptionDeliverySchedule == null || parameter.Item1.SubscriptionDeliverySchedule.IsFirstDelivery
                 ? parameter.Item1?.SubscriptionDeliverySchedule != null
                 ? System.Convert.ToInt32(Math.Abs((parameter.Item1.SubscriptionDeliverySchedule.DeliveryStartDate - parameter.Item1.SubscriptionDeliverySchedule.CurrentDate).TotalDays)) :
                  System.Convert.ToInt32(Math.Abs((DateTime.Now - DateTime.Now.AddDays(topMargin)).TotalDays))

@@ -339,16 +339,16 @@ namespace Ralmevik.Core.ViewModels.Checkout
                                 ?.Card;
 
                             // If the details of a card can't be read, that card is removed and the
-                            // list is left unbuilt. ListItems keeps its previous contents until
-                            // the next refresh.
+                            // view is rebuilt from the updated basket.
                             if (giftCard == null)
                             {
-                                await BasketService
+                                _checkoutState.State.Basket = await BasketService
                                     .RemovePaymentMethodAsync(_checkoutState.State.Basket.BasketId, giftCardItem.PaymentInstrumentId);
 
                                 await UserDialogs.AlertAsync(new AlertConfig()
                                     .SetTitle(Strings.Oops_Client)
                                     .SetMessage(Strings.Something_Went_Wrong));
+                                await RefreshViewAsync();
                                 return;
                             }
 
@@ -451,7 +451,10 @@ namespace Ralmevik.Core.ViewModels.Checkout
 
                             // A null result may also mean a default shipping method was just
                             // applied and a nested refresh has started.
+                            var basketBeforeShippingCell = _checkoutState.State.Basket;
                             var shippingCell = await GetShippingMethodsCellAsync();
+                            if (!ReferenceEquals(basketBeforeShippingCell, _checkoutState.State.Basket))
+                                return;
                             if (shippingCell != null)
                             {
                                 shippingCell.SetHasRoundBottom();
@@ -546,8 +549,8 @@ namespace Ralmevik.Core.ViewModels.Checkout
                     if (giftCard != null)
                     {
                         // On an increase, a card can add at most its unheld balance. On a
-                        // decrease, the whole remaining delta is available to each card.
-                        var availableAmount = recalculateModel.DecreaseHold ? recalculateModel.DeltaAmount : giftCard.Balance - card.Amount;
+                        // decrease, a card can give up at most its current hold.
+                        var availableAmount = recalculateModel.DecreaseHold ? card.Amount : giftCard.Balance - card.Amount;
                         // Example: a $15 delta to add, with a card whose balance is $40 and hold
                         // is $30, adds $10 and leaves $5 for the next card.
                         var changeAmount = availableAmount < recalculateModel.DeltaAmount ? availableAmount : recalculateModel.DeltaAmount;
@@ -983,7 +986,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             {
                 // FirstOrDefault yields null when an invalid basket has no flash messages.
                 var flash = _checkoutState.State.Basket.Flash.FirstOrDefault();
-                await UserDialogs.AlertAsync(flash.Message, Strings.Oops_Server);
+                await UserDialogs.AlertAsync(flash?.Message ?? Strings.Something_Went_Wrong, Strings.Oops_Server);
                 return;
             }
 

@@ -52,8 +52,8 @@ namespace Ralmevik.Core.ViewModels.Checkout
         public override void ViewAppearing() 
         {
             base.ViewAppearing();
-            // These commands are created when the view appears, not in Prepare, so until then the
-            // apt cell's TapCommand captured in Prepare is null.
+            // These commands are created when the view appears, not in Prepare, so the apt cell's
+            // TapCommand set in Prepare looks up _aptCommand when tapped.
             _CloseCommand = new MvxAsyncCommand(async () => {
                 await NavigationService.Close(this);         
             });
@@ -92,7 +92,7 @@ namespace Ralmevik.Core.ViewModels.Checkout
             _aptLabelEntry = new TextWithUnderlineCellViewModel
             {
                  LabelText= "Apt #",
-                TapCommand = _aptCommand,
+                TapCommand = new MvxAsyncCommand(() => _aptCommand?.ExecuteAsync() ?? Task.CompletedTask),
                 HorizontalPadding = Margin
                 
             };

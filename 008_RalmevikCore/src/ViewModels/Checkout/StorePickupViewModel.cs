@@ -194,6 +194,10 @@ namespace Ralmevik.Core.ViewModels.Checkout
             // The cached basket is dropped on return from background so that the next load fetches
             // a fresh one from the service.
             _checkoutState.State.Basket = null;
+            await GetFromApi(async () =>
+            {
+                _checkoutState.State.Basket = await BasketService.GetCurrentBasketAsync();
+            });
             await RefreshViewAsync();
         }
 

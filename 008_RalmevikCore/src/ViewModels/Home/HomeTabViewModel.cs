@@ -61,8 +61,9 @@ namespace Ralmevik.Core.ViewModels.Home
 
             // Clearing the banner state on a profile change makes the next load treat the banner
             // as never shown, so it is shown again if the new profile's test is stale.
-            Messenger.SubscribeOnlyOnce<DefaulPoolProfileChangedMessage>(this, (arg) =>
+            Messenger.SubscribeOnlyOnce<DefaulPoolProfileChangedMessage>(this, async (arg) =>
               {
+                  await ToggleWaterTestWarningAsync(false);
                   _warningDisplayed = null;
               });
         }

@@ -76,8 +76,8 @@ namespace Ralmevik.Core.ViewModels
         public override async Task OnApplicationForegrounded()
         {
             await base.OnApplicationForegrounded();
-            // Coming back from background runs the launch flow again, even after the first launch
-            // has finished.
+            // Coming back from background completes the launch flow only if it has not already
+            // been completed.
             await CompleteLaunchAsync();
         }
 
@@ -88,6 +88,10 @@ namespace Ralmevik.Core.ViewModels
             while (!AnimationSource.Task.IsCompleted)
             {
                 await Task.Delay(100);
+            }
+            if (_initialized)
+            {
+                return;
             }
             _initialized = true;
         

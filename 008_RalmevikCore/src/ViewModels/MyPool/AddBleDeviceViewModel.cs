@@ -301,14 +301,17 @@ namespace Ralmevik.Core.ViewModels.MyPool
         }
 
         /// <summary>
-        /// Each call appends two more sections, so calling it again without clearing ViewModels
-        /// adds duplicates.
+        /// Each call rebuilds the two sections, replacing any previously built ones.
         /// </summary>
         private void InitView()
         {
             if (ViewModels == null)
             {
                 ViewModels = new List<List<BaseCellViewModel>>();
+            }
+            else
+            {
+                ViewModels.Clear();
             }
 
             var cells = new List<BaseCellViewModel>();

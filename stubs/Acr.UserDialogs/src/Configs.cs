@@ -109,6 +109,8 @@ namespace Acr.UserDialogs
         public MaskType? MaskType { get; set; }
 
         public Action OnCancel { get; set; }
+
+        public bool IsDeterministic { get; set; }
     }
 
     public class PromptResult
@@ -141,5 +143,6 @@ namespace Acr.UserDialogs
     /// <summary>A progress dialog shown until disposed or cancelled.</summary>
     public interface IProgressDialog : IDisposable
     {
+        int PercentComplete { get; set; }
     }
 }

@@ -264,6 +264,8 @@ namespace Acr.UserDialogs
                 _close = close;
             }
 
+            public int PercentComplete { get; set; }
+
             public void Dispose() => _close();
         }
     }

@@ -179,6 +179,8 @@ namespace Ralmevik.Tests.Core
 
         private sealed class Closer : IProgressDialog
         {
+            public int PercentComplete { get; set; }
+
             public void Dispose() { }
         }
     }

@@ -36,6 +36,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 
 		private double ThresholdTime;
 		private double _calibrationProgress;
+		private IProgressDialog _progressDialog;
 		public double CalibrationProgress
 		{
 			get => _calibrationProgress;
@@ -102,6 +103,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 			// Calibration is cancelled whenever the view is destroyed, including when the view is
 			// not finishing.
 			_accuBlueService.CancelCalibration();
+			DismissProgress();
 
 			if (viewFinishing)
 			{
@@ -123,6 +125,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 						if (_accuBlueService.IsCalibrationRequired() == false)
 						{
 							_accuBlueService.CancelCalibration();
+							DismissProgress();
 							UserDialogs.Instance.HideLoading();
 							this.Close();
 						}
@@ -134,6 +137,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 						// progress.
 						Preferences.Set(PreferencesKeys.AccuBlueCalibrationActive, false);
 						// Display no dialog as this is instigated by the users
+						DismissProgress();
 						UserDialogs.Instance.HideLoading();
 						this.Close();
 						break;
@@ -148,6 +152,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 						{
 							CancelText = LocalizedTextSource.Instance.GetText(LocalizationKeys.Cancel),
 							MaskType = MaskType.Black,
+							IsDeterministic = true,
 							OnCancel = () =>
 							{
 								this.Close();
@@ -156,12 +161,14 @@ namespace Ralmevik.Core.ViewModels.MyPool
 						};
 						// The progress dialog is shown before the loading mask is hidden, so the
 						// screen stays masked throughout.
-						UserDialogs.Instance.Progress(config);
+						DismissProgress();
+						_progressDialog = UserDialogs.Instance.Progress(config);
 						UserDialogs.Instance.HideLoading();
 						break;
 					}
 				case AccuBlueServiceStatus.TestCompleted:
 					{
+						DismissProgress();
 						UserDialogs.Instance.HideLoading();
 						var calibratedSuccessfully = await UserDialogs.Instance.ConfirmAsync("Calibrated", LocalizedTextSource.Instance.GetText(LocalizationKeys.CalibrationSuccessful), LocalizedTextSource.Instance.GetText(LocalizationKeys.Ok), LocalizedTextSource.Instance.GetText(LocalizationKeys.Cancel));
 						// Only OK leaves the modal flow; Cancel leaves this page open.
@@ -177,6 +184,17 @@ namespace Ralmevik.Core.ViewModels.MyPool
 		public void OnProgressUpdate(double progress)
 		{
 			CalibrationProgress = progress;
+			var dialog = _progressDialog;
+			if (dialog != null)
+			{
+				dialog.PercentComplete = (int)(progress * 100);
+			}
+		}
+
+		private void DismissProgress()
+		{
+			_progressDialog?.Dispose();
+			_progressDialog = null;
 		}
 
 		public void OnTestFailure(AccuBlueError error)
@@ -192,6 +210,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 				case AccuBlueError.TestListError:
 				case AccuBlueError.TestAborted:
 					{
+						DismissProgress();
 						UserDialogs.Instance.Alert(LocalizedTextSource.Instance.GetText(LocalizationKeys.CalibrationFailed), LocalizedTextSource.Instance.GetText(LocalizationKeys.Ok));
 						this.Close();
 						break;
@@ -201,6 +220,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 
 		public void OnCalibrationError(bool isTestNotCompleteException)
 		{
+			DismissProgress();
 			if (isTestNotCompleteException)
 			{
 				UserDialogs.Instance.Alert(LocalizedTextSource.Instance.GetText(LocalizationKeys.CalibrationFailureNotComplete), LocalizedTextSource.Instance.GetText(LocalizationKeys.CalibrationFailed), LocalizedTextSource.Instance.GetText(LocalizationKeys.Ok));

@@ -179,6 +179,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 				}
 				catch (Exception ex)
 				{
+					UserDialogs.Instance.HideLoading();
 					System.Diagnostics.Debug.WriteLine("Error in SaveButtonCommand: " + ex.Message);
 				}
 			});

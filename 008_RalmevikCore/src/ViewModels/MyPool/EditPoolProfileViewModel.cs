@@ -269,7 +269,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
 
             // A new profile is created and an existing one is saved. The choice is made from
             // whether a profile id was passed to Prepare.
-            var isNewProfile = _poolProfileId == null;
+            var isNewProfile = string.IsNullOrEmpty(_poolProfileId);
             var poolProfile = _poolProfile;
             await SavePoolProfileAsync(isNewProfile, poolProfile);
         }
@@ -291,7 +291,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
             // value. This is the reverse of the lookup used when the list is built.
             poolProfile.Designation = poolSetting.Key;
             poolProfile.PoolName = _poolNameEntry.Value;
-            poolProfile.SizeInGallons = int.Parse(_poolVolumeEntryCell.Value);
+            poolProfile.SizeInGallons = (int)Math.Floor(double.Parse(_poolVolumeEntryCell.Value));
             // Matching by exact BrandName assumes names are unique within each list. An optional
             // dropdown left empty matches nothing and saves a null id.
             poolProfile.Liner = _poolSurfaces.Find(o => o.BrandName == _surfaceDropDown.Value)?.BrandId;
@@ -307,7 +307,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
             poolProfile.CleanerBrand = _dropDownOptions.CleanerBrands.Find(o => o.BrandName == _cleanerDropDown.Value)?.BrandId;
 
             poolProfile.PoolType = _poolTypeCell.SelectedType;
-            poolProfile.SizeInGallons = int.Parse(_poolVolumeEntryCell.Value);
+            poolProfile.SizeInGallons = (int)Math.Floor(double.Parse(_poolVolumeEntryCell.Value));
         }
 
         protected virtual Task SavePoolProfileAsync(bool isNewProfile, PoolProfile poolProfile)

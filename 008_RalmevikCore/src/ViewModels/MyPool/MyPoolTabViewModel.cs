@@ -214,7 +214,7 @@ namespace Ralmevik.Core.ViewModels.MyPool
             }
 
             // Picking the pool that is already current does nothing and makes no server call.
-            if (actionSheetResult.Equals(_poolProfile.PoolName))
+            if (actionSheetResult.Equals(_poolProfile?.PoolName))
             {
                 return;
             }

@@ -49,6 +49,7 @@ namespace Ralmevik.Core.ViewModels.Rewards
         /// </summary>
         public async Task RefreshViewAsync()
         {
+            _dataCache.Items.Clear();
             var items = new PaginatedObservableCollection<T>(this, 10, 1);
             await items.LoadMoreAsync();
 
@@ -67,8 +68,7 @@ namespace Ralmevik.Core.ViewModels.Rewards
         protected Task NavigateToBarcodeDetailAsync(T item)
         {
             TrackEvent("Click", ClickEventName);
-            // This relies on items being appended in order. A reload that appends the same pages
-            // again leaves duplicates, and IndexOf returns the first match.
+            // This relies on items being appended in order; IndexOf returns the first match.
             var indx = _dataCache.Items.IndexOf(item);
             return NavigationService.Navigate<BarcodeDetailParameter>(typeof(BarcodeDetailViewModel), GetNavigationParameter(indx, _dataCache));
         }

@@ -379,6 +379,7 @@ namespace Ralmevik.Core.ViewModels.Shop
         {
             AddToCartText = text;
             AddToCartEnabled = enabled;
+            _addToCartCommand?.RaiseCanExecuteChanged();
         }
 
         private async Task OnVariantSelected(VariationOptionCellViewModel option)

@@ -264,7 +264,8 @@ namespace Ralmevik.Core.ViewModels.Shop
             }
             // Disposing the subscription also disables further searches through the Create
             // teardown above.
-            _textChangedSubscription?.Dispose();
+            if (viewFinishing)
+                _textChangedSubscription?.Dispose();
             base.ViewDestroy(viewFinishing);
         }
     }

@@ -247,10 +247,15 @@ namespace Ralmevik.Core.ViewModels.Shop
         }
 
         /// <summary>
-        /// Reads the current result, so it relies on at least one page having loaded.
+        /// Reads the current result, so it does nothing until at least one page has loaded.
         /// </summary>
         private async Task OnFilterPressed()
         {
+            if (_currentSearchResult == null)
+            {
+                return;
+            }
+
             var parameter = new FilterParameter
             {
                 Refinements = _currentSearchResult.Refinements,

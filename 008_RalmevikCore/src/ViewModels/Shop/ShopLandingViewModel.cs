@@ -23,10 +23,9 @@ namespace Ralmevik.Core.ViewModels.Shop
     {
         readonly IAggregatedServices _aggregatedServices;
         /// <summary>
-        /// Static, so the last deep link passed to Prepare is shared by every instance and still
-        /// read by ViewAppeared after a later navigation.
+        /// The deep link passed to Prepare for this instance, read by ViewAppeared.
         /// </summary>
-        private static ShopDeepLinkParameter _deepLink;
+        private ShopDeepLinkParameter _deepLink;
         /// <summary>
         /// Set by ViewDisappeared; ViewAppearing only refreshes the store and order statuses when
         /// the page comes back after being hidden, not on first show.

@@ -102,7 +102,7 @@ namespace Ralmevik.Core.ViewModels.Shop
                 case SearchSuggestionEnum.Brand:
                     return OnBrandSuggestionSelected(_deepLink.DeepLinkSearchQuery);
                 case SearchSuggestionEnum.Text:
-                // Text deep links are ignored here; only category and brand links navigate.
+                    return OnTextSuggestionSelected(_deepLink.DeepLinkSearchQuery);
                 default:
                     return Task.CompletedTask;
             }

@@ -29,7 +29,7 @@ namespace Ralmevik.Core.ViewModels.Shop
             {
                 HideSoftKeys();
                 // Disabled for the whole request so repeated taps cannot start parallel logins. It
-                // is turned back on only after a failed login or an API error. After a successful
+                // is turned back on only after a failed login or an error. After a successful
                 // login the screen is left, so it stays off.
                 IsLoginButtonEnabled = false;
 
@@ -87,11 +87,16 @@ namespace Ralmevik.Core.ViewModels.Shop
                        : $"{ex.ExceptionMessage} { RequestMessages.ContactUs }";
                     IsLoginButtonEnabled = true;
                 }
+                catch (Exception)
+                {
+                    ErrorMessage = RequestMessages.ErrorResponse;
+                    IsLoginButtonEnabled = true;
+                }
                 finally
                 {
                     // Runs on success and on every failure, so the loading overlay is always
-                    // dismissed. Exceptions other than APIErrorException still pass out of this
-                    // method after it runs.
+                    // dismissed. Exceptions of any kind are handled by the catch blocks above
+                    // before it runs.
                     UserDialogs.Instance.HideLoading();
                 }
 

@@ -80,7 +80,7 @@ namespace Ralmevik.Core.ViewModels.StoreLocator
                     var storeAvailability = storeItem.Availability;
                     // A store stays when it can hand the item over today, or when the item's Ats
                     // is not zero at all.
-                    if ((storeAvailability?.CanPickupToday() ?? false) || _parameter.Item.Inventory.Ats != 0)
+                    if ((storeAvailability?.CanPickupToday() ?? false) || _parameter.Item.Inventory?.Ats != 0)
                     {
                         availableStores.Add(storeItem);
                     }
@@ -89,6 +89,7 @@ namespace Ralmevik.Core.ViewModels.StoreLocator
 
             // Total and Count are reset to the filtered list so paging and headers match what is
             // shown, not what the server returned.
+            result = result ?? new StoreResult();
             result.Data = availableStores;
             result.Total = result.Data.Count;
             result.Count = result.Total;

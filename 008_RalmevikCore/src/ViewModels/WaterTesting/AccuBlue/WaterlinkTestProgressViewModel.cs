@@ -100,7 +100,10 @@ namespace Ralmevik.Core.ViewModels.WaterTesting.AccuBlue
             // Each appearance starts a fresh test state, so readings from an earlier test are
             // never carried over.
             _waterTestState.State = new WaterTestState();
-            _waterTestState.State.PoolProfile = await HomeService.GetDefaultPoolProfileAsync();
+            await GetFromApi(async () =>
+            {
+                _waterTestState.State.PoolProfile = await HomeService.GetDefaultPoolProfileAsync();
+            });
             // Any leftover queued result means a stale session, and the service is purged. Only
             // one result is dequeued.
             if (AccuBlueService.UnprocessedResults.TryDequeue(out var _))

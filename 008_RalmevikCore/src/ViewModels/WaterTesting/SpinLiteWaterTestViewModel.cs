@@ -129,7 +129,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
 
         public override void ViewDisappearing()
         {
-            base.ViewDisappeared();
+            base.ViewDisappearing();
             Logger.Debug(GetType().Name, "Unregistering handlers");
             AccuBlueService.UnregisterHandler(this);
         }

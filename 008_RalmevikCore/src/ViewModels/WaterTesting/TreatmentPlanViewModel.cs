@@ -350,9 +350,8 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
 
         Task DoViewPdf()
         {
-            // The PDF needs both a pool id and a plan passed in the parameter, so outside the test
-            // flow this does nothing.
-            if (_currentPool == null || _parameter?.TreatmentPlan == null)
+            // The PDF needs both a pool id and a loaded plan, so without either this does nothing.
+            if (_currentPool == null || _treatmentPlan == null)
             {
                 return Task.CompletedTask;
             }
@@ -360,7 +359,7 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
             TrackEvent("Click", AnalyticsHelper.DownloadTpPdf);
             async Task Work()
             {
-                var pdf = await WaterTestService.GetTreatmentPlanPdfAsync(_currentPool.Id, _parameter.TreatmentPlan.ResultsId);
+                var pdf = await WaterTestService.GetTreatmentPlanPdfAsync(_currentPool.Id, _treatmentPlan.ResultsId);
 
                 await PlatformService.OpenFileInBrowserAsync(pdf);
             }

@@ -198,9 +198,9 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
                     if (_profiles?.Any() == true)
                     {
                         // The default profile is used as the starting selection. If it is null,
-                        // the dropdown falls back to the first listed name, but the state's
-                        // PoolProfile stays null until the user changes the selection.
-                        state.PoolProfile = await HomeService.GetDefaultPoolProfileAsync();
+                        // the dropdown and the state's PoolProfile fall back to the first listed profile.
+                        state.PoolProfile = await HomeService.GetDefaultPoolProfileAsync()
+                            ?? await PoolProfileService.GetPoolProfileAsync(_profiles.First().Id);
                         _poolProfileDropDown = DropDownCellViewModel.RequiredDropdown(Strings.Pool, _profiles.Select(x => x.PoolName), state?.PoolProfile?.PoolName ?? _profiles?.FirstOrDefault()?.PoolName ?? string.Empty);
                         // A new subscription is made on every appearance, and only the last one is
                         // kept in this field for disposal.

@@ -77,11 +77,12 @@ namespace Ralmevik.Droid.Base
 
             var set = this.CreateBindingSet<BaseFragment, BaseViewModel>();
 
-            // This direct cast expects the host activity to be a BaseMvxActivity.
-            set.Bind(((BaseMvxActivity)Activity).ProgressDialog)
-               .For(p => p.Visible)
-               .To(vm => vm.IsBusy)
-               .Apply();
+            // The busy indicator is bound only when the host activity is a BaseMvxActivity.
+            if (MvxActivity != null)
+                set.Bind(MvxActivity.ProgressDialog)
+                   .For(p => p.Visible)
+                   .To(vm => vm.IsBusy)
+                   .Apply();
 
             set.Bind(this)
                .For(p => p.Title)

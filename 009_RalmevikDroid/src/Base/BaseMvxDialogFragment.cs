@@ -37,6 +37,8 @@ namespace Ralmevik.Droid.Base
         {
             // The window is styled only after the base dialog has been created.
             var dialog = base.OnCreateDialog(savedInstanceState);
+            Cancelable = IsCancelable;
+            dialog.SetCanceledOnTouchOutside(IsCanceledOnTouchOutside);
             dialog.Window.SetBackgroundDrawableResource(2131231127);
             dialog.Window.Attributes.WindowAnimations = 2131886283;
             return dialog;

@@ -14,9 +14,11 @@ namespace Ralmevik.Droid.Bindings
     /// </summary>
     public class IconViewWaterTestBinding : MvxAndroidTargetBinding<View, WaterTestValueModel>
     {
+        private readonly Drawable _defaultBackground;
+
         public IconViewWaterTestBinding(View target) : base(target)
         {
-
+            _defaultBackground = target.Background;
         }
 
         public static new void Register(IMvxTargetBindingFactoryRegistry registry)
@@ -37,11 +39,13 @@ namespace Ralmevik.Droid.Bindings
                 // give a circle.
                 shape.SetCornerRadius(target.LayoutParameters.Width / 2);
                 target.Background = shape;
+                target.Rotation = 0f;
             }
             else
             {
-                // The rotation is never undone. A view that is reused for a home test keeps it.
+                // A view that is reused for a home test has its rotation reset above.
                 target.Rotation = 45f;
+                target.Background = _defaultBackground;
             }
         }
 

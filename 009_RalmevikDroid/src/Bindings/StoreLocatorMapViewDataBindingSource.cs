@@ -73,6 +73,7 @@ namespace Ralmevik.Droid.Bindings
             if (!_userDraggedCamera)
             {
                 var mapViewBuilder = new LatLngBounds.Builder();
+                var hasVisibleStore = false;
 
                 // If the only new item is the user's own store, the code goes to the
                 // location-based framing below instead of centring on that store.
@@ -85,11 +86,14 @@ namespace Ralmevik.Droid.Bindings
                         {
                             var latLng = new LatLng(storeCellViewModel.Latitude, storeCellViewModel.Longitude);
                             mapViewBuilder.Include(latLng);
+                            hasVisibleStore = true;
                         }
                     }
 
                     // Only the centre of the bounds is used; the zoom comes from CalculatedZoom.
-                    // If no visible store was included, Build throws because the bounds are empty.
+                    // If no visible store was included, the camera is not moved.
+                    if (!hasVisibleStore)
+                        return;
                     var cameraPosition = new CameraPosition.Builder()
                         .Target(mapViewBuilder.Build().Center)
                         .Zoom(this.CalculatedZoom)

@@ -79,11 +79,11 @@ namespace Ralmevik.Droid.CustomViews
 
         private void SearchField_TextChanged(object sender, Android.Text.TextChangedEventArgs e)
         {
-            // Clearing the text hides the clear button but returns before updating SearchText, so
-            // it keeps the last non-empty value.
+            // Clearing the text hides the clear button and empties SearchText.
             if (string.IsNullOrEmpty(e.Text.ToString()))
             {
                 _clearButton.Visibility = ViewStates.Gone;
+                SearchText = string.Empty;
                 return;
             }
 

@@ -86,6 +86,7 @@ namespace Ralmevik.Droid.CustomViews
             {
                 // The player is stopped, reset and released before being dropped, so its native
                 // resources are freed.
+                _videoView.Holder.RemoveCallback(this);
                 _player.Stop();
                 _player.Reset();
                 _player.Release();

@@ -1075,6 +1075,7 @@ namespace Android.Views
     public interface ISurfaceHolder : IJavaObject
     {
         void AddCallback(ISurfaceHolderCallback callback);
+        void RemoveCallback(ISurfaceHolderCallback callback);
     }
 
     public interface ISurfaceHolderCallback : IJavaObject

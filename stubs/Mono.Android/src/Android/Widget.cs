@@ -697,6 +697,7 @@ namespace Android.Widget
         sealed class SurfaceHolder : Java.Lang.Object, ISurfaceHolder
         {
             public void AddCallback(ISurfaceHolderCallback callback) { }
+            public void RemoveCallback(ISurfaceHolderCallback callback) { }
         }
     }
 

@@ -41,6 +41,8 @@ namespace Ralmevik.Droid.Presenter
         private MvvmCross.Plugin.Messenger.MvxSubscriptionToken _stateChangeToken;
         private IAppLifecycleObserver _pendingObserver;
         private BaseMvxDialogFragment _currentDialog;
+        private readonly HashSet<MvxFragmentPresentationAttribute> _modalRootAttributes =
+            new HashSet<MvxFragmentPresentationAttribute>();
 
         public TabPresenter(IEnumerable<Assembly> androidViewAssemblies) : base(androidViewAssemblies)
         {
@@ -251,10 +253,14 @@ namespace Ralmevik.Droid.Presenter
                 ft.SetCustomAnimations(Android.Resource.Animation.FadeIn,
                     Android.Resource.Animation.FadeOut,
                     0, 0);
-                // This changes the shared attribute instance, so the flag stays false for later
-                // shows of the same view type.
+                // This changes the shared attribute instance, so the flag is restored on later
+                // shows of the same view type outside an empty modal.
+                if (attribute.AddToBackStack)
+                    _modalRootAttributes.Add(attribute);
                 attribute.AddToBackStack = false;
             }
+            else if (_modalRootAttributes.Remove(attribute))
+                attribute.AddToBackStack = true;
         }
 
         protected async Task<bool> ShowTab(Type view, MvxTabLayoutRootFragmentAttribute attribute,
@@ -302,7 +308,7 @@ namespace Ralmevik.Droid.Presenter
         private Task<bool> HandlePopToViewModelPresentationHint(PopToViewModelPresentationHint arg)
         {
             var viewType = ViewsContainer.GetViewType(arg.ViewModelToPopTo);
-            var fragment = GetFragmentByViewType(viewType);
+            var fragment = base.GetFragmentByViewType(viewType);
             var popped = false;
             if (fragment != null)
             {
@@ -374,7 +380,7 @@ namespace Ralmevik.Droid.Presenter
                 }
                 return Task.FromResult(false);
             }
-            else if (_noConnectionDialog != null && _noConnectionDialog.IsShowing)
+            else if (_noConnectionDialog != null)
             {
                 _noConnectionDialog.Dismiss();
                 _noConnectionDialog.Dispose();

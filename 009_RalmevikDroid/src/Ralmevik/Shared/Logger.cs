@@ -80,7 +80,7 @@ namespace Ralmevik.Shared
 
         public void Error(ExceptionTag tag, Exception e, Dictionary<string, string> data)
         {
-            Log.Error(tag.Humanize(), e?.Message, data?.Humanize());
+            Log.Error(tag.Humanize(), e?.Message + " " + data?.Humanize());
             SendRaygunError(e, new[] {tag.Humanize()}, data);
         }
 

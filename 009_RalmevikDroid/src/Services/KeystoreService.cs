@@ -56,16 +56,21 @@ namespace Ralmevik.Droid.Services
             {
                 // A missing or empty file starts an empty store.
                 _keystoreInstance.Load(null, _password);
+                Commit();
             }
             catch (Java.IO.EOFException)
             {
                 _keystoreInstance.Load(null, _password);
+                Commit();
+            }
+            catch (JavaIOException)
+            {
+                // So does a corrupt or unreadable one, which the empty store replaces on disk.
+                _keystoreInstance.Load(null, _password);
+                Commit();
             }
             finally
             {
-                // This runs even when loading fails, so whatever is in memory is written back to
-                // disk.
-                Commit();
                 _padlock.ExitWriteLock();
             }
         }
@@ -216,27 +221,24 @@ namespace Ralmevik.Droid.Services
         }
 
         /// <summary>
-        /// Async void: callers cannot await the write, and its exceptions do not reach them.
+        /// Writes synchronously while the caller holds the write lock; its exceptions reach the caller.
         /// </summary>
-        private async void Commit()
+        private void Commit()
         {
-            await Task.Run(() =>
+            // The context is held weakly, so if it has been collected the write is skipped.
+            if (!_context.TryGetTarget(out Context context))
             {
-                // The context is held weakly, so if it has been collected the write is skipped.
-                if (!_context.TryGetTarget(out Context context))
-                {
-                    return;
-                }
+                return;
+            }
 
-                lock (_fileLock)
+            lock (_fileLock)
+            {
+                // Save the store to disk
+                using (Stream stream = context.OpenFileOutput(STORE_NAME, FileCreationMode.Private))
                 {
-                    // Save the store to disk
-                    using (Stream stream = context.OpenFileOutput(STORE_NAME, FileCreationMode.Private))
-                    {
-                        _keystoreInstance.Store(stream, _password);
-                    }
+                    _keystoreInstance.Store(stream, _password);
                 }
-            });
+            }
         }
         #endregion
     }

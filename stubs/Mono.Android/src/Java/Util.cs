@@ -129,8 +129,20 @@ namespace Java.Security
             {
                 any = true;
                 var space = line.IndexOf(' ');
-                if (space > 0)
+                try
+                {
+                    if (space <= 0)
+                        throw new FormatException();
                     _entries[Uri.UnescapeDataString(line.Substring(0, space))] = Convert.FromBase64String(line.Substring(space + 1));
+                }
+                catch (FormatException)
+                {
+                    // As a key store does with data of another format: an I/O error, and the
+                    // store stays uninitialised.
+                    _entries.Clear();
+                    _loaded = false;
+                    throw new Java.IO.IOException("Invalid key store format");
+                }
             }
             if (!any)
                 throw new Java.IO.EOFException("empty key store");
@@ -138,6 +150,7 @@ namespace Java.Security
 
         public void Store(Stream stream, char[] password)
         {
+            CheckLoaded();
             using var writer = new StreamWriter(stream, new UTF8Encoding(false), 1024, leaveOpen: true);
             foreach (var entry in _entries)
                 writer.WriteLine(Uri.EscapeDataString(entry.Key) + " " + Convert.ToBase64String(entry.Value));

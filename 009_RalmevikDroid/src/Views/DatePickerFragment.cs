@@ -21,11 +21,26 @@ namespace Ralmevik.Droid.Views
 
         Action<DateTime> _dateSelectedHandler = delegate { };
 
+        public DatePickerFragment()
+        {
+        }
+
         public DatePickerFragment(DateTime maxDate, DateTime minDate, bool hideDays)
         {
             _maxDate = maxDate;
             _minDate = minDate;
             _hideDays = hideDays;
+        }
+
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            // A re-created dialog has no selection handler or bounds, so it is closed.
+            if (savedInstanceState != null)
+            {
+                ShowsDialog = false;
+                DismissAllowingStateLoss();
+            }
         }
 
         public static DatePickerFragment Create(Action<DateTime> onDateSelected, DateTime maxDate, DateTime minDate, DateTime? defaultDate, bool hideDays = false)

@@ -143,7 +143,7 @@ namespace Ralmevik.Droid.Views.StoreLocator
             {
                 GoogleMap = null;
                 var ft = ChildFragmentManager.BeginTransaction();
-                ft.Add(2131296556, _mapFragment.JavaCast<AndroidX.Fragment.App.Fragment>(), "SupportMapFragment");
+                ft.Add(Resource.Id.map_fragment_container, _mapFragment.JavaCast<AndroidX.Fragment.App.Fragment>(), "SupportMapFragment");
                 // Allows the commit even if state was already saved, since this runs from a layout
                 // callback rather than a user action.
                 ft.CommitAllowingStateLoss();

@@ -111,8 +111,11 @@ namespace Ralmevik.Droid.Views
             // All steps use real widths, so they run at draw time, after measuring.
             SetGradient(WaterTestingModel);
             SetIdealRange(WaterTestingModel);
-            // Reads CurrentValue directly, so a null model throws here even though SetIdealRange
-            // allows null.
+            // The remaining steps read the model directly, so they wait until a model is assigned.
+            if (WaterTestingModel == null)
+            {
+                return;
+            }
             PositionMarkerView(WaterTestingModel.CurrentValue);
             SetLabelsAndColors();
             ToggleViewElements(WaterTestingModel);

@@ -32,7 +32,7 @@ namespace Ralmevik.DTO.Enums
         [EnumMember(Value = "PayPal")]
         Paypal,
         [EnumMember(Value = "Affirm")]
-        Affirm = 8,
+        Affirm,
     }
 
 }

@@ -56,5 +56,15 @@ namespace Ralmevik.DTO
 
             return other.StoreLocationId == this.StoreLocationId;
         }
+
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as RalmeViktore);
+        }
+
+        public override int GetHashCode()
+        {
+            return StoreLocationId.GetHashCode();
+        }
     }
 }

@@ -37,5 +37,10 @@ namespace Ralmevik.DTO
 
             return this.RewardsBarcodeNumber == other.RewardsBarcodeNumber;
         }
+
+        public override int GetHashCode()
+        {
+            return this.RewardsBarcodeNumber == null ? 0 : this.RewardsBarcodeNumber.GetHashCode();
+        }
     }
 }

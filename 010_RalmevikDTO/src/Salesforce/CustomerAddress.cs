@@ -25,6 +25,7 @@ namespace Ralmevik.DTO.Salesforce
         /// Private setters keep these dates settable only inside the class, so callers cannot
         /// change them.
         /// </summary>
+        [JsonProperty]
         public DateTime CreationDate { get; private set; }
 
         public string FirstName { get; set; }
@@ -33,6 +34,7 @@ namespace Ralmevik.DTO.Salesforce
 
         public string JobTitle { get; set; }
 
+        [JsonProperty]
         public DateTime LastModified { get; private set; }
 
         public string LastName { get; set; }

@@ -233,23 +233,29 @@ namespace Ralmevik.DTO.Salesforce
         /// renames them. The nested types spell out a bool query whose must clause holds term
         /// queries.
         /// </summary>
+        [JsonProperty]
         public Query query { set; private get; }
+        [JsonProperty]
         public string select { set; private get; }
 
         public class Query
         {
+            [JsonProperty]
             public BoolQuery bool_query { set; private get; }
         }
         public class BoolQuery
         {
+            [JsonProperty]
             public TermQuery[] must { set; private get; }
         }
         public class TermQuery
         {
+            [JsonProperty]
             public TermQueryDetails term_query { set; private get; }
         }
         public class TermQueryDetails
         {
+            [JsonProperty]
             public string[] fields { set; private get; }
             /// <summary>
             /// The attribute keeps the JSON name "operator", a C# keyword, while the property is
@@ -257,6 +263,7 @@ namespace Ralmevik.DTO.Salesforce
             /// </summary>
             [JsonProperty("operator")]
             public string Operator { set; private get; }
+            [JsonProperty]
             public string[] values { set; private get; }
         }
     }

@@ -15,8 +15,7 @@ namespace Ralmevik.SAL.Environments
         /// <value>
         /// The base boomi URL.
         /// </value>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override Uri BaseBoomiUrl => new Uri($"https://store-{Env}.integration.example/");
+        public override Uri BaseBoomiUrl { [MethodImpl(MethodImplOptions.NoInlining)] get => new Uri($"https://store-{Env}.integration.example/"); }
 
         /// <summary>
         /// Gets the base salesforce URL.
@@ -24,8 +23,7 @@ namespace Ralmevik.SAL.Environments
         /// <value>
         /// The base salesforce URL.
         /// </value>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override Uri BaseSalesforceUrl => new Uri("https://site-dev.storefront.example/s/MainStore");
+        public override Uri BaseSalesforceUrl { [MethodImpl(MethodImplOptions.NoInlining)] get => new Uri("https://site-dev.storefront.example/s/MainStore"); }
 
         /// <summary>
         /// Gets the base demandware URL.
@@ -33,8 +31,7 @@ namespace Ralmevik.SAL.Environments
         /// <value>
         /// The base demandware URL.
         /// </value>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override Uri BaseDemandwareUrl => new Uri("https://admin-dev.storefront.example/s/to_MainStore/dw/");
+        public override Uri BaseDemandwareUrl { [MethodImpl(MethodImplOptions.NoInlining)] get => new Uri("https://admin-dev.storefront.example/s/to_MainStore/dw/"); }
 
         /// <summary>
         /// Gets the ua production application secret.
@@ -42,8 +39,7 @@ namespace Ralmevik.SAL.Environments
         /// <value>
         /// The ua production application secret.
         /// </value>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override string UAProductionAppSecret => "<ua-dev-app-secret>";
+        public override string UAProductionAppSecret { [MethodImpl(MethodImplOptions.NoInlining)] get => "<ua-dev-app-secret>"; }
 
         /// <summary>
         /// Gets the ua production application key.
@@ -51,8 +47,7 @@ namespace Ralmevik.SAL.Environments
         /// <value>
         /// The ua production application key.
         /// </value>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override string UAProductionAppKey => "<ua-dev-app-key>";
+        public override string UAProductionAppKey { [MethodImpl(MethodImplOptions.NoInlining)] get => "<ua-dev-app-key>"; }
 
         /// <summary>
         /// Gets the Firebase Cloud Messaging sender ID.
@@ -63,8 +58,7 @@ namespace Ralmevik.SAL.Environments
         /// <value>
         /// The fcm sender identifier.
         /// </value>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override string FCMSenderId => "<fcm-sender-id>";
+        public override string FCMSenderId { [MethodImpl(MethodImplOptions.NoInlining)] get => "<fcm-sender-id>"; }
 
         /// <summary>
         /// Gets the droid raygun API key.
@@ -72,8 +66,7 @@ namespace Ralmevik.SAL.Environments
         /// <value>
         /// The droid raygun API key.
         /// </value>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override string DROIDRaygunAPIKey => "";
+        public override string DROIDRaygunAPIKey { [MethodImpl(MethodImplOptions.NoInlining)] get => ""; }
 
         /// <summary>
         /// Gets the iOS raygun API key.
@@ -81,8 +74,7 @@ namespace Ralmevik.SAL.Environments
         /// <value>
         /// The ios raygun API key.
         /// </value>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override string IOSRaygunAPIKey => "";
+        public override string IOSRaygunAPIKey { [MethodImpl(MethodImplOptions.NoInlining)] get => ""; }
 
         /// <summary>
         /// Boomi already has this for use in connecting
@@ -90,8 +82,7 @@ namespace Ralmevik.SAL.Environments
         /// <value>
         /// The boomi password.
         /// </value>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override string BoomiPassword => "<boomi-password>";
+        public override string BoomiPassword { [MethodImpl(MethodImplOptions.NoInlining)] get => "<boomi-password>"; }
 
         /// <summary>
         /// Gets the default timeout.
@@ -99,8 +90,7 @@ namespace Ralmevik.SAL.Environments
         /// <value>
         /// The default timeout.
         /// </value>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override TimeSpan DefaultTimeout => new TimeSpan(0, 0, 180);
+        public override TimeSpan DefaultTimeout { [MethodImpl(MethodImplOptions.NoInlining)] get => new TimeSpan(0, 0, 180); }
 
         /// <summary>
         /// Gets the gift certificate body.
@@ -108,8 +98,7 @@ namespace Ralmevik.SAL.Environments
         /// <value>
         /// The gift certificate body.
         /// </value>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override string GiftCertificateBody => "850474968";
+        public override string GiftCertificateBody { [MethodImpl(MethodImplOptions.NoInlining)] get => "850474968"; }
 
         /// <summary>
         /// Gets the base bloom reach search suggestion URL.
@@ -117,8 +106,7 @@ namespace Ralmevik.SAL.Environments
         /// <value>
         /// The base bloom reach search suggestion URL.
         /// </value>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override Uri BaseBloomReachSearchSuggestionUrl => new Uri("https://core.dxpapi.com/api/v1/suggest/");
+        public override Uri BaseBloomReachSearchSuggestionUrl { [MethodImpl(MethodImplOptions.NoInlining)] get => new Uri("https://core.dxpapi.com/api/v1/suggest/"); }
 
         /// <summary>
         /// Gets the base bloom reach best sellers URL.
@@ -126,8 +114,7 @@ namespace Ralmevik.SAL.Environments
         /// <value>
         /// The base bloom reach best sellers URL.
         /// </value>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override Uri BaseBloomReachBestSellersUrl => new Uri("https://core.dxpapi.com/api/v1/core/");
+        public override Uri BaseBloomReachBestSellersUrl { [MethodImpl(MethodImplOptions.NoInlining)] get => new Uri("https://core.dxpapi.com/api/v1/core/"); }
 
         /// <summary>
         /// Gets the base bloom reach product search URL.
@@ -135,7 +122,6 @@ namespace Ralmevik.SAL.Environments
         /// <value>
         /// The base bloom reach product search URL.
         /// </value>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public override Uri BaseBloomReachProductSearchUrl => new Uri("https://core.dxpapi.com/api/v1/core/");
+        public override Uri BaseBloomReachProductSearchUrl { [MethodImpl(MethodImplOptions.NoInlining)] get => new Uri("https://core.dxpapi.com/api/v1/core/"); }
     }
 }

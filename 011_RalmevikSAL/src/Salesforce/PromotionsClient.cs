@@ -50,12 +50,12 @@ namespace Ralmevik.SAL.Salesforce
             {
                 // Dates are formatted to minute precision, so seconds and smaller fractions are
                 // dropped.
-                query.Add(StartDate, startDate.Value.ToString("yyyy-MM-dd'T'HH:mmZ"));
+                query.Add(StartDate, startDate.Value.ToUniversalTime().ToString("yyyy-MM-dd'T'HH:mmZ"));
             }
 
             if (endDate.HasValue)
             {
-                query.Add(EndDate, endDate.Value.ToString("yyyy-MM-dd'T'HH:mmZ"));
+                query.Add(EndDate, endDate.Value.ToUniversalTime().ToString("yyyy-MM-dd'T'HH:mmZ"));
             }
 
             return RequestDataAsync<PromotionResult>(EndpointDefinitions.Promotions, HttpMethod.Get,

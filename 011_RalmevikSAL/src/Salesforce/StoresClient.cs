@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
@@ -55,9 +56,9 @@ namespace Ralmevik.SAL.Salesforce
 
             // Coordinates are always sent. The optional paging and distance keys are added only
             // when they have a value.
-            query.Add(Latitude, latitude.ToString());
-            query.Add(Longitude, longitude.ToString());
-            if (maxDistance != null) query.Add(MaxDistance, maxDistance.Value.ToString());
+            query.Add(Latitude, latitude.ToString(CultureInfo.InvariantCulture));
+            query.Add(Longitude, longitude.ToString(CultureInfo.InvariantCulture));
+            if (maxDistance != null) query.Add(MaxDistance, maxDistance.Value.ToString(CultureInfo.InvariantCulture));
             if (start != null)
             {
                 query.Add(Start, start.Value.ToString());
@@ -89,9 +90,9 @@ namespace Ralmevik.SAL.Salesforce
                 {DistanceUnit, distanceUnit}
             };
 
-            if (latitude != null) query.Add(Latitude, latitude.Value.ToString());
-            if (longitude != null) query.Add(Longitude, longitude.Value.ToString());
-            if (maxDistance != null) query.Add(MaxDistance, maxDistance.Value.ToString());
+            if (latitude != null) query.Add(Latitude, latitude.Value.ToString(CultureInfo.InvariantCulture));
+            if (longitude != null) query.Add(Longitude, longitude.Value.ToString(CultureInfo.InvariantCulture));
+            if (maxDistance != null) query.Add(MaxDistance, maxDistance.Value.ToString(CultureInfo.InvariantCulture));
             if (start != null) query.Add(Start, start.Value.ToString());
             if (count != null) query.Add(Count, count.Value.ToString());
 

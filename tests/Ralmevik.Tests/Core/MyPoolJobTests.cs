@@ -22,12 +22,12 @@ namespace Ralmevik.Tests.Core
         private static T Cell<T>(BaseListViewModel screen, string title) where T : EntryCellViewModel
             => screen.ListItems.OfType<T>().First(e => string.Equals(e.Title, title, StringComparison.OrdinalIgnoreCase));
 
-        private static async Task CreatePoolAsync(CoreApp app, string name, string sanitizerName = null)
+        private static async Task CreatePoolAsync(CoreApp app, string name, string sanitizerName = null, string volume = "15000")
         {
             var edit = await app.ShowAsync<EditPoolProfileViewModel, string>(null);
             await CoreApp.WaitUntilAsync(() => edit.ListItems?.Any() == true && !edit.IsBusy);
             Cell<EntryCellViewModel>(edit, Strings.Pool_Name).Value = name;
-            Cell<EntryCellViewModel>(edit, Strings.Pool_Volume).Value = "15000";
+            Cell<EntryCellViewModel>(edit, Strings.Pool_Volume).Value = volume;
             edit.ListItems.OfType<PoolTypeSelectionCellViewModel>().Single().SelectionOneCommand.Execute();
             var setting = Cell<DropDownCellViewModel>(edit, Strings.Pool_Setting);
             setting.Value = setting.Options.First();
@@ -63,6 +63,18 @@ namespace Ralmevik.Tests.Core
             // Spa Only and Pool and Spa show their own icons, as the type picker does.
             Assert.Equal("ic_spaonly", new PoolProfileListCellViewModel(new Ralmevik.DTO.PoolProfile { PoolType = Ralmevik.DTO.Constants.PoolType.SpaOnly, PoolAddress = new Ralmevik.DTO.Address() }, null).PoolImage);
             Assert.Equal("ic_poolspa", new PoolProfileListCellViewModel(new Ralmevik.DTO.PoolProfile { PoolType = Ralmevik.DTO.Constants.PoolType.PoolAndSpa, PoolAddress = new Ralmevik.DTO.Address() }, null).PoolImage);
+        }
+
+        [Fact]
+        public async Task A_pool_volume_typed_with_a_fraction_is_saved_in_whole_gallons()
+        {
+            var app = CoreApp.Start();
+            await app.SignedInCustomerAsync("poolvolume");
+
+            await CreatePoolAsync(app, "Hot tub", volume: "450.5");
+
+            var pool = Assert.Single(await app.Resolve<IPoolProfilesService>().GetPoolProfileListAsync());
+            Assert.Equal(450, pool.SizeInGallons);
         }
 
         /// <summary>A manual test of the pool the picker shows: readings, summary, no visible problems, the plan.</summary>

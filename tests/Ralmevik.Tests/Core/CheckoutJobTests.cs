@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Ralmevik.Core.Interfaces;
+using Ralmevik.Core.Models.ModelState;
+using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Tools;
 using Ralmevik.Core.ViewModels;
@@ -9,6 +11,8 @@ using Ralmevik.Core.ViewModels.Account;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Checkout;
 using Ralmevik.Core.ViewModels.Shop;
+using Ralmevik.DTO.Enums;
+using Ralmevik.DTO.Salesforce;
 using Xunit;
 
 namespace Ralmevik.Tests.Core
@@ -117,6 +121,34 @@ namespace Ralmevik.Tests.Core
             await perks.ListItems.OfType<PerksTransactionCellViewModel>().First().OnCellSelected();
             var perkDetail = await app.TopAsync<PerkTransactionDetailListViewModel>();
             Assert.Equal(order.TransactionId, perkDetail.ListItems.OfType<PerkTransactionDetailCellViewModel>().Single().OrderNumberValue);
+        }
+
+        [Fact]
+        public async Task Gift_cards_holding_more_than_a_lowered_total_give_back_the_excess_across_the_cards()
+        {
+            var app = CoreApp.Start();
+            await app.SignedInCustomerAsync("giftholds");
+            var baskets = app.Resolve<IBasketService>();
+            var product = await app.Resolve<IShopService>().GetProductDetailsByIdAsync("1101");
+            var basket = await baskets.AddItemToBasketAsync(ProductItem.FromProduct(product, 2));
+            // The $12.50 card holds all it has, the $50 card the rest of the total.
+            basket = await baskets.CreateBasketPaymentMethodAsync(basket.BasketId, new BasketPaymentInstrumentRequest { PaymentMethodId = PaymentMethodIdEnum.GiftCertificate, GiftCardNumber = "6000100020003001", GiftCardPin = "5678" });
+            basket = await baskets.CreateBasketPaymentMethodAsync(basket.BasketId, new BasketPaymentInstrumentRequest { PaymentMethodId = PaymentMethodIdEnum.GiftCertificate, GiftCardNumber = "6000100020003000", GiftCardPin = "1234" });
+            basket = await baskets.CreateBasketPaymentMethodAsync(basket.BasketId, new BasketPaymentInstrumentRequest { PaymentMethodId = PaymentMethodIdEnum.CreditCard, PaymentCard = new OrderPaymentCardRequest { Number = "4111111111111111", Holder = "Pat Swimmer", ExpirationMonth = 5, ExpirationYear = DateTime.Today.Year + 2 } });
+            var line = basket.ProductItems.Single();
+            line.Quantity = 1;
+            await baskets.UpdateItemInBasketAsync(basket.BasketId, line, null);
+            app.Resolve<IModelState<CheckoutState>>().State = new CheckoutState();
+
+            var summary = await app.ShowAsync<OrderSummaryViewModel>();
+            await CoreApp.WaitUntilAsync(() => summary.ListItems?.Any() == true && !summary.IsBusy);
+
+            // The total fell by more than the smaller card held: that card is let go and the other
+            // gives back the rest, so the cards hold the total and no more.
+            var held = await baskets.GetCurrentBasketAsync();
+            var card = Assert.Single(held.GiftCardPayments());
+            Assert.Equal("6000100020003000", card.GiftCardNumber);
+            Assert.Equal(held.OrderTotal, card.Amount, 2);
         }
     }
 }

@@ -62,10 +62,10 @@ public class DevicePaymentData
     private string _paymentSignature;
     private string _paymentPublicKeyHash;
 
-    public string PaymentNetwork { set => _paymentNetwork = value; }
-    public string CryptogramStatus { set => _cryptogramStatus = value; }
-    public string PaymentSignature { set => _paymentSignature = value; }
-    public string PaymentPublicKeyHash { set => _paymentPublicKeyHash = value; }
+    public string PaymentNetwork { get => _paymentNetwork; set => _paymentNetwork = value; }
+    public string CryptogramStatus { get => _cryptogramStatus; set => _cryptogramStatus = value; }
+    public string PaymentSignature { get => _paymentSignature; set => _paymentSignature = value; }
+    public string PaymentPublicKeyHash { get => _paymentPublicKeyHash; set => _paymentPublicKeyHash = value; }
     #endregion
 
     /// <summary>The wallet token as the iOS payment screen hands it over.</summary>

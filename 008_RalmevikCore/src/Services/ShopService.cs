@@ -127,8 +127,7 @@ namespace Ralmevik.Core.Services
                                                                  string storeId = null,
                                                                  CancellationToken token = default)
         {
-            // Brand listing is a search refined on the manufacturer attribute with no query; the
-            // sort argument is not passed on.
+            // Brand listing is a search refined on the manufacturer attribute with no query.
             var refine = new Dictionary<string, List<string>>
             {
                 { _manufacturerParam, new List<string> { brandName } },
@@ -138,7 +137,7 @@ namespace Ralmevik.Core.Services
 
             return _salesforceApi.ProductSearchClient.GetProductSearchAsync(q: null,
                                                                             refine: refine,
-                                                                            sort: null,
+                                                                            sort: sort,
                                                                             start: start,
                                                                             count: pageSize,
                                                                             expand: _expandList,

@@ -93,6 +93,24 @@ namespace Ralmevik.Tests.Core
         }
 
         [Fact]
+        public async Task An_address_book_of_eleven_lists_the_eleventh_on_scrolling()
+        {
+            var app = CoreApp.Start();
+            await app.SignedInCustomerAsync("addresses-11");
+            var customers = app.Resolve<Ralmevik.Core.Interfaces.ICustomerService>();
+            for (var i = 1; i <= 11; i++)
+                await customers.CreateAddressAsync(new Ralmevik.DTO.Salesforce.CustomerAddress { AddressId = "Home " + i, FirstName = "Pat", LastName = "Swimmer", Address1 = i + " Lagoon Way", City = "Phoenix", StateCode = "AZ", PostalCode = "85001" });
+
+            var book = await app.ShowAsync<AddressListViewModel>();
+            await CoreApp.WaitUntilAsync(() => book.ListItems?.Count > 0 && !book.IsBusy);
+            Assert.Equal(10, book.ListItems.OfType<AddressCellViewModel>().Count());
+            await ((Ralmevik.Core.Tools.Helpers.PaginatedObservableCollection<Ralmevik.DTO.Salesforce.CustomerAddress>)book.ListItems).LoadMoreAsync();
+
+            Assert.Equal(Enumerable.Range(1, 11).Select(i => i + " Lagoon Way").OrderBy(a => a),
+                book.ListItems.OfType<AddressCellViewModel>().Select(c => c.Address1).OrderBy(a => a));
+        }
+
+        [Fact]
         public async Task A_saved_card_is_listed_masked_and_deleting_it_empties_the_list()
         {
             var app = CoreApp.Start();

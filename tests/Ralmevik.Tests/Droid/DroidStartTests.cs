@@ -7,9 +7,12 @@ using System.Threading.Tasks;
 using System.Xml.Linq;
 using Acr.UserDialogs;
 using Android.App;
+using Android.Content;
 using Google.Android.Material.Tabs;
 using Ralmevik.Droid;
+using Ralmevik.Droid.Services;
 using Ralmevik.Droid.Views;
+using Ralmevik.SAL.Models;
 using Xunit;
 
 namespace Ralmevik.Tests.Droid
@@ -177,6 +180,15 @@ namespace Ralmevik.Tests.Droid
             }
         }
 
+        [Fact]
+        public void A_corrupt_secure_store_file_gives_an_empty_store_that_keeps_the_session()
+        {
+            var context = new FolderContext(Directory.CreateTempSubdirectory("ralmevik-droid-store-").FullName);
+            File.WriteAllText(context.PathOf("WWS.Securestore"), "not a key store");
+            Assert.True(new KeystoreService(context).Store("Session", new Session { Token = "Bearer t" }));
+            Assert.Equal("Bearer t", new KeystoreService(context).Retrieve<Session>("Session").Token);
+        }
+
         /// <summary>The screen as text once it shows what the test waits for.</summary>
         static async Task<string> ScreenWhenAsync(Func<string, bool> shows)
         {
@@ -204,6 +216,21 @@ namespace Ralmevik.Tests.Droid
                 catch (Exception e) { done.SetException(e); }
             });
             return done.Task;
+        }
+
+        /// <summary>An app context whose private files live in a folder of the test's own.</summary>
+        sealed class FolderContext : ContextWrapper
+        {
+            readonly string _dir;
+
+            public FolderContext(string dir) => _dir = dir;
+
+            public string PathOf(string name) => Path.Combine(_dir, name);
+
+            public override Stream OpenFileInput(string name)
+                => File.Exists(PathOf(name)) ? File.OpenRead(PathOf(name)) : throw new Java.IO.FileNotFoundException(name);
+
+            public override Stream OpenFileOutput(string name, FileCreationMode mode) => File.Create(PathOf(name));
         }
 
         /// <summary>Standard input of the device: lines the test sends; closing it ends the run.</summary>

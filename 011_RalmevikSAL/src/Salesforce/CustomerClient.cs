@@ -291,14 +291,13 @@ namespace Ralmevik.SAL.Salesforce
             };
             if (from != null)
             {
-                // The date is formatted as is with a literal Z; it is not converted to UTC first,
-                // so a local DateTime is sent as if it were UTC.
-                query[FromQuery] = from.Value.ToString("yyyy-MM-ddTHH:mm:ssZ");
+                // The date is converted to UTC first, as its literal Z says.
+                query[FromQuery] = from.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
             }
 
             if (until != null)
             {
-                query[UntilQuery] = until.Value.ToString("yyyy-MM-ddTHH:mm:ssZ");
+                query[UntilQuery] = until.Value.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ");
             }
 
             // An empty status list is treated like null, so no filter is sent rather than an empty

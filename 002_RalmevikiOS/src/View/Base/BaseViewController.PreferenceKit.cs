@@ -27,7 +27,7 @@ namespace Ralmevik.iOS.View.Base
         /// <summary>Gives the bar button the app's navigation tint.</summary>
         public static void EnableAppThemeColour(this UIBarButtonItem item)
         {
-            item.TintColor = Constant.RalmevikGeorgianOne;
+            item.TintColor = Constant.Yellow;
         }
     }
 }

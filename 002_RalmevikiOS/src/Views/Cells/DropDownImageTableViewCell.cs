@@ -114,11 +114,11 @@ namespace Ralmevik.iOS.Views.Cells
         }
 
         /// <summary>
-        /// Only runs when the cell's frame starts at y 0.
+        /// Only runs while the dropdown is open.
         /// </summary>
         void DoneButtonAction()
         {
-            if (this.Frame.GetMinY() == 0)
+            if (TitleViewTopContraint.Constant != 0)
             {
                 UIViewAnimationExtensions.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseIn, () =>
                 {
@@ -193,91 +193,86 @@ namespace Ralmevik.iOS.Views.Cells
         [Action("DropdownButtonTapped:forEvent:")]
         void DropdownButtonTapped(UIButton sender, UIEvent @event)
         {
-            // Open only when the cell's top edge is at y 0; at any other position the tap does
-            // nothing.
-            if (this.Frame.GetMinY() == 0)
+            UIViewAnimationExtensions.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseOut, () =>
             {
-                UIViewAnimationExtensions.Animate(.3, 0, UIViewAnimationOptions.BeginFromCurrentState | UIViewAnimationOptions.AllowAnimatedContent | UIViewAnimationOptions.CurveEaseOut, () =>
+                EntryTextField.Enabled = false;
+                // The touch may be absent, so this can be null; only the Expanded branch uses
+                // it.
+                var tapLocation = @event.TouchesForView(sender)?.AnyObject as UITouch;
+                var estimatedHeight = AppStyle.BottomSheetMaximizedHeight.ToInt() + (AppStyle.BottomSheetPadding * 2).ToInt();
+
+                // Pushes the title view down by its own height to make room above it.
+                TitleViewTopContraint.Constant = TitleView.Frame.GetHeight();
+                ActionButton.Layer.CornerRadius = 0;
+
+                ChevronView.Transform = CGAffineTransform.MakeRotation((nfloat)(Math.PI));
+                // If Expanded is false the list opens directly under the field; if true it is
+                // sized toward the screen bottom.
+                DropdownLocationStyle style = !Expanded ? DropdownLocationStyle.Under : DropdownLocationStyle.Expanded;
+                switch (style)
                 {
-                    EntryTextField.Enabled = false;
-                    // The touch may be absent, so this can be null; only the Expanded branch uses
-                    // it.
-                    var tapLocation = @event.TouchesForView(sender)?.AnyObject as UITouch;
-                    var estimatedHeight = AppStyle.BottomSheetMaximizedHeight.ToInt() + (AppStyle.BottomSheetPadding * 2).ToInt();
+                    case DropdownLocationStyle.Under:
+                        {
+                            OptionTable.Frame = new CGRect(AppStyle.BottomSheetRadius, this.Frame.Top + this.HeightConstraint.Constant, this.Frame.Width, this.Frame.Height);
+                            RefreshTable();
 
-                    // Pushes the title view down by its own height to make room above it.
-                    TitleViewTopContraint.Constant = TitleView.Frame.GetHeight();
-                    ActionButton.Layer.CornerRadius = 0;
-
-                    ChevronView.Transform = CGAffineTransform.MakeRotation((nfloat)(Math.PI));
-                    // If Expanded is false the list opens directly under the field; if true it is
-                    // sized toward the screen bottom.
-                    DropdownLocationStyle style = !Expanded ? DropdownLocationStyle.Under : DropdownLocationStyle.Expanded;
-                    switch (style)
-                    {
-                        case DropdownLocationStyle.Under:
-                            {
-                                OptionTable.Frame = new CGRect(AppStyle.BottomSheetRadius, this.Frame.Top + this.HeightConstraint.Constant, this.Frame.Width, this.Frame.Height);
-                                RefreshTable();
-
-                                TitleView.Add(OptionTable);
-                                // Sets the table height constraint to its starting value plus the
-                                // table's frame height, which was set to the cell height.
-                                tableBaseHeight = tableBaseHeight ?? TableHeightConstraint.Constant;
-                                TableHeightConstraint.Constant = tableBaseHeight.Value + OptionTable.Frame.Height;
-                                break;
-                            }
-                        case DropdownLocationStyle.Expanded:
-                            {
-                                OptionTable.Frame = new CGRect(AppStyle.BottomSheetRadius, this.Frame.Top + this.HeightConstraint.Constant, this.Frame.Width, estimatedHeight);
-                                RefreshTable();
-
-                                TitleView.Add(OptionTable);
-
-                                // Takes the view four levels up; this depends on the exact nesting
-                                // of views around the cell.
-                                UIView baseView = this.Superview.Superview.Superview.Superview;
-
-
-                                var screenHieght = UIScreen.MainScreen.Bounds.Size.Height;
-
-                                var padding = 20f;
-                                var actionSheetHeight = screenHieght - baseView.SafeAreaInsets.Bottom;
-
-
-                                // Height runs from the tap point down to the screen bottom, minus
-                                // the safe area and 20 points. For example, an 844-point screen
-                                // with a 34-point inset, a 20-point padding and a tap at y 300
-                                // gives 490.
-                                var newHeight = (actionSheetHeight - padding) - tapLocation.LocationInView(baseView).Y;
-
-                                // The constraint grows only by the difference from the table's
-                                // current frame height.
-                                var heightIncrease = newHeight - OptionTable.Frame.Height;
-
-                                TableHeightConstraint.Constant = TableHeightConstraint.Constant + heightIncrease;
-
-
-                                break;
-                            }
-                        default:
+                            TitleView.Add(OptionTable);
+                            // Sets the table height constraint to its starting value plus the
+                            // table's frame height, which was set to the cell height.
+                            tableBaseHeight = tableBaseHeight ?? TableHeightConstraint.Constant;
+                            TableHeightConstraint.Constant = tableBaseHeight.Value + OptionTable.Frame.Height;
                             break;
-                    }
-                    AppStyle.LightShadow(TitleView);
-                    TitleView.BackgroundColor = AppStyle.WhiteColor;
-                }, () => {
-                OptionTable.ReloadData();
-                // RefreshTable clears the items again right after the reload, so the table stays
-                // empty until the items are set again.
-                RefreshTable();
+                        }
+                    case DropdownLocationStyle.Expanded:
+                        {
+                            OptionTable.Frame = new CGRect(AppStyle.BottomSheetRadius, this.Frame.Top + this.HeightConstraint.Constant, this.Frame.Width, estimatedHeight);
+                            RefreshTable();
 
-                    this.LayoutIfNeeded();
-                    this.SetStateStyle();
+                            TitleView.Add(OptionTable);
 
-                    // Tells the keyboard handling to stop once the list is open.
-                    stopKeyboardHandleBroadcast.Send();
-                });
-            }
+                            // Takes the view four levels up; this depends on the exact nesting
+                            // of views around the cell.
+                            UIView baseView = this.Superview.Superview.Superview.Superview;
+
+
+                            var screenHieght = UIScreen.MainScreen.Bounds.Size.Height;
+
+                            var padding = 20f;
+                            var actionSheetHeight = screenHieght - baseView.SafeAreaInsets.Bottom;
+
+
+                            // Height runs from the tap point down to the screen bottom, minus
+                            // the safe area and 20 points. For example, an 844-point screen
+                            // with a 34-point inset, a 20-point padding and a tap at y 300
+                            // gives 490.
+                            var newHeight = (actionSheetHeight - padding) - tapLocation.LocationInView(baseView).Y;
+
+                            // The constraint grows only by the difference from the table's
+                            // current frame height.
+                            var heightIncrease = newHeight - OptionTable.Frame.Height;
+
+                            TableHeightConstraint.Constant = TableHeightConstraint.Constant + heightIncrease;
+
+
+                            break;
+                        }
+                    default:
+                        break;
+                }
+                AppStyle.LightShadow(TitleView);
+                TitleView.BackgroundColor = AppStyle.WhiteColor;
+            }, () => {
+            OptionTable.ReloadData();
+            // RefreshTable clears the items again right after the reload, so the table stays
+            // empty until the items are set again.
+            RefreshTable();
+
+                this.LayoutIfNeeded();
+                this.SetStateStyle();
+
+                // Tells the keyboard handling to stop once the list is open.
+                stopKeyboardHandleBroadcast.Send();
+            });
         }
 
         void ReleaseDesignerOutlets()

@@ -468,7 +468,7 @@ namespace Ralmevik.iOS.Views.Checkout
                 }).Append(new PKPaymentSummaryItem
                 {
                     Label = "Tax",
-                    Amount = (NSDecimalNumber)(decimal)tax,
+                    Amount = (NSDecimalNumber)(decimal)(tax ?? 0.00M),
                     Type = PKPaymentSummaryItemType.Final
                 }).Append(new PKPaymentSummaryItem
                 {

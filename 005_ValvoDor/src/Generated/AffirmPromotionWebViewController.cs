@@ -12,12 +12,6 @@ namespace ValvoDor {
 	public class AffirmPromotionWebViewController : UIView, IWKNavigationDelegate {
 		readonly WKWebView webView;
 
-		// The amount comes as the event that asked for the page: its Value (a double).
-		public AffirmPromotionWebViewController (string promotionUrl, string publicKey, object environment, object runtimeEnvironment, string merchantCode, string currencyCode, EventArgs amount)
-			: this (promotionUrl, publicKey, environment, runtimeEnvironment, merchantCode, currencyCode, Convert.ToDouble (amount?.GetType ().GetProperty ("Value")?.GetValue (amount) ?? 0.0, CultureInfo.InvariantCulture))
-		{
-		}
-
 		public AffirmPromotionWebViewController (string promotionUrl, string publicKey, object environment, object runtimeEnvironment, string merchantCode, string currencyCode, double amount)
 		{
 			PromotionUrl = promotionUrl;

@@ -163,7 +163,7 @@ public class ProductSearchViewController : BaseListViewController<ProductSearchV
 
     private void AffirmPromotionDisplay_Requested(object? sender, MvxValueEventArgs<double> e)
     {
-        var promoPage = new AffirmPromotionWebViewController(Theme.EnvironmentSettingValue(".AffirmUrl"), Theme.EnvironmentSettingValue(".AffirmPublicKey"), ConfigurationManager.AppSettings.AffirmEnvironment, Constants.RuntimeEnvironment, Constants.AffirmMerchantCode, SettingsStateManager.SessionCountrySettings.CurrencyCode, e);
+        var promoPage = new AffirmPromotionWebViewController(Theme.EnvironmentSettingValue(".AffirmUrl"), Theme.EnvironmentSettingValue(".AffirmPublicKey"), ConfigurationManager.AppSettings.AffirmEnvironment, Constants.RuntimeEnvironment, Constants.AffirmMerchantCode, SettingsStateManager.SessionCountrySettings.CurrencyCode, e.Value);
         var promoController = new UIViewController();
 
         promoController.View.AddSubview(promoPage);

@@ -116,11 +116,10 @@ namespace Ralmevik.Core.ViewModels.WaterTesting
         {
             Dictionary<string, DateTime> plans = new();
             // Collects one entry per results id from readings in the selected month; the first
-            // timestamp seen for an id wins and later duplicates are skipped. The check compares
-            // month only, so a reading from the same month of another year would also match.
+            // timestamp seen for an id wins and later duplicates are skipped.
             _waterTests.ForEach(x => x.WaterTestValues?.ForEach(y =>
                 {
-                    if (y.Timestamp.Month == _lastSelectedDate.Month && !plans.ContainsKey(y.ResultsId))
+                    if (y.Timestamp.Month == _lastSelectedDate.Month && y.Timestamp.Year == _lastSelectedDate.Year && !plans.ContainsKey(y.ResultsId))
                     {
                         plans.Add(y.ResultsId, y.Timestamp);
                     }

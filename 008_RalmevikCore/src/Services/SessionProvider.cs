@@ -19,9 +19,9 @@ namespace Ralmevik.Core.Services
 
         public bool HasSession => Session != null;
 
-        public bool IsUserLoggedIn => HasSession && Session.Customer.AuthType == AuthTypeEnum.Registered;
+        public bool IsUserLoggedIn => Session?.Customer.AuthType == AuthTypeEnum.Registered;
 
-        public bool IsGuestLoggedIn => HasSession && Session.Customer.AuthType == AuthTypeEnum.Guest;
+        public bool IsGuestLoggedIn => Session?.Customer.AuthType == AuthTypeEnum.Guest;
 
         public string GetMyStoreId()
         {

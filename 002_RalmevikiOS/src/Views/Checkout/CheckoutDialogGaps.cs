@@ -6,7 +6,7 @@ using UIKit;
 namespace Ralmevik.iOS.Views.Checkout
 {
     /// <summary>The colours and fonts the checkout dialogs are styled with.</summary>
-    public static class A
+    public static class CheckoutStyle
     {
         public static class Color
         {

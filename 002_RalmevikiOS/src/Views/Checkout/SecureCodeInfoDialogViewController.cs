@@ -69,9 +69,9 @@ namespace Ralmevik.iOS.Views.Checkout
         private void Style()
         {
             MainView.Layer.CornerRadius = 19;
-            UpdateButton.BackgroundColor = A.Color.FENRETIAMediumBlue;
-            UpdateButton.TitleColor = A.Color.Iron;
-            UpdateButton.TitleLabel.Font = A.Font.FENRETIABody;
+            UpdateButton.BackgroundColor = CheckoutStyle.Color.FENRETIAMediumBlue;
+            UpdateButton.TitleColor = CheckoutStyle.Color.Iron;
+            UpdateButton.TitleLabel.Font = CheckoutStyle.Font.FENRETIABody;
         }
 
         public override void DidReceiveMemoryWarning()

@@ -49,7 +49,7 @@ namespace Ralmevik.iOS.Views.Checkout
         {
             base.LoadView();
 
-            _anchorButton = new RoundedCornerButton("OK", A.Color.FENRETIAMediumBlue, A.Color.FENRETIAMediumBlue, UIColor.White);
+            _anchorButton = new RoundedCornerButton("OK", CheckoutStyle.Color.FENRETIAMediumBlue, CheckoutStyle.Color.FENRETIAMediumBlue, UIColor.White);
 
             View.AddSubview(_anchorButton);
 

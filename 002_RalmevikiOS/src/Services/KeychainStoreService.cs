@@ -37,13 +37,13 @@ namespace Ralmevik.iOS.Services
                 {
                     // Reads the primary record first and falls back to the _Bkup copy. Returns
                     // default(T) when neither exists.
-                    SecRecord record1 = this.GetRecord(key);
-                    if (record1 != null)
-                        return KeychainStoreService.ForDataProtectionDescrambledRecordAccess<T>(record1);
-                    SecRecord record2 = this.GetRecord(key + "_Bkup");
-                    if (record2 == null)
+                    SecRecord primary = this.GetRecord(key);
+                    if (primary != null)
+                        return KeychainStoreService.ForDataProtectionDescrambledRecordAccess<T>(primary);
+                    SecRecord backup = this.GetRecord(key + "_Bkup");
+                    if (backup == null)
                         return default(T);
-                    return KeychainStoreService.ForDataProtectionDescrambledRecordAccess<T>(record2);
+                    return KeychainStoreService.ForDataProtectionDescrambledRecordAccess<T>(backup);
                 }
             });
         }
@@ -60,10 +60,10 @@ namespace Ralmevik.iOS.Services
                     // method still returns true.
                     this.DeleteRecord(key);
                     this.DeleteRecord(key + "_Bkup");
-                    bool flag = this.UpsertRecord(key, KeychainStoreService.ForUserPresenceProtectedRecordAccess(record));
-                    if (flag && !this.UpsertRecord(key + "_Bkup", KeychainStoreService.ForDataProtectionScrambledRecordAccess(record)))
+                    bool stored = this.UpsertRecord(key, KeychainStoreService.ForUserPresenceProtectedRecordAccess(record));
+                    if (stored && !this.UpsertRecord(key + "_Bkup", KeychainStoreService.ForDataProtectionScrambledRecordAccess(record)))
                         this.DeleteRecord(key);
-                    return flag;
+                    return stored;
                 }
             });
         }

@@ -148,7 +148,7 @@ public partial class WaterTestHistoryGraphView : MvxView
         // Runs four times. The last pass, i == 1, only sets the buffer and draws nothing.
         for (int i = HORIZONTAL_GRID_COUNT + 1; i > 0; i--, ycounter++)
         {
-            yValueTemp += (_yValueRange[1] - _yValueRange[0]) / 3;
+            yValueTemp += (_yValueRange[1] - _yValueRange[0]) / HORIZONTAL_GRID_COUNT;
             _horizontalGridBufferLength = (_graphHeight - _horizontalGridLength) + ((_horizontalGridLength) * (NFloat)yValueTemp / _yValueRange[1]);
 
             if (i == 1)

@@ -26,7 +26,7 @@ namespace Ralmevik.iOS.Views.Cells
             base.LayoutSubviews();
             // Insets the selection highlight 10 points from the left. Its width is the content
             // width minus Constants.LeftContainerMargin on both sides.
-            SelectedBackgroundView.Frame = new CoreGraphics.CGRect(10, 0, ContentView.Bounds.Width - (Constants.LeftContainerMargin * 2), ContentView.Bounds.Height);
+            SelectedBackgroundView.Frame = new CoreGraphics.CGRect(Constants.LeftContainerMargin, 0, ContentView.Bounds.Width - (Constants.LeftContainerMargin * 2), ContentView.Bounds.Height);
             // The clear border keeps the highlight from drawing an outline when the row is
             // selected.
             SelectedBackgroundView.Layer.BorderColor = UIColor.Clear.CGColor;

@@ -11,7 +11,7 @@ using UserNotifications;
 namespace Ralmevik.iOS.Services
 {
     /// <summary>
-    /// The IPlatformService members the first commit's PlatformService lacks: device payments,
+    /// PlatformService's other IPlatformService members: device payments,
     /// notification permission, directions, links, the review prompt and maintenance reminders
     /// (kept as local notifications by MaintenanceReminderManager).
     /// </summary>

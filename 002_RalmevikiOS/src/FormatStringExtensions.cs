@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 
-// What FormatTextField.cs uses and the first commit declares nowhere: the date formats a field
+// What FormatTextField.cs uses: the date formats a field
 // may carry and the formatters picked by a field's format.
 namespace Ralmevik.iOS
 {

@@ -2,7 +2,7 @@ using System;
 
 namespace Ralmevik.iOS.CustomControls
 {
-    // What DatePickerTextField calls and the first commit declares nowhere.
+    // How DatePickerTextField shows its selected value.
     public partial class DatePickerTextField
     {
         /// <summary>

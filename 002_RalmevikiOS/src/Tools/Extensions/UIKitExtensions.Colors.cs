@@ -3,7 +3,7 @@ using UIKit;
 
 namespace Ralmevik.iOS.Tools.Extensions
 {
-    // What UIKitExtensions calls and the first commit declares nowhere.
+    // The colour helper UIKitExtensions calls.
     public static partial class UIKitExtensions
     {
         /// <summary>

@@ -1,5 +1,4 @@
-// What the water-test history cells bind on WaterTestHistoryGraphView and the first commit
-// declares nowhere.
+// What the water-test history cells bind on WaterTestHistoryGraphView.
 using MvvmCross.Plugin.Color.Platforms.Ios;
 using Ralmevik.Core.ViewModels.WaterTesting;
 

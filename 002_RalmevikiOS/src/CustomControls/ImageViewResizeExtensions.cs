@@ -3,7 +3,7 @@ using UIKit;
 
 namespace Ralmevik.iOS.CustomControls
 {
-    /// <summary>The view helpers the review stars call (the first commit declares it nowhere).</summary>
+    /// <summary>The view helpers the review stars call.</summary>
     public static class ImageViewResizeExtensions
     {
         /// <summary>Scales the view's image to the size and gives the view back.</summary>

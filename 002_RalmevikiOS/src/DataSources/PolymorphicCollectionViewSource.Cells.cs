@@ -8,7 +8,7 @@ using UIKit;
 namespace Ralmevik.iOS.DataSources
 {
     /// <summary>
-    /// The part of PolymorphicCollectionViewSource the first commit lacks: the collection view it
+    /// The part of PolymorphicCollectionViewSource that keeps the collection view it
     /// serves (set as TableView), the nib name kept per cell type, and the once-only flag.
     /// </summary>
     public partial class PolymorphicCollectionViewSource

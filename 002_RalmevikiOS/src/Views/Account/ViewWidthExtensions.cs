@@ -2,7 +2,7 @@ using UIKit;
 
 namespace Ralmevik.iOS.Views.Account
 {
-    /// <summary>The layout helper the pool profile editor calls (the first commit declares it nowhere).</summary>
+    /// <summary>The layout helper the pool profile editor calls.</summary>
     public static class ViewWidthExtensions
     {
         /// <summary>Fixes the view's width to the given points.</summary>

@@ -6,7 +6,7 @@ using UIKit;
 
 namespace Ralmevik.iOS.Views.Base
 {
-    /// <summary>The store locators' members the first commit names and declares nowhere.</summary>
+    /// <summary>The store locators' constructors, title, rebinding and empty state.</summary>
     public abstract partial class BaseStoreLocatorViewController<TViewModel>
     {
         protected BaseStoreLocatorViewController()

@@ -4,7 +4,7 @@ using UIKit;
 using Ralmevik.iOS.Views.Base;
 
 // What the cell bases (BaseEntryTableViewCell, BaseHtmlTableViewCell, BaseSubscriptionDeliverTableViewCell)
-// use and the first commit declares nowhere.
+// use.
 namespace Ralmevik.iOS.Views.Base
 {
     public abstract partial class BaseEntryTableViewCell

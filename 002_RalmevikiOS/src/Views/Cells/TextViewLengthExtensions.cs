@@ -2,7 +2,7 @@ using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells
 {
-    /// <summary>The text view helper the reminder cell calls (the first commit declares it nowhere).</summary>
+    /// <summary>The text view helper the reminder cell calls.</summary>
     public static class TextViewLengthExtensions
     {
         /// <summary>Refuses an edit that would make the text longer than the given number of characters.</summary>

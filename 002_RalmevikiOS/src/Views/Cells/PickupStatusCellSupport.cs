@@ -6,7 +6,7 @@ using MvvmCross.Platforms.Ios.Binding.Views;
 using MvvmCross.Plugin.Color.Platforms.Ios;
 using UIKit;
 
-// What the pickup status card and its product rows name and the first commit declares nowhere:
+// What the pickup status card and its product rows name:
 // their image keys, converters, style colours and the inner list's set-up.
 namespace Ralmevik.Core.Managers.Config
 {

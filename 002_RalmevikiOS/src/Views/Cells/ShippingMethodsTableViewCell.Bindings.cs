@@ -1,4 +1,4 @@
-// What ShippingMethodsTableViewCell calls and the first commit declares nowhere.
+// What ShippingMethodsTableViewCell calls.
 using System;
 using System.Globalization;
 using System.Linq.Expressions;

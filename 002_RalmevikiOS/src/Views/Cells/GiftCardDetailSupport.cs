@@ -1,4 +1,4 @@
-// What GiftCardDetailTableViewCell calls and the first commit declares nowhere.
+// What GiftCardDetailTableViewCell calls.
 using System;
 using System.Globalization;
 using MvvmCross.Binding.BindingContext;

@@ -1,7 +1,7 @@
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
-    /// The corner size the address cell rounds its card by (the first commit declares it nowhere).
+    /// The corner size the address cell rounds its card by.
     /// </summary>
     public partial class OrderShippingInfoTableViewCell
     {

@@ -1,4 +1,4 @@
-// What WaterTestChemicalHistoryViewController calls and the first commit declares nowhere.
+// What WaterTestChemicalHistoryViewController calls.
 using System;
 using System.Collections.Generic;
 using MvvmCross;

@@ -3,8 +3,8 @@ using System.Globalization;
 using MvvmCross.Converters;
 using MvvmCross.Plugin.Color.Platforms.Ios;
 
-// The converters and style colours the perk transaction row names under Core.Managers (the
-// first commit declares them nowhere), and the colour helper it draws them with.
+// The converters and style colours the perk transaction row names under Core.Managers,
+// and the colour helper it draws them with.
 namespace Ralmevik.Core.Managers.Converter
 {
     public static partial class LTSConverterManager

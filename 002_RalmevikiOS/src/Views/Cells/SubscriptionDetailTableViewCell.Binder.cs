@@ -9,7 +9,7 @@ using UIKit;
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
-    /// What the subscription detail cell calls and the first commit declares nowhere: its binder,
+    /// What the subscription detail cell calls: its binder,
     /// and the inner table of the subscription's products.
     /// </summary>
     public partial class SubscriptionDetailTableViewCell

@@ -7,7 +7,7 @@ using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells
 {
-    /// <summary>The fonts, colours and radius the entry cells style themselves with (the first commit declares them nowhere).</summary>
+    /// <summary>The fonts, colours and radius the entry cells style themselves with.</summary>
     public static class StyleSheet
     {
         public static UIFont InputsPlaceHolder => UIFont.SystemFontOfSize(Dimens.InputPlaceHolderFontSize);
@@ -71,8 +71,8 @@ namespace Ralmevik.iOS.ViewModels.Entries
     }
 
     /// <summary>
-    /// What the password cell reads from its data context, by name (the first commit declares it
-    /// nowhere); Core's PasswordEntryCellViewModel is what the cell is given.
+    /// What the password cell reads from its data context, by name;
+    /// Core's PasswordEntryCellViewModel is what the cell is given.
     /// </summary>
     public interface PasswordEntryCellData
     {
@@ -103,8 +103,8 @@ namespace Ralmevik.iOS.Views.Cells
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
-    /// What the button cell reads from its data context, by name (the first commit declares it
-    /// nowhere); Core's ButtonCellViewModel is what the cell is given.
+    /// What the button cell reads from its data context, by name;
+    /// Core's ButtonCellViewModel is what the cell is given.
     /// </summary>
     public interface BaseButtonTablewViewCellViewModel
     {

@@ -3,7 +3,7 @@ using Ralmevik.Core.ViewModels.Cells;
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
-    /// The part of ProductCollectionTableViewCell the first commit lacks: its view model and the
+    /// The part of ProductCollectionTableViewCell that holds its view model and the
     /// layout refresh after binding.
     /// </summary>
     public partial class ProductCollectionTableViewCell

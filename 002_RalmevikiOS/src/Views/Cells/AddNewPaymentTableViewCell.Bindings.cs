@@ -1,4 +1,4 @@
-// What AddNewPaymentTableViewCell calls and the first commit declares nowhere.
+// What AddNewPaymentTableViewCell calls.
 using Foundation;
 using MvvmCross;
 using MvvmCross.Binding;

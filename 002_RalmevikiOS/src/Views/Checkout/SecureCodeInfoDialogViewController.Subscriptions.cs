@@ -1,4 +1,4 @@
-// What SecureCodeInfoDialogViewController calls and the first commit declares nowhere.
+// What SecureCodeInfoDialogViewController calls.
 using System;
 using System.Collections.Generic;
 using MvvmCross;

@@ -1,4 +1,4 @@
-// What WebViewViewController calls and the first commit declares nowhere.
+// What WebViewViewController calls.
 using System;
 using System.Collections.Generic;
 using MvvmCross;

@@ -1,4 +1,4 @@
-// What the checkout dialogs (secure-code info, store pickup) call and the first commit declares nowhere.
+// What the checkout dialogs (secure-code info, store pickup) call.
 using System.Windows.Input;
 using Ralmevik.iOS.CustomControls;
 using UIKit;

@@ -4,7 +4,7 @@ using Ralmevik.iOS.Tools.Helpers;
 namespace Ralmevik.iOS.Views.Checkout
 {
     /// <summary>
-    /// The part of CartViewController the first commit lacks: its cell mappings (none of its own:
+    /// The part of CartViewController that holds its cell mappings (none of its own:
     /// each cart row is shown by the table cell named after its cell view model), the reload it
     /// runs when it appears and the anchor view it shows under the rows.
     /// </summary>

@@ -1,4 +1,4 @@
-// What the device-detail and calibration screens call and the first commit declares nowhere: the
+// What the device-detail and calibration screens call: the
 // typed binding sets they create, the settings they read, and the
 // rows the device-detail screen maps.
 using Foundation;

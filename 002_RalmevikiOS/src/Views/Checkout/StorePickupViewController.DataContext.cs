@@ -1,4 +1,4 @@
-// What StorePickupViewController calls and the first commit declares nowhere.
+// What StorePickupViewController calls.
 using System;
 using Ralmevik.Core.ViewModels.Checkout;
 

@@ -1,4 +1,4 @@
-// What ShippingAddressDialogViewController calls and the first commit declares nowhere.
+// What ShippingAddressDialogViewController calls.
 using System;
 using System.Collections.Generic;
 using MvvmCross;

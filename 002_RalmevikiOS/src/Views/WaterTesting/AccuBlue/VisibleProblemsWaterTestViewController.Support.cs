@@ -1,4 +1,4 @@
-// What VisibleProblemsWaterTestViewController calls and the first commit declares nowhere.
+// What VisibleProblemsWaterTestViewController calls.
 using System;
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.Core.ViewModels.WaterTesting;

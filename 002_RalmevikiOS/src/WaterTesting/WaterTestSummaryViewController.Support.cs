@@ -1,4 +1,4 @@
-// What WaterTestSummaryViewController calls and the first commit declares nowhere.
+// What WaterTestSummaryViewController calls.
 namespace Ralmevik.iOS.WaterTesting
 {
     public partial class WaterTestSummaryViewController

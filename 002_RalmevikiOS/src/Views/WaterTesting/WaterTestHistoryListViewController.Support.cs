@@ -1,4 +1,4 @@
-// What WaterTestHistoryListViewController calls and the first commit declares nowhere.
+// What WaterTestHistoryListViewController calls.
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.Core.ViewModels.WaterTesting;
 using UIKit;

@@ -2,7 +2,7 @@ using UIKit;
 
 namespace Ralmevik.iOS.Views.WaterTesting
 {
-    /// <summary>The close button the Spin Lite water-test screen hooks (the first commit declares it nowhere).</summary>
+    /// <summary>The close button the Spin Lite water-test screen hooks.</summary>
     public partial class SpinLiteWaterTestViewController
     {
         private readonly UIButton closeAndReturnUserData = new UIButton(UIButtonType.System);

@@ -1,5 +1,4 @@
-// Helpers and styles the Spin Lite create-account and water-test screens call that the first
-// commit declares nowhere.
+// Helpers and styles the Spin Lite create-account and water-test screens call.
 namespace Ralmevik.iOS.Tools.Helpers
 {
     using System;

@@ -4,7 +4,7 @@ using UIKit;
 
 namespace Ralmevik.iOS.Views.WaterTesting
 {
-    /// <summary>The bar button and helpers the pool profile screen uses (the first commit declares them nowhere).</summary>
+    /// <summary>The bar button and helpers the pool profile screen uses.</summary>
     public partial class SpinLiteCreatePoolProfileViewController
     {
         private readonly UIButton clearDataButton = new UIButton(UIButtonType.System);

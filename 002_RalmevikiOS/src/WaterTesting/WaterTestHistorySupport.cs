@@ -1,5 +1,4 @@
-// Gaps of the water-test history screen and its cells: the types they name that the first commit
-// declares nowhere, written from their callers.
+// The types the water-test history screen and its cells name.
 
 namespace Ralmevik.iOS.CustomControls
 {

@@ -1,4 +1,4 @@
-// What the AccuBlue and Waterlink screens call and the first commit declares nowhere: the view
+// What the AccuBlue and Waterlink screens call: the view
 // model under the name they read it by, and the typed binding set they create.
 using MvvmCross.Binding.BindingContext;
 using Ralmevik.Core.ViewModels.WaterTesting.AccuBlue;

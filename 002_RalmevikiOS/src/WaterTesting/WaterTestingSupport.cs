@@ -1,6 +1,5 @@
-// Gaps of the water-test screens and cells (summary, treatment plan, history, testers): the
-// namespaces they import and take nothing from, and the types and members they name that the
-// first commit declares nowhere, written from their callers.
+// What the water-test screens and cells (summary, treatment plan, history, testers) use: the
+// namespaces they import and take nothing from, and the types and members they name.
 
 // Reusable/WaterTestHistoryGraphView.cs
 namespace Ralmevik.iOS.Styles { }

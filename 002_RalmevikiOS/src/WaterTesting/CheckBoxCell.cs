@@ -1,5 +1,5 @@
 // Types the shipping-address dialog (ShippingAddressDialogViewController) names in its cell
-// mappings that the first commit declares nowhere.
+// mappings.
 namespace Ralmevik.iOS.WaterTesting
 {
     /// <summary>A cell view model the shipping-address dialog maps a cell to; Core lists its own cell view models instead.</summary>

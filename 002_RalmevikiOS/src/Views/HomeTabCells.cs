@@ -1,4 +1,4 @@
-// Types HomeTabViewController.cs names that the first commit declares nowhere.
+// The cells and cell view models HomeTabViewController.cs maps.
 namespace Ralmevik.iOS.Views
 {
     /// <summary>A cell view model HomeTabViewController maps a cell to; it holds nothing the screen reads.</summary>

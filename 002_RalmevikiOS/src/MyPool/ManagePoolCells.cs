@@ -1,4 +1,4 @@
-// Types ManagePoolViewController.cs names that the first commit declares nowhere.
+// The cells and cell view models ManagePoolViewController.cs maps.
 namespace Ralmevik.iOS.MyPool
 {
     /// <summary>A "more" row view model ManagePoolViewController maps a cell to; it holds nothing the screen reads.</summary>

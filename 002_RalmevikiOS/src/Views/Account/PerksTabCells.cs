@@ -1,4 +1,4 @@
-// Types PerksTabViewController.cs names that the first commit declares nowhere.
+// The cells and cell view models PerksTabViewController.cs maps.
 namespace Ralmevik.iOS.Views.Account
 {
     /// <summary>A cell view model PerksTabViewController maps a cell to; it holds nothing the screen reads.</summary>

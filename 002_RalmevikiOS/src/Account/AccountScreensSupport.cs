@@ -1,5 +1,4 @@
-// Types the account form screens (CreateAccount, ForgotPassword, ResetPassword, CheckBalance) name that the
-// first commit declares nowhere.
+// Types the account form screens (CreateAccount, ForgotPassword, ResetPassword, CheckBalance) name.
 using System;
 using System.Collections;
 using System.Globalization;

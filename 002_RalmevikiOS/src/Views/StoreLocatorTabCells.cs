@@ -1,4 +1,4 @@
-// Types StoreLocatorTabViewController.cs names that the first commit declares nowhere.
+// The cells and cell view models StoreLocatorTabViewController.cs maps.
 namespace Ralmevik.iOS.Views
 {
     /// <summary>A cell view model StoreLocatorTabViewController maps a cell to; it holds nothing the screen reads.</summary>

@@ -1,5 +1,5 @@
 // Types LoginViewController.cs (its header nibs) and the water-test screens (their cell
-// mappings) name that the first commit declares nowhere.
+// mappings) name.
 namespace Ralmevik.iOS.Views
 {
     /// <summary>A cell view model the water-test screens map a cell to; it holds nothing the screen reads.</summary>

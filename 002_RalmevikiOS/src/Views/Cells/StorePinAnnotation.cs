@@ -2,7 +2,7 @@ using CoreLocation;
 using MapKit;
 using UIKit;
 
-// Types StoreLocationTableViewCell.cs names that the first commit declares nowhere.
+// Types StoreLocationTableViewCell.cs names.
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>The store's pin on the cell's map: a fixed coordinate with a title and subtitle.</summary>

@@ -3,7 +3,7 @@ using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.iOS.Tools.Helpers;
 using UIKit;
 
-// The cell mapping AddedToCartDialogViewController names that the first commit declares nowhere.
+// The cell mapping AddedToCartDialogViewController names.
 namespace Ralmevik.iOS.Cells.Calculator
 {
     /// <summary>The added-to-cart sheet's product rows: a product cell view model shown by the product cell.</summary>

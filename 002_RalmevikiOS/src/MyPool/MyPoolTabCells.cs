@@ -1,4 +1,4 @@
-// Types MyPoolTabViewController.cs names that the first commit declares nowhere.
+// The cells and cell view models MyPoolTabViewController.cs maps.
 namespace Ralmevik.iOS.MyPool
 {
     /// <summary>A cell view model MyPoolTabViewController maps a cell to; it holds nothing the screen reads.</summary>

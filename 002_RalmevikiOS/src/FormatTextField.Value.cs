@@ -1,4 +1,4 @@
-// What the security-code cell binds on a FormatTextField and the first commit declares nowhere.
+// What the security-code cell binds on a FormatTextField.
 using System;
 
 namespace Ralmevik.iOS;

@@ -1,5 +1,5 @@
-// Namespaces the shared UIKit helpers import and take nothing from
-// (the first commit declares them nowhere). Each holds no type; the importing files are named beside it.
+// Namespaces the shared UIKit helpers import and take nothing from.
+// Each holds no type; the importing files are named beside it.
 // Tools/Extensions/UIKitExtensions.cs
 namespace Ralmevik.iOS.CustomControls.StoreSearch { }
 // Tools/Extensions/UIKitExtensions.cs

@@ -1,5 +1,5 @@
-// Namespaces the app's files import and take nothing from (the first commit declares them
-// nowhere). Each holds no type; the importing files are named beside it.
+// Namespaces the app's files import and take nothing from.
+// Each holds no type; the importing files are named beside it.
 // Views/Base/BaseCollectionTableViewCell.cs
 namespace Prisatix.MAUI.Abstractions { }
 // Views/Cells/OnboardingHomeCollectionViewCell.cs, Views/Cells/OrderDetailsCartProductTableViewCell.cs

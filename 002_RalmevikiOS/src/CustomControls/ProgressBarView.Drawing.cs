@@ -6,7 +6,7 @@ using UIKit;
 namespace Ralmevik.iOS.CustomControls
 {
     /// <summary>
-    /// The drawing ProgressBarView.cs calls (the first commit declares it nowhere): a gradient from
+    /// The drawing ProgressBarView.cs calls: a gradient from
     /// the start to the end colour over the share of the width the percentage (0 to 1) gives.
     /// </summary>
     public partial class ProgressBarView

@@ -5,7 +5,7 @@ namespace Ralmevik.iOS.Interfaces
 {
     /// <summary>
     /// A cell that shows an empty state: its title and message labels, which
-    /// EmptyStateCellExtensions.CreateBindings binds (the first commit declares it nowhere).
+    /// EmptyStateCellExtensions.CreateBindings binds.
     /// </summary>
     public interface IEmptyStateCell : IMvxBindingContextOwner
     {

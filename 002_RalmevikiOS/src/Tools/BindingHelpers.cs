@@ -8,7 +8,7 @@ using ZXing.Common;
 
 namespace Ralmevik.iOS.Tools
 {
-    /// <summary>Attributed strings the custom bindings set (the first commit declares it nowhere).</summary>
+    /// <summary>Attributed strings the custom bindings set.</summary>
     public static class NSExtensions
     {
         /// <summary>The text with a single underline along its whole length.</summary>
@@ -18,7 +18,7 @@ namespace Ralmevik.iOS.Tools
         }
     }
 
-    /// <summary>What the custom bindings do to their views (the first commit declares it nowhere).</summary>
+    /// <summary>What the custom bindings do to their views.</summary>
     public static class BindingViewExtensions
     {
         /// <summary>Shows the text as a QR code, drawn by BitmapRenderer at the view's size.</summary>
@@ -64,7 +64,7 @@ namespace Ralmevik.iOS.Tools
 
 namespace Ralmevik.iOS.Tools.Constants
 {
-    /// <summary>The names the app gives its own layers (the first commit declares it nowhere).</summary>
+    /// <summary>The names the app gives its own layers.</summary>
     public static class Layer
     {
         public const string ButtonLayerName = "ButtonGradientLayer";
@@ -89,7 +89,7 @@ namespace Ralmevik.Core.Tools.Constants
         public string GetValueOrDefault(int key) => TryGetValue(key, out var name) ? name : null;
     }
 
-    /// <summary>Characters the bindings split names by (the first commit declares it nowhere).</summary>
+    /// <summary>Characters the bindings split names by.</summary>
     public static class StringConstants
     {
         public const char Period = '.';

@@ -1,4 +1,4 @@
-// The part of HomeTabViewController the first commit lacks: the carousel outlet and the signed-in
+// The part of HomeTabViewController that holds the carousel outlet and the signed-in
 // user the carousel's visibility depends on.
 using Foundation;
 using UIKit;

@@ -1,4 +1,4 @@
-// The designer half of LaunchViewController (its nib's outlet), which the first commit lacks.
+// The designer half of LaunchViewController (its nib's outlet).
 using Foundation;
 
 namespace Ralmevik.iOS.Views

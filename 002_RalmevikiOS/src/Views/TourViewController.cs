@@ -7,7 +7,7 @@ using UIKit;
 namespace Ralmevik.iOS.Views
 {
     /// <summary>
-    /// The first-run tour LaunchViewModel opens (the first commit has no view for it): a welcome
+    /// The first-run tour LaunchViewModel opens: a welcome
     /// and a button that finishes the tour.
     /// </summary>
     [Foundation.Register(nameof(TourViewController))]

@@ -5,8 +5,8 @@ using MvvmCross.Binding.Bindings.Target;
 namespace Ralmevik.iOS.Tools.Bindings
 {
     /// <summary>
-    /// The base of the app's custom bindings to one kind of view (the first commit declares it
-    /// nowhere): the view typed as Target; a binding that reports the view's changes through
+    /// The base of the app's custom bindings to one kind of view:
+    /// the view typed as Target; a binding that reports the view's changes through
     /// FireValueChanged hooks the view's events in SubscribeToEvents.
     /// </summary>
     public abstract class BaseMvxTargetBinding<TTarget> : MvxTargetBinding where TTarget : class

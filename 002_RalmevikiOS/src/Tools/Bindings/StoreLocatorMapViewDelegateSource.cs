@@ -9,7 +9,7 @@ using UIKit;
 namespace Ralmevik.iOS.Tools.Bindings
 {
     /// <summary>
-    /// The map delegate of a store locator (the first commit names it and declares it nowhere):
+    /// The map delegate of a store locator:
     /// a pin per store of the view model's list that is shown on the map, titled with the store's
     /// name and distance, the map moved to show them; selecting a pin runs the view model's
     /// annotation command with its store.

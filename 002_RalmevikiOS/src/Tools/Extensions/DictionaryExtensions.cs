@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Ralmevik.iOS.Tools.Extensions
 {
-    /// <summary>Dictionary helpers the list views call (the first commit declares them nowhere).</summary>
+    /// <summary>Dictionary helpers the list views call.</summary>
     public static class DictionaryExtensions
     {
         /// <summary>Adds the pair unless the key is already there; the first value for a key stays.</summary>

@@ -3,7 +3,7 @@ using UIKit;
 namespace Ralmevik.Core.Helpers
 {
     /// <summary>
-    /// The look the dialogs give their labels and buttons (the first commit declares it nowhere):
+    /// The look the dialogs give their labels and buttons:
     /// labels wrap over as many lines as they need, buttons get rounded corners.
     /// </summary>
     public static class UIControlHelper

@@ -1,4 +1,4 @@
-// What the shipping-method cells set on their base cell and the first commit declares nowhere.
+// What the shipping-method cells set on their base cell.
 using Ralmevik.iOS.CustomControls;
 using UIKit;
 

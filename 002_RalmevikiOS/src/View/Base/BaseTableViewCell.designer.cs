@@ -1,5 +1,5 @@
 // The other half of BaseTableViewCell (its constructors and the separator outlet its layouts
-// connect), which the first commit lacks.
+// connect).
 using System;
 using Foundation;
 using UIKit;

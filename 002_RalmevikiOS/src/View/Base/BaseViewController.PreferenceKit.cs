@@ -11,7 +11,7 @@ namespace Ralmevik.iOS.View.Base
     }
 
     /// <summary>
-    /// Texts and images by key (the first commit declares it nowhere): a text is the app's own
+    /// Texts and images by key: a text is the app's own
     /// string resource of that key, else the key itself; an image is the bundle's image of that name.
     /// </summary>
     public class PreferenceKit
@@ -21,7 +21,7 @@ namespace Ralmevik.iOS.View.Base
         public UIImage GetUIImage(string name) => UIImage.FromBundle(name);
     }
 
-    /// <summary>The bar button helper the My Pool screens call (the first commit declares it nowhere).</summary>
+    /// <summary>The bar button helper the My Pool screens call.</summary>
     public static class BarButtonThemeExtensions
     {
         /// <summary>Gives the bar button the app's navigation tint.</summary>

@@ -1,4 +1,4 @@
-// The theme colours the card cell reads by screen and role; the first commit declares none.
+// The theme colours the card cell reads by screen and role.
 using UIKit;
 
 namespace Ralmevik.iOS.Helpers

@@ -4,7 +4,7 @@ namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
     /// The alert a gift card row opens on an image tap: the card's image with its expiration text,
-    /// over the key window until tapped away (the first commit declares it nowhere).
+    /// over the key window until tapped away.
     /// </summary>
     public class CardExpirationAlertView : UIView
     {

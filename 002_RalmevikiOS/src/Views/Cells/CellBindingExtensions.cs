@@ -7,7 +7,7 @@ using UIKit;
 namespace Ralmevik.iOS.Views.Cells
 {
     /// <summary>
-    /// Short forms of the fluent bindings the cells write (the first commit declares them nowhere).
+    /// Short forms of the fluent bindings the cells write.
     /// </summary>
     public static class CellBindingExtensions
     {

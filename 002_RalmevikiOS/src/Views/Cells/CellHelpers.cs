@@ -6,7 +6,7 @@ using UIKit;
 
 namespace Ralmevik.iOS.Views.Cells
 {
-    /// <summary>The fonts the cells set in code (the first commit declares this helper nowhere).</summary>
+    /// <summary>The fonts the cells set in code.</summary>
     public static class FontHelper
     {
         public static UIFont SystemRegularFontWithSize(NFloat size) => UIFont.SystemFontOfSize(size);
@@ -45,7 +45,7 @@ namespace Ralmevik.iOS.Views.Cells
     {
     }
 
-    /// <summary>Small view helpers the cells call (the first commit declares them nowhere).</summary>
+    /// <summary>Small view helpers the cells call.</summary>
     public static class CellViewExtensions
     {
         /// <summary>Shows the inner table through the source and reloads it.</summary>

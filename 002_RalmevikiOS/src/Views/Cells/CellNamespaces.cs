@@ -1,5 +1,5 @@
-// Namespaces the cells import and take nothing from (the first commit declares them
-// nowhere). Each holds no type; the importing cells are named beside it.
+// Namespaces the cells import and take nothing from.
+// Each holds no type; the importing cells are named beside it.
 // Views/Cells/SubscriptionDetailTableViewCell.cs
 namespace Prisatix.MAUI.Callback { }
 // Views/Cells/ProductDescriptionTableViewCell.cs

@@ -1,5 +1,5 @@
 // The converters the card cell names as its own nested types and the Expanded setter's two
-// steps; the first commit declares none of them.
+// steps.
 using System;
 using CoreGraphics;
 

@@ -1,5 +1,4 @@
-// The reuse key and CVV switch the card cell sets on its header rows; the first commit declares
-// neither.
+// The reuse key and CVV switch the card cell sets on its header rows.
 using Foundation;
 
 namespace Ralmevik.iOS.Views.Cells

@@ -141,7 +141,7 @@ namespace Ralmevik.iOS.Views.Cells
                 this.LayoutIfNeeded();
                 this.SetStateStyle();
 
-                // Out: the stop-keyboard-handling broadcast; it is declared nowhere, even in the first commit.
+                // Out: the stop-keyboard-handling broadcast, which no type declares.
 
                 // The options are offered once the field is open; a pick sets the index and
                 // the value.

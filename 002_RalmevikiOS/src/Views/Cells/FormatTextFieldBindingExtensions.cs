@@ -1,4 +1,4 @@
-// What the checkout entry cells bind on a FormatTextField and the first commit declares nowhere.
+// What the checkout entry cells bind on a FormatTextField.
 using System;
 using System.Linq.Expressions;
 using MvvmCross.Binding.BindingContext;

@@ -1,4 +1,4 @@
-// The image assets the cells look up by key, which the first commit declares nowhere.
+// The image assets the cells look up by key.
 using UIKit;
 
 namespace Ralmevik.Core.Managers.Config

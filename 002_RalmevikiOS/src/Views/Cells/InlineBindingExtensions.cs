@@ -1,5 +1,5 @@
 // The chained bindings the shipping-method cells write (CreateInlineBinding, CreateBinding after a
-// binding, a title's tap command), which the first commit declares nowhere.
+// binding, a title's tap command).
 using System;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;

@@ -1,5 +1,5 @@
-// The localized-text lookup the cells bind their fallback texts with; the first commit declares
-// none. It reads the app's string resources (Ralmevik.Core.Tools.Strings) by key.
+// The localized-text lookup the cells bind their fallback texts with.
+// It reads the app's string resources (Ralmevik.Core.Tools.Strings) by key.
 namespace Ralmevik.iOS.Views.Cells
 {
     public static class LocalizedText

@@ -1,5 +1,5 @@
 // What the new-card cell's Setup calls to style its security-code field and error label, and the
-// checkbox icons it binds; the first commit declares none of them.
+// checkbox icons it binds.
 using UIKit;
 
 namespace Ralmevik.iOS.Helpers

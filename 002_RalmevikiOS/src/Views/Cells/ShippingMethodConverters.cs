@@ -1,4 +1,4 @@
-// The converters the shipping-method cells name and the first commit declares nowhere.
+// The converters the shipping-method cells name.
 using System;
 using System.Collections;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// The section header the store pickup list maps, which the first commit declares nowhere.
+// The section header the store pickup list maps.
 using System;
 using System.Collections.Generic;
 using UIKit;

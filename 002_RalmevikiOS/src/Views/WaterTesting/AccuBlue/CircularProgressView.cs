@@ -1,5 +1,5 @@
-// The ring the Waterlink progress screen shows a running test's progress in; the first commit
-// names it as an outlet type and declares it nowhere.
+// The ring the Waterlink progress screen shows a running test's progress in
+// (the type of its outlet).
 using Foundation;
 using UIKit;
 

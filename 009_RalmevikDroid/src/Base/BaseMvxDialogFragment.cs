@@ -39,8 +39,8 @@ namespace Ralmevik.Droid.Base
             var dialog = base.OnCreateDialog(savedInstanceState);
             Cancelable = IsCancelable;
             dialog.SetCanceledOnTouchOutside(IsCanceledOnTouchOutside);
-            dialog.Window.SetBackgroundDrawableResource(2131231127);
-            dialog.Window.Attributes.WindowAnimations = 2131886283;
+            dialog.Window.SetBackgroundDrawableResource(Resource.Drawable.rounded_bottom_dialog_background);
+            dialog.Window.Attributes.WindowAnimations = Resource.Style.DialogAnimation;
             return dialog;
         }
 

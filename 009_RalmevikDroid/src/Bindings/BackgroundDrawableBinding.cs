@@ -25,11 +25,11 @@ namespace Ralmevik.Droid.Bindings
             // Any colour other than these two leaves the current background untouched.
             if (value == Colors.PeacockBlue)
             {
-                target.SetBackgroundResource(2131231113);
+                target.SetBackgroundResource(Resource.Drawable.rounded_bg_peacock_blue);
             }
             else if (value == Colors.MediumPink)
             {
-                target.SetBackgroundResource(2131231111);
+                target.SetBackgroundResource(Resource.Drawable.rounded_bg_medium_pink);
             }
         }
     }

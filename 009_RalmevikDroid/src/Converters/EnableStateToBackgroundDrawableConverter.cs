@@ -22,7 +22,7 @@ namespace Ralmevik.Droid.Converters
 
         protected override Drawable Convert(bool value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return ContextCompat.GetDrawable(Application.Context, value == true ? 2131231133 : 2131231134);
+            return ContextCompat.GetDrawable(Application.Context, value == true ? Resource.Drawable.rounded_button_active : Resource.Drawable.rounded_button_inactive);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Ralmevik.Droid.Converters
 
         protected override Drawable Convert(Color value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return ContextCompat.GetDrawable(Application.Context, value == Colors.PeacockBlue == true ? 2131231139 : 2131231138);
+            return ContextCompat.GetDrawable(Application.Context, value == Colors.PeacockBlue == true ? Resource.Drawable.rounded_corners_peacock_blue : Resource.Drawable.rounded_corners_gray);
         }
     }
 }

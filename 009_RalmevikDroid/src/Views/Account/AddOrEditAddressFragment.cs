@@ -29,7 +29,7 @@ namespace Ralmevik.Droid.Views.Account
         /// <summary>
         /// Same form layout resource number as the pool profile and account screens.
         /// </summary>
-        protected override int FragmentId => 2131493098;
+        protected override int FragmentId => Resource.Layout.fragment_form_list;
 
         protected override bool DoesSetOptionsMenu => true;
 

@@ -26,7 +26,7 @@ namespace Ralmevik.Droid.Views.Account
         /// </summary>
         public const int CARD_SCAN_REQUEST = 1000;
 
-        protected override int FragmentId => 2131493076;
+        protected override int FragmentId => Resource.Layout.fragment_list_with_anchor;
 
         /// <summary>
         /// Hands the scan request code to the base class.

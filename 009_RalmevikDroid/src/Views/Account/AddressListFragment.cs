@@ -32,7 +32,7 @@ namespace Ralmevik.Droid.Views.Account
         protected override DividerItemDecoration DividerDecoration =>
             new DividerItemDecoration(Context, DividerItemDecoration.Vertical);
 
-        protected override int FragmentId => 2131493076;
+        protected override int FragmentId => Resource.Layout.fragment_list_with_anchor;
 
         /// <summary>
         /// Paged adapter, so addresses load in pages while scrolling.

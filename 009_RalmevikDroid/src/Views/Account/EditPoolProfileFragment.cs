@@ -34,7 +34,7 @@ namespace Ralmevik.Droid.Views.Account
         /// <summary>
         /// Same layout resource number as the other form-style account screens.
         /// </summary>
-        protected override int FragmentId => 2131493098;
+        protected override int FragmentId => Resource.Layout.fragment_form_list;
 
         protected override bool DoesSetOptionsMenu => true;
 

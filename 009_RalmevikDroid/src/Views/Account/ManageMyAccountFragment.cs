@@ -20,6 +20,6 @@ namespace Ralmevik.Droid.Views.Account
         /// <summary>
         /// Uses the shared form-style layout resource number.
         /// </summary>
-        protected override int FragmentId => 2131493098;
+        protected override int FragmentId => Resource.Layout.fragment_form_list;
     }
 }

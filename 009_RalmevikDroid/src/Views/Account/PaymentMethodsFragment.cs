@@ -24,7 +24,7 @@ namespace Ralmevik.Droid.Views.Account
                              AddToBackStack = true)]
     public class PaymentMethodsFragment : BaseRecyclerViewFragment<PaymentMethodsViewModel>
     {
-        protected override int FragmentId => 2131493076;
+        protected override int FragmentId => Resource.Layout.fragment_list_with_anchor;
         /// <summary>
         /// A fresh vertical divider is built on each read, placing a line between cards.
         /// </summary>

@@ -13,6 +13,6 @@ namespace Ralmevik.Droid.Views.Checkout
     [Register(nameof(AddNewGiftCardFragment))]
     public class AddNewGiftCardFragment : BaseRecyclerViewFragment<AddNewGiftCardViewModel>
     {
-        protected override int FragmentId => 2131493076;
+        protected override int FragmentId => Resource.Layout.fragment_list_with_anchor;
     }
 }

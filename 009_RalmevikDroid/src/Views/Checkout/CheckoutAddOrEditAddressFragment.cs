@@ -13,6 +13,6 @@ namespace Ralmevik.Droid.Views.Checkout
     [Register(nameof(CheckoutAddOrEditAddressFragment))]
     public class CheckoutAddOrEditAddressFragment : BaseRecyclerViewFragment<CheckoutAddOrEditAddressViewModel>
     {
-        protected override int FragmentId => 2131493098;
+        protected override int FragmentId => Resource.Layout.fragment_form_list;
     }
 }

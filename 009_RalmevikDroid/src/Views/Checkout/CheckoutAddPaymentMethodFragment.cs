@@ -15,7 +15,7 @@ namespace Ralmevik.Droid.Views.Checkout
     [Register(nameof(CheckoutAddPaymentMethodFragment))]
     public class CheckoutAddPaymentMethodFragment: BaseAddPaymentMethodFragment<CheckoutAddPaymentMethodViewModel>
     {
-        protected override int FragmentId => 2131493076;
+        protected override int FragmentId => Resource.Layout.fragment_list_with_anchor;
         /// <summary>
         /// The request code the base class uses to recognise the card-scan result; it must differ
         /// from other request codes handled by the same host.

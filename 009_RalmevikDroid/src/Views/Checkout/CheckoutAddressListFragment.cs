@@ -19,7 +19,7 @@ namespace Ralmevik.Droid.Views.Checkout
     [Register(nameof(CheckoutAddressListFragment))]
     public class CheckoutAddressListFragment : BaseRecyclerViewFragment<CheckoutAddressListViewModel>
     {
-        protected override int FragmentId => 2131493076;
+        protected override int FragmentId => Resource.Layout.fragment_list_with_anchor;
 
         protected override DividerItemDecoration DividerDecoration => new(Context, (int)Orientation.Vertical);
 

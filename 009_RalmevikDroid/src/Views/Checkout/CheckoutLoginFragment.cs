@@ -12,6 +12,6 @@ namespace Ralmevik.Droid.Views.Checkout
     [Register(nameof(CheckoutLoginFragment))]
     public class CheckoutLoginFragment : BaseFragment<CheckoutLoginViewModel>
     {
-        protected override int FragmentId => 2131493098;
+        protected override int FragmentId => Resource.Layout.fragment_form_list;
     }
 }

@@ -17,10 +17,10 @@ namespace Ralmevik.Droid.Views.Checkout
     [Register(nameof(CheckoutPaymentMethodsFragment))]
     public class CheckoutPaymentMethodsFragment : BaseRecyclerViewFragment<CheckoutPaymentMethodsViewModel>
     {
-        protected override int FragmentId => 2131493076;
+        protected override int FragmentId => Resource.Layout.fragment_list_with_anchor;
 
         protected override DividerItemDecoration DividerDecoration => new DividerItemDecorationByType(Context, (int)Orientation.Vertical, new List<int> {
-            2131493030,
+            Resource.Layout.TextHeaderCell,
         });
     }
 }

@@ -21,14 +21,14 @@ namespace Ralmevik.Droid.Views.Checkout
     [Register(nameof(OrderConfirmationFragment))]
 	public class OrderConfirmationFragment : BaseRecyclerViewFragment<OrderConfirmationViewModel>
 	{
-        protected override int FragmentId => 2131493098;
+        protected override int FragmentId => Resource.Layout.fragment_form_list;
     	protected override DividerItemDecoration DividerDecoration => new DividerItemDecorationByType(Context, (int)Orientation.Vertical, new List<int>{
-            2131492961,
-            2131492962,
-            2131492914,
-            2131493011,
-            2131492971,
-            2131492940
+            Resource.Layout.OrderConfirmationHeaderCell,
+            Resource.Layout.OrderConfirmationPaymentDetailCell,
+            Resource.Layout.CustomHorizontalSeparatorCell,
+            Resource.Layout.RoundedTextHeaderCell,
+            Resource.Layout.OrderSummaryTotalCell,
+            Resource.Layout.LeftAlignTitleSubtitleButtonCell
         });
 
         public override bool UpdatesBackButton => true;

@@ -21,25 +21,25 @@ namespace Ralmevik.Droid.Views.Checkout
     {
         protected override int FragmentId => Resource.Layout.fragment_order_summary;
         protected override DividerItemDecoration DividerDecoration => new DividerItemDecorationByType(Context, (int)Orientation.Vertical, new List<int> {
-            2131492964,
-            2131492901,
-            2131492994,
-            2131492968,
-            2131492903,
-            2131492909,
-            2131493011,
-            2131492963,
-            2131492914,
-            2131492965,
-            2131493012,
-            2131492901,
-            2131492994,
-            2131492945,
-            2131492970,
-            2131492971,
-            2131492969,
-            2131493019,
-            2131493003
+            Resource.Layout.OrderDetailsCartProductCell,
+            Resource.Layout.AppliedPromoCodeCell,
+            Resource.Layout.PromoCodeCell,
+            Resource.Layout.OrderSummaryPaymentMethodCell,
+            Resource.Layout.ApplyRewardCell,
+            Resource.Layout.CheckoutAvailableRewardCell,
+            Resource.Layout.RoundedTextHeaderCell,
+            Resource.Layout.MarginedTextHeaderCell,
+            Resource.Layout.CustomHorizontalSeparatorCell,
+            Resource.Layout.OrderSummaryAddressCell,
+            Resource.Layout.RoundedTitleButtonCell,
+            Resource.Layout.AppliedPromoCodeCell,
+            Resource.Layout.PromoCodeCell,
+            Resource.Layout.GiftCardDetailCell,
+            Resource.Layout.OrderSummaryTitleCell,
+            Resource.Layout.OrderSummaryTotalCell,
+            Resource.Layout.OrderSummaryTermsAndConditionsCell,
+            Resource.Layout.ShippingMethodsCell,
+            Resource.Layout.ReviewPickupPersonCell
         });
 
         protected override IMvxRecyclerAdapter GetRecyclerViewAdapter()

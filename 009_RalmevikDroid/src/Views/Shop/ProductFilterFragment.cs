@@ -33,7 +33,7 @@ namespace Ralmevik.Droid.Views.Shop
         /// The layout id is a fixed resource number. The same value is used by several other
         /// fragments, so they share one layout.
         /// </summary>
-        protected override int FragmentId => 2131493076;
+        protected override int FragmentId => Resource.Layout.fragment_list_with_anchor;
 
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace Ralmevik.Droid.Views.WaterTesting
         /// <summary>
         /// Uses the same layout resource number as the other shared list screens.
         /// </summary>
-        protected override int FragmentId => 2131493076;
+        protected override int FragmentId => Resource.Layout.fragment_list_with_anchor;
 
         /// <summary>
         /// A specialised adapter renders the water test input cells in place of the default one.

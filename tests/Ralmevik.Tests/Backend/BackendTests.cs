@@ -23,7 +23,7 @@ namespace Ralmevik.Tests.Backend
     /// through its proxy and certificate authority.
     /// </summary>
     [Collection("Backend")]
-    public class BackendJobTests
+    public class BackendTests
     {
         private const string Password = "Pool2026x";
         private static readonly IEnvironmentConfig Environment = new DevEnvironment();

@@ -17,11 +17,11 @@ namespace Ralmevik.Tests.Core
     /// against the backend stand-in.
     /// </summary>
     [Collection("Backend")]
-    public class SubscriptionJobTests
+    public class SubscriptionTests
     {
         private readonly BackendFixture _backend;
 
-        public SubscriptionJobTests(BackendFixture backend)
+        public SubscriptionTests(BackendFixture backend)
         {
             _backend = backend;
         }

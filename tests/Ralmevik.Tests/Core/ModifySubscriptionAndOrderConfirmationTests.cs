@@ -19,7 +19,7 @@ namespace Ralmevik.Tests.Core
     /// chosen interval (in days) to the basket, and the checkout state holds the updated basket.
     /// </summary>
     [Collection("Backend")]
-    public class ModifySubscriptionAndOrderConfirmationJobTests
+    public class ModifySubscriptionAndOrderConfirmationTests
     {
         [Fact]
         public async Task Modify_subscription_sends_the_chosen_interval_to_the_basket()

@@ -15,7 +15,7 @@ namespace Ralmevik.Tests.Core
     /// landing page lists its sections, and its new products load when the section opens.
     /// </summary>
     [Collection("Backend")]
-    public class WarrantyAndShopLandingJobTests
+    public class WarrantyAndShopLandingTests
     {
         static async Task<(CoreApp app, string email)> SignedOutCustomerAsync()
         {

@@ -14,7 +14,7 @@ namespace Ralmevik.Tests.Core
     /// button closes it and opens the cart.
     /// </summary>
     [Collection("Backend")]
-    public class AddToCartDialogJobTests
+    public class AddToCartDialogTests
     {
         [Fact]
         public async Task The_added_to_cart_dialog_opens_the_cart()

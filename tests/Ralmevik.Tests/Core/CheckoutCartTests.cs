@@ -14,7 +14,7 @@ namespace Ralmevik.Tests.Core
     /// basket, and removing the last item leaves the empty cart, which can no longer check out.
     /// </summary>
     [Collection("Backend")]
-    public class CheckoutCartJobTests
+    public class CheckoutCartTests
     {
         [Fact]
         public async Task Removing_the_last_item_empties_the_cart_and_stops_checkout()

@@ -10,7 +10,7 @@ namespace Ralmevik.Tests.Core
     /// comes back in the member's device list, against the integration API stand-in.
     /// </summary>
     [Collection("Backend")]
-    public class DevicesJobTests
+    public class DevicesTests
     {
         [Fact]
         public async Task A_registered_meter_is_renamed_and_listed_with_its_new_name()

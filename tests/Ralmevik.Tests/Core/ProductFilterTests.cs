@@ -14,7 +14,7 @@ namespace Ralmevik.Tests.Core
     /// narrows the list once applied.
     /// </summary>
     [Collection("Backend")]
-    public class ProductFilterJobTests
+    public class ProductFilterTests
     {
         [Fact]
         public async Task A_brand_picked_in_the_filter_narrows_the_search_results()

@@ -14,7 +14,7 @@ namespace Ralmevik.Tests.Core
     /// settings, each read back from the servers after the change.
     /// </summary>
     [Collection("Backend")]
-    public class ProfileJobTests
+    public class ProfileTests
     {
         private static EntryCellViewModel Entry(BaseListViewModel screen, string title)
             => screen.ListItems.OfType<EntryCellViewModel>().First(e => string.Equals(e.Title, title, StringComparison.OrdinalIgnoreCase));

@@ -14,7 +14,7 @@ namespace Ralmevik.Tests.Core
     /// pool's spa, surface and sanitizer rows, against the integration API stand-in.
     /// </summary>
     [Collection("Backend")]
-    public class MyPoolDetailJobTests
+    public class MyPoolDetailTests
     {
         [Fact]
         public async Task The_pool_detail_screen_shows_the_saved_pools_surface_and_sanitizer()

@@ -14,7 +14,7 @@ namespace Ralmevik.Tests.Core
     /// the pool type picker of the pool profile editor (job 19) saves the type that was tapped.
     /// </summary>
     [Collection("Backend")]
-    public class MyPoolDevicesJobTests
+    public class MyPoolDevicesTests
     {
         [Fact]
         public async Task Finishing_a_calibration_hands_on_the_testers_last_result_and_closes_the_screen()

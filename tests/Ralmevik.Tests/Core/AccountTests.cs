@@ -22,7 +22,7 @@ namespace Ralmevik.Tests.Core
     /// through the screens as App registers them, against the backend stand-in.
     /// </summary>
     [Collection("Backend")]
-    public class AccountJobTests
+    public class AccountTests
     {
         [Fact]
         public async Task Signing_in_with_stay_signed_in_keeps_the_credentials_and_signing_out_clears_them()

@@ -12,7 +12,7 @@ namespace Ralmevik.Tests.Core
     /// device).
     /// </summary>
     [Collection("Backend")]
-    public class WaterJobTests
+    public class WaterTests
     {
         [Fact]
         public async Task Onboarding_a_tester_that_is_not_in_reach_keeps_the_user_on_onboarding()

@@ -23,7 +23,7 @@ namespace Ralmevik.Tests.Core
     /// confirmed as shipped), and the order then shows in the order and perks histories.
     /// </summary>
     [Collection("Backend")]
-    public class CheckoutJobTests
+    public class CheckoutTests
     {
         private static EntryCellViewModel Entry(BaseListViewModel screen, string title)
             => screen.ListItems.OfType<EntryCellViewModel>().First(e => string.Equals(e.Title, title, StringComparison.OrdinalIgnoreCase));

@@ -18,7 +18,7 @@ namespace Ralmevik.Tests.Core
     /// created on the integration API, kept for the test, and leads to the tester's onboarding.
     /// </summary>
     [Collection("Backend")]
-    public class SpinLiteJobTests
+    public class SpinLiteTests
     {
         private static T Cell<T>(BaseListViewModel screen, string title) where T : EntryCellViewModel
             => screen.ListItems.OfType<T>().First(e => string.Equals(e.Title, title, StringComparison.OrdinalIgnoreCase));

@@ -17,7 +17,7 @@ namespace Ralmevik.Tests.Core
     /// its treatment plan, and the test in the history, against the integration API stand-in.
     /// </summary>
     [Collection("Backend")]
-    public class MyPoolJobTests
+    public class MyPoolTests
     {
         private static T Cell<T>(BaseListViewModel screen, string title) where T : EntryCellViewModel
             => screen.ListItems.OfType<T>().First(e => string.Equals(e.Title, title, StringComparison.OrdinalIgnoreCase));

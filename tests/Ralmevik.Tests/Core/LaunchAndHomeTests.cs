@@ -14,11 +14,11 @@ namespace Ralmevik.Tests.Core
     /// Job 1 (onboarding), job 9 (home tab) and the app-version gate the launch rests on.
     /// </summary>
     [Collection("Backend")]
-    public class LaunchAndHomeJobTests
+    public class LaunchAndHomeTests
     {
         private readonly BackendFixture _backend;
 
-        public LaunchAndHomeJobTests(BackendFixture backend)
+        public LaunchAndHomeTests(BackendFixture backend)
         {
             _backend = backend;
         }

@@ -14,7 +14,7 @@ namespace Ralmevik.Tests.Core
     /// lists its suggestions with no promotion page over them.
     /// </summary>
     [Collection("Backend")]
-    public class ZipCodeAndSearchPromotionJobTests
+    public class ZipCodeAndSearchPromotionTests
     {
         [Fact]
         public async Task The_zip_code_page_takes_only_a_valid_zip_and_then_closes()

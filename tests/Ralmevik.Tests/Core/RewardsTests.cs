@@ -18,7 +18,7 @@ namespace Ralmevik.Tests.Core
     /// the debug environment list.
     /// </summary>
     [Collection("Backend")]
-    public class RewardsJobTests
+    public class RewardsTests
     {
         [Fact]
         public async Task The_perks_tab_shows_the_members_card_and_member_deals_list_the_deals()

@@ -13,7 +13,7 @@ namespace Ralmevik.Tests.Core
     /// backend stand-in.
     /// </summary>
     [Collection("Backend")]
-    public class StoreTransactionJobTests
+    public class StoreTransactionTests
     {
         [Fact]
         public async Task An_order_picked_up_in_store_is_listed_and_its_detail_lists_its_products()

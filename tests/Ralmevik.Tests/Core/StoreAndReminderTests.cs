@@ -16,7 +16,7 @@ namespace Ralmevik.Tests.Core
     /// my store.
     /// </summary>
     [Collection("Backend")]
-    public class StoreAndReminderJobTests
+    public class StoreAndReminderTests
     {
         [Fact]
         public async Task Searching_a_zip_lists_nearby_stores_and_my_store_is_saved_on_the_customer()

@@ -17,7 +17,7 @@ namespace Ralmevik.Tests.Core
     /// cart, against the catalogue and baskets the backend keeps.
     /// </summary>
     [Collection("Backend")]
-    public class ShopJobTests
+    public class ShopTests
     {
         [Fact]
         public async Task Tapping_a_category_lists_its_products()

@@ -15,7 +15,7 @@ namespace Ralmevik.Tests.Core
     /// an authorized payment goes on to the order summary, a cancelled one stays.
     /// </summary>
     [Collection("Backend")]
-    public class CheckoutPaymentJobTests
+    public class CheckoutPaymentTests
     {
         private static async Task<(CoreApp app, CheckoutPaymentViewModel payment)> PaymentScreenAsync(string name)
         {

@@ -11,7 +11,7 @@ namespace Ralmevik.Tests.Core
     /// tells the customer the calibration failed and leaves the calibration screen.
     /// </summary>
     [Collection("Backend")]
-    public class DeviceDetailJobTests
+    public class DeviceDetailTests
     {
         [Fact]
         public async Task Calibrating_a_kit_with_no_tester_in_reach_fails_and_closes_the_screen()

@@ -18,7 +18,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 2-4: sign in and out, stay signed in, create account, forgot and change password,
+    /// Sign in and out, stay signed in, create account, forgot and change password,
     /// through the screens as App registers them, against the backend stand-in.
     /// </summary>
     [Collection("Backend")]

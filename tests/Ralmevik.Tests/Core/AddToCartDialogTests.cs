@@ -10,7 +10,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 12, its confirmation: adding a product shows the added-to-cart dialog, whose View Cart
+    /// Adding a product shows the added-to-cart dialog, whose View Cart
     /// button closes it and opens the cart.
     /// </summary>
     [Collection("Backend")]

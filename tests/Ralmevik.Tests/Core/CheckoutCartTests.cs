@@ -10,7 +10,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 13: the cart lists what was added, with its subtotal, a changed quantity reaches the
+    /// The cart lists what was added, with its subtotal, a changed quantity reaches the
     /// basket, and removing the last item leaves the empty cart, which can no longer check out.
     /// </summary>
     [Collection("Backend")]

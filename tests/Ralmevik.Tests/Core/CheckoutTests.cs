@@ -18,7 +18,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 14 and 15: a signed-in customer checks out the cart (shipping address, card, shipping
+    /// A signed-in customer checks out the cart (shipping address, card, shipping
     /// method, a bad promo code told once, place order; a shipment naming no delivery method is
     /// confirmed as shipped), and the order then shows in the order and perks histories.
     /// </summary>

@@ -19,7 +19,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// One run of the app for a job test: a fresh device folder, Core started through the
+    /// One run of the app for a test: a fresh device folder, Core started through the
     /// platform-like setup of CoreStartTests, the stack presenter, and dialogs answered as the
     /// test says (every dialog shown is kept in Dialogs.Shown).
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 22 (the calibration step): a kit waiting for its calibration with no tester in reach
+    /// The calibration step: a kit waiting for its calibration with no tester in reach
     /// tells the customer the calibration failed and leaves the calibration screen.
     /// </summary>
     [Collection("Backend")]

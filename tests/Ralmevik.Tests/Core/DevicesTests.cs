@@ -6,7 +6,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 22 (Bluetooth devices): a meter registered through the device service is renamed and
+    /// Bluetooth devices: a meter registered through the device service is renamed and
     /// comes back in the member's device list, against the integration API stand-in.
     /// </summary>
     [Collection("Backend")]

@@ -11,7 +11,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 1 (onboarding), job 9 (home tab) and the app-version gate the launch rests on.
+    /// Onboarding, the home tab and the app-version gate the launch rests on.
     /// </summary>
     [Collection("Backend")]
     public class LaunchAndHomeTests

@@ -10,8 +10,8 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 22 (the devices side): finishing a tester's calibration hands its last result on; and
-    /// the pool type picker of the pool profile editor (job 19) saves the type that was tapped.
+    /// The devices side: finishing a tester's calibration hands its last result on; and
+    /// the pool type picker of the pool profile editor saves the type that was tapped.
     /// </summary>
     [Collection("Backend")]
     public class MyPoolDevicesTests

@@ -13,7 +13,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 19-21: a pool profile made on the edit screen, a manual water test on that pool with
+    /// A pool profile made on the edit screen, a manual water test on that pool with
     /// its treatment plan, and the test in the history, against the integration API stand-in.
     /// </summary>
     [Collection("Backend")]

@@ -10,7 +10,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 11's filter: the product list's filter link opens the filters, a brand picked there
+    /// The product list's filter link opens the filters, a brand picked there
     /// narrows the list once applied.
     /// </summary>
     [Collection("Backend")]

@@ -10,7 +10,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 5-8 for a signed-in customer: profile, address book, saved cards, notification
+    /// For a signed-in customer: profile, address book, saved cards, notification
     /// settings, each read back from the servers after the change.
     /// </summary>
     [Collection("Backend")]

@@ -14,7 +14,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 17, 18 and 26: perks and member deals of the seeded member, gift card balance, and
+    /// Perks and member deals of the seeded member, gift card balance, and
     /// the debug environment list.
     /// </summary>
     [Collection("Backend")]

@@ -13,7 +13,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 10-13: browse categories, product list and search, product detail with add to cart,
+    /// Browse categories, product list and search, product detail with add to cart,
     /// cart, against the catalogue and baskets the backend keeps.
     /// </summary>
     [Collection("Backend")]

@@ -14,7 +14,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 22: the pool profile a signed-in user makes at the start of a Bluetooth water test is
+    /// The pool profile a signed-in user makes at the start of a Bluetooth water test is
     /// created on the integration API, kept for the test, and leads to the tester's onboarding.
     /// </summary>
     [Collection("Backend")]

@@ -12,7 +12,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 23 and 24: maintenance reminders kept on the device, and finding a store and making it
+    /// Maintenance reminders kept on the device, and finding a store and making it
     /// my store.
     /// </summary>
     [Collection("Backend")]

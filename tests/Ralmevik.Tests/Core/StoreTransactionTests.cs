@@ -9,7 +9,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 16: in-store transactions, through the screens as App registers them, against the
+    /// In-store transactions, through the screens as App registers them, against the
     /// backend stand-in.
     /// </summary>
     [Collection("Backend")]

@@ -12,7 +12,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 25: subscriptions (autoship): pause, reactivate and skip one of the signed-in customer's
+    /// Subscriptions (autoship): pause, reactivate and skip one of the signed-in customer's
     /// subscriptions through the subscription action screens, also as the detail screen opens them,
     /// against the backend stand-in.
     /// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 22: setting up a Bluetooth tester when none is in reach (the BLE stand-in finds no
+    /// Setting up a Bluetooth tester when none is in reach (the BLE stand-in finds no
     /// device).
     /// </summary>
     [Collection("Backend")]

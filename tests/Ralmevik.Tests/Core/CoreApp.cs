@@ -35,7 +35,7 @@ namespace Ralmevik.Tests.Core
         public static CoreApp Start(bool returningUser = true)
         {
             Environment.SetEnvironmentVariable("RALMEVIK_DEVICE_DIR",
-                Directory.CreateTempSubdirectory("ralmevik-core-job-").FullName);
+                Directory.CreateTempSubdirectory("ralmevik-core-test-").FullName);
             if (returningUser)
             {
                 Settings.IsFirstRun = false;

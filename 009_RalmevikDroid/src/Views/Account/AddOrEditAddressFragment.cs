@@ -27,7 +27,7 @@ namespace Ralmevik.Droid.Views.Account
     public class AddOrEditAddressFragment : BaseRecyclerViewFragment<AddOrEditAddressViewModel>
     {
         /// <summary>
-        /// Same form layout resource number as the pool profile and account screens.
+        /// Same form layout as the pool profile and account screens.
         /// </summary>
         protected override int FragmentId => Resource.Layout.fragment_form_list;
 

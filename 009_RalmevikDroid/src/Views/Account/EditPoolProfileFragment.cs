@@ -32,7 +32,7 @@ namespace Ralmevik.Droid.Views.Account
     public class EditPoolProfileFragment : BaseRecyclerViewFragment<EditPoolProfileViewModel>
     {
         /// <summary>
-        /// Same layout resource number as the other form-style account screens.
+        /// Same layout as the other form-style account screens.
         /// </summary>
         protected override int FragmentId => Resource.Layout.fragment_form_list;
 

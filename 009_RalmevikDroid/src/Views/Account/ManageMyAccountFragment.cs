@@ -18,7 +18,7 @@ namespace Ralmevik.Droid.Views.Account
     public class ManageMyAccountFragment : BaseRecyclerViewFragment<ManageMyAccountViewModel>
     {
         /// <summary>
-        /// Uses the shared form-style layout resource number.
+        /// Uses the shared form-style layout.
         /// </summary>
         protected override int FragmentId => Resource.Layout.fragment_form_list;
     }

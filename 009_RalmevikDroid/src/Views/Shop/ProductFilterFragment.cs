@@ -30,7 +30,7 @@ namespace Ralmevik.Droid.Views.Shop
     public class ProductFilterFragment : BaseRecyclerViewFragment<ProductFilterViewModel>
     {
         /// <summary>
-        /// The layout id is a fixed resource number. The same value is used by several other
+        /// The layout is a shared resource. The same layout is used by several other
         /// fragments, so they share one layout.
         /// </summary>
         protected override int FragmentId => Resource.Layout.fragment_list_with_anchor;

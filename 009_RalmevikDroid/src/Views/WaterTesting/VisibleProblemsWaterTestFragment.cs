@@ -20,7 +20,7 @@ namespace Ralmevik.Droid.Views.WaterTesting
     public class VisibleProblemsWaterTestFragment : BaseRecyclerViewFragment<VisibleProblemsWaterTestViewModel>
     {
         /// <summary>
-        /// Uses the same layout resource number as the other shared list screens.
+        /// Uses the same layout as the other shared list screens.
         /// </summary>
         protected override int FragmentId => Resource.Layout.fragment_list_with_anchor;
 

@@ -33,9 +33,9 @@ namespace Ralmevik.Droid.Bindings
             }
             // The value is truncated to an int before doubling, so 10.7 becomes 10 and then a
             // height of 20.
-            var temp = (int)Convert.ToSingle(value) * 2;
+            var height = (int)Convert.ToSingle(value) * 2;
 
-            targetView.LayoutParameters = new LinearLayout.LayoutParams(targetView.LayoutParameters.Width, temp);
+            targetView.LayoutParameters = new LinearLayout.LayoutParams(targetView.LayoutParameters.Width, height);
         }
     }
 }

@@ -203,10 +203,10 @@ namespace Ralmevik.Droid.CustomViews
             { return; }
 
             var x = GetTranslationForValue(min, value.MinRange, value.MaxRange);
-            var xp = GetTranslationForValue(max, value.MinRange, value.MaxRange) - x;
+            var width = GetTranslationForValue(max, value.MinRange, value.MaxRange) - x;
             var yp = x;
             var laserParams = (MarginLayoutParams)IdealRangeView.LayoutParameters;
-            laserParams.Width = (int)xp;
+            laserParams.Width = (int)width;
             laserParams.LeftMargin = (int)yp;
             IdealRangeView.LayoutParameters = laserParams;
         }

@@ -204,10 +204,9 @@ namespace Ralmevik.Droid.CustomViews
 
             var x = GetTranslationForValue(min, value.MinRange, value.MaxRange);
             var width = GetTranslationForValue(max, value.MinRange, value.MaxRange) - x;
-            var yp = x;
             var laserParams = (MarginLayoutParams)IdealRangeView.LayoutParameters;
             laserParams.Width = (int)width;
-            laserParams.LeftMargin = (int)yp;
+            laserParams.LeftMargin = (int)x;
             IdealRangeView.LayoutParameters = laserParams;
         }
 

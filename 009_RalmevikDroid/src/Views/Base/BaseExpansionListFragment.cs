@@ -64,7 +64,6 @@ namespace Ralmevik.Droid.Views.Base
             {
                 var args = vargs.Value;
 
-                var it = args.Toggled;
                 var callback = args.Callback;
 
                 // The row state is updated before the adapter is notified, so the rebound row

@@ -245,11 +245,11 @@ namespace Ralmevik.Droid.Views
                 // Maps XValue linearly from XValueRange[0]..[1] onto the plotted width. For a
                 // range of 0..30 and an XValue of 15, x lands halfway, at 360 px past the left
                 // buffer for a width of 720. Equal range ends divide by zero.
-                float x = ((float)(day.XValue - XValueRange[0])) / ((float)(XValueRange[1] - XValueRange[0])) * _graphWidth + _axisLength + _horizontalGridBufferLength;
+                float x = (day.XValue - XValueRange[0]) / (XValueRange[1] - XValueRange[0]) * _graphWidth + _axisLength + _horizontalGridBufferLength;
                 // Y is flipped because canvas y grows downward: the YValueRange[0] reading sits at
                 // the bottom and the [1] reading at the top. Values outside the range are plotted
                 // outside the grid.
-                float y = ((float)(1) - (float)(day.YValue - YValueRange[0])/ ((float)(YValueRange[1] - YValueRange[0]))) * _graphHeight + _titleHeight;
+                float y = (1 - (float)(day.YValue - YValueRange[0])/ (YValueRange[1] - YValueRange[0])) * _graphHeight + _titleHeight;
                 _dataPoints.Add(new PointF(x, y));
             }
 

@@ -19,7 +19,7 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// One run of the app for a job test: a fresh device folder, Core started through the
+    /// One run of the app for a test: a fresh device folder, Core started through the
     /// platform-like setup of CoreStartTests, the stack presenter, and dialogs answered as the
     /// test says (every dialog shown is kept in Dialogs.Shown).
     /// </summary>
@@ -35,7 +35,7 @@ namespace Ralmevik.Tests.Core
         public static CoreApp Start(bool returningUser = true)
         {
             Environment.SetEnvironmentVariable("RALMEVIK_DEVICE_DIR",
-                Directory.CreateTempSubdirectory("ralmevik-core-job-").FullName);
+                Directory.CreateTempSubdirectory("ralmevik-core-test-").FullName);
             if (returningUser)
             {
                 Settings.IsFirstRun = false;

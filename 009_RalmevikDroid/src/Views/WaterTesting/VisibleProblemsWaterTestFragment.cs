@@ -20,9 +20,9 @@ namespace Ralmevik.Droid.Views.WaterTesting
     public class VisibleProblemsWaterTestFragment : BaseRecyclerViewFragment<VisibleProblemsWaterTestViewModel>
     {
         /// <summary>
-        /// Uses the same layout resource number as the other shared list screens.
+        /// Uses the same layout as the other shared list screens.
         /// </summary>
-        protected override int FragmentId => 2131493076;
+        protected override int FragmentId => Resource.Layout.fragment_list_with_anchor;
 
         /// <summary>
         /// A specialised adapter renders the water test input cells in place of the default one.

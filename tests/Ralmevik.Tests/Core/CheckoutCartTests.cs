@@ -10,11 +10,11 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 13: the cart lists what was added, with its subtotal, a changed quantity reaches the
+    /// The cart lists what was added, with its subtotal, a changed quantity reaches the
     /// basket, and removing the last item leaves the empty cart, which can no longer check out.
     /// </summary>
     [Collection("Backend")]
-    public class CheckoutCartJobTests
+    public class CheckoutCartTests
     {
         [Fact]
         public async Task Removing_the_last_item_empties_the_cart_and_stops_checkout()

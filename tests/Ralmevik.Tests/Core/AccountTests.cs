@@ -18,11 +18,11 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 2-4: sign in and out, stay signed in, create account, forgot and change password,
+    /// Sign in and out, stay signed in, create account, forgot and change password,
     /// through the screens as App registers them, against the backend stand-in.
     /// </summary>
     [Collection("Backend")]
-    public class AccountJobTests
+    public class AccountTests
     {
         [Fact]
         public async Task Signing_in_with_stay_signed_in_keeps_the_credentials_and_signing_out_clears_them()

@@ -18,12 +18,12 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 14 and 15: a signed-in customer checks out the cart (shipping address, card, shipping
+    /// A signed-in customer checks out the cart (shipping address, card, shipping
     /// method, a bad promo code told once, place order; a shipment naming no delivery method is
     /// confirmed as shipped), and the order then shows in the order and perks histories.
     /// </summary>
     [Collection("Backend")]
-    public class CheckoutJobTests
+    public class CheckoutTests
     {
         private static EntryCellViewModel Entry(BaseListViewModel screen, string title)
             => screen.ListItems.OfType<EntryCellViewModel>().First(e => string.Equals(e.Title, title, StringComparison.OrdinalIgnoreCase));

@@ -6,11 +6,11 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 22 (Bluetooth devices): a meter registered through the device service is renamed and
+    /// Bluetooth devices: a meter registered through the device service is renamed and
     /// comes back in the member's device list, against the integration API stand-in.
     /// </summary>
     [Collection("Backend")]
-    public class DevicesJobTests
+    public class DevicesTests
     {
         [Fact]
         public async Task A_registered_meter_is_renamed_and_listed_with_its_new_name()

@@ -10,11 +10,11 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 5-8 for a signed-in customer: profile, address book, saved cards, notification
+    /// For a signed-in customer: profile, address book, saved cards, notification
     /// settings, each read back from the servers after the change.
     /// </summary>
     [Collection("Backend")]
-    public class ProfileJobTests
+    public class ProfileTests
     {
         private static EntryCellViewModel Entry(BaseListViewModel screen, string title)
             => screen.ListItems.OfType<EntryCellViewModel>().First(e => string.Equals(e.Title, title, StringComparison.OrdinalIgnoreCase));

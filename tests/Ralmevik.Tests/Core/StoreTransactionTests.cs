@@ -9,11 +9,11 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 16: in-store transactions, through the screens as App registers them, against the
+    /// In-store transactions, through the screens as App registers them, against the
     /// backend stand-in.
     /// </summary>
     [Collection("Backend")]
-    public class StoreTransactionJobTests
+    public class StoreTransactionTests
     {
         [Fact]
         public async Task An_order_picked_up_in_store_is_listed_and_its_detail_lists_its_products()

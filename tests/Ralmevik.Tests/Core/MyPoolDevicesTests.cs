@@ -10,11 +10,11 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 22 (the devices side): finishing a tester's calibration hands its last result on; and
-    /// the pool type picker of the pool profile editor (job 19) saves the type that was tapped.
+    /// The devices side: finishing a tester's calibration hands its last result on; and
+    /// the pool type picker of the pool profile editor saves the type that was tapped.
     /// </summary>
     [Collection("Backend")]
-    public class MyPoolDevicesJobTests
+    public class MyPoolDevicesTests
     {
         [Fact]
         public async Task Finishing_a_calibration_hands_on_the_testers_last_result_and_closes_the_screen()

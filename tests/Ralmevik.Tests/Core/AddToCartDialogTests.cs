@@ -10,11 +10,11 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 12, its confirmation: adding a product shows the added-to-cart dialog, whose View Cart
+    /// Adding a product shows the added-to-cart dialog, whose View Cart
     /// button closes it and opens the cart.
     /// </summary>
     [Collection("Backend")]
-    public class AddToCartDialogJobTests
+    public class AddToCartDialogTests
     {
         [Fact]
         public async Task The_added_to_cart_dialog_opens_the_cart()

@@ -12,11 +12,11 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 23 and 24: maintenance reminders kept on the device, and finding a store and making it
+    /// Maintenance reminders kept on the device, and finding a store and making it
     /// my store.
     /// </summary>
     [Collection("Backend")]
-    public class StoreAndReminderJobTests
+    public class StoreAndReminderTests
     {
         [Fact]
         public async Task Searching_a_zip_lists_nearby_stores_and_my_store_is_saved_on_the_customer()

@@ -13,11 +13,11 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 10-13: browse categories, product list and search, product detail with add to cart,
+    /// Browse categories, product list and search, product detail with add to cart,
     /// cart, against the catalogue and baskets the backend keeps.
     /// </summary>
     [Collection("Backend")]
-    public class ShopJobTests
+    public class ShopTests
     {
         [Fact]
         public async Task Tapping_a_category_lists_its_products()

@@ -10,11 +10,11 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 11's filter: the product list's filter link opens the filters, a brand picked there
+    /// The product list's filter link opens the filters, a brand picked there
     /// narrows the list once applied.
     /// </summary>
     [Collection("Backend")]
-    public class ProductFilterJobTests
+    public class ProductFilterTests
     {
         [Fact]
         public async Task A_brand_picked_in_the_filter_narrows_the_search_results()

@@ -14,11 +14,11 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 17, 18 and 26: perks and member deals of the seeded member, gift card balance, and
+    /// Perks and member deals of the seeded member, gift card balance, and
     /// the debug environment list.
     /// </summary>
     [Collection("Backend")]
-    public class RewardsJobTests
+    public class RewardsTests
     {
         [Fact]
         public async Task The_perks_tab_shows_the_members_card_and_member_deals_list_the_deals()

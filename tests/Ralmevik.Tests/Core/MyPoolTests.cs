@@ -13,11 +13,11 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Jobs 19-21: a pool profile made on the edit screen, a manual water test on that pool with
+    /// A pool profile made on the edit screen, a manual water test on that pool with
     /// its treatment plan, and the test in the history, against the integration API stand-in.
     /// </summary>
     [Collection("Backend")]
-    public class MyPoolJobTests
+    public class MyPoolTests
     {
         private static T Cell<T>(BaseListViewModel screen, string title) where T : EntryCellViewModel
             => screen.ListItems.OfType<T>().First(e => string.Equals(e.Title, title, StringComparison.OrdinalIgnoreCase));

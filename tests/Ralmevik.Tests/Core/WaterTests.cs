@@ -8,11 +8,11 @@ using Xunit;
 namespace Ralmevik.Tests.Core
 {
     /// <summary>
-    /// Job 22: setting up a Bluetooth tester when none is in reach (the BLE stand-in finds no
+    /// Setting up a Bluetooth tester when none is in reach (the BLE stand-in finds no
     /// device).
     /// </summary>
     [Collection("Backend")]
-    public class WaterJobTests
+    public class WaterTests
     {
         [Fact]
         public async Task Onboarding_a_tester_that_is_not_in_reach_keeps_the_user_on_onboarding()

@@ -5,6 +5,6 @@ namespace Ralmevik.DTO.Responses
         /// <summary>
         /// Wraps a single store location.
         /// </summary>
-        public RalmeViktore StoreLocation { get; set; }
+        public RalmevikStore StoreLocation { get; set; }
     }
 }

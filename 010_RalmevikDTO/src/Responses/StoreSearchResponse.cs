@@ -11,6 +11,6 @@ namespace Ralmevik.DTO.Responses
         public string Radius { get; set; }
         public float Latitude { get; set; }
         public float Longitude { get; set; }
-        public List<RalmeViktore> StoreLocations { get; set; }
+        public List<RalmevikStore> StoreLocations { get; set; }
     }
 }

@@ -4,7 +4,7 @@ using Ralmevik.DTO;
 using MvvmCross.IoC;
 using MvvmCross.ViewModels;
 using System.Web;
-using RalmevikStore = Ralmevik.DTO.RalmeViktore;
+using RalmevikStore = Ralmevik.DTO.RalmevikStore;
 
 namespace Ralmevik.Core.Tools.Extensions;
 

@@ -7,7 +7,7 @@ namespace Ralmevik.DTO
     /// Equality uses StoreLocationId only, so two stores with the same id are equal even if their
     /// other fields differ.
     /// </summary>
-    public class RalmeViktore : IEquatable<RalmeViktore>
+    public class RalmevikStore : IEquatable<RalmevikStore>
     {
         /// <summary>
         /// The initializer must stay, because deserializing Latitude and Longitude writes through
@@ -47,7 +47,7 @@ namespace Ralmevik.DTO
 
         public string Directions { get; set; }
 
-        public bool Equals(RalmeViktore other)
+        public bool Equals(RalmevikStore other)
         {
             if (other == null)
             {
@@ -59,7 +59,7 @@ namespace Ralmevik.DTO
 
         public override bool Equals(object obj)
         {
-            return Equals(obj as RalmeViktore);
+            return Equals(obj as RalmevikStore);
         }
 
         public override int GetHashCode()

@@ -2,7 +2,8 @@ using Ralmevik.Core.Models;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
-    // The members the device-type screen calls that the first commit declares nowhere.
+    // The device-type rows, the checked type and the rows' command handlers the device-type
+    // screen calls.
     public partial class BleDeviceTypeListCellViewModel
     {
         /// <summary>One row per device type the app can pair, the given one checked.</summary>

@@ -5,7 +5,7 @@ using Ralmevik.Core.Tools.Extensions;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
-    // The members the device cell calls that the first commit declares nowhere.
+    // The device cell's row colour, connection progress, spinner and result callbacks.
     public partial class DeviceCollectionCellViewModel
     {
         private bool _spinnerVisible;

@@ -6,8 +6,8 @@ using Xamarin.Essentials;
 
 namespace Ralmevik.Core.ViewModels.Cells
 {
-    // The constructors and members the manage-pool screen calls that the first commit declares
-    // nowhere: the screen's water-test cell, and one device row per Bluetooth device.
+    // The constructors and members the manage-pool screen calls: the screen's water-test cell,
+    // and one device row per Bluetooth device.
     public partial class ManagePoolWaterTestCellViewModel
     {
         readonly ManagePoolViewModel _owner;

@@ -2,8 +2,7 @@ using Ralmevik.DTO.Constants;
 
 namespace Ralmevik.Core.ViewModels.Cells;
 
-// The members the pool card (MyPoolProfileCollectionViewCell) binds that the first commit
-// declares nowhere.
+// The spa badge and the trailing arrow the pool card (MyPoolProfileCollectionViewCell) binds.
 public partial class MyPoolProfileViewCellViewModel
 {
     /// <summary>The spa badge shows for pools that have a spa.</summary>

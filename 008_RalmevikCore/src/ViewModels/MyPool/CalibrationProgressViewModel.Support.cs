@@ -2,7 +2,7 @@ global using LocalizedTextSource = Ralmevik.Core.ViewModels.Shop.LocalizedTextSo
 
 namespace Ralmevik.Core.ViewModels.MyPool
 {
-    // The members the calibration screen calls that the first commit declares nowhere.
+    // The calibration screen's constructor, messenger, closing and result callback.
     public partial class CalibrationProgressViewModel
     {
         public CalibrationProgressViewModel(IAggregatedServices services) : base(services) { }

@@ -2,7 +2,7 @@ using Ralmevik.Core.Interfaces;
 
 namespace Ralmevik.Core.ViewModels.MyPool
 {
-    // The members the device-type screen calls that the first commit declares nowhere.
+    // The device-type screen's selection and the pairing of the kit it picks.
     public partial class ChooseDeviceTypeViewModel
     {
         IMvxAsyncCommand _selectDeviceTypeCommand;

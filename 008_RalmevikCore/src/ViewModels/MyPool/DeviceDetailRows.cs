@@ -1,7 +1,6 @@
 namespace Ralmevik.Core.ViewModels.MyPool
 {
-    // The rows the device-detail screen's view maps to its cells (the first commit declares them
-    // nowhere).
+    // The rows the device-detail screen's view maps to its cells.
 
     /// <summary>A device fact row: the pool name and its link.</summary>
     public class DeviceInfoItemViewModel : BaseCellViewModel

@@ -3,7 +3,7 @@ using Ralmevik.Core.Tools;
 
 namespace Ralmevik.Core.ViewModels.MyPool
 {
-    // The members the device-detail screen calls that the first commit declares nowhere.
+    // The device-detail screen's navigation, device calls and buttons.
     public partial class DeviceDetailViewModel
     {
         DeviceStore _deviceStore;

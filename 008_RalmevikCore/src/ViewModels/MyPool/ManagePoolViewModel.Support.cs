@@ -5,7 +5,7 @@ using Ralmevik.Core.Tools;
 
 namespace Ralmevik.Core.ViewModels.MyPool;
 
-// The members the manage-pool screen calls that the first commit declares nowhere.
+// The manage-pool screen's parameters, rows, pool removal and water-test start.
 public partial class ManagePoolViewModel
 {
     readonly TaskCompletionSource<bool> _finishedSubject = new();

@@ -1,6 +1,6 @@
 namespace Ralmevik.Core.ViewModels.MyPool
 {
-    // The member the iOS pool profile list calls that the first commit declares nowhere.
+    // The add-a-pool button state the iOS pool profile list calls.
     public partial class MyPoolProfileListViewModel
     {
         bool _isNewButtonEnabled;

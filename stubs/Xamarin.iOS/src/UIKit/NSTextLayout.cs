@@ -12,26 +12,18 @@ namespace UIKit
 {
 	public class NSTextStorage : NSMutableAttributedString
 	{
-		readonly List<NSLayoutManager> layoutManagers = new List<NSLayoutManager> ();
-
-		public NSLayoutManager [] LayoutManagers => layoutManagers.ToArray ();
-
 		public void AddLayoutManager (NSLayoutManager manager)
 		{
-			layoutManagers.Add (manager);
 			manager.TextStorage = this;
 		}
 	}
 
 	public class NSLayoutManager : NSObject
 	{
-		readonly List<NSTextContainer> textContainers = new List<NSTextContainer> ();
-
 		public NSTextStorage TextStorage { get; internal set; }
 
-		public NSTextContainer [] TextContainers => textContainers.ToArray ();
-
-		public void AddTextContainer (NSTextContainer container) => textContainers.Add (container);
+		// Each layout call is given its container, so none is kept here.
+		public void AddTextContainer (NSTextContainer container) { }
 
 		public NSRange GetGlyphRange (NSRange characterRange, out NSRange actualCharacterRange)
 		{

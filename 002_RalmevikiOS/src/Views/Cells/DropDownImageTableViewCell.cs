@@ -148,6 +148,7 @@ namespace Ralmevik.iOS.Views.Cells
         private void RefreshTable()
         {
             Source.ItemsSource = null;
+            Source.ItemsSource = (DataContext as DropDownViewModel)?.Options;
             OptionTable.ReloadData();
         }
 
@@ -263,8 +264,8 @@ namespace Ralmevik.iOS.Views.Cells
                 TitleView.BackgroundColor = AppStyle.WhiteColor;
             }, () => {
             OptionTable.ReloadData();
-            // RefreshTable clears the items again right after the reload, so the table stays
-            // empty until the items are set again.
+            // RefreshTable sets the view model's options again right after the reload, so the
+            // open table lists them.
             RefreshTable();
 
                 this.LayoutIfNeeded();

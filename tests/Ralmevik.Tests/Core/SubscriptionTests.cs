@@ -159,5 +159,16 @@ namespace Ralmevik.Tests.Core
             Assert.False(row.CancellationScheduled);
             Assert.NotEqual(SubscriptionStatusEnum.Canceled, row.SorSubscription.Status);
         }
+
+        [Fact]
+        public void The_iOS_detail_row_shows_the_start_date_while_delivery_runs()
+        {
+            CoreApp.Start();
+            var cell = (Ralmevik.iOS.Views.Cells.SubscriptionDetailTableViewCell)UIKit.UINib.FromName("SubscriptionDetailTableViewCell", null).Instantiate(null, null)[0];
+            cell.DataContext = new SubscriptionDetailCellViewModel(new SorSubscription(), null, null, null, null) { StartDate = "1/2/2026", MembershipPausedDate = "3/4/2026" };
+            var label = (UIKit.UILabel)cell.GetType().GetProperty("StartDateLabel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(cell);
+            Assert.False(label.Hidden);
+            Assert.Equal("1/2/2026", label.Text);
+        }
     }
 }

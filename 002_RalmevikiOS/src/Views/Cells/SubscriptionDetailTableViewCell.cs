@@ -100,8 +100,8 @@ namespace Ralmevik.iOS.Views.Cells
             world.Bind(CCExpirationDateLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.HasPaymentMethod));
             world.Bind(CCExpirationDateLabel, "Text", nameof(SubscriptionDetailCellViewModel.ExpirationDate));
 
-            // StartDateLabel gets two Hidden and two Text bindings; whichever is applied last wins
-            // when both change.
+            // The start title and date hide while delivery is paused; the paused title shows then,
+            // and the pause end date shows in the membership paused labels.
             world.Bind(StartTitleLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.DeliveryPaused));
             world.Bind(StartDateLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.DeliveryPaused));
             world.Bind(StartDateLabel, "Text", nameof(SubscriptionDetailCellViewModel.StartDate));
@@ -116,8 +116,6 @@ namespace Ralmevik.iOS.Views.Cells
             world.Bind(MembershipPausedDateLabel, "Text", nameof(SubscriptionDetailCellViewModel.PauseEndDate));
 
             world.Bind(StartDatePausedTitleLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.DeliveryNotPaused));
-            world.Bind(StartDateLabel, "Hidden", nameof(SubscriptionDetailCellViewModel.DeliveryNotPaused));
-            world.Bind(StartDateLabel, "Text", nameof(SubscriptionDetailCellViewModel.DeliveryPauseEndDate));
         }
     }
 }

@@ -56,6 +56,18 @@ namespace Ralmevik.Tests.Prisatix
         }
 
         [Fact]
+        public void StartWithCrashReportingOffStillSetsUpTheNativeAgent()
+        {
+            var settings = Settings("no-crash-app");
+            settings["DTXCrashReportingEnabled"] = false;
+
+            agent.Start(settings);
+
+            Assert.True(NativeAgent.Shared.IsSetUp);
+            Assert.Equal("no-crash-app", NativeAgent.Shared.AppId);
+        }
+
+        [Fact]
         public void ChildActionsCloseWithTheirRoot()
         {
             agent.Start(Settings("child-app"));

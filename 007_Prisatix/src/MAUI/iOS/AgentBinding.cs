@@ -142,11 +142,11 @@ namespace Prisatix.MAUI.iOS
         {
             logger.Debug("IOS StartUp called with configuration ===========>"+configuration.ToString());
 
-            // The native agent is set up only when crash reporting is enabled in the iOS settings.
-            // The third argument is always false here.
+            // The native agent is always set up; the crash listener only when crash reporting is
+            // enabled in the iOS settings. The third argument is always false here.
+            DTXState.SharedState().SetupAgentWithAppID(configuration.ApplicationId, configuration.BeaconUrl, false, configuration.UserOptIn);
             if (configuration.IOSConfiguration.CrashReportingEnabled)
             {
-                DTXState.SharedState().SetupAgentWithAppID(configuration.ApplicationId, configuration.BeaconUrl, false, configuration.UserOptIn);
                 iosExceptionHandler.RegisterCrashListener();
             }
 

@@ -45,7 +45,7 @@ namespace Ralmevik.iOS.Views.Checkout
 
         /// <summary>
         /// Set once Apple Pay hands over a token. It is cleared when authorization starts and again
-        /// after a failed order.
+        /// after an order that did not fail.
         /// </summary>
         private bool _didAuthorize;
         private bool _didAuthorizeAffirm;
@@ -275,14 +275,15 @@ namespace Ralmevik.iOS.Views.Checkout
 
         /// <summary>
         /// The sheet is always dismissed. The alert appears only when a token was received and the
-        /// flag was not cleared by a failed order.
+        /// order failed, so the flag was not cleared.
         /// </summary>
         public void PaymentAuthorizationViewControllerDidFinish(PKPaymentAuthorizationViewController controller)
         {
             controller.DismissViewController(true, null);
             if (!_didAuthorize)
             {
-                // Closed without a token: the view model stops placing the order.
+                // Closed without a token: the view model stops placing the order. After an order
+                // that did not fail the token was handed over already, and this answer is ignored.
                 _authorizationArgs?.OnPlatformAuthorizationResult(null);
                 _authorizationArgs = null;
                 return;
@@ -593,7 +594,11 @@ namespace Ralmevik.iOS.Views.Checkout
                 // the error.
                 new System.Threading.ManualResetEvent(false).WaitOne((int) TimeSpan.FromMilliseconds(66).TotalMilliseconds);
                 ViewModel.ShowPaymentError(message.ToString());
-                // Clears the flag so later payment attempts start from a clean state.
+            }
+            else
+            {
+                // Clears the flag after an order that did not fail, so closing the sheet shows no
+                // error and later payment attempts start from a clean state.
                 _didAuthorize = false;
             }
         }

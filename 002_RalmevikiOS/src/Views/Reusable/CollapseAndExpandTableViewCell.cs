@@ -43,11 +43,11 @@ namespace Ralmevik.iOS.Views.Reusable
             set.Bind(RootView).For(v => v.BackgroundColor).To(vm => vm.Button.BackGroundColor).WithConversion(StringToUIColorValueConverter.Instance, "\u0023c4c4c4");
             set.Bind(ExpandedView).For(v => v.BackgroundColor).To(vm => vm.DetailColor).WithConversion(StringToUIColorValueConverter.Instance);
             set.Bind(CollapsedHeaderText).For(v => v.AttributedText).To(vm => vm.Button.Title).WithConversion(MutableAttributeHtmlStringValueConverter.Instance);
-            // ExpandedSubText gets both AttributedText and Text from ExpandLessButtonTitle, and
-            // the later update decides whether the HTML formatting stays.
+            // ExpandedSubText gets both Text and AttributedText from ExpandLessButtonTitle; the
+            // attributed binding comes later, so its update wins and the HTML formatting stays.
+            set.Bind(ExpandedSubText).For(v => v.Text).To(vm => vm.ExpandLessButtonTitle);
             set.Bind(ExpandedSubText).For(v => v.AttributedText).To(vm => vm.ExpandLessButtonTitle).WithConversion(MutableAttributeHtmlStringValueConverter.Instance);
             set.Bind(ExpandedViewImage).For(v => v.Image).To(vm => vm.SubTitleImage).WithConversion(StringToImageValueConverter.Instance);
-            set.Bind(ExpandedSubText).For(v => v.Text).To(vm => vm.ExpandLessButtonTitle);
             set.Bind(FooterText).For(v => v.Text).To(vm => vm.Button.Title);
             set.Bind(FooterText).For(v => v.TextColor).To(vm => vm.HeaderTextColor).WithConversion(StringToUIColorValueConverter.Instance);
             set.Bind(ExpandedSubText).For(v => v.TextColor).To(vm => vm.HeaderTextColor).WithConversion(StringToUIColorValueConverter.Instance);

@@ -7,11 +7,13 @@ using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Services;
 using Ralmevik.Core.Tools;
+using Ralmevik.Core.Tools.Extensions;
 using Ralmevik.Core.Tools.Helpers;
 using Ralmevik.Core.ViewModels;
 using Ralmevik.Core.ViewModels.Account;
 using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Shop;
+using Ralmevik.DTO.Enums;
 using Ralmevik.DTO.Salesforce;
 using Xunit;
 
@@ -117,6 +119,36 @@ namespace Ralmevik.Tests.Core
 
             Assert.Equal(2, app.Dialogs.Shown.Count);
             await app.TopAsync<ForgotPasswordViewModel>();
+        }
+
+        [Fact]
+        public void Signing_in_merges_two_guest_items_of_one_pickup_shipment_into_one_shipment()
+        {
+            var me = new Shipment { ShipmentId = "me", DeliveryMethod = DeliveryMethod.ShipToAddress };
+            var pickup = new Shipment { ShipmentId = "s1", DeliveryMethod = DeliveryMethod.PickUpAtStore, FromStoreId = "S101" };
+            var guest = new Basket
+            {
+                ProductItems = new List<ProductItem>
+                {
+                    new ProductItem { ProductId = "1101", Quantity = 1, ShipmentId = "s1", DeliveryMethod = DeliveryMethod.PickUpAtStore },
+                    new ProductItem { ProductId = "1001", Quantity = 1, ShipmentId = "s1", DeliveryMethod = DeliveryMethod.PickUpAtStore }
+                },
+                Shipments = new List<Shipment> { me, pickup },
+                ShippingItems = new List<ShippingItem> { new ShippingItem { ShipmentId = "me" }, new ShippingItem { ShipmentId = "s1" } }
+            };
+            var member = new Basket
+            {
+                ProductItems = new List<ProductItem> { new ProductItem { ProductId = "3001", Quantity = 1, ShipmentId = "me", DeliveryMethod = DeliveryMethod.ShipToAddress } },
+                Shipments = new List<Shipment> { new Shipment { ShipmentId = "me", DeliveryMethod = DeliveryMethod.ShipToAddress } },
+                ShippingItems = new List<ShippingItem> { new ShippingItem { ShipmentId = "me" } }
+            };
+
+            var merged = guest.MergeBasket(member, out var wasMerged);
+
+            Assert.True(wasMerged);
+            Assert.Equal(3, merged.ProductItems.Count);
+            Assert.Equal(new[] { "me", "s1" }, merged.Shipments.Select(s => s.ShipmentId));
+            Assert.Equal(new[] { "me", "s1" }, merged.ShippingItems.Select(s => s.ShipmentId));
         }
 
         [Fact]

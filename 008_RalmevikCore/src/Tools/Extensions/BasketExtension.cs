@@ -442,11 +442,12 @@ namespace Ralmevik.Core.Tools.Extensions
 
                     // A new item on the shared "me" shipment needs no copied shipment, because the
                     // remote basket already has one with that id; every other id brings its
-                    // shipment and shipping item across. Several items on one shipment add that
-                    // shipment once per item.
+                    // shipment and shipping item across, once for all the items on it.
                     if (!cartItem.ShipmentId.Equals("me", StringComparison.InvariantCultureIgnoreCase) || !doMerge)
                     {
                         var shipment = localBasket.Shipments.First(x => x.ShipmentId == cartItem.ShipmentId);
+                        if (remoteBasket.Shipments.Contains(shipment))
+                            continue;
                         remoteBasket.Shipments.Add(shipment);
 
                         var shippingItem = localBasket.ShippingItems.FirstOrDefault(x => x.ShipmentId == shipment.ShipmentId);

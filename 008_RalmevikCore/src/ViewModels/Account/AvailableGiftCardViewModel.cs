@@ -18,6 +18,11 @@ namespace Ralmevik.Core.ViewModels.Account
     {
         private readonly ICustomerClient Customer;
 
+        public AvailableGiftCardViewModel(IAggregatedServices services, ICustomerClient customer) : base(services)
+        {
+            Customer = customer;
+        }
+
         private bool _buttonsVisible;
         public bool ButtonsVisible
         {

@@ -49,11 +49,10 @@ namespace Ralmevik.Core.ViewModels.Cells
             LabelText = labelText;
             _itemSelectionChanged = itemSelectionChanged;
             TextColor = Colors.PeacockBlue;
-            // The image names are set after Selected, so the first SetSelected call sees null
-            // names.
-            Selected = selected;
+            // The image names are set before Selected, so the first SetSelected call sees them.
             SelectedImageName = selectedImageName;
             UnselectedImageName = unselectedImageName;
+            Selected = selected;
             hasMembershipProduct = hasSubscriptionProduct;
         }
 

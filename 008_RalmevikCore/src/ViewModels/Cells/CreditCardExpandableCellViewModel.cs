@@ -565,7 +565,7 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// </summary>
         public void HandleExpand()
         {
-            if (!_isExpired && !_showExpiredDate && _isSelected)
+            if (!_isExpired && _showExpiredDate && _isSelected)
             {
                 if (_listItems != null)
                 {

@@ -72,6 +72,7 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         public ErrorMessageCellViewModel(
             Func<Task> reloadCallback, string errorTitle, string errorMsg, string reloadTitle, System.Drawing.Color _BackgroundColor,bool errorMesgVisibility = true , bool reloadVisiblity = true)
+            : base(_BackgroundColor)
         {
             _errorTitle = errorTitle;
             _errorMsg = errorMsg;

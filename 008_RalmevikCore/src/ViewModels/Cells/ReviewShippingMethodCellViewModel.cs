@@ -78,10 +78,11 @@ namespace Ralmevik.Core.ViewModels.Cells
         /// Prices are always formatted as US dollars whatever the device culture, for example 7.5
         /// becomes "$7.50".
         /// </summary>
-        public ReviewShippingMethodCellViewModel(System.Func<CartProductCellViewModel, Task> changeShippingOptionCallback,
+        public ReviewShippingMethodCellViewModel(System.Func<ReviewShippingMethodCellViewModel, Task> changeShippingOptionCallback,
            double primaryPrice,
            double altPrice)
         {
+            _changeShippingOptionCallback = changeShippingOptionCallback;
             PrimaryShippingOptionLabel = Tools.Strings.GroundShipping;
             AltShippingOptionLabel = Tools.Strings.NextDayShipping;
 

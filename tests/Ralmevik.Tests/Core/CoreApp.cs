@@ -160,8 +160,11 @@ namespace Ralmevik.Tests.Core
             return Task.FromResult(new PromptResult(PromptAnswer != null, PromptAnswer));
         }
 
+        /// <summary>Answers a time prompt; by default cancelled with the time it started at.</summary>
+        public TimePromptResult TimeAnswer { get; set; }
+
         public Task<TimePromptResult> TimePromptAsync(TimePromptConfig config, CancellationToken? cancelToken = null)
-            => Task.FromResult(new TimePromptResult(false, config.SelectedTime ?? TimeSpan.Zero));
+            => Task.FromResult(TimeAnswer ?? new TimePromptResult(false, config.SelectedTime ?? TimeSpan.Zero));
 
         public IDisposable Toast(string title, TimeSpan? dismissTimer = null)
         {

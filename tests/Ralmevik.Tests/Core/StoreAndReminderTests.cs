@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
@@ -77,6 +78,16 @@ namespace Ralmevik.Tests.Core
             var kept = again.ListItems.OfType<ReminderNotificationSettingsCellViewModel>().Single(c => c.ReminderType == type);
             Assert.True(kept.Enabled);
             Assert.Equal(Ralmevik.Core.Tools.Enums.ReminderFrequency.Every2Weeks, kept.Frequency);
+
+            // A time picked and then cancelled is not applied; one confirmed is.
+            var time = kept.TimeOfDay;
+            app.Dialogs.TimeAnswer = new Acr.UserDialogs.TimePromptResult(false, time.Add(TimeSpan.FromHours(2)));
+            await again.OnTimeSelectedCommand.ExecuteAsync(kept);
+            Assert.Equal(time, kept.TimeOfDay);
+            Assert.False(kept.TimeChanged);
+            app.Dialogs.TimeAnswer = new Acr.UserDialogs.TimePromptResult(true, time.Add(TimeSpan.FromHours(2)));
+            await again.OnTimeSelectedCommand.ExecuteAsync(kept);
+            Assert.True(kept.TimeChanged);
 
             // A water-test reminder opens the app on lesl://testwater: a customer without a pool
             // profile starts by creating one.

@@ -199,8 +199,8 @@ namespace Ralmevik.Core.ViewModels.MyPool
         {
             TimePromptConfig config = new TimePromptConfig {SelectedTime = cell.TimeOfDay};
             var result = await UserDialogs.TimePromptAsync(config);
-            // A null result leaves the time unchanged.
-            if (result != null)
+            // A cancelled prompt leaves the time unchanged.
+            if (result.Ok)
                 cell.TimeOfDay = result.Value;
         }
 

@@ -62,6 +62,18 @@ namespace Ralmevik.Tests.Core
         }
 
         [Fact]
+        public void A_first_page_that_fails_to_load_shows_the_retry_row()
+        {
+            var app = CoreApp.Start();
+            var list = app.Ioc.IoCConstruct<ProductListWithContentViewModel>();
+
+            list.OnFetchError(new System.Net.Http.HttpRequestException("Connection refused"), 1);
+
+            Assert.True(list.IsArchived);
+            Assert.IsType<IconButtonErrorCellViewModel>(list.ErrorCellViewModel);
+        }
+
+        [Fact]
         public async Task A_list_longer_than_a_page_loads_the_next_page_at_its_load_more_row()
         {
             var app = CoreApp.Start();

@@ -230,7 +230,7 @@ public partial class ProductListWithContentViewModel : BaseProductSearchViewMode
         // and only logged.
         bool isContentAssertErr = addresomeErr.Any(k => e.Message.Contains(k));
 
-        if (!isContentAssertErr && this.IsArchived)
+        if (!isContentAssertErr)
         {
 
         }
@@ -241,7 +241,7 @@ public partial class ProductListWithContentViewModel : BaseProductSearchViewMode
             return;
         }
 
-        // Reached only when the error is not a parameter error and the screen is already archived.
+        // Reached only when the error is not a parameter error.
         this.IsArchived = true;
         if (isInRetryAction) return;
 

@@ -333,11 +333,11 @@ namespace Ralmevik.Core.ViewModels.MyPool
                 // field is prefilled from the model and the nickname field is added.
                 if (!_deviceSelected)
                 {
-                    cells.Add(new EntryCellViewModel(null, Localization.Load().Get("PleaseEnterThePassword")));
+                    cells.Add(new PasswordCellViewModel());
                 }
                 else
                 {
-                    cells.Add(new EntryCellViewModel(null, Localization.Load().Get("PleaseEnterThePassword")) { Value = _selectedDevice.Model.Password });
+                    cells.Add(new PasswordCellViewModel { Text = _selectedDevice.Model.Password });
                     cells.Add(new HeaderCellViewModel(localizedHederTextKey: "Alias"));
                     cells.Add(new EntryCellViewModel(null, Localization.Load().Get("PleseEnterANick")) { Value = _selectedDevice.Model.Name });
                 }

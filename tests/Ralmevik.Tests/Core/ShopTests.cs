@@ -74,6 +74,18 @@ namespace Ralmevik.Tests.Core
         }
 
         [Fact]
+        public async Task A_tapped_part_opens_the_product_of_its_sku()
+        {
+            var part = new Ralmevik.DTO.Salesforce.PartProductsDetail { Sku = "1101", PartNumber = "PN-7", IsTopFrequencyProduct = "0" };
+            string opened = null;
+            var cell = new PartsProductCellViewModel(part, id => { opened = id; return Task.CompletedTask; }, new() { part }, 1);
+
+            await cell.ViewProductDetailCommand.ExecuteAsync();
+
+            Assert.Equal("1101", opened);
+        }
+
+        [Fact]
         public async Task A_list_longer_than_a_page_loads_the_next_page_at_its_load_more_row()
         {
             var app = CoreApp.Start();

@@ -50,6 +50,8 @@ namespace Ralmevik.Core.ViewModels.Shop
         public PartsProductCellViewModel(PartProductsDetail part, Func<string, Task> showProductDetails, List<PartProductsDetail> partsItems, int hideshowTop)
         {
             _viewProductCallback = showProductDetails;
+            // A product's id is its SKU, as the product detail header shows it.
+            ProductItemId = part.Sku;
             this.partsItemsList = partsItems;
             // A part counts as top frequency only when its flag is the exact string "1";
             // partsItems must not be null, and a null flag on any checked item throws.

@@ -21,7 +21,7 @@ namespace Ralmevik.Droid.Converters
 
             if (value == TextInputType.Email)
             {
-                return InputTypes.ClassNumber;
+                return InputTypes.ClassText | InputTypes.TextVariationEmailAddress;
             }
 
             if (value == TextInputType.Default)

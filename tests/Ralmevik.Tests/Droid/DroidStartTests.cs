@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -8,8 +9,11 @@ using System.Xml.Linq;
 using Acr.UserDialogs;
 using Android.App;
 using Android.Content;
+using Android.Text;
 using Google.Android.Material.Tabs;
+using Ralmevik.Core.Tools.Enums;
 using Ralmevik.Droid;
+using Ralmevik.Droid.Converters;
 using Ralmevik.Droid.Services;
 using Ralmevik.Droid.Views;
 using Ralmevik.SAL.Models;
@@ -187,6 +191,13 @@ namespace Ralmevik.Tests.Droid
             File.WriteAllText(context.PathOf("WWS.Securestore"), "not a key store");
             Assert.True(new KeystoreService(context).Store("Session", new Session { Token = "Bearer t" }));
             Assert.Equal("Bearer t", new KeystoreService(context).Retrieve<Session>("Session").Token);
+        }
+
+        [Theory]
+        [InlineData(TextInputType.Email, InputTypes.ClassText | InputTypes.TextVariationEmailAddress)]
+        public void A_field_gets_the_keyboard_of_its_input_type(TextInputType type, InputTypes keyboard)
+        {
+            Assert.Equal(keyboard, new TextInputTypeToKeyboardInputTypesConverter().Convert(type, typeof(InputTypes), null, CultureInfo.InvariantCulture));
         }
 
         /// <summary>The screen as text once it shows what the test waits for.</summary>

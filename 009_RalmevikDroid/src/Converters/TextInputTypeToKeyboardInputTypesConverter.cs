@@ -26,7 +26,7 @@ namespace Ralmevik.Droid.Converters
 
             if (value == TextInputType.Default)
             {
-                return InputTypes.ClassNumber;
+                return InputTypes.ClassText;
             }
 
             if (value == TextInputType.Note)

@@ -195,6 +195,7 @@ namespace Ralmevik.Tests.Droid
 
         [Theory]
         [InlineData(TextInputType.Email, InputTypes.ClassText | InputTypes.TextVariationEmailAddress)]
+        [InlineData(TextInputType.Default, InputTypes.ClassText)]
         public void A_field_gets_the_keyboard_of_its_input_type(TextInputType type, InputTypes keyboard)
         {
             Assert.Equal(keyboard, new TextInputTypeToKeyboardInputTypesConverter().Convert(type, typeof(InputTypes), null, CultureInfo.InvariantCulture));

@@ -38,9 +38,9 @@ namespace Ralmevik.Droid.Converters
             {
                 return InputTypes.ClassText | InputTypes.TextVariationVisiblePassword;
             }
-            if (value == TextInputType.Password)
+            if (value == TextInputType.Password || value == TextInputType.NewPassword)
             {
-                return InputTypes.ClassText | InputTypes.TextFlagCapSentences;
+                return InputTypes.ClassText | InputTypes.TextVariationPassword;
             }
             if (value == TextInputType.Numeric)
             {

@@ -196,6 +196,8 @@ namespace Ralmevik.Tests.Droid
         [Theory]
         [InlineData(TextInputType.Email, InputTypes.ClassText | InputTypes.TextVariationEmailAddress)]
         [InlineData(TextInputType.Default, InputTypes.ClassText)]
+        [InlineData(TextInputType.Password, InputTypes.ClassText | InputTypes.TextVariationPassword)]
+        [InlineData(TextInputType.NewPassword, InputTypes.ClassText | InputTypes.TextVariationPassword)]
         public void A_field_gets_the_keyboard_of_its_input_type(TextInputType type, InputTypes keyboard)
         {
             Assert.Equal(keyboard, new TextInputTypeToKeyboardInputTypesConverter().Convert(type, typeof(InputTypes), null, CultureInfo.InvariantCulture));

@@ -1,11 +1,14 @@
 using System.Linq;
 using System.Threading.Tasks;
+using Ralmevik.Core.Interfaces;
 using Ralmevik.Core.Models;
 using Ralmevik.Core.Routing.Parameters;
 using Ralmevik.Core.Tools.Enums;
+using Ralmevik.Core.ViewModels.Cells;
 using Ralmevik.Core.ViewModels.Checkout;
 using Ralmevik.Core.ViewModels.Shop;
 using Ralmevik.DTO.Enums;
+using Ralmevik.DTO.Salesforce;
 using Xunit;
 
 namespace Ralmevik.Tests.Core
@@ -64,6 +67,25 @@ namespace Ralmevik.Tests.Core
             await Task.Delay(300);
             Assert.Same(payment, app.Presenter.Top);
             Assert.Empty(payment.AuthorizationErrors);
+        }
+
+        [Fact]
+        public async Task Edit_on_a_saved_card_shows_its_security_code_entry()
+        {
+            var app = CoreApp.Start();
+            var instrument = new CustomerPaymentInstrument
+            {
+                PaymentInstrumentId = "saved-1", SecurityCode = "123",
+                PaymentCard = new PaymentCard { CardType = CreditCardType.Visa, MaskedNumber = "************1111", NumberLastDigits = "1111", ExpirationMonth = 5, ExpirationYear = System.DateTime.Today.Year + 2 }
+            };
+            var card = new CreditCardExpandableCellViewModel(app.Resolve<IAggregatedServices>(), instrument,
+                _ => Task.CompletedTask, _ => Task.CompletedTask, _ => true, true, "$10.00", () => Task.CompletedTask);
+
+            await card.EditButtonCommand.ExecuteAsync();
+            await Task.Delay(200);
+
+            Assert.True(card.ShowCVVViewVisibilty);
+            Assert.False(card.ShowEditViewVisibilty);
         }
     }
 }

@@ -388,9 +388,9 @@ namespace Ralmevik.Core.ViewModels.Cells
         private IMvxAsyncCommand _editButtonCommand;
         public IMvxAsyncCommand EditButtonCommand => _editButtonCommand = _editButtonCommand ?? new MvxAsyncCommand(async () =>
         {            
-            // EditCardValues runs on a background task and is not awaited, so the visibility
-            // changes below may happen before or after its toggle.
-            _ = Task.Factory.StartNew(() => { EditCardValues(); });
+            // EditCardValues runs on a background task and is awaited, so its toggle comes
+            // before the visibility changes below.
+            await Task.Factory.StartNew(() => { EditCardValues(); });
             
             
             

@@ -376,8 +376,8 @@ namespace Ralmevik.Core.ViewModels.Cells
 
         private MvxAsyncCommand _saveButtonCommand;
         /// <summary>
-        /// Runs the owner's edit callback, then rebuilds the child cells. Each run appends another
-        /// set of entry cells to ListItems when a security code is present.
+        /// Runs the owner's edit callback, then builds the child cells that are not there yet, so a
+        /// run adds no second set of entry cells to ListItems.
         /// </summary>
         public MvxAsyncCommand SaveButtonCommand => _saveButtonCommand = _saveButtonCommand ?? new MvxAsyncCommand(async () =>
         {
@@ -626,8 +626,8 @@ namespace Ralmevik.Core.ViewModels.Cells
         }
 
         /// <summary>
-        /// The selection cell and divider are added only once. The entry cells are added only when
-        /// the instrument has a security code.
+        /// The selection cell and divider are added only once. The entry cells are added once too,
+        /// and only when the instrument has a security code.
         /// </summary>
         private void SetPropertyValues()
         {
@@ -670,7 +670,7 @@ namespace Ralmevik.Core.ViewModels.Cells
                     _listItems.Add(new CheckoutHorizontalSeparatorViewModel());
                 }
 
-                if (_paymentInstrument.SecurityCode != null)
+                if (_paymentInstrument.SecurityCode != null && _securityCodeEntry == null)
                 {
 
                     EntryCardCellViewModel entryCardCellViewModel = new EntryCardCellViewModel(Strings.CardNumber, string.Empty, null, null)

@@ -87,5 +87,17 @@ namespace Ralmevik.Tests.Core
             Assert.True(card.ShowCVVViewVisibilty);
             Assert.False(card.ShowEditViewVisibilty);
         }
+
+        [Fact]
+        public void A_gift_card_amount_cleared_after_its_balance_is_shown_leaves_apply_off()
+        {
+            var cell = new RedeemGiftCardCellViewModel(null, null) { InputType = TextInputType.Decimal, CardNumber = "6000100020003000", CardPin = "1234", CardAmount = "25" };
+            cell.ShowCardBalance(60, null, 40);
+
+            cell.CardAmount = "";
+            cell.TextChanged();
+
+            Assert.False(cell.ApplyButtonEnabled);
+        }
     }
 }

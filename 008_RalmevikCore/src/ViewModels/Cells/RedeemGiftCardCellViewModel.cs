@@ -277,8 +277,8 @@ namespace Ralmevik.Core.ViewModels.Cells
             }
 
             // Amount checks run only after a balance has been shown, since the remaining total
-            // starts at zero.
-            if (_inputType == TextInputType.Decimal && _remainingOrderTotal != 0.0d)
+            // starts at zero, and only for an amount that reads as a number.
+            if (_inputType == TextInputType.Decimal && _remainingOrderTotal != 0.0d && double.TryParse(_cardAmount, out _))
             {
                 if (System.Convert.ToDouble(_cardAmount) > _remainingOrderTotal && System.Convert.ToDouble(_cardAmount) < _giftCardBalance)
                 {

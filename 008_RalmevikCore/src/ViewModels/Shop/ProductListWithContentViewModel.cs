@@ -188,8 +188,8 @@ public partial class ProductListWithContentViewModel : BaseProductSearchViewMode
                 this.SelectedCategory = cat;
 
                 // Push the category only when it is not already on the stack. Stack.Last() is the
-                // bottom, oldest entry, not the top. If cat is null, cat.Id throws.
-                if (_selectedParentCategoryIds == null || _selectedParentCategoryIds.Count == 0 || !_selectedParentCategoryIds.Last().Equals(cat.Id))
+                // bottom, oldest entry, not the top. A null cat is not pushed.
+                if (cat != null && (_selectedParentCategoryIds == null || _selectedParentCategoryIds.Count == 0 || !_selectedParentCategoryIds.Last().Equals(cat.Id)))
                     _selectedParentCategoryIds.Push(cat.Id);
 
                 if (this._selectedCategory != null)

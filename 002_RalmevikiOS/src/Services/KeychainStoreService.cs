@@ -57,12 +57,15 @@ namespace Ralmevik.iOS.Services
                 {
                     // Both copies are deleted first, so an old backup never outlives a new
                     // primary. If the backup write fails, the primary is deleted as well and the
-                    // method still returns true.
+                    // method returns false, as nothing is stored.
                     this.DeleteRecord(key);
                     this.DeleteRecord(key + "_Bkup");
                     bool stored = this.UpsertRecord(key, KeychainStoreService.ForUserPresenceProtectedRecordAccess(record));
                     if (stored && !this.UpsertRecord(key + "_Bkup", KeychainStoreService.ForDataProtectionScrambledRecordAccess(record)))
+                    {
                         this.DeleteRecord(key);
+                        stored = false;
+                    }
                     return stored;
                 }
             });

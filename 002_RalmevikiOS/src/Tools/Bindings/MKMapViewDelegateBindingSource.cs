@@ -30,8 +30,7 @@ namespace Ralmevik.iOS.Tools.Bindings
         private bool _mapChangedFromUserInteraction;
         protected readonly MKMapView _mapView;
         /// <summary>
-        /// Keyed by the source item. Adding the same item twice throws, because Dictionary.Add does
-        /// not accept duplicate keys.
+        /// Keyed by the source item. An item added twice keeps the annotation made last.
         /// </summary>
         public Dictionary<object, MKAnnotation> _annotations = new();
         private ICommand _mapReadyCommand;
@@ -221,15 +220,15 @@ namespace Ralmevik.iOS.Tools.Bindings
         }
 
         /// <summary>
-        /// CreateAnnotation always makes a new annotation, but the dictionary key still has to be
-        /// unique.
+        /// CreateAnnotation always makes a new annotation; an item already held is keyed to the new
+        /// one.
         /// </summary>
         protected virtual void AddAnnotationFor(object item)
         {
             // Even if we already have this in our collection we still want to create another annotation for it
             var newAnnotation = CreateAnnotation(item);
             _mapView.AddAnnotation(newAnnotation);
-            _annotations.Add(item, newAnnotation);
+            _annotations[item] = newAnnotation;
         }
 
         /// <summary>

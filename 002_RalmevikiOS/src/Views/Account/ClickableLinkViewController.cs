@@ -22,7 +22,7 @@ public class ClickableLinkViewController : BaseViewController<ClickableLinkViewM
     // Hyperlink clickable label
     private ClickableLabel? _label;
     private UITapGestureRecognizer? tapRecognizer;
-    string Email;
+    string Email = Ralmevik.Core.Tools.Strings.Customer_Care_Email;
 
     [Outlet]
     UIView AlertiDialogView { get; set; }
@@ -54,6 +54,7 @@ public class ClickableLinkViewController : BaseViewController<ClickableLinkViewM
         base.ViewDidLoad();
         // The support e-mail link sits in the dialog view.
         _label = new ClickableLabel();
+        _label.Email = Email;
         AlertiDialogView.AddSubview(_label);
         // Tag 101 marks the label so it can be found among its siblings.
         _label.UserInteractionEnabled = true;

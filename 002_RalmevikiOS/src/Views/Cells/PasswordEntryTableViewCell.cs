@@ -138,7 +138,7 @@ namespace Ralmevik.iOS.Views.Cells
             bindingSet.Bind(ErrorMessageLabel).For(x => x.TextColor).To(x => x.ErrorColor);
             // The label is hidden when IsOptional is true, so the required marker shows only for
             // mandatory fields.
-            bindingSet.Bind(RequiredLabel).To(x => x.IsOptional).WithConversion("NegatedBoolToHidden");
+            bindingSet.Bind(RequiredLabel).For(x => x.Hidden).To(x => x.IsOptional);
             bindingSet.Bind(this).For(nameof(HideRoundedBackground)).To(x => x.HideRoundedBackground);
 
             bindingSet.Apply();

@@ -236,7 +236,10 @@ public partial class WaterTestHistoryGraphView : MvxView
 
                 if (j != 0)
                 {
-                    new NSString(_dayValueList.Count.ToString()).DrawString(new CGRect(14, height, Frame.Width - _axisLength, 20), stringAttributesMonths);
+                    // The test count sits centred between the two dates.
+                    var count = new NSString(_dayValueList.Count.ToString());
+                    var countWidth = count.GetSizeUsingAttributes(stringAttributesMonths).Width;
+                    count.DrawString(new CGRect((Frame.Width - countWidth) / 2, height, countWidth, 20), stringAttributesMonths);
                 }
                 else
                 {
@@ -246,16 +249,17 @@ public partial class WaterTestHistoryGraphView : MvxView
                     
                 if (j == 0 || j == 3)
                 {
-                    // After DrawDataPoints reverses the list back, the last entry is the oldest
-                    // and the first is the newest.
-                    string beginDay = _dayValueList[_dayValueList.Count - 1].LocalDate.CreatedDate("dd/MM/yyyy");
+                    // The list runs oldest first (Core orders it by time), as the points do from
+                    // the left: the first entry's date starts the axis at the left.
+                    string beginDay = _dayValueList[0].LocalDate.CreatedDate("dd/MM/yyyy");
                     new NSString(beginDay).DrawString(new CGRect(14, height, Frame.Width - 28, _titleHeight), stringAttributesMonths);
                 }
                 else
                 {
-                    string endDay = _dayValueList[0].LocalDate.CreatedDate("dd/MM/yyyy");
-
-                    new NSString(endDay).DrawString(new CGRect(14, height, Frame.Width - 28, _titleHeight), stringAttributesMonths);
+                    // The last entry's date ends the axis, right-aligned at the same 14-point inset.
+                    var endDay = new NSString(_dayValueList[_dayValueList.Count - 1].LocalDate.CreatedDate("dd/MM/yyyy"));
+                    var endWidth = endDay.GetSizeUsingAttributes(stringAttributesMonths).Width;
+                    endDay.DrawString(new CGRect(Frame.Width - 14 - endWidth, height, endWidth, _titleHeight), stringAttributesMonths);
                 }
             }
         }

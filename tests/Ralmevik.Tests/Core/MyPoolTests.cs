@@ -159,5 +159,26 @@ namespace Ralmevik.Tests.Core
             await plan.ViewPdfCommand.ExecuteAsync();
             Assert.True(System.IO.File.Exists(CoreStartTests.TestPlatformService.OpenedFile), string.Join("; ", app.Dialogs.Shown));
         }
+
+        [Fact]
+        public void The_iOS_history_graph_draws_the_first_date_the_test_count_and_the_last_date_apart()
+        {
+            CoreApp.Start();
+            var month = new DateTime(2026, 3, 1);
+            var readings = new[] { 2, 9, 20 }.Select(day => new Ralmevik.Core.Models.WaterTestValueModel(new Ralmevik.DTO.WaterTestValue { Timestamp = month.AddDays(day), Value = 1 })).ToList();
+            var graph = new Ralmevik.iOS.Reusable.WaterTestHistoryGraphView(IntPtr.Zero) { Frame = new CoreGraphics.CGRect(0, 0, 328, 200) };
+            graph.Source = new WaterTestHistoryGraphViewModel(Ralmevik.Core.Models.ChemicalModel.ForBooleanTests(), readings, month);
+            graph.LayoutSubviews();
+            var context = new CoreGraphics.CGContext();
+            UIKit.UIGraphics.PushContext(context);
+            graph.Draw(graph.Bounds);
+            UIKit.UIGraphics.PopContext();
+
+            // The stand-in records each drawn string as its rectangle: the first date starts the
+            // row under the axis at 14 points, and the count and the last date start elsewhere on it.
+            var row = context.Operations.First(o => o.StartsWith("fill {X=14,")).Split(',')[1];
+            var starts = context.Operations.Where(o => o.Split(',')[1] == row).Select(o => o.Split(',')[0]).Distinct();
+            Assert.Equal(3, starts.Count());
+        }
     }
 }

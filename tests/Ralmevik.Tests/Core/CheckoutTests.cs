@@ -150,5 +150,15 @@ namespace Ralmevik.Tests.Core
             Assert.Equal("6000100020003000", card.GiftCardNumber);
             Assert.Equal(held.OrderTotal, card.Amount, 2);
         }
+
+        [Fact]
+        public void The_iOS_address_row_draws_the_border_of_its_type_pill()
+        {
+            CoreApp.Start();
+            var cell = (Ralmevik.iOS.Views.Cells.OrderSummaryAddressTableViewCell)UIKit.UINib.FromName("OrderSummaryAddressTableViewCell", null).Instantiate(null, null)[0];
+            cell.DataContext = new OrderSummaryAddressCellViewModel(null, Ralmevik.Core.Tools.Enums.CheckoutStep.BillingAddress, null);
+            var label = (UIKit.UILabel)cell.GetType().GetProperty("AddressTypeLabel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(cell);
+            Assert.Equal(UIKit.UIColor.Gray.CGColor.ToString(), label.Layer.BorderColor?.ToString());
+        }
     }
 }

@@ -70,9 +70,8 @@ namespace Ralmevik.iOS.Views.Cells
                 nameof(ShippingAddressViewModel.AddressTypeTitle));
             AddressTypeLabel.Bind(nameof(AddressTypeLabel.BackgroundColor),
                 nameof(ShippingAddressViewModel.AddressTypeTitle), new CartCategoryPillBackgroundColorValueConverter());
-            // The target name resolves to "BorderColor" on the label and not on its layer, because
-            // nameof keeps only the last identifier.
-            AddressTypeLabel.Bind(nameof(AddressTypeLabel.Layer.BorderColor),
+            // The pill's border is the label layer's border colour ("Layer.BorderColor").
+            AddressTypeLabel.Bind(AddressTypeLabel.BindLayerColor(),
                 nameof(ShippingAddressViewModel.AddressTypeTitle), new CartCategoryLabelBorderConverter());
         }
 

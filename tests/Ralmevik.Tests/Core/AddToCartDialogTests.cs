@@ -33,5 +33,14 @@ namespace Ralmevik.Tests.Core
             Assert.True(hidden);
             await app.TopAsync<CartViewModel>();
         }
+
+        [Fact]
+        public void The_iOS_added_to_cart_sheet_shows_its_list_inside_the_sheet_view()
+        {
+            CoreApp.Start();
+            var controller = new Ralmevik.iOS.Views.Dialogs.AddedToCartDialogViewController();
+            var sheet = Assert.IsType<Ralmevik.iOS.Views.Reusable.PageSheetModalView>(controller.View);
+            Assert.Same(sheet.UITableView, controller.TableView);
+        }
     }
 }

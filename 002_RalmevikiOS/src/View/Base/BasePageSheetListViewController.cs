@@ -30,16 +30,17 @@ public abstract class BasePageSheetListViewController<TViewModel> : BaseListView
 
 
     /// <summary>
-    /// The sheet view and its table are set before base.LoadView. The base then keeps this table
-    /// but still assigns it to View, which replaces the sheet view.
+    /// The sheet view comes from its nib and its table is set before base.LoadView. The base keeps
+    /// this table but assigns it to View, so the sheet view is put back as the view after it.
     /// </summary>
     public override void LoadView()
     {
-        View = new PageSheetModalView();
+        var sheet = (PageSheetModalView)UINib.FromName(nameof(PageSheetModalView), null).Instantiate(null, null)[0];
 
-        TableView = PageSheetModalView.UITableView;
+        TableView = sheet.UITableView;
         
         base.LoadView();
+        View = sheet;
     }
 
     public override void ViewWillAppear(bool animated)

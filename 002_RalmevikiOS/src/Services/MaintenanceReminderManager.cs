@@ -287,7 +287,7 @@ namespace Ralmevik.iOS.Services
                         // Regardless of type, this also schedules a repeating notice one month
                         // from now, plus an early notice for the current month.
                         var receivedTriggerDate = DateTime.Now.AddMonths(1).GetTriggerDateComponentsOfDateWithHour();
-                        await MaintenanceReminderManager.AddCalendarNotification(reminder, DateTime.Now.AddMonths(1), receivedTriggerDate, reminder.Id, true);
+                        await MaintenanceReminderManager.AddCalendarNotification(reminder, DateTime.Now.AddMonths(1), receivedTriggerDate, reminder.Id + "-1WEEKBEFORE" + receivedTriggerDate.ToNsDateComponentsString(), true);
                         var receivedProcessedTrigger = DateTime.Now.AddMonths(1);
                         var receivedBeforeRepeatTrigger = receivedProcessedTrigger.AddMonths(-1);
                         var receivedDateComp = receivedBeforeRepeatTrigger.GetTriggerDateComponentsOfDateWithHour();

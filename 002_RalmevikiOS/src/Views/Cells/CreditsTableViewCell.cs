@@ -36,12 +36,12 @@ namespace Ralmevik.iOS.Views.Cells
             set.Bind(RewardDollars).For("Visibility").To(vm => vm.ShowRewardDollars).WithConversion(new BoolToVisibilityConverter());
 
             if (LocalizedText.TryGetValue("MyRewardsDollars", out var myRewardsDollarsLocalized))
-                set.Bind(RewardDollars).To(vm => vm.ProfilePaymentOptions).WithFallback(myRewardsDollarsLocalized);
+                set.Bind(RewardDollars).ToConstant(myRewardsDollarsLocalized);
 
             // The expiry label is bound only when the "Expires" key exists; the bindings after
             // this block run either way.
             if (LocalizedText.TryGetValue("Expires", out var expiresLocalized))
-                set.Bind(RewardsExpiringLabel).To(vm => vm.ProfilePaymentOptions).WithFallback(expiresLocalized);
+                set.Bind(RewardsExpiringLabel).ToConstant(expiresLocalized);
 
                 set.Bind(RedeemButton).To(vm => vm.RedemptionCommand);
                 set.Bind(ExpireDate).For(view => view.Text).To(vm => vm.ProfilePaymentOptions.FormattedCreditExpiration);

@@ -31,7 +31,7 @@ namespace Ralmevik.Droid.Converters
 
             if (value == TextInputType.Note)
             {
-                return InputTypes.TextVariationEmailAddress;
+                return InputTypes.ClassText | InputTypes.TextFlagCapSentences;
             }
 
             if (value == TextInputType.NoteNoCorrection || value == TextInputType.TextNoCorrection)

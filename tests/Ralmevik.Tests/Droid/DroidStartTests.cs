@@ -198,6 +198,7 @@ namespace Ralmevik.Tests.Droid
         [InlineData(TextInputType.Default, InputTypes.ClassText)]
         [InlineData(TextInputType.Password, InputTypes.ClassText | InputTypes.TextVariationPassword)]
         [InlineData(TextInputType.NewPassword, InputTypes.ClassText | InputTypes.TextVariationPassword)]
+        [InlineData(TextInputType.Note, InputTypes.ClassText | InputTypes.TextFlagCapSentences)]
         public void A_field_gets_the_keyboard_of_its_input_type(TextInputType type, InputTypes keyboard)
         {
             Assert.Equal(keyboard, new TextInputTypeToKeyboardInputTypesConverter().Convert(type, typeof(InputTypes), null, CultureInfo.InvariantCulture));

@@ -57,6 +57,26 @@ namespace Ralmevik.Tests.Core
         }
 
         [Fact]
+        public async Task The_iOS_payment_sheet_hands_on_the_wallet_token_it_was_given()
+        {
+            var (app, payment) = await PaymentScreenAsync("devicetoken");
+            var controller = new Ralmevik.iOS.Views.Checkout.CheckoutPaymentViewController { ViewModel = payment };
+            // A PKPayment is filled by the device; its properties have no public setters.
+            var token = new PassKit.PKPaymentToken();
+            typeof(PassKit.PKPaymentToken).GetProperty("PaymentData").SetValue(token, Foundation.NSData.FromString("{\"version\":\"EC_v1\",\"data\":\"ZW5j\",\"signature\":\"c2ln\",\"header\":{\"publicKeyHash\":\"aGFzaA==\",\"transactionId\":\"t-1\"}}"));
+            typeof(PassKit.PKPaymentToken).GetProperty("PaymentMethod").SetValue(token, new PassKit.PKPaymentMethod());
+            var device = new PassKit.PKPayment();
+            typeof(PassKit.PKPayment).GetProperty("Token").SetValue(device, token);
+
+            controller.DidAuthorizePayment(null, device, _ => { });
+
+            var json = Newtonsoft.Json.JsonConvert.SerializeObject(payment.LastAuthorizedPayment.Data);
+            Assert.Contains("\"signature\":\"c2ln\"", json);
+            Assert.Contains("\"publicKeyHash\":\"aGFzaA==\"", json);
+            await app.TopAsync<OrderSummaryViewModel>();
+        }
+
+        [Fact]
         public async Task A_cancelled_device_payment_stays_on_the_payment_screen()
         {
             var (app, payment) = await PaymentScreenAsync("devicecancel");

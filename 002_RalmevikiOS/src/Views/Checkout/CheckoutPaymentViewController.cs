@@ -52,8 +52,8 @@ namespace Ralmevik.iOS.Views.Checkout
     {
         #region HELPERS
         /// <summary>
-        /// Write-only shape for deserializing the Apple Pay token's payment data; the setters take
-        /// JSON keys in lowercase, and the values stay in private fields.
+        /// Shape of the Apple Pay token's payment data; the properties carry the token's lowercase
+        /// JSON keys, so the parsed values serialize again under the same names.
         /// </summary>
         private class ApplePayPaymentData
         {
@@ -62,14 +62,15 @@ namespace Ralmevik.iOS.Views.Checkout
             string _signature;
             ApplePayHeader _header;
 
-            public string version { set => _version = value; }
-            public string data { set => _data = value; }
-            public string signature { set => _signature = value; }
-            public ApplePayHeader header { set => _header = value; }
+            public string version { get => _version; set => _version = value; }
+            public string data { get => _data; set => _data = value; }
+            public string signature { get => _signature; set => _signature = value; }
+            public ApplePayHeader header { get => _header; set => _header = value; }
         }
 
         /// <summary>
-        /// Header block nested inside ApplePayPaymentData; it is write-only in the same way.
+        /// Header block nested inside ApplePayPaymentData, read and written in the same way; its
+        /// keys are named outright, so the app's snake_case default does not rename them.
         /// </summary>
         private class ApplePayHeader
         {
@@ -77,9 +78,12 @@ namespace Ralmevik.iOS.Views.Checkout
             string _publicKeyHash;
             string _transactionId;
 
-            public string ephemeralPublicKey { set => _ephemeralPublicKey = value; }
-            public string publicKeyHash { set => _publicKeyHash = value; }
-            public string transactionId { set => _transactionId = value; }
+            [JsonProperty("ephemeralPublicKey")]
+            public string ephemeralPublicKey { get => _ephemeralPublicKey; set => _ephemeralPublicKey = value; }
+            [JsonProperty("publicKeyHash")]
+            public string publicKeyHash { get => _publicKeyHash; set => _publicKeyHash = value; }
+            [JsonProperty("transactionId")]
+            public string transactionId { get => _transactionId; set => _transactionId = value; }
         }
 
         /// <summary>

@@ -583,17 +583,19 @@ namespace Ralmevik.iOS.Views.Checkout
 
         void HandleAuthorizationStatusCompletion()
         {            
-            // Runs only when an error response exists and the order is not marked successful. The
-            // error data must be JSON with a "message" field.
+            // Runs only when an error response exists and the order is not marked successful. Error
+            // data that is not JSON, or has no "message" field, shows the generic error text.
             if (ViewModel.HttpErrorResponse != null && ViewModel.IsSuccessOrder != true)
             {
-                var jObj = JObject.Parse(ViewModel.HttpErrorResponse.Data);
+                JObject jObj = null;
+                try { jObj = JObject.Parse(ViewModel.HttpErrorResponse.Data); }
+                catch (JsonReaderException) { }
                 ViewModel.ResetOnFailedPlaceOrder();
-                var message = jObj["message"];
+                var message = jObj?["message"];
                 // Blocks the calling thread, here the main thread, for about 66 ms before showing
                 // the error.
                 new System.Threading.ManualResetEvent(false).WaitOne((int) TimeSpan.FromMilliseconds(66).TotalMilliseconds);
-                ViewModel.ShowPaymentError(message.ToString());
+                ViewModel.ShowPaymentError(message?.ToString() ?? Ralmevik.Core.Tools.Strings.Something_Went_Wrong);
             }
             else
             {

@@ -341,7 +341,7 @@ namespace Ralmevik.iOS.Views.Checkout
                 },
                 MerchantCapabilities = PKMerchantCapability.ThreeDS,
                 ApplicationData =
-                    NSData.FromString(_loginManager.EnvAppConfig?.FirstOrDefault(x => x.ConfigKey == BrandingKey.APPLE_PAY_APPLICATION_DATA)?.ConfigValue),
+                    _loginManager.EnvAppConfig?.FirstOrDefault(x => x.ConfigKey == BrandingKey.APPLE_PAY_APPLICATION_DATA)?.ConfigValue is string applicationData ? NSData.FromString(applicationData) : null,
 
                 PaymentSummaryItems = ViewModel.ApplePayViewModel.PaymentSummaryItems,
                 RequiredShippingAddressFields = needsShippingInfo

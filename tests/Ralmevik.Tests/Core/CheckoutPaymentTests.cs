@@ -99,5 +99,15 @@ namespace Ralmevik.Tests.Core
 
             Assert.False(cell.ApplyButtonEnabled);
         }
+
+        [Fact]
+        public void A_gift_card_balance_checked_before_an_amount_is_entered_shows_the_balance()
+        {
+            var cell = new RedeemGiftCardCellViewModel(null, null) { InputType = TextInputType.Decimal, CardNumber = "6000100020003000", CardPin = "1234" };
+            cell.ShowCardBalance(60, null, 40);
+
+            Assert.Equal("$60.00", cell.Balance);
+            Assert.False(cell.IsEnabled);
+        }
     }
 }

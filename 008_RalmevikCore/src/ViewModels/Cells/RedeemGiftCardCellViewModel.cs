@@ -210,7 +210,7 @@ namespace Ralmevik.Core.ViewModels.Cells
             _remainingOrderTotal = RemainingOrderTotal = remainingOrderTotal;
             _giftCardBalance = GiftCardBalance = balance;
 
-            if (double.IsInfinity(System.Convert.ToDouble(_cardAmount)))
+            if (double.IsNaN(balance % System.Convert.ToDouble(_cardAmount)))
             {
                 Balance = string.Format("${0:0.00}", balance);
                 IsEnabled = false;

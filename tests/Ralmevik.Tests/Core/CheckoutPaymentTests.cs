@@ -109,5 +109,18 @@ namespace Ralmevik.Tests.Core
             Assert.Equal("$60.00", cell.Balance);
             Assert.False(cell.IsEnabled);
         }
+
+        [Theory]
+        [InlineData(60.5, "75", "$60.50")]
+        [InlineData(1000, "1025", "$1000.00")]
+        public void A_gift_card_amount_above_the_balance_names_the_balance_in_dollars_and_cents(double balance, string amount, string shown)
+        {
+            var cell = new RedeemGiftCardCellViewModel(null, null) { InputType = TextInputType.Decimal, CardNumber = "6000100020003000", CardPin = "1234", CardAmount = amount };
+            cell.ShowCardBalance(balance, null, 2000);
+
+            cell.TextChanged();
+
+            Assert.EndsWith("is more than the available balance of " + shown, cell.ErrorRedeemMessage);
+        }
     }
 }

@@ -303,7 +303,7 @@ namespace Ralmevik.Core.ViewModels.Cells
                 if (System.Convert.ToDouble(_cardAmount) > _giftCardBalance)
                 {
                     // This message replaces the labels set above and hides them.
-                    SetRedeemErrorCardMessage("Gift Cards are only valid in $25 amounts. $" + System.Convert.ToDouble(_cardAmount) + " is more than the available balance of $" + System.Convert.ToInt32(_giftCardBalance.ToString("0,00", System.Globalization.CultureInfo.InvariantCulture)));
+                    SetRedeemErrorCardMessage("Gift Cards are only valid in $25 amounts. $" + System.Convert.ToDouble(_cardAmount) + " is more than the available balance of $" + _giftCardBalance.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
                 }
 
                 // When the final label is hidden, an amount above 0 and up to 25 also hides the

@@ -50,6 +50,24 @@ namespace Ralmevik.Tests.Core
         }
 
         [Fact]
+        public async Task A_rewards_history_that_fails_to_load_shows_the_retry_row_and_retry_loads_it()
+        {
+            var app = CoreApp.Start();
+            // A guest has no member id, so the server refuses the history.
+            await app.Resolve<IAuthenticationService>().LoginGuestAsync();
+
+            var history = await app.ShowAsync<PerksTransactionHistoryListViewModel>();
+            history.ViewAppeared();
+            await CoreApp.WaitUntilAsync(() => !history.IsBusy);
+            Assert.Same(history.ErrorCellViewModel, Assert.Single(history.ListItems));
+
+            await app.Resolve<IAuthenticationService>().LoginAsync("demo@example.com", "PoolDemo2026", CancellationToken.None);
+            await history.RetryCommand.ExecuteAsync();
+            Assert.NotEmpty(history.ListItems);
+            Assert.DoesNotContain(history.ErrorCellViewModel, history.ListItems);
+        }
+
+        [Fact]
         public async Task Checking_a_gift_card_shows_its_balance_and_a_wrong_pin_is_refused()
         {
             var app = CoreApp.Start();

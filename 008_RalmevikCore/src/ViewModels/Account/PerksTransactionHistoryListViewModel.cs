@@ -68,12 +68,16 @@ namespace Ralmevik.Core.ViewModels.Account
             GetFromApi(async () =>
             {
                 // A new collection each time, and its first page is loaded before it is assigned.
-                // The list is therefore never shown empty while loading.
+                // The list is therefore never shown empty while loading. A failed first page
+                // leaves it empty, and the error cell OnFetchError showed stays.
                 var paginatedItems = new PaginatedObservableCollection<PerkTransaction>(this, 10);
 
                 await paginatedItems.LoadMoreAsync();
 
-                ListItems = paginatedItems;
+                if (paginatedItems.Any())
+                {
+                    ListItems = paginatedItems;
+                }
             }, true) : Task.CompletedTask;
 
         private Task HandleTransaction(PerkTransaction item)
@@ -111,10 +115,15 @@ namespace Ralmevik.Core.ViewModels.Account
         }
 
         /// <summary>
-        /// Errors while loading a page are not shown, and the retry cell is never inserted here.
+        /// A failed first page replaces the list with the error cell, whose Retry loads it again;
+        /// a failed later page gets the collection's own retry cell.
         /// </summary>
         public void OnFetchError(Exception e, int requestedPage)
         {
+            if (requestedPage == 1)
+            {
+                ListItems = new System.Collections.ObjectModel.ObservableCollection<BaseCellViewModel> { ErrorCellViewModel };
+            }
         }
     }
 }
